@@ -1,0 +1,2575 @@
+using System;
+using _3DSTG;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Content;
+
+/// <summary>
+/// Pool-based manager for targets and spawn schedules. It owns 200 Shooter slots and 20
+/// SpawnSchedule slots. It spawns targets into free slots, advances them each frame, resolves
+/// contact with the player, runs their destruction countdown and drives the per-stage spawn
+/// timelines. A slot counts as free while its hj is 0.
+/// </summary>
+public sealed class EnemySpawner
+{
+	/// <summary>
+	/// Fills every slot up front, so the pool loops never meet a null entry.
+	/// </summary>
+	public EnemySpawner()
+	{
+		for (int i = 0; i < 200; i++)
+		{
+			this.Targets[i] = new Shooter();
+		}
+		for (int j = 0; j < 20; j++)
+		{
+			this.SpawnSchedules[j] = new SpawnSchedule();
+		}
+	}
+
+	/// <summary>
+	/// Builds the eight shared models from content names held in StringTable.
+	/// </summary>
+	public void LoadContent(ContentManager content)
+	{
+		this.HitSprite = new AnimatedModel(StringTable.GetString(-1576635594), content);
+		this.MissSprite = new AnimatedModel(StringTable.GetString(-1576635553), content);
+		this.ExplosionSprite = new AnimatedModel(StringTable.GetString(-1576635516), content);
+		this.ShockwaveSprite = new AnimatedModel(StringTable.GetString(-1576635475), content);
+		this.SmokeSprite = new AnimatedModel(StringTable.GetString(-1576635432), content);
+		this.BossSprite = new AnimatedModel(StringTable.GetString(-1576633337), content);
+		this.BossShieldSprite = new AnimatedModel(StringTable.GetString(-1576633294), content);
+		this.BossExplosionSprite = new AnimatedModel(StringTable.GetString(-1576633255), content);
+	}
+
+	/// <summary>
+	/// Returns every slot to its idle state and frees all schedules. hr is parsed from the string
+	/// table again for each slot.
+	/// </summary>
+	public void ResetAll()
+	{
+		for (int i = 0; i < 200; i++)
+		{
+			this.Targets[i].hk = 0;
+			this.Targets[i].hj = 0;
+			this.Targets[i].hk = 0;
+			this.Targets[i].hl = 0;
+			this.Targets[i].hm = 0;
+			this.Targets[i].hn = 0;
+			this.Targets[i].hv = 0f;
+			this.Targets[i].hs = 0;
+			this.Targets[i].hr = TimeSpan.Parse(StringTable.GetString(-1576634946));
+			this.Targets[i].ht = false;
+			this.Targets[i].hg = new Vector3(0f, 0f, 0f);
+			this.Targets[i].hd = Vector3.Zero;
+			this.Targets[i].he = Vector3.Zero;
+			this.Targets[i].hf = Vector3.Zero;
+			this.Targets[i].hh = Vector3.Zero;
+			this.Targets[i].hi = 0;
+			this.Targets[i].ho = 0;
+			this.Targets[i].hp = 0;
+			this.Targets[i].hq = 0f;
+			this.Targets[i].hu = 0;
+			this.Targets[i].hw = 0f;
+			this.Targets[i].hx = 0;
+		}
+		for (int j = 0; j < 20; j++)
+		{
+			this.SpawnSchedules[j].hy = 0;
+			this.SpawnSchedules[j].ic = 0;
+			this.SpawnSchedules[j].ie = 0;
+			this.SpawnSchedules[j].hz = 0;
+			this.SpawnSchedules[j].ia = 0;
+			this.SpawnSchedules[j].ib = 0;
+			this.SpawnSchedules[j].ig = 0;
+			this.SpawnSchedules[j].ih = 0;
+		}
+	}
+
+	public void MoveTargets()
+	{
+		for (int i = 0; i < 200; i++)
+		{
+			if (this.Targets[i].hj > 0)
+			{
+				this.UpdateTarget(this.Targets[i]);
+			}
+		}
+	}
+
+	public void UpdateTarget(Shooter target)
+	{
+		target.hl++;
+		if (target.hk > 0)
+		{
+			// Position advances only while hk > 0. A destroyed target stays at its final point
+			// during the hm countdown.
+			target.hd.X += target.hf.X;
+			target.hd.Y += target.hf.Y;
+			target.hd.Z += target.hf.Z;
+		}
+		// The hu countdown only runs while the game is not paused.
+		if (target.hu > 0 && !MainGame.IsPaused)
+		{
+			target.hu--;
+		}
+		// he is the screen-space projection of hd. It feeds both the contact test below and the
+		// on-screen check that sets ht.
+		target.he = MainGame.Camera.anv.Project(target.hd, MainGame.LightViewMatrix, MainGame.ViewMatrix, MainGame.Camera.ant);
+		// hg is refreshed before UpdateMovementPattern runs, so the homing patterns steer toward
+		// the current offset ajo - hd and not last frame's.
+		target.hg = MainGame.EffectPool.ajo - target.hd;
+		// Contact counts only when both pause flags are clear, ajn has run down to 0 and the
+		// target still has hk left. The radius is per kind, from column 2 of fd. Setting ajn to 30
+		// below blocks further contacts for that many updates.
+		if (!MainGame.IsPaused2 && !MainGame.ayz && MainGame.EffectPool.ajn <= 0 && target.hk > 0 && Vector3.Distance(target.he, MainGame.EffectPool.aji) < MainGame.BannedWords.fd[target.hn, 2])
+		{
+			// If this drops hk to 0, DestroyTarget starts the hm countdown. Later steps in this
+			// update then skip movement and culling because hk is 0.
+			target.hk--;
+			if (target.hk <= 0)
+			{
+				this.DestroyTarget(target, target.he);
+			}
+			if (MainGame.ScoreDisplayMode == MainGame.FillState.Endless)
+			{
+				MainGame.EffectPool.ajk -= 5;
+			}
+			MainGame.EffectPool.ajn = 30;
+			MainGame.Input2.ahr = 5;
+			MainGame.Input2.ahh -= 100;
+			if (MainGame.Input2.ahh < 0)
+			{
+				MainGame.Input2.ahh = 0;
+			}
+			MainGame.Input2.aho -= 100;
+			if (MainGame.Input2.aho < 0)
+			{
+				MainGame.Input2.aho = 0;
+			}
+			if (MainGame.ScoreDisplayMode == MainGame.FillState.Normal)
+			{
+				MainGame.Levels.sg(1);
+			}
+			// ahu is reduced only while below 10000, and it is clamped at 0 afterwards. A value of
+			// 10000 or more is left untouched by a contact.
+			if (MainGame.Input2.ahu < 10000)
+			{
+				MainGame.Input2.ahu -= 100;
+			}
+			if (MainGame.Input2.ahu < 0)
+			{
+				MainGame.Input2.ahu = 0;
+			}
+			MainGame.Input2.ahq++;
+			if (MainGame.ScoreDisplayMode == MainGame.FillState.Endless)
+			{
+				MainGame.Input2.aiq = false;
+			}
+			MainGame.soundManager.uu = true;
+			// bar.er is given the player point ajo, not the target position.
+			MainGame.bar.er(MainGame.EffectPool.ajo, 150);
+			// Saved counters are left alone when UseSavedSeed is set.
+			if (!MainGame.UseSavedSeed)
+			{
+				MainGame.Save.hidan++;
+			}
+			MainGame.ayc = 1f;
+			MainGame.Camera.anm = 5;
+			MainGame.Camera.ann = 0.5f;
+		}
+		if (target.hk > 0)
+		{
+			this.UpdateMovementPattern(target);
+		}
+		if (target.hk > 0)
+		{
+			MainGame.Enemies.qr(target);
+		}
+		// The 10-frame grace lets hl == 1 pattern setup place the target before bounds are tested.
+		// Spawns start at (25, 0, 0), which is already outside the X range.
+		if (target.hk > 0 && target.hl > 10)
+		{
+			if (target.ht)
+			{
+				// After the target has been on screen once, leaving the box of |X| <= 35 and |Y|
+				// <= 50 removes it with a 50-point cut to ahh, clamped at 0.
+				if (target.hd.X < -35f || target.hd.X > 35f || target.hd.Y > 50f || target.hd.Y < -50f)
+				{
+					target.hj = 0;
+					target.hk = 0;
+					MainGame.Input2.ahh -= 50;
+					if (MainGame.Input2.ahh < 0)
+					{
+						MainGame.Input2.ahh = 0;
+					}
+					// ResetFrame is incremented on every spawn and decremented on every removal,
+					// so it tracks live targets. The stage code refills the field when it reaches
+					// 0. Every removal path must keep this decrement.
+					MainGame.ResetFrame--;
+				}
+			}
+			else
+			{
+				// The target becomes "seen" once its projection falls inside a 1280x720 screen
+				// with a 10-pixel margin.
+				if (target.he.X > -10f && target.he.X < 1290f && target.he.Y < 730f && target.he.Y > -10f)
+				{
+					target.ht = true;
+				}
+				// Before it has been seen, only passing X < -35 removes it, and without the ahh
+				// cut.
+				if (target.hd.X < -35f)
+				{
+					target.hj = 0;
+					target.hk = 0;
+					MainGame.ResetFrame--;
+				}
+			}
+		}
+		// hm is the destruction countdown that DestroyTarget starts at 30. The effect cadence
+		// depends on mode, on whether the kind is below 3 and on hx. In Endless it runs only while
+		// Combo is 0.
+		if (target.hm > 0)
+		{
+			if (MainGame.ScoreDisplayMode == MainGame.FillState.Normal)
+			{
+				if (target.hn < 3)
+				{
+					// A larger hx opens the effect window earlier. With hx 8 it starts once hm
+					// exceeds 18; with hx 0 it starts once hm exceeds 26.
+					if (target.hm > 26 - target.hx)
+					{
+						if (MainGame.Input2.ahv > 0 && target.hm % 2 == 1)
+						{
+							MainGame.SpawnEffect(target.hd);
+						}
+						if (target.hm % 2 == 0)
+						{
+							MainGame.SpawnEffect(target.hd);
+						}
+					}
+					if (target.hm > 20 && target.hm % 3 == 0)
+					{
+						MainGame.SpawnObject(target.hd, 0);
+					}
+				}
+				else
+				{
+					if (target.hm > 22 - target.hx)
+					{
+						if (MainGame.Input2.ahv > 0 && target.hm % 2 == 1)
+						{
+							MainGame.SpawnEffect(target.hd);
+						}
+						if (target.hm % 2 == 0)
+						{
+							MainGame.SpawnEffect(target.hd);
+						}
+					}
+					if (target.hm > 20 && target.hm % 2 == 0)
+					{
+						MainGame.SpawnObject(target.hd, 0);
+					}
+				}
+			}
+			else if (MainGame.Combo == 0)
+			{
+				if (target.hn < 3)
+				{
+					if (target.hm > 26 - target.hx)
+					{
+						if (MainGame.Input2.ahv > 0 && target.hm % 2 == 1)
+						{
+							MainGame.SpawnEffect(target.hd);
+						}
+						if (target.hm % 2 == 0)
+						{
+							MainGame.SpawnEffect(target.hd);
+						}
+					}
+					// When ahj is above 50, the object spawns thin out from every 3rd to every 6th
+					// countdown frame.
+					if (MainGame.Input2.ahj > 50)
+					{
+						if (target.hm > 20 && target.hm % 6 == 0)
+						{
+							MainGame.SpawnObject(target.hd, 0);
+						}
+					}
+					else if (target.hm > 20 && target.hm % 3 == 0)
+					{
+						MainGame.SpawnObject(target.hd, 0);
+					}
+				}
+				else
+				{
+					if (target.hm > 22 - target.hx)
+					{
+						if (MainGame.Input2.ahv > 0 && target.hm % 2 == 1)
+						{
+							MainGame.SpawnEffect(target.hd);
+						}
+						if (target.hm % 2 == 0)
+						{
+							MainGame.SpawnEffect(target.hd);
+						}
+					}
+					if (MainGame.Input2.ahj > 50)
+					{
+						if (target.hm > 20 && target.hm % 5 == 0)
+						{
+							MainGame.SpawnObject(target.hd, 0);
+						}
+					}
+					else if (target.hm > 20 && target.hm % 3 == 0)
+					{
+						MainGame.SpawnObject(target.hd, 0);
+					}
+				}
+			}
+			// The countdown runs even while hk is 0. Position no longer advances then, so effects
+			// pile up at the last point.
+			target.hm--;
+			if (target.hm == 0)
+			{
+				// The reward shrinks the longer the target lived, with a floor of -10. For
+				// example, hl 50 gives (150 - 50) * 0.3 = 30, and hl 400 gives -75, clamped to
+				// -10. hx is then added and ahh is clamped at 0.
+				int num = (int)((float)(150 - target.hl) * 0.3f);
+				if (num < -10)
+				{
+					num = -10;
+				}
+				MainGame.Input2.ahh += num;
+				MainGame.Input2.ahh += target.hx;
+				if (MainGame.Input2.ahh < 0)
+				{
+					MainGame.Input2.ahh = 0;
+				}
+				// The slot is freed only here, after the countdown. Until then the slot stays
+				// taken and SpawnTarget skips it.
+				target.hj = 0;
+				MainGame.ResetFrame--;
+				if (!MainGame.UseSavedSeed)
+				{
+					MainGame.Save.jisseki[2]++;
+				}
+			}
+		}
+	}
+
+	public void DestroyTarget(Shooter target, Vector3 screenPosition)
+	{
+		target.hm = 30;
+		target.hw = Vector3.Distance(target.he, MainGame.EffectPool.aji);
+		// hx falls off with screen distance at 1 point per 100 pixels. For example, a distance of
+		// 200 gives (1000 - 200) * 0.01 = 8, and a distance of 1500 gives -5. A negative hx
+		// shortens the effect window in UpdateTarget.
+		target.hx = (int)((float)(1000 - (int)target.hw) * 0.01f);
+		// azs keeps the largest hx reached so far. It is only raised, never lowered here.
+		if (target.hx > MainGame.azs)
+		{
+			MainGame.azs = target.hx;
+		}
+		// Camera shake is skipped while aib is nonzero. Kinds 3 and up shake longer and harder.
+		if (MainGame.Input2.aib == 0)
+		{
+			if (target.hn < 3)
+			{
+				MainGame.Camera.anm = 6;
+				MainGame.Camera.ann = 0.5f;
+				MainGame.Camera.anp = 0f;
+			}
+			else
+			{
+				MainGame.Camera.anm = 10;
+				MainGame.Camera.ann = 1f;
+				MainGame.Camera.anp = 1f;
+			}
+			// The destruction point is normalized to a 0..1 fraction of a 1280x720 screen.
+			MainGame.Camera.anq = screenPosition.X / 1280f;
+			MainGame.Camera.anr = screenPosition.Y / 720f;
+		}
+		MainGame.Input2.ahn++;
+		if (target.hn >= 3)
+		{
+			int index;
+			// This scan takes the first ep entry whose ef is 0. The loop has no upper bound, so at
+			// least one entry must have ef at 0.
+			for (index = 0; MainGame.bar.ep[index].ef != 0; index++)
+			{
+			}
+			MainGame.bar.ep[index].ee = target.he;
+			MainGame.bar.ep[index].eh = 0f;
+			MainGame.bar.ep[index].ef = 85;
+			MainGame.bar.ep[index].eg = 1;
+		}
+		MainGame.soundManager.uv(target.hd);
+		// A cue plays only when ElapsedFrames is below 2 and wt is 0. Kinds 7, 8 and 9 reuse the
+		// cues of kinds 0, 2 and 1. Kinds above 10 play no cue.
+		if (MainGame.ElapsedFrames < 2 && MainGame.Input.wt == 0)
+		{
+			switch (target.hn)
+			{
+			case 0:
+				MainGame.soundManager.te.PlayCue(StringTable.GetString(-1576634774), MainGame.soundManager.tr, MainGame.soundManager.ts);
+				break;
+			case 1:
+				MainGame.soundManager.te.PlayCue(StringTable.GetString(-1576634754), MainGame.soundManager.tr, MainGame.soundManager.ts);
+				break;
+			case 2:
+				MainGame.soundManager.te.PlayCue(StringTable.GetString(-1576634733), MainGame.soundManager.tr, MainGame.soundManager.ts);
+				break;
+			case 3:
+				MainGame.soundManager.te.PlayCue(StringTable.GetString(-1576634713), MainGame.soundManager.tr, MainGame.soundManager.ts);
+				break;
+			case 4:
+				MainGame.soundManager.te.PlayCue(StringTable.GetString(-1576634693), MainGame.soundManager.tr, MainGame.soundManager.ts);
+				break;
+			case 5:
+				MainGame.soundManager.te.PlayCue(StringTable.GetString(-1576634673), MainGame.soundManager.tr, MainGame.soundManager.ts);
+				break;
+			case 6:
+				MainGame.soundManager.te.PlayCue(StringTable.GetString(-1576634653), MainGame.soundManager.tr, MainGame.soundManager.ts);
+				break;
+			case 7:
+				MainGame.soundManager.te.PlayCue(StringTable.GetString(-1576634774), MainGame.soundManager.tr, MainGame.soundManager.ts);
+				break;
+			case 8:
+				MainGame.soundManager.te.PlayCue(StringTable.GetString(-1576634733), MainGame.soundManager.tr, MainGame.soundManager.ts);
+				break;
+			case 9:
+				MainGame.soundManager.te.PlayCue(StringTable.GetString(-1576634754), MainGame.soundManager.tr, MainGame.soundManager.ts);
+				break;
+			case 10:
+				MainGame.soundManager.te.PlayCue(StringTable.GetString(-1576634633), MainGame.soundManager.tr, MainGame.soundManager.ts);
+				break;
+			}
+		}
+		if (target.hn < 3)
+		{
+			MainGame.ayd = 0.5f;
+			MainGame.ayc = 0.5f;
+		}
+		else
+		{
+			MainGame.ayd = 0.5f;
+			MainGame.ayc = 0.8f;
+		}
+		// In Endless with ahj above 50, the burst shrinks from 13 particles to 5 and the eq
+		// argument from 110 to 20.
+		if (MainGame.ScoreDisplayMode == MainGame.FillState.Endless && MainGame.Input2.ahj > 50)
+		{
+			for (int i = 0; i < 5; i++)
+			{
+				MainGame.SkyLayer.jd(target.hd, Vector3.Zero);
+				MainGame.SpawnCount++;
+			}
+			MainGame.bar.eq(target.hd, 20);
+		}
+		else
+		{
+			for (int j = 0; j < 13; j++)
+			{
+				MainGame.SkyLayer.jd(target.hd, Vector3.Zero);
+				MainGame.SpawnCount++;
+			}
+			MainGame.bar.eq(target.hd, 110);
+		}
+		// The extra qq call happens only in Endless once ahl passes 4.
+		if (MainGame.ScoreDisplayMode == MainGame.FillState.Endless && MainGame.Input2.ahl > 4)
+		{
+			MainGame.Enemies.qq(target);
+		}
+	}
+
+	/// <summary>
+	/// Places a target in the first free slot. The loop has no bound, so at least one of the 200
+	/// slots must have hj at 0. Movement pattern setup at hl == 1 normally overrides the default
+	/// start point and the X drift of -0.02.
+	/// </summary>
+	public void SpawnTarget(int kind, int movePattern, int option)
+	{
+		int i = 0;
+		while (this.Targets[i].hj != 0)
+		{
+			i++;
+		}
+		this.Targets[i].hj = 1;
+		// The starting hk comes from column 0 of fd for the kind. kind must be a valid row index.
+		this.Targets[i].hk = MainGame.BannedWords.fd[kind, 0];
+		this.Targets[i].hn = kind;
+		this.Targets[i].ho = movePattern;
+		this.Targets[i].hp = option;
+		this.Targets[i].ht = false;
+		this.Targets[i].hl = 0;
+		this.Targets[i].hm = 0;
+		this.Targets[i].hi = 0;
+		this.Targets[i].hv = 0f;
+		this.Targets[i].hd = new Vector3(25f, 0f, 0f);
+		this.Targets[i].hf.Y = 0f;
+		this.Targets[i].hf.X = -0.02f;
+		MainGame.ResetFrame++;
+		MainGame.Input2.aio++;
+	}
+
+	/// <summary>
+	/// Like SpawnTarget, but it places the target by formation and member index and starts with
+	/// zero velocity.
+	/// </summary>
+	public void SpawnPatternTarget(int kind, int movePattern, int option, int formation, int index)
+	{
+		int i = 0;
+		while (this.Targets[i].hj != 0)
+		{
+			i++;
+		}
+		this.Targets[i].hj = 1;
+		this.Targets[i].hk = MainGame.BannedWords.fd[kind, 0];
+		this.Targets[i].hn = kind;
+		this.Targets[i].ho = movePattern;
+		this.Targets[i].hp = option;
+		this.Targets[i].ht = false;
+		this.Targets[i].hl = 0;
+		this.Targets[i].hm = 0;
+		this.Targets[i].hi = 0;
+		// Schedules increment ie before spawning, so member indices start at 1 and hv starts at 0.
+		this.Targets[i].hv = (float)index - 1f;
+		this.Targets[i].hd = this.GetFormationPosition(formation, index);
+		this.Targets[i].hf = Vector3.Zero;
+		MainGame.ResetFrame++;
+		MainGame.Input2.aio++;
+	}
+
+	/// <summary>
+	/// Claims the first schedule whose hy is 0. ActiveEffectIndex is reset on every call and left
+	/// pointing at the claimed slot. At least one of the 20 slots must be free, because the scan
+	/// has no bound.
+	/// </summary>
+	public void ScheduleSpawn(int count, int interval, int kind, int movePattern, int option)
+	{
+		this.ActiveEffectIndex = 0;
+		while (this.SpawnSchedules[this.ActiveEffectIndex].hy != 0)
+		{
+			this.ActiveEffectIndex++;
+		}
+		this.SpawnSchedules[this.ActiveEffectIndex].hy = count;
+		this.SpawnSchedules[this.ActiveEffectIndex].ig = interval;
+		this.SpawnSchedules[this.ActiveEffectIndex].ic = 0;
+		this.SpawnSchedules[this.ActiveEffectIndex].ie = 0;
+		this.SpawnSchedules[this.ActiveEffectIndex].hz = kind;
+		this.SpawnSchedules[this.ActiveEffectIndex].ia = movePattern;
+		this.SpawnSchedules[this.ActiveEffectIndex].ib = option;
+		// ih 0 makes UpdateSpawning use SpawnTarget and ignore formations.
+		this.SpawnSchedules[this.ActiveEffectIndex].ih = 0;
+	}
+
+	/// <summary>
+	/// Same as ScheduleSpawn but with a formation, which routes spawns through SpawnPatternTarget.
+	/// A nonzero formation with ig 0 spawns the whole group on one frame.
+	/// </summary>
+	public void ScheduleSpawnWithIndex(int count, int interval, int kind, int movePattern, int option, int formation)
+	{
+		this.ActiveEffectIndex = 0;
+		while (this.SpawnSchedules[this.ActiveEffectIndex].hy != 0)
+		{
+			this.ActiveEffectIndex++;
+		}
+		this.SpawnSchedules[this.ActiveEffectIndex].hy = count;
+		this.SpawnSchedules[this.ActiveEffectIndex].ig = interval;
+		this.SpawnSchedules[this.ActiveEffectIndex].ic = 0;
+		this.SpawnSchedules[this.ActiveEffectIndex].ie = 0;
+		this.SpawnSchedules[this.ActiveEffectIndex].hz = kind;
+		this.SpawnSchedules[this.ActiveEffectIndex].ia = movePattern;
+		this.SpawnSchedules[this.ActiveEffectIndex].ib = option;
+		this.SpawnSchedules[this.ActiveEffectIndex].ih = formation;
+	}
+
+	/// <summary>
+	/// num is the level from ahg in Normal mode or ahl in Endless mode. It is capped at 10 and a 0
+	/// becomes 1. Formations not listed return the origin.
+	/// </summary>
+	private Vector3 GetFormationPosition(int formation, int index)
+	{
+		Vector3 result = Vector3.Zero;
+		int num = 0;
+		if (MainGame.ScoreDisplayMode == MainGame.FillState.Normal)
+		{
+			num = MainGame.Input2.ahg;
+		}
+		if (MainGame.ScoreDisplayMode == MainGame.FillState.Endless)
+		{
+			num = MainGame.Input2.ahl;
+		}
+		if (num > 10)
+		{
+			num = 10;
+		}
+		if (num == 0)
+		{
+			num = 1;
+		}
+		switch (formation)
+		{
+		case 0:
+			return result;
+		case 1:
+			// Vertical spacing is 2 + (5 - num) * 0.25. num 1 gives 3.0, num 5 gives 2.0 and num
+			// 10 gives 0.75. Member 1 in Normal mode at num 1 sits at Y = 7.
+			result = new Vector3(20f, 10f - (float)index * (2f + (float)(5 - num) * 0.25f), 0f);
+			return result;
+		case 2:
+			result = Vector3.Transform(new Vector3(20f, 10f - (float)index * (2f + (float)(5 - num) * 0.25f), 0f), MainGame.Camera.anh);
+			return result;
+		case 3:
+			// The integer division makes the tilt step one degree per 5 Bombs.
+			result = Vector3.Transform(new Vector3(20f, 10f - (float)index * (2f + (float)(5 - num) * 0.25f), 0f), Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians((float)(MainGame.Bombs / 5)), 0f));
+			return result;
+		case 5:
+			result = MainGame.GetCircularPosition(index * 12, index / 2);
+			return result;
+		case 6:
+			// In Endless this formation ignores the level and always uses the num-1 spacing of
+			// 3.0.
+			if (MainGame.ScoreDisplayMode == MainGame.FillState.Endless)
+			{
+				num = 1;
+			}
+			result = Vector3.Transform(new Vector3(22f, 10f - (float)index * (2f + (float)(5 - num) * 0.25f), 0f), MainGame.Camera.anh);
+			return result;
+		case 7:
+			if (MainGame.ScoreDisplayMode == MainGame.FillState.Endless)
+			{
+				num = 1;
+			}
+			// Horizontal rows use 6 - num, which is one step wider than the vertical columns. At
+			// num 1 the step is 3.25.
+			result = Vector3.Transform(new Vector3(15.5f - (float)index * (2f + (float)(6 - num) * 0.25f), -14f, 0f), MainGame.Camera.anh);
+			return result;
+		case 8:
+			if (MainGame.ScoreDisplayMode == MainGame.FillState.Endless)
+			{
+				num = 1;
+			}
+			result = Vector3.Transform(new Vector3(15.5f - (float)index * (2f + (float)(6 - num) * 0.25f), 14f, 0f), MainGame.Camera.anh);
+			return result;
+		case 9:
+			if (MainGame.ScoreDisplayMode == MainGame.FillState.Endless)
+			{
+				num = 1;
+			}
+			result = Vector3.Transform(new Vector3(-22f, 10f - (float)index * (2f + (float)(5 - num) * 0.25f), 0f), MainGame.Camera.anh);
+			return result;
+		case 11:
+			result = MainGame.GetCircularPositionFar(index * 10, 25);
+			return result;
+		case 12:
+			result = MainGame.GetCircularPositionFar(index * 10, 45);
+			return result;
+		case 15:
+			result = MainGame.GetCircularPositionFar(0, 45);
+			return result;
+		case 16:
+			result = MainGame.GetCircularPositionFar(90, 45);
+			return result;
+		case 17:
+			result = MainGame.GetCircularPositionFar(180, 45);
+			return result;
+		case 18:
+			result = MainGame.GetCircularPositionFar(270, 45);
+			return result;
+		case 19:
+			if (MainGame.ScoreDisplayMode == MainGame.FillState.Endless)
+			{
+				num = 1;
+			}
+			result = Vector3.Transform(new Vector3(22f, -10f + (float)index * (2f + (float)(5 - num) * 0.25f), 0f), MainGame.Camera.anh);
+			return result;
+		case 20:
+			if (MainGame.ScoreDisplayMode == MainGame.FillState.Endless)
+			{
+				num = 1;
+			}
+			result = Vector3.Transform(new Vector3(-15.5f + (float)index * (2f + (float)(6 - num) * 0.25f), -14f, 0f), MainGame.Camera.anh);
+			return result;
+		case 21:
+			if (MainGame.ScoreDisplayMode == MainGame.FillState.Endless)
+			{
+				num = 1;
+			}
+			result = Vector3.Transform(new Vector3(-15.5f + (float)index * (2f + (float)(6 - num) * 0.25f), 14f, 0f), MainGame.Camera.anh);
+			return result;
+		case 22:
+			if (MainGame.ScoreDisplayMode == MainGame.FillState.Endless)
+			{
+				num = 1;
+			}
+			result = Vector3.Transform(new Vector3(-22f, -10f + (float)index * (2f + (float)(5 - num) * 0.25f), 0f), MainGame.Camera.anh);
+			return result;
+		case 23:
+			result = Vector3.Transform(MainGame.GetCirclePointXY(index * 18, 20), MainGame.Camera.anh);
+			return result;
+		case 24:
+			result = MainGame.GetCircularPositionFar(index * 90, 25);
+			return result;
+		case 25:
+			result = MainGame.GetCircularPositionFar(index * 36, 25);
+			return result;
+		case 26:
+			result = Vector3.Transform(new Vector3(-22f, -12f + (float)index * 4f, 0f), MainGame.Camera.anh);
+			return result;
+		case 27:
+			result = Vector3.Transform(new Vector3(22f, -12f + (float)index * 4f, 0f), MainGame.Camera.anh);
+			return result;
+		case 28:
+			// 8 / (5 + num / 3) is integer division and equals 1 for every num from 1 to 10. The
+			// spacing is therefore always 2.5.
+			result = Vector3.Transform(new Vector3(-22f, 10f - (float)index * (float)(8 / (5 + num / 3)) * 2.5f, 0f), MainGame.Camera.anh);
+			return result;
+		case 29:
+			result = MainGame.GetCircularPositionFar(index * 36, 10);
+			return result;
+		case 30:
+			result = MainGame.GetCircularPositionFar(index * 18, 10);
+			return result;
+		}
+		return result;
+	}
+
+	/// <summary>
+	/// Runs once per frame. It first advances the active schedules, then fires the timeline of the
+	/// current stage and mode. The timeline is keyed on MainGame.Bombs values and on ahk in
+	/// Endless.
+	/// </summary>
+	public void UpdateSpawning()
+	{
+		int difficulty = MainGame.Input2.ahi;
+		int rank = MainGame.Input2.ahl;
+		// interval is taken from the raw ahl before rank is clamped. ahl 2 gives 18, clamped to
+		// 16. ahl 7 gives 13. ahl 15 gives 5, clamped to 8.
+		int interval = 20 - rank;
+		if (interval > 16)
+		{
+			interval = 16;
+		}
+		if (interval < 8)
+		{
+			interval = 8;
+		}
+		// rank is clamped to 3..10 after interval is computed, so the two use different ranges of
+		// the same value.
+		if (rank > 10)
+		{
+			rank = 10;
+		}
+		if (rank <= 3)
+		{
+			rank = 3;
+		}
+		for (int j = 0; j < 20; j++)
+		{
+			if (this.SpawnSchedules[j].hy > 0)
+			{
+				// With ig 0 the whole count spawns on this frame, with member indices running
+				// 1..count, and the schedule is then released.
+				if (this.SpawnSchedules[j].ig == 0)
+				{
+					for (int k = 0; k < this.SpawnSchedules[j].hy; k++)
+					{
+						this.SpawnSchedules[j].ie++;
+						if (this.SpawnSchedules[j].ih == 0)
+						{
+							this.SpawnTarget(this.SpawnSchedules[j].hz, this.SpawnSchedules[j].ia, this.SpawnSchedules[j].ib);
+						}
+						else
+						{
+							this.SpawnPatternTarget(this.SpawnSchedules[j].hz, this.SpawnSchedules[j].ia, this.SpawnSchedules[j].ib, this.SpawnSchedules[j].ih, this.SpawnSchedules[j].ie);
+						}
+					}
+					this.SpawnSchedules[j].hy = 0;
+				}
+				else
+				{
+					this.SpawnSchedules[j].ic++;
+					// ic is pre-incremented, so the first spawn comes ig frames after scheduling.
+					// For example, count 10 with ig 7 spawns on frames 7, 14, ..., 70 and frees
+					// the slot when hy reaches 0.
+					if (this.SpawnSchedules[j].ic % this.SpawnSchedules[j].ig == 0)
+					{
+						this.SpawnSchedules[j].hy--;
+						this.SpawnSchedules[j].ie++;
+						if (this.SpawnSchedules[j].ih == 0)
+						{
+							this.SpawnTarget(this.SpawnSchedules[j].hz, this.SpawnSchedules[j].ia, this.SpawnSchedules[j].ib);
+						}
+						else
+						{
+							this.SpawnPatternTarget(this.SpawnSchedules[j].hz, this.SpawnSchedules[j].ia, this.SpawnSchedules[j].ib, this.SpawnSchedules[j].ih, this.SpawnSchedules[j].ie);
+						}
+					}
+				}
+			}
+		}
+		if (MainGame.ScoreDisplayMode == MainGame.FillState.Normal)
+		{
+			if (MainGame.ActivePreset == MainGame.MenuKind.Stage1 && MainGame.aur)
+			{
+				// The spacing shrinks with difficulty. Difficulty 0 spawns every 12 Bombs and
+				// difficulty 2 every 8.
+				if (MainGame.Bombs > 100 && MainGame.Bombs < 400 && MainGame.Bombs % (12 - difficulty * 2) == 0)
+				{
+					this.SpawnTarget(this.RandomSmallType(), 1, 5);
+				}
+				if (MainGame.Bombs == 400)
+				{
+					this.ScheduleSpawn(10 + difficulty, 7, this.RandomSmallType(), 14, 0);
+				}
+				if (MainGame.Bombs == 500)
+				{
+					this.ScheduleSpawn(10 + difficulty, 7, this.RandomSmallType(), 17, 0);
+				}
+				if (MainGame.Bombs == 600)
+				{
+					this.SpawnTarget(6, 12, 11);
+				}
+				if (MainGame.Bombs > 600 && MainGame.Bombs < 800)
+				{
+					if (MainGame.Bombs % (20 - difficulty * 5) == 0)
+					{
+						this.SpawnTarget(this.RandomSmallType(), 2, 5);
+					}
+					if (MainGame.Bombs % (70 - difficulty * 3) == 0)
+					{
+						this.SpawnTarget(this.RandomLargeType(), 1, 7);
+					}
+				}
+				if (MainGame.Bombs == 900)
+				{
+					this.ScheduleSpawn(6 + difficulty, 10, this.RandomSmallType(), 14, 0);
+				}
+				if (MainGame.Bombs == 900)
+				{
+					this.ScheduleSpawn(6 + difficulty, 10, this.RandomSmallType(), 17, 0);
+				}
+				if (MainGame.Bombs > 1000 && MainGame.Bombs < 1250)
+				{
+					if (MainGame.Bombs % (20 - difficulty * 3) == 0)
+					{
+						this.SpawnTarget(this.RandomSmallType(), 2, 5);
+					}
+					if (MainGame.Bombs % (70 - difficulty * 5) == 0)
+					{
+						this.SpawnTarget(this.RandomLargeType(), 1, 8);
+					}
+				}
+				// Refill when no target is alive. This depends on ResetFrame matching the live
+				// count.
+				if (MainGame.ResetFrame == 0 && MainGame.Bombs > 200)
+				{
+					for (int k = 0; k < difficulty + 3; k++)
+					{
+						this.SpawnTarget(this.RandomSmallType(), 2, 5);
+					}
+				}
+			}
+			if (MainGame.ActivePreset == MainGame.MenuKind.Stage2 && MainGame.aur)
+			{
+				if (MainGame.Bombs > 0 && MainGame.Bombs < 250 && MainGame.Bombs % (30 - difficulty * 5) == 0)
+				{
+					this.SpawnTarget(this.RandomSmallType(), 1, 5);
+				}
+				if (MainGame.Bombs > 200 && MainGame.Bombs < 450 && MainGame.Bombs % (70 - difficulty * 8) == 0)
+				{
+					this.SpawnTarget(this.RandomLargeType(), 1, 8);
+				}
+				if (MainGame.Bombs == 500)
+				{
+					this.ScheduleSpawn(5 + difficulty, 10, this.RandomSmallType(), 5, 0);
+				}
+				if (MainGame.Bombs == 500)
+				{
+					this.ScheduleSpawn(5 + difficulty, 10, this.RandomSmallType(), 7, 0);
+				}
+				if (MainGame.Bombs == 650)
+				{
+					this.ScheduleSpawnWithIndex(4 + difficulty, 0, this.RandomSmallType(), 9, 5, 1);
+				}
+				if (MainGame.Bombs == 750)
+				{
+					this.ScheduleSpawnWithIndex(4 + difficulty, 0, this.RandomSmallType(), 9, 5, 1);
+				}
+				if (MainGame.Bombs > 800 && MainGame.Bombs < 1100 && MainGame.Bombs % (30 - MainGame.Input2.ahg * 5) == 0)
+				{
+					this.SpawnTarget(this.RandomSmallType(), 1, 5);
+				}
+				if (MainGame.Bombs == 1050)
+				{
+					this.SpawnTarget(6, 12, 9);
+				}
+				if (MainGame.ResetFrame == 0 && MainGame.Bombs > 200)
+				{
+					this.ScheduleSpawnWithIndex(6 + difficulty, 0, this.RandomSmallType(), 27, 5, 3);
+				}
+			}
+			if (MainGame.ActivePreset == MainGame.MenuKind.Stage3 && MainGame.aur)
+			{
+				if (MainGame.Bombs > 0 && MainGame.Bombs < 250 && MainGame.Bombs % (33 - difficulty * 5) == 0)
+				{
+					this.SpawnTarget(this.RandomSmallType(), 20, 5);
+				}
+				if (MainGame.Bombs == 300)
+				{
+					this.SpawnTarget(6, 12, 9);
+				}
+				if (MainGame.Bombs == 500)
+				{
+					this.ScheduleSpawn(8 + difficulty, 10, this.RandomSmallType(), 5, 0);
+				}
+				if (MainGame.Bombs == 500)
+				{
+					this.ScheduleSpawn(8 + difficulty, 10, this.RandomSmallType(), 7, 0);
+				}
+				if (MainGame.Bombs > 550 && MainGame.Bombs < 800 && MainGame.Bombs % (55 - difficulty * 6) == 0)
+				{
+					this.SpawnTarget(this.RandomLargeType(), 1, 8);
+				}
+				if (MainGame.Bombs > 900 && MainGame.Bombs < 1250)
+				{
+					if (MainGame.Bombs % (35 - difficulty * 5) == 0)
+					{
+						this.SpawnTarget(this.RandomSmallType(), 20, 5);
+					}
+					if (MainGame.Bombs % (35 - difficulty * 5) == 0)
+					{
+						this.SpawnTarget(this.RandomSmallType(), 22, 5);
+					}
+				}
+				if (MainGame.ResetFrame == 0 && MainGame.Bombs > 400)
+				{
+					for (int k = 0; k < difficulty; k++)
+					{
+						this.SpawnTarget(this.RandomSmallType(), 2, 5);
+					}
+				}
+			}
+			if (MainGame.ActivePreset == MainGame.MenuKind.Stage4 && MainGame.aur)
+			{
+				if (MainGame.Bombs > 0 && MainGame.Bombs < 200 && MainGame.Bombs % (35 - difficulty * 5) == 0)
+				{
+					this.SpawnTarget(this.RandomSmallType(), 3, 5);
+				}
+				if (MainGame.Bombs > 200 && MainGame.Bombs < 500)
+				{
+					if (MainGame.Bombs % (45 - difficulty * 5) == 0)
+					{
+						this.SpawnTarget(this.RandomSmallType(), 2, 5);
+					}
+					if (MainGame.Bombs % (75 - difficulty * 5) == 0)
+					{
+						this.SpawnTarget(this.RandomLargeType(), 4, 7);
+					}
+				}
+				if (MainGame.Bombs == 600)
+				{
+					this.ScheduleSpawnWithIndex(6 + difficulty, 0, this.RandomSmallType(), 27, 4, 3);
+				}
+				if (MainGame.Bombs == 670)
+				{
+					this.ScheduleSpawnWithIndex(6 + difficulty, 0, this.RandomSmallType(), 27, 4, 3);
+				}
+				if (MainGame.Bombs == 740)
+				{
+					this.ScheduleSpawnWithIndex(6 + difficulty, 0, this.RandomSmallType(), 27, 4, 3);
+				}
+				if (MainGame.Bombs == 820)
+				{
+					this.SpawnTarget(6, 12, 15);
+				}
+				if (MainGame.Bombs == 900)
+				{
+					this.ScheduleSpawn(5 + difficulty, 10, this.RandomSmallType(), 14, 0);
+				}
+				if (MainGame.Bombs == 950)
+				{
+					this.ScheduleSpawn(5 + difficulty, 10, this.RandomSmallType(), 17, 0);
+				}
+				if (MainGame.Bombs == 1000)
+				{
+					this.ScheduleSpawn(5 + difficulty, 10, this.RandomSmallType(), 14, 0);
+				}
+				if (MainGame.Bombs == 1000)
+				{
+					this.ScheduleSpawn(5 + difficulty, 10, this.RandomSmallType(), 17, 0);
+				}
+				if (MainGame.Bombs == 1050)
+				{
+					this.ScheduleSpawnWithIndex(4 + difficulty, 0, this.RandomSmallType(), 30, 0, 6);
+				}
+				if (MainGame.Bombs == 1050)
+				{
+					this.ScheduleSpawnWithIndex(8 + difficulty, 0, this.RandomSmallType(), 31, 0, 7);
+				}
+				if (MainGame.Bombs == 1050)
+				{
+					this.ScheduleSpawnWithIndex(8 + difficulty, 0, this.RandomSmallType(), 32, 0, 8);
+				}
+				if (MainGame.Bombs == 1050)
+				{
+					this.ScheduleSpawnWithIndex(4 + difficulty, 0, this.RandomSmallType(), 33, 0, 9);
+				}
+				if (MainGame.ResetFrame == 0 && MainGame.Bombs > 400)
+				{
+					for (int k = 0; k < difficulty; k++)
+					{
+						this.SpawnTarget(this.RandomSmallType(), 2, 5);
+					}
+					this.SpawnTarget(this.RandomLargeType(), 4, 7);
+				}
+			}
+			if (MainGame.ActivePreset == MainGame.MenuKind.Stage5 && MainGame.aur)
+			{
+				if (MainGame.Bombs > 0 && MainGame.Bombs < 200 && MainGame.Bombs % (25 - difficulty * 4) == 0)
+				{
+					this.SpawnTarget(this.RandomSmallType(), 1, 5);
+				}
+				if (MainGame.Bombs > 200 && MainGame.Bombs < 700)
+				{
+					if (MainGame.Bombs % (35 - difficulty * 4) == 0)
+					{
+						this.SpawnTarget(this.RandomSmallType(), 2, 5);
+					}
+					if (MainGame.Bombs % (60 - difficulty * 4) == 0)
+					{
+						this.SpawnTarget(this.RandomLargeType(), 4, 7);
+					}
+				}
+				if (MainGame.Bombs == 800)
+				{
+					this.ScheduleSpawnWithIndex(36, 0, this.RandomSmallType(), 9, 0, 12);
+				}
+				if (MainGame.Bombs == 900)
+				{
+					this.ScheduleSpawn(2 + difficulty / 2, 10, this.RandomSmallType(), 5, 0);
+				}
+				if (MainGame.Bombs == 900)
+				{
+					this.ScheduleSpawn(2 + difficulty / 2, 10, this.RandomSmallType(), 7, 0);
+				}
+				if (MainGame.Bombs == 1000)
+				{
+					this.ScheduleSpawn(2 + difficulty / 2, 10, this.RandomSmallType(), 5, 0);
+				}
+				if (MainGame.Bombs == 1000)
+				{
+					this.ScheduleSpawn(2 + difficulty / 2, 10, this.RandomSmallType(), 7, 0);
+				}
+				if (MainGame.Bombs == 1100)
+				{
+					this.ScheduleSpawn(2 + difficulty / 2, 10, this.RandomSmallType(), 5, 0);
+				}
+				if (MainGame.Bombs == 1100)
+				{
+					this.ScheduleSpawn(2 + difficulty / 2, 10, this.RandomSmallType(), 7, 0);
+				}
+				if (MainGame.Bombs > 900 && MainGame.Bombs < 1200 && MainGame.Bombs % (40 - difficulty * 4) == 0)
+				{
+					this.SpawnTarget(this.RandomSmallType(), 1, 5);
+				}
+				if (MainGame.Bombs == 1100)
+				{
+					this.SpawnTarget(6, 12, 9);
+				}
+				if (MainGame.ResetFrame == 0 && MainGame.Bombs > 400)
+				{
+					for (int k = 0; k < difficulty; k++)
+					{
+						this.SpawnTarget(this.RandomSmallType(), 2, 5);
+					}
+					this.SpawnTarget(this.RandomLargeType(), 4, 7);
+				}
+			}
+			if (MainGame.ActivePreset == MainGame.MenuKind.Stage6 && MainGame.aur)
+			{
+				if (MainGame.Bombs > 0 && MainGame.Bombs < 200 && MainGame.Bombs % (30 - difficulty * 4) == 0)
+				{
+					this.SpawnTarget(this.RandomSmallType(), 24, 0);
+				}
+				if (MainGame.Bombs == 200)
+				{
+					this.SpawnTarget(6, 12, 15);
+				}
+				if (MainGame.Bombs > 300 && MainGame.Bombs < 500)
+				{
+					if (MainGame.Bombs % (35 - difficulty * 5) == 0)
+					{
+						this.SpawnTarget(this.RandomSmallType(), 3, 5);
+					}
+					if (MainGame.Bombs % (150 - difficulty * 8) == 10)
+					{
+						this.ScheduleSpawnWithIndex(4 + MainGame.Input2.ahg, 0, this.RandomSmallType(), 34, 0, 9);
+					}
+				}
+				if (MainGame.Bombs > 500 && MainGame.Bombs < 900)
+				{
+					if (MainGame.Bombs % (50 - difficulty * 5) == 0)
+					{
+						this.SpawnTarget(this.RandomSmallType(), 2, 5);
+					}
+					if (MainGame.Bombs % (80 - difficulty * 5) == 0)
+					{
+						this.SpawnTarget(this.RandomLargeType(), 4, 7);
+					}
+					if (MainGame.Bombs % (150 - difficulty * 8) == 10)
+					{
+						this.ScheduleSpawnWithIndex(4 + MainGame.Input2.ahg, 0, this.RandomSmallType(), 34, 0, 9);
+					}
+				}
+				if (MainGame.Bombs == 950)
+				{
+					this.ScheduleSpawn(2 + difficulty / 2, 10, this.RandomSmallType(), 17, 0);
+				}
+				if (MainGame.Bombs == 980)
+				{
+					this.ScheduleSpawn(2 + difficulty / 2, 10, this.RandomSmallType(), 14, 0);
+				}
+				if (MainGame.Bombs == 1010)
+				{
+					this.ScheduleSpawn(2 + difficulty / 2, 10, this.RandomSmallType(), 17, 0);
+				}
+				if (MainGame.Bombs == 1040)
+				{
+					this.ScheduleSpawn(2 + difficulty / 2, 10, this.RandomSmallType(), 14, 0);
+				}
+				if (MainGame.Bombs == 1100)
+				{
+					this.ScheduleSpawnWithIndex(6 + difficulty, 0, this.RandomSmallType(), 27, 5, 3);
+				}
+				if (MainGame.Bombs == 1150)
+				{
+					this.ScheduleSpawnWithIndex(6 + difficulty, 0, this.RandomSmallType(), 27, 5, 3);
+				}
+				if (MainGame.Bombs == 1200)
+				{
+					this.ScheduleSpawnWithIndex(6 + difficulty, 0, this.RandomSmallType(), 27, 5, 3);
+				}
+				if (MainGame.Bombs == 1250)
+				{
+					this.ScheduleSpawnWithIndex(6 + difficulty, 0, this.RandomSmallType(), 27, 5, 3);
+				}
+				if (MainGame.ResetFrame == 0 && MainGame.Bombs > 400)
+				{
+					for (int k = 0; k < difficulty; k++)
+					{
+						this.SpawnTarget(this.RandomSmallType(), 2, 5);
+					}
+					this.SpawnTarget(this.RandomLargeType(), 4, 7);
+				}
+			}
+		}
+		if (MainGame.ScoreDisplayMode == MainGame.FillState.Endless && MainGame.aur)
+		{
+			// Kind 7 appears at Bombs 10 when ahj is in 81..119, otherwise only when ahj is odd.
+			if (MainGame.Input2.ahj > 80 && MainGame.Input2.ahj < 120 && MainGame.Bombs == 10)
+			{
+				this.SpawnTarget(7, 1, 0);
+			}
+			else if (MainGame.Input2.ahj % 2 == 1 && MainGame.Bombs == 10)
+			{
+				this.SpawnTarget(7, 1, 0);
+			}
+			if (MainGame.ActivePreset == MainGame.MenuKind.Stage1)
+			{
+				if (MainGame.Bombs > 0 && MainGame.Bombs < 500 && MainGame.Bombs % interval == 0)
+				{
+					this.SpawnTarget(this.RandomSmallType(), 2, 5);
+				}
+				if (MainGame.Bombs == 500)
+				{
+					this.SpawnTarget(6, 12, 14);
+				}
+				if (MainGame.Input2.ahk == 0)
+				{
+					if (MainGame.Bombs == 300)
+					{
+						this.ScheduleSpawn(10 + rank, 7, this.RandomSmallType(), 14, 5);
+					}
+					if (MainGame.Bombs == 400)
+					{
+						this.ScheduleSpawn(10 + rank, 7, this.RandomSmallType(), 17, 5);
+					}
+				}
+				if (MainGame.Input2.ahk == 1)
+				{
+					if (MainGame.Bombs == 300)
+					{
+						this.ScheduleSpawn(8 + rank, 10, this.RandomSmallType(), 5, 5);
+					}
+					if (MainGame.Bombs == 300)
+					{
+						this.ScheduleSpawn(8 + rank, 10, this.RandomSmallType(), 7, 5);
+					}
+				}
+				if (MainGame.Input2.ahk == 2)
+				{
+					if (MainGame.Bombs == 20)
+					{
+						this.SpawnTarget(6, 12, 11);
+					}
+					if (MainGame.Bombs == 300)
+					{
+						this.ScheduleSpawn(10 + rank, 7, this.RandomSmallType(), 14, 5);
+					}
+					if (MainGame.Bombs == 300)
+					{
+						this.ScheduleSpawn(10 + rank, 7, this.RandomSmallType(), 17, 5);
+					}
+				}
+				if (MainGame.Input2.ahk == 3)
+				{
+					if (MainGame.Bombs == 200)
+					{
+						this.ScheduleSpawn(8 + rank, 10, this.RandomSmallType(), 5, 5);
+					}
+					if (MainGame.Bombs == 200)
+					{
+						this.ScheduleSpawn(8 + rank, 10, this.RandomSmallType(), 7, 5);
+					}
+					if (MainGame.Bombs == 300)
+					{
+						this.ScheduleSpawn(10 + rank, 7, this.RandomSmallType(), 14, 5);
+					}
+					if (MainGame.Bombs == 400)
+					{
+						this.ScheduleSpawn(10 + rank, 7, this.RandomSmallType(), 17, 5);
+					}
+				}
+				if (MainGame.Input2.ahk == 4)
+				{
+					if (MainGame.Bombs == 200)
+					{
+						this.ScheduleSpawn(8 + rank, 10, this.RandomSmallType(), 5, 5);
+					}
+					if (MainGame.Bombs == 200)
+					{
+						this.ScheduleSpawn(8 + rank, 10, this.RandomSmallType(), 7, 5);
+					}
+					if (MainGame.Bombs == 300)
+					{
+						this.ScheduleSpawn(10 + rank, 7, this.RandomSmallType(), 14, 5);
+					}
+					if (MainGame.Bombs == 400)
+					{
+						this.ScheduleSpawn(10 + rank, 7, this.RandomSmallType(), 17, 5);
+					}
+					if (MainGame.Bombs == 100)
+					{
+						this.SpawnTarget(6, 12, 14);
+					}
+				}
+			}
+			if (MainGame.ActivePreset == MainGame.MenuKind.Stage2)
+			{
+				if (MainGame.Input2.ahk == 0 && MainGame.Bombs % (interval * 3) == 0)
+				{
+					this.SpawnTarget(this.RandomLargeType(), 4, 7);
+				}
+				if (MainGame.Input2.ahk == 1 && MainGame.Bombs % (interval * 2) == 0)
+				{
+					this.SpawnTarget(this.RandomLargeType(), 4, 7);
+				}
+				// With interval 16 this fires at Bombs 80, 320, 560...; with interval 8 it fires
+				// at 80, 200, 320.
+				if (MainGame.Input2.ahk == 2 && MainGame.Bombs % (interval * 15) == 80)
+				{
+					// These calls go through MainGame.Level, not this instance, so they only reach
+					// these schedules if Level refers to this spawner.
+					MainGame.Level.ScheduleSpawnWithIndex(5, 0, MainGame.Level.RandomLargeType(), 46, 20, 26);
+				}
+				if (MainGame.Input2.ahk == 3)
+				{
+					if ((MainGame.Bombs > 0 && MainGame.Bombs < 230) || (MainGame.Bombs > 370 && MainGame.Bombs < 600))
+					{
+						if (MainGame.Bombs % (interval * 2) == 0)
+						{
+							this.SpawnTarget(this.RandomLargeType(), 4, 7);
+						}
+					}
+					if (MainGame.Bombs == 300)
+					{
+						MainGame.Level.ScheduleSpawnWithIndex(5, 0, MainGame.Level.RandomLargeType(), 47, 20, 27);
+					}
+				}
+				if (MainGame.Input2.ahk == 4)
+				{
+					if (MainGame.Bombs > 200 && MainGame.Bombs < 600 && MainGame.Bombs % (interval * 3) == 0)
+					{
+						this.SpawnTarget(this.RandomLargeType(), 4, 7);
+					}
+					if (MainGame.Bombs > 0 && MainGame.Bombs < 200 && MainGame.Bombs % 20 == 0)
+					{
+						this.SpawnTarget(this.RandomLargeType(), 20, 4);
+					}
+				}
+			}
+			if (MainGame.ActivePreset == MainGame.MenuKind.Stage3)
+			{
+				if (MainGame.Bombs > 0 && MainGame.Bombs < 200)
+				{
+					if (MainGame.Bombs % (10 - rank / 2) == 0)
+					{
+						this.SpawnTarget(this.RandomSmallType(), 20, 12);
+					}
+					if (MainGame.Bombs % (10 - rank / 2) == 0)
+					{
+						this.SpawnTarget(this.RandomSmallType(), 22, 12);
+					}
+					if (MainGame.Bombs == 100)
+					{
+						this.SpawnTarget(6, 12, 4);
+					}
+				}
+				if (MainGame.Bombs > 400 && MainGame.Bombs < 600)
+				{
+					if (MainGame.Bombs % (10 - rank / 2) == 0)
+					{
+						this.SpawnTarget(this.RandomSmallType(), 20, 12);
+					}
+					if (MainGame.Bombs % (10 - rank / 2) == 0)
+					{
+						this.SpawnTarget(this.RandomSmallType(), 22, 12);
+					}
+					if (MainGame.Bombs == 500)
+					{
+						this.SpawnTarget(6, 12, 4);
+					}
+				}
+				if (MainGame.Input2.ahk == 0 && MainGame.Bombs == 300)
+				{
+					this.SpawnTarget(6, 12, 9);
+				}
+				if (MainGame.Input2.ahk == 1 && MainGame.Bombs == 300)
+				{
+					this.SpawnTarget(6, 12, 15);
+				}
+				if (MainGame.Input2.ahk == 2 && MainGame.Bombs == 300)
+				{
+					this.ScheduleSpawnWithIndex(10, 0, this.RandomSmallType(), 9, 0, 25);
+				}
+				if (MainGame.Input2.ahk == 3 && MainGame.Bombs > 340 && MainGame.Bombs < 360)
+				{
+					if (MainGame.Bombs % (15 - rank / 2) == 0)
+					{
+						this.SpawnTarget(this.RandomSmallType(), 24, 15);
+					}
+					if (MainGame.Bombs % (15 - rank / 2) == 0)
+					{
+						this.SpawnTarget(this.RandomSmallType(), 25, 15);
+					}
+				}
+				if (MainGame.Input2.ahk == 4 && MainGame.Bombs > 200 && MainGame.Bombs < 400)
+				{
+					if (MainGame.Bombs % (interval * 2) == 0)
+					{
+						this.SpawnTarget(this.RandomSmallType(), 2, 12);
+					}
+					if (MainGame.Bombs % (interval * 3) == 0)
+					{
+						this.SpawnTarget(this.RandomLargeType(), 4, 12);
+					}
+				}
+			}
+			if (MainGame.ActivePreset == MainGame.MenuKind.Stage4)
+			{
+				if (MainGame.Input2.ahk == 0 && MainGame.Bombs > 0 && MainGame.Bombs < 500)
+				{
+					if (MainGame.Bombs % 200 == 150)
+					{
+						MainGame.Level.ScheduleSpawnWithIndex(9, 0, MainGame.Level.RandomSmallType(), 40, 0, 20);
+						MainGame.Level.ScheduleSpawnWithIndex(9, 0, MainGame.Level.RandomSmallType(), 41, 0, 8);
+					}
+					if (MainGame.Bombs % 200 == 50)
+					{
+						MainGame.Level.ScheduleSpawnWithIndex(6, 0, MainGame.Level.RandomSmallType(), 39, 0, 6);
+						MainGame.Level.ScheduleSpawnWithIndex(6, 0, MainGame.Level.RandomSmallType(), 38, 0, 22);
+					}
+				}
+				if (MainGame.Input2.ahk == 1 && MainGame.Bombs > 0 && MainGame.Bombs < 500)
+				{
+					if (MainGame.Bombs % 260 == 50)
+					{
+						MainGame.Level.ScheduleSpawnWithIndex(9, 0, MainGame.Level.RandomSmallType(), 40, 18, 20);
+						MainGame.Level.ScheduleSpawnWithIndex(9, 0, MainGame.Level.RandomSmallType(), 41, 18, 8);
+					}
+					if (MainGame.Bombs % 260 == 180)
+					{
+						MainGame.Level.ScheduleSpawnWithIndex(6, 0, MainGame.Level.RandomSmallType(), 39, 18, 6);
+						MainGame.Level.ScheduleSpawnWithIndex(6, 0, MainGame.Level.RandomSmallType(), 38, 18, 22);
+					}
+				}
+				if (MainGame.Input2.ahk == 2 && MainGame.Bombs > 0 && MainGame.Bombs < 500)
+				{
+					if (MainGame.Bombs % 350 == 50)
+					{
+						MainGame.Level.ScheduleSpawnWithIndex(20, 0, MainGame.Level.RandomSmallType(), 43, 0, 23);
+					}
+					if (MainGame.Bombs % 350 == 225)
+					{
+						MainGame.Level.ScheduleSpawnWithIndex(20, 0, MainGame.Level.RandomSmallType(), 43, 19, 23);
+					}
+				}
+				if (MainGame.Input2.ahk == 3 && MainGame.Bombs > 0 && MainGame.Bombs < 500 && MainGame.Bombs % 200 == 50)
+				{
+					MainGame.Level.ScheduleSpawnWithIndex(9, 0, MainGame.Level.RandomSmallType(), 40, 18, 20);
+					MainGame.Level.ScheduleSpawnWithIndex(9, 0, MainGame.Level.RandomSmallType(), 41, 18, 8);
+					MainGame.Level.ScheduleSpawnWithIndex(6, 0, MainGame.Level.RandomSmallType(), 39, 18, 6);
+					MainGame.Level.ScheduleSpawnWithIndex(6, 0, MainGame.Level.RandomSmallType(), 38, 18, 22);
+				}
+				if (MainGame.Input2.ahk == 4 && MainGame.Bombs > 0 && MainGame.Bombs < 500)
+				{
+					if (MainGame.Bombs % 200 == 20)
+					{
+						MainGame.Level.ScheduleSpawnWithIndex(9, 5, MainGame.Level.RandomSmallType(), 37, 0, 21);
+					}
+					if (MainGame.Bombs % 200 == 120)
+					{
+						MainGame.Level.ScheduleSpawnWithIndex(9, 5, MainGame.Level.RandomSmallType(), 36, 0, 7);
+					}
+					if (MainGame.Bombs % 200 == 70)
+					{
+						MainGame.Level.ScheduleSpawnWithIndex(6, 5, MainGame.Level.RandomSmallType(), 35, 0, 6);
+					}
+					if (MainGame.Bombs % 200 == 170)
+					{
+						MainGame.Level.ScheduleSpawnWithIndex(6, 5, MainGame.Level.RandomSmallType(), 34, 0, 22);
+					}
+				}
+			}
+			if (MainGame.ActivePreset == MainGame.MenuKind.Stage5)
+			{
+				if (MainGame.Input2.ahk == 0 && MainGame.Bombs < 500)
+				{
+					if (MainGame.Bombs % interval == 0)
+					{
+						this.SpawnTarget(this.RandomSmallType(), 1, 5);
+					}
+					if (MainGame.Bombs == 20)
+					{
+						this.ScheduleSpawnWithIndex(4, 0, 6, 9, 0, 24);
+					}
+				}
+				if (MainGame.Input2.ahk == 1 && MainGame.Bombs < 500)
+				{
+					if (MainGame.Bombs % interval == 0)
+					{
+						this.SpawnTarget(this.RandomSmallType(), 1, 5);
+					}
+					if (MainGame.Bombs == 300)
+					{
+						this.ScheduleSpawnWithIndex(36, 0, this.RandomSmallType(), 10, 0, 12);
+					}
+				}
+				if (MainGame.Input2.ahk == 2 && MainGame.Bombs < 500)
+				{
+					if (MainGame.Bombs > 200 && MainGame.Bombs < 500 && MainGame.Bombs % interval == 0)
+					{
+						this.SpawnTarget(this.RandomSmallType(), 1, 5);
+					}
+					if (MainGame.Bombs == 50 || MainGame.Bombs == 150)
+					{
+						MainGame.Level.ScheduleSpawnWithIndex(20, 5, MainGame.Level.RandomSmallType(), 43, 19, 23);
+					}
+				}
+				if (MainGame.Input2.ahk == 3 && MainGame.Bombs < 500)
+				{
+					if (MainGame.Bombs % interval == 0)
+					{
+						this.SpawnTarget(this.RandomSmallType(), 1, 5);
+					}
+					if (MainGame.Bombs % interval == 0)
+					{
+						this.SpawnTarget(this.RandomSmallType(), 1, 5);
+					}
+				}
+				if (MainGame.Input2.ahk == 4 && MainGame.Bombs < 500)
+				{
+					if (MainGame.Bombs % interval == 0)
+					{
+						this.SpawnTarget(this.RandomSmallType(), 1, 5);
+					}
+					if (MainGame.Bombs % interval == 0)
+					{
+						this.SpawnTarget(this.RandomSmallType(), 1, 5);
+					}
+					if (MainGame.Bombs % (interval * 4) == 0)
+					{
+						this.SpawnTarget(this.RandomSmallType(), 1, 4);
+					}
+				}
+			}
+			if (MainGame.ActivePreset == MainGame.MenuKind.Stage6)
+			{
+				if (MainGame.Input2.ahk == 0)
+				{
+					if (MainGame.Bombs % (interval * 3) == 0)
+					{
+						this.SpawnTarget(this.RandomSmallType(), 2, 5);
+					}
+					if (MainGame.Bombs % (interval * 5) == 0)
+					{
+						this.SpawnTarget(this.RandomLargeType(), 4, 7);
+					}
+					if (MainGame.Bombs % (interval * 15) == 10)
+					{
+						this.ScheduleSpawnWithIndex(4 + rank / 3, 0, this.RandomSmallType(), 34, 0, 28);
+					}
+				}
+				if (MainGame.Input2.ahk == 1)
+				{
+					if (MainGame.Bombs % (interval * 3) == 0)
+					{
+						this.SpawnTarget(this.RandomSmallType(), 2, 5);
+					}
+					if (MainGame.Bombs % (interval * 5) == 0)
+					{
+						this.SpawnTarget(this.RandomLargeType(), 4, 7);
+					}
+					if (MainGame.Bombs > 400 && MainGame.Bombs < 500)
+					{
+						if (MainGame.Bombs % 20 == 0)
+						{
+							this.ScheduleSpawnWithIndex(6 + rank / 2, 0, this.RandomSmallType(), 27, 4, 3);
+						}
+					}
+					else if (MainGame.Bombs % (interval * 15) == 10)
+					{
+						this.ScheduleSpawnWithIndex(4 + rank / 3, 0, this.RandomSmallType(), 34, 0, 28);
+					}
+				}
+				if (MainGame.Input2.ahk == 2)
+				{
+					if (MainGame.Bombs % (interval * 3) == 0)
+					{
+						this.SpawnTarget(this.RandomSmallType(), 2, 5);
+					}
+					if (MainGame.Bombs % (interval * 5) == 0)
+					{
+						this.SpawnTarget(this.RandomLargeType(), 4, 7);
+					}
+					if (MainGame.Bombs % (interval * 15) == 10)
+					{
+						this.ScheduleSpawnWithIndex(4 + rank / 2, 0, this.RandomSmallType(), 34, 0, 28);
+					}
+					if (MainGame.Bombs % (interval * 30) == 0)
+					{
+						this.SpawnTarget(this.RandomLargeType(), 15, 13);
+					}
+					if (MainGame.Bombs % (interval * 30) == 150)
+					{
+						this.SpawnTarget(this.RandomLargeType(), 18, 13);
+					}
+				}
+				if (MainGame.Input2.ahk == 3 && MainGame.Bombs % (interval * 5) == 10)
+				{
+					this.ScheduleSpawnWithIndex(4 + rank / 3, 2, this.RandomSmallType(), 34, 0, 28);
+				}
+				if (MainGame.Input2.ahk == 4)
+				{
+					if (MainGame.Bombs % (interval * 4) == 0)
+					{
+						this.SpawnTarget(this.RandomSmallType(), 2, 5);
+					}
+					// Large spawns pause while Bombs is in 201..279 and in 401..479.
+					if ((MainGame.Bombs <= 200 || MainGame.Bombs >= 280) && (MainGame.Bombs <= 400 || MainGame.Bombs >= 480) && MainGame.Bombs % (interval * 6) == 0)
+					{
+						this.SpawnTarget(this.RandomLargeType(), 4, 7);
+					}
+					if (MainGame.Bombs < 150 && MainGame.Bombs % (interval * 15) == 10)
+					{
+						this.ScheduleSpawnWithIndex(4 + rank / 3, 0, this.RandomSmallType(), 34, 0, 28);
+					}
+					if (MainGame.Bombs == 200)
+					{
+						MainGame.Level.ScheduleSpawnWithIndex(5, 0, MainGame.Level.RandomLargeType(), 47, 0, 27);
+					}
+					if (MainGame.Bombs == 400)
+					{
+						MainGame.Level.ScheduleSpawnWithIndex(5, 0, MainGame.Level.RandomLargeType(), 46, 20, 26);
+					}
+				}
+			}
+			if (MainGame.ActivePreset == MainGame.MenuKind.Stage7)
+			{
+				if (MainGame.Input2.ahk == 0)
+				{
+					if (MainGame.Bombs < 200 && MainGame.Bombs % (int)((float)interval * 1.5f) == 0)
+					{
+						this.SpawnTarget(MainGame.Level.RandomSmallType(), 44, 0);
+					}
+					// interval / 2 + 2 is integer math. interval 16 gives 10 and interval 13 gives
+					// 8.
+					if (MainGame.Bombs > 100 && MainGame.Bombs % (interval / 2 + 2) == 0)
+					{
+						this.SpawnTarget(this.RandomSmallType(), 45, 5);
+					}
+				}
+				if (MainGame.Input2.ahk == 1)
+				{
+					if (MainGame.Bombs < 300 && MainGame.Bombs % (int)((float)interval * 1.5f) == 0)
+					{
+						this.SpawnTarget(MainGame.Level.RandomSmallType(), 44, 5);
+					}
+					if (MainGame.Bombs > 200 && MainGame.Bombs % (interval / 2 + 5) == 0)
+					{
+						this.SpawnTarget(this.RandomSmallType(), 45, 21);
+					}
+				}
+				if (MainGame.Input2.ahk == 2 && MainGame.Bombs < 500 && MainGame.Bombs % (interval / 2 + 3) == 0)
+				{
+					this.SpawnTarget(this.RandomSmallType(), 45, 21);
+				}
+				if (MainGame.Input2.ahk == 3)
+				{
+					if (MainGame.Bombs < 200 && MainGame.Bombs % (int)((float)interval * 1.5f) == 0)
+					{
+						this.SpawnTarget(MainGame.Level.RandomSmallType(), 44, 5);
+					}
+					if (MainGame.Bombs == 250)
+					{
+						MainGame.Level.ScheduleSpawnWithIndex(20, 0, MainGame.Level.RandomSmallType(), 43, 5, 23);
+					}
+					if (MainGame.Bombs > 100 && MainGame.Bombs % (interval / 2 + 3) == 0)
+					{
+						this.SpawnTarget(this.RandomSmallType(), 45, 21);
+					}
+				}
+				if (MainGame.Input2.ahk == 4)
+				{
+					if (MainGame.Bombs < 400 && MainGame.Bombs % (int)((float)interval * 2f) == 0)
+					{
+						this.SpawnTarget(MainGame.Level.RandomSmallType(), 44, 5);
+					}
+					if (MainGame.Bombs > 200 && MainGame.Bombs < 600 && MainGame.Bombs % (interval / 2 + 2) == 0)
+					{
+						this.SpawnTarget(this.RandomSmallType(), 45, 21);
+					}
+				}
+			}
+			if (MainGame.ActivePreset == MainGame.MenuKind.Stage8 && MainGame.Bombs > 0 && MainGame.Bombs < 500)
+			{
+				if (MainGame.Bombs % (interval * 2) == 0)
+				{
+					this.SpawnTarget(this.RandomSmallType(), 2, 5);
+				}
+				if (MainGame.Bombs % (interval * 5) == 0)
+				{
+					this.SpawnTarget(this.RandomLargeType(), 4, 7);
+				}
+				if (MainGame.Bombs % (interval * 20) == 0)
+				{
+					this.SpawnTarget(this.RandomLargeType(), 13, 7);
+				}
+				if (MainGame.Bombs % (interval * 20) == 100)
+				{
+					this.SpawnTarget(this.RandomLargeType(), 16, 7);
+				}
+				if (MainGame.Bombs % (interval * 10) == 0)
+				{
+					this.SpawnTarget(this.RandomLargeType(), 4, 13);
+				}
+			}
+			if (MainGame.ActivePreset == MainGame.MenuKind.Stage9)
+			{
+				if (MainGame.Input2.ahk == 0 && MainGame.Bombs % 50 == 0)
+				{
+					this.ScheduleSpawnWithIndex(6 + rank / 2, 0, this.RandomSmallType(), 27, 5, 3);
+				}
+				if (MainGame.Input2.ahk == 1)
+				{
+					if (MainGame.Bombs % 100 == 0)
+					{
+						this.ScheduleSpawnWithIndex(6 + rank / 2, 0, this.RandomSmallType(), 27, 5, 3);
+					}
+					if (MainGame.Bombs % 100 == 50)
+					{
+						this.ScheduleSpawnWithIndex(6 + rank / 2, 0, this.RandomSmallType(), 27, 4, 3);
+					}
+				}
+				if (MainGame.Input2.ahk == 2)
+				{
+					if (MainGame.Bombs % (15 - rank / 2) == 0)
+					{
+						this.SpawnTarget(this.RandomSmallType(), 24, 5);
+					}
+					if (MainGame.Bombs % (15 - rank / 2) == 0)
+					{
+						this.SpawnTarget(this.RandomSmallType(), 25, 5);
+					}
+					if (MainGame.Bombs % 80 == 0)
+					{
+						this.ScheduleSpawnWithIndex(6 + rank / 2, 0, this.RandomSmallType(), 27, 5, 3);
+					}
+				}
+				if (MainGame.Input2.ahk == 3)
+				{
+					if (MainGame.Bombs % 50 == 0)
+					{
+						this.ScheduleSpawnWithIndex(6 + rank / 2, 0, this.RandomSmallType(), 27, 5, 3);
+					}
+					if (MainGame.Bombs % 300 == 30)
+					{
+						this.ScheduleSpawnWithIndex(6 + rank / 2, 0, this.RandomSmallType(), 27, 15, 3);
+					}
+				}
+				if (MainGame.Input2.ahk == 4)
+				{
+					if (MainGame.Bombs % 120 == 10)
+					{
+						this.ScheduleSpawnWithIndex(6 + rank / 2, 0, this.RandomSmallType(), 27, 5, 3);
+					}
+					if (MainGame.Bombs % 120 == 20)
+					{
+						this.ScheduleSpawnWithIndex(6 + rank / 2, 0, this.RandomSmallType(), 27, 4, 3);
+					}
+					if (MainGame.Bombs % 120 == 30)
+					{
+						this.ScheduleSpawnWithIndex(6 + rank / 2, 0, this.RandomSmallType(), 27, 5, 3);
+					}
+				}
+			}
+			if (MainGame.ActivePreset == MainGame.MenuKind.Stage10)
+			{
+				if (MainGame.Input2.ahk == 0 && MainGame.Bombs > 0 && MainGame.Bombs < 500 && MainGame.Bombs % interval == 0)
+				{
+					this.SpawnTarget(this.RandomSmallType(), 42, 21);
+				}
+				if (MainGame.Input2.ahk == 1 && MainGame.Bombs > 0 && MainGame.Bombs < 500)
+				{
+					if (MainGame.Bombs % interval == 0)
+					{
+						this.SpawnTarget(this.RandomSmallType(), 42, 21);
+					}
+					if (MainGame.Bombs % (interval * 20) == 0)
+					{
+						this.SpawnTarget(this.RandomLargeType(), 13, 13);
+					}
+					if (MainGame.Bombs % (interval * 20) == 100)
+					{
+						this.SpawnTarget(this.RandomLargeType(), 16, 13);
+					}
+				}
+				if (MainGame.Input2.ahk == 2 && MainGame.Bombs > 0 && MainGame.Bombs < 500)
+				{
+					if (MainGame.Bombs % (interval * 2) == 0)
+					{
+						this.SpawnTarget(this.RandomSmallType(), 42, 21);
+					}
+					if (MainGame.Bombs % 100 == 0)
+					{
+						this.ScheduleSpawnWithIndex(10, 0, this.RandomSmallType(), 28, 22, 29);
+					}
+				}
+				if (MainGame.Input2.ahk == 3 && MainGame.Bombs > 0 && MainGame.Bombs < 500)
+				{
+					if (MainGame.Bombs % (interval * 2) == 0)
+					{
+						this.SpawnTarget(this.RandomSmallType(), 42, 21);
+					}
+					if (MainGame.Bombs % 100 == 0)
+					{
+						this.ScheduleSpawnWithIndex(10, 0, this.RandomSmallType(), 28, 13, 29);
+					}
+				}
+				if (MainGame.Input2.ahk == 4 && MainGame.Bombs > 0 && MainGame.Bombs < 500)
+				{
+					if (MainGame.Bombs % 260 == 2)
+					{
+						this.ScheduleSpawnWithIndex(20, 0, this.RandomSmallType(), 29, 22, 30);
+					}
+					if (MainGame.Bombs % 260 == 150)
+					{
+						this.ScheduleSpawnWithIndex(20, 0, this.RandomSmallType(), 29, 13, 30);
+					}
+				}
+			}
+		}
+	}
+
+	/// <summary>
+	/// Yields 0, 1 or 2 as long as NextNoise stays within magnitude 1. The kinds below 3 are the
+	/// ones UpdateTarget and DestroyTarget treat as small.
+	/// </summary>
+	public int RandomSmallType()
+	{
+		return (int)Math.Abs(MainGame.NextNoise() * 2.99f);
+	}
+
+	/// <summary>
+	/// Yields 3..6 under the same bound, which keeps it disjoint from RandomSmallType.
+	/// </summary>
+	public int RandomLargeType()
+	{
+		return (int)Math.Abs(MainGame.NextNoise() * 3.99f) + 3;
+	}
+
+	public void UpdateMovementPattern(Shooter target)
+	{
+		// The level used for speed scaling is capped at 10, but unlike GetFormationPosition a 0 is
+		// left as 0.
+		int num = 0;
+		if (MainGame.ScoreDisplayMode == MainGame.FillState.Normal)
+		{
+			num = MainGame.Input2.ahg;
+		}
+		if (MainGame.ScoreDisplayMode == MainGame.FillState.Endless)
+		{
+			num = MainGame.Input2.ahl;
+		}
+		if (num > 10)
+		{
+			num = 10;
+		}
+		switch (target.ho)
+		{
+		case 0:
+			target.hf = new Vector3(0f, 0f, 0f);
+			return;
+		case 1:
+			// UpdateTarget increments hl before calling here, so hl == 1 is the first update after
+			// spawn. That is where every pattern sets its start state.
+			if (target.hl == 1)
+			{
+				target.hd = MainGame.GetRandomOrbitPoint();
+				target.hf = new Vector3(-0.1f + MainGame.NextNoise() * 0.05f, 0f, 0f);
+			}
+			// After 4000 frames the X drift stops, so a target still inside the bounds then stays
+			// in place.
+			if (target.hl > 4000)
+			{
+				target.hf.X = 0f;
+				return;
+			}
+			break;
+		case 2:
+			if (target.hl == 1)
+			{
+				target.hd = MainGame.GetRandomOrbitPoint();
+				target.hf = new Vector3(-0.15f, 0f, 0f);
+			}
+			if (target.hl > 4000)
+			{
+				target.hf.X = 0f;
+				return;
+			}
+			break;
+		case 3:
+			if (target.hl == 1)
+			{
+				target.hd = MainGame.GetRandomOrbitPoint();
+				target.hf = new Vector3(-0.45f, 0f, 0f);
+			}
+			// Starts fast toward -X and gains 0.01 per frame. After about 45 frames it passes zero
+			// and then stops accelerating, until hl passes 120. After that it keeps speeding up
+			// toward +X and leaves the area.
+			if (target.hf.X < 0f || target.hl > 120)
+			{
+				target.hf.X += 0.01f;
+				return;
+			}
+			break;
+		case 4:
+			if (target.hl == 1)
+			{
+				target.hd = MainGame.GetRandomOrbitPoint();
+				target.hf = new Vector3(-0.45f, 0f, 0f);
+			}
+			// Same as pattern 3, but the dwell lasts until hl passes 240.
+			if (target.hf.X < 0f || target.hl > 240)
+			{
+				target.hf.X += 0.01f;
+				return;
+			}
+			break;
+		case 5:
+			if (target.hl == 1)
+			{
+				target.hd = Vector3.Transform(new Vector3(20f, 9f, 0f), MainGame.Camera.anh);
+				target.hf = new Vector3(-0.2f, 0f, 0f);
+				return;
+			}
+			break;
+		case 6:
+			if (target.hl == 1)
+			{
+				target.hd = Vector3.Transform(new Vector3(20f, 9f, 0f), MainGame.Camera.anh);
+				target.hf = new Vector3(-0.3f, 0f, 0f);
+				return;
+			}
+			break;
+		case 7:
+			if (target.hl == 1)
+			{
+				target.hd = Vector3.Transform(new Vector3(20f, -9f, 0f), MainGame.Camera.anh);
+				target.hf = new Vector3(-0.2f, 0f, 0f);
+				return;
+			}
+			break;
+		case 8:
+			if (target.hl == 1)
+			{
+				target.hd = Vector3.Transform(new Vector3(20f, -9f, 0f), MainGame.Camera.anh);
+				target.hf = new Vector3(-0.3f, 0f, 0f);
+				return;
+			}
+			break;
+		case 9:
+			if (target.hl == 1)
+			{
+				// Patterns 9 to 11 keep the formation position set at spawn and only add X drift.
+				target.hf = new Vector3(-0.1f, 0f, 0f);
+			}
+			if (target.hl > 4000)
+			{
+				target.hf.X = 0f;
+				return;
+			}
+			break;
+		case 10:
+			if (target.hl == 1)
+			{
+				target.hf = new Vector3(-0.15f, 0f, 0f);
+			}
+			if (target.hl > 4000)
+			{
+				target.hf.X = 0f;
+				return;
+			}
+			break;
+		case 11:
+			if (target.hl == 1)
+			{
+				target.hf = new Vector3(-0.2f, 0f, 0f);
+			}
+			if (target.hl > 4000)
+			{
+				target.hf.X = 0f;
+				return;
+			}
+			break;
+		case 12:
+			if (target.hl == 1)
+			{
+				target.hd = new Vector3(20f, 0f, 0f);
+				target.hf = new Vector3(-0.45f, 0f, 0f);
+			}
+			// Same reversal as pattern 3, starting from (20, 0, 0) with a dwell until hl passes
+			// 360.
+			if (target.hf.X < 0f || target.hl > 360)
+			{
+				target.hf.X += 0.01f;
+				return;
+			}
+			break;
+		case 13:
+			if (target.hl == 1)
+			{
+				target.hd = Vector3.Transform(new Vector3(14f, 16f, 0f), MainGame.Camera.anh);
+				target.hf = Vector3.Transform(Vector3.Down * 0.1f, MainGame.Camera.anh);
+			}
+			if (target.hl > 90 && target.hl < 180)
+			{
+				// Steering toward hg is applied only for frames 91..179.
+				target.hf += Vector3.Normalize(target.hg) * 0.004f;
+			}
+			// Renormalizing every frame means steering changes only the direction. The speed stays
+			// at 0.15.
+			target.hf = Vector3.Normalize(target.hf) * 0.15f;
+			return;
+		case 14:
+			if (target.hl == 1)
+			{
+				target.hd = Vector3.Transform(new Vector3(14f, 16f, 0f), MainGame.Camera.anh);
+				target.hf = Vector3.Transform(Vector3.Down * 0.1f, MainGame.Camera.anh);
+			}
+			if (target.hl > 40 && target.hl < 100)
+			{
+				target.hf += Vector3.Normalize(target.hg) * 0.006f;
+			}
+			// Faster variant: it steers in frames 41..99 at 0.006 per frame and moves at 0.3.
+			target.hf = Vector3.Normalize(target.hf) * 0.3f;
+			return;
+		case 15:
+			if (target.hl == 1)
+			{
+				target.hd = Vector3.Transform(new Vector3(-14f, 16f, 0f), MainGame.Camera.anh);
+				target.hf = Vector3.Transform(Vector3.Down * 0.1f, MainGame.Camera.anh);
+			}
+			if (target.hl > 90 && target.hl < 180)
+			{
+				target.hf += Vector3.Normalize(target.hg) * 0.004f;
+			}
+			target.hf = Vector3.Normalize(target.hf) * 0.15f;
+			return;
+		case 16:
+			if (target.hl == 1)
+			{
+				target.hd = Vector3.Transform(new Vector3(14f, -16f, 0f), MainGame.Camera.anh);
+				target.hf = Vector3.Transform(Vector3.Up * 0.1f, MainGame.Camera.anh);
+			}
+			if (target.hl > 90 && target.hl < 180)
+			{
+				target.hf += Vector3.Normalize(target.hg) * 0.004f;
+			}
+			target.hf = Vector3.Normalize(target.hf) * 0.15f;
+			return;
+		case 17:
+			if (target.hl == 1)
+			{
+				target.hd = Vector3.Transform(new Vector3(14f, -16f, 0f), MainGame.Camera.anh);
+				target.hf = Vector3.Transform(Vector3.Up * 0.1f, MainGame.Camera.anh);
+			}
+			if (target.hl > 40 && target.hl < 100)
+			{
+				target.hf += Vector3.Normalize(target.hg) * 0.006f;
+			}
+			target.hf = Vector3.Normalize(target.hf) * 0.3f;
+			return;
+		case 18:
+			if (target.hl == 1)
+			{
+				target.hd = Vector3.Transform(new Vector3(-14f, -16f, 0f), MainGame.Camera.anh);
+				target.hf = Vector3.Transform(Vector3.Up * 0.1f, MainGame.Camera.anh);
+			}
+			if (target.hl > 90 && target.hl < 180)
+			{
+				target.hf += Vector3.Normalize(target.hg) * 0.004f;
+			}
+			target.hf = Vector3.Normalize(target.hf) * 0.15f;
+			return;
+		case 19:
+			if (target.hl == 1)
+			{
+				target.hd.X = 20f;
+				target.hf = new Vector3(-0.05f, 0f, 0f);
+			}
+			// X is kept from the previous frame, after UpdateTarget has added hf.X to it. Y and Z
+			// are overwritten every frame. A pitch rotation turns about the X axis, so the target
+			// traces a radius-8 circle in the YZ plane while drifting along X. Here the angle
+			// equals hl degrees, so one turn takes 360 frames.
+			target.hd.Y = 8f;
+			target.hd.Z = 0f;
+			// RotationMatrix is a shared field and is overwritten by every orbiting target in
+			// turn, so it only holds the matrix of the last target processed.
+			this.RotationMatrix = Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians((float)target.hl), 0f);
+			target.hd = Vector3.Transform(target.hd, this.RotationMatrix);
+			return;
+		case 20:
+			if (target.hl == 1)
+			{
+				target.hd.X = 20f;
+				target.hf = new Vector3(-0.1f, 0f, 0f);
+			}
+			target.hd.Y = 8f;
+			target.hd.Z = 0f;
+			// The angle is hl * 2 + 180 degrees, so a turn takes 180 frames and starts on the
+			// opposite side of the circle (182 degrees at hl 1).
+			this.RotationMatrix = Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians((float)(target.hl * 2 + 180)), 0f);
+			target.hd = Vector3.Transform(target.hd, this.RotationMatrix);
+			return;
+		case 21:
+			if (target.hl == 1)
+			{
+				target.hd.X = 20f;
+				target.hf = new Vector3(-0.1f, 0f, 0f);
+			}
+			target.hd.Y = 0f;
+			target.hd.Z = 8f;
+			this.RotationMatrix = Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians((float)(target.hl * 2 + 180)), 0f);
+			target.hd = Vector3.Transform(target.hd, this.RotationMatrix);
+			return;
+		case 22:
+			if (target.hl == 1)
+			{
+				target.hd.X = 20f;
+				target.hf = new Vector3(-0.1f, 0f, 0f);
+			}
+			target.hd.Y = -8f;
+			target.hd.Z = 0f;
+			this.RotationMatrix = Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians((float)(target.hl * 2 + 180)), 0f);
+			target.hd = Vector3.Transform(target.hd, this.RotationMatrix);
+			return;
+		case 23:
+			if (target.hl == 1)
+			{
+				target.hd.X = 20f;
+				target.hf = new Vector3(-0.1f, 0f, 0f);
+			}
+			target.hd.Y = 0f;
+			target.hd.Z = -8f;
+			this.RotationMatrix = Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians((float)(target.hl * 2 + 180)), 0f);
+			target.hd = Vector3.Transform(target.hd, this.RotationMatrix);
+			return;
+		case 24:
+			if (target.hl == 1)
+			{
+				target.hd.X = 20f;
+				target.hf = new Vector3(-0.3f, 0f, 0f);
+			}
+			target.hd.Y = 8f;
+			target.hd.Z = 0f;
+			// The angle is hl * 4 + 180 degrees, so a turn takes 90 frames.
+			this.RotationMatrix = Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians((float)(target.hl * 4 + 180)), 0f);
+			target.hd = Vector3.Transform(target.hd, this.RotationMatrix);
+			return;
+		case 25:
+			if (target.hl == 1)
+			{
+				target.hd.X = 20f;
+				target.hf = new Vector3(-0.3f, 0f, 0f);
+			}
+			target.hd.Y = -8f;
+			target.hd.Z = 0f;
+			this.RotationMatrix = Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians((float)(target.hl * 4 + 180)), 0f);
+			target.hd = Vector3.Transform(target.hd, this.RotationMatrix);
+			return;
+		case 26:
+			if (target.hl == 1)
+			{
+				target.hd.X = 20f;
+				target.hf = new Vector3(-0.05f, 0f, 0f);
+			}
+			// hv holds index - 1 from SpawnPatternTarget. Even values place the target at Y = hv
+			// and odd values at Y = -(hv + 1), so the members fan out to alternate sides. For
+			// example, indices 1..5 give hv 0, 1, 2, 3, 4 and Y = 0, -2, 2, -4, 4.
+			if (target.hv % 2f == 0f)
+			{
+				target.hd.Y = target.hv;
+			}
+			else
+			{
+				target.hd.Y = -(target.hv + 1f);
+			}
+			target.hd.Z = 0f;
+			// The angle uses the shared MainGame.Bombs, so every member of a group turns in step
+			// whatever frame it spawned on. The hl * 0.1 term adds only a small per-target lag,
+			// and the whole sum is scaled by 5 degrees.
+			this.RotationMatrix = Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(((float)MainGame.Bombs + (float)target.hl * 0.1f) * 5f + 180f), 0f);
+			target.hd = Vector3.Transform(target.hd, this.RotationMatrix);
+			return;
+		case 27:
+			if (target.hl == 1)
+			{
+				target.hd.X = 20f;
+				target.hf = new Vector3(-0.2f, 0f, 0f);
+			}
+			// Same alternating fan as pattern 26: even hv gives Y = hv, odd hv gives Y = -(hv +
+			// 1). Only the drift speed differs.
+			if (target.hv % 2f == 0f)
+			{
+				target.hd.Y = target.hv;
+			}
+			else
+			{
+				target.hd.Y = -(target.hv + 1f);
+			}
+			target.hd.Z = 0f;
+			this.RotationMatrix = Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(((float)MainGame.Bombs + (float)target.hl * 0.1f) * 5f + 180f), 0f);
+			target.hd = Vector3.Transform(target.hd, this.RotationMatrix);
+			return;
+		case 28:
+			if (target.hl == 1)
+			{
+				target.hd = new Vector3(20f, 0f, 0f);
+				target.hf = new Vector3(-0.1f - (float)num * 0.005f, 0f, 0f);
+			}
+			target.hd.Y = 9f;
+			target.hd.Z = 0f;
+			// Members are spaced 36 degrees apart by hv, so 10 members close the ring. The ring
+			// turns 3.6 degrees per frame, one turn per 100 frames, while X drifts at -0.1 - num *
+			// 0.005 per frame.
+			target.hd = Vector3.Transform(target.hd, Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(target.hv * 36f - (float)target.hl * 3.6f), 0f));
+			return;
+		case 29:
+			if (target.hl == 1)
+			{
+				target.hd = new Vector3(20f, 0f, 0f);
+				target.hf = new Vector3(-0.1f - (float)num * 0.005f, 0f, 0f);
+			}
+			target.hd.Y = 9f;
+			target.hd.Z = 0f;
+			// The 18-degree spacing needs 20 members to close the ring. The turn rate is 3.6
+			// degrees per frame, as in pattern 28.
+			target.hd = Vector3.Transform(target.hd, Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(target.hv * 18f - (float)target.hl * 3.6f), 0f));
+			return;
+		case 30:
+			if (target.hl == 1)
+			{
+				target.hf = new Vector3(-0.35f, 0f, 0f);
+			}
+			// Decelerates from -0.35 by 0.01 per frame, reaching about zero near frame 35. At
+			// frame 120 it turns toward hg at speed 0.2.
+			if (target.hf.X < 0f && target.hl < 120)
+			{
+				target.hf.X += 0.01f;
+			}
+			if (target.hl == 120)
+			{
+				target.hf = Vector3.Normalize(target.hg) * 0.2f;
+				return;
+			}
+			break;
+		case 31:
+			if (target.hl == 1)
+			{
+				target.hf = Vector3.Transform(new Vector3(0f, 0.35f, 0f), MainGame.Camera.anh);
+			}
+			if (target.hl < 40)
+			{
+				// The speed decays by 5% per frame. After 39 frames 0.35 has dropped to about
+				// 0.047, then it is zeroed at 40 and stays still until the launch at 120.
+				target.hf *= 0.95f;
+			}
+			if (target.hl == 40)
+			{
+				target.hf = Vector3.Zero;
+			}
+			if (target.hl == 120)
+			{
+				target.hf = Vector3.Normalize(target.hg) * 0.2f;
+				return;
+			}
+			break;
+		case 32:
+			if (target.hl == 1)
+			{
+				target.hf = Vector3.Transform(new Vector3(0f, -0.35f, 0f), MainGame.Camera.anh);
+			}
+			if (target.hl < 40)
+			{
+				target.hf *= 0.95f;
+			}
+			if (target.hl == 40)
+			{
+				target.hf = Vector3.Zero;
+			}
+			if (target.hl == 120)
+			{
+				target.hf = Vector3.Normalize(target.hg) * 0.2f;
+				return;
+			}
+			break;
+		case 33:
+			if (target.hl == 1)
+			{
+				target.hf = new Vector3(0.35f, 0f, 0f);
+			}
+			if (target.hf.X > 0f && target.hl < 120)
+			{
+				target.hf.X -= 0.01f;
+			}
+			if (target.hl == 120)
+			{
+				target.hf = Vector3.Normalize(target.hg) * 0.2f;
+				return;
+			}
+			break;
+		case 34:
+			if (target.hl == 1)
+			{
+				target.hf = new Vector3(0.35f, 0f, 0f);
+			}
+			if (target.hf.X > 0f && target.hl < 50)
+			{
+				target.hf.X -= 0.01f;
+			}
+			if (target.hl == 80)
+			{
+				// The launch speed grows with ahg: 0.2 + ahg * 0.02. ahg 3 gives 0.26.
+				target.hf = Vector3.Normalize(target.hg) * (0.2f + (float)MainGame.Input2.ahg * 0.02f);
+				return;
+			}
+			break;
+		case 35:
+			if (target.hl == 1)
+			{
+				target.hf = new Vector3(-0.35f, 0f, 0f);
+			}
+			if (target.hf.X < 0f && target.hl < 50)
+			{
+				target.hf.X += 0.01f;
+			}
+			if (target.hl == 80)
+			{
+				target.hf = Vector3.Normalize(target.hg) * (0.2f + (float)MainGame.Input2.ahg * 0.02f);
+				return;
+			}
+			break;
+		case 36:
+			if (target.hl == 1)
+			{
+				target.hf = Vector3.Transform(new Vector3(0f, 0.35f, 0f), MainGame.Camera.anh);
+			}
+			if (target.hl < 40)
+			{
+				target.hf *= 0.95f;
+			}
+			if (target.hl == 40)
+			{
+				target.hf = Vector3.Zero;
+			}
+			if (target.hl == 80)
+			{
+				target.hf = Vector3.Normalize(target.hg) * (0.2f + (float)MainGame.Input2.ahg * 0.02f);
+				return;
+			}
+			break;
+		case 37:
+			if (target.hl == 1)
+			{
+				target.hf = Vector3.Transform(new Vector3(0f, -0.35f, 0f), MainGame.Camera.anh);
+			}
+			if (target.hl < 40)
+			{
+				target.hf *= 0.95f;
+			}
+			if (target.hl == 40)
+			{
+				target.hf = Vector3.Zero;
+			}
+			if (target.hl == 80)
+			{
+				target.hf = Vector3.Normalize(target.hg) * (0.2f + (float)MainGame.Input2.ahg * 0.02f);
+				return;
+			}
+			break;
+		case 38:
+			if (target.hl == 1)
+			{
+				target.hf = new Vector3(0.7f, 0f, 0f);
+			}
+			if (target.hf.X > 0f && target.hl < 20)
+			{
+				// The speed decays by 10% per frame from 0.7, to about 0.095 by frame 19, and is
+				// then zeroed. It launches at frame 40 with speed 0.2 + num * 0.02.
+				target.hf *= 0.9f;
+			}
+			if (target.hl == 20)
+			{
+				target.hf = Vector3.Zero;
+			}
+			if (target.hl == 40)
+			{
+				target.hf = Vector3.Normalize(target.hg) * (0.2f + (float)num * 0.02f);
+				return;
+			}
+			break;
+		case 39:
+			if (target.hl == 1)
+			{
+				target.hf = new Vector3(-0.7f, 0f, 0f);
+			}
+			if (target.hf.X < 0f && target.hl < 20)
+			{
+				target.hf *= 0.9f;
+			}
+			if (target.hl == 20)
+			{
+				target.hf = Vector3.Zero;
+			}
+			if (target.hl == 40)
+			{
+				target.hf = Vector3.Normalize(target.hg) * (0.2f + (float)num * 0.02f);
+				return;
+			}
+			break;
+		case 40:
+			if (target.hl == 1)
+			{
+				target.hf = Vector3.Transform(new Vector3(0f, 0.7f, 0f), MainGame.Camera.anh);
+			}
+			if (target.hl < 20)
+			{
+				target.hf *= 0.9f;
+			}
+			if (target.hl == 20)
+			{
+				target.hf = Vector3.Zero;
+			}
+			if (target.hl == 40)
+			{
+				target.hf = Vector3.Normalize(target.hg) * (0.2f + (float)num * 0.02f);
+				return;
+			}
+			break;
+		case 41:
+			if (target.hl == 1)
+			{
+				target.hf = Vector3.Transform(new Vector3(0f, -0.7f, 0f), MainGame.Camera.anh);
+			}
+			if (target.hl < 20)
+			{
+				target.hf *= 0.9f;
+			}
+			if (target.hl == 20)
+			{
+				target.hf = Vector3.Zero;
+			}
+			if (target.hl == 40)
+			{
+				target.hf = Vector3.Normalize(target.hg) * (0.2f + (float)num * 0.02f);
+				return;
+			}
+			break;
+		case 42:
+			if (target.hl == 1)
+			{
+				target.hd = MainGame.GetRandomOrbitPoint();
+				target.hf = new Vector3(-0.1f - MainGame.NextNoise() * 0.4f, 0f, 0f);
+			}
+			if (target.hl > 4000)
+			{
+				target.hf.X = 0f;
+				return;
+			}
+			break;
+		case 43:
+			if (target.hl == 1)
+			{
+				// Dashes toward the origin at 1.3 and decays 10% per frame. It stops at frame 30
+				// and then heads for the origin again at frame 60 with speed 0.15 + num * 0.01.
+				target.hf = Vector3.Normalize(Vector3.Zero - target.hd) * 1.3f;
+			}
+			if (target.hl < 30)
+			{
+				target.hf *= 0.9f;
+			}
+			if (target.hl == 30)
+			{
+				target.hf = Vector3.Zero;
+			}
+			if (target.hl == 60)
+			{
+				target.hf = Vector3.Normalize(Vector3.Zero - target.hd) * (0.15f + (float)num * 0.01f);
+				return;
+			}
+			break;
+		case 44:
+			if (target.hl == 1)
+			{
+				// Redraws the start point until its X is at least -10, so the target never starts
+				// far on the exit side.
+				do
+				{
+					target.hd = Vector3.Transform(MainGame.GetRandomPointOnCircle(), MainGame.Camera.anh);
+				}
+				while (target.hd.X < -10f);
+			}
+			if (target.hl <= 20)
+			{
+				// For the first 20 frames the heading is re-aimed at hg every frame. After that it
+				// keeps the last heading.
+				target.hf = Vector3.Normalize(target.hg) * (0.3f + (float)num * 0.002f);
+				return;
+			}
+			break;
+		case 45:
+			if (target.hl == 1)
+			{
+				do
+				{
+					// Same rejection loop as pattern 44, with X at least -8 and a faster re-aimed
+					// speed of 0.5 + num * 0.007.
+					target.hd = MainGame.GetRandomOrbitPoint();
+				}
+				while (target.hd.X < -8f);
+			}
+			if (target.hl <= 20)
+			{
+				target.hf = Vector3.Normalize(target.hg) * (0.5f + (float)num * 0.007f);
+				return;
+			}
+			break;
+		case 46:
+			if (target.hl == 1)
+			{
+				target.hf = new Vector3(0.6f, 0f, 0f);
+			}
+			// Slows from 0.6 over frames 41..99, holds still until frame 340, then departs. From
+			// there the speed grows 5% per frame, so 0.1 becomes about 1.87 after 60 more frames.
+			if (target.hl > 40 && target.hl < 100)
+			{
+				target.hf *= 0.96f;
+			}
+			if (target.hl == 100)
+			{
+				target.hf = Vector3.Zero;
+			}
+			if (target.hl == 340)
+			{
+				target.hf = new Vector3(0.1f, 0f, 0f);
+			}
+			if (target.hl > 340)
+			{
+				target.hf *= 1.05f;
+				return;
+			}
+			break;
+		case 47:
+			if (target.hl == 1)
+			{
+				target.hf = new Vector3(-0.6f, 0f, 0f);
+			}
+			// Mirror of pattern 46 with a shorter hold. It departs at frame 200 and the speed
+			// grows only 1% per frame.
+			if (target.hl > 40 && target.hl < 80)
+			{
+				target.hf *= 0.95f;
+			}
+			if (target.hl == 80)
+			{
+				target.hf = Vector3.Zero;
+			}
+			if (target.hl == 200)
+			{
+				target.hf = new Vector3(0.1f, 0f, 0f);
+			}
+			if (target.hl > 200)
+			{
+				target.hf *= 1.01f;
+				return;
+			}
+			break;
+		default:
+			return;
+		}
+	}
+
+	/// <summary>
+	/// The fixed size of 200 is also hard-coded in the loops. Keep them in step.
+	/// </summary>
+	public Shooter[] Targets = new Shooter[200];
+
+	/// <summary>
+	/// The fixed size of 20 is also hard-coded in the loops. Keep them in step.
+	/// </summary>
+	public SpawnSchedule[] SpawnSchedules = new SpawnSchedule[20];
+
+	public AnimatedModel HitSprite;
+
+	public AnimatedModel MissSprite;
+
+	public AnimatedModel ExplosionSprite;
+
+	public AnimatedModel ShockwaveSprite;
+
+	public AnimatedModel SmokeSprite;
+
+	public AnimatedModel BossSprite;
+
+	public AnimatedModel BossShieldSprite;
+
+	public AnimatedModel BossExplosionSprite;
+
+	public int ActiveEffectIndex;
+
+	public Matrix RotationMatrix;
+}
