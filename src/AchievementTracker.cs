@@ -15,7 +15,8 @@ public sealed class AchievementTracker
     public char[][] Labels = new char[21][];
 
     /// <summary>
-    /// Each popup lasts 300 ticks, because TickSlots takes one away per call.
+    /// Each popup starts at 300; TickSlots (from GameFlowComponent.Update) and
+    /// GameFlowComponent.DrawGameScreen each take one away per frame.
     /// </summary>
     private int displayTime = 300;
 
@@ -263,7 +264,7 @@ public sealed class AchievementTracker
             }
         }
 
-        if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Infinite)
+        if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Endless)
         {
             if (!_3DSTG.MainGame.Save.jissekiflag[13] && _3DSTG.MainGame.Save.jisseki[13] > 30)
             {

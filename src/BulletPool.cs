@@ -2,7 +2,7 @@ using System;
 using Microsoft.Xna.Framework;
 
 /// <summary>
-/// Fixed pool of bullets with per-kind hit radii. Slot i is live while Bullets[i].qa &gt; 0, and
+/// Fixed pool of bullets with per-kind hit radii. Slot i is live while Bullets[i].Index &gt; 0, and
 /// MainGame.StartFrame counts live slots, so every spawn and every kill must adjust it exactly
 /// once.
 /// </summary>
@@ -24,7 +24,7 @@ public sealed class BulletPool
 		{
 			Bullets[i] = new Bullet();
 		}
-		// HitRadii is indexed by bullet kind (qc) in the player hit test, so every kind spawned
+		// HitRadii is indexed by bullet kind (Age2) in the player hit test, so every kind spawned
 		// must stay below 20.
 		HitRadii = new int[20];
 		for (int i = 0; i < 20; i++)
@@ -35,7 +35,7 @@ public sealed class BulletPool
 		}
 	}
 	/// <summary>
-	/// Clears every slot's state (qf back to 1, reflect flag off, qa to 0) without touching
+	/// Clears every slot's state (Scale back to 1, reflect flag off, Index to 0) without touching
 	/// StartFrame, so callers must reset that counter themselves.
 	/// </summary>
 	public void Reset()
@@ -46,32 +46,32 @@ public sealed class BulletPool
 		Transform = Matrix.Identity;
 		for (int i = 0; i < 2048; i++)
 		{
-			Bullets[i].qa = 0;
-			Bullets[i].qb = 0;
-			Bullets[i].qc = 0;
-			Bullets[i].qd = 0;
-			Bullets[i].pu = Vector3.Zero;
-			Bullets[i].pv = Vector3.Zero;
-			Bullets[i].pw = Vector3.Zero;
-			Bullets[i].px = Vector3.Zero;
-			Bullets[i].py = Vector3.Zero;
-			Bullets[i].pz = Vector3.Zero;
-			Bullets[i].qe = 0;
-			Bullets[i].qf = 1f;
-			Bullets[i].qg = 0f;
-			Bullets[i].qh = 0f;
-			Bullets[i].qi = false;
+			Bullets[i].Index = 0;
+			Bullets[i].Generation = 0;
+			Bullets[i].Age2 = 0;
+			Bullets[i].Frame = 0;
+			Bullets[i].Position2 = Vector3.Zero;
+			Bullets[i].Velocity2 = Vector3.Zero;
+			Bullets[i].Acceleration = Vector3.Zero;
+			Bullets[i].Target = Vector3.Zero;
+			Bullets[i].Origin2 = Vector3.Zero;
+			Bullets[i].Pivot = Vector3.Zero;
+			Bullets[i].Variant = 0;
+			Bullets[i].Scale = 1f;
+			Bullets[i].Rotation = 0f;
+			Bullets[i].Spin = 0f;
+			Bullets[i].IsAlive = false;
 		}
 	}
 	/// <summary>
-	/// Only slots with qa &gt; 0 are stepped. A slot killed during this pass is skipped for the
+	/// Only slots with Index &gt; 0 are stepped. A slot killed during this pass is skipped for the
 	/// rest of the frame.
 	/// </summary>
 	public void UpdateBullets()
 	{
 		for (int i = 0; i < 2048; i++)
 		{
-			if (Bullets[i].qa > 0)
+			if (Bullets[i].Index > 0)
 			{
 				UpdateBullet(Bullets[i]);
 			}
@@ -85,473 +85,473 @@ public sealed class BulletPool
 	/// </summary>
 	public void UpdateBullet(Bullet bullet)
 	{
-		// The age counter qb advances every frame normally, but only on even LoopCount frames
+		// The age counter Generation advances every frame normally, but only on even LoopCount frames
 		// while aim > 0. Movement below is also halved then, unless the bullet is reflected.
-		if (_3DSTG.MainGame.Input2.aim == 0)
+		if (_3DSTG.MainGame.Input2.SlowTimer == 0)
 		{
-			bullet.qb++;
+			bullet.Generation++;
 		}
 		else if (_3DSTG.MainGame.LoopCount % 2 == 0)
 		{
-			bullet.qb++;
+			bullet.Generation++;
 		}
-		// qf scales velocity every frame. Spawn sets it to 1, so speed stays constant unless qf is
+		// Scale scales velocity every frame. Spawn sets it to 1, so speed stays constant unless Scale is
 		// changed after spawning.
-		bullet.pz.X = bullet.pz.X * bullet.qf;
-		bullet.pz.Y = bullet.pz.Y * bullet.qf;
-		bullet.pz.Z = bullet.pz.Z * bullet.qf;
-		if (_3DSTG.MainGame.Input2.aim > 0 && !bullet.qi)
+		bullet.Pivot.X = bullet.Pivot.X * bullet.Scale;
+		bullet.Pivot.Y = bullet.Pivot.Y * bullet.Scale;
+		bullet.Pivot.Z = bullet.Pivot.Z * bullet.Scale;
+		if (_3DSTG.MainGame.Input2.SlowTimer > 0 && !bullet.IsAlive)
 		{
-			bullet.pu.X = bullet.pu.X + bullet.pz.X * 0.5f;
+			bullet.Position2.X = bullet.Position2.X + bullet.Pivot.X * 0.5f;
 		}
 		else
 		{
-			bullet.pu.X = bullet.pu.X + bullet.pz.X;
+			bullet.Position2.X = bullet.Position2.X + bullet.Pivot.X;
 		}
-		// Kind 2 does no straight-line Y/Z movement. It rotates its position each frame by pz.Y *
+		// Kind 2 does no straight-line Y/Z movement. It rotates its position each frame by Pivot.Y *
 		// 10 degrees instead (5 degrees while aim > 0).
-		if (bullet.qc != 2)
+		if (bullet.Age2 != 2)
 		{
-			if (_3DSTG.MainGame.Input2.aim > 0 && !bullet.qi)
+			if (_3DSTG.MainGame.Input2.SlowTimer > 0 && !bullet.IsAlive)
 			{
-				bullet.pu.Y = bullet.pu.Y + bullet.pz.Y * 0.5f;
-				bullet.pu.Z = bullet.pu.Z + bullet.pz.Z * 0.5f;
+				bullet.Position2.Y = bullet.Position2.Y + bullet.Pivot.Y * 0.5f;
+				bullet.Position2.Z = bullet.Position2.Z + bullet.Pivot.Z * 0.5f;
 			}
 			else
 			{
-				bullet.pu.Y = bullet.pu.Y + bullet.pz.Y;
-				bullet.pu.Z = bullet.pu.Z + bullet.pz.Z;
+				bullet.Position2.Y = bullet.Position2.Y + bullet.Pivot.Y;
+				bullet.Position2.Z = bullet.Position2.Z + bullet.Pivot.Z;
 			}
 		}
-		// Kind 1 rebuilds its Y/Z position every frame on a circle of radius 1, pitched by qb * 15
-		// degrees. For example, qb = 6 gives 90 degrees. Only X carries over between frames.
-		if (bullet.qc == 1)
+		// Kind 1 rebuilds its Y/Z position every frame on a circle of radius 1, pitched by Generation * 15
+		// degrees. For example, Generation = 6 gives 90 degrees. Only X carries over between frames.
+		if (bullet.Age2 == 1)
 		{
-			if (_3DSTG.MainGame.Input2.aim > 0 && !bullet.qi)
+			if (_3DSTG.MainGame.Input2.SlowTimer > 0 && !bullet.IsAlive)
 			{
-				bullet.pz.X = -0.15f;
+				bullet.Pivot.X = -0.15f;
 			}
 			else
 			{
-				bullet.pz.X = -0.15f;
+				bullet.Pivot.X = -0.15f;
 			}
-			bullet.pu.Y = 1f;
-			if (bullet.qc == 2)
+			bullet.Position2.Y = 1f;
+			if (bullet.Age2 == 2)
 			{
-				bullet.pu.Y = -1f;
+				bullet.Position2.Y = -1f;
 			}
-			bullet.pu.Z = 0f;
-			if (_3DSTG.MainGame.Input2.aim > 0 && !bullet.qi)
+			bullet.Position2.Z = 0f;
+			if (_3DSTG.MainGame.Input2.SlowTimer > 0 && !bullet.IsAlive)
 			{
-				Transform = Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(bullet.qb * 15), 0f);
+				Transform = Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(bullet.Generation * 15), 0f);
 			}
 			else
 			{
-				Transform = Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(bullet.qb * 15), 0f);
+				Transform = Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(bullet.Generation * 15), 0f);
 			}
-			bullet.pu = Vector3.Transform(bullet.pu, Transform);
+			bullet.Position2 = Vector3.Transform(bullet.Position2, Transform);
 		}
-		if (bullet.qc == 2)
+		if (bullet.Age2 == 2)
 		{
-			if (_3DSTG.MainGame.Input2.aim > 0 && !bullet.qi)
+			if (_3DSTG.MainGame.Input2.SlowTimer > 0 && !bullet.IsAlive)
 			{
-				bullet.pu = Vector3.Transform(bullet.pu, Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(bullet.pz.Y * 5f), 0f));
+				bullet.Position2 = Vector3.Transform(bullet.Position2, Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(bullet.Pivot.Y * 5f), 0f));
 			}
 			else
 			{
-				bullet.pu = Vector3.Transform(bullet.pu, Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(bullet.pz.Y * 10f), 0f));
+				bullet.Position2 = Vector3.Transform(bullet.Position2, Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(bullet.Pivot.Y * 10f), 0f));
 			}
 		}
-		// Kind 11 sits on a ring of radius 9 at angle qg - qb * 3.6 degrees, so 100 age steps make
-		// one full turn. qg holds the start angle set at spawn.
-		if (bullet.qc == 11)
+		// Kind 11 sits on a ring of radius 9 at angle Rotation - Generation * 3.6 degrees, so 100 age steps make
+		// one full turn. Rotation holds the start angle set at spawn.
+		if (bullet.Age2 == 11)
 		{
-			bullet.pu.Y = 9f;
-			bullet.pu.Z = 0f;
-			if (_3DSTG.MainGame.Input2.aim > 0 && !bullet.qi)
+			bullet.Position2.Y = 9f;
+			bullet.Position2.Z = 0f;
+			if (_3DSTG.MainGame.Input2.SlowTimer > 0 && !bullet.IsAlive)
 			{
-				Transform = Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(bullet.qg - (float)bullet.qb * 3.6f), 0f);
+				Transform = Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(bullet.Rotation - (float)bullet.Generation * 3.6f), 0f);
 			}
 			else
 			{
-				Transform = Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(bullet.qg - (float)bullet.qb * 3.6f), 0f);
+				Transform = Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(bullet.Rotation - (float)bullet.Generation * 3.6f), 0f);
 			}
-			bullet.pu = Vector3.Transform(bullet.pu, Transform);
+			bullet.Position2 = Vector3.Transform(bullet.Position2, Transform);
 		}
 		// Kind 12 turns its velocity by -6 degrees per frame (-3 while aim > 0), so it curls
 		// instead of moving straight.
-		if (bullet.qc == 12)
+		if (bullet.Age2 == 12)
 		{
-			if (_3DSTG.MainGame.Input2.aim > 0 && !bullet.qi)
+			if (_3DSTG.MainGame.Input2.SlowTimer > 0 && !bullet.IsAlive)
 			{
-				bullet.pz = Vector3.Transform(bullet.pz, Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(-3f), 0f));
+				bullet.Pivot = Vector3.Transform(bullet.Pivot, Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(-3f), 0f));
 			}
 			else
 			{
-				bullet.pz = Vector3.Transform(bullet.pz, Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(-6f), 0f));
+				bullet.Pivot = Vector3.Transform(bullet.Pivot, Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(-6f), 0f));
 			}
 		}
-		// Kind 13 uses radius 9 * qg, where qg = +1 or -1 picks the side. Its angle is (Lives -
-		// qh) * (3.8 + ahi * 0.2) degrees, so it depends on game state rather than on the bullet's
+		// Kind 13 uses radius 9 * Rotation, where Rotation = +1 or -1 picks the side. Its angle is (Lives -
+		// Spin) * (3.8 + ahi * 0.2) degrees, so it depends on game state rather than on the bullet's
 		// age.
-		if (bullet.qc == 13)
+		if (bullet.Age2 == 13)
 		{
-			bullet.pu.Y = 9f * bullet.qg;
-			bullet.pu.Z = 0f;
-			if (_3DSTG.MainGame.Input2.aim > 0 && !bullet.qi)
+			bullet.Position2.Y = 9f * bullet.Rotation;
+			bullet.Position2.Z = 0f;
+			if (_3DSTG.MainGame.Input2.SlowTimer > 0 && !bullet.IsAlive)
 			{
-				Transform = Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians((_3DSTG.MainGame.Lives - bullet.qh) * (3.8f + (float)_3DSTG.MainGame.Input2.ahi * 0.2f)), 0f);
+				Transform = Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians((_3DSTG.MainGame.Lives - bullet.Spin) * (3.8f + (float)_3DSTG.MainGame.Input2.DisplayMultiplier * 0.2f)), 0f);
 			}
 			else
 			{
-				Transform = Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians((_3DSTG.MainGame.Lives - bullet.qh) * (3.8f + (float)_3DSTG.MainGame.Input2.ahi * 0.2f)), 0f);
+				Transform = Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians((_3DSTG.MainGame.Lives - bullet.Spin) * (3.8f + (float)_3DSTG.MainGame.Input2.DisplayMultiplier * 0.2f)), 0f);
 			}
-			bullet.pu = Vector3.Transform(bullet.pu, Transform);
+			bullet.Position2 = Vector3.Transform(bullet.Position2, Transform);
 		}
 		// Kind 5 rotates both position and velocity 3 degrees per frame regardless of aim.
-		if (bullet.qc == 5)
+		if (bullet.Age2 == 5)
 		{
-			bullet.pu = Vector3.Transform(bullet.pu, Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(3f), 0f));
-			bullet.pz = Vector3.Transform(bullet.pz, Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(3f), 0f));
+			bullet.Position2 = Vector3.Transform(bullet.Position2, Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(3f), 0f));
+			bullet.Pivot = Vector3.Transform(bullet.Pivot, Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(3f), 0f));
 		}
-		// pv is the screen-space position. All hit, clear and bounds tests below use it, not the
-		// world position pu.
-		bullet.pv = _3DSTG.MainGame.Camera.anv.Project(bullet.pu, _3DSTG.MainGame.LightViewMatrix, _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.Camera.ant);
-		// Reflection: with aik > 0 and ajk > 0, a bullet within 85 screen units of aji reverses to
-		// speed 0.7. It is flagged qi, so from then on it moves at full rate, skips the player
+		// Velocity2 is the screen-space position. All hit, clear and bounds tests below use it, not the
+		// world position Position2.
+		bullet.Velocity2 = _3DSTG.MainGame.Camera.ScreenViewport.Project(bullet.Position2, _3DSTG.MainGame.LightViewMatrix, _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.Camera.BaseView);
+		// Reflection: with aik > 0 and Health > 0, a bullet within 85 screen units of ScreenPoint reverses to
+		// speed 0.7. It is flagged IsAlive, so from then on it moves at full rate, skips the player
 		// test and hits enemies instead.
-		if (_3DSTG.MainGame.Input2.aik > 0 && !bullet.qi && _3DSTG.MainGame.EffectPool.ajk > 0 && Vector3.Distance(bullet.pv, _3DSTG.MainGame.EffectPool.aji) < 85f)
+		if (_3DSTG.MainGame.Input2.WarningTimer > 0 && !bullet.IsAlive && _3DSTG.MainGame.EffectPool.Health > 0 && Vector3.Distance(bullet.Velocity2, _3DSTG.MainGame.EffectPool.ScreenPoint) < 85f)
 		{
 			if (_3DSTG.MainGame.soundManager.ur == 0)
 			{
 				_3DSTG.MainGame.soundManager.ur = 2;
 			}
-			_3DSTG.MainGame.ayc = 0.7f;
-			bullet.pz = Vector3.Normalize(bullet.pz);
-			bullet.pz *= -0.7f;
-			bullet.qi = true;
+			_3DSTG.MainGame.vibrationLeft = 0.7f;
+			bullet.Pivot = Vector3.Normalize(bullet.Pivot);
+			bullet.Pivot *= -0.7f;
+			bullet.IsAlive = true;
 			// A reflected bullet's damage type becomes 4 if it was 1, otherwise 2.
-			if (bullet.qd == 1)
+			if (bullet.Frame == 1)
 			{
-				bullet.qd = 4;
+				bullet.Frame = 4;
 			}
 			else
 			{
-				bullet.qd = 2;
+				bullet.Frame = 2;
 			}
-			// Reflection also resets qa to 180.
-			bullet.qa = 180;
+			// Reflection also resets Index to 180.
+			bullet.Index = 180;
 			for (int i = 0; i < 1; i++)
 			{
-				// Ring search over bar.en's 1024 slots for one with dy == 0. If all 1024 are busy,
+				// Ring search over audioPlayer.Particles's 1024 slots for one with Frame == 0. If all 1024 are busy,
 				// this loop never ends. The same search recurs below.
-				_3DSTG.MainGame.bar.em++;
-				if (_3DSTG.MainGame.bar.em >= 1024)
+				_3DSTG.MainGame.audioPlayer.ParticleCount++;
+				if (_3DSTG.MainGame.audioPlayer.ParticleCount >= 1024)
 				{
-					_3DSTG.MainGame.bar.em = 0;
+					_3DSTG.MainGame.audioPlayer.ParticleCount = 0;
 				}
-				while (_3DSTG.MainGame.bar.en[_3DSTG.MainGame.bar.em].dy != 0)
+				while (_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Frame != 0)
 				{
-					_3DSTG.MainGame.bar.em++;
-					if (_3DSTG.MainGame.bar.em >= 1024)
+					_3DSTG.MainGame.audioPlayer.ParticleCount++;
+					if (_3DSTG.MainGame.audioPlayer.ParticleCount >= 1024)
 					{
-						_3DSTG.MainGame.bar.em = 0;
+						_3DSTG.MainGame.audioPlayer.ParticleCount = 0;
 					}
 				}
-				_3DSTG.MainGame.bar.en[_3DSTG.MainGame.bar.em].dv = bullet.pu;
-				_3DSTG.MainGame.bar.en[_3DSTG.MainGame.bar.em].dy = 25;
-				_3DSTG.MainGame.bar.en[_3DSTG.MainGame.bar.em].dx.X = 0.3f + _3DSTG.MainGame.NextSignedRandom() * 0.2f;
-				_3DSTG.MainGame.bar.en[_3DSTG.MainGame.bar.em].dx.Y = _3DSTG.MainGame.NextSignedRandom() * 0.2f;
-				_3DSTG.MainGame.bar.en[_3DSTG.MainGame.bar.em].dx.Z = _3DSTG.MainGame.NextSignedRandom() * 0.2f;
-				_3DSTG.MainGame.bar.en[_3DSTG.MainGame.bar.em].dz = 1;
+				_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Position = bullet.Position2;
+				_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Frame = 25;
+				_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Acceleration.X = 0.3f + _3DSTG.MainGame.NextSignedRandom() * 0.2f;
+				_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Acceleration.Y = _3DSTG.MainGame.NextSignedRandom() * 0.2f;
+				_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Acceleration.Z = _3DSTG.MainGame.NextSignedRandom() * 0.2f;
+				_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Age = 1;
 			}
 		}
-		// Reflected bullets test up to 200 enemies and 3 bosses. The qa <= 0 guard in each loop
+		// Reflected bullets test up to 200 enemies and 3 bosses. The Index <= 0 guard in each loop
 		// makes one bullet hit at most one target.
-		if (bullet.qi)
+		if (bullet.IsAlive)
 		{
 			for (int j = 0; j < 200; j++)
 			{
-				if (!_3DSTG.MainGame.Level.jh[j].ht || _3DSTG.MainGame.Level.jh[j].hk <= 0 || bullet.qa <= 0)
+				if (!_3DSTG.MainGame.Level.Targets[j].ht || _3DSTG.MainGame.Level.Targets[j].hk <= 0 || bullet.Index <= 0)
 				{
 					continue;
 				}
-				Vector3 he = _3DSTG.MainGame.Level.jh[j].he;
+				Vector3 he = _3DSTG.MainGame.Level.Targets[j].he;
 				// The enemy hit area is an axis-aligned square centred on the enemy, with
-				// half-width fd[hn, 2].
-				if (he.X + (float)_3DSTG.MainGame.BannedWords.fd[_3DSTG.MainGame.Level.jh[j].hn, 2] > bullet.pv.X && he.X - (float)_3DSTG.MainGame.BannedWords.fd[_3DSTG.MainGame.Level.jh[j].hn, 2] < bullet.pv.X && he.Y + (float)_3DSTG.MainGame.BannedWords.fd[_3DSTG.MainGame.Level.jh[j].hn, 2] > bullet.pv.Y && he.Y - (float)_3DSTG.MainGame.BannedWords.fd[_3DSTG.MainGame.Level.jh[j].hn, 2] < bullet.pv.Y)
+				// half-width WaveCounts[hn, 2].
+				if (he.X + (float)_3DSTG.MainGame.BannedWords.WaveCounts[_3DSTG.MainGame.Level.Targets[j].hn, 2] > bullet.Velocity2.X && he.X - (float)_3DSTG.MainGame.BannedWords.WaveCounts[_3DSTG.MainGame.Level.Targets[j].hn, 2] < bullet.Velocity2.X && he.Y + (float)_3DSTG.MainGame.BannedWords.WaveCounts[_3DSTG.MainGame.Level.Targets[j].hn, 2] > bullet.Velocity2.Y && he.Y - (float)_3DSTG.MainGame.BannedWords.WaveCounts[_3DSTG.MainGame.Level.Targets[j].hn, 2] < bullet.Velocity2.Y)
 				{
 					// Each hit does 5 damage, or 10 for kind 10.
-					_3DSTG.MainGame.Level.jh[j].hk -= 5;
-					if (bullet.qc == 10)
+					_3DSTG.MainGame.Level.Targets[j].hk -= 5;
+					if (bullet.Age2 == 10)
 					{
-						_3DSTG.MainGame.Level.jh[j].hk -= 5;
+						_3DSTG.MainGame.Level.Targets[j].hk -= 5;
 					}
 					for (int k = 0; k < 1; k++)
 					{
-						_3DSTG.MainGame.bar.em++;
-						if (_3DSTG.MainGame.bar.em >= 1024)
+						_3DSTG.MainGame.audioPlayer.ParticleCount++;
+						if (_3DSTG.MainGame.audioPlayer.ParticleCount >= 1024)
 						{
-							_3DSTG.MainGame.bar.em = 0;
+							_3DSTG.MainGame.audioPlayer.ParticleCount = 0;
 						}
-						while (_3DSTG.MainGame.bar.en[_3DSTG.MainGame.bar.em].dy != 0)
+						while (_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Frame != 0)
 						{
-							_3DSTG.MainGame.bar.em++;
-							if (_3DSTG.MainGame.bar.em >= 1024)
+							_3DSTG.MainGame.audioPlayer.ParticleCount++;
+							if (_3DSTG.MainGame.audioPlayer.ParticleCount >= 1024)
 							{
-								_3DSTG.MainGame.bar.em = 0;
+								_3DSTG.MainGame.audioPlayer.ParticleCount = 0;
 							}
 						}
-						_3DSTG.MainGame.bar.en[_3DSTG.MainGame.bar.em].dv = bullet.pu;
-						_3DSTG.MainGame.bar.en[_3DSTG.MainGame.bar.em].dv.X = _3DSTG.MainGame.bar.en[_3DSTG.MainGame.bar.em].dv.X + 4f;
-						_3DSTG.MainGame.bar.en[_3DSTG.MainGame.bar.em].dy = 30;
-						_3DSTG.MainGame.bar.en[_3DSTG.MainGame.bar.em].dx.X = -1f + _3DSTG.MainGame.NextSignedRandom() * 0.5f;
-						_3DSTG.MainGame.bar.en[_3DSTG.MainGame.bar.em].dx.Y = _3DSTG.MainGame.NextSignedRandom() * 0.5f;
-						_3DSTG.MainGame.bar.en[_3DSTG.MainGame.bar.em].dx.Z = _3DSTG.MainGame.NextSignedRandom() * 0.5f;
-						_3DSTG.MainGame.bar.en[_3DSTG.MainGame.bar.em].dz = 0;
+						_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Position = bullet.Position2;
+						_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Position.X = _3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Position.X + 4f;
+						_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Frame = 30;
+						_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Acceleration.X = -1f + _3DSTG.MainGame.NextSignedRandom() * 0.5f;
+						_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Acceleration.Y = _3DSTG.MainGame.NextSignedRandom() * 0.5f;
+						_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Acceleration.Z = _3DSTG.MainGame.NextSignedRandom() * 0.5f;
+						_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Age = 0;
 					}
-					_3DSTG.MainGame.Level.jh[j].hu = 4;
-					_3DSTG.MainGame.Level.jh[j].hd.X = _3DSTG.MainGame.Level.jh[j].hd.X + 0.1f;
-					if (_3DSTG.MainGame.Level.jh[j].hk <= 0)
+					_3DSTG.MainGame.Level.Targets[j].hu = 4;
+					_3DSTG.MainGame.Level.Targets[j].hd.X = _3DSTG.MainGame.Level.Targets[j].hd.X + 0.1f;
+					if (_3DSTG.MainGame.Level.Targets[j].hk <= 0)
 					{
-						_3DSTG.MainGame.Level.jt(_3DSTG.MainGame.Level.jh[j], he);
-						if (_3DSTG.MainGame.Save.showlasermultiplier && _3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.smb)
+						_3DSTG.MainGame.Level.DestroyTarget(_3DSTG.MainGame.Level.Targets[j], he);
+						if (_3DSTG.MainGame.Save.showlasermultiplier && _3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Endless)
 						{
-							// Linear search for a free eo slot (ec == 0), with no upper bound. A
+							// Linear search for a free Segments slot (Index == 0), with no upper bound. A
 							// free slot must exist.
 							int num = 0;
-							while (_3DSTG.MainGame.bar.eo[num].ec != 0)
+							while (_3DSTG.MainGame.audioPlayer.Segments[num].Index != 0)
 							{
 								num++;
 							}
-							_3DSTG.MainGame.bar.eo[num].ec = 60;
-							_3DSTG.MainGame.bar.eo[num].ed = (int)_3DSTG.MainGame.Input2.ain;
-							_3DSTG.MainGame.bar.eo[num].ea.X = -5f + _3DSTG.MainGame.Level.jh[j].hd.X + (_3DSTG.MainGame.NextNoise() - 0.5f) * (int)_3DSTG.MainGame.Input2.ain * 0.3f;
-							_3DSTG.MainGame.bar.eo[num].ea.Y = _3DSTG.MainGame.Level.jh[j].hd.Y + (_3DSTG.MainGame.NextNoise() - 0.5f) * (int)_3DSTG.MainGame.Input2.ain * 0.7f;
-							_3DSTG.MainGame.bar.eo[num].ea.Z = _3DSTG.MainGame.Level.jh[j].hd.Z + (_3DSTG.MainGame.NextNoise() - 0.5f) * (int)_3DSTG.MainGame.Input2.ain * 0.7f;
+							_3DSTG.MainGame.audioPlayer.Segments[num].Index = 60;
+							_3DSTG.MainGame.audioPlayer.Segments[num].Count = (int)_3DSTG.MainGame.Input2.Tempo;
+							_3DSTG.MainGame.audioPlayer.Segments[num].Start.X = -5f + _3DSTG.MainGame.Level.Targets[j].hd.X + (_3DSTG.MainGame.NextNoise() - 0.5f) * (int)_3DSTG.MainGame.Input2.Tempo * 0.3f;
+							_3DSTG.MainGame.audioPlayer.Segments[num].Start.Y = _3DSTG.MainGame.Level.Targets[j].hd.Y + (_3DSTG.MainGame.NextNoise() - 0.5f) * (int)_3DSTG.MainGame.Input2.Tempo * 0.7f;
+							_3DSTG.MainGame.audioPlayer.Segments[num].Start.Z = _3DSTG.MainGame.Level.Targets[j].hd.Z + (_3DSTG.MainGame.NextNoise() - 0.5f) * (int)_3DSTG.MainGame.Input2.Tempo * 0.7f;
 						}
-						if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.smb)
+						if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Endless)
 						{
-							_3DSTG.MainGame.Input2.aip++;
+							_3DSTG.MainGame.Input2.HitTarget++;
 						}
-						// Kill score is 200 * ain * fd[hn, 1], truncated. For example, ain 1.5 and
+						// Kill score is 200 * ain * WaveCounts[hn, 1], truncated. For example, ain 1.5 and
 						// a table value of 3 give 900. The multiplier ain is read before it is
 						// raised below, so this kill uses the old value.
-						_3DSTG.MainGame.Input2.ahf += (int)(200f * _3DSTG.MainGame.Input2.ain * (float)_3DSTG.MainGame.BannedWords.fd[_3DSTG.MainGame.Level.jh[j].hn, 1]);
-						if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.smb && _3DSTG.MainGame.Level.jh[j].hn == 7)
+						_3DSTG.MainGame.Input2.PeakChain += (int)(200f * _3DSTG.MainGame.Input2.Tempo * (float)_3DSTG.MainGame.BannedWords.WaveCounts[_3DSTG.MainGame.Level.Targets[j].hn, 1]);
+						if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Endless && _3DSTG.MainGame.Level.Targets[j].hn == 7)
 						{
-							_3DSTG.MainGame.Levels.sg(_3DSTG.MainGame.Level.jh[j].he, _3DSTG.MainGame.PickRandomBucket());
+							_3DSTG.MainGame.Levels.FireProjectile(_3DSTG.MainGame.Level.Targets[j].he, _3DSTG.MainGame.PickRandomBucket());
 						}
-						if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.smb)
+						if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Endless)
 						{
 							// The multiplier rises 0.5 for enemy types 0 to 3 and 2 for the rest,
-							// and only in smb mode.
-							if (_3DSTG.MainGame.Level.jh[j].hn <= 3)
+							// and only in Endless mode.
+							if (_3DSTG.MainGame.Level.Targets[j].hn <= 3)
 							{
-								_3DSTG.MainGame.Input2.ain += 0.5f;
+								_3DSTG.MainGame.Input2.Tempo += 0.5f;
 							}
 							else
 							{
-								_3DSTG.MainGame.Input2.ain += 2f;
+								_3DSTG.MainGame.Input2.Tempo += 2f;
 							}
 						}
-						_3DSTG.MainGame.Input2.ait++;
-						// Every 31st kill calls sh(5) and restarts the count.
-						if (_3DSTG.MainGame.Input2.ait > 30)
+						_3DSTG.MainGame.Input2.PendingCount++;
+						// Every 31st kill calls RegisterScore(5) and restarts the count.
+						if (_3DSTG.MainGame.Input2.PendingCount > 30)
 						{
-							_3DSTG.MainGame.Levels.sh(5);
-							_3DSTG.MainGame.Input2.ait = 0;
+							_3DSTG.MainGame.Levels.RegisterScore(5);
+							_3DSTG.MainGame.Input2.PendingCount = 0;
 						}
 					}
-					bullet.qa = 0;
+					bullet.Index = 0;
 					_3DSTG.MainGame.StartFrame--;
-					if (bullet.qc == 0)
+					if (bullet.Age2 == 0)
 					{
-						_3DSTG.MainGame.bar.et(_3DSTG.MainGame.Level.jh[j].hd, 10);
+						_3DSTG.MainGame.audioPlayer.et(_3DSTG.MainGame.Level.Targets[j].hd, 10);
 					}
-					if (bullet.qc == 10)
+					if (bullet.Age2 == 10)
 					{
-						_3DSTG.MainGame.bar.eu(_3DSTG.MainGame.Level.jh[j].hd, 20);
+						_3DSTG.MainGame.audioPlayer.eu(_3DSTG.MainGame.Level.Targets[j].hd, 20);
 					}
 				}
 			}
 			for (int l = 0; l < 3; l++)
 			{
-				// Bosses can only be hit while Hud.gz is 0. The test is a circle of radius fe[gl,
+				// Bosses can only be hit while Hud.knockbackTimer is 0. The test is a circle of radius WaveStats[Coins,
 				// 2], unlike the square used for enemies.
-				if (_3DSTG.MainGame.Hud.gx[l].gi <= 0 || bullet.qa <= 0 || _3DSTG.MainGame.Hud.gz != 0)
+				if (_3DSTG.MainGame.Hud.enemies[l].Ammo <= 0 || bullet.Index <= 0 || _3DSTG.MainGame.Hud.knockbackTimer != 0)
 				{
 					continue;
 				}
-				Vector3 dt = _3DSTG.MainGame.Hud.gx[l].gc;
-				if (Vector3.Distance(_3DSTG.MainGame.Hud.gx[l].gc, bullet.pv) < (float)_3DSTG.MainGame.BannedWords.fe[_3DSTG.MainGame.Hud.gx[l].gl, 2])
+				Vector3 dt = _3DSTG.MainGame.Hud.enemies[l].Velocity;
+				if (Vector3.Distance(_3DSTG.MainGame.Hud.enemies[l].Velocity, bullet.Velocity2) < (float)_3DSTG.MainGame.BannedWords.WaveStats[_3DSTG.MainGame.Hud.enemies[l].Coins, 2])
 				{
-					_3DSTG.MainGame.Hud.gx[l].gi -= 5;
-					if (bullet.qc == 10)
+					_3DSTG.MainGame.Hud.enemies[l].Ammo -= 5;
+					if (bullet.Age2 == 10)
 					{
-						_3DSTG.MainGame.Hud.gx[l].gi -= 5;
+						_3DSTG.MainGame.Hud.enemies[l].Ammo -= 5;
 					}
 					for (int m = 0; m < 1; m++)
 					{
-						_3DSTG.MainGame.bar.em++;
-						if (_3DSTG.MainGame.bar.em >= 1024)
+						_3DSTG.MainGame.audioPlayer.ParticleCount++;
+						if (_3DSTG.MainGame.audioPlayer.ParticleCount >= 1024)
 						{
-							_3DSTG.MainGame.bar.em = 0;
+							_3DSTG.MainGame.audioPlayer.ParticleCount = 0;
 						}
-						while (_3DSTG.MainGame.bar.en[_3DSTG.MainGame.bar.em].dy != 0)
+						while (_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Frame != 0)
 						{
-							_3DSTG.MainGame.bar.em++;
-							if (_3DSTG.MainGame.bar.em >= 1024)
+							_3DSTG.MainGame.audioPlayer.ParticleCount++;
+							if (_3DSTG.MainGame.audioPlayer.ParticleCount >= 1024)
 							{
-								_3DSTG.MainGame.bar.em = 0;
+								_3DSTG.MainGame.audioPlayer.ParticleCount = 0;
 							}
 						}
-						_3DSTG.MainGame.bar.en[_3DSTG.MainGame.bar.em].dv = bullet.pu;
-						_3DSTG.MainGame.bar.en[_3DSTG.MainGame.bar.em].dv.X = _3DSTG.MainGame.bar.en[_3DSTG.MainGame.bar.em].dv.X + 1f;
-						_3DSTG.MainGame.bar.en[_3DSTG.MainGame.bar.em].dy = 30;
-						_3DSTG.MainGame.bar.en[_3DSTG.MainGame.bar.em].dx.X = -1f + _3DSTG.MainGame.NextSignedRandom() * 0.5f;
-						_3DSTG.MainGame.bar.en[_3DSTG.MainGame.bar.em].dx.Y = _3DSTG.MainGame.NextSignedRandom() * 0.5f;
-						_3DSTG.MainGame.bar.en[_3DSTG.MainGame.bar.em].dx.Z = _3DSTG.MainGame.NextSignedRandom() * 0.5f;
-						_3DSTG.MainGame.bar.en[_3DSTG.MainGame.bar.em].dz = 0;
+						_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Position = bullet.Position2;
+						_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Position.X = _3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Position.X + 1f;
+						_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Frame = 30;
+						_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Acceleration.X = -1f + _3DSTG.MainGame.NextSignedRandom() * 0.5f;
+						_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Acceleration.Y = _3DSTG.MainGame.NextSignedRandom() * 0.5f;
+						_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Acceleration.Z = _3DSTG.MainGame.NextSignedRandom() * 0.5f;
+						_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Age = 0;
 					}
-					_3DSTG.MainGame.Hud.gx[l].gq = 4;
-					if (_3DSTG.MainGame.Hud.gx[l].gi <= 0)
+					_3DSTG.MainGame.Hud.enemies[l].Misses = 4;
+					if (_3DSTG.MainGame.Hud.enemies[l].Ammo <= 0)
 					{
-						_3DSTG.MainGame.Camera.anm = 10;
+						_3DSTG.MainGame.Camera.ShakeFrames = 10;
 						// Shake origin is the boss's screen position scaled to 0..1 over a 1280 x
 						// 720 screen.
-						_3DSTG.MainGame.Camera.anq = dt.X / 1280f;
-						_3DSTG.MainGame.Camera.anr = dt.Y / 720f;
-						if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.se)
+						_3DSTG.MainGame.Camera.ZoomLevel = dt.X / 1280f;
+						_3DSTG.MainGame.Camera.FovBlend = dt.Y / 720f;
+						if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal)
 						{
-							// gi is already 0 or below here, so the bonus is at least 4000 * aho.
-							// For example, gi = -5 gives (int)(20005 * 0.2) = 4001, times aho.
-							_3DSTG.MainGame.Input2.ahf += (int)((float)(20000 - _3DSTG.MainGame.Hud.gx[l].gi) * 0.2f) * _3DSTG.MainGame.Input2.aho;
+							// Ammo is already 0 or below here, so the bonus is at least 4000 * aho.
+							// For example, Ammo = -5 gives (int)(20005 * 0.2) = 4001, times aho.
+							_3DSTG.MainGame.Input2.PeakChain += (int)((float)(20000 - _3DSTG.MainGame.Hud.enemies[l].Ammo) * 0.2f) * _3DSTG.MainGame.Input2.MissCount;
 						}
 						else
 						{
-							// The score column for bosses is read from row gl + 5 of fe.
-							_3DSTG.MainGame.Input2.ahf += (int)((float)_3DSTG.MainGame.BannedWords.fe[_3DSTG.MainGame.Hud.gx[l].gl + 5, 1] * _3DSTG.MainGame.Input2.ain);
+							// The score column for bosses is read from row Coins + 5 of WaveStats.
+							_3DSTG.MainGame.Input2.PeakChain += (int)((float)_3DSTG.MainGame.BannedWords.WaveStats[_3DSTG.MainGame.Hud.enemies[l].Coins + 5, 1] * _3DSTG.MainGame.Input2.Tempo);
 						}
 					}
-					bullet.qa = 0;
+					bullet.Index = 0;
 					_3DSTG.MainGame.StartFrame--;
-					if (bullet.qc == 0)
+					if (bullet.Age2 == 0)
 					{
-						_3DSTG.MainGame.bar.et(bullet.pu, 15);
+						_3DSTG.MainGame.audioPlayer.et(bullet.Position2, 15);
 					}
-					if (bullet.qc == 10)
+					if (bullet.Age2 == 10)
 					{
-						_3DSTG.MainGame.bar.eu(bullet.pu, 25);
+						_3DSTG.MainGame.audioPlayer.eu(bullet.Position2, 25);
 					}
 				}
 			}
 		}
-		else if (_3DSTG.MainGame.EffectPool.aji.X > bullet.pv.X - (float)HitRadii[bullet.qc] && _3DSTG.MainGame.EffectPool.aji.X < bullet.pv.X + (float)HitRadii[bullet.qc] && _3DSTG.MainGame.EffectPool.aji.Y > bullet.pv.Y - (float)HitRadii[bullet.qc] && _3DSTG.MainGame.EffectPool.aji.Y < bullet.pv.Y + (float)HitRadii[bullet.qc])
+		else if (_3DSTG.MainGame.EffectPool.ScreenPoint.X > bullet.Velocity2.X - (float)HitRadii[bullet.Age2] && _3DSTG.MainGame.EffectPool.ScreenPoint.X < bullet.Velocity2.X + (float)HitRadii[bullet.Age2] && _3DSTG.MainGame.EffectPool.ScreenPoint.Y > bullet.Velocity2.Y - (float)HitRadii[bullet.Age2] && _3DSTG.MainGame.EffectPool.ScreenPoint.Y < bullet.Velocity2.Y + (float)HitRadii[bullet.Age2])
 		{
-			// When ajk is 0 or below, an overlapping bullet does nothing and keeps flying.
-			if (_3DSTG.MainGame.EffectPool.ajk > 0)
+			// When Health is 0 or below, an overlapping bullet does nothing and keeps flying.
+			if (_3DSTG.MainGame.EffectPool.Health > 0)
 			{
-				// Damage applies only while the ajn cooldown has run out. Type 1 costs 5 and sets
+				// Damage applies only while the RespawnTimer cooldown has run out. Type 1 costs 5 and sets
 				// 10 frames of cooldown; other types cost 1 and set 4 frames.
-				if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.smb && _3DSTG.MainGame.EffectPool.ajn <= 0)
+				if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Endless && _3DSTG.MainGame.EffectPool.RespawnTimer <= 0)
 				{
-					if (bullet.qd == 1)
+					if (bullet.Frame == 1)
 					{
-						_3DSTG.MainGame.EffectPool.ajk -= 5;
-						_3DSTG.MainGame.EffectPool.ajn = 10;
+						_3DSTG.MainGame.EffectPool.Health -= 5;
+						_3DSTG.MainGame.EffectPool.RespawnTimer = 10;
 					}
 					else
 					{
-						_3DSTG.MainGame.EffectPool.ajk--;
-						_3DSTG.MainGame.EffectPool.ajn = 4;
+						_3DSTG.MainGame.EffectPool.Health--;
+						_3DSTG.MainGame.EffectPool.RespawnTimer = 4;
 					}
 				}
-				if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.smb)
+				if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Endless)
 				{
-					_3DSTG.MainGame.Input2.aiq = false;
+					_3DSTG.MainGame.Input2.CanScore = false;
 				}
-				_3DSTG.MainGame.Input2.ahr = 5;
+				_3DSTG.MainGame.Input2.FlashTimer = 5;
 				// ahh loses 50 per hit and is clamped at 0.
-				_3DSTG.MainGame.Input2.ahh -= 50;
-				if (_3DSTG.MainGame.Input2.ahh < 0)
+				_3DSTG.MainGame.Input2.ComboGauge -= 50;
+				if (_3DSTG.MainGame.Input2.ComboGauge < 0)
 				{
-					_3DSTG.MainGame.Input2.ahh = 0;
+					_3DSTG.MainGame.Input2.ComboGauge = 0;
 				}
-				if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.se)
+				if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal)
 				{
-					if (bullet.qd == 1)
+					if (bullet.Frame == 1)
 					{
-						_3DSTG.MainGame.Input2.aho -= 50;
-						_3DSTG.MainGame.Levels.sg(2);
+						_3DSTG.MainGame.Input2.MissCount -= 50;
+						_3DSTG.MainGame.Levels.SpawnBurst(2);
 					}
 					else
 					{
-						_3DSTG.MainGame.Input2.aho -= 20;
-						_3DSTG.MainGame.Levels.sg(0);
+						_3DSTG.MainGame.Input2.MissCount -= 20;
+						_3DSTG.MainGame.Levels.SpawnBurst(0);
 					}
 				}
-				if (_3DSTG.MainGame.Input2.aho < 0)
+				if (_3DSTG.MainGame.Input2.MissCount < 0)
 				{
-					_3DSTG.MainGame.Input2.aho = 0;
+					_3DSTG.MainGame.Input2.MissCount = 0;
 				}
 				// ahu loses 100 only while it is under 10000, then is clamped at 0. Values of
 				// 10000 or more are left unchanged.
-				if (_3DSTG.MainGame.Input2.ahu < 10000)
+				if (_3DSTG.MainGame.Input2.SecondGauge < 10000)
 				{
-					_3DSTG.MainGame.Input2.ahu -= 100;
+					_3DSTG.MainGame.Input2.SecondGauge -= 100;
 				}
-				if (_3DSTG.MainGame.Input2.ahu < 0)
+				if (_3DSTG.MainGame.Input2.SecondGauge < 0)
 				{
-					_3DSTG.MainGame.Input2.ahu = 0;
+					_3DSTG.MainGame.Input2.SecondGauge = 0;
 				}
-				bullet.qa = 0;
+				bullet.Index = 0;
 				_3DSTG.MainGame.StartFrame--;
-				_3DSTG.MainGame.Input2.ahq++;
+				_3DSTG.MainGame.Input2.ClearCount++;
 				_3DSTG.MainGame.soundManager.uu = true;
-				if (bullet.qd == 1)
+				if (bullet.Frame == 1)
 				{
 					for (int n = 0; n < 5; n++)
 					{
-						_3DSTG.MainGame.bar.em++;
-						if (_3DSTG.MainGame.bar.em >= 1024)
+						_3DSTG.MainGame.audioPlayer.ParticleCount++;
+						if (_3DSTG.MainGame.audioPlayer.ParticleCount >= 1024)
 						{
-							_3DSTG.MainGame.bar.em = 0;
+							_3DSTG.MainGame.audioPlayer.ParticleCount = 0;
 						}
-						while (_3DSTG.MainGame.bar.en[_3DSTG.MainGame.bar.em].dy != 0)
+						while (_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Frame != 0)
 						{
-							_3DSTG.MainGame.bar.em++;
-							if (_3DSTG.MainGame.bar.em >= 1024)
+							_3DSTG.MainGame.audioPlayer.ParticleCount++;
+							if (_3DSTG.MainGame.audioPlayer.ParticleCount >= 1024)
 							{
-								_3DSTG.MainGame.bar.em = 0;
+								_3DSTG.MainGame.audioPlayer.ParticleCount = 0;
 							}
 						}
-						_3DSTG.MainGame.bar.en[_3DSTG.MainGame.bar.em].dv = bullet.pu;
-						_3DSTG.MainGame.bar.en[_3DSTG.MainGame.bar.em].dy = 30;
-						_3DSTG.MainGame.bar.en[_3DSTG.MainGame.bar.em].dx.X = bullet.pz.X * 2f + _3DSTG.MainGame.NextSignedRandom() * 0.5f;
-						_3DSTG.MainGame.bar.en[_3DSTG.MainGame.bar.em].dx.Y = bullet.pz.Y * 2f + _3DSTG.MainGame.NextSignedRandom() * 0.5f;
-						_3DSTG.MainGame.bar.en[_3DSTG.MainGame.bar.em].dx.Z = bullet.pz.Z * 2f + _3DSTG.MainGame.NextSignedRandom() * 0.5f;
-						_3DSTG.MainGame.bar.en[_3DSTG.MainGame.bar.em].dz = 1;
+						_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Position = bullet.Position2;
+						_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Frame = 30;
+						_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Acceleration.X = bullet.Pivot.X * 2f + _3DSTG.MainGame.NextSignedRandom() * 0.5f;
+						_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Acceleration.Y = bullet.Pivot.Y * 2f + _3DSTG.MainGame.NextSignedRandom() * 0.5f;
+						_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Acceleration.Z = bullet.Pivot.Z * 2f + _3DSTG.MainGame.NextSignedRandom() * 0.5f;
+						_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Age = 1;
 					}
 				}
-				_3DSTG.MainGame.bar.er(_3DSTG.MainGame.EffectPool.ajo, 50);
+				_3DSTG.MainGame.audioPlayer.er(_3DSTG.MainGame.EffectPool.SpawnPosition, 50);
 				// Stats and save counters are skipped while UseSavedSeed is set, here and in the
 				// clear branches below.
 				if (!_3DSTG.MainGame.UseSavedSeed)
 				{
 					_3DSTG.MainGame.Save.hidan++;
 				}
-				_3DSTG.MainGame.ayc = 1f;
-				_3DSTG.MainGame.Camera.anm = 5;
-				_3DSTG.MainGame.Camera.ann = 0.5f;
+				_3DSTG.MainGame.vibrationLeft = 1f;
+				_3DSTG.MainGame.Camera.ShakeFrames = 5;
+				_3DSTG.MainGame.Camera.CameraScale = 0.5f;
 			}
 		}
-		else if (_3DSTG.MainGame.Input2.aib > 0 || _3DSTG.MainGame.Input2.aic > 0)
+		else if (_3DSTG.MainGame.Input2.FlashCounter > 0 || _3DSTG.MainGame.Input2.CueDelay > 0)
 		{
-			bullet.qa = 0;
+			bullet.Index = 0;
 			_3DSTG.MainGame.StartFrame--;
-			_3DSTG.MainGame.SpawnEffect(bullet.pu);
-			_3DSTG.MainGame.SpawnObject(bullet.pu, 0);
+			_3DSTG.MainGame.SpawnEffect(bullet.Position2);
+			_3DSTG.MainGame.SpawnObject(bullet.Position2, 0);
 			if (!_3DSTG.MainGame.UseSavedSeed)
 			{
 				_3DSTG.MainGame.HitCount++;
@@ -561,17 +561,17 @@ public sealed class BulletPool
 				_3DSTG.MainGame.Save.jisseki[5] += 1;
 			}
 		}
-		else if (_3DSTG.MainGame.Input2.ahz > 0)
+		else if (_3DSTG.MainGame.Input2.ShakeTimer > 0)
 		{
 			// On exactly frame 23 of ahz, non-reflected bullets of kinds below 10 within 250
-			// screen units of aji are cleared.
-			if (_3DSTG.MainGame.Input2.ahz == 23 && bullet.qc < 10 && Vector3.Distance(bullet.pv, _3DSTG.MainGame.EffectPool.aji) < 250f)
+			// screen units of ScreenPoint are cleared.
+			if (_3DSTG.MainGame.Input2.ShakeTimer == 23 && bullet.Age2 < 10 && Vector3.Distance(bullet.Velocity2, _3DSTG.MainGame.EffectPool.ScreenPoint) < 250f)
 			{
-				bullet.qa = 0;
+				bullet.Index = 0;
 				_3DSTG.MainGame.StartFrame--;
-				_3DSTG.MainGame.SpawnEffect(bullet.pu);
-				_3DSTG.MainGame.SpawnObject(bullet.pu, 0);
-				_3DSTG.MainGame.Input2.ahp++;
+				_3DSTG.MainGame.SpawnEffect(bullet.Position2);
+				_3DSTG.MainGame.SpawnObject(bullet.Position2, 0);
+				_3DSTG.MainGame.Input2.LastEvent++;
 				if (!_3DSTG.MainGame.UseSavedSeed)
 				{
 					_3DSTG.MainGame.creditCount++;
@@ -584,25 +584,25 @@ public sealed class BulletPool
 				{
 					_3DSTG.MainGame.Save.jisseki[5] += 1;
 				}
-				_3DSTG.MainGame.Input2.ahh += 1;
+				_3DSTG.MainGame.Input2.ComboGauge += 1;
 			}
 			for (int num2 = 0; num2 < 150; num2++)
 			{
-				// Clears a bullet of kind below 10 inside a box around akf entries with ake == 1.
+				// Clears a bullet of kind below 10 inside a box around Particles entries with Kind == 1.
 				// The box reaches 168 units left, 128 units right and 45 units up and down.
-				if (_3DSTG.MainGame.Scoring.akf[num2].akc <= 0 || bullet.qa <= 0 || _3DSTG.MainGame.Scoring.akf[num2].ake != 1 || bullet.qc >= 10 || !((float)_3DSTG.MainGame.Scoring.akf[num2].ajx.X > bullet.pv.X - 168f) || !((float)_3DSTG.MainGame.Scoring.akf[num2].ajx.X < bullet.pv.X + 128f) || !((float)_3DSTG.MainGame.Scoring.akf[num2].ajx.Y > bullet.pv.Y - 45f) || !((float)_3DSTG.MainGame.Scoring.akf[num2].ajx.Y < bullet.pv.Y + 45f))
+				if (_3DSTG.MainGame.Scoring.Particles[num2].State <= 0 || bullet.Index <= 0 || _3DSTG.MainGame.Scoring.Particles[num2].Kind != 1 || bullet.Age2 >= 10 || !((float)_3DSTG.MainGame.Scoring.Particles[num2].Velocity.X > bullet.Velocity2.X - 168f) || !((float)_3DSTG.MainGame.Scoring.Particles[num2].Velocity.X < bullet.Velocity2.X + 128f) || !((float)_3DSTG.MainGame.Scoring.Particles[num2].Velocity.Y > bullet.Velocity2.Y - 45f) || !((float)_3DSTG.MainGame.Scoring.Particles[num2].Velocity.Y < bullet.Velocity2.Y + 45f))
 				{
 					continue;
 				}
-				bullet.qa = 0;
+				bullet.Index = 0;
 				_3DSTG.MainGame.StartFrame--;
-				_3DSTG.MainGame.SpawnEffect(bullet.pu);
+				_3DSTG.MainGame.SpawnEffect(bullet.Position2);
 				// A drop is spawned only while ahj is under 80, but the counters below still rise.
-				if ((float)_3DSTG.MainGame.Input2.ahj < 80f)
+				if ((float)_3DSTG.MainGame.Input2.StageNumber < 80f)
 				{
-					_3DSTG.MainGame.SpawnObject(bullet.pu, 0);
+					_3DSTG.MainGame.SpawnObject(bullet.Position2, 0);
 				}
-				_3DSTG.MainGame.Input2.ahp++;
+				_3DSTG.MainGame.Input2.LastEvent++;
 				if (!_3DSTG.MainGame.UseSavedSeed)
 				{
 					_3DSTG.MainGame.creditCount++;
@@ -615,25 +615,25 @@ public sealed class BulletPool
 				{
 					_3DSTG.MainGame.Save.jisseki[5] += 1;
 				}
-				_3DSTG.MainGame.Input2.ahh += 1;
+				_3DSTG.MainGame.Input2.ComboGauge += 1;
 			}
 		}
-		else if (_3DSTG.MainGame.Combo > 0 && _3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.se && bullet.pv.X > 1380f - (float)((100 - _3DSTG.MainGame.Combo) * 26))
+		else if (_3DSTG.MainGame.Combo > 0 && _3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal && bullet.Velocity2.X > 1380f - (float)((100 - _3DSTG.MainGame.Combo) * 26))
 		{
-			bullet.qa = 0;
+			bullet.Index = 0;
 			_3DSTG.MainGame.StartFrame--;
 		}
-		// Outside roughly -30..1290 in X and -250..970 in Y the bullet is dropped. The qa check
+		// Outside roughly -30..1290 in X and -250..970 in Y the bullet is dropped. The Index check
 		// prevents a second StartFrame decrement for an already killed bullet.
-		if (bullet.qa > 0 && (bullet.pv.X < -30f || bullet.pv.X > 1290f || bullet.pv.Y > 970f || bullet.pv.Y < -250f))
+		if (bullet.Index > 0 && (bullet.Velocity2.X < -30f || bullet.Velocity2.X > 1290f || bullet.Velocity2.Y > 970f || bullet.Velocity2.Y < -250f))
 		{
-			bullet.qa = 0;
+			bullet.Index = 0;
 			_3DSTG.MainGame.StartFrame--;
 		}
-		// qe is the lifetime in age steps. Once qb passes it, the bullet is removed.
-		if (bullet.qa > 0 && bullet.qb > bullet.qe)
+		// Variant is the lifetime in age steps. Once Generation passes it, the bullet is removed.
+		if (bullet.Index > 0 && bullet.Generation > bullet.Variant)
 		{
-			bullet.qa = 0;
+			bullet.Index = 0;
 			_3DSTG.MainGame.StartFrame--;
 		}
 	}
@@ -646,7 +646,7 @@ public sealed class BulletPool
 	{
 		// The search reads this pool while the writes go to MainGame.Enemies, so this only holds
 		// together when this pool is MainGame.Enemies.
-		while (Bullets[_3DSTG.MainGame.Score].qa != 0)
+		while (Bullets[_3DSTG.MainGame.Score].Index != 0)
 		{
 			_3DSTG.MainGame.Score++;
 			if (_3DSTG.MainGame.Score >= 2048)
@@ -654,19 +654,19 @@ public sealed class BulletPool
 				_3DSTG.MainGame.Score = 0;
 			}
 		}
-		_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].qa = life;
-		_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].qe = lifetime;
-		_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].qc = kind;
-		_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].qd = damageType;
-		_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].qb = 0;
-		_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].qf = 1f;
-		_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pu.X = position.X;
-		_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pu.Y = position.Y;
-		_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pu.Z = position.Z;
-		_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].qg = 0f;
-		_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].qh = 0f;
-		_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pv = _3DSTG.MainGame.Camera.anv.Project(_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pu, _3DSTG.MainGame.LightViewMatrix, _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.Camera.ant);
-		_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].qi = false;
+		_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Index = life;
+		_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Variant = lifetime;
+		_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Age2 = kind;
+		_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Frame = damageType;
+		_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Generation = 0;
+		_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Scale = 1f;
+		_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Position2.X = position.X;
+		_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Position2.Y = position.Y;
+		_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Position2.Z = position.Z;
+		_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Rotation = 0f;
+		_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Spin = 0f;
+		_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity2 = _3DSTG.MainGame.Camera.ScreenViewport.Project(_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Position2, _3DSTG.MainGame.LightViewMatrix, _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.Camera.BaseView);
+		_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].IsAlive = false;
 		_3DSTG.MainGame.StartFrame++;
 	}
 	/// <summary>
@@ -675,7 +675,7 @@ public sealed class BulletPool
 	/// </summary>
 	public void SpawnShots(Shooter shooter)
 	{
-		int num = _3DSTG.MainGame.Input2.ahl;
+		int num = _3DSTG.MainGame.Input2.BlockIndex;
 		if (num > 10)
 		{
 			num = 10;
@@ -686,7 +686,7 @@ public sealed class BulletPool
 			{
 				Spawn(1, 320, 0, 3, shooter.hd);
 				Direction = shooter.hg;
-				ForwardAxis = Vector3.Transform(Vector3.UnitZ, _3DSTG.MainGame.Camera.anh);
+				ForwardAxis = Vector3.Transform(Vector3.UnitZ, _3DSTG.MainGame.Camera.YawPitchRotation);
 				// Spread in 2 degree steps. For num 0 and 3 bullets, the angles are -3, -1 and 1
 				// degrees.
 				Rotation = Quaternion.CreateFromAxisAngle(ForwardAxis, MathHelper.ToRadians(i * 2 - (3 + num)));
@@ -694,12 +694,12 @@ public sealed class BulletPool
 				Direction = Vector3.Normalize(Direction);
 				// The divisor shrinks as num grows: 7 at num 0, 3 at num 10, so bullets get
 				// faster.
-				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz = Direction / (7f - (float)num * 0.4f);
+				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / (7f - (float)num * 0.4f);
 				// While ahv > 0, every new bullet's velocity is also scaled by ahw. Each pattern
 				// below repeats this.
-				if (_3DSTG.MainGame.Input2.ahv > 0)
+				if (_3DSTG.MainGame.Input2.BonusTimer > 0)
 				{
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz *= _3DSTG.MainGame.Input2.ahw;
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot *= _3DSTG.MainGame.Input2.SpeedScale;
 				}
 			}
 			return;
@@ -710,16 +710,16 @@ public sealed class BulletPool
 			{
 				Spawn(1, 220, 10, 1, shooter.hd);
 				Direction = shooter.hg;
-				ForwardAxis = Vector3.Transform(Vector3.UnitZ, _3DSTG.MainGame.Camera.anh);
+				ForwardAxis = Vector3.Transform(Vector3.UnitZ, _3DSTG.MainGame.Camera.YawPitchRotation);
 				Rotation = Quaternion.CreateFromAxisAngle(ForwardAxis, MathHelper.ToRadians(j * 6 - (2 + num) * 3));
 				Direction = Vector3.Transform(Direction, Rotation);
 				Direction = Vector3.Normalize(Direction);
 				// Bullets further from the middle index are 1% faster per step, which bends the
 				// fan's front.
-				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz = Direction / (8f - (float)num * 0.4f) * (1f + Math.Abs((float)j - ((float)(2 + num) + 0f) * 0.5f) * 0.01f);
-				if (_3DSTG.MainGame.Input2.ahv > 0)
+				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / (8f - (float)num * 0.4f) * (1f + Math.Abs((float)j - ((float)(2 + num) + 0f) * 0.5f) * 0.01f);
+				if (_3DSTG.MainGame.Input2.BonusTimer > 0)
 				{
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz *= _3DSTG.MainGame.Input2.ahw;
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot *= _3DSTG.MainGame.Input2.SpeedScale;
 				}
 			}
 			return;
@@ -728,31 +728,31 @@ public sealed class BulletPool
 		{
 			Spawn(1, 320, 0, 3, shooter.hd);
 			Direction = shooter.hg;
-			ForwardAxis = Vector3.Transform(Vector3.UnitZ, _3DSTG.MainGame.Camera.anh);
+			ForwardAxis = Vector3.Transform(Vector3.UnitZ, _3DSTG.MainGame.Camera.YawPitchRotation);
 			Rotation = Quaternion.CreateFromAxisAngle(ForwardAxis, MathHelper.ToRadians(k * 2 - (10 + num * 4)));
 			Direction = Vector3.Transform(Direction, Rotation);
 			Direction = Vector3.Normalize(Direction);
-			_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz = Direction / (10f - (float)num * 0.7f);
-			if (_3DSTG.MainGame.Input2.ahv > 0)
+			_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / (10f - (float)num * 0.7f);
+			if (_3DSTG.MainGame.Input2.BonusTimer > 0)
 			{
-				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz *= _3DSTG.MainGame.Input2.ahw;
+				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot *= _3DSTG.MainGame.Input2.SpeedScale;
 			}
 		}
 	}
 	/// <summary>
 	/// Per-type firing schedule for Shooters, keyed on hp and timed on the counter hl. num comes
-	/// from ahg in se mode and from ahl in smb mode, is 0 otherwise, and is capped at 10.
+	/// from ahg in Normal mode and from ahl in Endless mode, is 0 otherwise, and is capped at 10.
 	/// </summary>
 	public void FireShots(Shooter shooter)
 	{
 		int num = 0;
-		if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.se)
+		if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal)
 		{
-			num = _3DSTG.MainGame.Input2.ahg;
+			num = _3DSTG.MainGame.Input2.Multiplier;
 		}
-		if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.smb)
+		if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Endless)
 		{
-			num = _3DSTG.MainGame.Input2.ahl;
+			num = _3DSTG.MainGame.Input2.BlockIndex;
 		}
 		if (num > 10)
 		{
@@ -763,20 +763,20 @@ public sealed class BulletPool
 		case 6:
 			// This test is (hl % 30) / ahx == 0, so it fires whenever the remainder is below ahx.
 			// The other cases instead test hl % (N / ahx).
-			if (shooter.hl > 100 && shooter.hl < 300 && shooter.hl % 30 / _3DSTG.MainGame.Input2.ahx == 0)
+			if (shooter.hl > 100 && shooter.hl < 300 && shooter.hl % 30 / _3DSTG.MainGame.Input2.SpeedLevel == 0)
 			{
 				for (int j = 0; j < 20; j++)
 				{
 					Spawn(1, 320, 0, 0, shooter.hd);
 					Direction = shooter.hg;
-					ForwardAxis = Vector3.Transform(Vector3.UnitZ, _3DSTG.MainGame.Camera.anh);
+					ForwardAxis = Vector3.Transform(Vector3.UnitZ, _3DSTG.MainGame.Camera.YawPitchRotation);
 					Rotation = Quaternion.CreateFromAxisAngle(ForwardAxis, MathHelper.ToRadians(j * 2 - 20));
 					Direction = Vector3.Transform(Direction, Rotation);
 					Direction = Vector3.Normalize(Direction);
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz = Direction / 8f;
-					if (_3DSTG.MainGame.Input2.ahv > 0)
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / 8f;
+					if (_3DSTG.MainGame.Input2.BonusTimer > 0)
 					{
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz *= _3DSTG.MainGame.Input2.ahw;
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot *= _3DSTG.MainGame.Input2.SpeedScale;
 					}
 				}
 			}
@@ -784,72 +784,72 @@ public sealed class BulletPool
 		case 1:
 			// N / ahx is integer division. ahx must be between 1 and N, or the modulo divides by
 			// zero.
-			if (shooter.hl < 200 && shooter.hl % (40 / _3DSTG.MainGame.Input2.ahx) == 0)
+			if (shooter.hl < 200 && shooter.hl % (40 / _3DSTG.MainGame.Input2.SpeedLevel) == 0)
 			{
 				Spawn(1, 320, 0, 0, shooter.hd);
 				Direction = shooter.hg;
 				Direction = Vector3.Normalize(Direction);
-				if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.se)
+				if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal)
 				{
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz = Direction / 10f;
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / 10f;
 				}
 				else
 				{
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz = Direction / (8f - (float)num * 0.5f);
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / (8f - (float)num * 0.5f);
 				}
-				if (_3DSTG.MainGame.Input2.ahv > 0)
+				if (_3DSTG.MainGame.Input2.BonusTimer > 0)
 				{
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz *= _3DSTG.MainGame.Input2.ahw;
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot *= _3DSTG.MainGame.Input2.SpeedScale;
 				}
 			}
 			return;
 		case 2:
-			if (shooter.hl < 200 && shooter.hl % (40 / _3DSTG.MainGame.Input2.ahx) == 0)
+			if (shooter.hl < 200 && shooter.hl % (40 / _3DSTG.MainGame.Input2.SpeedLevel) == 0)
 			{
 				Spawn(1, 320, 0, 0, shooter.hd);
 				Direction = shooter.hg;
 				Direction = Vector3.Normalize(Direction);
-				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz = Direction / 7f;
-				if (_3DSTG.MainGame.Input2.ahv > 0)
+				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / 7f;
+				if (_3DSTG.MainGame.Input2.BonusTimer > 0)
 				{
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz *= _3DSTG.MainGame.Input2.ahw;
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot *= _3DSTG.MainGame.Input2.SpeedScale;
 				}
 			}
 			return;
 		case 3:
-			if (shooter.hl < 100 && shooter.hl % (40 / _3DSTG.MainGame.Input2.ahx) == 0)
+			if (shooter.hl < 100 && shooter.hl % (40 / _3DSTG.MainGame.Input2.SpeedLevel) == 0)
 			{
 				Spawn(1, 320, 0, 0, shooter.hd);
 				Direction = shooter.hg;
 				Direction = Vector3.Normalize(Direction);
-				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz = Direction / 3f;
-				if (_3DSTG.MainGame.Input2.ahv > 0)
+				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / 3f;
+				if (_3DSTG.MainGame.Input2.BonusTimer > 0)
 				{
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz *= _3DSTG.MainGame.Input2.ahw;
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot *= _3DSTG.MainGame.Input2.SpeedScale;
 				}
 			}
 			return;
 		case 4:
 			// Fires at remainder 20 rather than 0, which offsets this type's shots from the
 			// others.
-			if (shooter.hl < 120 && shooter.hl % (60 / _3DSTG.MainGame.Input2.ahx) == 20)
+			if (shooter.hl < 120 && shooter.hl % (60 / _3DSTG.MainGame.Input2.SpeedLevel) == 20)
 			{
 				Spawn(1, 220, 10, 1, shooter.hd);
 				Direction = shooter.hg;
 				Direction = Vector3.Normalize(Direction);
-				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz = Direction / (4f - (float)num * 0.2f);
-				if (_3DSTG.MainGame.Input2.ahv > 0)
+				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / (4f - (float)num * 0.2f);
+				if (_3DSTG.MainGame.Input2.BonusTimer > 0)
 				{
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz *= _3DSTG.MainGame.Input2.ahw;
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot *= _3DSTG.MainGame.Input2.SpeedScale;
 				}
 			}
 			return;
 		case 5:
 			// Burst: the first shot (hi == 0) picks the velocity and stores it in hh, later shots
 			// reuse it, and only shots with hi up to 1 + ahg fire. hi wraps to 0 after 20.
-			if (shooter.ht && shooter.hl > 50 && shooter.hl < 90 && shooter.hl % (2 / _3DSTG.MainGame.Input2.ahx) == 0)
+			if (shooter.ht && shooter.hl > 50 && shooter.hl < 90 && shooter.hl % (2 / _3DSTG.MainGame.Input2.SpeedLevel) == 0)
 			{
-				if (shooter.hi <= 1 + _3DSTG.MainGame.Input2.ahg)
+				if (shooter.hi <= 1 + _3DSTG.MainGame.Input2.Multiplier)
 				{
 					Spawn(1, 320, 0, 0, shooter.hd);
 					if (shooter.hi == 0)
@@ -858,26 +858,26 @@ public sealed class BulletPool
 						// second time when ahv > 0.
 						Direction = shooter.hg;
 						Direction = Vector3.Normalize(Direction);
-						if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.se)
+						if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal)
 						{
-							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz = Direction / 5f;
+							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / 5f;
 						}
 						else
 						{
-							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz = Direction / (4f - (float)num * 0.1f);
+							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / (4f - (float)num * 0.1f);
 						}
-						if (_3DSTG.MainGame.Input2.ahv > 0)
+						if (_3DSTG.MainGame.Input2.BonusTimer > 0)
 						{
-							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz *= _3DSTG.MainGame.Input2.ahw;
+							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot *= _3DSTG.MainGame.Input2.SpeedScale;
 						}
-						shooter.hh = _3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz;
+						shooter.hh = _3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot;
 					}
 					else
 					{
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz = shooter.hh;
-						if (_3DSTG.MainGame.Input2.ahv > 0)
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = shooter.hh;
+						if (_3DSTG.MainGame.Input2.BonusTimer > 0)
 						{
-							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz *= _3DSTG.MainGame.Input2.ahw;
+							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot *= _3DSTG.MainGame.Input2.SpeedScale;
 						}
 					}
 				}
@@ -895,10 +895,10 @@ public sealed class BulletPool
 				// Aimed at the world origin rather than along hg.
 				Direction = Vector3.Zero - shooter.hd;
 				Direction = Vector3.Normalize(Direction);
-				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz = Direction / (4f - (float)num * 0.1f);
-				if (_3DSTG.MainGame.Input2.ahv > 0)
+				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / (4f - (float)num * 0.1f);
+				if (_3DSTG.MainGame.Input2.BonusTimer > 0)
 				{
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz *= _3DSTG.MainGame.Input2.ahw;
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot *= _3DSTG.MainGame.Input2.SpeedScale;
 				}
 			}
 			return;
@@ -908,28 +908,28 @@ public sealed class BulletPool
 				Spawn(1, 120, 10, 1, shooter.hd);
 				Direction = shooter.hg;
 				Direction = Vector3.Normalize(Direction);
-				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz = Direction / (4f - (float)num * 0.1f);
-				if (_3DSTG.MainGame.Input2.ahv > 0)
+				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / (4f - (float)num * 0.1f);
+				if (_3DSTG.MainGame.Input2.BonusTimer > 0)
 				{
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz *= _3DSTG.MainGame.Input2.ahw;
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot *= _3DSTG.MainGame.Input2.SpeedScale;
 				}
 			}
 			return;
 		case 20:
-			if (shooter.hl > 120 && shooter.hl % ((40 - num) / _3DSTG.MainGame.Input2.ahx) == 0)
+			if (shooter.hl > 120 && shooter.hl % ((40 - num) / _3DSTG.MainGame.Input2.SpeedLevel) == 0)
 			{
 				Spawn(1, 120, 10, 1, shooter.hd);
 				Direction = shooter.hg;
 				Direction = Vector3.Normalize(Direction);
-				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz = Direction / (3f - (float)num * 0.1f);
-				if (_3DSTG.MainGame.Input2.ahv > 0)
+				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / (3f - (float)num * 0.1f);
+				if (_3DSTG.MainGame.Input2.BonusTimer > 0)
 				{
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz *= _3DSTG.MainGame.Input2.ahw;
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot *= _3DSTG.MainGame.Input2.SpeedScale;
 				}
 			}
 			return;
 		case 21:
-			if (shooter.ht && shooter.hl > 10 && shooter.hl < 20 && shooter.hl % (2 / _3DSTG.MainGame.Input2.ahx) == 0)
+			if (shooter.ht && shooter.hl > 10 && shooter.hl < 20 && shooter.hl % (2 / _3DSTG.MainGame.Input2.SpeedLevel) == 0)
 			{
 				if (shooter.hi <= 1 + num)
 				{
@@ -938,26 +938,26 @@ public sealed class BulletPool
 					{
 						Direction = shooter.hg;
 						Direction = Vector3.Normalize(Direction);
-						if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.se)
+						if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal)
 						{
-							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz = Direction / 6f;
+							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / 6f;
 						}
 						else
 						{
-							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz = Direction / (5f - (float)num * 0.2f);
+							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / (5f - (float)num * 0.2f);
 						}
-						if (_3DSTG.MainGame.Input2.ahv > 0)
+						if (_3DSTG.MainGame.Input2.BonusTimer > 0)
 						{
-							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz *= _3DSTG.MainGame.Input2.ahw;
+							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot *= _3DSTG.MainGame.Input2.SpeedScale;
 						}
-						shooter.hh = _3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz;
+						shooter.hh = _3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot;
 					}
 					else
 					{
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz = shooter.hh;
-						if (_3DSTG.MainGame.Input2.ahv > 0)
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = shooter.hh;
+						if (_3DSTG.MainGame.Input2.BonusTimer > 0)
 						{
-							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz *= _3DSTG.MainGame.Input2.ahw;
+							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot *= _3DSTG.MainGame.Input2.SpeedScale;
 						}
 					}
 				}
@@ -969,7 +969,7 @@ public sealed class BulletPool
 			}
 			return;
 		case 22:
-			if (shooter.ht && shooter.hl > 10 && shooter.hl < 80 && shooter.hl % (2 / _3DSTG.MainGame.Input2.ahx) == 0)
+			if (shooter.ht && shooter.hl > 10 && shooter.hl < 80 && shooter.hl % (2 / _3DSTG.MainGame.Input2.SpeedLevel) == 0)
 			{
 				// Unlike types 5 and 21, hi is neither limited nor advanced here, so every
 				// qualifying frame fires and reuses hh unless hi is 0.
@@ -978,122 +978,122 @@ public sealed class BulletPool
 				{
 					Direction = shooter.hg;
 					Direction = Vector3.Normalize(Direction);
-					if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.se)
+					if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal)
 					{
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz = Direction / 6f;
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / 6f;
 					}
 					else
 					{
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz = Direction / (3.5f - (float)num * 0.1f);
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / (3.5f - (float)num * 0.1f);
 					}
-					if (_3DSTG.MainGame.Input2.ahv > 0)
+					if (_3DSTG.MainGame.Input2.BonusTimer > 0)
 					{
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz *= _3DSTG.MainGame.Input2.ahw;
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot *= _3DSTG.MainGame.Input2.SpeedScale;
 					}
-					shooter.hh = _3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz;
+					shooter.hh = _3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot;
 				}
 				else
 				{
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz = shooter.hh;
-					if (_3DSTG.MainGame.Input2.ahv > 0)
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = shooter.hh;
+					if (_3DSTG.MainGame.Input2.BonusTimer > 0)
 					{
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz *= _3DSTG.MainGame.Input2.ahw;
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot *= _3DSTG.MainGame.Input2.SpeedScale;
 					}
 				}
 			}
 			return;
 		case 17:
-			if (shooter.ht && shooter.hl > 10 && shooter.hl < 40 && shooter.hl % (2 / _3DSTG.MainGame.Input2.ahx) == 0)
+			if (shooter.ht && shooter.hl > 10 && shooter.hl < 40 && shooter.hl % (2 / _3DSTG.MainGame.Input2.SpeedLevel) == 0)
 			{
 				Spawn(1, 220, 10, 1, shooter.hd);
 				if (shooter.hi == 0)
 				{
 					// Fires straight along -X regardless of the shooter's heading.
 					Direction = new Vector3(-1f, 0f, 0f);
-					if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.se)
+					if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal)
 					{
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz = Direction / 6f;
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / 6f;
 					}
 					else
 					{
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz = Direction / (3.5f - (float)num * 0.1f);
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / (3.5f - (float)num * 0.1f);
 					}
-					if (_3DSTG.MainGame.Input2.ahv > 0)
+					if (_3DSTG.MainGame.Input2.BonusTimer > 0)
 					{
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz *= _3DSTG.MainGame.Input2.ahw;
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot *= _3DSTG.MainGame.Input2.SpeedScale;
 					}
-					shooter.hh = _3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz;
+					shooter.hh = _3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot;
 				}
 				else
 				{
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz = shooter.hh;
-					if (_3DSTG.MainGame.Input2.ahv > 0)
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = shooter.hh;
+					if (_3DSTG.MainGame.Input2.BonusTimer > 0)
 					{
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz *= _3DSTG.MainGame.Input2.ahw;
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot *= _3DSTG.MainGame.Input2.SpeedScale;
 					}
 				}
 			}
 			return;
 		case 7:
-			if (shooter.ht && shooter.hl % ((60 - _3DSTG.MainGame.Input2.ahg * 4) / _3DSTG.MainGame.Input2.ahx) == 0 && shooter.hl < 200)
+			if (shooter.ht && shooter.hl % ((60 - _3DSTG.MainGame.Input2.Multiplier * 4) / _3DSTG.MainGame.Input2.SpeedLevel) == 0 && shooter.hl < 200)
 			{
-				for (int k = 0; k < 10 + _3DSTG.MainGame.Input2.ahg; k++)
+				for (int k = 0; k < 10 + _3DSTG.MainGame.Input2.Multiplier; k++)
 				{
 					Spawn(1, 320, 0, 0, shooter.hd);
 					Direction = shooter.hg;
-					ForwardAxis = Vector3.Transform(Vector3.UnitZ, _3DSTG.MainGame.Camera.anh);
-					Rotation = Quaternion.CreateFromAxisAngle(ForwardAxis, MathHelper.ToRadians((float)k * 2f - 10f - (float)_3DSTG.MainGame.Input2.ahg * 0.5f));
+					ForwardAxis = Vector3.Transform(Vector3.UnitZ, _3DSTG.MainGame.Camera.YawPitchRotation);
+					Rotation = Quaternion.CreateFromAxisAngle(ForwardAxis, MathHelper.ToRadians((float)k * 2f - 10f - (float)_3DSTG.MainGame.Input2.Multiplier * 0.5f));
 					Direction = Vector3.Transform(Direction, Rotation);
 					Direction = Vector3.Normalize(Direction);
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz = Direction / (8f - (float)num * 0.35f);
-					if (_3DSTG.MainGame.Input2.ahv > 0)
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / (8f - (float)num * 0.35f);
+					if (_3DSTG.MainGame.Input2.BonusTimer > 0)
 					{
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz *= _3DSTG.MainGame.Input2.ahw;
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot *= _3DSTG.MainGame.Input2.SpeedScale;
 					}
 				}
 			}
 			return;
 		case 8:
-			if (shooter.ht && shooter.hl % ((80 - _3DSTG.MainGame.Input2.ahg * 4) / _3DSTG.MainGame.Input2.ahx) == 0 && shooter.hl < 200)
+			if (shooter.ht && shooter.hl % ((80 - _3DSTG.MainGame.Input2.Multiplier * 4) / _3DSTG.MainGame.Input2.SpeedLevel) == 0 && shooter.hl < 200)
 			{
-				int num2 = _3DSTG.MainGame.Input2.ahg;
+				int num2 = _3DSTG.MainGame.Input2.Multiplier;
 				for (int l = 0; l < 20 + num2 * 2; l++)
 				{
 					Spawn(1, 320, 0, 0, shooter.hd);
 					Direction = shooter.hg;
-					ForwardAxis = Vector3.Transform(Vector3.UnitZ, _3DSTG.MainGame.Camera.anh);
+					ForwardAxis = Vector3.Transform(Vector3.UnitZ, _3DSTG.MainGame.Camera.YawPitchRotation);
 					Rotation = Quaternion.CreateFromAxisAngle(ForwardAxis, MathHelper.ToRadians((float)l * 2f - 20f - (float)num2 * 2f));
 					Direction = Vector3.Transform(Direction, Rotation);
 					Direction = Vector3.Normalize(Direction);
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz = Direction / 8f;
-					if (_3DSTG.MainGame.Input2.ahv > 0)
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / 8f;
+					if (_3DSTG.MainGame.Input2.BonusTimer > 0)
 					{
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz *= _3DSTG.MainGame.Input2.ahw;
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot *= _3DSTG.MainGame.Input2.SpeedScale;
 					}
 				}
 			}
 			return;
 		case 9:
-			if (shooter.ht && shooter.hl % ((40 - _3DSTG.MainGame.Input2.ahg * 4) / _3DSTG.MainGame.Input2.ahx) == 0 && shooter.hl < 300)
+			if (shooter.ht && shooter.hl % ((40 - _3DSTG.MainGame.Input2.Multiplier * 4) / _3DSTG.MainGame.Input2.SpeedLevel) == 0 && shooter.hl < 300)
 			{
 				for (int m = 0; m < 30; m++)
 				{
 					Spawn(1, 320, 0, 0, shooter.hd);
 					Direction = shooter.hg;
-					ForwardAxis = Vector3.Transform(Vector3.UnitZ, _3DSTG.MainGame.Camera.anh);
+					ForwardAxis = Vector3.Transform(Vector3.UnitZ, _3DSTG.MainGame.Camera.YawPitchRotation);
 					Rotation = Quaternion.CreateFromAxisAngle(ForwardAxis, MathHelper.ToRadians((float)m * 2f - 30f));
 					Direction = Vector3.Transform(Direction, Rotation);
 					Direction = Vector3.Normalize(Direction);
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz = Direction / 10f;
-					if (_3DSTG.MainGame.Input2.ahv > 0)
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / 10f;
+					if (_3DSTG.MainGame.Input2.BonusTimer > 0)
 					{
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz *= _3DSTG.MainGame.Input2.ahw;
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot *= _3DSTG.MainGame.Input2.SpeedScale;
 					}
 				}
 			}
 			return;
 		case 10:
-			if (shooter.ht && shooter.hl % (20 / _3DSTG.MainGame.Input2.ahx) == 0 && shooter.hl < 240)
+			if (shooter.ht && shooter.hl % (20 / _3DSTG.MainGame.Input2.SpeedLevel) == 0 && shooter.hl < 240)
 			{
 				for (int n = 0; n < 30; n++)
 				{
@@ -1104,48 +1104,48 @@ public sealed class BulletPool
 					Rotation = Quaternion.CreateFromAxisAngle(ForwardAxis, MathHelper.ToRadians((float)n * 2f - 30f));
 					Direction = Vector3.Transform(Direction, Rotation);
 					Direction = Vector3.Normalize(Direction);
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz = Direction / 10f;
-					if (_3DSTG.MainGame.Input2.ahv > 0)
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / 10f;
+					if (_3DSTG.MainGame.Input2.BonusTimer > 0)
 					{
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz *= _3DSTG.MainGame.Input2.ahw;
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot *= _3DSTG.MainGame.Input2.SpeedScale;
 					}
 				}
 			}
 			return;
 		case 11:
-			if (shooter.hl > 20 && shooter.hl < 300 && shooter.hl % (30 / _3DSTG.MainGame.Input2.ahx) == 0)
+			if (shooter.hl > 20 && shooter.hl < 300 && shooter.hl % (30 / _3DSTG.MainGame.Input2.SpeedLevel) == 0)
 			{
 				for (int num3 = 0; num3 < 20; num3++)
 				{
 					Spawn(1, 320, 0, 0, shooter.hd);
 					Direction = shooter.hg;
-					ForwardAxis = Vector3.Transform(Vector3.UnitZ, _3DSTG.MainGame.Camera.anh);
+					ForwardAxis = Vector3.Transform(Vector3.UnitZ, _3DSTG.MainGame.Camera.YawPitchRotation);
 					Rotation = Quaternion.CreateFromAxisAngle(ForwardAxis, MathHelper.ToRadians(num3 * 2 - 20));
 					Direction = Vector3.Transform(Direction, Rotation);
 					Direction = Vector3.Normalize(Direction);
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz = Direction / (8f - (float)num * 0.2f);
-					if (_3DSTG.MainGame.Input2.ahv > 0)
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / (8f - (float)num * 0.2f);
+					if (_3DSTG.MainGame.Input2.BonusTimer > 0)
 					{
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz *= _3DSTG.MainGame.Input2.ahw;
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot *= _3DSTG.MainGame.Input2.SpeedScale;
 					}
 				}
 			}
 			return;
 		case 14:
-			if (shooter.hl > 20 && shooter.hl < 300 && shooter.hl % ((14 - num / 2) / _3DSTG.MainGame.Input2.ahx) == 0)
+			if (shooter.hl > 20 && shooter.hl < 300 && shooter.hl % ((14 - num / 2) / _3DSTG.MainGame.Input2.SpeedLevel) == 0)
 			{
 				for (int num4 = 0; num4 < 20; num4++)
 				{
 					Spawn(1, 320, 0, 0, shooter.hd);
 					Direction = shooter.hg;
-					ForwardAxis = Vector3.Transform(Vector3.UnitZ, _3DSTG.MainGame.Camera.anh);
+					ForwardAxis = Vector3.Transform(Vector3.UnitZ, _3DSTG.MainGame.Camera.YawPitchRotation);
 					Rotation = Quaternion.CreateFromAxisAngle(ForwardAxis, MathHelper.ToRadians(num4 * 2 - 20));
 					Direction = Vector3.Transform(Direction, Rotation);
 					Direction = Vector3.Normalize(Direction);
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz = Direction / (6f - (float)num * 0.2f);
-					if (_3DSTG.MainGame.Input2.ahv > 0)
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / (6f - (float)num * 0.2f);
+					if (_3DSTG.MainGame.Input2.BonusTimer > 0)
 					{
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz *= _3DSTG.MainGame.Input2.ahw;
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot *= _3DSTG.MainGame.Input2.SpeedScale;
 					}
 				}
 			}
@@ -1157,14 +1157,14 @@ public sealed class BulletPool
 				{
 					Spawn(1, 320, 0, 0, shooter.hd);
 					Direction = shooter.hg;
-					ForwardAxis = Vector3.Transform(Vector3.UnitZ, _3DSTG.MainGame.Camera.anh);
+					ForwardAxis = Vector3.Transform(Vector3.UnitZ, _3DSTG.MainGame.Camera.YawPitchRotation);
 					Rotation = Quaternion.CreateFromAxisAngle(ForwardAxis, MathHelper.ToRadians(num5 * 2 - 5));
 					Direction = Vector3.Transform(Direction, Rotation);
 					Direction = Vector3.Normalize(Direction);
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz = Direction / (5f - (float)num * 0.1f);
-					if (_3DSTG.MainGame.Input2.ahv > 0)
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / (5f - (float)num * 0.1f);
+					if (_3DSTG.MainGame.Input2.BonusTimer > 0)
 					{
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz *= _3DSTG.MainGame.Input2.ahw;
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot *= _3DSTG.MainGame.Input2.SpeedScale;
 					}
 				}
 			}
@@ -1176,34 +1176,34 @@ public sealed class BulletPool
 				{
 					Spawn(1, 220, 10, 1, shooter.hd);
 					Direction = shooter.hg;
-					ForwardAxis = Vector3.Transform(Vector3.UnitZ, _3DSTG.MainGame.Camera.anh);
+					ForwardAxis = Vector3.Transform(Vector3.UnitZ, _3DSTG.MainGame.Camera.YawPitchRotation);
 					Rotation = Quaternion.CreateFromAxisAngle(ForwardAxis, MathHelper.ToRadians((float)num6 * 10f - 25f));
 					Direction = Vector3.Transform(Direction, Rotation);
 					Direction = Vector3.Normalize(Direction);
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz = Direction / (5f - (float)num * 0.2f);
-					if (_3DSTG.MainGame.Input2.ahv > 0)
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / (5f - (float)num * 0.2f);
+					if (_3DSTG.MainGame.Input2.BonusTimer > 0)
 					{
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz *= _3DSTG.MainGame.Input2.ahw;
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot *= _3DSTG.MainGame.Input2.SpeedScale;
 					}
 				}
 			}
 			return;
 		case 15:
-			if (shooter.ht && shooter.hl % (100 / _3DSTG.MainGame.Input2.ahx) == 30 && shooter.hl < 80)
+			if (shooter.ht && shooter.hl % (100 / _3DSTG.MainGame.Input2.SpeedLevel) == 30 && shooter.hl < 80)
 			{
 				for (int num7 = 0; num7 < 60; num7++)
 				{
 					Spawn(1, 120, 10, 1, shooter.hd);
 					Direction = shooter.hg;
-					ForwardAxis = Vector3.Transform(Vector3.UnitZ, _3DSTG.MainGame.Camera.anh);
+					ForwardAxis = Vector3.Transform(Vector3.UnitZ, _3DSTG.MainGame.Camera.YawPitchRotation);
 					// 60 bullets 6 degrees apart make a full 360 degree ring.
 					Rotation = Quaternion.CreateFromAxisAngle(ForwardAxis, MathHelper.ToRadians((float)num7 * 6f - 180f));
 					Direction = Vector3.Transform(Direction, Rotation);
 					Direction = Vector3.Normalize(Direction);
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz = Direction / (4f - (float)_3DSTG.MainGame.Input2.ahg * 0.3f);
-					if (_3DSTG.MainGame.Input2.ahv > 0)
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / (4f - (float)_3DSTG.MainGame.Input2.Multiplier * 0.3f);
+					if (_3DSTG.MainGame.Input2.BonusTimer > 0)
 					{
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz *= _3DSTG.MainGame.Input2.ahw;
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot *= _3DSTG.MainGame.Input2.SpeedScale;
 					}
 				}
 			}
@@ -1214,53 +1214,53 @@ public sealed class BulletPool
 		default:
 			return;
 		}
-		if (shooter.ht && shooter.hl < 150 && shooter.hl % (5 / _3DSTG.MainGame.Input2.ahx) == 0)
+		if (shooter.ht && shooter.hl < 150 && shooter.hl % (5 / _3DSTG.MainGame.Input2.SpeedLevel) == 0)
 		{
 			Spawn(1, 320, 1, 0, shooter.hd);
 			Spawn(1, 320, 2, 0, shooter.hd);
 		}
 	}
 	/// <summary>
-	/// Per-type firing schedule for Enemies, keyed on gn and timed on go. num comes from enemy.gl
-	/// in se mode and from ahl in smb mode, capped at 10.
+	/// Per-type firing schedule for Enemies, keyed on Stage and timed on Moves. num comes from enemy.Coins
+	/// in Normal mode and from ahl in Endless mode, capped at 10.
 	/// </summary>
 	public void SpawnEnemyPattern(Enemy enemy)
 	{
 		int num = 0;
-		if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.se)
+		if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal)
 		{
-			num = enemy.gl;
+			num = enemy.Coins;
 		}
-		if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.smb)
+		if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Endless)
 		{
-			num = _3DSTG.MainGame.Input2.ahl;
+			num = _3DSTG.MainGame.Input2.BlockIndex;
 		}
 		if (num > 10)
 		{
 			num = 10;
 		}
-		switch (enemy.gn)
+		switch (enemy.Stage)
 		{
 		case 23:
 			// The period 60 - num * 2 stays at 40 or more, since num is at most 10.
-			if (enemy.go > 100 && enemy.go % (60 - num * 2) == 0)
+			if (enemy.Moves > 100 && enemy.Moves % (60 - num * 2) == 0)
 			{
 				for (int i = 0; i < num / 2 + 1; i++)
 				{
 					for (int j = 0; j < 10; j++)
 					{
-						Spawn(1, 220, 10, 1, enemy.gb);
-						Direction = enemy.ge;
-						ForwardAxis = Vector3.Transform(Vector3.UnitZ, _3DSTG.MainGame.Camera.anh);
+						Spawn(1, 220, 10, 1, enemy.Position);
+						Direction = enemy.Destination;
+						ForwardAxis = Vector3.Transform(Vector3.UnitZ, _3DSTG.MainGame.Camera.YawPitchRotation);
 						Rotation = Quaternion.CreateFromAxisAngle(ForwardAxis, MathHelper.ToRadians(j * 5 - 25));
 						Direction = Vector3.Normalize(Vector3.Transform(Direction, Rotation));
-						if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.se)
+						if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal)
 						{
-							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz = Direction / (4f - (float)enemy.gl * 0.5f);
+							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / (4f - (float)enemy.Coins * 0.5f);
 						}
 						else
 						{
-							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz = Direction / (4f - (float)num * 0.2f - (float)i * 0.05f);
+							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / (4f - (float)num * 0.2f - (float)i * 0.05f);
 						}
 					}
 				}
@@ -1268,7 +1268,7 @@ public sealed class BulletPool
 			break;
 		case 24:
 		{
-			if (!(enemy.go > 100 && enemy.go % (140 - num * 5) == 20))
+			if (!(enemy.Moves > 100 && enemy.Moves % (140 - num * 5) == 20))
 			{
 				break;
 			}
@@ -1281,44 +1281,44 @@ public sealed class BulletPool
 			{
 				if (num8 != num6 && num8 != num6 + 1 && num8 != num7 && num8 != num7 + 1)
 				{
-					Spawn(1, 320, 10, 1, enemy.gb);
+					Spawn(1, 320, 10, 1, enemy.Position);
 					double num9 = MathHelper.ToRadians((float)(num8 * 12) + _3DSTG.MainGame.ShakeAmount);
 					float num10 = (float)Math.Cos(num9);
 					float num11 = (float)Math.Sin(num9);
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pu = new Vector3(enemy.gb.X, num11 * 9f, num10 * 9f);
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz.X = -0.13f - (float)enemy.gl * 0.015f;
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz.Y = 0f;
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz.Z = 0f;
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Position2 = new Vector3(enemy.Position.X, num11 * 9f, num10 * 9f);
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot.X = -0.13f - (float)enemy.Coins * 0.015f;
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot.Y = 0f;
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot.Z = 0f;
 				}
 			}
 			break;
 		}
 		case 25:
-			if (enemy.go > 50 && enemy.go % (140 - num * 5) == 50)
+			if (enemy.Moves > 50 && enemy.Moves % (140 - num * 5) == 50)
 			{
 				for (int k = 0; k < 30; k++)
 				{
 					// Fixed gaps at positions 0, 9/10, 19/20 and 29 of the 30-position ring.
 					if (k != 9 && k != 10 && k != 19 && k != 20 && k != 29 && k != 0)
 					{
-						Spawn(1, 320, 11, 1, enemy.gb);
-						// qg stores the start angle, which kind 11 reads every frame.
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].qg = (float)(k * 12) + _3DSTG.MainGame.ShakeAmount;
+						Spawn(1, 320, 11, 1, enemy.Position);
+						// Rotation stores the start angle, which kind 11 reads every frame.
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Rotation = (float)(k * 12) + _3DSTG.MainGame.ShakeAmount;
 						double num12 = MathHelper.ToRadians((float)(k * 12) + _3DSTG.MainGame.ShakeAmount);
 						float num13 = (float)Math.Cos(num12);
 						float num14 = (float)Math.Sin(num12);
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pu = new Vector3(enemy.gb.X, num14 * 9f, num13 * 9f);
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz.X = -0.11f - (float)enemy.gl * 0.015f;
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz.Y = 0f;
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz.Z = 0f;
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Position2 = new Vector3(enemy.Position.X, num14 * 9f, num13 * 9f);
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot.X = -0.11f - (float)enemy.Coins * 0.015f;
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot.Y = 0f;
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot.Z = 0f;
 					}
 				}
 			}
 			break;
 		case 26:
 		{
-			// The period 180 - gl * 10 must stay positive, so gl must be below 18.
-			if (!(enemy.go > 100 && enemy.go % (180 - enemy.gl * 10) == 50))
+			// The period 180 - Coins * 10 must stay positive, so Coins must be below 18.
+			if (!(enemy.Moves > 100 && enemy.Moves % (180 - enemy.Coins * 10) == 50))
 			{
 				break;
 			}
@@ -1328,25 +1328,25 @@ public sealed class BulletPool
 			{
 				if (l != num1 && l != num1 + 1 && l != num2 && l != num2 + 1)
 				{
-					Spawn(1, 320, 12, 1, enemy.gb);
+					Spawn(1, 320, 12, 1, enemy.Position);
 					double num3 = MathHelper.ToRadians((float)(l * 12));
 					float num4 = (float)Math.Cos(num3);
 					float num5 = (float)Math.Sin(num3);
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pu = new Vector3(enemy.gb.X, num5 * 9f, num4 * 9f);
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz.X = -0.13f - (float)enemy.gl * 0.015f;
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz.Y = 0f;
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz.Z = 1f;
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Position2 = new Vector3(enemy.Position.X, num5 * 9f, num4 * 9f);
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot.X = -0.13f - (float)enemy.Coins * 0.015f;
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot.Y = 0f;
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot.Z = 1f;
 					// Turns the velocity about X to follow the ring position, so each bullet
 					// starts off sideways.
 					Matrix matrix = Matrix.CreateFromAxisAngle(Vector3.UnitX, MathHelper.ToRadians((float)(-l * 12 - 90)));
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz = Vector3.Transform(_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz, matrix);
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Vector3.Transform(_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot, matrix);
 				}
 			}
 			break;
 		}
 		case 27:
 		{
-			if (!(enemy.go > 100 && enemy.go % (140 - num * 5) == 20))
+			if (!(enemy.Moves > 100 && enemy.Moves % (140 - num * 5) == 20))
 			{
 				break;
 			}
@@ -1358,21 +1358,21 @@ public sealed class BulletPool
 					// Leaves one gap of 7 positions starting at a random index from 0 to 23.
 					if (j < num8 || j > num8 + 6)
 					{
-						Spawn(1, 320, 10, 1, enemy.gb);
+						Spawn(1, 320, 10, 1, enemy.Position);
 						double num9 = MathHelper.ToRadians(j * 12 + _3DSTG.MainGame.ShakeAmount);
 						float num10 = (float)Math.Cos(num9);
 						float num11 = (float)Math.Sin(num9);
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pu = new Vector3(enemy.gb.X, num11 * 9f, num10 * 9f);
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz.X = -0.15f - (float)enemy.gl * 0.015f - (float)i * 0.01f;
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz.Y = 0f;
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz.Z = 0f;
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Position2 = new Vector3(enemy.Position.X, num11 * 9f, num10 * 9f);
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot.X = -0.15f - (float)enemy.Coins * 0.015f - (float)i * 0.01f;
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot.Y = 0f;
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot.Z = 0f;
 					}
 				}
 			}
 			break;
 		}
 		case 28:
-			if (enemy.go > 100 && enemy.go % 3 == 0)
+			if (enemy.Moves > 100 && enemy.Moves % 3 == 0)
 			{
 				for (int num13 = 0; num13 < num / 2 + 1; num13++)
 				{
@@ -1380,182 +1380,182 @@ public sealed class BulletPool
 					{
 						if (num14 == 1)
 						{
-							if (enemy.go % 60 > 20)
+							if (enemy.Moves % 60 > 20)
 							{
-								Spawn(1, 320, 13, 1, enemy.gb);
-								// qg = -1 or 1 picks the side for kind 13, and qh = row * 3
+								Spawn(1, 320, 13, 1, enemy.Position);
+								// Rotation = -1 or 1 picks the side for kind 13, and Spin = row * 3
 								// staggers each row's phase.
-								_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].qg = -1f;
-								_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].qh = num13 * 3;
-								_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz.X = -0.24f - (float)enemy.gl * 0.01f;
-								_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz.Y = 0f;
-								_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz.Z = 0f;
+								_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Rotation = -1f;
+								_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Spin = num13 * 3;
+								_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot.X = -0.24f - (float)enemy.Coins * 0.01f;
+								_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot.Y = 0f;
+								_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot.Z = 0f;
 							}
 						}
-						else if (enemy.go % 60 < 35)
+						else if (enemy.Moves % 60 < 35)
 						{
-							Spawn(1, 320, 13, 1, enemy.gb);
-							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].qg = 1f;
-							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].qh = num13 * 3;
-							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz.X = -0.2f - (float)enemy.gl * 0.01f;
-							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz.Y = 0f;
-							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz.Z = 0f;
+							Spawn(1, 320, 13, 1, enemy.Position);
+							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Rotation = 1f;
+							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Spin = num13 * 3;
+							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot.X = -0.2f - (float)enemy.Coins * 0.01f;
+							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot.Y = 0f;
+							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot.Z = 0f;
 						}
 					}
 				}
 			}
 			break;
 		case 29:
-			if (enemy.go > 100 && enemy.go % 2 == 0)
+			if (enemy.Moves > 100 && enemy.Moves % 2 == 0)
 			{
 				for (int num15 = 0; num15 < 2; num15++)
 				{
 					if (num15 == 1)
 					{
-						Spawn(1, 320, 10, 1, enemy.gb);
+						Spawn(1, 320, 10, 1, enemy.Position);
 						// Kind 10 does no orbiting, so these bullets travel straight at ±9 in Y.
-						// The qg values set here are not read by that kind.
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pu.Y = 9f;
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pu.Z = 0f;
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].qg = -1f;
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz.X = -0.7f;
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz.Y = 0f;
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz.Z = 0f;
+						// The Rotation values set here are not read by that kind.
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Position2.Y = 9f;
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Position2.Z = 0f;
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Rotation = -1f;
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot.X = -0.7f;
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot.Y = 0f;
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot.Z = 0f;
 					}
 					else
 					{
-						Spawn(1, 320, 10, 1, enemy.gb);
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pu.Y = -9f;
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pu.Z = 0f;
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].qg = 1f;
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz.X = -0.7f;
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz.Y = 0f;
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz.Z = 0f;
+						Spawn(1, 320, 10, 1, enemy.Position);
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Position2.Y = -9f;
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Position2.Z = 0f;
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Rotation = 1f;
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot.X = -0.7f;
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot.Y = 0f;
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot.Z = 0f;
 					}
 				}
 			}
 			break;
 		case 31:
 			// Fires every 8 - num / 2 frames, which is every 3 frames at num 10.
-			if (enemy.go > 100 && enemy.go % (8 - num / 2) == 0)
+			if (enemy.Moves > 100 && enemy.Moves % (8 - num / 2) == 0)
 			{
-				Spawn(1, 220, 10, 1, enemy.gb);
-				Direction = enemy.ge;
-				ForwardAxis = Vector3.Transform(Vector3.UnitZ, _3DSTG.MainGame.Camera.anh);
+				Spawn(1, 220, 10, 1, enemy.Position);
+				Direction = enemy.Destination;
+				ForwardAxis = Vector3.Transform(Vector3.UnitZ, _3DSTG.MainGame.Camera.YawPitchRotation);
 				Direction = Vector3.Normalize(Direction);
-				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz = Direction / (3.5f - (float)num * 0.1f);
-				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz = Vector3.Transform(_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz, Matrix.CreateFromYawPitchRoll(MathHelper.ToRadians(_3DSTG.MainGame.NextNoise() * 30f - 15f), 0f, MathHelper.ToRadians(_3DSTG.MainGame.NextNoise() * 30f - 15f)));
+				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / (3.5f - (float)num * 0.1f);
+				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Vector3.Transform(_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot, Matrix.CreateFromYawPitchRoll(MathHelper.ToRadians(_3DSTG.MainGame.NextNoise() * 30f - 15f), 0f, MathHelper.ToRadians(_3DSTG.MainGame.NextNoise() * 30f - 15f)));
 			}
 			break;
 		case 32:
-			if (enemy.go > 100 && enemy.go % (8 - num / 2) == 0)
+			if (enemy.Moves > 100 && enemy.Moves % (8 - num / 2) == 0)
 			{
-				Spawn(1, 220, 10, 1, enemy.gb);
-				Direction = enemy.ge;
-				ForwardAxis = Vector3.Transform(Vector3.UnitZ, _3DSTG.MainGame.Camera.anh);
+				Spawn(1, 220, 10, 1, enemy.Position);
+				Direction = enemy.Destination;
+				ForwardAxis = Vector3.Transform(Vector3.UnitZ, _3DSTG.MainGame.Camera.YawPitchRotation);
 				Direction = Vector3.Normalize(Direction);
-				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz = Direction / (3.5f - (float)num * 0.1f);
-				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz = Vector3.Transform(_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz, Matrix.CreateFromYawPitchRoll(MathHelper.ToRadians(_3DSTG.MainGame.NextNoise() * 30f - 15f), 0f, MathHelper.ToRadians(_3DSTG.MainGame.NextNoise() * 30f - 15f)));
-				Spawn(1, 220, 0, 0, enemy.gb);
-				Direction = enemy.ge;
-				ForwardAxis = Vector3.Transform(Vector3.UnitZ, _3DSTG.MainGame.Camera.anh);
+				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / (3.5f - (float)num * 0.1f);
+				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Vector3.Transform(_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot, Matrix.CreateFromYawPitchRoll(MathHelper.ToRadians(_3DSTG.MainGame.NextNoise() * 30f - 15f), 0f, MathHelper.ToRadians(_3DSTG.MainGame.NextNoise() * 30f - 15f)));
+				Spawn(1, 220, 0, 0, enemy.Position);
+				Direction = enemy.Destination;
+				ForwardAxis = Vector3.Transform(Vector3.UnitZ, _3DSTG.MainGame.Camera.YawPitchRotation);
 				Direction = Vector3.Normalize(Direction);
-				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz = Direction / (4.5f - (float)enemy.gl * 0.1f);
-				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz = Vector3.Transform(_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz, Matrix.CreateFromYawPitchRoll(MathHelper.ToRadians(_3DSTG.MainGame.NextNoise() * 30f - 15f), 0f, MathHelper.ToRadians(_3DSTG.MainGame.NextNoise() * 30f - 15f)));
+				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / (4.5f - (float)enemy.Coins * 0.1f);
+				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Vector3.Transform(_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot, Matrix.CreateFromYawPitchRoll(MathHelper.ToRadians(_3DSTG.MainGame.NextNoise() * 30f - 15f), 0f, MathHelper.ToRadians(_3DSTG.MainGame.NextNoise() * 30f - 15f)));
 			}
 			break;
 		case 30:
-			// Fires on the frames where go % 10 exceeds 6 - num / 2: 3 frames out of 10 at num 0,
+			// Fires on the frames where Moves % 10 exceeds 6 - num / 2: 3 frames out of 10 at num 0,
 			// 8 out of 10 at num 10.
-			if (enemy.go > 100 && enemy.go % 10 > 6 - num / 2)
+			if (enemy.Moves > 100 && enemy.Moves % 10 > 6 - num / 2)
 			{
 				for (int num17 = 0; num17 < 3; num17++)
 				{
-					Spawn(1, 180, 10, 1, enemy.gb);
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz = Vector3.Transform(new Vector3(-0.3f, 0f, 0f), Matrix.CreateFromYawPitchRoll(0f, 0f, MathHelper.ToRadians(_3DSTG.MainGame.NextNoise() * 360f)));
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz = Vector3.Transform(_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz, _3DSTG.MainGame.Camera.anh);
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz = Vector3.Normalize(_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz);
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz /= 3.5f - (float)num * 0.1f;
+					Spawn(1, 180, 10, 1, enemy.Position);
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Vector3.Transform(new Vector3(-0.3f, 0f, 0f), Matrix.CreateFromYawPitchRoll(0f, 0f, MathHelper.ToRadians(_3DSTG.MainGame.NextNoise() * 360f)));
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Vector3.Transform(_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot, _3DSTG.MainGame.Camera.YawPitchRotation);
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Vector3.Normalize(_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot);
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot /= 3.5f - (float)num * 0.1f;
 				}
 			}
 			break;
 		case 36:
-			if (enemy.go > 120)
+			if (enemy.Moves > 120)
 			{
 				for (int num18 = 0; num18 < 2; num18++)
 				{
-					Spawn(1, 180, 10, 1, enemy.gb);
+					Spawn(1, 180, 10, 1, enemy.Position);
 					// Two streams 180 degrees apart, sweeping 5 degrees per frame with up to 30
 					// degrees of jitter.
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz = Vector3.Transform(new Vector3(-0.3f, 0f, 0f), Matrix.CreateFromYawPitchRoll(0f, 0f, MathHelper.ToRadians(_3DSTG.MainGame.NextNoise() * 30f + 15f - (float)(enemy.go * 5 - num18 * 180))));
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz = Vector3.Transform(_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz, _3DSTG.MainGame.Camera.anh);
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz = Vector3.Normalize(_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz);
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz /= 3.2f - (float)num * 0.1f;
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Vector3.Transform(new Vector3(-0.3f, 0f, 0f), Matrix.CreateFromYawPitchRoll(0f, 0f, MathHelper.ToRadians(_3DSTG.MainGame.NextNoise() * 30f + 15f - (float)(enemy.Moves * 5 - num18 * 180))));
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Vector3.Transform(_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot, _3DSTG.MainGame.Camera.YawPitchRotation);
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Vector3.Normalize(_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot);
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot /= 3.2f - (float)num * 0.1f;
 				}
 			}
 			break;
 		case 37:
-			if (enemy.go > 120)
+			if (enemy.Moves > 120)
 			{
 				for (int num20 = -1; num20 < 2; num20 += 2)
 				{
-					Spawn(1, 180, 10, 1, enemy.gb);
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz = Vector3.Transform(new Vector3(-0.3f, 0f, 0f), Matrix.CreateFromYawPitchRoll(0f, 0f, MathHelper.ToRadians(_3DSTG.MainGame.NextNoise() * 30f - 20f - (float)(enemy.go * 5 * num20))));
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz = Vector3.Transform(_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz, _3DSTG.MainGame.Camera.anh);
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz = Vector3.Normalize(_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz);
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz /= 3.2f - (float)num * 0.1f;
+					Spawn(1, 180, 10, 1, enemy.Position);
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Vector3.Transform(new Vector3(-0.3f, 0f, 0f), Matrix.CreateFromYawPitchRoll(0f, 0f, MathHelper.ToRadians(_3DSTG.MainGame.NextNoise() * 30f - 20f - (float)(enemy.Moves * 5 * num20))));
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Vector3.Transform(_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot, _3DSTG.MainGame.Camera.YawPitchRotation);
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Vector3.Normalize(_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot);
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot /= 3.2f - (float)num * 0.1f;
 				}
 			}
 			break;
 		case 33:
-			// The period 100 - gl * 5 must stay positive, so gl must be below 20.
-			if (enemy.go > 100 && enemy.go % (100 - enemy.gl * 5) == 0)
+			// The period 100 - Coins * 5 must stay positive, so Coins must be below 20.
+			if (enemy.Moves > 100 && enemy.Moves % (100 - enemy.Coins * 5) == 0)
 			{
 				for (int num21 = 0; num21 < 30; num21++)
 				{
-					Spawn(1, 120, 10, 1, enemy.gb);
-					Direction = enemy.ge;
-					// Two 30-bullet rings tilted ±45 degrees about an axis that turns with gj.
-					ForwardAxis = Vector3.Transform(Vector3.UnitZ, Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(enemy.gj * 0.2f - 45f), 0f));
+					Spawn(1, 120, 10, 1, enemy.Position);
+					Direction = enemy.Destination;
+					// Two 30-bullet rings tilted ±45 degrees about an axis that turns with Kills.
+					ForwardAxis = Vector3.Transform(Vector3.UnitZ, Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(enemy.Kills * 0.2f - 45f), 0f));
 					Rotation = Quaternion.CreateFromAxisAngle(ForwardAxis, MathHelper.ToRadians((float)num21 * 12f - 180f));
 					Direction = Vector3.Transform(Vector3.UnitX, Rotation);
 					Direction = Vector3.Normalize(Direction);
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz = Direction / (4f - (float)enemy.gl * 0.35f);
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / (4f - (float)enemy.Coins * 0.35f);
 				}
 				for (int num22 = 0; num22 < 30; num22++)
 				{
-					Spawn(1, 120, 10, 1, enemy.gb);
-					Direction = enemy.ge;
-					ForwardAxis = Vector3.Transform(Vector3.UnitZ, Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(enemy.gj * 0.2f + 45f), 0f));
+					Spawn(1, 120, 10, 1, enemy.Position);
+					Direction = enemy.Destination;
+					ForwardAxis = Vector3.Transform(Vector3.UnitZ, Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(enemy.Kills * 0.2f + 45f), 0f));
 					Rotation = Quaternion.CreateFromAxisAngle(ForwardAxis, MathHelper.ToRadians((float)num22 * 12f - 180f));
 					Direction = Vector3.Transform(Vector3.UnitX, Rotation);
 					Direction = Vector3.Normalize(Direction);
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz = Direction / (4f - (float)enemy.gl * 0.35f);
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / (4f - (float)enemy.Coins * 0.35f);
 				}
 			}
 			break;
 		case 34:
 			// The period 5 - num / 3 stays at 2 or more, since num is at most 10.
-			if (enemy.go > 100 && enemy.go % (5 - num / 3) == 0)
+			if (enemy.Moves > 100 && enemy.Moves % (5 - num / 3) == 0)
 			{
-				Spawn(1, 220, 10, 1, enemy.gb);
-				// The spread swings up to ±45 degrees, following a sine of go.
-				float num16 = _3DSTG.MainGame.SinDegreesInt(enemy.go * (num / 2 + 3));
-				Direction = enemy.ge;
-				ForwardAxis = Vector3.Transform(Vector3.UnitZ, _3DSTG.MainGame.Camera.anh);
+				Spawn(1, 220, 10, 1, enemy.Position);
+				// The spread swings up to ±45 degrees, following a sine of Moves.
+				float num16 = _3DSTG.MainGame.SinDegreesInt(enemy.Moves * (num / 2 + 3));
+				Direction = enemy.Destination;
+				ForwardAxis = Vector3.Transform(Vector3.UnitZ, _3DSTG.MainGame.Camera.YawPitchRotation);
 				Rotation = Quaternion.CreateFromAxisAngle(ForwardAxis, MathHelper.ToRadians(num16 * 45f));
 				Direction = Vector3.Normalize(Vector3.Transform(Direction, Rotation));
-				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz = Direction / (4f - (float)num * 0.2f);
+				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / (4f - (float)num * 0.2f);
 			}
 			break;
 		case 35:
-			if (enemy.go > 100 && enemy.go % (5 - num / 3) == 0)
+			if (enemy.Moves > 100 && enemy.Moves % (5 - num / 3) == 0)
 			{
-				Spawn(1, 220, 10, 1, enemy.gb);
-				// Direction comes from a tilted base vector pitched by gj, not from enemy.ge.
-				ForwardAxis = Vector3.Transform(new Vector3(-1f, 0.7f, 0f), Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians((float)(enemy.gj * (num / 2 + 3))), 0f));
+				Spawn(1, 220, 10, 1, enemy.Position);
+				// Direction comes from a tilted base vector pitched by Kills, not from enemy.Destination.
+				ForwardAxis = Vector3.Transform(new Vector3(-1f, 0.7f, 0f), Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians((float)(enemy.Kills * (num / 2 + 3))), 0f));
 				ForwardAxis = Vector3.Normalize(ForwardAxis);
-				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].pz = ForwardAxis / (4f - (float)num * 0.2f);
+				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = ForwardAxis / (4f - (float)num * 0.2f);
 			}
 			break;
 		default:

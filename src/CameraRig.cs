@@ -38,6 +38,7 @@ public sealed class CameraRig
     public Matrix ShiftedView = Matrix.CreateLookAt(new Vector3(0, 5, -10), new Vector3(0, 0, 0), new Vector3(0, 1, 0));
     public Matrix YawPitchRotation;
     public Matrix SecondaryTransform;
+    public float AspectRatio;
     #endregion
     #region 画面ブレ
     public float ShakeStrength;
@@ -192,19 +193,19 @@ public sealed class CameraRig
     {
         if ((int)_3DSTG.MainGame.ScoreDisplayMode == 0)
         {
-            // Input2.anim is 1-based here (1 selects Idle), so anim must be 1 to 5; 0 would index
+            // Input2.Multiplier is 1-based here (1 selects Idle), so anim must be 1 to 5; 0 would index
             // column -1 and throw.
-            PrimaryModels[(int)MainGame.ActivePreset].ReservedA = PrimaryFrameIndices[(int)MainGame.ActivePreset, MainGame.Input2.anim - 1];
-            PrimaryModels[(int)MainGame.ActivePreset].AnimationContents[PrimaryFrameIndices[(int)MainGame.ActivePreset, MainGame.Input2.anim - 1]].Reset();
+            PrimaryModels[(int)MainGame.ActivePreset].ReservedA = PrimaryFrameIndices[(int)MainGame.ActivePreset, MainGame.Input2.Multiplier - 1];
+            PrimaryModels[(int)MainGame.ActivePreset].AnimationContents[PrimaryFrameIndices[(int)MainGame.ActivePreset, MainGame.Input2.Multiplier - 1]].Reset();
         }
         else
         {
             // Picks a preset from the shuffled order by unit % 10, and the +1 means slot 0 is
             // never chosen on this path. For example, unit 23 reads ShuffledOrder[3].
-            MainGame.ActivePreset = (MainGame.MenuKind)(MainGame.ShuffledOrder[MainGame.Input2.unit % 10] + 1);
+            MainGame.ActivePreset = (MainGame.MenuKind)(MainGame.ShuffledOrder[MainGame.Input2.StageNumber % 10] + 1);
             // Unlike the primary path, anim2 is used as a 0-based column and must stay in 0 to 4.
-            SecondaryModels[(int)MainGame.ActivePreset].ReservedA = SecondaryFrameIndices[(int)MainGame.ActivePreset, MainGame.Input2.anim2];
-            SecondaryModels[(int)MainGame.ActivePreset].AnimationContents[SecondaryFrameIndices[(int)MainGame.ActivePreset, MainGame.Input2.anim2]].Reset();
+            SecondaryModels[(int)MainGame.ActivePreset].ReservedA = SecondaryFrameIndices[(int)MainGame.ActivePreset, MainGame.Input2.LevelInBlock];
+            SecondaryModels[(int)MainGame.ActivePreset].AnimationContents[SecondaryFrameIndices[(int)MainGame.ActivePreset, MainGame.Input2.LevelInBlock]].Reset();
         }
     }
     /// <summary>
@@ -232,7 +233,7 @@ public sealed class CameraRig
     }
     /// <summary>
     /// Rebuilds the eye, focus and up points from AnchorTransform and the pitch from ShakeAmount,
-    /// then produces the view matrices for either the orbit mode (soubi) or the follow mode.
+    /// then produces the view matrices for either the orbit mode (isStepMode) or the follow mode.
     /// </summary>
     public void UpdateCamera()
     {
@@ -245,7 +246,7 @@ public sealed class CameraRig
             _3DSTG.MainGame.DrawModel(SecondaryModels[(int)MainGame.ActivePreset].Model);
         }
         YawPitchRotation = Matrix.CreateFromYawPitchRoll(0, MathHelper.ToRadians(_3DSTG.MainGame.ShakeAmount), 0);
-        Vector3 tousac = Vector3.Transform(new Vector3(0, -(_3DSTG.MainGame.EffectPool.direction.Y - 360) / 12, 0), YawPitchRotation);
+        Vector3 tousac = Vector3.Transform(new Vector3(0, -(_3DSTG.MainGame.EffectPool.ScreenPoint.Y - 360) / 12, 0), YawPitchRotation);
         // Translation is multiplied into AnchorTransform, so it builds up every call instead of
         // being replaced.
         AnchorTransform *= Matrix.CreateTranslation(tousac);
@@ -266,7 +267,7 @@ public sealed class CameraRig
         }
         ChaseEye = Vector3.Transform(ChaseEye, AnchorTransform);
         // Dividing by 0.2962963 scales the offset by about 3.375 before it is rotated.
-        _3DSTG.MainGame.EffectPool.rotatedOffset = Vector3.Transform(_3DSTG.MainGame.EffectPool.offset / 0.2962963f, YawPitchRotation);
+        _3DSTG.MainGame.EffectPool.SpawnPosition = Vector3.Transform(_3DSTG.MainGame.EffectPool.Position / 0.2962963f, YawPitchRotation);
         PreviousLookTarget = LookTarget;
         LookTarget = Vector3.Transform(Vector3.Zero, AnchorTransform);
         SmoothedLook = LookTarget;
@@ -300,7 +301,7 @@ public sealed class CameraRig
 
 
 
-        if (_3DSTG.MainGame.soubi)
+        if (_3DSTG.MainGame.isStepMode)
         {
             CameraPosition = v1 * CameraDistance + CameraTarget;
         }
@@ -327,7 +328,7 @@ public sealed class CameraRig
         // Multiplied in every call, so any camerafx other than 1 makes CameraScale grow or shrink
         // each frame.
         CameraScale *= MainGame.Save.camerafx;
-        if (_3DSTG.MainGame.soubi)
+        if (_3DSTG.MainGame.isStepMode)
         {
             BaseView = Matrix.Identity;
             ViewMatrix = Matrix.CreateLookAt(new Vector3(0, 0, -CameraDistance), new Vector3(0, 0, 0), Vector3.Up);

@@ -83,7 +83,7 @@ public sealed class DebugMenuOverlay : DrawableGameComponent
         // The ring is tinted with the pure hue at full saturation and value, so the tint ignores
         // the S and V being edited.
         Vector4 temp = new Vector4(col.X, 1.0f, 1.0f, alpha);
-        temp = MainGame.Assets.HSVToRGB(temp);
+        temp = MainGame.Assets.HsvToRgb(temp);
         debugmenusb.Draw(MainGame.rgtriColor, new Vector2(300, 250), new Color(temp));
         debugmenusb.Draw(MainGame.rgtriColor, new Vector2(300, 250), new Color(temp));
         // Hue thumb angle in degrees is hue*360-150. Hue 0 points at -150 degrees, and hue 0.5
@@ -122,8 +122,8 @@ public sealed class DebugMenuOverlay : DrawableGameComponent
     {
         // Right-stick camera orbit runs every frame, even when the overlay is hidden. At full
         // deflection it adds 2 per frame.
-        MainGame.Camera.avax += MainGame.GamePadInput.ThumbSticks.Right.X * 2;
-        MainGame.Camera.avay += MainGame.GamePadInput.ThumbSticks.Right.Y * 2;
+        MainGame.Camera.YawAngle += MainGame.GamePadInput.ThumbSticks.Right.X * 2;
+        MainGame.Camera.CameraPitch += MainGame.GamePadInput.ThumbSticks.Right.Y * 2;
         // Everything below, drawing and editing alike, happens only while this pause flag is set.
         if (MainGame.IsPaused2)
         {
@@ -145,7 +145,7 @@ public sealed class DebugMenuOverlay : DrawableGameComponent
             if (MainGame.crop > 1.0f) MainGame.crop = 1.0f;
 
             debugmenusb.Begin();
-            debugmenusb.Draw(MainGame.whitereg, new Rectangle(x - 30, y - 20, (int)(400 * MainGame.crop), (int)(400 * MainGame.crop)), new Color(0.0f, 0.0f, 0.0f, 0.4f));
+            debugmenusb.Draw(MainGame.whiteTexture, new Rectangle(x - 30, y - 20, (int)(400 * MainGame.crop), (int)(400 * MainGame.crop)), new Color(0.0f, 0.0f, 0.0f, 0.4f));
 
 
             // Every page uses its header row plus one blank row, so item rows start at row 2. Row
@@ -309,7 +309,7 @@ public sealed class DebugMenuOverlay : DrawableGameComponent
                     debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647799), new Vector2(x, y + (size * size2)), Color.White);
                     // 30x15 swatch filled with the HSV value converted to RGB. It appears on the
                     // same row as the HSV colour it belongs to.
-                    debugmenusb.Draw(MainGame.whitereg, new Rectangle(x + 80, y + (size * size2) + 5, 30, 15), new Color(MainGame.Assets.HSVToRGB(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[0].hsv)));
+                    debugmenusb.Draw(MainGame.whiteTexture, new Rectangle(x + 80, y + (size * size2) + 5, 30, 15), new Color(MainGame.Assets.HsvToRgb(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[0].hsv)));
                     size2++;
                     debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647783), new Vector2(x, y + (size * size2)), Color.White);
                     size2++;
@@ -319,7 +319,7 @@ public sealed class DebugMenuOverlay : DrawableGameComponent
                         debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647822) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[1].rot + StringTable.GetString(-1576647810) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[1].arc, new Vector2(x + 120, y + (size * size2)), Color.White);
                     size2++;
                     debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647799), new Vector2(x, y + (size * size2)), Color.White);
-                    debugmenusb.Draw(MainGame.whitereg, new Rectangle(x + 80, y + (size * size2) + 5, 30, 15), new Color(MainGame.Assets.HSVToRGB(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[1].hsv)));
+                    debugmenusb.Draw(MainGame.whiteTexture, new Rectangle(x + 80, y + (size * size2) + 5, 30, 15), new Color(MainGame.Assets.HsvToRgb(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[1].hsv)));
                     size2++;
                     debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647768), new Vector2(x, y + (size * size2)), Color.White);
                     size2++;
@@ -329,18 +329,18 @@ public sealed class DebugMenuOverlay : DrawableGameComponent
                         debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647822) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[2].rot + StringTable.GetString(-1576647810) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[2].arc, new Vector2(x + 120, y + (size * size2)), Color.White);
                     size2++;
                     debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647799), new Vector2(x, y + (size * size2)), Color.White);
-                    debugmenusb.Draw(MainGame.whitereg, new Rectangle(x + 80, y + (size * size2) + 5, 30, 15), new Color(MainGame.Assets.HSVToRGB(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[2].hsv)));
+                    debugmenusb.Draw(MainGame.whiteTexture, new Rectangle(x + 80, y + (size * size2) + 5, 30, 15), new Color(MainGame.Assets.HsvToRgb(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[2].hsv)));
                     size2++;
 
                     debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647749), new Vector2(x, y + (size * size2)), Color.White);
                     size2++;
                     debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647799), new Vector2(x, y + (size * size2)), Color.White);
-                    debugmenusb.Draw(MainGame.whitereg, new Rectangle(x + 80, y + (size * size2) + 5, 30, 15), new Color(MainGame.Assets.HSVToRGB(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chhemi_skycolor.hsv)));
+                    debugmenusb.Draw(MainGame.whiteTexture, new Rectangle(x + 80, y + (size * size2) + 5, 30, 15), new Color(MainGame.Assets.HsvToRgb(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chhemi_skycolor.hsv)));
                     size2++;
                     debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647726), new Vector2(x, y + (size * size2)), Color.White);
                     size2++;
                     debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647799), new Vector2(x, y + (size * size2)), Color.White);
-                    debugmenusb.Draw(MainGame.whitereg, new Rectangle(x + 80, y + (size * size2) + 5, 30, 15), new Color(MainGame.Assets.HSVToRGB(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chhemi_groundcolor.hsv)));
+                    debugmenusb.Draw(MainGame.whiteTexture, new Rectangle(x + 80, y + (size * size2) + 5, 30, 15), new Color(MainGame.Assets.HsvToRgb(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chhemi_groundcolor.hsv)));
                     size2++;
                     break;
                 case 1:
@@ -354,7 +354,7 @@ public sealed class DebugMenuOverlay : DrawableGameComponent
                         debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647822) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[0].rot + StringTable.GetString(-1576647810) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[0].arc, new Vector2(x + 120, y + (size * size2)), Color.White);
                     size2++;
                     debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647799), new Vector2(x, y + (size * size2)), Color.White);
-                    debugmenusb.Draw(MainGame.whitereg, new Rectangle(x + 80, y + (size * size2) + 5, 30, 15), new Color(MainGame.Assets.HSVToRGB(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[0].hsv)));
+                    debugmenusb.Draw(MainGame.whiteTexture, new Rectangle(x + 80, y + (size * size2) + 5, 30, 15), new Color(MainGame.Assets.HsvToRgb(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[0].hsv)));
                     size2++;
                     debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647783), new Vector2(x, y + (size * size2)), Color.White);
                     size2++;
@@ -364,7 +364,7 @@ public sealed class DebugMenuOverlay : DrawableGameComponent
                         debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647822) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[1].rot + StringTable.GetString(-1576647810) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[1].arc, new Vector2(x + 120, y + (size * size2)), Color.White);
                     size2++;
                     debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647799), new Vector2(x, y + (size * size2)), Color.White);
-                    debugmenusb.Draw(MainGame.whitereg, new Rectangle(x + 80, y + (size * size2) + 5, 30, 15), new Color(MainGame.Assets.HSVToRGB(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[1].hsv)));
+                    debugmenusb.Draw(MainGame.whiteTexture, new Rectangle(x + 80, y + (size * size2) + 5, 30, 15), new Color(MainGame.Assets.HsvToRgb(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[1].hsv)));
                     size2++;
                     debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647768), new Vector2(x, y + (size * size2)), Color.White);
                     size2++;
@@ -374,18 +374,18 @@ public sealed class DebugMenuOverlay : DrawableGameComponent
                         debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647822) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[2].rot + StringTable.GetString(-1576647810) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[2].arc, new Vector2(x + 120, y + (size * size2)), Color.White);
                     size2++;
                     debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647799), new Vector2(x, y + (size * size2)), Color.White);
-                    debugmenusb.Draw(MainGame.whitereg, new Rectangle(x + 80, y + (size * size2) + 5, 30, 15), new Color(MainGame.Assets.HSVToRGB(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[2].hsv)));
+                    debugmenusb.Draw(MainGame.whiteTexture, new Rectangle(x + 80, y + (size * size2) + 5, 30, 15), new Color(MainGame.Assets.HsvToRgb(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[2].hsv)));
                     size2++;
 
                     debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647749), new Vector2(x, y + (size * size2)), Color.White);
                     size2++;
                     debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647799), new Vector2(x, y + (size * size2)), Color.White);
-                    debugmenusb.Draw(MainGame.whitereg, new Rectangle(x + 80, y + (size * size2) + 5, 30, 15), new Color(MainGame.Assets.HSVToRGB(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bghemi_skycolor.hsv)));
+                    debugmenusb.Draw(MainGame.whiteTexture, new Rectangle(x + 80, y + (size * size2) + 5, 30, 15), new Color(MainGame.Assets.HsvToRgb(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bghemi_skycolor.hsv)));
                     size2++;
                     debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647726), new Vector2(x, y + (size * size2)), Color.White);
                     size2++;
                     debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647799), new Vector2(x, y + (size * size2)), Color.White);
-                    debugmenusb.Draw(MainGame.whitereg, new Rectangle(x + 80, y + (size * size2) + 5, 30, 15), new Color(MainGame.Assets.HSVToRGB(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bghemi_groundcolor.hsv)));
+                    debugmenusb.Draw(MainGame.whiteTexture, new Rectangle(x + 80, y + (size * size2) + 5, 30, 15), new Color(MainGame.Assets.HsvToRgb(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bghemi_groundcolor.hsv)));
                     size2++;
                     break;
                 case 2:
@@ -401,7 +401,7 @@ public sealed class DebugMenuOverlay : DrawableGameComponent
                     debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576645575) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].dfog_far, new Vector2(x, y + (size * size2)), Color.White);
                     size2++;
                     debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647799), new Vector2(x, y + (size * size2)), Color.White);
-                    debugmenusb.Draw(MainGame.whitereg, new Rectangle(x + 80, y + (size * size2) + 5, 30, 15), new Color(MainGame.Assets.HSVToRGB(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].dfoghsv)));
+                    debugmenusb.Draw(MainGame.whiteTexture, new Rectangle(x + 80, y + (size * size2) + 5, 30, 15), new Color(MainGame.Assets.HsvToRgb(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].dfoghsv)));
                     size2++;
                     debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576645550), new Vector2(x, y + (size * size2)), Color.White);
                     size2++;
@@ -410,7 +410,7 @@ public sealed class DebugMenuOverlay : DrawableGameComponent
                     debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576645575) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].hfog_far, new Vector2(x, y + (size * size2)), Color.White);
                     size2++;
                     debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647799), new Vector2(x, y + (size * size2)), Color.White);
-                    debugmenusb.Draw(MainGame.whitereg, new Rectangle(x + 80, y + (size * size2) + 5, 30, 15), new Color(MainGame.Assets.HSVToRGB(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].hfoghsv)));
+                    debugmenusb.Draw(MainGame.whiteTexture, new Rectangle(x + 80, y + (size * size2) + 5, 30, 15), new Color(MainGame.Assets.HsvToRgb(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].hfoghsv)));
                     size2++;
                     break;
                 case 3:
@@ -464,9 +464,9 @@ public sealed class DebugMenuOverlay : DrawableGameComponent
                     size2++;
                     break;
                 case 7:
-                    // Rewritten every frame while this page is open, so Enemies.Mode always
+                    // Rewritten every frame while this page is open, so Enemies.ActiveScene always
                     // follows ModeNumber here.
-                    MainGame.Enemies.Mode = (DisplayMode)MainGame.ModeNumber;
+                    MainGame.Enemies.ActiveScene = (DisplayMode)MainGame.ModeNumber;
                     debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576645120), new Vector2(x, y + (size * size2)), Color.White);
                     size2++;
                     size2++;
@@ -476,7 +476,7 @@ public sealed class DebugMenuOverlay : DrawableGameComponent
                     size2++;
                     debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576645044) + MainGame.ModeNumber.ToString(), new Vector2(x, y + (size * size2)), Color.White);
                     size2++;
-                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576645014) + MainGame.Enemies.Mode.ToString(), new Vector2(x, y + (size * size2)), Color.White);
+                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576645014) + MainGame.Enemies.ActiveScene.ToString(), new Vector2(x, y + (size * size2)), Color.White);
                     size2++;
                     break;
                 case 8:
@@ -499,12 +499,12 @@ public sealed class DebugMenuOverlay : DrawableGameComponent
             {
                 // The left shoulder moves forward a page and the right shoulder moves back, which
                 // is the opposite of the stage-number controls below.
-                if (MainGame.inputState.leftShoulderButtonPressed > 1)
+                if (MainGame.inputState.LeftShoulderFrames > 1)
                 {
                     selectshadowcolor += 1;
                     noInput = 10;
                 }
-                if (MainGame.inputState.rightShoulderButtonPressed > 1)
+                if (MainGame.inputState.RightShoulderFrames > 1)
                 {
                     selectshadowcolor -= 1;
                     noInput = 10;
@@ -519,12 +519,12 @@ public sealed class DebugMenuOverlay : DrawableGameComponent
                     selectshadowcolor = 8;
                 }
 
-                if (MainGame.inputState.buttonXPressed > 1)
+                if (MainGame.inputState.XFrames > 1)
                 {
                     sceneIndex += 1;
                     noInput = 10;
                 }
-                if (MainGame.inputState.buttonYPressed > 1)
+                if (MainGame.inputState.YFrames > 1)
                 {
                     sceneIndex -= 1;
                     noInput = 10;
@@ -539,12 +539,12 @@ public sealed class DebugMenuOverlay : DrawableGameComponent
                     sceneIndex = MainGame.GroupCount - 1;
                 }
 
-                if (MainGame.inputState.buttonAPressed > 1)
+                if (MainGame.inputState.AFrames > 1)
                 {
                     variantIndex += 1;
                     noInput = 10;
                 }
-                if (MainGame.inputState.buttonBPressed > 1)
+                if (MainGame.inputState.BFrames > 1)
                 {
                     variantIndex -= 1;
                     noInput = 10;
@@ -566,23 +566,23 @@ public sealed class DebugMenuOverlay : DrawableGameComponent
             {
                 if (selectmax == 1)
                 {
-                    if (MainGame.inputState.leftShoulderButtonPressed == 1)
+                    if (MainGame.inputState.LeftShoulderFrames == 1)
                         MainGame.StageNumber += 1;
-                    if (MainGame.inputState.rightShoulderButtonPressed == 1)
+                    if (MainGame.inputState.RightShoulderFrames == 1)
                         MainGame.StageNumber -= 1;
                 }
                 if (selectmax == 2)
                 {
-                    if (MainGame.inputState.leftShoulderButtonPressed == 1)
+                    if (MainGame.inputState.LeftShoulderFrames == 1)
                         MainGame.AreaNumber += 1;
-                    if (MainGame.inputState.rightShoulderButtonPressed == 1)
+                    if (MainGame.inputState.RightShoulderFrames == 1)
                         MainGame.AreaNumber -= 1;
                 }
                 if (selectmax == 3)
                 {
-                    if (MainGame.inputState.leftShoulderButtonPressed == 1)
+                    if (MainGame.inputState.LeftShoulderFrames == 1)
                         MainGame.ModeNumber += 1;
-                    if (MainGame.inputState.rightShoulderButtonPressed == 1)
+                    if (MainGame.inputState.RightShoulderFrames == 1)
                         MainGame.ModeNumber -= 1;
                 }
             }
@@ -592,11 +592,11 @@ public sealed class DebugMenuOverlay : DrawableGameComponent
             {
                 if (selectmax == 1)
                 {
-                    if (MainGame.inputState.leftShoulderButtonPressed == 1)
+                    if (MainGame.inputState.LeftShoulderFrames == 1)
                     {
                         sceneIndex += 1;
                     }
-                    if (MainGame.inputState.rightShoulderButtonPressed == 1)
+                    if (MainGame.inputState.RightShoulderFrames == 1)
                     {
                         sceneIndex -= 1;
                     }
@@ -612,11 +612,11 @@ public sealed class DebugMenuOverlay : DrawableGameComponent
                 if (selectmax == 2)
                 {
 
-                    if (MainGame.inputState.leftShoulderButtonPressed == 1)
+                    if (MainGame.inputState.LeftShoulderFrames == 1)
                     {
                         variantIndex += 1;
                     }
-                    if (MainGame.inputState.rightShoulderButtonPressed == 1)
+                    if (MainGame.inputState.RightShoulderFrames == 1)
                     {
                         variantIndex -= 1;
                     }
@@ -635,13 +635,13 @@ public sealed class DebugMenuOverlay : DrawableGameComponent
             // fades in again for the new row.
             if (noInput == 0)
             {
-                if (MainGame.inputState.dpadDownPressed > 1 || MainGame.inputState.dpadDownPressed > 15)
+                if (MainGame.inputState.DownFrames > 1 || MainGame.inputState.DownFrames > 15)
                 {
                     selectmax += 1;
                     alpha = 0;
                     noInput = 10;
                 }
-                if (MainGame.inputState.dpadUpPressed > 1 || MainGame.inputState.dpadUpPressed > 15)
+                if (MainGame.inputState.UpFrames > 1 || MainGame.inputState.UpFrames > 15)
                 {
                     selectmax -= 1;
                     alpha = 0;
@@ -662,305 +662,305 @@ public sealed class DebugMenuOverlay : DrawableGameComponent
             // Stick X: light rows change rotation by 5 per frame at full deflection. Colour rows
             // change saturation by 1/30 per frame, about 30 frames from 0 to 1. Nothing clamps
             // these values here.
-            if (MainGame.inputState.leftThumbstick.X != 0)
+            if (MainGame.inputState.LeftStick.X != 0)
             {
                 if (selectshadowcolor == 0)
                 {
                     if (selectmax == 2)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[0].rot += (MainGame.inputState.leftThumbstick.X * 5);
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[0].rot += (MainGame.inputState.LeftStick.X * 5);
                     }
                     if (selectmax == 5)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[1].rot += (MainGame.inputState.leftThumbstick.X * 5);
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[1].rot += (MainGame.inputState.LeftStick.X * 5);
                     }
                     if (selectmax == 8)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[2].rot += (MainGame.inputState.leftThumbstick.X * 5);
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[2].rot += (MainGame.inputState.LeftStick.X * 5);
                     }
                     if (selectmax == 3)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[0].hsv.Y += (MainGame.inputState.leftThumbstick.X / 30);
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[0].hsv.Y += (MainGame.inputState.LeftStick.X / 30);
                     }
                     if (selectmax == 6)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[1].hsv.Y += (MainGame.inputState.leftThumbstick.X / 30);
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[1].hsv.Y += (MainGame.inputState.LeftStick.X / 30);
                     }
                     if (selectmax == 9)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[2].hsv.Y += (MainGame.inputState.leftThumbstick.X / 30);
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[2].hsv.Y += (MainGame.inputState.LeftStick.X / 30);
                     }
                     if (selectmax == 11)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chhemi_skycolor.hsv.Y += (MainGame.inputState.leftThumbstick.X / 30); 
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chhemi_skycolor.hsv.Y += (MainGame.inputState.LeftStick.X / 30); 
                     }
                     if (selectmax == 13)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chhemi_groundcolor.hsv.Y += (MainGame.inputState.leftThumbstick.X / 30);
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chhemi_groundcolor.hsv.Y += (MainGame.inputState.LeftStick.X / 30);
                     }
                 }
                 if (selectshadowcolor == 1)
                 {
                     if (selectmax == 2)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[0].rot += (MainGame.inputState.leftThumbstick.X * 5);
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[0].rot += (MainGame.inputState.LeftStick.X * 5);
                     }
                     if (selectmax == 5)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[1].rot += (MainGame.inputState.leftThumbstick.X * 5);
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[1].rot += (MainGame.inputState.LeftStick.X * 5);
                     }
                     if (selectmax == 8)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[2].rot += (MainGame.inputState.leftThumbstick.X * 5);
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[2].rot += (MainGame.inputState.LeftStick.X * 5);
                     }
                     if (selectmax == 3)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[0].hsv.Y += (MainGame.inputState.leftThumbstick.X / 30);
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[0].hsv.Y += (MainGame.inputState.LeftStick.X / 30);
                     }
                     if (selectmax == 6)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[1].hsv.Y += (MainGame.inputState.leftThumbstick.X / 30);
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[1].hsv.Y += (MainGame.inputState.LeftStick.X / 30);
                     }
                     if (selectmax == 9)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[2].hsv.Y += (MainGame.inputState.leftThumbstick.X / 30);
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[2].hsv.Y += (MainGame.inputState.LeftStick.X / 30);
                     }
                     if (selectmax == 11)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bghemi_skycolor.hsv.Y += (MainGame.inputState.leftThumbstick.X / 30);
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bghemi_skycolor.hsv.Y += (MainGame.inputState.LeftStick.X / 30);
                     }
                     if (selectmax == 13)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bghemi_groundcolor.hsv.Y += (MainGame.inputState.leftThumbstick.X / 30);
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bghemi_groundcolor.hsv.Y += (MainGame.inputState.LeftStick.X / 30);
                     }
                 }
                 if (selectshadowcolor == 2)
                 {
                     if (selectmax == 4)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].dfoghsv.Y += (MainGame.inputState.leftThumbstick.X / 30);
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].dfoghsv.Y += (MainGame.inputState.LeftStick.X / 30);
                     }
                     if (selectmax == 8)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].hfoghsv.Y += (MainGame.inputState.leftThumbstick.X / 30);
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].hfoghsv.Y += (MainGame.inputState.LeftStick.X / 30);
                     }
                 }
 
                 if (selectshadowcolor == 6 && selectmax == 2)
                 {
-                    MainGame.DebugMenu.dbd[sceneIndex][variantIndex].shlight.rot += (MainGame.inputState.leftThumbstick.X * 5);
+                    MainGame.DebugMenu.dbd[sceneIndex][variantIndex].shlight.rot += (MainGame.inputState.LeftStick.X * 5);
                 }
 
 
             }
             // Stick Y: light rows change arc by 5 per frame at full deflection. Colour rows change
             // value (hsv.Z) by 1/30 per frame.
-            if (MainGame.inputState.leftThumbstick.Y != 0)
+            if (MainGame.inputState.LeftStick.Y != 0)
             {
                 if (selectshadowcolor == 0)
                 {
                     if (selectmax == 2)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[0].arc -= (MainGame.inputState.leftThumbstick.Y * 5);
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[0].arc -= (MainGame.inputState.LeftStick.Y * 5);
                     }
                     if (selectmax == 5)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[1].arc += (MainGame.inputState.leftThumbstick.Y * 5);
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[1].arc += (MainGame.inputState.LeftStick.Y * 5);
                     }
                     if (selectmax == 8)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[2].arc += (MainGame.inputState.leftThumbstick.Y * 5);
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[2].arc += (MainGame.inputState.LeftStick.Y * 5);
                     }
                     if (selectmax == 3)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[0].hsv.Z += (MainGame.inputState.leftThumbstick.Y / 30);
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[0].hsv.Z += (MainGame.inputState.LeftStick.Y / 30);
                     }
                     if (selectmax == 6)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[1].hsv.Z += (MainGame.inputState.leftThumbstick.Y / 30);
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[1].hsv.Z += (MainGame.inputState.LeftStick.Y / 30);
                     }
                     if (selectmax == 9)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[2].hsv.Z += (MainGame.inputState.leftThumbstick.Y / 30);
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[2].hsv.Z += (MainGame.inputState.LeftStick.Y / 30);
                     }
                     if (selectmax == 11)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chhemi_skycolor.hsv.Z += (MainGame.inputState.leftThumbstick.Y / 30);
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chhemi_skycolor.hsv.Z += (MainGame.inputState.LeftStick.Y / 30);
                     }
                     if (selectmax == 13)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chhemi_groundcolor.hsv.Z += (MainGame.inputState.leftThumbstick.Y / 30);
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chhemi_groundcolor.hsv.Z += (MainGame.inputState.LeftStick.Y / 30);
                     }
                 }
                 if (selectshadowcolor == 1)
                 {
                     if (selectmax == 2)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[0].arc -= (MainGame.inputState.leftThumbstick.Y * 5);
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[0].arc -= (MainGame.inputState.LeftStick.Y * 5);
                     }
                     if (selectmax == 5)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[1].arc += (MainGame.inputState.leftThumbstick.Y * 5);
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[1].arc += (MainGame.inputState.LeftStick.Y * 5);
                     }
                     if (selectmax == 8)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[2].arc += (MainGame.inputState.leftThumbstick.Y * 5);
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[2].arc += (MainGame.inputState.LeftStick.Y * 5);
                     }
                     if (selectmax == 3)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[0].hsv.Z += (MainGame.inputState.leftThumbstick.Y / 30);
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[0].hsv.Z += (MainGame.inputState.LeftStick.Y / 30);
                     }
                     if (selectmax == 6)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[1].hsv.Z += (MainGame.inputState.leftThumbstick.Y / 30);
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[1].hsv.Z += (MainGame.inputState.LeftStick.Y / 30);
                     }
                     if (selectmax == 9)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[2].hsv.Z += (MainGame.inputState.leftThumbstick.Y / 30);
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[2].hsv.Z += (MainGame.inputState.LeftStick.Y / 30);
                     }
                     if (selectmax == 11)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bghemi_skycolor.hsv.Z += (MainGame.inputState.leftThumbstick.Y / 30);
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bghemi_skycolor.hsv.Z += (MainGame.inputState.LeftStick.Y / 30);
                     }
                     if (selectmax == 13)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bghemi_groundcolor.hsv.Z += (MainGame.inputState.leftThumbstick.Y / 30);
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bghemi_groundcolor.hsv.Z += (MainGame.inputState.LeftStick.Y / 30);
                     }
                 }
                 if (selectshadowcolor == 2)
                 {
                     if (selectmax == 4)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].dfoghsv.Z += (MainGame.inputState.leftThumbstick.Y / 30);
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].dfoghsv.Z += (MainGame.inputState.LeftStick.Y / 30);
                     }
                     if (selectmax == 8)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].hfoghsv.Z += (MainGame.inputState.leftThumbstick.Y / 30);
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].hfoghsv.Z += (MainGame.inputState.LeftStick.Y / 30);
                     }
                 }
                 
                 if (selectshadowcolor == 6 && selectmax == 2)
                 {
-                    MainGame.DebugMenu.dbd[sceneIndex][variantIndex].shlight.arc += (MainGame.inputState.leftThumbstick.Y * 5);
+                    MainGame.DebugMenu.dbd[sceneIndex][variantIndex].shlight.arc += (MainGame.inputState.LeftStick.Y * 5);
                 }
             }
 
             // Left trigger lowers values and the right trigger raises them, in proportion to how
             // far the trigger is pressed. Hue moves trigger/50 per frame, so a full press needs 50
             // frames to move hue by 1.0. Fog distances move trigger*20 per frame.
-            if (MainGame.inputState.leftTrigger > 0)
+            if (MainGame.inputState.LeftTrigger > 0)
             {
                 if (selectshadowcolor == 0)
                 {
                     if (selectmax == 3)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[0].hsv.X -= (MainGame.inputState.leftTrigger / 50);
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[0].hsv.X -= (MainGame.inputState.LeftTrigger / 50);
                     }
                     if (selectmax == 6)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[1].hsv.X -= (MainGame.inputState.leftTrigger / 50);
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[1].hsv.X -= (MainGame.inputState.LeftTrigger / 50);
                     }
                     if (selectmax == 9)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[2].hsv.X -= (MainGame.inputState.leftTrigger / 50);
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[2].hsv.X -= (MainGame.inputState.LeftTrigger / 50);
                     }
                     if (selectmax == 11)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chhemi_skycolor.hsv.X -= (MainGame.inputState.leftTrigger / 50); 
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chhemi_skycolor.hsv.X -= (MainGame.inputState.LeftTrigger / 50); 
                     }
                     if (selectmax == 13)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chhemi_groundcolor.hsv.X -= (MainGame.inputState.leftTrigger / 50);
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chhemi_groundcolor.hsv.X -= (MainGame.inputState.LeftTrigger / 50);
                     }
                 }
                 if (selectshadowcolor == 1)
                 {
                     if (selectmax == 3)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[0].hsv.X -= (MainGame.inputState.leftTrigger / 50);
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[0].hsv.X -= (MainGame.inputState.LeftTrigger / 50);
                     }
                     if (selectmax == 6)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[1].hsv.X -= (MainGame.inputState.leftTrigger / 50);
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[1].hsv.X -= (MainGame.inputState.LeftTrigger / 50);
                     }
                     if (selectmax == 9)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[2].hsv.X -= (MainGame.inputState.leftTrigger / 50);
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[2].hsv.X -= (MainGame.inputState.LeftTrigger / 50);
                     }
                     if (selectmax == 11)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bghemi_skycolor.hsv.X -= (MainGame.inputState.leftTrigger / 50);
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bghemi_skycolor.hsv.X -= (MainGame.inputState.LeftTrigger / 50);
                     }
                     if (selectmax == 13)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bghemi_groundcolor.hsv.X -= (MainGame.inputState.leftTrigger / 50);
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bghemi_groundcolor.hsv.X -= (MainGame.inputState.LeftTrigger / 50);
                     }
                 }
                 if (selectshadowcolor == 2)
                 {
                     if (selectmax == 2)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].dfog_near -= (MainGame.inputState.leftTrigger * 20);
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].dfog_near -= (MainGame.inputState.LeftTrigger * 20);
                     }
                     if (selectmax == 3)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].dfog_far -= (MainGame.inputState.leftTrigger * 20);
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].dfog_far -= (MainGame.inputState.LeftTrigger * 20);
                     }
                     if (selectmax == 6)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].hfog_near -= (MainGame.inputState.leftTrigger * 20);
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].hfog_near -= (MainGame.inputState.LeftTrigger * 20);
                     }
                     if (selectmax == 7)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].hfog_far -= (MainGame.inputState.leftTrigger * 20);
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].hfog_far -= (MainGame.inputState.LeftTrigger * 20);
                     }
                     if (selectmax == 4)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].dfoghsv.X -= (MainGame.inputState.leftTrigger / 50);
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].dfoghsv.X -= (MainGame.inputState.LeftTrigger / 50);
                     }
                     if (selectmax == 8)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].hfoghsv.X -= (MainGame.inputState.leftTrigger / 50);
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].hfoghsv.X -= (MainGame.inputState.LeftTrigger / 50);
                     }
                 }
                 if (selectshadowcolor == 4)
                 {
                     // Scene shift needs the trigger held and B pressed together. On the right
                     // trigger the pair is A, moving the other way.
-                    if (selectmax == 1 && MainGame.inputState.buttonBPressed == 1)
+                    if (selectmax == 1 && MainGame.inputState.BFrames == 1)
                     {
                         MainGame.ShiftScene(-1);
                     }
                     if (selectmax == 2)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].gBloomThreshold -= MainGame.inputState.leftTrigger / 50;
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].gBloomThreshold -= MainGame.inputState.LeftTrigger / 50;
                     }
                     if (selectmax == 3)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].gBlurAmount -= MainGame.inputState.leftTrigger / 50;
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].gBlurAmount -= MainGame.inputState.LeftTrigger / 50;
                     }
                     if (selectmax == 4)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].gBloomIntensity -= MainGame.inputState.leftTrigger / 50;
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].gBloomIntensity -= MainGame.inputState.LeftTrigger / 50;
                     }
                     if (selectmax == 5)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].gBaseIntensity -= MainGame.inputState.leftTrigger / 50;
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].gBaseIntensity -= MainGame.inputState.LeftTrigger / 50;
                     }
                     if (selectmax == 6)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].gBloomSaturation -= MainGame.inputState.leftTrigger / 50;
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].gBloomSaturation -= MainGame.inputState.LeftTrigger / 50;
                     }
                     if (selectmax == 7)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].gBaseSaturation -= MainGame.inputState.leftTrigger / 50;
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].gBaseSaturation -= MainGame.inputState.LeftTrigger / 50;
                     }
                 }
                 if (selectshadowcolor == 6)
                 {
                     if (selectmax == 2)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].lightDistance -= (MainGame.inputState.leftTrigger * 5);
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].lightDistance -= (MainGame.inputState.LeftTrigger * 5);
                     }
                     if (selectmax == 3)
                     {
@@ -982,117 +982,117 @@ public sealed class DebugMenuOverlay : DrawableGameComponent
                 }
 
             }
-            if (MainGame.inputState.rightTrigger > 0)
+            if (MainGame.inputState.RightTrigger > 0)
             {
                 if (selectshadowcolor == 0)
                 {
                     if (selectmax == 3)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[0].hsv.X += (MainGame.inputState.rightTrigger / 50);
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[0].hsv.X += (MainGame.inputState.RightTrigger / 50);
                     }
                     if (selectmax == 6)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[1].hsv.X += (MainGame.inputState.rightTrigger / 50);
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[1].hsv.X += (MainGame.inputState.RightTrigger / 50);
                     }
                     if (selectmax == 9)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[2].hsv.X += (MainGame.inputState.rightTrigger / 50);
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[2].hsv.X += (MainGame.inputState.RightTrigger / 50);
                     }
                     if (selectmax == 11)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chhemi_skycolor.hsv.X += (MainGame.inputState.rightTrigger / 50);
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chhemi_skycolor.hsv.X += (MainGame.inputState.RightTrigger / 50);
                     }
                     if (selectmax == 13)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chhemi_groundcolor.hsv.X += (MainGame.inputState.rightTrigger / 50);
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chhemi_groundcolor.hsv.X += (MainGame.inputState.RightTrigger / 50);
                     }
                 }
                 if (selectshadowcolor == 1)
                 {
                     if (selectmax == 3)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[0].hsv.X += (MainGame.inputState.rightTrigger / 50);
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[0].hsv.X += (MainGame.inputState.RightTrigger / 50);
                     }
                     if (selectmax == 6)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[1].hsv.X += (MainGame.inputState.rightTrigger / 50);
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[1].hsv.X += (MainGame.inputState.RightTrigger / 50);
                     }
                     if (selectmax == 9)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[2].hsv.X += (MainGame.inputState.rightTrigger / 50);
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[2].hsv.X += (MainGame.inputState.RightTrigger / 50);
                     }
                     if (selectmax == 11)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bghemi_skycolor.hsv.X += (MainGame.inputState.rightTrigger / 50);
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bghemi_skycolor.hsv.X += (MainGame.inputState.RightTrigger / 50);
                     }
                     if (selectmax == 13)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bghemi_groundcolor.hsv.X += (MainGame.inputState.rightTrigger / 50);
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bghemi_groundcolor.hsv.X += (MainGame.inputState.RightTrigger / 50);
                     }
                 }
                 if (selectshadowcolor == 2)
                 {
                     if (selectmax == 2)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].dfog_near += (MainGame.inputState.rightTrigger * 20);
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].dfog_near += (MainGame.inputState.RightTrigger * 20);
                     }
                     if (selectmax == 3)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].dfog_far += (MainGame.inputState.rightTrigger * 20);
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].dfog_far += (MainGame.inputState.RightTrigger * 20);
                     }
                     if (selectmax == 6)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].hfog_near += (MainGame.inputState.rightTrigger * 20);
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].hfog_near += (MainGame.inputState.RightTrigger * 20);
                     }
                     if (selectmax == 7)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].hfog_far += (MainGame.inputState.rightTrigger * 20);
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].hfog_far += (MainGame.inputState.RightTrigger * 20);
                     }
                     if (selectmax == 4)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].dfoghsv.X += (MainGame.inputState.rightTrigger / 50);
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].dfoghsv.X += (MainGame.inputState.RightTrigger / 50);
                     }
                     if (selectmax == 8)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].hfoghsv.X += (MainGame.inputState.rightTrigger / 50);
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].hfoghsv.X += (MainGame.inputState.RightTrigger / 50);
                     }
                 }
                 if (selectshadowcolor == 4)
                 {
-                    if (selectmax == 1 && MainGame.inputState.buttonAPressed == 1)
+                    if (selectmax == 1 && MainGame.inputState.AFrames == 1)
                     {
                         MainGame.ShiftScene(1);
                     }
                     if (selectmax == 2)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].gBloomThreshold += MainGame.inputState.rightTrigger / 50;
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].gBloomThreshold += MainGame.inputState.RightTrigger / 50;
                     }
                     if (selectmax == 3)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].gBlurAmount += MainGame.inputState.rightTrigger / 50;
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].gBlurAmount += MainGame.inputState.RightTrigger / 50;
                     }
                     if (selectmax == 4)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].gBloomIntensity += MainGame.inputState.rightTrigger / 50;
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].gBloomIntensity += MainGame.inputState.RightTrigger / 50;
                     }
                     if (selectmax == 5)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].gBaseIntensity += MainGame.inputState.rightTrigger / 50;
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].gBaseIntensity += MainGame.inputState.RightTrigger / 50;
                     }
                     if (selectmax == 6)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].gBloomSaturation += MainGame.inputState.rightTrigger / 50;
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].gBloomSaturation += MainGame.inputState.RightTrigger / 50;
                     }
                     if (selectmax == 7)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].gBaseSaturation += MainGame.inputState.rightTrigger / 50;
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].gBaseSaturation += MainGame.inputState.RightTrigger / 50;
                     }
                 }
                 if (selectshadowcolor == 6)
                 {
                     if (selectmax == 2)
                     {
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].lightDistance += (MainGame.inputState.rightTrigger * 5);
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].lightDistance += (MainGame.inputState.RightTrigger * 5);
                     }
                     if (selectmax == 3)
                     {
@@ -1108,24 +1108,24 @@ public sealed class DebugMenuOverlay : DrawableGameComponent
                     }
                 }
             }
-            // Clicking the left stick acts on a value of exactly 1: it opens the menu from page 8
-            // row 3, and rebuilds the stage from page 7.
-            if (MainGame.inputState.leftThumbstickDown == 1)
+            // The first frame of a left-trigger press opens the menu from page 8 row 3, and
+            // rebuilds the stage from page 7.
+            if (MainGame.inputState.LeftTriggerFrames == 1)
             {
                 if (selectshadowcolor == 8)
                 {
                     if (selectmax == 3)
                     {
-                        MainGame.Menu.Open();
+                        MainGame.Menu.SaveDebugMenu();
                     }
                 }
                 if (selectshadowcolor == 7)
                 {
-                    // Enemies are reset before the level is rebuilt. The argument-free Setup runs
-                    // before the one that takes the chosen stage, area and mode.
+                    // Enemy bullets and targets are cleared, then one test target is spawned with
+                    // the chosen stage, area and mode as its kind, move pattern and fire pattern.
                     MainGame.Enemies.Reset();
-                    MainGame.Level.Setup();
-                    MainGame.Level.Setup(MainGame.StageNumber, MainGame.AreaNumber, MainGame.ModeNumber);
+                    MainGame.Level.ResetAll();
+                    MainGame.Level.SpawnTarget(MainGame.StageNumber, MainGame.AreaNumber, MainGame.ModeNumber);
                 }
             }
 
@@ -1136,7 +1136,7 @@ public sealed class DebugMenuOverlay : DrawableGameComponent
             {
                 if (selectmax == 1)
                 {
-                    if (MainGame.inputState.buttonXPressed == 1)
+                    if (MainGame.inputState.XFrames == 1)
                     {
                         toneChannel += 1;
                         if (toneChannel > 3)
@@ -1144,7 +1144,7 @@ public sealed class DebugMenuOverlay : DrawableGameComponent
                             toneChannel = 0;
                         }
                     }
-                    if (MainGame.inputState.buttonYPressed == 1)
+                    if (MainGame.inputState.YFrames == 1)
                     {
                         toneIndex += 1;
                         if (toneIndex > 4)
@@ -1155,24 +1155,24 @@ public sealed class DebugMenuOverlay : DrawableGameComponent
                 }
                 // Grid background covering the plot area: input 0..1 across 256 px, output 0..1
                 // over 255 px upward from y+350.
-                debugmenusb.Draw(MainGame.whitereg, new Rectangle(x + 20, y + 95, 259, 259), new Color(0.0f, 0.0f, 0.0f, 0.2f));
+                debugmenusb.Draw(MainGame.whiteTexture, new Rectangle(x + 20, y + 95, 259, 259), new Color(0.0f, 0.0f, 0.0f, 0.2f));
                 switch (toneChannel)
                 {
                     case 0:
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].tonefx[toneIndex] += MainGame.inputState.leftThumbstick.X / 100;
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].tonefy[toneIndex] += MainGame.inputState.leftThumbstick.Y / 100;
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].tonefx[toneIndex] += MainGame.inputState.LeftStick.X / 100;
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].tonefy[toneIndex] += MainGame.inputState.LeftStick.Y / 100;
                         break;
                     case 1:
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].tonerx[toneIndex] += MainGame.inputState.leftThumbstick.X / 100;
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].tonery[toneIndex] += MainGame.inputState.leftThumbstick.Y / 100;
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].tonerx[toneIndex] += MainGame.inputState.LeftStick.X / 100;
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].tonery[toneIndex] += MainGame.inputState.LeftStick.Y / 100;
                         break;
                     case 2:
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].tonegx[toneIndex] += MainGame.inputState.leftThumbstick.X / 100;
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].tonegy[toneIndex] += MainGame.inputState.leftThumbstick.Y / 100;
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].tonegx[toneIndex] += MainGame.inputState.LeftStick.X / 100;
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].tonegy[toneIndex] += MainGame.inputState.LeftStick.Y / 100;
                         break;
                     case 3:
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].tonebx[toneIndex] += MainGame.inputState.leftThumbstick.X / 100;
-                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].toneby[toneIndex] += MainGame.inputState.leftThumbstick.Y / 100;
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].tonebx[toneIndex] += MainGame.inputState.LeftStick.X / 100;
+                        MainGame.DebugMenu.dbd[sceneIndex][variantIndex].toneby[toneIndex] += MainGame.inputState.LeftStick.Y / 100;
                         break;
                 }
                 // Each curve is sampled at t = i/255, running from 0 at i=0 to 1 at i=255, through
@@ -1198,10 +1198,10 @@ public sealed class DebugMenuOverlay : DrawableGameComponent
                 {
                     // One pixel per sample: x = i+20+x, y = 350 - v*255 + y. v=0 lands on y+350,
                     // and v=1 lands 255 px higher.
-                    debugmenusb.Draw(MainGame.whitereg, new Vector2(i + 20 + x, 350 - ((colors[i] - 0.5f + ((float)i / 255.0f)) * 255) + y), new Color(1.0f, 1.0f, 1.0f, 0.6f));
-                    debugmenusb.Draw(MainGame.whitereg, new Vector2(i + 20 + x, 350 - ((colors1[i]) * 255) + y), new Color(1.0f, 0.0f, 0.0f, 0.6f));
-                    debugmenusb.Draw(MainGame.whitereg, new Vector2(i + 20 + x, 350 - ((colors2[i]) * 255) + y), new Color(0.0f, 1.0f, 0.0f, 0.6f));
-                    debugmenusb.Draw(MainGame.whitereg, new Vector2(i + 20 + x, 350 - ((colors3[i]) * 255) + y), new Color(0.0f, 0.0f, 1.0f, 0.6f));
+                    debugmenusb.Draw(MainGame.whiteTexture, new Vector2(i + 20 + x, 350 - ((colors[i] - 0.5f + ((float)i / 255.0f)) * 255) + y), new Color(1.0f, 1.0f, 1.0f, 0.6f));
+                    debugmenusb.Draw(MainGame.whiteTexture, new Vector2(i + 20 + x, 350 - ((colors1[i]) * 255) + y), new Color(1.0f, 0.0f, 0.0f, 0.6f));
+                    debugmenusb.Draw(MainGame.whiteTexture, new Vector2(i + 20 + x, 350 - ((colors2[i]) * 255) + y), new Color(0.0f, 1.0f, 0.0f, 0.6f));
+                    debugmenusb.Draw(MainGame.whiteTexture, new Vector2(i + 20 + x, 350 - ((colors3[i]) * 255) + y), new Color(0.0f, 0.0f, 1.0f, 0.6f));
                 }
                 // Control points of all four curves are drawn in darker tints, using the same
                 // mapping as the samples.
@@ -1212,16 +1212,16 @@ public sealed class DebugMenuOverlay : DrawableGameComponent
                         switch (j)
                         {
                             case 0:
-                                debugmenusb.Draw(MainGame.whitereg, new Vector2(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].tonefx[i] * 255 + 20 + x, 350 - (MainGame.DebugMenu.dbd[sceneIndex][variantIndex].tonefy[i] * 255) + y), new Color(0.5f, 0.5f, 0.5f, 0.6f));
+                                debugmenusb.Draw(MainGame.whiteTexture, new Vector2(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].tonefx[i] * 255 + 20 + x, 350 - (MainGame.DebugMenu.dbd[sceneIndex][variantIndex].tonefy[i] * 255) + y), new Color(0.5f, 0.5f, 0.5f, 0.6f));
                                 break;
                             case 1:
-                                debugmenusb.Draw(MainGame.whitereg, new Vector2(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].tonerx[i] * 255 + 20 + x, 350 - (MainGame.DebugMenu.dbd[sceneIndex][variantIndex].tonery[i] * 255) + y), new Color(0.5f, 0.0f, 0.0f, 0.6f));
+                                debugmenusb.Draw(MainGame.whiteTexture, new Vector2(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].tonerx[i] * 255 + 20 + x, 350 - (MainGame.DebugMenu.dbd[sceneIndex][variantIndex].tonery[i] * 255) + y), new Color(0.5f, 0.0f, 0.0f, 0.6f));
                                 break;
                             case 2:
-                                debugmenusb.Draw(MainGame.whitereg, new Vector2(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].tonegx[i] * 255 + 20 + x, 350 - (MainGame.DebugMenu.dbd[sceneIndex][variantIndex].tonegy[i] * 255) + y), new Color(0.0f, 0.5f, 0.0f, 0.6f));
+                                debugmenusb.Draw(MainGame.whiteTexture, new Vector2(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].tonegx[i] * 255 + 20 + x, 350 - (MainGame.DebugMenu.dbd[sceneIndex][variantIndex].tonegy[i] * 255) + y), new Color(0.0f, 0.5f, 0.0f, 0.6f));
                                 break;
                             case 3:
-                                debugmenusb.Draw(MainGame.whitereg, new Vector2(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].tonebx[i] * 255 + 20 + x, 350 - (MainGame.DebugMenu.dbd[sceneIndex][variantIndex].toneby[i] * 255) + y), new Color(0.0f, 0.0f, 0.5f, 0.6f));
+                                debugmenusb.Draw(MainGame.whiteTexture, new Vector2(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].tonebx[i] * 255 + 20 + x, 350 - (MainGame.DebugMenu.dbd[sceneIndex][variantIndex].toneby[i] * 255) + y), new Color(0.0f, 0.0f, 0.5f, 0.6f));
                                 break;
                         }
                     }
@@ -1231,16 +1231,16 @@ public sealed class DebugMenuOverlay : DrawableGameComponent
                 switch (toneChannel)
                 {
                     case 0:
-                        debugmenusb.Draw(MainGame.whitereg, new Vector2(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].tonefx[toneIndex] * 255 + 20 + x, 350 - (MainGame.DebugMenu.dbd[sceneIndex][variantIndex].tonefy[toneIndex] * 255) + y), new Color((float)Math.Sin(MathHelper.ToRadians(MainGame.LoopCount * 20)), (float)Math.Sin(MathHelper.ToRadians(MainGame.LoopCount * 20)), 0.0f, 0.8f));
+                        debugmenusb.Draw(MainGame.whiteTexture, new Vector2(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].tonefx[toneIndex] * 255 + 20 + x, 350 - (MainGame.DebugMenu.dbd[sceneIndex][variantIndex].tonefy[toneIndex] * 255) + y), new Color((float)Math.Sin(MathHelper.ToRadians(MainGame.LoopCount * 20)), (float)Math.Sin(MathHelper.ToRadians(MainGame.LoopCount * 20)), 0.0f, 0.8f));
                         break;
                     case 1:
-                        debugmenusb.Draw(MainGame.whitereg, new Vector2(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].tonerx[toneIndex] * 255 + 20 + x, 350 - (MainGame.DebugMenu.dbd[sceneIndex][variantIndex].tonery[toneIndex] * 255) + y), new Color((float)Math.Sin(MathHelper.ToRadians(MainGame.LoopCount * 20)), (float)Math.Sin(MathHelper.ToRadians(MainGame.LoopCount * 20)), 0.0f, 0.8f));
+                        debugmenusb.Draw(MainGame.whiteTexture, new Vector2(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].tonerx[toneIndex] * 255 + 20 + x, 350 - (MainGame.DebugMenu.dbd[sceneIndex][variantIndex].tonery[toneIndex] * 255) + y), new Color((float)Math.Sin(MathHelper.ToRadians(MainGame.LoopCount * 20)), (float)Math.Sin(MathHelper.ToRadians(MainGame.LoopCount * 20)), 0.0f, 0.8f));
                         break;
                     case 2:
-                        debugmenusb.Draw(MainGame.whitereg, new Vector2(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].tonegx[toneIndex] * 255 + 20 + x, 350 - (MainGame.DebugMenu.dbd[sceneIndex][variantIndex].tonegy[toneIndex] * 255) + y), new Color((float)Math.Sin(MathHelper.ToRadians(MainGame.LoopCount * 20)), (float)Math.Sin(MathHelper.ToRadians(MainGame.LoopCount * 20)), 0.0f, 0.8f));
+                        debugmenusb.Draw(MainGame.whiteTexture, new Vector2(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].tonegx[toneIndex] * 255 + 20 + x, 350 - (MainGame.DebugMenu.dbd[sceneIndex][variantIndex].tonegy[toneIndex] * 255) + y), new Color((float)Math.Sin(MathHelper.ToRadians(MainGame.LoopCount * 20)), (float)Math.Sin(MathHelper.ToRadians(MainGame.LoopCount * 20)), 0.0f, 0.8f));
                         break;
                     case 3:
-                        debugmenusb.Draw(MainGame.whitereg, new Vector2(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].tonebx[toneIndex] * 255 + 20 + x, 350 - (MainGame.DebugMenu.dbd[sceneIndex][variantIndex].toneby[toneIndex] * 255) + y), new Color((float)Math.Sin(MathHelper.ToRadians(MainGame.LoopCount * 20)), (float)Math.Sin(MathHelper.ToRadians(MainGame.LoopCount * 20)), 0.0f, 0.8f));
+                        debugmenusb.Draw(MainGame.whiteTexture, new Vector2(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].tonebx[toneIndex] * 255 + 20 + x, 350 - (MainGame.DebugMenu.dbd[sceneIndex][variantIndex].toneby[toneIndex] * 255) + y), new Color((float)Math.Sin(MathHelper.ToRadians(MainGame.LoopCount * 20)), (float)Math.Sin(MathHelper.ToRadians(MainGame.LoopCount * 20)), 0.0f, 0.8f));
                         break;
                 }
             }

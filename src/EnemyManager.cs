@@ -49,44 +49,44 @@ public sealed class EnemyManager
     /// </summary>
     public void ResetAll()
     {
-        // hajika 0 marks a slot as free. The spawn functions pick the first slot whose hajika is
+        // Health 0 marks a slot as free. The spawn functions pick the first slot whose Health is
         // 0.
         for (int i = 0; i < 3; i++)
         {
-            enemies[i].hajika = 0;
-            enemies[i].damagecount = 0;
-            enemies[i].count2 = 0;
-            enemies[i].kateikeiki = 0;
-            enemies[i].paletteno = 0;
-            enemies[i].explodecount = 0;
+            enemies[i].Health = 0;
+            enemies[i].Ammo = 0;
+            enemies[i].Kills = 0;
+            enemies[i].Combo = 0;
+            enemies[i].Coins = 0;
+            enemies[i].Checkpoint = 0;
 
             // All 40 entries are cleared here. The spawn functions later fill the same 40 entries
             // with 100.
             for (int j = 0; j < 40; j++)
             {
-                enemies[i].damagecountx2[j] = 0;
+                enemies[i].Inventory[j] = 0;
             }
 
-            enemies[i].lastscreentime = TimeSpan.Parse(StringTable.GetString(-1576634946));
-            enemies[i].enemypos = new Vector3(0f, 0f, 0f);
-            enemies[i].enemypost = new Vector3(0f, 0f, 0f);
-            enemies[i].encountenemypost = new Vector2(0f, 0f);
+            enemies[i].Elapsed = TimeSpan.Parse(StringTable.GetString(-1576634946));
+            enemies[i].Position = new Vector3(0f, 0f, 0f);
+            enemies[i].Velocity = new Vector3(0f, 0f, 0f);
+            enemies[i].Offset = new Vector2(0f, 0f);
 
-            enemies[i].dpos = new Vector3(0f, 0f, 0f);
-            enemies[i].dpost = new Vector3(0f, 0f, 0f);
+            enemies[i].Destination = new Vector3(0f, 0f, 0f);
+            enemies[i].Origin = new Vector3(0f, 0f, 0f);
 
-            enemies[i].superarmor = 0;
+            enemies[i].Level = 0;
 
-            enemies[i].targettime = 0;
-            enemies[i].patterncount = 0;
-            enemies[i].prepareattackpatterncount = 0;
-            enemies[i].currentattackpattern = 0;
-            enemies[i].kaiten = 0.0f;
+            enemies[i].Moves = 0;
+            enemies[i].Wave = 0;
+            enemies[i].Stage = 0;
+            enemies[i].Hits = 0;
+            enemies[i].Timer = 0.0f;
 
-            enemies[i].prepareattackpatterncount = 0;
-            enemies[i].targettime = 0;
-            enemies[i].currentattackpattern = 0;
-            enemies[i].countmuteki = 0;
+            enemies[i].Stage = 0;
+            enemies[i].Moves = 0;
+            enemies[i].Hits = 0;
+            enemies[i].Misses = 0;
 
             // The whole 10 by 10 pattern table is cleared. A spawn then overwrites only the rows
             // it uses and ends them with a row whose duration is 0.
@@ -94,7 +94,7 @@ public sealed class EnemyManager
             {
                 for (int k = 0; k < 10; k++)
                 {
-                    enemies[i].attackpattern[j, k] = 0;
+                    enemies[i].Board[j, k] = 0;
                 }
             }
         }
@@ -108,11 +108,11 @@ public sealed class EnemyManager
     /// </summary>
     public void SpawnScheduled()
     {
-        // A scheduled boss appears only when ScoreDisplayMode is 0, the preset is ENDOFMODE7 and
+        // A scheduled boss appears only when ScoreDisplayMode is 0, the preset is Stage7 and
         // Bombs is exactly 100.
         if (_3DSTG.MainGame.ScoreDisplayMode == 0)
         {
-            if (_3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.ENDOFMODE7)
+            if (_3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.Stage7)
             {
                 if (_3DSTG.MainGame.Bombs < 100)
                 {
@@ -125,16 +125,16 @@ public sealed class EnemyManager
                             if (_3DSTG.MainGame.Bombs > 20)
                             {
                                 int i = 0;
-                                // The first entry whose ef is 0 is free. Setting ef to a nonzero
+                                // The first entry whose Level is 0 is free. Setting Level to a nonzero
                                 // value below claims that entry.
-                                while (_3DSTG.MainGame.bar.ep[i].ef != 0)
+                                while (_3DSTG.MainGame.audioPlayer.Markers[i].Level != 0)
                                 {
                                     i++;
                                 }
-                                _3DSTG.MainGame.bar.ep[i].ee = new Vector3(980, 360, 0);
-                                _3DSTG.MainGame.bar.ep[i].eh = 0;
-                                _3DSTG.MainGame.bar.ep[i].ef = 85;
-                                _3DSTG.MainGame.bar.ep[i].eg = 1;
+                                _3DSTG.MainGame.audioPlayer.Markers[i].Center = new Vector3(980, 360, 0);
+                                _3DSTG.MainGame.audioPlayer.Markers[i].Scale = 0;
+                                _3DSTG.MainGame.audioPlayer.Markers[i].Level = 85;
+                                _3DSTG.MainGame.audioPlayer.Markers[i].Score = 1;
                             }
                         }
                     }
@@ -142,13 +142,13 @@ public sealed class EnemyManager
             }
 
 
-            if (_3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.ENDOFMODE7)
+            if (_3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.Stage7)
             {
                 if (_3DSTG.MainGame.Bombs == 100)
                 {
-                    // The model is picked from Input2.ahg in the range 1 to 4. Any other value
+                    // The model is picked from Input2.Multiplier in the range 1 to 4. Any other value
                     // keeps the previous currentModel.
-                    switch (_3DSTG.MainGame.Input2.ahg)
+                    switch (_3DSTG.MainGame.Input2.Multiplier)
                     {
                         case 1:
                             currentModel = new AnimatedModel(StringTable.GetString(-1576634938), _3DSTG.MainGame.Content);
@@ -164,155 +164,155 @@ public sealed class EnemyManager
                             break;
                     }
                     int i = 0;
-                    // The first slot with hajika 0 is taken. The loop has no upper limit, so at
+                    // The first slot with Health 0 is taken. The loop has no upper limit, so at
                     // least one of the three slots must be free before calling this.
-                    while (enemies[i].hajika != 0)
+                    while (enemies[i].Health != 0)
                     {
                         i++;
                     }
-                    enemies[i].hajika = 1;
-                    // Health is row ahg, column 0 of fe. SpawnWave reads row palleteno + 5
+                    enemies[i].Health = 1;
+                    // Health is row ahg, column 0 of WaveStats. SpawnWave reads row palleteno + 5
                     // instead, so the two spawn paths use different rows of the same table.
-                    enemies[i].damagecount = _3DSTG.MainGame.BannedWords.fe[_3DSTG.MainGame.Input2.ahg, 0];
+                    enemies[i].Ammo = _3DSTG.MainGame.BannedWords.WaveStats[_3DSTG.MainGame.Input2.Multiplier, 0];
 
-                    enemies[i].count2 = 0;
-                    enemies[i].kateikeiki = 0;
+                    enemies[i].Kills = 0;
+                    enemies[i].Combo = 0;
 
-                    // The boss starts at X 10. Its per-frame offset encountenemypost is zeroed so
+                    // The boss starts at X 10. Its per-frame offset Offset is zeroed so
                     // it stays in place until something else moves it.
-                    enemies[i].enemypos.X = 10.0f;
-                    enemies[i].enemypos.Y = 0.0f;
+                    enemies[i].Position.X = 10.0f;
+                    enemies[i].Position.Y = 0.0f;
 
-                    enemies[i].encountenemypost.Y = 0.0f;
-                    enemies[i].encountenemypost.X = 0.0f;
+                    enemies[i].Offset.Y = 0.0f;
+                    enemies[i].Offset.X = 0.0f;
 
-                    enemies[i].paletteno = _3DSTG.MainGame.Input2.ahg;
-                    // Clearing targettime and currentattackpattern makes the first UpdateEnemy
+                    enemies[i].Coins = _3DSTG.MainGame.Input2.Multiplier;
+                    // Clearing Moves and Hits makes the first UpdateEnemy
                     // call load row 0 of the pattern table straight away.
-                    enemies[i].targettime = 0;
-                    enemies[i].prepareattackpatterncount = 0;
-                    enemies[i].currentattackpattern = 0;
+                    enemies[i].Moves = 0;
+                    enemies[i].Stage = 0;
+                    enemies[i].Hits = 0;
 
                     // ここから時間指定の行動パターン
 
-                    switch (_3DSTG.MainGame.Input2.ahg)
+                    switch (_3DSTG.MainGame.Input2.Multiplier)
                     {
                         case 1:
                             // Each row holds a duration in frames in column 0 and a pattern number
                             // in column 1. A row with duration 0 ends the list. For example, case
                             // 1 runs 600, 300, 400, 800 and 800 frames, then wraps to row 0.
-                            enemies[i].attackpattern[0, 0] = 600;
-                            enemies[i].attackpattern[0, 1] = 31;
-                            enemies[i].attackpattern[1, 0] = 300;
-                            enemies[i].attackpattern[1, 1] = 23;
-                            enemies[i].attackpattern[2, 0] = 400;
-                            enemies[i].attackpattern[2, 1] = 27;
-                            enemies[i].attackpattern[3, 0] = 800;
-                            enemies[i].attackpattern[3, 1] = 28;
-                            enemies[i].attackpattern[4, 0] = 800;
-                            enemies[i].attackpattern[4, 1] = 32;
+                            enemies[i].Board[0, 0] = 600;
+                            enemies[i].Board[0, 1] = 31;
+                            enemies[i].Board[1, 0] = 300;
+                            enemies[i].Board[1, 1] = 23;
+                            enemies[i].Board[2, 0] = 400;
+                            enemies[i].Board[2, 1] = 27;
+                            enemies[i].Board[3, 0] = 800;
+                            enemies[i].Board[3, 1] = 28;
+                            enemies[i].Board[4, 0] = 800;
+                            enemies[i].Board[4, 1] = 32;
                             // This terminator row is what makes UpdateEnemy wrap back to row 0.
-                            enemies[i].attackpattern[5, 0] = 0;
+                            enemies[i].Board[5, 0] = 0;
                             break;
 
                         case 2:
-                            enemies[i].attackpattern[0, 0] = 600;
-                            enemies[i].attackpattern[0, 1] = 31;
-                            enemies[i].attackpattern[1, 0] = 300;
-                            enemies[i].attackpattern[1, 1] = 23;
-                            enemies[i].attackpattern[2, 0] = 400;
-                            enemies[i].attackpattern[2, 1] = 27;
-                            enemies[i].attackpattern[3, 0] = 800;
-                            enemies[i].attackpattern[3, 1] = 28;
-                            enemies[i].attackpattern[4, 0] = 800;
-                            enemies[i].attackpattern[4, 1] = 32;
-                            enemies[i].attackpattern[5, 0] = 0;
+                            enemies[i].Board[0, 0] = 600;
+                            enemies[i].Board[0, 1] = 31;
+                            enemies[i].Board[1, 0] = 300;
+                            enemies[i].Board[1, 1] = 23;
+                            enemies[i].Board[2, 0] = 400;
+                            enemies[i].Board[2, 1] = 27;
+                            enemies[i].Board[3, 0] = 800;
+                            enemies[i].Board[3, 1] = 28;
+                            enemies[i].Board[4, 0] = 800;
+                            enemies[i].Board[4, 1] = 32;
+                            enemies[i].Board[5, 0] = 0;
                             break;
 
                         case 3:
-                            enemies[i].attackpattern[0, 0] = 400;
-                            enemies[i].attackpattern[0, 1] = 31;
-                            enemies[i].attackpattern[1, 0] = 250;
-                            enemies[i].attackpattern[1, 1] = 23;
-                            enemies[i].attackpattern[2, 0] = 500;
-                            enemies[i].attackpattern[2, 1] = 24;
-                            enemies[i].attackpattern[3, 0] = 500;
-                            enemies[i].attackpattern[3, 1] = 28;
-                            enemies[i].attackpattern[4, 0] = 500;
-                            enemies[i].attackpattern[4, 1] = 29;
-                            enemies[i].attackpattern[5, 0] = 800;
-                            enemies[i].attackpattern[5, 1] = 33;
-                            enemies[i].attackpattern[6, 0] = 0;
+                            enemies[i].Board[0, 0] = 400;
+                            enemies[i].Board[0, 1] = 31;
+                            enemies[i].Board[1, 0] = 250;
+                            enemies[i].Board[1, 1] = 23;
+                            enemies[i].Board[2, 0] = 500;
+                            enemies[i].Board[2, 1] = 24;
+                            enemies[i].Board[3, 0] = 500;
+                            enemies[i].Board[3, 1] = 28;
+                            enemies[i].Board[4, 0] = 500;
+                            enemies[i].Board[4, 1] = 29;
+                            enemies[i].Board[5, 0] = 800;
+                            enemies[i].Board[5, 1] = 33;
+                            enemies[i].Board[6, 0] = 0;
                             break;
 
                         case 4:
-                            enemies[i].attackpattern[0, 0] = 500;
-                            enemies[i].attackpattern[0, 1] = 32;
-                            enemies[i].attackpattern[1, 0] = 250;
-                            enemies[i].attackpattern[1, 1] = 23;
-                            enemies[i].attackpattern[2, 0] = 500;
-                            enemies[i].attackpattern[2, 1] = 25;
-                            enemies[i].attackpattern[3, 0] = 450;
-                            enemies[i].attackpattern[3, 1] = 28;
-                            enemies[i].attackpattern[4, 0] = 450;
-                            enemies[i].attackpattern[4, 1] = 29;
-                            enemies[i].attackpattern[5, 0] = 800;
-                            enemies[i].attackpattern[5, 1] = 33;
-                            enemies[i].attackpattern[6, 0] = 0;
+                            enemies[i].Board[0, 0] = 500;
+                            enemies[i].Board[0, 1] = 32;
+                            enemies[i].Board[1, 0] = 250;
+                            enemies[i].Board[1, 1] = 23;
+                            enemies[i].Board[2, 0] = 500;
+                            enemies[i].Board[2, 1] = 25;
+                            enemies[i].Board[3, 0] = 450;
+                            enemies[i].Board[3, 1] = 28;
+                            enemies[i].Board[4, 0] = 450;
+                            enemies[i].Board[4, 1] = 29;
+                            enemies[i].Board[5, 0] = 800;
+                            enemies[i].Board[5, 1] = 33;
+                            enemies[i].Board[6, 0] = 0;
                             break;
 
                         case 5:
-                            enemies[i].attackpattern[0, 0] = 500;
-                            enemies[i].attackpattern[0, 1] = 32;
-                            enemies[i].attackpattern[1, 0] = 250;
-                            enemies[i].attackpattern[1, 1] = 23;
-                            enemies[i].attackpattern[2, 0] = 500;
-                            enemies[i].attackpattern[2, 1] = 25;
-                            enemies[i].attackpattern[3, 0] = 450;
-                            enemies[i].attackpattern[3, 1] = 28;
-                            enemies[i].attackpattern[4, 0] = 450;
-                            enemies[i].attackpattern[4, 1] = 29;
-                            enemies[i].attackpattern[5, 0] = 800;
-                            enemies[i].attackpattern[5, 1] = 33;
-                            enemies[i].attackpattern[6, 0] = 0;
+                            enemies[i].Board[0, 0] = 500;
+                            enemies[i].Board[0, 1] = 32;
+                            enemies[i].Board[1, 0] = 250;
+                            enemies[i].Board[1, 1] = 23;
+                            enemies[i].Board[2, 0] = 500;
+                            enemies[i].Board[2, 1] = 25;
+                            enemies[i].Board[3, 0] = 450;
+                            enemies[i].Board[3, 1] = 28;
+                            enemies[i].Board[4, 0] = 450;
+                            enemies[i].Board[4, 1] = 29;
+                            enemies[i].Board[5, 0] = 800;
+                            enemies[i].Board[5, 1] = 33;
+                            enemies[i].Board[6, 0] = 0;
                             break;
                     }
 
                     // All 40 entries are set to 100 when a boss spawns, in both spawn paths.
                     for (int j = 0; j < 40; j++)
                     {
-                        enemies[i].damagecountx2[j] = 100;
+                        enemies[i].Inventory[j] = 100;
                     }
 
                     // The screen position is computed now so the text entries below can be placed
                     // at the boss on its first frame.
-                    enemies[i].enemypost
-                        = _3DSTG.MainGame.Camera.anv.Project(enemies[i].enemypos, _3DSTG.MainGame.LightViewMatrix, _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.Camera.ant);
+                    enemies[i].Velocity
+                        = _3DSTG.MainGame.Camera.ScreenViewport.Project(enemies[i].Position, _3DSTG.MainGame.LightViewMatrix, _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.Camera.BaseView);
 
                     // 撃破文字
                     int k = 0;
                     // Two entries are claimed in turn. Each search restarts at 0 and skips the
                     // entry just marked nonzero, so the two never share an entry.
-                    while (_3DSTG.MainGame.bar.ep[k].ef != 0)
+                    while (_3DSTG.MainGame.audioPlayer.Markers[k].Level != 0)
                     {
                         k++;
                     }
-                    _3DSTG.MainGame.bar.ep[k].ee = enemies[i].enemypost;
-                    _3DSTG.MainGame.bar.ep[k].eh = 0.0f;
-                    _3DSTG.MainGame.bar.ep[k].ef = 85;
-                    _3DSTG.MainGame.bar.ep[k].eg = 1;
+                    _3DSTG.MainGame.audioPlayer.Markers[k].Center = enemies[i].Velocity;
+                    _3DSTG.MainGame.audioPlayer.Markers[k].Scale = 0.0f;
+                    _3DSTG.MainGame.audioPlayer.Markers[k].Level = 85;
+                    _3DSTG.MainGame.audioPlayer.Markers[k].Score = 1;
 
                     // 敵名
                     k = 0;
-                    while (_3DSTG.MainGame.bar.ep[k].ef != 0)
+                    while (_3DSTG.MainGame.audioPlayer.Markers[k].Level != 0)
                     {
                         k++;
                     }
-                    _3DSTG.MainGame.bar.ep[k].ee = enemies[i].enemypost;
-                    _3DSTG.MainGame.bar.ep[k].eh = 0.0f;
-                    // This entry uses ef 90 and eg 10, while the one above uses ef 85 and eg 1.
-                    _3DSTG.MainGame.bar.ep[k].ef = 90;
-                    _3DSTG.MainGame.bar.ep[k].eg = 10;
+                    _3DSTG.MainGame.audioPlayer.Markers[k].Center = enemies[i].Velocity;
+                    _3DSTG.MainGame.audioPlayer.Markers[k].Scale = 0.0f;
+                    // This entry uses Level 90 and Score 10, while the one above uses Level 85 and Score 1.
+                    _3DSTG.MainGame.audioPlayer.Markers[k].Level = 90;
+                    _3DSTG.MainGame.audioPlayer.Markers[k].Score = 10;
                 }
             }
         }
@@ -343,27 +343,27 @@ public sealed class EnemyManager
         }
 
         int i = 0;
-        while (enemies[i].hajika != 0)
+        while (enemies[i].Health != 0)
         {
             i++;
         }
-        enemies[i].hajika = 1;
-        // Health comes from row palleteno + 5 of fe, whereas SpawnScheduled uses row ahg.
-        enemies[i].damagecount = _3DSTG.MainGame.BannedWords.fe[palleteno + 5, 0];
+        enemies[i].Health = 1;
+        // Health comes from row palleteno + 5 of WaveStats, whereas SpawnScheduled uses row ahg.
+        enemies[i].Ammo = _3DSTG.MainGame.BannedWords.WaveStats[palleteno + 5, 0];
 
-        enemies[i].count2 = 0;
-        enemies[i].kateikeiki = 0;
+        enemies[i].Kills = 0;
+        enemies[i].Combo = 0;
 
-        enemies[i].enemypos.X = 10.0f;
-        enemies[i].enemypos.Y = 0.0f;
+        enemies[i].Position.X = 10.0f;
+        enemies[i].Position.Y = 0.0f;
 
-        enemies[i].encountenemypost.Y = 0.0f;
-        enemies[i].encountenemypost.X = 0.0f;
+        enemies[i].Offset.Y = 0.0f;
+        enemies[i].Offset.X = 0.0f;
 
-        enemies[i].paletteno = palleteno;
-        enemies[i].targettime = 0;
-        enemies[i].prepareattackpatterncount = 0;
-        enemies[i].currentattackpattern = 0;
+        enemies[i].Coins = palleteno;
+        enemies[i].Moves = 0;
+        enemies[i].Stage = 0;
+        enemies[i].Hits = 0;
 
         // ここから時間指定の行動パターン
 
@@ -375,17 +375,17 @@ public sealed class EnemyManager
                     // The shuffled order assigns each fixed attack to a random row among 0 to 3.
                     // The terminator always sits at row 4, right after the shuffled rows.
                     tempcount = _3DSTG.MainGame.CreateShuffledOrder(4);
-                    enemies[i].attackpattern[tempcount[0], 0] = 300;
-                    enemies[i].attackpattern[tempcount[0], 1] = 31;
-                    enemies[i].attackpattern[tempcount[1], 0] = 300;
-                    enemies[i].attackpattern[tempcount[1], 1] = 23;
-                    enemies[i].attackpattern[tempcount[2], 0] = 300;
-                    enemies[i].attackpattern[tempcount[2], 1] = 27;
-                    enemies[i].attackpattern[tempcount[3], 0] = 300;
-                    enemies[i].attackpattern[tempcount[3], 1] = 32;
+                    enemies[i].Board[tempcount[0], 0] = 300;
+                    enemies[i].Board[tempcount[0], 1] = 31;
+                    enemies[i].Board[tempcount[1], 0] = 300;
+                    enemies[i].Board[tempcount[1], 1] = 23;
+                    enemies[i].Board[tempcount[2], 0] = 300;
+                    enemies[i].Board[tempcount[2], 1] = 27;
+                    enemies[i].Board[tempcount[3], 0] = 300;
+                    enemies[i].Board[tempcount[3], 1] = 32;
                     // Row 4 has duration 0 and ends the list. Four shuffled rows are followed by
                     // this terminator.
-                    enemies[i].attackpattern[4, 0] = 0;
+                    enemies[i].Board[4, 0] = 0;
                 }
                 break;
 
@@ -393,15 +393,15 @@ public sealed class EnemyManager
                 {
                     int[] tempcount = new int[4];
                     tempcount = _3DSTG.MainGame.CreateShuffledOrder(4);
-                    enemies[i].attackpattern[tempcount[0], 0] = 300;
-                    enemies[i].attackpattern[tempcount[0], 1] = 34;
-                    enemies[i].attackpattern[tempcount[1], 0] = 300;
-                    enemies[i].attackpattern[tempcount[1], 1] = 23;
-                    enemies[i].attackpattern[tempcount[2], 0] = 300;
-                    enemies[i].attackpattern[tempcount[2], 1] = 36;
-                    enemies[i].attackpattern[tempcount[3], 0] = 300;
-                    enemies[i].attackpattern[tempcount[3], 1] = 32;
-                    enemies[i].attackpattern[4, 0] = 0;
+                    enemies[i].Board[tempcount[0], 0] = 300;
+                    enemies[i].Board[tempcount[0], 1] = 34;
+                    enemies[i].Board[tempcount[1], 0] = 300;
+                    enemies[i].Board[tempcount[1], 1] = 23;
+                    enemies[i].Board[tempcount[2], 0] = 300;
+                    enemies[i].Board[tempcount[2], 1] = 36;
+                    enemies[i].Board[tempcount[3], 0] = 300;
+                    enemies[i].Board[tempcount[3], 1] = 32;
+                    enemies[i].Board[4, 0] = 0;
                 }
                 break;
 
@@ -410,17 +410,17 @@ public sealed class EnemyManager
                     int[] tempcount = new int[5];
                     // This case has five shuffled rows (0 to 4), so the terminator moves to row 5.
                     tempcount = _3DSTG.MainGame.CreateShuffledOrder(5);
-                    enemies[i].attackpattern[tempcount[0], 0] = 300;
-                    enemies[i].attackpattern[tempcount[0], 1] = 31;
-                    enemies[i].attackpattern[tempcount[1], 0] = 300;
-                    enemies[i].attackpattern[tempcount[1], 1] = 34;
-                    enemies[i].attackpattern[tempcount[2], 0] = 300;
-                    enemies[i].attackpattern[tempcount[2], 1] = 24;
-                    enemies[i].attackpattern[tempcount[3], 0] = 300;
-                    enemies[i].attackpattern[tempcount[3], 1] = 28;
-                    enemies[i].attackpattern[tempcount[4], 0] = 200;
-                    enemies[i].attackpattern[tempcount[4], 1] = 30;
-                    enemies[i].attackpattern[5, 0] = 0;
+                    enemies[i].Board[tempcount[0], 0] = 300;
+                    enemies[i].Board[tempcount[0], 1] = 31;
+                    enemies[i].Board[tempcount[1], 0] = 300;
+                    enemies[i].Board[tempcount[1], 1] = 34;
+                    enemies[i].Board[tempcount[2], 0] = 300;
+                    enemies[i].Board[tempcount[2], 1] = 24;
+                    enemies[i].Board[tempcount[3], 0] = 300;
+                    enemies[i].Board[tempcount[3], 1] = 28;
+                    enemies[i].Board[tempcount[4], 0] = 200;
+                    enemies[i].Board[tempcount[4], 1] = 30;
+                    enemies[i].Board[5, 0] = 0;
                 }
                 break;
 
@@ -428,17 +428,17 @@ public sealed class EnemyManager
                 {
                     int[] tempcount = new int[5];
                     tempcount = _3DSTG.MainGame.CreateShuffledOrder(5);
-                    enemies[i].attackpattern[tempcount[0], 0] = 300;
-                    enemies[i].attackpattern[tempcount[0], 1] = 36;
-                    enemies[i].attackpattern[tempcount[1], 0] = 300;
-                    enemies[i].attackpattern[tempcount[1], 1] = 23;
-                    enemies[i].attackpattern[tempcount[2], 0] = 300;
-                    enemies[i].attackpattern[tempcount[2], 1] = 25;
-                    enemies[i].attackpattern[tempcount[3], 0] = 300;
-                    enemies[i].attackpattern[tempcount[3], 1] = 35;
-                    enemies[i].attackpattern[tempcount[4], 0] = 400;
-                    enemies[i].attackpattern[tempcount[4], 1] = 30;
-                    enemies[i].attackpattern[5, 0] = 0;
+                    enemies[i].Board[tempcount[0], 0] = 300;
+                    enemies[i].Board[tempcount[0], 1] = 36;
+                    enemies[i].Board[tempcount[1], 0] = 300;
+                    enemies[i].Board[tempcount[1], 1] = 23;
+                    enemies[i].Board[tempcount[2], 0] = 300;
+                    enemies[i].Board[tempcount[2], 1] = 25;
+                    enemies[i].Board[tempcount[3], 0] = 300;
+                    enemies[i].Board[tempcount[3], 1] = 35;
+                    enemies[i].Board[tempcount[4], 0] = 400;
+                    enemies[i].Board[tempcount[4], 1] = 30;
+                    enemies[i].Board[5, 0] = 0;
                 }
                 break;
 
@@ -447,52 +447,52 @@ public sealed class EnemyManager
                     int[] tempcount = new int[6];
                     // This case has six shuffled rows (0 to 5), so the terminator is at row 6.
                     tempcount = _3DSTG.MainGame.CreateShuffledOrder(6);
-                    enemies[i].attackpattern[tempcount[0], 0] = 300;
-                    enemies[i].attackpattern[tempcount[0], 1] = 30;
-                    enemies[i].attackpattern[tempcount[1], 0] = 300;
-                    enemies[i].attackpattern[tempcount[1], 1] = 37;
-                    enemies[i].attackpattern[tempcount[2], 0] = 300;
-                    enemies[i].attackpattern[tempcount[2], 1] = 25;
-                    enemies[i].attackpattern[tempcount[3], 0] = 300;
-                    enemies[i].attackpattern[tempcount[3], 1] = 28;
-                    enemies[i].attackpattern[tempcount[4], 0] = 300;
-                    enemies[i].attackpattern[tempcount[4], 1] = 35;
-                    enemies[i].attackpattern[tempcount[5], 0] = 300;
-                    enemies[i].attackpattern[tempcount[5], 1] = 33;
-                    enemies[i].attackpattern[6, 0] = 0;
+                    enemies[i].Board[tempcount[0], 0] = 300;
+                    enemies[i].Board[tempcount[0], 1] = 30;
+                    enemies[i].Board[tempcount[1], 0] = 300;
+                    enemies[i].Board[tempcount[1], 1] = 37;
+                    enemies[i].Board[tempcount[2], 0] = 300;
+                    enemies[i].Board[tempcount[2], 1] = 25;
+                    enemies[i].Board[tempcount[3], 0] = 300;
+                    enemies[i].Board[tempcount[3], 1] = 28;
+                    enemies[i].Board[tempcount[4], 0] = 300;
+                    enemies[i].Board[tempcount[4], 1] = 35;
+                    enemies[i].Board[tempcount[5], 0] = 300;
+                    enemies[i].Board[tempcount[5], 1] = 33;
+                    enemies[i].Board[6, 0] = 0;
                 }
                 break;
         }
 
         for (int j = 0; j < 40; j++)
         {
-            enemies[i].damagecountx2[j] = 100;
+            enemies[i].Inventory[j] = 100;
         }
 
-        enemies[i].enemypost
-            = _3DSTG.MainGame.Camera.anv.Project(enemies[i].enemypos, _3DSTG.MainGame.LightViewMatrix, _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.Camera.ant);
+        enemies[i].Velocity
+            = _3DSTG.MainGame.Camera.ScreenViewport.Project(enemies[i].Position, _3DSTG.MainGame.LightViewMatrix, _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.Camera.BaseView);
 
         // 撃破文字
         int k = 0;
-        while (_3DSTG.MainGame.bar.ep[k].ef != 0)
+        while (_3DSTG.MainGame.audioPlayer.Markers[k].Level != 0)
         {
             k++;
         }
-        _3DSTG.MainGame.bar.ep[k].ee = enemies[i].enemypost;
-        _3DSTG.MainGame.bar.ep[k].eh = 0.0f;
-        _3DSTG.MainGame.bar.ep[k].ef = 85;
-        _3DSTG.MainGame.bar.ep[k].eg = 1;
+        _3DSTG.MainGame.audioPlayer.Markers[k].Center = enemies[i].Velocity;
+        _3DSTG.MainGame.audioPlayer.Markers[k].Scale = 0.0f;
+        _3DSTG.MainGame.audioPlayer.Markers[k].Level = 85;
+        _3DSTG.MainGame.audioPlayer.Markers[k].Score = 1;
 
         // 敵名
         k = 0;
-        while (_3DSTG.MainGame.bar.ep[k].ef != 0)
+        while (_3DSTG.MainGame.audioPlayer.Markers[k].Level != 0)
         {
             k++;
         }
-        _3DSTG.MainGame.bar.ep[k].ee = enemies[i].enemypost;
-        _3DSTG.MainGame.bar.ep[k].eh = 0.0f;
-        _3DSTG.MainGame.bar.ep[k].ef = 90;
-        _3DSTG.MainGame.bar.ep[k].eg = 10;
+        _3DSTG.MainGame.audioPlayer.Markers[k].Center = enemies[i].Velocity;
+        _3DSTG.MainGame.audioPlayer.Markers[k].Scale = 0.0f;
+        _3DSTG.MainGame.audioPlayer.Markers[k].Level = 90;
+        _3DSTG.MainGame.audioPlayer.Markers[k].Score = 10;
     }
 
     /// <summary>
@@ -500,11 +500,11 @@ public sealed class EnemyManager
     /// </summary>
     public void UpdateAll()
     {
-        // Only slots with hajika above 0 are updated. A boss whose death sequence finishes sets
-        // hajika to 0 and drops out here.
+        // Only slots with Health above 0 are updated. A boss whose death sequence finishes sets
+        // Health to 0 and drops out here.
         for (int i = 0; i < 3; i++)
         {
-            if (enemies[i].hajika > 0)
+            if (enemies[i].Health > 0)
             {
                 UpdateEnemy(enemies[i]);
             }
@@ -520,7 +520,7 @@ public sealed class EnemyManager
     {
         for (int i = 0; i < 3; i++)
         {
-            if (enemies[i].hajika > 0)
+            if (enemies[i].Health > 0)
             {
                 DrawEnemy(enemies[i], time, graphicsDevice);
             }
@@ -536,82 +536,82 @@ public sealed class EnemyManager
         // 追加エフェクト用カウント
         if (_3DSTG.MainGame.IsPaused2 == false)
         {
-            // count2 stops advancing while IsPaused2 is set. It drives the fade-in in DrawEnemy.
-            barrier.count2++;
+            // Kills stops advancing while IsPaused2 is set. It drives the fade-in in DrawEnemy.
+            barrier.Kills++;
         }
 
-        // encountenemypost is added to the position every frame as a velocity, and it is not
+        // Offset is added to the position every frame as a velocity, and it is not
         // scaled by elapsed time.
-        barrier.enemypos.X += barrier.encountenemypost.X;
-        barrier.enemypos.Y += barrier.encountenemypost.Y;
+        barrier.Position.X += barrier.Offset.X;
+        barrier.Position.Y += barrier.Offset.Y;
 
-        // countmuteki runs down only while IsPaused is false, which is a different flag from the
-        // one gating count2.
-        if (barrier.countmuteki > 0)
+        // Misses runs down only while IsPaused is false, which is a different flag from the
+        // one gating Kills.
+        if (barrier.Misses > 0)
         {
             if (_3DSTG.MainGame.IsPaused == false)
             {
-                barrier.countmuteki--;
+                barrier.Misses--;
             }
         }
 
         // 敵の画面座標を計算
-        barrier.enemypost
-            = _3DSTG.MainGame.Camera.anv.Project(barrier.enemypos, _3DSTG.MainGame.LightViewMatrix, _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.Camera.ant);
+        barrier.Velocity
+            = _3DSTG.MainGame.Camera.ScreenViewport.Project(barrier.Position, _3DSTG.MainGame.LightViewMatrix, _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.Camera.BaseView);
 
 
-        // Contact is checked only while EffectPool.ajn is 0. A hit sets ajn to 5, which blocks
+        // Contact is checked only while EffectPool.RespawnTimer is 0. A hit sets RespawnTimer to 5, which blocks
         // further hits until something else clears it.
-        if (_3DSTG.MainGame.EffectPool.ajn == 0)
+        if (_3DSTG.MainGame.EffectPool.RespawnTimer == 0)
         {
             // 敵と自機の当たり判定
-            if (Vector3.Distance(barrier.enemypost, _3DSTG.MainGame.EffectPool.aji) < _3DSTG.MainGame.BannedWords.fe[barrier.paletteno, 2] && barrier.damagecount > 0)
+            if (Vector3.Distance(barrier.Velocity, _3DSTG.MainGame.EffectPool.ScreenPoint) < _3DSTG.MainGame.BannedWords.WaveStats[barrier.Coins, 2] && barrier.Ammo > 0)
             {
                 // ソロモード時エネミゲージ減算処理
-                if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.SOLOMODE)
+                if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Endless)
                 {
-                    _3DSTG.MainGame.EffectPool.ajk--;
+                    _3DSTG.MainGame.EffectPool.Health--;
                 }
 
-                _3DSTG.MainGame.EffectPool.ajn = 5;
-                _3DSTG.MainGame.Input2.ahr = 5;
+                _3DSTG.MainGame.EffectPool.RespawnTimer = 5;
+                _3DSTG.MainGame.Input2.FlashTimer = 5;
 
                 // Both values are floored at 0 after being reduced. For example, an ahh of 30
                 // becomes 0, not -20.
-                _3DSTG.MainGame.Input2.ahh -= 50;
-                if (_3DSTG.MainGame.Input2.ahh < 0)
+                _3DSTG.MainGame.Input2.ComboGauge -= 50;
+                if (_3DSTG.MainGame.Input2.ComboGauge < 0)
                 {
-                    _3DSTG.MainGame.Input2.ahh = 0;
+                    _3DSTG.MainGame.Input2.ComboGauge = 0;
                 }
 
-                _3DSTG.MainGame.Input2.aho -= 20;
-                if (_3DSTG.MainGame.Input2.aho < 0)
+                _3DSTG.MainGame.Input2.MissCount -= 20;
+                if (_3DSTG.MainGame.Input2.MissCount < 0)
                 {
-                    _3DSTG.MainGame.Input2.aho = 0;
+                    _3DSTG.MainGame.Input2.MissCount = 0;
                 }
 
-                if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.STANDARDMODE)
+                if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal)
                 {
-                    _3DSTG.MainGame.Levels.sg(0);
+                    _3DSTG.MainGame.Levels.SpawnBurst(0);
                 }
 
                 // The 100 is taken only when ahu is below 10000, so values at or above 10000 are
                 // left untouched. The clamp below then keeps the result from going negative.
-                if (_3DSTG.MainGame.Input2.ahu < 10000)
+                if (_3DSTG.MainGame.Input2.SecondGauge < 10000)
                 {
-                    _3DSTG.MainGame.Input2.ahu -= 100;
+                    _3DSTG.MainGame.Input2.SecondGauge -= 100;
                 }
-                if (_3DSTG.MainGame.Input2.ahu < 0)
+                if (_3DSTG.MainGame.Input2.SecondGauge < 0)
                 {
-                    _3DSTG.MainGame.Input2.ahu = 0;
+                    _3DSTG.MainGame.Input2.SecondGauge = 0;
                 }
                 
-                _3DSTG.MainGame.Input2.ahq++;
+                _3DSTG.MainGame.Input2.ClearCount++;
 
                 _3DSTG.MainGame.soundManager.uu = true;
 
                 // ダメージ煙、爆発エフェクト
-                _3DSTG.MainGame.bar.er(_3DSTG.MainGame.EffectPool.ajo, 10);
+                _3DSTG.MainGame.audioPlayer.er(_3DSTG.MainGame.EffectPool.SpawnPosition, 10);
                 
                 // 被弾回数を記録
                 if (_3DSTG.MainGame.UseSavedSeed == false)
@@ -619,217 +619,217 @@ public sealed class EnemyManager
                     _3DSTG.MainGame.Save.hidan++;
                 }
 
-                _3DSTG.MainGame.ayc = 1.0f;
-                _3DSTG.MainGame.Camera.anm = 5;
-                _3DSTG.MainGame.Camera.ann = 0.5f;
+                _3DSTG.MainGame.vibrationLeft = 1.0f;
+                _3DSTG.MainGame.Camera.ShakeFrames = 5;
+                _3DSTG.MainGame.Camera.CameraScale = 0.5f;
             }
         }
 
-        // dpos is placed 10 units along -X from EffectPool.ajo.
-        barrier.dpos = _3DSTG.MainGame.EffectPool.ajo - new Vector3(10f, 0f, 0f);
+        // Destination is placed 10 units along -X from EffectPool.SpawnPosition.
+        barrier.Destination = _3DSTG.MainGame.EffectPool.SpawnPosition - new Vector3(10f, 0f, 0f);
 
-        if (barrier.targettime > 0)
+        if (barrier.Moves > 0)
         {
-            // targettime counts down only while IsPaused2 is false, so pausing freezes the attack
+            // Moves counts down only while IsPaused2 is false, so pausing freezes the attack
             // schedule.
             if (_3DSTG.MainGame.IsPaused2 == false)
             {
-                barrier.targettime--;
+                barrier.Moves--;
             }
         }
 
         // ソロモード時おかわり防止
-        if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.SOLOMODE)
+        if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Endless)
         {
             // In solo mode, a countdown that reaches 60 is cut to 0, so each row ends 60 frames
             // early and the next row loads in the same frame.
-            if (barrier.targettime == 60)
+            if (barrier.Moves == 60)
             {
-                barrier.targettime = 0;
+                barrier.Moves = 0;
             }
         }
 
-        if (barrier.targettime == 0)
+        if (barrier.Moves == 0)
         {
             // The next row is loaded before the index is advanced. Because of this,
-            // currentattackpattern == N in the checks below means row N-1 is running.
-            barrier.targettime = barrier.attackpattern[barrier.currentattackpattern, 0];
-            barrier.prepareattackpatterncount = barrier.attackpattern[barrier.currentattackpattern, 1];
+            // Hits == N in the checks below means row N-1 is running.
+            barrier.Moves = barrier.Board[barrier.Hits, 0];
+            barrier.Stage = barrier.Board[barrier.Hits, 1];
 
-            barrier.currentattackpattern++;
+            barrier.Hits++;
 
             // 終端まで行ったら初期化
-            if (barrier.targettime == 0)
+            if (barrier.Moves == 0)
             {
-                barrier.currentattackpattern = 0;
+                barrier.Hits = 0;
             }
         }
 
         // 敵の攻撃パターン
-        if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.STANDARDMODE)
+        if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal)
         {
             // Scripted volleys fire only in standard mode while no death sequence is running
-            // (Input2.aic is 0).
-            if (_3DSTG.MainGame.Input2.aic == 0)
+            // (Input2.CueDelay is 0).
+            if (_3DSTG.MainGame.Input2.CueDelay == 0)
             {
-                if (barrier.paletteno == 1)
+                if (barrier.Coins == 1)
                 {
-                    if (barrier.currentattackpattern == 4)
+                    if (barrier.Hits == 4)
                     {
-                        // This checks targettime as it counts down. For example, a 300-frame row
+                        // This checks Moves as it counts down. For example, a 300-frame row
                         // with % 50 fires at 300, 250, 200 and so on down to 50, and at 0 during
                         // the frame it ends.
-                        if (barrier.targettime % 50 == 0)
+                        if (barrier.Moves % 50 == 0)
                         {
-                            _3DSTG.MainGame.Level.ju(1, 10, _3DSTG.MainGame.Level.bhz(), 5, 0);
-                            _3DSTG.MainGame.Level.ju(1, 10, _3DSTG.MainGame.Level.bhz(), 7, 0);
+                            _3DSTG.MainGame.Level.ScheduleSpawn(1, 10, _3DSTG.MainGame.Level.RandomSmallType(), 5, 0);
+                            _3DSTG.MainGame.Level.ScheduleSpawn(1, 10, _3DSTG.MainGame.Level.RandomSmallType(), 7, 0);
                         }
                     }
                 }
-                else if (barrier.paletteno == 2)
+                else if (barrier.Coins == 2)
                 {
-                    if (barrier.currentattackpattern == 4)
+                    if (barrier.Hits == 4)
                     {
-                        if (barrier.targettime % 50 == 0)
+                        if (barrier.Moves % 50 == 0)
                         {
-                            _3DSTG.MainGame.Level.ju(2, 10, _3DSTG.MainGame.Level.bhz(), 5, 0);
-                            _3DSTG.MainGame.Level.ju(2, 10, _3DSTG.MainGame.Level.bhz(), 7, 0);
+                            _3DSTG.MainGame.Level.ScheduleSpawn(2, 10, _3DSTG.MainGame.Level.RandomSmallType(), 5, 0);
+                            _3DSTG.MainGame.Level.ScheduleSpawn(2, 10, _3DSTG.MainGame.Level.RandomSmallType(), 7, 0);
                         }
                     }
-                    if (barrier.currentattackpattern == 3)
+                    if (barrier.Hits == 3)
                     {
-                        if (barrier.targettime % 100 == 0)
+                        if (barrier.Moves % 100 == 0)
                         {
-                            _3DSTG.MainGame.Level.jt(2, 0, _3DSTG.MainGame.Level.bhz(), 34, 0, 9);
+                            _3DSTG.MainGame.Level.ScheduleSpawnWithIndex(2, 0, _3DSTG.MainGame.Level.RandomSmallType(), 34, 0, 9);
                         }
                     }
                 }
-                else if (barrier.paletteno == 3)
+                else if (barrier.Coins == 3)
                 {
-                    if (barrier.currentattackpattern == 4)
+                    if (barrier.Hits == 4)
                     {
-                        if (barrier.targettime % 50 == 0)
+                        if (barrier.Moves % 50 == 0)
                         {
-                            _3DSTG.MainGame.Level.ju(2, 10, _3DSTG.MainGame.Level.bhz(), 5, 0);
-                            _3DSTG.MainGame.Level.ju(2, 10, _3DSTG.MainGame.Level.bhz(), 7, 0);
+                            _3DSTG.MainGame.Level.ScheduleSpawn(2, 10, _3DSTG.MainGame.Level.RandomSmallType(), 5, 0);
+                            _3DSTG.MainGame.Level.ScheduleSpawn(2, 10, _3DSTG.MainGame.Level.RandomSmallType(), 7, 0);
                         }
                     }
-                    if (barrier.currentattackpattern == 5)
+                    if (barrier.Hits == 5)
                     {
                         // The two % 260 checks alternate two volley pairs, 130 frames apart,
                         // during row 4.
-                        if (barrier.targettime % 260 == 0)
+                        if (barrier.Moves % 260 == 0)
                         {
-                            _3DSTG.MainGame.Level.jt(7, 0, _3DSTG.MainGame.Level.bhz(), 35, 0, 6);
-                            _3DSTG.MainGame.Level.jt(7, 0, _3DSTG.MainGame.Level.bhz(), 34, 0, 9);
+                            _3DSTG.MainGame.Level.ScheduleSpawnWithIndex(7, 0, _3DSTG.MainGame.Level.RandomSmallType(), 35, 0, 6);
+                            _3DSTG.MainGame.Level.ScheduleSpawnWithIndex(7, 0, _3DSTG.MainGame.Level.RandomSmallType(), 34, 0, 9);
                         }
                     }
-                    if (barrier.currentattackpattern == 5)
+                    if (barrier.Hits == 5)
                     {
-                        if (barrier.targettime % 260 == 130)
+                        if (barrier.Moves % 260 == 130)
                         {
-                            _3DSTG.MainGame.Level.jt(11, 0, _3DSTG.MainGame.Level.bhz(), 36, 0, 7);
-                            _3DSTG.MainGame.Level.jt(11, 0, _3DSTG.MainGame.Level.bhz(), 37, 0, 8);
+                            _3DSTG.MainGame.Level.ScheduleSpawnWithIndex(11, 0, _3DSTG.MainGame.Level.RandomSmallType(), 36, 0, 7);
+                            _3DSTG.MainGame.Level.ScheduleSpawnWithIndex(11, 0, _3DSTG.MainGame.Level.RandomSmallType(), 37, 0, 8);
                         }
                     }
-                    if (barrier.currentattackpattern == 2)
+                    if (barrier.Hits == 2)
                     {
-                        if (barrier.targettime % 80 == 10)
+                        if (barrier.Moves % 80 == 10)
                         {
-                            _3DSTG.MainGame.Level.jt(1, 0, _3DSTG.MainGame.Level.bhz(), 36, 0, 20);
-                            _3DSTG.MainGame.Level.jt(1, 0, _3DSTG.MainGame.Level.bhz(), 37, 0, 21);
+                            _3DSTG.MainGame.Level.ScheduleSpawnWithIndex(1, 0, _3DSTG.MainGame.Level.RandomSmallType(), 36, 0, 20);
+                            _3DSTG.MainGame.Level.ScheduleSpawnWithIndex(1, 0, _3DSTG.MainGame.Level.RandomSmallType(), 37, 0, 21);
                         }
                     }
                 }
-                else if (barrier.paletteno == 4)
+                else if (barrier.Coins == 4)
                 {
-                    if (barrier.currentattackpattern == 4)
+                    if (barrier.Hits == 4)
                     {
-                        if (barrier.targettime % 50 == 0)
+                        if (barrier.Moves % 50 == 0)
                         {
-                            _3DSTG.MainGame.Level.ju(3, 10, _3DSTG.MainGame.Level.bhz(), 5, 0);
-                            _3DSTG.MainGame.Level.ju(3, 10, _3DSTG.MainGame.Level.bhz(), 7, 0);
+                            _3DSTG.MainGame.Level.ScheduleSpawn(3, 10, _3DSTG.MainGame.Level.RandomSmallType(), 5, 0);
+                            _3DSTG.MainGame.Level.ScheduleSpawn(3, 10, _3DSTG.MainGame.Level.RandomSmallType(), 7, 0);
                         }
                     }
-                    if (barrier.currentattackpattern == 5)
+                    if (barrier.Hits == 5)
                     {
-                        if (barrier.targettime % 200 == 0)
+                        if (barrier.Moves % 200 == 0)
                         {
-                            _3DSTG.MainGame.Level.jt(7, 0, _3DSTG.MainGame.Level.bhz(), 35, 0, 6);
-                            _3DSTG.MainGame.Level.jt(7, 0, _3DSTG.MainGame.Level.bhz(), 34, 0, 9);
+                            _3DSTG.MainGame.Level.ScheduleSpawnWithIndex(7, 0, _3DSTG.MainGame.Level.RandomSmallType(), 35, 0, 6);
+                            _3DSTG.MainGame.Level.ScheduleSpawnWithIndex(7, 0, _3DSTG.MainGame.Level.RandomSmallType(), 34, 0, 9);
                         }
                     }
-                    if (barrier.currentattackpattern == 5)
+                    if (barrier.Hits == 5)
                     {
-                        if (barrier.targettime % 200 == 100)
+                        if (barrier.Moves % 200 == 100)
                         {
-                            _3DSTG.MainGame.Level.jt(11, 0, _3DSTG.MainGame.Level.bhz(), 36, 0, 7);
-                            _3DSTG.MainGame.Level.jt(11, 0, _3DSTG.MainGame.Level.bhz(), 37, 0, 8);
+                            _3DSTG.MainGame.Level.ScheduleSpawnWithIndex(11, 0, _3DSTG.MainGame.Level.RandomSmallType(), 36, 0, 7);
+                            _3DSTG.MainGame.Level.ScheduleSpawnWithIndex(11, 0, _3DSTG.MainGame.Level.RandomSmallType(), 37, 0, 8);
                         }
                     }
-                    if (barrier.currentattackpattern == 2)
+                    if (barrier.Hits == 2)
                     {
-                        if (barrier.targettime % 80 == 10)
+                        if (barrier.Moves % 80 == 10)
                         {
-                            _3DSTG.MainGame.Level.jt(2, 0, _3DSTG.MainGame.Level.bhz(), 36, 0, 20);
-                            _3DSTG.MainGame.Level.jt(2, 0, _3DSTG.MainGame.Level.bhz(), 37, 0, 21);
+                            _3DSTG.MainGame.Level.ScheduleSpawnWithIndex(2, 0, _3DSTG.MainGame.Level.RandomSmallType(), 36, 0, 20);
+                            _3DSTG.MainGame.Level.ScheduleSpawnWithIndex(2, 0, _3DSTG.MainGame.Level.RandomSmallType(), 37, 0, 21);
                         }
                     }
-                    if (barrier.currentattackpattern == 6)
+                    if (barrier.Hits == 6)
                     {
-                        if (barrier.targettime % 10 == 0)
+                        if (barrier.Moves % 10 == 0)
                         {
                             // This volley fires only while Lives is below 11070.
                             if (_3DSTG.MainGame.Lives < 11070)
                             {
-                                _3DSTG.MainGame.Level.jt(_3DSTG.MainGame.Level.bhz(), 42, 0);
+                                _3DSTG.MainGame.Level.SpawnTarget(_3DSTG.MainGame.Level.RandomSmallType(), 42, 0);
                             }
                         }
                     }
                 }
-                else if (barrier.paletteno == 5)
+                else if (barrier.Coins == 5)
                 {
-                    if (barrier.currentattackpattern == 4)
+                    if (barrier.Hits == 4)
                     {
-                        if (barrier.targettime % 50 == 0)
+                        if (barrier.Moves % 50 == 0)
                         {
-                            _3DSTG.MainGame.Level.ju(4, 10, _3DSTG.MainGame.Level.bhz(), 5, 0);
-                            _3DSTG.MainGame.Level.ju(4, 10, _3DSTG.MainGame.Level.bhz(), 7, 0);
+                            _3DSTG.MainGame.Level.ScheduleSpawn(4, 10, _3DSTG.MainGame.Level.RandomSmallType(), 5, 0);
+                            _3DSTG.MainGame.Level.ScheduleSpawn(4, 10, _3DSTG.MainGame.Level.RandomSmallType(), 7, 0);
                         }
                     }
-                    if (barrier.currentattackpattern == 5)
+                    if (barrier.Hits == 5)
                     {
-                        if (barrier.targettime % 180 == 0)
+                        if (barrier.Moves % 180 == 0)
                         {
-                            _3DSTG.MainGame.Level.jt(7, 5, _3DSTG.MainGame.Level.bhz(), 35, 0, 6);
-                            _3DSTG.MainGame.Level.jt(7, 5, _3DSTG.MainGame.Level.bhz(), 34, 0, 22);
+                            _3DSTG.MainGame.Level.ScheduleSpawnWithIndex(7, 5, _3DSTG.MainGame.Level.RandomSmallType(), 35, 0, 6);
+                            _3DSTG.MainGame.Level.ScheduleSpawnWithIndex(7, 5, _3DSTG.MainGame.Level.RandomSmallType(), 34, 0, 22);
                         }
                     }
-                    if (barrier.currentattackpattern == 5)
+                    if (barrier.Hits == 5)
                     {
-                        if (barrier.targettime % 180 == 90)
+                        if (barrier.Moves % 180 == 90)
                         {
-                            _3DSTG.MainGame.Level.jt(11, 5, _3DSTG.MainGame.Level.bhz(), 36, 0, 20);
-                            _3DSTG.MainGame.Level.jt(11, 5, _3DSTG.MainGame.Level.bhz(), 37, 0, 8);
+                            _3DSTG.MainGame.Level.ScheduleSpawnWithIndex(11, 5, _3DSTG.MainGame.Level.RandomSmallType(), 36, 0, 20);
+                            _3DSTG.MainGame.Level.ScheduleSpawnWithIndex(11, 5, _3DSTG.MainGame.Level.RandomSmallType(), 37, 0, 8);
                         }
                     }
-                    if (barrier.currentattackpattern == 2)
+                    if (barrier.Hits == 2)
                     {
-                        if (barrier.targettime % 80 == 10)
+                        if (barrier.Moves % 80 == 10)
                         {
-                            _3DSTG.MainGame.Level.jt(3, 0, _3DSTG.MainGame.Level.bhz(), 36, 0, 20);
-                            _3DSTG.MainGame.Level.jt(3, 0, _3DSTG.MainGame.Level.bhz(), 37, 0, 21);
+                            _3DSTG.MainGame.Level.ScheduleSpawnWithIndex(3, 0, _3DSTG.MainGame.Level.RandomSmallType(), 36, 0, 20);
+                            _3DSTG.MainGame.Level.ScheduleSpawnWithIndex(3, 0, _3DSTG.MainGame.Level.RandomSmallType(), 37, 0, 21);
                         }
                     }
-                    if (barrier.currentattackpattern == 6)
+                    if (barrier.Hits == 6)
                     {
                         // Palette 5 fires every 6 frames here, compared with every 10 for palette
                         // 4.
-                        if (barrier.targettime % 6 == 0)
+                        if (barrier.Moves % 6 == 0)
                         {
                             if (_3DSTG.MainGame.Lives < 11070)
                             {
-                                _3DSTG.MainGame.Level.jt(_3DSTG.MainGame.Level.bhz(), 42, 0);
+                                _3DSTG.MainGame.Level.SpawnTarget(_3DSTG.MainGame.Level.RandomSmallType(), 42, 0);
                             }
                         }
                     }
@@ -838,19 +838,19 @@ public sealed class EnemyManager
         }
 
         // 体力がある時は、攻撃
-        if (barrier.damagecount > 0)
+        if (barrier.Ammo > 0)
         {
             // The attack runs only while the boss has health and no death sequence is active.
-            if (barrier.kateikeiki == 0)
+            if (barrier.Combo == 0)
             {
                 if (_3DSTG.MainGame.IsPaused2 == false)
                 {
-                    _3DSTG.MainGame.Enemies.qq(barrier);
+                    _3DSTG.MainGame.Enemies.SpawnEnemyPattern(barrier);
                 }
             }
         }
 
-        if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.STANDARDMODE && barrier.kateikeiki == 0)
+        if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal && barrier.Combo == 0)
         {
             // In standard mode, a Lives value from 12820 to 12919 starts the 290-frame death
             // sequence even if the boss still has health.
@@ -858,29 +858,29 @@ public sealed class EnemyManager
             {
                 if (_3DSTG.MainGame.Lives < 12920)
                 {
-                    barrier.kateikeiki = 290;
-                    _3DSTG.MainGame.Input2.aic = 290;
+                    barrier.Combo = 290;
+                    _3DSTG.MainGame.Input2.CueDelay = 290;
                 }
             }
         }
 
         // 体力が0になったら
-        if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.STANDARDMODE)
+        if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal)
         {
-            if (barrier.damagecount <= 0)
+            if (barrier.Ammo <= 0)
             {
-                if (barrier.kateikeiki == 0)
+                if (barrier.Combo == 0)
                 {
-                    // The standard-mode death sequence lasts 290 frames. Input2.aic is set to
+                    // The standard-mode death sequence lasts 290 frames. Input2.CueDelay is set to
                     // match, and that stops the scripted volleys above.
-                    barrier.kateikeiki = 290;
-                    _3DSTG.MainGame.Input2.aic = 290;
+                    barrier.Combo = 290;
+                    _3DSTG.MainGame.Input2.CueDelay = 290;
                     if (_3DSTG.MainGame.UseSavedSeed == false)
                     {
                         // 撃破フラグをtrueへ変更
-                        if (_3DSTG.MainGame.Save.bossbeatflagshort[barrier.paletteno - 1] == false)
+                        if (_3DSTG.MainGame.Save.bossbeatflagshort[barrier.Coins - 1] == false)
                         {
-                            _3DSTG.MainGame.Save.bossbeatflagshort[barrier.paletteno - 1] = true;
+                            _3DSTG.MainGame.Save.bossbeatflagshort[barrier.Coins - 1] = true;
                         }
 
                         // セーブデータの撃破数更新
@@ -911,27 +911,27 @@ public sealed class EnemyManager
                 }
             }
         }
-        else if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.SOLOMODE)
+        else if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Endless)
         {
-            if (barrier.damagecount <= 0)
+            if (barrier.Ammo <= 0)
             {
-                if (barrier.kateikeiki == 0)
+                if (barrier.Combo == 0)
                 {
                     // The solo-mode death sequence is shorter, at 190 frames, and the camera and
                     // light formulas below use 200 as their base.
-                    barrier.kateikeiki = 190;
-                    _3DSTG.MainGame.Input2.aic = 190;
+                    barrier.Combo = 190;
+                    _3DSTG.MainGame.Input2.CueDelay = 190;
 
                     if (_3DSTG.MainGame.UseSavedSeed == false)
                     {
-                        if (_3DSTG.MainGame.Input2.aiq)
+                        if (_3DSTG.MainGame.Input2.CanScore)
                         {
                             // The solo record is set only if the boss falls before Bombs reaches
                             // 500 + ahk * 100. For example, with ahk 2 the limit is 700.
-                            if (_3DSTG.MainGame.Bombs < 500 + _3DSTG.MainGame.Input2.ahk * 100)
+                            if (_3DSTG.MainGame.Bombs < 500 + _3DSTG.MainGame.Input2.LevelInBlock * 100)
                             {
                                 // trueへ時間内に変更
-                                _3DSTG.MainGame.Save.bossbeatflaginfinite[barrier.paletteno - 1] = true;
+                                _3DSTG.MainGame.Save.bossbeatflaginfinite[barrier.Coins - 1] = true;
 
                                 // セーブデータの撃破数更新
                                 int tempkillcount = 0;
@@ -965,17 +965,17 @@ public sealed class EnemyManager
 
 
         // ライトボス制限時間
-        if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.SOLOMODE)
+        if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Endless)
         {
             // The timed exit starts at Bombs 1000 + ahk * 200, but only if the boss is still
             // alive, not already dying, and no exit is running.
-            if (_3DSTG.MainGame.Bombs >= 1000 + _3DSTG.MainGame.Input2.ahk * 200)
+            if (_3DSTG.MainGame.Bombs >= 1000 + _3DSTG.MainGame.Input2.LevelInBlock * 200)
             {
-                if (barrier.kateikeiki == 0)
+                if (barrier.Combo == 0)
                 {
                     if (knockbackTimer == 0)
                     {
-                        if (barrier.damagecount > 0)
+                        if (barrier.Ammo > 0)
                         {
                             knockbackTimer = 200;
                         }
@@ -990,41 +990,41 @@ public sealed class EnemyManager
         if (knockbackTimer > 0)
         {
             knockbackTimer--;
-            barrier.enemypos.X += 0.1f;
+            barrier.Position.X += 0.1f;
 
             if (knockbackTimer <= 0)
             {
-                barrier.damagecount = 0;
-                barrier.hajika = 0;
+                barrier.Ammo = 0;
+                barrier.Health = 0;
             }
         }
 
-        if (barrier.kateikeiki > 0)
+        if (barrier.Combo > 0)
         {
-            barrier.kateikeiki--;
+            barrier.Combo--;
 
             // シーンによって、減速処理を変える
-            if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.STANDARDMODE)
+            if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal)
             {
                 // These values rise as the sequence runs. In standard mode, anm goes from (int)(10
                 // * 0.02) = 0 at 290 to 6 at 0. Because of the int cast, the value steps instead
                 // of changing smoothly.
-                _3DSTG.MainGame.Camera.anm = (int)((300 - barrier.kateikeiki) * 0.02f);
-                _3DSTG.MainGame.Camera.ann = (int)((300 - barrier.kateikeiki) * 0.02f);
-                _3DSTG.MainGame.Camera.anp = (int)((300 - barrier.kateikeiki) * 0.03f);
+                _3DSTG.MainGame.Camera.ShakeFrames = (int)((300 - barrier.Combo) * 0.02f);
+                _3DSTG.MainGame.Camera.CameraScale = (int)((300 - barrier.Combo) * 0.02f);
+                _3DSTG.MainGame.Camera.SmoothFactor = (int)((300 - barrier.Combo) * 0.03f);
             }
             else
             {
-                _3DSTG.MainGame.Camera.anm = (int)((200 - barrier.kateikeiki) * 0.025f);
-                _3DSTG.MainGame.Camera.ann = (int)((200 - barrier.kateikeiki) * 0.025f);
-                _3DSTG.MainGame.Camera.anp = (int)((200 - barrier.kateikeiki) * 0.035f);
+                _3DSTG.MainGame.Camera.ShakeFrames = (int)((200 - barrier.Combo) * 0.025f);
+                _3DSTG.MainGame.Camera.CameraScale = (int)((200 - barrier.Combo) * 0.025f);
+                _3DSTG.MainGame.Camera.SmoothFactor = (int)((200 - barrier.Combo) * 0.035f);
             }
             // Dividing by 1280 and 720 gives the boss's screen position as a 0 to 1 fraction,
             // assuming a 1280x720 screen.
-            _3DSTG.MainGame.Camera.anq = barrier.enemypost.X / 1280.0f;
-            _3DSTG.MainGame.Camera.anr = barrier.enemypost.Y / 720.0f;
+            _3DSTG.MainGame.Camera.ZoomLevel = barrier.Velocity.X / 1280.0f;
+            _3DSTG.MainGame.Camera.FovBlend = barrier.Velocity.Y / 720.0f;
 
-            if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.STANDARDMODE)
+            if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal)
             {
                 // These bloom values change every frame of the sequence and are never restored
                 // here. Over 290 frames, BaseIntensity drops by 0.87.
@@ -1036,184 +1036,184 @@ public sealed class EnemyManager
                 _3DSTG.MainGame.CurrentBloomSaturation += 0.002f;
             }
 
-            // ayc is set differently at kateikeiki % 20 == 0 and at % 20 == 10, giving it a 0.2
+            // ayc is set differently at Combo % 20 == 0 and at % 20 == 10, giving it a 0.2
             // step that flips every 10 frames.
-            if (barrier.kateikeiki % 20 == 0)
+            if (barrier.Combo % 20 == 0)
             {
 
-                if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.STANDARDMODE)
+                if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal)
                 {
-                    _3DSTG.MainGame.ayd = 0.4f + ((300 - barrier.kateikeiki) * 0.002f);
-                    _3DSTG.MainGame.ayc = 0.4f + ((300 - barrier.kateikeiki) * 0.002f);
+                    _3DSTG.MainGame.vibrationRight = 0.4f + ((300 - barrier.Combo) * 0.002f);
+                    _3DSTG.MainGame.vibrationLeft = 0.4f + ((300 - barrier.Combo) * 0.002f);
                 }
                 else
                 {
-                    _3DSTG.MainGame.ayd = 0.4f + ((200 - barrier.kateikeiki) * 0.002f);
-                    _3DSTG.MainGame.ayc = 0.4f + ((200 - barrier.kateikeiki) * 0.002f);
+                    _3DSTG.MainGame.vibrationRight = 0.4f + ((200 - barrier.Combo) * 0.002f);
+                    _3DSTG.MainGame.vibrationLeft = 0.4f + ((200 - barrier.Combo) * 0.002f);
                 }
             }
 
-            if (barrier.kateikeiki % 20 == 10)
+            if (barrier.Combo % 20 == 10)
             {
 
-                if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.STANDARDMODE)
+                if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal)
                 {
-                    _3DSTG.MainGame.ayd = 0.4f + ((300 - barrier.kateikeiki) * 0.002f);
-                    _3DSTG.MainGame.ayc = 0.6f + ((300 - barrier.kateikeiki) * 0.002f);
+                    _3DSTG.MainGame.vibrationRight = 0.4f + ((300 - barrier.Combo) * 0.002f);
+                    _3DSTG.MainGame.vibrationLeft = 0.6f + ((300 - barrier.Combo) * 0.002f);
                 }
                 else
                 {
-                    _3DSTG.MainGame.ayd = 0.4f + ((200 - barrier.kateikeiki) * 0.002f);
-                    _3DSTG.MainGame.ayc = 0.6f + ((200 - barrier.kateikeiki) * 0.002f);
+                    _3DSTG.MainGame.vibrationRight = 0.4f + ((200 - barrier.Combo) * 0.002f);
+                    _3DSTG.MainGame.vibrationLeft = 0.6f + ((200 - barrier.Combo) * 0.002f);
                 }
             }
 
             // 爆発エフェクト
-            if (_3DSTG.MainGame.Lives % ((int)(barrier.kateikeiki * 0.1f) + 5) == 0)
+            if (_3DSTG.MainGame.Lives % ((int)(barrier.Combo * 0.1f) + 5) == 0)
             {
-                _3DSTG.MainGame.bar.eq(barrier.enemypos, 100);
+                _3DSTG.MainGame.audioPlayer.eq(barrier.Position, 100);
             }
 
-            if (_3DSTG.MainGame.Lives % ((int)(barrier.kateikeiki * 0.1f) + 5) == 3)
+            if (_3DSTG.MainGame.Lives % ((int)(barrier.Combo * 0.1f) + 5) == 3)
             {
-                _3DSTG.MainGame.bar.es(barrier.enemypos, 100);
+                _3DSTG.MainGame.audioPlayer.es(barrier.Position, 100);
             }
 
             // This is called every frame of the death sequence with the boss's world position.
-            _3DSTG.MainGame.soundManager.uv(barrier.enemypos);
+            _3DSTG.MainGame.soundManager.uv(barrier.Position);
 
             // 断末魔ですー
-            if (barrier.kateikeiki < 200 && barrier.kateikeiki > 30 && barrier.kateikeiki % (barrier.kateikeiki / 20 + 3) == 0)
+            if (barrier.Combo < 200 && barrier.Combo > 30 && barrier.Combo % (barrier.Combo / 20 + 3) == 0)
             {
                 // NextFloat times 10.99, truncated, gives 0 to 10 if NextFloat is below 1. Cases 7
                 // to 9 repeat earlier cues, which makes those cues more likely.
                 switch ((int)(_3DSTG.MainGame.NextFloat() * 10.99f))
                 {
                     case 0:
-                        _3DSTG.MainGame.soundManager.te.PlayCue(StringTable.GetString(-1576634774), _3DSTG.MainGame.soundManager.tr, _3DSTG.MainGame.soundManager.ts);
+                        _3DSTG.MainGame.soundManager.SoundBank.PlayCue(StringTable.GetString(-1576634774), _3DSTG.MainGame.soundManager.Listener, _3DSTG.MainGame.soundManager.Emitter);
                         break;
 
                     case 1:
-                        _3DSTG.MainGame.soundManager.te.PlayCue(StringTable.GetString(-1576634754), _3DSTG.MainGame.soundManager.tr, _3DSTG.MainGame.soundManager.ts);
+                        _3DSTG.MainGame.soundManager.SoundBank.PlayCue(StringTable.GetString(-1576634754), _3DSTG.MainGame.soundManager.Listener, _3DSTG.MainGame.soundManager.Emitter);
                         break;
 
                     case 2:
-                        _3DSTG.MainGame.soundManager.te.PlayCue(StringTable.GetString(-1576634733), _3DSTG.MainGame.soundManager.tr, _3DSTG.MainGame.soundManager.ts);
+                        _3DSTG.MainGame.soundManager.SoundBank.PlayCue(StringTable.GetString(-1576634733), _3DSTG.MainGame.soundManager.Listener, _3DSTG.MainGame.soundManager.Emitter);
                         break;
 
                     case 3:
-                        _3DSTG.MainGame.soundManager.te.PlayCue(StringTable.GetString(-1576634713), _3DSTG.MainGame.soundManager.tr, _3DSTG.MainGame.soundManager.ts);
+                        _3DSTG.MainGame.soundManager.SoundBank.PlayCue(StringTable.GetString(-1576634713), _3DSTG.MainGame.soundManager.Listener, _3DSTG.MainGame.soundManager.Emitter);
                         break;
 
                     case 4:
-                        _3DSTG.MainGame.soundManager.te.PlayCue(StringTable.GetString(-1576634693), _3DSTG.MainGame.soundManager.tr, _3DSTG.MainGame.soundManager.ts);
+                        _3DSTG.MainGame.soundManager.SoundBank.PlayCue(StringTable.GetString(-1576634693), _3DSTG.MainGame.soundManager.Listener, _3DSTG.MainGame.soundManager.Emitter);
                         break;
 
                     case 5:
-                        _3DSTG.MainGame.soundManager.te.PlayCue(StringTable.GetString(-1576634673), _3DSTG.MainGame.soundManager.tr, _3DSTG.MainGame.soundManager.ts);
+                        _3DSTG.MainGame.soundManager.SoundBank.PlayCue(StringTable.GetString(-1576634673), _3DSTG.MainGame.soundManager.Listener, _3DSTG.MainGame.soundManager.Emitter);
                         break;
 
                     case 6:
-                        _3DSTG.MainGame.soundManager.te.PlayCue(StringTable.GetString(-1576634653), _3DSTG.MainGame.soundManager.tr, _3DSTG.MainGame.soundManager.ts);
+                        _3DSTG.MainGame.soundManager.SoundBank.PlayCue(StringTable.GetString(-1576634653), _3DSTG.MainGame.soundManager.Listener, _3DSTG.MainGame.soundManager.Emitter);
                         break;
 
                     case 7:
-                        _3DSTG.MainGame.soundManager.te.PlayCue(StringTable.GetString(-1576634774), _3DSTG.MainGame.soundManager.tr, _3DSTG.MainGame.soundManager.ts);
+                        _3DSTG.MainGame.soundManager.SoundBank.PlayCue(StringTable.GetString(-1576634774), _3DSTG.MainGame.soundManager.Listener, _3DSTG.MainGame.soundManager.Emitter);
                         break;
 
                     case 8:
-                        _3DSTG.MainGame.soundManager.te.PlayCue(StringTable.GetString(-1576634733), _3DSTG.MainGame.soundManager.tr, _3DSTG.MainGame.soundManager.ts);
+                        _3DSTG.MainGame.soundManager.SoundBank.PlayCue(StringTable.GetString(-1576634733), _3DSTG.MainGame.soundManager.Listener, _3DSTG.MainGame.soundManager.Emitter);
                         break;
 
                     case 9:
-                        _3DSTG.MainGame.soundManager.te.PlayCue(StringTable.GetString(-1576634754), _3DSTG.MainGame.soundManager.tr, _3DSTG.MainGame.soundManager.ts);
+                        _3DSTG.MainGame.soundManager.SoundBank.PlayCue(StringTable.GetString(-1576634754), _3DSTG.MainGame.soundManager.Listener, _3DSTG.MainGame.soundManager.Emitter);
                         break;
 
                     case 10:
-                        _3DSTG.MainGame.soundManager.te.PlayCue(StringTable.GetString(-1576634633), _3DSTG.MainGame.soundManager.tr, _3DSTG.MainGame.soundManager.ts);
+                        _3DSTG.MainGame.soundManager.SoundBank.PlayCue(StringTable.GetString(-1576634633), _3DSTG.MainGame.soundManager.Listener, _3DSTG.MainGame.soundManager.Emitter);
                         break;
                 }
             }
 
-            if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.STANDARDMODE)
+            if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal)
             {
                 // This cue plays 20 frames into the sequence in both modes: 290 - 270 in standard
                 // and 190 - 170 in solo.
-                if (barrier.kateikeiki == 270)
+                if (barrier.Combo == 270)
                 {
-                    _3DSTG.MainGame.soundManager.te.PlayCue(StringTable.GetString(-1576634622), _3DSTG.MainGame.soundManager.tr, _3DSTG.MainGame.soundManager.ts);
+                    _3DSTG.MainGame.soundManager.SoundBank.PlayCue(StringTable.GetString(-1576634622), _3DSTG.MainGame.soundManager.Listener, _3DSTG.MainGame.soundManager.Emitter);
                 }
             }
             else
             {
-                if (barrier.kateikeiki == 170)
+                if (barrier.Combo == 170)
                 {
-                    _3DSTG.MainGame.soundManager.te.PlayCue(StringTable.GetString(-1576634622), _3DSTG.MainGame.soundManager.tr, _3DSTG.MainGame.soundManager.ts);
+                    _3DSTG.MainGame.soundManager.SoundBank.PlayCue(StringTable.GetString(-1576634622), _3DSTG.MainGame.soundManager.Listener, _3DSTG.MainGame.soundManager.Emitter);
                 }
             }
 
             // At 20 frames before the end, two cues play, and solo mode drops items at the boss's
             // screen position.
-            if (barrier.kateikeiki == 20)
+            if (barrier.Combo == 20)
             {
-                _3DSTG.MainGame.soundManager.te.PlayCue(StringTable.GetString(-1576634598), _3DSTG.MainGame.soundManager.tr, _3DSTG.MainGame.soundManager.ts);
-                _3DSTG.MainGame.soundManager.te.PlayCue(StringTable.GetString(-1576634584), _3DSTG.MainGame.soundManager.tr, _3DSTG.MainGame.soundManager.ts);
+                _3DSTG.MainGame.soundManager.SoundBank.PlayCue(StringTable.GetString(-1576634598), _3DSTG.MainGame.soundManager.Listener, _3DSTG.MainGame.soundManager.Emitter);
+                _3DSTG.MainGame.soundManager.SoundBank.PlayCue(StringTable.GetString(-1576634584), _3DSTG.MainGame.soundManager.Listener, _3DSTG.MainGame.soundManager.Emitter);
 
                 // ソロモードなら、回収アイテム追加
-                if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.SOLOMODE)
+                if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Endless)
                 {
-                    _3DSTG.MainGame.Levels.sg(barrier.enemypost, 5);
+                    _3DSTG.MainGame.Levels.FireProjectile(barrier.Velocity, 5);
 
                     // Extra drops depend on ahj. Values of 30, 40, 80, 90, 130 and 140 add one, 50
                     // adds two, and 100 adds five different kinds.
-                    if (_3DSTG.MainGame.Input2.ahj % 50 == 30 && _3DSTG.MainGame.Input2.ahj < 150)
+                    if (_3DSTG.MainGame.Input2.StageNumber % 50 == 30 && _3DSTG.MainGame.Input2.StageNumber < 150)
                     {
-                        _3DSTG.MainGame.Levels.sg(barrier.enemypost, 5);
+                        _3DSTG.MainGame.Levels.FireProjectile(barrier.Velocity, 5);
                     }
 
-                    if (_3DSTG.MainGame.Input2.ahj % 50 == 40 && _3DSTG.MainGame.Input2.ahj < 150)
+                    if (_3DSTG.MainGame.Input2.StageNumber % 50 == 40 && _3DSTG.MainGame.Input2.StageNumber < 150)
                     {
-                        _3DSTG.MainGame.Levels.sg(barrier.enemypost, 5);
+                        _3DSTG.MainGame.Levels.FireProjectile(barrier.Velocity, 5);
                     }
 
-                    if (_3DSTG.MainGame.Input2.ahj == 50)
+                    if (_3DSTG.MainGame.Input2.StageNumber == 50)
                     {
-                        _3DSTG.MainGame.Levels.sg(barrier.enemypost, 5);
-                        _3DSTG.MainGame.Levels.sg(barrier.enemypost, 5);
+                        _3DSTG.MainGame.Levels.FireProjectile(barrier.Velocity, 5);
+                        _3DSTG.MainGame.Levels.FireProjectile(barrier.Velocity, 5);
                     }
 
-                    if (_3DSTG.MainGame.Input2.ahj == 100)
+                    if (_3DSTG.MainGame.Input2.StageNumber == 100)
                     {
-                        _3DSTG.MainGame.Levels.sg(barrier.enemypost, 0);
-                        _3DSTG.MainGame.Levels.sg(barrier.enemypost, 1);
-                        _3DSTG.MainGame.Levels.sg(barrier.enemypost, 3);
-                        _3DSTG.MainGame.Levels.sg(barrier.enemypost, 4);
-                        _3DSTG.MainGame.Levels.sg(barrier.enemypost, 6);
+                        _3DSTG.MainGame.Levels.FireProjectile(barrier.Velocity, 0);
+                        _3DSTG.MainGame.Levels.FireProjectile(barrier.Velocity, 1);
+                        _3DSTG.MainGame.Levels.FireProjectile(barrier.Velocity, 3);
+                        _3DSTG.MainGame.Levels.FireProjectile(barrier.Velocity, 4);
+                        _3DSTG.MainGame.Levels.FireProjectile(barrier.Velocity, 6);
                     }
                 }
             }
 
-            if (barrier.kateikeiki < 250)
+            if (barrier.Combo < 250)
             {
-                // Debris starts once kateikeiki is below 250. The gap shrinks from (int)(249 *
+                // Debris starts once Combo is below 250. The gap shrinks from (int)(249 *
                 // 0.02) + 2 = 6 down to 2.
-                if (_3DSTG.MainGame.Lives % ((int)(barrier.kateikeiki * 0.02f) + 2) == 0)
+                if (_3DSTG.MainGame.Lives % ((int)(barrier.Combo * 0.02f) + 2) == 0)
                 {
                     for (int i = 0; i < 3; i++)
                     {
-                        _3DSTG.MainGame.CloudLayer.jd(barrier.enemypos, new Vector3(0f, 0f, 0f));
-                        _3DSTG.MainGame.MountainLayer.jd(barrier.enemypos, new Vector3(0f, 0f, 0f));
+                        _3DSTG.MainGame.CloudLayer.AddParticle(barrier.Position, new Vector3(0f, 0f, 0f));
+                        _3DSTG.MainGame.MountainLayer.AddParticle(barrier.Position, new Vector3(0f, 0f, 0f));
                         // SpawnCount is raised by 2 for each pair of layer spawns and by 1 for
                         // each sky spawn, so it tracks everything added here.
                         _3DSTG.MainGame.SpawnCount += 2;
                     }
 
                     _3DSTG.MainGame.Scripts.Add(
-                        new ParticleBurst2(_3DSTG.MainGame.CloudLayer, _3DSTG.MainGame.MountainLayer, _3DSTG.MainGame.HillLayer, barrier.enemypos, 1));
+                        new ParticleBurst2(_3DSTG.MainGame.CloudLayer, _3DSTG.MainGame.MountainLayer, _3DSTG.MainGame.HillLayer, barrier.Position, 1));
 
                     for (int j = 0; j < 18; j++)
                     {
-                        _3DSTG.MainGame.SkyLayer.jd(barrier.enemypos, new Vector3(0f, 0f, 0f));
+                        _3DSTG.MainGame.SkyLayer.AddParticle(barrier.Position, new Vector3(0f, 0f, 0f));
                         _3DSTG.MainGame.SpawnCount++;
                     }
                 }
@@ -1221,27 +1221,27 @@ public sealed class EnemyManager
 
             // On the last frame of the sequence, the multiplier text is shown and the slot is
             // freed.
-            if (barrier.kateikeiki == 0)
+            if (barrier.Combo == 0)
             {
                 // 倍率テキスト表示
-                if (_3DSTG.MainGame.Save.showlasermultiplier && _3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.SOLOMODE)
+                if (_3DSTG.MainGame.Save.showlasermultiplier && _3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Endless)
                 {
                     int i = 0;
-                    while (_3DSTG.MainGame.bar.eo[i].ec != 0)
+                    while (_3DSTG.MainGame.audioPlayer.Segments[i].Index != 0)
                     {
                         i++;
                     }
 
-                    _3DSTG.MainGame.bar.eo[i].ec = 60;
-                    _3DSTG.MainGame.bar.eo[i].ed = (int)_3DSTG.MainGame.Input2.ain;
+                    _3DSTG.MainGame.audioPlayer.Segments[i].Index = 60;
+                    _3DSTG.MainGame.audioPlayer.Segments[i].Count = (int)_3DSTG.MainGame.Input2.Tempo;
                     // The text is scattered around the boss by noise scaled by ain, so a larger
                     // multiplier spreads wider. X is also shifted by -2.
-                    _3DSTG.MainGame.bar.eo[i].ea.X = -2.0f + barrier.enemypos.X + (_3DSTG.MainGame.NextNoise() - 0.5f) * (int)_3DSTG.MainGame.Input2.ain * 0.3f;
-                    _3DSTG.MainGame.bar.eo[i].ea.Y = barrier.enemypos.Y + (_3DSTG.MainGame.NextNoise() - 0.5f) * (int)_3DSTG.MainGame.Input2.ain * 0.7f;
-                    _3DSTG.MainGame.bar.eo[i].ea.Z = barrier.enemypos.Z + (_3DSTG.MainGame.NextNoise() - 0.5f) * (int)_3DSTG.MainGame.Input2.ain * 0.7f;
+                    _3DSTG.MainGame.audioPlayer.Segments[i].Start.X = -2.0f + barrier.Position.X + (_3DSTG.MainGame.NextNoise() - 0.5f) * (int)_3DSTG.MainGame.Input2.Tempo * 0.3f;
+                    _3DSTG.MainGame.audioPlayer.Segments[i].Start.Y = barrier.Position.Y + (_3DSTG.MainGame.NextNoise() - 0.5f) * (int)_3DSTG.MainGame.Input2.Tempo * 0.7f;
+                    _3DSTG.MainGame.audioPlayer.Segments[i].Start.Z = barrier.Position.Z + (_3DSTG.MainGame.NextNoise() - 0.5f) * (int)_3DSTG.MainGame.Input2.Tempo * 0.7f;
                 }
 
-                barrier.hajika = 0;
+                barrier.Health = 0;
             }
         }
     }
@@ -1254,11 +1254,11 @@ public sealed class EnemyManager
     /// <param name="graphicsDevice"></param>
     public void DrawEnemy(Enemy barrier, TimeSpan time, GraphicsDevice graphicsDevice)
     {
-        if (barrier.hajika > 0)
+        if (barrier.Health > 0)
         {
-            // For the first 90 frames after spawning, the blend factor follows sin(count2 >> 1) in
+            // For the first 90 frames after spawning, the blend factor follows sin(Kills >> 1) in
             // degrees, which covers 0 to 44 degrees as the boss fades in.
-            if (barrier.count2 < 90)
+            if (barrier.Kills < 90)
             {
                 // αブレンドを有効に
                 graphicsDevice.RenderState.AlphaBlendEnable = true;
@@ -1270,19 +1270,19 @@ public sealed class EnemyManager
 
                 // Palettes 4 and 5 use the inverse blend factor, so their fade runs the other way
                 // from the other palettes.
-                if (barrier.paletteno == 4)
+                if (barrier.Coins == 4)
                 {
                     graphicsDevice.RenderState.SourceBlend = Blend.InverseBlendFactor;
                     graphicsDevice.RenderState.DestinationBlend = Blend.SourceColor;
                 }
 
-                if (barrier.paletteno == 5)
+                if (barrier.Coins == 5)
                 {
                     graphicsDevice.RenderState.SourceBlend = Blend.InverseBlendFactor;
                     graphicsDevice.RenderState.DestinationBlend = Blend.SourceAlpha;
                 }
 
-                graphicsDevice.RenderState.BlendFactor = new Color((float)_3DSTG.MainGame.SinDegreesInt(barrier.count2 >> 1), (float)_3DSTG.MainGame.SinDegreesInt(barrier.count2 >> 1), (float)_3DSTG.MainGame.SinDegreesInt(barrier.count2 >> 1), (float)_3DSTG.MainGame.SinDegreesInt(barrier.count2 >> 1));
+                graphicsDevice.RenderState.BlendFactor = new Color((float)_3DSTG.MainGame.SinDegreesInt(barrier.Kills >> 1), (float)_3DSTG.MainGame.SinDegreesInt(barrier.Kills >> 1), (float)_3DSTG.MainGame.SinDegreesInt(barrier.Kills >> 1), (float)_3DSTG.MainGame.SinDegreesInt(barrier.Kills >> 1));
             }
 
             // The blend state is set to One/Zero before the model is drawn.
@@ -1290,9 +1290,9 @@ public sealed class EnemyManager
             graphicsDevice.RenderState.SourceBlend = Blend.One;
             graphicsDevice.RenderState.DestinationBlend = Blend.Zero;
 
-            _3DSTG.MainGame.EffectRenderer.lw(Microsoft.Xna.Framework.Matrix.Identity);
-            _3DSTG.MainGame.EffectRenderer.lx(false);
-            _3DSTG.MainGame.EffectRenderer.ly(currentModel.Model, StringTable.GetString(-1576634558), _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.LightViewMatrix, graphicsDevice, time);
+            _3DSTG.MainGame.EffectRenderer.SetWorld(Microsoft.Xna.Framework.Matrix.Identity);
+            _3DSTG.MainGame.EffectRenderer.SetReflected(false);
+            _3DSTG.MainGame.EffectRenderer.DrawTrailModel(currentModel.Model, StringTable.GetString(-1576634558), _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.LightViewMatrix, graphicsDevice, time);
 
             // αブレンドを不許可にする
             graphicsDevice.RenderState.AlphaBlendEnable = false;

@@ -114,14 +114,14 @@ public sealed class EnemySpawner
 		}
 		// he is the screen-space projection of hd. It feeds both the contact test below and the
 		// on-screen check that sets ht.
-		target.he = MainGame.Camera.anv.Project(target.hd, MainGame.LightViewMatrix, MainGame.ViewMatrix, MainGame.Camera.ant);
+		target.he = MainGame.Camera.ScreenViewport.Project(target.hd, MainGame.LightViewMatrix, MainGame.ViewMatrix, MainGame.Camera.BaseView);
 		// hg is refreshed before UpdateMovementPattern runs, so the homing patterns steer toward
-		// the current offset ajo - hd and not last frame's.
-		target.hg = MainGame.EffectPool.ajo - target.hd;
-		// Contact counts only when both pause flags are clear, ajn has run down to 0 and the
-		// target still has hk left. The radius is per kind, from column 2 of fd. Setting ajn to 30
+		// the current offset SpawnPosition - hd and not last frame's.
+		target.hg = MainGame.EffectPool.SpawnPosition - target.hd;
+		// Contact counts only when both pause flags are clear, RespawnTimer has run down to 0 and the
+		// target still has hk left. The radius is per kind, from column 2 of WaveCounts. Setting RespawnTimer to 30
 		// below blocks further contacts for that many updates.
-		if (!MainGame.IsPaused2 && !MainGame.ayz && MainGame.EffectPool.ajn <= 0 && target.hk > 0 && Vector3.Distance(target.he, MainGame.EffectPool.aji) < MainGame.BannedWords.fd[target.hn, 2])
+		if (!MainGame.IsPaused2 && !MainGame.isStepMode && MainGame.EffectPool.RespawnTimer <= 0 && target.hk > 0 && Vector3.Distance(target.he, MainGame.EffectPool.ScreenPoint) < MainGame.BannedWords.WaveCounts[target.hn, 2])
 		{
 			// If this drops hk to 0, DestroyTarget starts the hm countdown. Later steps in this
 			// update then skip movement and culling because hk is 0.
@@ -132,50 +132,50 @@ public sealed class EnemySpawner
 			}
 			if (MainGame.ScoreDisplayMode == MainGame.FillState.Endless)
 			{
-				MainGame.EffectPool.ajk -= 5;
+				MainGame.EffectPool.Health -= 5;
 			}
-			MainGame.EffectPool.ajn = 30;
-			MainGame.Input2.ahr = 5;
-			MainGame.Input2.ahh -= 100;
-			if (MainGame.Input2.ahh < 0)
+			MainGame.EffectPool.RespawnTimer = 30;
+			MainGame.Input2.FlashTimer = 5;
+			MainGame.Input2.ComboGauge -= 100;
+			if (MainGame.Input2.ComboGauge < 0)
 			{
-				MainGame.Input2.ahh = 0;
+				MainGame.Input2.ComboGauge = 0;
 			}
-			MainGame.Input2.aho -= 100;
-			if (MainGame.Input2.aho < 0)
+			MainGame.Input2.MissCount -= 100;
+			if (MainGame.Input2.MissCount < 0)
 			{
-				MainGame.Input2.aho = 0;
+				MainGame.Input2.MissCount = 0;
 			}
 			if (MainGame.ScoreDisplayMode == MainGame.FillState.Normal)
 			{
-				MainGame.Levels.sg(1);
+				MainGame.Levels.SpawnBurst(1);
 			}
 			// ahu is reduced only while below 10000, and it is clamped at 0 afterwards. A value of
 			// 10000 or more is left untouched by a contact.
-			if (MainGame.Input2.ahu < 10000)
+			if (MainGame.Input2.SecondGauge < 10000)
 			{
-				MainGame.Input2.ahu -= 100;
+				MainGame.Input2.SecondGauge -= 100;
 			}
-			if (MainGame.Input2.ahu < 0)
+			if (MainGame.Input2.SecondGauge < 0)
 			{
-				MainGame.Input2.ahu = 0;
+				MainGame.Input2.SecondGauge = 0;
 			}
-			MainGame.Input2.ahq++;
+			MainGame.Input2.ClearCount++;
 			if (MainGame.ScoreDisplayMode == MainGame.FillState.Endless)
 			{
-				MainGame.Input2.aiq = false;
+				MainGame.Input2.CanScore = false;
 			}
 			MainGame.soundManager.uu = true;
-			// bar.er is given the player point ajo, not the target position.
-			MainGame.bar.er(MainGame.EffectPool.ajo, 150);
+			// audioPlayer.er is given the player point SpawnPosition, not the target position.
+			MainGame.audioPlayer.er(MainGame.EffectPool.SpawnPosition, 150);
 			// Saved counters are left alone when UseSavedSeed is set.
 			if (!MainGame.UseSavedSeed)
 			{
 				MainGame.Save.hidan++;
 			}
-			MainGame.ayc = 1f;
-			MainGame.Camera.anm = 5;
-			MainGame.Camera.ann = 0.5f;
+			MainGame.vibrationLeft = 1f;
+			MainGame.Camera.ShakeFrames = 5;
+			MainGame.Camera.CameraScale = 0.5f;
 		}
 		if (target.hk > 0)
 		{
@@ -183,7 +183,7 @@ public sealed class EnemySpawner
 		}
 		if (target.hk > 0)
 		{
-			MainGame.Enemies.qr(target);
+			MainGame.Enemies.FireShots(target);
 		}
 		// The 10-frame grace lets hl == 1 pattern setup place the target before bounds are tested.
 		// Spawns start at (25, 0, 0), which is already outside the X range.
@@ -197,10 +197,10 @@ public sealed class EnemySpawner
 				{
 					target.hj = 0;
 					target.hk = 0;
-					MainGame.Input2.ahh -= 50;
-					if (MainGame.Input2.ahh < 0)
+					MainGame.Input2.ComboGauge -= 50;
+					if (MainGame.Input2.ComboGauge < 0)
 					{
-						MainGame.Input2.ahh = 0;
+						MainGame.Input2.ComboGauge = 0;
 					}
 					// ResetFrame is incremented on every spawn and decremented on every removal,
 					// so it tracks live targets. The stage code refills the field when it reaches
@@ -239,7 +239,7 @@ public sealed class EnemySpawner
 					// exceeds 18; with hx 0 it starts once hm exceeds 26.
 					if (target.hm > 26 - target.hx)
 					{
-						if (MainGame.Input2.ahv > 0 && target.hm % 2 == 1)
+						if (MainGame.Input2.BonusTimer > 0 && target.hm % 2 == 1)
 						{
 							MainGame.SpawnEffect(target.hd);
 						}
@@ -257,7 +257,7 @@ public sealed class EnemySpawner
 				{
 					if (target.hm > 22 - target.hx)
 					{
-						if (MainGame.Input2.ahv > 0 && target.hm % 2 == 1)
+						if (MainGame.Input2.BonusTimer > 0 && target.hm % 2 == 1)
 						{
 							MainGame.SpawnEffect(target.hd);
 						}
@@ -278,7 +278,7 @@ public sealed class EnemySpawner
 				{
 					if (target.hm > 26 - target.hx)
 					{
-						if (MainGame.Input2.ahv > 0 && target.hm % 2 == 1)
+						if (MainGame.Input2.BonusTimer > 0 && target.hm % 2 == 1)
 						{
 							MainGame.SpawnEffect(target.hd);
 						}
@@ -289,7 +289,7 @@ public sealed class EnemySpawner
 					}
 					// When ahj is above 50, the object spawns thin out from every 3rd to every 6th
 					// countdown frame.
-					if (MainGame.Input2.ahj > 50)
+					if (MainGame.Input2.StageNumber > 50)
 					{
 						if (target.hm > 20 && target.hm % 6 == 0)
 						{
@@ -305,7 +305,7 @@ public sealed class EnemySpawner
 				{
 					if (target.hm > 22 - target.hx)
 					{
-						if (MainGame.Input2.ahv > 0 && target.hm % 2 == 1)
+						if (MainGame.Input2.BonusTimer > 0 && target.hm % 2 == 1)
 						{
 							MainGame.SpawnEffect(target.hd);
 						}
@@ -314,7 +314,7 @@ public sealed class EnemySpawner
 							MainGame.SpawnEffect(target.hd);
 						}
 					}
-					if (MainGame.Input2.ahj > 50)
+					if (MainGame.Input2.StageNumber > 50)
 					{
 						if (target.hm > 20 && target.hm % 5 == 0)
 						{
@@ -340,11 +340,11 @@ public sealed class EnemySpawner
 				{
 					num = -10;
 				}
-				MainGame.Input2.ahh += num;
-				MainGame.Input2.ahh += target.hx;
-				if (MainGame.Input2.ahh < 0)
+				MainGame.Input2.ComboGauge += num;
+				MainGame.Input2.ComboGauge += target.hx;
+				if (MainGame.Input2.ComboGauge < 0)
 				{
-					MainGame.Input2.ahh = 0;
+					MainGame.Input2.ComboGauge = 0;
 				}
 				// The slot is freed only here, after the countdown. Until then the slot stays
 				// taken and SpawnTarget skips it.
@@ -361,125 +361,125 @@ public sealed class EnemySpawner
 	public void DestroyTarget(Shooter target, Vector3 screenPosition)
 	{
 		target.hm = 30;
-		target.hw = Vector3.Distance(target.he, MainGame.EffectPool.aji);
+		target.hw = Vector3.Distance(target.he, MainGame.EffectPool.ScreenPoint);
 		// hx falls off with screen distance at 1 point per 100 pixels. For example, a distance of
 		// 200 gives (1000 - 200) * 0.01 = 8, and a distance of 1500 gives -5. A negative hx
 		// shortens the effect window in UpdateTarget.
 		target.hx = (int)((float)(1000 - (int)target.hw) * 0.01f);
-		// azs keeps the largest hx reached so far. It is only raised, never lowered here.
-		if (target.hx > MainGame.azs)
+		// tempFloat15 keeps the largest hx reached so far. It is only raised, never lowered here.
+		if (target.hx > MainGame.tempFloat15)
 		{
-			MainGame.azs = target.hx;
+			MainGame.tempFloat15 = target.hx;
 		}
 		// Camera shake is skipped while aib is nonzero. Kinds 3 and up shake longer and harder.
-		if (MainGame.Input2.aib == 0)
+		if (MainGame.Input2.FlashCounter == 0)
 		{
 			if (target.hn < 3)
 			{
-				MainGame.Camera.anm = 6;
-				MainGame.Camera.ann = 0.5f;
-				MainGame.Camera.anp = 0f;
+				MainGame.Camera.ShakeFrames = 6;
+				MainGame.Camera.CameraScale = 0.5f;
+				MainGame.Camera.SmoothFactor = 0f;
 			}
 			else
 			{
-				MainGame.Camera.anm = 10;
-				MainGame.Camera.ann = 1f;
-				MainGame.Camera.anp = 1f;
+				MainGame.Camera.ShakeFrames = 10;
+				MainGame.Camera.CameraScale = 1f;
+				MainGame.Camera.SmoothFactor = 1f;
 			}
 			// The destruction point is normalized to a 0..1 fraction of a 1280x720 screen.
-			MainGame.Camera.anq = screenPosition.X / 1280f;
-			MainGame.Camera.anr = screenPosition.Y / 720f;
+			MainGame.Camera.ZoomLevel = screenPosition.X / 1280f;
+			MainGame.Camera.FovBlend = screenPosition.Y / 720f;
 		}
-		MainGame.Input2.ahn++;
+		MainGame.Input2.BonusCounter++;
 		if (target.hn >= 3)
 		{
 			int index;
-			// This scan takes the first ep entry whose ef is 0. The loop has no upper bound, so at
-			// least one entry must have ef at 0.
-			for (index = 0; MainGame.bar.ep[index].ef != 0; index++)
+			// This scan takes the first Markers entry whose Level is 0. The loop has no upper bound, so at
+			// least one entry must have Level at 0.
+			for (index = 0; MainGame.audioPlayer.Markers[index].Level != 0; index++)
 			{
 			}
-			MainGame.bar.ep[index].ee = target.he;
-			MainGame.bar.ep[index].eh = 0f;
-			MainGame.bar.ep[index].ef = 85;
-			MainGame.bar.ep[index].eg = 1;
+			MainGame.audioPlayer.Markers[index].Center = target.he;
+			MainGame.audioPlayer.Markers[index].Scale = 0f;
+			MainGame.audioPlayer.Markers[index].Level = 85;
+			MainGame.audioPlayer.Markers[index].Score = 1;
 		}
 		MainGame.soundManager.uv(target.hd);
-		// A cue plays only when ElapsedFrames is below 2 and wt is 0. Kinds 7, 8 and 9 reuse the
+		// A cue plays only when ElapsedFrames is below 2 and Input.Mode is 0. Kinds 7, 8 and 9 reuse the
 		// cues of kinds 0, 2 and 1. Kinds above 10 play no cue.
-		if (MainGame.ElapsedFrames < 2 && MainGame.Input.wt == 0)
+		if (MainGame.ElapsedFrames < 2 && MainGame.Input.Mode == 0)
 		{
 			switch (target.hn)
 			{
 			case 0:
-				MainGame.soundManager.te.PlayCue(StringTable.GetString(-1576634774), MainGame.soundManager.tr, MainGame.soundManager.ts);
+				MainGame.soundManager.SoundBank.PlayCue(StringTable.GetString(-1576634774), MainGame.soundManager.Listener, MainGame.soundManager.Emitter);
 				break;
 			case 1:
-				MainGame.soundManager.te.PlayCue(StringTable.GetString(-1576634754), MainGame.soundManager.tr, MainGame.soundManager.ts);
+				MainGame.soundManager.SoundBank.PlayCue(StringTable.GetString(-1576634754), MainGame.soundManager.Listener, MainGame.soundManager.Emitter);
 				break;
 			case 2:
-				MainGame.soundManager.te.PlayCue(StringTable.GetString(-1576634733), MainGame.soundManager.tr, MainGame.soundManager.ts);
+				MainGame.soundManager.SoundBank.PlayCue(StringTable.GetString(-1576634733), MainGame.soundManager.Listener, MainGame.soundManager.Emitter);
 				break;
 			case 3:
-				MainGame.soundManager.te.PlayCue(StringTable.GetString(-1576634713), MainGame.soundManager.tr, MainGame.soundManager.ts);
+				MainGame.soundManager.SoundBank.PlayCue(StringTable.GetString(-1576634713), MainGame.soundManager.Listener, MainGame.soundManager.Emitter);
 				break;
 			case 4:
-				MainGame.soundManager.te.PlayCue(StringTable.GetString(-1576634693), MainGame.soundManager.tr, MainGame.soundManager.ts);
+				MainGame.soundManager.SoundBank.PlayCue(StringTable.GetString(-1576634693), MainGame.soundManager.Listener, MainGame.soundManager.Emitter);
 				break;
 			case 5:
-				MainGame.soundManager.te.PlayCue(StringTable.GetString(-1576634673), MainGame.soundManager.tr, MainGame.soundManager.ts);
+				MainGame.soundManager.SoundBank.PlayCue(StringTable.GetString(-1576634673), MainGame.soundManager.Listener, MainGame.soundManager.Emitter);
 				break;
 			case 6:
-				MainGame.soundManager.te.PlayCue(StringTable.GetString(-1576634653), MainGame.soundManager.tr, MainGame.soundManager.ts);
+				MainGame.soundManager.SoundBank.PlayCue(StringTable.GetString(-1576634653), MainGame.soundManager.Listener, MainGame.soundManager.Emitter);
 				break;
 			case 7:
-				MainGame.soundManager.te.PlayCue(StringTable.GetString(-1576634774), MainGame.soundManager.tr, MainGame.soundManager.ts);
+				MainGame.soundManager.SoundBank.PlayCue(StringTable.GetString(-1576634774), MainGame.soundManager.Listener, MainGame.soundManager.Emitter);
 				break;
 			case 8:
-				MainGame.soundManager.te.PlayCue(StringTable.GetString(-1576634733), MainGame.soundManager.tr, MainGame.soundManager.ts);
+				MainGame.soundManager.SoundBank.PlayCue(StringTable.GetString(-1576634733), MainGame.soundManager.Listener, MainGame.soundManager.Emitter);
 				break;
 			case 9:
-				MainGame.soundManager.te.PlayCue(StringTable.GetString(-1576634754), MainGame.soundManager.tr, MainGame.soundManager.ts);
+				MainGame.soundManager.SoundBank.PlayCue(StringTable.GetString(-1576634754), MainGame.soundManager.Listener, MainGame.soundManager.Emitter);
 				break;
 			case 10:
-				MainGame.soundManager.te.PlayCue(StringTable.GetString(-1576634633), MainGame.soundManager.tr, MainGame.soundManager.ts);
+				MainGame.soundManager.SoundBank.PlayCue(StringTable.GetString(-1576634633), MainGame.soundManager.Listener, MainGame.soundManager.Emitter);
 				break;
 			}
 		}
 		if (target.hn < 3)
 		{
-			MainGame.ayd = 0.5f;
-			MainGame.ayc = 0.5f;
+			MainGame.vibrationRight = 0.5f;
+			MainGame.vibrationLeft = 0.5f;
 		}
 		else
 		{
-			MainGame.ayd = 0.5f;
-			MainGame.ayc = 0.8f;
+			MainGame.vibrationRight = 0.5f;
+			MainGame.vibrationLeft = 0.8f;
 		}
 		// In Endless with ahj above 50, the burst shrinks from 13 particles to 5 and the eq
 		// argument from 110 to 20.
-		if (MainGame.ScoreDisplayMode == MainGame.FillState.Endless && MainGame.Input2.ahj > 50)
+		if (MainGame.ScoreDisplayMode == MainGame.FillState.Endless && MainGame.Input2.StageNumber > 50)
 		{
 			for (int i = 0; i < 5; i++)
 			{
-				MainGame.SkyLayer.jd(target.hd, Vector3.Zero);
+				MainGame.SkyLayer.AddParticle(target.hd, Vector3.Zero);
 				MainGame.SpawnCount++;
 			}
-			MainGame.bar.eq(target.hd, 20);
+			MainGame.audioPlayer.eq(target.hd, 20);
 		}
 		else
 		{
 			for (int j = 0; j < 13; j++)
 			{
-				MainGame.SkyLayer.jd(target.hd, Vector3.Zero);
+				MainGame.SkyLayer.AddParticle(target.hd, Vector3.Zero);
 				MainGame.SpawnCount++;
 			}
-			MainGame.bar.eq(target.hd, 110);
+			MainGame.audioPlayer.eq(target.hd, 110);
 		}
-		// The extra qq call happens only in Endless once ahl passes 4.
-		if (MainGame.ScoreDisplayMode == MainGame.FillState.Endless && MainGame.Input2.ahl > 4)
+		// The extra SpawnShots call happens only in Endless once ahl passes 4.
+		if (MainGame.ScoreDisplayMode == MainGame.FillState.Endless && MainGame.Input2.BlockIndex > 4)
 		{
-			MainGame.Enemies.qq(target);
+			MainGame.Enemies.SpawnShots(target);
 		}
 	}
 
@@ -496,8 +496,8 @@ public sealed class EnemySpawner
 			i++;
 		}
 		this.Targets[i].hj = 1;
-		// The starting hk comes from column 0 of fd for the kind. kind must be a valid row index.
-		this.Targets[i].hk = MainGame.BannedWords.fd[kind, 0];
+		// The starting hk comes from column 0 of WaveCounts for the kind. kind must be a valid row index.
+		this.Targets[i].hk = MainGame.BannedWords.WaveCounts[kind, 0];
 		this.Targets[i].hn = kind;
 		this.Targets[i].ho = movePattern;
 		this.Targets[i].hp = option;
@@ -510,7 +510,7 @@ public sealed class EnemySpawner
 		this.Targets[i].hf.Y = 0f;
 		this.Targets[i].hf.X = -0.02f;
 		MainGame.ResetFrame++;
-		MainGame.Input2.aio++;
+		MainGame.Input2.HitsThisBeat++;
 	}
 
 	/// <summary>
@@ -525,7 +525,7 @@ public sealed class EnemySpawner
 			i++;
 		}
 		this.Targets[i].hj = 1;
-		this.Targets[i].hk = MainGame.BannedWords.fd[kind, 0];
+		this.Targets[i].hk = MainGame.BannedWords.WaveCounts[kind, 0];
 		this.Targets[i].hn = kind;
 		this.Targets[i].ho = movePattern;
 		this.Targets[i].hp = option;
@@ -538,7 +538,7 @@ public sealed class EnemySpawner
 		this.Targets[i].hd = this.GetFormationPosition(formation, index);
 		this.Targets[i].hf = Vector3.Zero;
 		MainGame.ResetFrame++;
-		MainGame.Input2.aio++;
+		MainGame.Input2.HitsThisBeat++;
 	}
 
 	/// <summary>
@@ -595,11 +595,11 @@ public sealed class EnemySpawner
 		int num = 0;
 		if (MainGame.ScoreDisplayMode == MainGame.FillState.Normal)
 		{
-			num = MainGame.Input2.ahg;
+			num = MainGame.Input2.Multiplier;
 		}
 		if (MainGame.ScoreDisplayMode == MainGame.FillState.Endless)
 		{
-			num = MainGame.Input2.ahl;
+			num = MainGame.Input2.BlockIndex;
 		}
 		if (num > 10)
 		{
@@ -619,7 +619,7 @@ public sealed class EnemySpawner
 			result = new Vector3(20f, 10f - (float)index * (2f + (float)(5 - num) * 0.25f), 0f);
 			return result;
 		case 2:
-			result = Vector3.Transform(new Vector3(20f, 10f - (float)index * (2f + (float)(5 - num) * 0.25f), 0f), MainGame.Camera.anh);
+			result = Vector3.Transform(new Vector3(20f, 10f - (float)index * (2f + (float)(5 - num) * 0.25f), 0f), MainGame.Camera.YawPitchRotation);
 			return result;
 		case 3:
 			// The integer division makes the tilt step one degree per 5 Bombs.
@@ -635,7 +635,7 @@ public sealed class EnemySpawner
 			{
 				num = 1;
 			}
-			result = Vector3.Transform(new Vector3(22f, 10f - (float)index * (2f + (float)(5 - num) * 0.25f), 0f), MainGame.Camera.anh);
+			result = Vector3.Transform(new Vector3(22f, 10f - (float)index * (2f + (float)(5 - num) * 0.25f), 0f), MainGame.Camera.YawPitchRotation);
 			return result;
 		case 7:
 			if (MainGame.ScoreDisplayMode == MainGame.FillState.Endless)
@@ -644,21 +644,21 @@ public sealed class EnemySpawner
 			}
 			// Horizontal rows use 6 - num, which is one step wider than the vertical columns. At
 			// num 1 the step is 3.25.
-			result = Vector3.Transform(new Vector3(15.5f - (float)index * (2f + (float)(6 - num) * 0.25f), -14f, 0f), MainGame.Camera.anh);
+			result = Vector3.Transform(new Vector3(15.5f - (float)index * (2f + (float)(6 - num) * 0.25f), -14f, 0f), MainGame.Camera.YawPitchRotation);
 			return result;
 		case 8:
 			if (MainGame.ScoreDisplayMode == MainGame.FillState.Endless)
 			{
 				num = 1;
 			}
-			result = Vector3.Transform(new Vector3(15.5f - (float)index * (2f + (float)(6 - num) * 0.25f), 14f, 0f), MainGame.Camera.anh);
+			result = Vector3.Transform(new Vector3(15.5f - (float)index * (2f + (float)(6 - num) * 0.25f), 14f, 0f), MainGame.Camera.YawPitchRotation);
 			return result;
 		case 9:
 			if (MainGame.ScoreDisplayMode == MainGame.FillState.Endless)
 			{
 				num = 1;
 			}
-			result = Vector3.Transform(new Vector3(-22f, 10f - (float)index * (2f + (float)(5 - num) * 0.25f), 0f), MainGame.Camera.anh);
+			result = Vector3.Transform(new Vector3(-22f, 10f - (float)index * (2f + (float)(5 - num) * 0.25f), 0f), MainGame.Camera.YawPitchRotation);
 			return result;
 		case 11:
 			result = MainGame.GetCircularPositionFar(index * 10, 25);
@@ -683,31 +683,31 @@ public sealed class EnemySpawner
 			{
 				num = 1;
 			}
-			result = Vector3.Transform(new Vector3(22f, -10f + (float)index * (2f + (float)(5 - num) * 0.25f), 0f), MainGame.Camera.anh);
+			result = Vector3.Transform(new Vector3(22f, -10f + (float)index * (2f + (float)(5 - num) * 0.25f), 0f), MainGame.Camera.YawPitchRotation);
 			return result;
 		case 20:
 			if (MainGame.ScoreDisplayMode == MainGame.FillState.Endless)
 			{
 				num = 1;
 			}
-			result = Vector3.Transform(new Vector3(-15.5f + (float)index * (2f + (float)(6 - num) * 0.25f), -14f, 0f), MainGame.Camera.anh);
+			result = Vector3.Transform(new Vector3(-15.5f + (float)index * (2f + (float)(6 - num) * 0.25f), -14f, 0f), MainGame.Camera.YawPitchRotation);
 			return result;
 		case 21:
 			if (MainGame.ScoreDisplayMode == MainGame.FillState.Endless)
 			{
 				num = 1;
 			}
-			result = Vector3.Transform(new Vector3(-15.5f + (float)index * (2f + (float)(6 - num) * 0.25f), 14f, 0f), MainGame.Camera.anh);
+			result = Vector3.Transform(new Vector3(-15.5f + (float)index * (2f + (float)(6 - num) * 0.25f), 14f, 0f), MainGame.Camera.YawPitchRotation);
 			return result;
 		case 22:
 			if (MainGame.ScoreDisplayMode == MainGame.FillState.Endless)
 			{
 				num = 1;
 			}
-			result = Vector3.Transform(new Vector3(-22f, -10f + (float)index * (2f + (float)(5 - num) * 0.25f), 0f), MainGame.Camera.anh);
+			result = Vector3.Transform(new Vector3(-22f, -10f + (float)index * (2f + (float)(5 - num) * 0.25f), 0f), MainGame.Camera.YawPitchRotation);
 			return result;
 		case 23:
-			result = Vector3.Transform(MainGame.GetCirclePointXY(index * 18, 20), MainGame.Camera.anh);
+			result = Vector3.Transform(MainGame.GetCirclePointXY(index * 18, 20), MainGame.Camera.YawPitchRotation);
 			return result;
 		case 24:
 			result = MainGame.GetCircularPositionFar(index * 90, 25);
@@ -716,15 +716,15 @@ public sealed class EnemySpawner
 			result = MainGame.GetCircularPositionFar(index * 36, 25);
 			return result;
 		case 26:
-			result = Vector3.Transform(new Vector3(-22f, -12f + (float)index * 4f, 0f), MainGame.Camera.anh);
+			result = Vector3.Transform(new Vector3(-22f, -12f + (float)index * 4f, 0f), MainGame.Camera.YawPitchRotation);
 			return result;
 		case 27:
-			result = Vector3.Transform(new Vector3(22f, -12f + (float)index * 4f, 0f), MainGame.Camera.anh);
+			result = Vector3.Transform(new Vector3(22f, -12f + (float)index * 4f, 0f), MainGame.Camera.YawPitchRotation);
 			return result;
 		case 28:
 			// 8 / (5 + num / 3) is integer division and equals 1 for every num from 1 to 10. The
 			// spacing is therefore always 2.5.
-			result = Vector3.Transform(new Vector3(-22f, 10f - (float)index * (float)(8 / (5 + num / 3)) * 2.5f, 0f), MainGame.Camera.anh);
+			result = Vector3.Transform(new Vector3(-22f, 10f - (float)index * (float)(8 / (5 + num / 3)) * 2.5f, 0f), MainGame.Camera.YawPitchRotation);
 			return result;
 		case 29:
 			result = MainGame.GetCircularPositionFar(index * 36, 10);
@@ -743,8 +743,8 @@ public sealed class EnemySpawner
 	/// </summary>
 	public void UpdateSpawning()
 	{
-		int difficulty = MainGame.Input2.ahi;
-		int rank = MainGame.Input2.ahl;
+		int difficulty = MainGame.Input2.DisplayMultiplier;
+		int rank = MainGame.Input2.BlockIndex;
 		// interval is taken from the raw ahl before rank is clamped. ahl 2 gives 18, clamped to
 		// 16. ahl 7 gives 13. ahl 15 gives 5, clamped to 8.
 		int interval = 20 - rank;
@@ -812,7 +812,7 @@ public sealed class EnemySpawner
 		}
 		if (MainGame.ScoreDisplayMode == MainGame.FillState.Normal)
 		{
-			if (MainGame.ActivePreset == MainGame.MenuKind.Stage1 && MainGame.aur)
+			if (MainGame.ActivePreset == MainGame.MenuKind.Stage1 && MainGame.imod)
 			{
 				// The spacing shrinks with difficulty. Difficulty 0 spawns every 12 Bombs and
 				// difficulty 2 every 8.
@@ -872,7 +872,7 @@ public sealed class EnemySpawner
 					}
 				}
 			}
-			if (MainGame.ActivePreset == MainGame.MenuKind.Stage2 && MainGame.aur)
+			if (MainGame.ActivePreset == MainGame.MenuKind.Stage2 && MainGame.imod)
 			{
 				if (MainGame.Bombs > 0 && MainGame.Bombs < 250 && MainGame.Bombs % (30 - difficulty * 5) == 0)
 				{
@@ -898,7 +898,7 @@ public sealed class EnemySpawner
 				{
 					this.ScheduleSpawnWithIndex(4 + difficulty, 0, this.RandomSmallType(), 9, 5, 1);
 				}
-				if (MainGame.Bombs > 800 && MainGame.Bombs < 1100 && MainGame.Bombs % (30 - MainGame.Input2.ahg * 5) == 0)
+				if (MainGame.Bombs > 800 && MainGame.Bombs < 1100 && MainGame.Bombs % (30 - MainGame.Input2.Multiplier * 5) == 0)
 				{
 					this.SpawnTarget(this.RandomSmallType(), 1, 5);
 				}
@@ -911,7 +911,7 @@ public sealed class EnemySpawner
 					this.ScheduleSpawnWithIndex(6 + difficulty, 0, this.RandomSmallType(), 27, 5, 3);
 				}
 			}
-			if (MainGame.ActivePreset == MainGame.MenuKind.Stage3 && MainGame.aur)
+			if (MainGame.ActivePreset == MainGame.MenuKind.Stage3 && MainGame.imod)
 			{
 				if (MainGame.Bombs > 0 && MainGame.Bombs < 250 && MainGame.Bombs % (33 - difficulty * 5) == 0)
 				{
@@ -952,7 +952,7 @@ public sealed class EnemySpawner
 					}
 				}
 			}
-			if (MainGame.ActivePreset == MainGame.MenuKind.Stage4 && MainGame.aur)
+			if (MainGame.ActivePreset == MainGame.MenuKind.Stage4 && MainGame.imod)
 			{
 				if (MainGame.Bombs > 0 && MainGame.Bombs < 200 && MainGame.Bombs % (35 - difficulty * 5) == 0)
 				{
@@ -1026,7 +1026,7 @@ public sealed class EnemySpawner
 					this.SpawnTarget(this.RandomLargeType(), 4, 7);
 				}
 			}
-			if (MainGame.ActivePreset == MainGame.MenuKind.Stage5 && MainGame.aur)
+			if (MainGame.ActivePreset == MainGame.MenuKind.Stage5 && MainGame.imod)
 			{
 				if (MainGame.Bombs > 0 && MainGame.Bombs < 200 && MainGame.Bombs % (25 - difficulty * 4) == 0)
 				{
@@ -1088,7 +1088,7 @@ public sealed class EnemySpawner
 					this.SpawnTarget(this.RandomLargeType(), 4, 7);
 				}
 			}
-			if (MainGame.ActivePreset == MainGame.MenuKind.Stage6 && MainGame.aur)
+			if (MainGame.ActivePreset == MainGame.MenuKind.Stage6 && MainGame.imod)
 			{
 				if (MainGame.Bombs > 0 && MainGame.Bombs < 200 && MainGame.Bombs % (30 - difficulty * 4) == 0)
 				{
@@ -1106,7 +1106,7 @@ public sealed class EnemySpawner
 					}
 					if (MainGame.Bombs % (150 - difficulty * 8) == 10)
 					{
-						this.ScheduleSpawnWithIndex(4 + MainGame.Input2.ahg, 0, this.RandomSmallType(), 34, 0, 9);
+						this.ScheduleSpawnWithIndex(4 + MainGame.Input2.Multiplier, 0, this.RandomSmallType(), 34, 0, 9);
 					}
 				}
 				if (MainGame.Bombs > 500 && MainGame.Bombs < 900)
@@ -1121,7 +1121,7 @@ public sealed class EnemySpawner
 					}
 					if (MainGame.Bombs % (150 - difficulty * 8) == 10)
 					{
-						this.ScheduleSpawnWithIndex(4 + MainGame.Input2.ahg, 0, this.RandomSmallType(), 34, 0, 9);
+						this.ScheduleSpawnWithIndex(4 + MainGame.Input2.Multiplier, 0, this.RandomSmallType(), 34, 0, 9);
 					}
 				}
 				if (MainGame.Bombs == 950)
@@ -1166,14 +1166,14 @@ public sealed class EnemySpawner
 				}
 			}
 		}
-		if (MainGame.ScoreDisplayMode == MainGame.FillState.Endless && MainGame.aur)
+		if (MainGame.ScoreDisplayMode == MainGame.FillState.Endless && MainGame.imod)
 		{
 			// Kind 7 appears at Bombs 10 when ahj is in 81..119, otherwise only when ahj is odd.
-			if (MainGame.Input2.ahj > 80 && MainGame.Input2.ahj < 120 && MainGame.Bombs == 10)
+			if (MainGame.Input2.StageNumber > 80 && MainGame.Input2.StageNumber < 120 && MainGame.Bombs == 10)
 			{
 				this.SpawnTarget(7, 1, 0);
 			}
-			else if (MainGame.Input2.ahj % 2 == 1 && MainGame.Bombs == 10)
+			else if (MainGame.Input2.StageNumber % 2 == 1 && MainGame.Bombs == 10)
 			{
 				this.SpawnTarget(7, 1, 0);
 			}
@@ -1187,7 +1187,7 @@ public sealed class EnemySpawner
 				{
 					this.SpawnTarget(6, 12, 14);
 				}
-				if (MainGame.Input2.ahk == 0)
+				if (MainGame.Input2.LevelInBlock == 0)
 				{
 					if (MainGame.Bombs == 300)
 					{
@@ -1198,7 +1198,7 @@ public sealed class EnemySpawner
 						this.ScheduleSpawn(10 + rank, 7, this.RandomSmallType(), 17, 5);
 					}
 				}
-				if (MainGame.Input2.ahk == 1)
+				if (MainGame.Input2.LevelInBlock == 1)
 				{
 					if (MainGame.Bombs == 300)
 					{
@@ -1209,7 +1209,7 @@ public sealed class EnemySpawner
 						this.ScheduleSpawn(8 + rank, 10, this.RandomSmallType(), 7, 5);
 					}
 				}
-				if (MainGame.Input2.ahk == 2)
+				if (MainGame.Input2.LevelInBlock == 2)
 				{
 					if (MainGame.Bombs == 20)
 					{
@@ -1224,7 +1224,7 @@ public sealed class EnemySpawner
 						this.ScheduleSpawn(10 + rank, 7, this.RandomSmallType(), 17, 5);
 					}
 				}
-				if (MainGame.Input2.ahk == 3)
+				if (MainGame.Input2.LevelInBlock == 3)
 				{
 					if (MainGame.Bombs == 200)
 					{
@@ -1243,7 +1243,7 @@ public sealed class EnemySpawner
 						this.ScheduleSpawn(10 + rank, 7, this.RandomSmallType(), 17, 5);
 					}
 				}
-				if (MainGame.Input2.ahk == 4)
+				if (MainGame.Input2.LevelInBlock == 4)
 				{
 					if (MainGame.Bombs == 200)
 					{
@@ -1269,23 +1269,23 @@ public sealed class EnemySpawner
 			}
 			if (MainGame.ActivePreset == MainGame.MenuKind.Stage2)
 			{
-				if (MainGame.Input2.ahk == 0 && MainGame.Bombs % (interval * 3) == 0)
+				if (MainGame.Input2.LevelInBlock == 0 && MainGame.Bombs % (interval * 3) == 0)
 				{
 					this.SpawnTarget(this.RandomLargeType(), 4, 7);
 				}
-				if (MainGame.Input2.ahk == 1 && MainGame.Bombs % (interval * 2) == 0)
+				if (MainGame.Input2.LevelInBlock == 1 && MainGame.Bombs % (interval * 2) == 0)
 				{
 					this.SpawnTarget(this.RandomLargeType(), 4, 7);
 				}
 				// With interval 16 this fires at Bombs 80, 320, 560...; with interval 8 it fires
 				// at 80, 200, 320.
-				if (MainGame.Input2.ahk == 2 && MainGame.Bombs % (interval * 15) == 80)
+				if (MainGame.Input2.LevelInBlock == 2 && MainGame.Bombs % (interval * 15) == 80)
 				{
 					// These calls go through MainGame.Level, not this instance, so they only reach
 					// these schedules if Level refers to this spawner.
 					MainGame.Level.ScheduleSpawnWithIndex(5, 0, MainGame.Level.RandomLargeType(), 46, 20, 26);
 				}
-				if (MainGame.Input2.ahk == 3)
+				if (MainGame.Input2.LevelInBlock == 3)
 				{
 					if ((MainGame.Bombs > 0 && MainGame.Bombs < 230) || (MainGame.Bombs > 370 && MainGame.Bombs < 600))
 					{
@@ -1299,7 +1299,7 @@ public sealed class EnemySpawner
 						MainGame.Level.ScheduleSpawnWithIndex(5, 0, MainGame.Level.RandomLargeType(), 47, 20, 27);
 					}
 				}
-				if (MainGame.Input2.ahk == 4)
+				if (MainGame.Input2.LevelInBlock == 4)
 				{
 					if (MainGame.Bombs > 200 && MainGame.Bombs < 600 && MainGame.Bombs % (interval * 3) == 0)
 					{
@@ -1343,19 +1343,19 @@ public sealed class EnemySpawner
 						this.SpawnTarget(6, 12, 4);
 					}
 				}
-				if (MainGame.Input2.ahk == 0 && MainGame.Bombs == 300)
+				if (MainGame.Input2.LevelInBlock == 0 && MainGame.Bombs == 300)
 				{
 					this.SpawnTarget(6, 12, 9);
 				}
-				if (MainGame.Input2.ahk == 1 && MainGame.Bombs == 300)
+				if (MainGame.Input2.LevelInBlock == 1 && MainGame.Bombs == 300)
 				{
 					this.SpawnTarget(6, 12, 15);
 				}
-				if (MainGame.Input2.ahk == 2 && MainGame.Bombs == 300)
+				if (MainGame.Input2.LevelInBlock == 2 && MainGame.Bombs == 300)
 				{
 					this.ScheduleSpawnWithIndex(10, 0, this.RandomSmallType(), 9, 0, 25);
 				}
-				if (MainGame.Input2.ahk == 3 && MainGame.Bombs > 340 && MainGame.Bombs < 360)
+				if (MainGame.Input2.LevelInBlock == 3 && MainGame.Bombs > 340 && MainGame.Bombs < 360)
 				{
 					if (MainGame.Bombs % (15 - rank / 2) == 0)
 					{
@@ -1366,7 +1366,7 @@ public sealed class EnemySpawner
 						this.SpawnTarget(this.RandomSmallType(), 25, 15);
 					}
 				}
-				if (MainGame.Input2.ahk == 4 && MainGame.Bombs > 200 && MainGame.Bombs < 400)
+				if (MainGame.Input2.LevelInBlock == 4 && MainGame.Bombs > 200 && MainGame.Bombs < 400)
 				{
 					if (MainGame.Bombs % (interval * 2) == 0)
 					{
@@ -1380,7 +1380,7 @@ public sealed class EnemySpawner
 			}
 			if (MainGame.ActivePreset == MainGame.MenuKind.Stage4)
 			{
-				if (MainGame.Input2.ahk == 0 && MainGame.Bombs > 0 && MainGame.Bombs < 500)
+				if (MainGame.Input2.LevelInBlock == 0 && MainGame.Bombs > 0 && MainGame.Bombs < 500)
 				{
 					if (MainGame.Bombs % 200 == 150)
 					{
@@ -1393,7 +1393,7 @@ public sealed class EnemySpawner
 						MainGame.Level.ScheduleSpawnWithIndex(6, 0, MainGame.Level.RandomSmallType(), 38, 0, 22);
 					}
 				}
-				if (MainGame.Input2.ahk == 1 && MainGame.Bombs > 0 && MainGame.Bombs < 500)
+				if (MainGame.Input2.LevelInBlock == 1 && MainGame.Bombs > 0 && MainGame.Bombs < 500)
 				{
 					if (MainGame.Bombs % 260 == 50)
 					{
@@ -1406,7 +1406,7 @@ public sealed class EnemySpawner
 						MainGame.Level.ScheduleSpawnWithIndex(6, 0, MainGame.Level.RandomSmallType(), 38, 18, 22);
 					}
 				}
-				if (MainGame.Input2.ahk == 2 && MainGame.Bombs > 0 && MainGame.Bombs < 500)
+				if (MainGame.Input2.LevelInBlock == 2 && MainGame.Bombs > 0 && MainGame.Bombs < 500)
 				{
 					if (MainGame.Bombs % 350 == 50)
 					{
@@ -1417,14 +1417,14 @@ public sealed class EnemySpawner
 						MainGame.Level.ScheduleSpawnWithIndex(20, 0, MainGame.Level.RandomSmallType(), 43, 19, 23);
 					}
 				}
-				if (MainGame.Input2.ahk == 3 && MainGame.Bombs > 0 && MainGame.Bombs < 500 && MainGame.Bombs % 200 == 50)
+				if (MainGame.Input2.LevelInBlock == 3 && MainGame.Bombs > 0 && MainGame.Bombs < 500 && MainGame.Bombs % 200 == 50)
 				{
 					MainGame.Level.ScheduleSpawnWithIndex(9, 0, MainGame.Level.RandomSmallType(), 40, 18, 20);
 					MainGame.Level.ScheduleSpawnWithIndex(9, 0, MainGame.Level.RandomSmallType(), 41, 18, 8);
 					MainGame.Level.ScheduleSpawnWithIndex(6, 0, MainGame.Level.RandomSmallType(), 39, 18, 6);
 					MainGame.Level.ScheduleSpawnWithIndex(6, 0, MainGame.Level.RandomSmallType(), 38, 18, 22);
 				}
-				if (MainGame.Input2.ahk == 4 && MainGame.Bombs > 0 && MainGame.Bombs < 500)
+				if (MainGame.Input2.LevelInBlock == 4 && MainGame.Bombs > 0 && MainGame.Bombs < 500)
 				{
 					if (MainGame.Bombs % 200 == 20)
 					{
@@ -1446,7 +1446,7 @@ public sealed class EnemySpawner
 			}
 			if (MainGame.ActivePreset == MainGame.MenuKind.Stage5)
 			{
-				if (MainGame.Input2.ahk == 0 && MainGame.Bombs < 500)
+				if (MainGame.Input2.LevelInBlock == 0 && MainGame.Bombs < 500)
 				{
 					if (MainGame.Bombs % interval == 0)
 					{
@@ -1457,7 +1457,7 @@ public sealed class EnemySpawner
 						this.ScheduleSpawnWithIndex(4, 0, 6, 9, 0, 24);
 					}
 				}
-				if (MainGame.Input2.ahk == 1 && MainGame.Bombs < 500)
+				if (MainGame.Input2.LevelInBlock == 1 && MainGame.Bombs < 500)
 				{
 					if (MainGame.Bombs % interval == 0)
 					{
@@ -1468,7 +1468,7 @@ public sealed class EnemySpawner
 						this.ScheduleSpawnWithIndex(36, 0, this.RandomSmallType(), 10, 0, 12);
 					}
 				}
-				if (MainGame.Input2.ahk == 2 && MainGame.Bombs < 500)
+				if (MainGame.Input2.LevelInBlock == 2 && MainGame.Bombs < 500)
 				{
 					if (MainGame.Bombs > 200 && MainGame.Bombs < 500 && MainGame.Bombs % interval == 0)
 					{
@@ -1479,7 +1479,7 @@ public sealed class EnemySpawner
 						MainGame.Level.ScheduleSpawnWithIndex(20, 5, MainGame.Level.RandomSmallType(), 43, 19, 23);
 					}
 				}
-				if (MainGame.Input2.ahk == 3 && MainGame.Bombs < 500)
+				if (MainGame.Input2.LevelInBlock == 3 && MainGame.Bombs < 500)
 				{
 					if (MainGame.Bombs % interval == 0)
 					{
@@ -1490,7 +1490,7 @@ public sealed class EnemySpawner
 						this.SpawnTarget(this.RandomSmallType(), 1, 5);
 					}
 				}
-				if (MainGame.Input2.ahk == 4 && MainGame.Bombs < 500)
+				if (MainGame.Input2.LevelInBlock == 4 && MainGame.Bombs < 500)
 				{
 					if (MainGame.Bombs % interval == 0)
 					{
@@ -1508,7 +1508,7 @@ public sealed class EnemySpawner
 			}
 			if (MainGame.ActivePreset == MainGame.MenuKind.Stage6)
 			{
-				if (MainGame.Input2.ahk == 0)
+				if (MainGame.Input2.LevelInBlock == 0)
 				{
 					if (MainGame.Bombs % (interval * 3) == 0)
 					{
@@ -1523,7 +1523,7 @@ public sealed class EnemySpawner
 						this.ScheduleSpawnWithIndex(4 + rank / 3, 0, this.RandomSmallType(), 34, 0, 28);
 					}
 				}
-				if (MainGame.Input2.ahk == 1)
+				if (MainGame.Input2.LevelInBlock == 1)
 				{
 					if (MainGame.Bombs % (interval * 3) == 0)
 					{
@@ -1545,7 +1545,7 @@ public sealed class EnemySpawner
 						this.ScheduleSpawnWithIndex(4 + rank / 3, 0, this.RandomSmallType(), 34, 0, 28);
 					}
 				}
-				if (MainGame.Input2.ahk == 2)
+				if (MainGame.Input2.LevelInBlock == 2)
 				{
 					if (MainGame.Bombs % (interval * 3) == 0)
 					{
@@ -1568,11 +1568,11 @@ public sealed class EnemySpawner
 						this.SpawnTarget(this.RandomLargeType(), 18, 13);
 					}
 				}
-				if (MainGame.Input2.ahk == 3 && MainGame.Bombs % (interval * 5) == 10)
+				if (MainGame.Input2.LevelInBlock == 3 && MainGame.Bombs % (interval * 5) == 10)
 				{
 					this.ScheduleSpawnWithIndex(4 + rank / 3, 2, this.RandomSmallType(), 34, 0, 28);
 				}
-				if (MainGame.Input2.ahk == 4)
+				if (MainGame.Input2.LevelInBlock == 4)
 				{
 					if (MainGame.Bombs % (interval * 4) == 0)
 					{
@@ -1599,7 +1599,7 @@ public sealed class EnemySpawner
 			}
 			if (MainGame.ActivePreset == MainGame.MenuKind.Stage7)
 			{
-				if (MainGame.Input2.ahk == 0)
+				if (MainGame.Input2.LevelInBlock == 0)
 				{
 					if (MainGame.Bombs < 200 && MainGame.Bombs % (int)((float)interval * 1.5f) == 0)
 					{
@@ -1612,7 +1612,7 @@ public sealed class EnemySpawner
 						this.SpawnTarget(this.RandomSmallType(), 45, 5);
 					}
 				}
-				if (MainGame.Input2.ahk == 1)
+				if (MainGame.Input2.LevelInBlock == 1)
 				{
 					if (MainGame.Bombs < 300 && MainGame.Bombs % (int)((float)interval * 1.5f) == 0)
 					{
@@ -1623,11 +1623,11 @@ public sealed class EnemySpawner
 						this.SpawnTarget(this.RandomSmallType(), 45, 21);
 					}
 				}
-				if (MainGame.Input2.ahk == 2 && MainGame.Bombs < 500 && MainGame.Bombs % (interval / 2 + 3) == 0)
+				if (MainGame.Input2.LevelInBlock == 2 && MainGame.Bombs < 500 && MainGame.Bombs % (interval / 2 + 3) == 0)
 				{
 					this.SpawnTarget(this.RandomSmallType(), 45, 21);
 				}
-				if (MainGame.Input2.ahk == 3)
+				if (MainGame.Input2.LevelInBlock == 3)
 				{
 					if (MainGame.Bombs < 200 && MainGame.Bombs % (int)((float)interval * 1.5f) == 0)
 					{
@@ -1642,7 +1642,7 @@ public sealed class EnemySpawner
 						this.SpawnTarget(this.RandomSmallType(), 45, 21);
 					}
 				}
-				if (MainGame.Input2.ahk == 4)
+				if (MainGame.Input2.LevelInBlock == 4)
 				{
 					if (MainGame.Bombs < 400 && MainGame.Bombs % (int)((float)interval * 2f) == 0)
 					{
@@ -1679,11 +1679,11 @@ public sealed class EnemySpawner
 			}
 			if (MainGame.ActivePreset == MainGame.MenuKind.Stage9)
 			{
-				if (MainGame.Input2.ahk == 0 && MainGame.Bombs % 50 == 0)
+				if (MainGame.Input2.LevelInBlock == 0 && MainGame.Bombs % 50 == 0)
 				{
 					this.ScheduleSpawnWithIndex(6 + rank / 2, 0, this.RandomSmallType(), 27, 5, 3);
 				}
-				if (MainGame.Input2.ahk == 1)
+				if (MainGame.Input2.LevelInBlock == 1)
 				{
 					if (MainGame.Bombs % 100 == 0)
 					{
@@ -1694,7 +1694,7 @@ public sealed class EnemySpawner
 						this.ScheduleSpawnWithIndex(6 + rank / 2, 0, this.RandomSmallType(), 27, 4, 3);
 					}
 				}
-				if (MainGame.Input2.ahk == 2)
+				if (MainGame.Input2.LevelInBlock == 2)
 				{
 					if (MainGame.Bombs % (15 - rank / 2) == 0)
 					{
@@ -1709,7 +1709,7 @@ public sealed class EnemySpawner
 						this.ScheduleSpawnWithIndex(6 + rank / 2, 0, this.RandomSmallType(), 27, 5, 3);
 					}
 				}
-				if (MainGame.Input2.ahk == 3)
+				if (MainGame.Input2.LevelInBlock == 3)
 				{
 					if (MainGame.Bombs % 50 == 0)
 					{
@@ -1720,7 +1720,7 @@ public sealed class EnemySpawner
 						this.ScheduleSpawnWithIndex(6 + rank / 2, 0, this.RandomSmallType(), 27, 15, 3);
 					}
 				}
-				if (MainGame.Input2.ahk == 4)
+				if (MainGame.Input2.LevelInBlock == 4)
 				{
 					if (MainGame.Bombs % 120 == 10)
 					{
@@ -1738,11 +1738,11 @@ public sealed class EnemySpawner
 			}
 			if (MainGame.ActivePreset == MainGame.MenuKind.Stage10)
 			{
-				if (MainGame.Input2.ahk == 0 && MainGame.Bombs > 0 && MainGame.Bombs < 500 && MainGame.Bombs % interval == 0)
+				if (MainGame.Input2.LevelInBlock == 0 && MainGame.Bombs > 0 && MainGame.Bombs < 500 && MainGame.Bombs % interval == 0)
 				{
 					this.SpawnTarget(this.RandomSmallType(), 42, 21);
 				}
-				if (MainGame.Input2.ahk == 1 && MainGame.Bombs > 0 && MainGame.Bombs < 500)
+				if (MainGame.Input2.LevelInBlock == 1 && MainGame.Bombs > 0 && MainGame.Bombs < 500)
 				{
 					if (MainGame.Bombs % interval == 0)
 					{
@@ -1757,7 +1757,7 @@ public sealed class EnemySpawner
 						this.SpawnTarget(this.RandomLargeType(), 16, 13);
 					}
 				}
-				if (MainGame.Input2.ahk == 2 && MainGame.Bombs > 0 && MainGame.Bombs < 500)
+				if (MainGame.Input2.LevelInBlock == 2 && MainGame.Bombs > 0 && MainGame.Bombs < 500)
 				{
 					if (MainGame.Bombs % (interval * 2) == 0)
 					{
@@ -1768,7 +1768,7 @@ public sealed class EnemySpawner
 						this.ScheduleSpawnWithIndex(10, 0, this.RandomSmallType(), 28, 22, 29);
 					}
 				}
-				if (MainGame.Input2.ahk == 3 && MainGame.Bombs > 0 && MainGame.Bombs < 500)
+				if (MainGame.Input2.LevelInBlock == 3 && MainGame.Bombs > 0 && MainGame.Bombs < 500)
 				{
 					if (MainGame.Bombs % (interval * 2) == 0)
 					{
@@ -1779,7 +1779,7 @@ public sealed class EnemySpawner
 						this.ScheduleSpawnWithIndex(10, 0, this.RandomSmallType(), 28, 13, 29);
 					}
 				}
-				if (MainGame.Input2.ahk == 4 && MainGame.Bombs > 0 && MainGame.Bombs < 500)
+				if (MainGame.Input2.LevelInBlock == 4 && MainGame.Bombs > 0 && MainGame.Bombs < 500)
 				{
 					if (MainGame.Bombs % 260 == 2)
 					{
@@ -1818,11 +1818,11 @@ public sealed class EnemySpawner
 		int num = 0;
 		if (MainGame.ScoreDisplayMode == MainGame.FillState.Normal)
 		{
-			num = MainGame.Input2.ahg;
+			num = MainGame.Input2.Multiplier;
 		}
 		if (MainGame.ScoreDisplayMode == MainGame.FillState.Endless)
 		{
-			num = MainGame.Input2.ahl;
+			num = MainGame.Input2.BlockIndex;
 		}
 		if (num > 10)
 		{
@@ -1892,7 +1892,7 @@ public sealed class EnemySpawner
 		case 5:
 			if (target.hl == 1)
 			{
-				target.hd = Vector3.Transform(new Vector3(20f, 9f, 0f), MainGame.Camera.anh);
+				target.hd = Vector3.Transform(new Vector3(20f, 9f, 0f), MainGame.Camera.YawPitchRotation);
 				target.hf = new Vector3(-0.2f, 0f, 0f);
 				return;
 			}
@@ -1900,7 +1900,7 @@ public sealed class EnemySpawner
 		case 6:
 			if (target.hl == 1)
 			{
-				target.hd = Vector3.Transform(new Vector3(20f, 9f, 0f), MainGame.Camera.anh);
+				target.hd = Vector3.Transform(new Vector3(20f, 9f, 0f), MainGame.Camera.YawPitchRotation);
 				target.hf = new Vector3(-0.3f, 0f, 0f);
 				return;
 			}
@@ -1908,7 +1908,7 @@ public sealed class EnemySpawner
 		case 7:
 			if (target.hl == 1)
 			{
-				target.hd = Vector3.Transform(new Vector3(20f, -9f, 0f), MainGame.Camera.anh);
+				target.hd = Vector3.Transform(new Vector3(20f, -9f, 0f), MainGame.Camera.YawPitchRotation);
 				target.hf = new Vector3(-0.2f, 0f, 0f);
 				return;
 			}
@@ -1916,7 +1916,7 @@ public sealed class EnemySpawner
 		case 8:
 			if (target.hl == 1)
 			{
-				target.hd = Vector3.Transform(new Vector3(20f, -9f, 0f), MainGame.Camera.anh);
+				target.hd = Vector3.Transform(new Vector3(20f, -9f, 0f), MainGame.Camera.YawPitchRotation);
 				target.hf = new Vector3(-0.3f, 0f, 0f);
 				return;
 			}
@@ -1972,8 +1972,8 @@ public sealed class EnemySpawner
 		case 13:
 			if (target.hl == 1)
 			{
-				target.hd = Vector3.Transform(new Vector3(14f, 16f, 0f), MainGame.Camera.anh);
-				target.hf = Vector3.Transform(Vector3.Down * 0.1f, MainGame.Camera.anh);
+				target.hd = Vector3.Transform(new Vector3(14f, 16f, 0f), MainGame.Camera.YawPitchRotation);
+				target.hf = Vector3.Transform(Vector3.Down * 0.1f, MainGame.Camera.YawPitchRotation);
 			}
 			if (target.hl > 90 && target.hl < 180)
 			{
@@ -1987,8 +1987,8 @@ public sealed class EnemySpawner
 		case 14:
 			if (target.hl == 1)
 			{
-				target.hd = Vector3.Transform(new Vector3(14f, 16f, 0f), MainGame.Camera.anh);
-				target.hf = Vector3.Transform(Vector3.Down * 0.1f, MainGame.Camera.anh);
+				target.hd = Vector3.Transform(new Vector3(14f, 16f, 0f), MainGame.Camera.YawPitchRotation);
+				target.hf = Vector3.Transform(Vector3.Down * 0.1f, MainGame.Camera.YawPitchRotation);
 			}
 			if (target.hl > 40 && target.hl < 100)
 			{
@@ -2000,8 +2000,8 @@ public sealed class EnemySpawner
 		case 15:
 			if (target.hl == 1)
 			{
-				target.hd = Vector3.Transform(new Vector3(-14f, 16f, 0f), MainGame.Camera.anh);
-				target.hf = Vector3.Transform(Vector3.Down * 0.1f, MainGame.Camera.anh);
+				target.hd = Vector3.Transform(new Vector3(-14f, 16f, 0f), MainGame.Camera.YawPitchRotation);
+				target.hf = Vector3.Transform(Vector3.Down * 0.1f, MainGame.Camera.YawPitchRotation);
 			}
 			if (target.hl > 90 && target.hl < 180)
 			{
@@ -2012,8 +2012,8 @@ public sealed class EnemySpawner
 		case 16:
 			if (target.hl == 1)
 			{
-				target.hd = Vector3.Transform(new Vector3(14f, -16f, 0f), MainGame.Camera.anh);
-				target.hf = Vector3.Transform(Vector3.Up * 0.1f, MainGame.Camera.anh);
+				target.hd = Vector3.Transform(new Vector3(14f, -16f, 0f), MainGame.Camera.YawPitchRotation);
+				target.hf = Vector3.Transform(Vector3.Up * 0.1f, MainGame.Camera.YawPitchRotation);
 			}
 			if (target.hl > 90 && target.hl < 180)
 			{
@@ -2024,8 +2024,8 @@ public sealed class EnemySpawner
 		case 17:
 			if (target.hl == 1)
 			{
-				target.hd = Vector3.Transform(new Vector3(14f, -16f, 0f), MainGame.Camera.anh);
-				target.hf = Vector3.Transform(Vector3.Up * 0.1f, MainGame.Camera.anh);
+				target.hd = Vector3.Transform(new Vector3(14f, -16f, 0f), MainGame.Camera.YawPitchRotation);
+				target.hf = Vector3.Transform(Vector3.Up * 0.1f, MainGame.Camera.YawPitchRotation);
 			}
 			if (target.hl > 40 && target.hl < 100)
 			{
@@ -2036,8 +2036,8 @@ public sealed class EnemySpawner
 		case 18:
 			if (target.hl == 1)
 			{
-				target.hd = Vector3.Transform(new Vector3(-14f, -16f, 0f), MainGame.Camera.anh);
-				target.hf = Vector3.Transform(Vector3.Up * 0.1f, MainGame.Camera.anh);
+				target.hd = Vector3.Transform(new Vector3(-14f, -16f, 0f), MainGame.Camera.YawPitchRotation);
+				target.hf = Vector3.Transform(Vector3.Up * 0.1f, MainGame.Camera.YawPitchRotation);
 			}
 			if (target.hl > 90 && target.hl < 180)
 			{
@@ -2220,7 +2220,7 @@ public sealed class EnemySpawner
 		case 31:
 			if (target.hl == 1)
 			{
-				target.hf = Vector3.Transform(new Vector3(0f, 0.35f, 0f), MainGame.Camera.anh);
+				target.hf = Vector3.Transform(new Vector3(0f, 0.35f, 0f), MainGame.Camera.YawPitchRotation);
 			}
 			if (target.hl < 40)
 			{
@@ -2241,7 +2241,7 @@ public sealed class EnemySpawner
 		case 32:
 			if (target.hl == 1)
 			{
-				target.hf = Vector3.Transform(new Vector3(0f, -0.35f, 0f), MainGame.Camera.anh);
+				target.hf = Vector3.Transform(new Vector3(0f, -0.35f, 0f), MainGame.Camera.YawPitchRotation);
 			}
 			if (target.hl < 40)
 			{
@@ -2284,7 +2284,7 @@ public sealed class EnemySpawner
 			if (target.hl == 80)
 			{
 				// The launch speed grows with ahg: 0.2 + ahg * 0.02. ahg 3 gives 0.26.
-				target.hf = Vector3.Normalize(target.hg) * (0.2f + (float)MainGame.Input2.ahg * 0.02f);
+				target.hf = Vector3.Normalize(target.hg) * (0.2f + (float)MainGame.Input2.Multiplier * 0.02f);
 				return;
 			}
 			break;
@@ -2299,14 +2299,14 @@ public sealed class EnemySpawner
 			}
 			if (target.hl == 80)
 			{
-				target.hf = Vector3.Normalize(target.hg) * (0.2f + (float)MainGame.Input2.ahg * 0.02f);
+				target.hf = Vector3.Normalize(target.hg) * (0.2f + (float)MainGame.Input2.Multiplier * 0.02f);
 				return;
 			}
 			break;
 		case 36:
 			if (target.hl == 1)
 			{
-				target.hf = Vector3.Transform(new Vector3(0f, 0.35f, 0f), MainGame.Camera.anh);
+				target.hf = Vector3.Transform(new Vector3(0f, 0.35f, 0f), MainGame.Camera.YawPitchRotation);
 			}
 			if (target.hl < 40)
 			{
@@ -2318,14 +2318,14 @@ public sealed class EnemySpawner
 			}
 			if (target.hl == 80)
 			{
-				target.hf = Vector3.Normalize(target.hg) * (0.2f + (float)MainGame.Input2.ahg * 0.02f);
+				target.hf = Vector3.Normalize(target.hg) * (0.2f + (float)MainGame.Input2.Multiplier * 0.02f);
 				return;
 			}
 			break;
 		case 37:
 			if (target.hl == 1)
 			{
-				target.hf = Vector3.Transform(new Vector3(0f, -0.35f, 0f), MainGame.Camera.anh);
+				target.hf = Vector3.Transform(new Vector3(0f, -0.35f, 0f), MainGame.Camera.YawPitchRotation);
 			}
 			if (target.hl < 40)
 			{
@@ -2337,7 +2337,7 @@ public sealed class EnemySpawner
 			}
 			if (target.hl == 80)
 			{
-				target.hf = Vector3.Normalize(target.hg) * (0.2f + (float)MainGame.Input2.ahg * 0.02f);
+				target.hf = Vector3.Normalize(target.hg) * (0.2f + (float)MainGame.Input2.Multiplier * 0.02f);
 				return;
 			}
 			break;
@@ -2384,7 +2384,7 @@ public sealed class EnemySpawner
 		case 40:
 			if (target.hl == 1)
 			{
-				target.hf = Vector3.Transform(new Vector3(0f, 0.7f, 0f), MainGame.Camera.anh);
+				target.hf = Vector3.Transform(new Vector3(0f, 0.7f, 0f), MainGame.Camera.YawPitchRotation);
 			}
 			if (target.hl < 20)
 			{
@@ -2403,7 +2403,7 @@ public sealed class EnemySpawner
 		case 41:
 			if (target.hl == 1)
 			{
-				target.hf = Vector3.Transform(new Vector3(0f, -0.7f, 0f), MainGame.Camera.anh);
+				target.hf = Vector3.Transform(new Vector3(0f, -0.7f, 0f), MainGame.Camera.YawPitchRotation);
 			}
 			if (target.hl < 20)
 			{
@@ -2459,7 +2459,7 @@ public sealed class EnemySpawner
 				// far on the exit side.
 				do
 				{
-					target.hd = Vector3.Transform(MainGame.GetRandomPointOnCircle(), MainGame.Camera.anh);
+					target.hd = Vector3.Transform(MainGame.GetRandomPointOnCircle(), MainGame.Camera.YawPitchRotation);
 				}
 				while (target.hd.X < -10f);
 			}

@@ -177,3 +177,17 @@ public sealed class FpsOverlay : DrawableGameComponent
         base.Draw(gameTime);
     }
 }
+
+/// <summary>
+/// Number formatting for text kept in a StringBuilder.
+/// </summary>
+public static class TextFormatter
+{
+    /// <summary>
+    /// Appends the number with two decimals and a '.' separator, so 56.9 gives "56.90".
+    /// </summary>
+    public static void akw(System.Text.StringBuilder builder, float number)
+    {
+        builder.Append(number.ToString("F2", System.Globalization.CultureInfo.InvariantCulture));
+    }
+}

@@ -75,14 +75,14 @@ public sealed class GameEffectsManager
                 this.MoveProjectile(this.Projectiles[i]);
                 // Pickup happens when the player point lies strictly inside a 100 by 100 box
                 // centred on the pickup.
-                if (_3DSTG.MainGame.EffectPool.aji.X > this.Projectiles[i].Position.X - 50f && _3DSTG.MainGame.EffectPool.aji.X < this.Projectiles[i].Position.X + 50f && _3DSTG.MainGame.EffectPool.aji.Y > this.Projectiles[i].Position.Y - 50f && _3DSTG.MainGame.EffectPool.aji.Y < this.Projectiles[i].Position.Y + 50f)
+                if (_3DSTG.MainGame.EffectPool.ScreenPoint.X > this.Projectiles[i].Position.X - 50f && _3DSTG.MainGame.EffectPool.ScreenPoint.X < this.Projectiles[i].Position.X + 50f && _3DSTG.MainGame.EffectPool.ScreenPoint.Y > this.Projectiles[i].Position.Y - 50f && _3DSTG.MainGame.EffectPool.ScreenPoint.Y < this.Projectiles[i].Position.Y + 50f)
                 {
 
                     // Setting Life to zero frees the slot at once, so a pickup can be collected
                     // only once.
                     this.Projectiles[i].Life = 0;
 
-                    _3DSTG.MainGame.soundManager.to = _3DSTG.MainGame.soundManager.te.GetCue(StringTable.GetString(-1576644188));
+                    _3DSTG.MainGame.soundManager.to = _3DSTG.MainGame.soundManager.SoundBank.GetCue(StringTable.GetString(-1576644188));
 
                     _3DSTG.MainGame.soundManager.to.Play();
 
@@ -94,50 +94,50 @@ public sealed class GameEffectsManager
                     {
                         case 0:
                             {
-                                _3DSTG.MainGame.Input2.aii = 400;
+                                _3DSTG.MainGame.Input2.ComboTimer = 400;
 
-                                _3DSTG.MainGame.azt++;
+                                _3DSTG.MainGame.tempInt16++;
 
                                 break;
                             }
                         case 1:
                             {
-                                _3DSTG.MainGame.Input2.aij = 400;
+                                _3DSTG.MainGame.Input2.BonusHold = 400;
 
-                                _3DSTG.MainGame.azu++;
+                                _3DSTG.MainGame.tempInt17++;
 
                                 break;
                             }
                         case 2:
                             {
-                                _3DSTG.MainGame.Input2.ahu = 10000;
+                                _3DSTG.MainGame.Input2.SecondGauge = 10000;
 
 
-                                _3DSTG.MainGame.soundManager.te.PlayCue(StringTable.GetString(-1576644173), _3DSTG.MainGame.soundManager.tr, _3DSTG.MainGame.soundManager.ts);
+                                _3DSTG.MainGame.soundManager.SoundBank.PlayCue(StringTable.GetString(-1576644173), _3DSTG.MainGame.soundManager.Listener, _3DSTG.MainGame.soundManager.Emitter);
 
 
-                                _3DSTG.MainGame.azv++;
+                                _3DSTG.MainGame.tempInt18++;
 
                                 break;
                             }
                         case 3:
                             {
-                                _3DSTG.MainGame.Input2.ail = 400;
+                                _3DSTG.MainGame.Input2.CooldownTimer = 400;
 
-                                _3DSTG.MainGame.azw++;
+                                _3DSTG.MainGame.tempInt19++;
 
                                 break;
                             }
                         case 4:
                             {
-                                _3DSTG.MainGame.Input2.aik = 400;
+                                _3DSTG.MainGame.Input2.WarningTimer = 400;
 
-                                _3DSTG.MainGame.soundManager.uh = _3DSTG.MainGame.soundManager.te.GetCue(StringTable.GetString(-1576644155));
+                                _3DSTG.MainGame.soundManager.uh = _3DSTG.MainGame.soundManager.SoundBank.GetCue(StringTable.GetString(-1576644155));
 
 
                                 _3DSTG.MainGame.soundManager.uh.Play();
 
-                                _3DSTG.MainGame.azx++;
+                                _3DSTG.MainGame.tempInt20++;
 
                                 break;
                             }
@@ -145,37 +145,37 @@ public sealed class GameEffectsManager
                             {
                                 // The bonus of 3 is paid only when the value is already full at
                                 // 100, before the refill.
-                                if (_3DSTG.MainGame.EffectPool.ajk == 100)
+                                if (_3DSTG.MainGame.EffectPool.Health == 100)
                                 {
-                                    _3DSTG.MainGame.Input2.aiu += 3;
+                                    _3DSTG.MainGame.Input2.Difficulty += 3;
                                 }
 
 
 
                                 // A value of zero is not refilled, and the refill of 10 is then
                                 // capped at 100.
-                                if (_3DSTG.MainGame.EffectPool.ajk > 0)
+                                if (_3DSTG.MainGame.EffectPool.Health > 0)
                                 {
-                                    _3DSTG.MainGame.EffectPool.ajk += 10;
+                                    _3DSTG.MainGame.EffectPool.Health += 10;
                                 }
 
 
-                                if (_3DSTG.MainGame.EffectPool.ajk > 100)
+                                if (_3DSTG.MainGame.EffectPool.Health > 100)
                                 {
-                                    _3DSTG.MainGame.EffectPool.ajk = 100;
+                                    _3DSTG.MainGame.EffectPool.Health = 100;
                                 }
 
 
 
 
-                                _3DSTG.MainGame.azy++;
+                                _3DSTG.MainGame.tempInt21++;
 
                                 break;
                             }
                         case 6:
                             {
-                                _3DSTG.MainGame.Input2.aim = 400;
-                                _3DSTG.MainGame.azz++;
+                                _3DSTG.MainGame.Input2.SlowTimer = 400;
+                                _3DSTG.MainGame.tempInt22++;
                                 break;
                             }
                         default:
@@ -334,62 +334,62 @@ public sealed class GameEffectsManager
         {
             case 0:
                 {
-                    _3DSTG.MainGame.Input2.ain += 5f;
-                    _3DSTG.MainGame.Input2.aiu += 5;
+                    _3DSTG.MainGame.Input2.Tempo += 5f;
+                    _3DSTG.MainGame.Input2.Difficulty += 5;
                     break;
                 }
             case 1:
                 {
-                    _3DSTG.MainGame.Input2.ain += 3f;
-                    _3DSTG.MainGame.Input2.aiu += 3;
+                    _3DSTG.MainGame.Input2.Tempo += 3f;
+                    _3DSTG.MainGame.Input2.Difficulty += 3;
                     break;
                 }
             case 2:
                 {
-                    _3DSTG.MainGame.Input2.ain += 5f;
-                    _3DSTG.MainGame.Input2.aiu += 5;
+                    _3DSTG.MainGame.Input2.Tempo += 5f;
+                    _3DSTG.MainGame.Input2.Difficulty += 5;
                     break;
                 }
             case 3:
                 {
-                    _3DSTG.MainGame.Input2.ain += 10f;
-                    _3DSTG.MainGame.Input2.aiu += 10;
+                    _3DSTG.MainGame.Input2.Tempo += 10f;
+                    _3DSTG.MainGame.Input2.Difficulty += 10;
                     break;
                 }
             case 4:
                 {
-                    _3DSTG.MainGame.Input2.ain += 16f;
-                    _3DSTG.MainGame.Input2.aiu += 20;
+                    _3DSTG.MainGame.Input2.Tempo += 16f;
+                    _3DSTG.MainGame.Input2.Difficulty += 20;
                     break;
                 }
             case 5:
                 {
-                    _3DSTG.MainGame.Input2.ain += 5f;
-                    _3DSTG.MainGame.Input2.aiu += 5;
+                    _3DSTG.MainGame.Input2.Tempo += 5f;
+                    _3DSTG.MainGame.Input2.Difficulty += 5;
                     break;
                 }
             case 6:
                 {
-                    _3DSTG.MainGame.Input2.ain += 10f;
-                    _3DSTG.MainGame.Input2.aiu += 15;
+                    _3DSTG.MainGame.Input2.Tempo += 10f;
+                    _3DSTG.MainGame.Input2.Difficulty += 15;
                     break;
                 }
             case 7:
                 {
-                    _3DSTG.MainGame.Input2.ain += 16f;
-                    _3DSTG.MainGame.Input2.aiu += 10;
+                    _3DSTG.MainGame.Input2.Tempo += 16f;
+                    _3DSTG.MainGame.Input2.Difficulty += 10;
                     break;
                 }
             case 8:
                 {
-                    _3DSTG.MainGame.Input2.ain += 5f;
-                    _3DSTG.MainGame.Input2.aiu++;
+                    _3DSTG.MainGame.Input2.Tempo += 5f;
+                    _3DSTG.MainGame.Input2.Difficulty++;
                     break;
                 }
             case 9:
                 {
-                    _3DSTG.MainGame.Input2.ain += 5f;
-                    _3DSTG.MainGame.Input2.aiu += 8;
+                    _3DSTG.MainGame.Input2.Tempo += 5f;
+                    _3DSTG.MainGame.Input2.Difficulty += 8;
                     break;
                 }
         }
@@ -419,9 +419,9 @@ public sealed class GameEffectsManager
 
 
         // The cap is applied after adding, so the value never stays above 16.
-        if (_3DSTG.MainGame.Input2.ain > 16f)
+        if (_3DSTG.MainGame.Input2.Tempo > 16f)
         {
-            _3DSTG.MainGame.Input2.ain = 16f;
+            _3DSTG.MainGame.Input2.Tempo = 16f;
         }
     }
 

@@ -71,9 +71,9 @@ public void DrawGameScreen()
 		if ((int)_3DSTG.MainGame.CurrentMode == 13)
 		{
 			i = 0;
-			// unlockLevel is compared with the age thresholds further down to decide which option
+			// unlockLevel is compared with the GlyphSizes thresholds further down to decide which option
 			// rows are unlocked.
-			unlockLevel = _3DSTG.MainGame.bax.bit();
+			unlockLevel = _3DSTG.MainGame.achievements.CalculateFlagScore();
 			// This is the top-level list of mode 13. It shows only when none of the four
 			// sub-screen flags is set. The flags pick the sub-screens below.
 			if (!IsFlashing && !IsMuted && !IsBlinking && !IsDirty)
@@ -112,9 +112,9 @@ public void DrawGameScreen()
 				i = 0;
 				DrawGlyphRun(0, textBuffer99, new Microsoft.Xna.Framework.Vector2(500f, 120f), lineHeight + 8, new Microsoft.Xna.Framework.Vector2(1.5f, 1.8f), Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
 				DrawGlyphRun(0, textBuffer100, new Microsoft.Xna.Framework.Vector2((float)listOriginX, (float)(panelHeight + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
-				// Here the row index advances only inside the ast blocks. When ast is false, every
+				// Here the row index advances only inside the ShowBindings blocks. When ShowBindings is false, every
 				// label in this list is drawn at the same y.
-				if (_3DSTG.MainGame.ast)
+				if (_3DSTG.MainGame.ShowBindings)
 				{
 					// The current button binding is drawn 300 px to the right of its label, on the
 					// same row.
@@ -122,48 +122,48 @@ public void DrawGameScreen()
 					i++;
 				}
 				DrawGlyphRun(0, textBuffer101, new Microsoft.Xna.Framework.Vector2((float)listOriginX, (float)(panelHeight + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
-				if (_3DSTG.MainGame.ast)
+				if (_3DSTG.MainGame.ShowBindings)
 				{
 					DrawGlyphText(0, _3DSTG.MainGame.Config.CANCELBUTTON.ToString(), new Microsoft.Xna.Framework.Vector2((float)listOriginX + 300f, (float)(panelHeight + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
 					i++;
 				}
 				DrawGlyphRun(0, textBuffer102, new Microsoft.Xna.Framework.Vector2((float)listOriginX, (float)(panelHeight + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
-				if (_3DSTG.MainGame.ast)
+				if (_3DSTG.MainGame.ShowBindings)
 				{
 					DrawGlyphText(0, _3DSTG.MainGame.Config.PAUSEBUTTON.ToString(), new Microsoft.Xna.Framework.Vector2((float)listOriginX + 300f, (float)(panelHeight + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
 					i++;
 				}
 				DrawGlyphRun(0, textBuffer103, new Microsoft.Xna.Framework.Vector2((float)listOriginX, (float)(panelHeight + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
-				if (_3DSTG.MainGame.ast)
+				if (_3DSTG.MainGame.ShowBindings)
 				{
 					DrawGlyphText(0, _3DSTG.MainGame.Config.SHOTBUTTON.ToString(), new Microsoft.Xna.Framework.Vector2((float)listOriginX + 300f, (float)(panelHeight + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
 					i++;
 				}
 				DrawGlyphRun(0, textBuffer104, new Microsoft.Xna.Framework.Vector2((float)listOriginX, (float)(panelHeight + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
-				if (_3DSTG.MainGame.ast)
+				if (_3DSTG.MainGame.ShowBindings)
 				{
 					DrawGlyphText(0, _3DSTG.MainGame.Config.LASERBUTTON.ToString(), new Microsoft.Xna.Framework.Vector2((float)listOriginX + 300f, (float)(panelHeight + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
 					i++;
 				}
 				DrawGlyphRun(0, textBuffer105, new Microsoft.Xna.Framework.Vector2((float)listOriginX, (float)(panelHeight + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
-				if (_3DSTG.MainGame.ast)
+				if (_3DSTG.MainGame.ShowBindings)
 				{
 					DrawGlyphText(0, _3DSTG.MainGame.Config.OVERDRIVEBUTTON.ToString(), new Microsoft.Xna.Framework.Vector2((float)listOriginX + 300f, (float)(panelHeight + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
 					i++;
 				}
 				DrawGlyphRun(0, textBuffer106, new Microsoft.Xna.Framework.Vector2((float)listOriginX, (float)(panelHeight + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
-				if (_3DSTG.MainGame.ast)
+				if (_3DSTG.MainGame.ShowBindings)
 				{
 					DrawGlyphText(0, _3DSTG.MainGame.Config.REVOLVELBUTTON.ToString(), new Microsoft.Xna.Framework.Vector2((float)listOriginX + 300f, (float)(panelHeight + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
 					i++;
 				}
 				DrawGlyphRun(0, textBuffer107, new Microsoft.Xna.Framework.Vector2((float)listOriginX, (float)(panelHeight + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
-				if (_3DSTG.MainGame.ast)
+				if (_3DSTG.MainGame.ShowBindings)
 				{
 					DrawGlyphText(0, _3DSTG.MainGame.Config.REVOLVERBUTTON.ToString(), new Microsoft.Xna.Framework.Vector2((float)listOriginX + 300f, (float)(panelHeight + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
 					i++;
 				}
-				// The last row is closed with i++ whatever ast is.
+				// The last row is closed with i++ whatever ShowBindings is.
 				DrawGlyphRun(0, textBuffer56, new Microsoft.Xna.Framework.Vector2((float)listOriginX, (float)(panelHeight + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
 				i++;
 			}
@@ -176,7 +176,7 @@ public void DrawGameScreen()
 				DrawGlyphRun(0, textBuffer01, new Microsoft.Xna.Framework.Vector2(320f, 250f), 60, new Microsoft.Xna.Framework.Vector2(2f, 2f), Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
 				// This box marks the character position ColumnCount in the name, 60 px per
 				// character. Its alpha is 0.1*ScaleX + 0.1, so it pulses between 0 and 0.2.
-				spriteBatch.Draw(_3DSTG.MainGame.beh, new Microsoft.Xna.Framework.Rectangle(320 + ColumnCount * 60, 180, 60, 60), new Microsoft.Xna.Framework.Graphics.Color(1f, 1f, 1f, 0.1f * ScaleX + 0.1f));
+				spriteBatch.Draw(_3DSTG.MainGame.overlayTexture, new Microsoft.Xna.Framework.Rectangle(320 + ColumnCount * 60, 180, 60, 60), new Microsoft.Xna.Framework.Graphics.Color(1f, 1f, 1f, 0.1f * ScaleX + 0.1f));
 				DrawGlyphRun(0, textBuffer02, new Microsoft.Xna.Framework.Vector2(180f, 360f), 60, new Microsoft.Xna.Framework.Vector2(2f, 2f), Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
 				DrawGlyphRun(0, textBuffer03, new Microsoft.Xna.Framework.Vector2(180f, 420f), 60, new Microsoft.Xna.Framework.Vector2(2f, 2f), Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
 				DrawGlyphRun(0, textBuffer04, new Microsoft.Xna.Framework.Vector2(180f, 480f), 60, new Microsoft.Xna.Framework.Vector2(2f, 2f), Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
@@ -188,7 +188,7 @@ public void DrawGameScreen()
 				cursorColumn = RowCount - cursorRow * 15;
 				// The grid starts at (180, 300) with 60 px cells, the same pitch as the five
 				// character rows drawn above.
-				spriteBatch.Draw(_3DSTG.MainGame.beh, new Microsoft.Xna.Framework.Rectangle(180 + cursorColumn * 60, 300 + cursorRow * 60, 60, 60), new Microsoft.Xna.Framework.Graphics.Color(1f, 1f, 1f, 0.2f));
+				spriteBatch.Draw(_3DSTG.MainGame.overlayTexture, new Microsoft.Xna.Framework.Rectangle(180 + cursorColumn * 60, 300 + cursorRow * 60, 60, 60), new Microsoft.Xna.Framework.Graphics.Color(1f, 1f, 1f, 0.2f));
 			}
 			if (IsBlinking)
 			{
@@ -197,7 +197,7 @@ public void DrawGameScreen()
 				// string is the same for both lines.
 				DrawGlyphText(0, StringTable.GetString(-1576641085) + _3DSTG.MainGame.Save.windowsizex.ToString() + StringTable.GetString(-1576641070), new Microsoft.Xna.Framework.Vector2(500f, 380f), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
 				DrawGlyphText(0, StringTable.GetString(-1576641061) + _3DSTG.MainGame.Save.windowsizey.ToString() + StringTable.GetString(-1576641070), new Microsoft.Xna.Framework.Vector2(500f, 420f), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
-				spriteBatch.Draw(_3DSTG.MainGame.bdb, new Microsoft.Xna.Framework.Vector2(384f, 128f), Microsoft.Xna.Framework.Graphics.Color.White);
+				spriteBatch.Draw(_3DSTG.MainGame.checkTexture, new Microsoft.Xna.Framework.Vector2(384f, 128f), Microsoft.Xna.Framework.Graphics.Color.White);
 			}
 			if (IsFlashing)
 			{
@@ -216,18 +216,18 @@ public void DrawGameScreen()
 				// index below matches its ShopPanel value.
 				if ((int)ShopPanel == 0)
 				{
-					DrawHints(_3DSTG.MainGame.asu);
+					DrawHints(_3DSTG.MainGame.UseEnglish);
 				}
-				if (_3DSTG.MainGame.asu)
+				if (_3DSTG.MainGame.UseEnglish)
 				{
-					// Values are drawn right-aligned (the -1 argument) at panelX + ys, so labels
+					// Values are drawn right-aligned (the -1 argument) at panelX + panelSpan, so labels
 					// and values form two columns.
-					DrawGlyphRun(0, textBuffer07, new Microsoft.Xna.Framework.Vector2((float)panelX + ys, (float)(panelY + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, -1, false);
+					DrawGlyphRun(0, textBuffer07, new Microsoft.Xna.Framework.Vector2((float)panelX + panelSpan, (float)(panelY + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, -1, false);
 					i++;
 				}
 				else
 				{
-					DrawGlyphRun(0, textBuffer08, new Microsoft.Xna.Framework.Vector2((float)panelX + ys, (float)(panelY + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, -1, false);
+					DrawGlyphRun(0, textBuffer08, new Microsoft.Xna.Framework.Vector2((float)panelX + panelSpan, (float)(panelY + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, -1, false);
 					i++;
 				}
 				// Settings stored as 0..1 floats become whole percents, truncated: 0.75 gives 75
@@ -239,22 +239,22 @@ public void DrawGameScreen()
 				int cameraFx = (int)(_3DSTG.MainGame.Save.camerafx * 100f);
 				int bgBright = (int)(_3DSTG.MainGame.Save.bgbright * 100f);
 				DrawGlyphRun(0, textBuffer42, new Microsoft.Xna.Framework.Vector2((float)panelX, (float)(panelY + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
-				DrawGlyphRun(0, _3DSTG.MainGame.textLinesB[bgmVolume], new Microsoft.Xna.Framework.Vector2((float)panelX + ys, (float)(panelY + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, -1, false);
+				DrawGlyphRun(0, _3DSTG.MainGame.textLinesB[bgmVolume], new Microsoft.Xna.Framework.Vector2((float)panelX + panelSpan, (float)(panelY + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, -1, false);
 				i++;
 				DrawGlyphRun(0, textBuffer43, new Microsoft.Xna.Framework.Vector2((float)panelX, (float)(panelY + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
-				DrawGlyphRun(0, _3DSTG.MainGame.textLinesB[seVolume], new Microsoft.Xna.Framework.Vector2((float)panelX + ys, (float)(panelY + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, -1, false);
+				DrawGlyphRun(0, _3DSTG.MainGame.textLinesB[seVolume], new Microsoft.Xna.Framework.Vector2((float)panelX + panelSpan, (float)(panelY + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, -1, false);
 				i++;
 				DrawGlyphRun(0, textBuffer44, new Microsoft.Xna.Framework.Vector2((float)panelX, (float)(panelY + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
-				DrawGlyphRun(0, _3DSTG.MainGame.textLinesB[vibrationLevel], new Microsoft.Xna.Framework.Vector2((float)panelX + ys, (float)(panelY + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, -1, false);
+				DrawGlyphRun(0, _3DSTG.MainGame.textLinesB[vibrationLevel], new Microsoft.Xna.Framework.Vector2((float)panelX + panelSpan, (float)(panelY + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, -1, false);
 				i++;
 				DrawGlyphRun(0, textBuffer45, new Microsoft.Xna.Framework.Vector2((float)panelX, (float)(panelY + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
-				DrawGlyphRun(0, _3DSTG.MainGame.textLinesB[cameraFx], new Microsoft.Xna.Framework.Vector2((float)panelX + ys, (float)(panelY + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, -1, false);
+				DrawGlyphRun(0, _3DSTG.MainGame.textLinesB[cameraFx], new Microsoft.Xna.Framework.Vector2((float)panelX + panelSpan, (float)(panelY + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, -1, false);
 				i++;
 				DrawGlyphRun(0, textBuffer58, new Microsoft.Xna.Framework.Vector2((float)panelX, (float)(panelY + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
 				// The brightness row draws an extra run 12 px left of the value column. The value
 				// itself is also shifted 12 px left.
-				DrawGlyphRun(0, textBuffer35, new Microsoft.Xna.Framework.Vector2((float)panelX + ys - 12f, (float)(panelY + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
-				DrawGlyphRun(0, _3DSTG.MainGame.textLinesB[bgBright], new Microsoft.Xna.Framework.Vector2((float)panelX + ys - 12f, (float)(panelY + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, -1, false);
+				DrawGlyphRun(0, textBuffer35, new Microsoft.Xna.Framework.Vector2((float)panelX + panelSpan - 12f, (float)(panelY + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
+				DrawGlyphRun(0, _3DSTG.MainGame.textLinesB[bgBright], new Microsoft.Xna.Framework.Vector2((float)panelX + panelSpan - 12f, (float)(panelY + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, -1, false);
 				i++;
 				// The slider markers are drawn only for the row the cursor is on. ShopPanel 1..5
 				// maps to the five percent values in order.
@@ -278,10 +278,10 @@ public void DrawGameScreen()
 				{
 					DrawMarkers(bgBright);
 				}
-				// Rows 6..12 need unlockLevel ≥ age[ShopPanel-6]. A locked row draws the
+				// Rows 6..12 need unlockLevel ≥ GlyphSizes[ShopPanel-6]. A locked row draws the
 				// textBuffer20 placeholder but still takes a row, so the later rows keep lining up
 				// with their ShopPanel index.
-				if (unlockLevel >= age[0])
+				if (unlockLevel >= GlyphSizes[0])
 				{
 					DrawGlyphRun(0, textBuffer46, new Microsoft.Xna.Framework.Vector2((float)panelX, (float)(panelY + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
 					if ((int)ShopPanel == 6)
@@ -290,12 +290,12 @@ public void DrawGameScreen()
 					}
 					if (_3DSTG.MainGame.Save.unrotatebg)
 					{
-						DrawGlyphRun(0, textBuffer07, new Microsoft.Xna.Framework.Vector2((float)panelX + ys, (float)(panelY + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, -1, false);
+						DrawGlyphRun(0, textBuffer07, new Microsoft.Xna.Framework.Vector2((float)panelX + panelSpan, (float)(panelY + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, -1, false);
 						i++;
 					}
 					else
 					{
-						DrawGlyphRun(0, textBuffer08, new Microsoft.Xna.Framework.Vector2((float)panelX + ys, (float)(panelY + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, -1, false);
+						DrawGlyphRun(0, textBuffer08, new Microsoft.Xna.Framework.Vector2((float)panelX + panelSpan, (float)(panelY + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, -1, false);
 						i++;
 					}
 				}
@@ -304,7 +304,7 @@ public void DrawGameScreen()
 					DrawGlyphRun(0, textBuffer20, new Microsoft.Xna.Framework.Vector2((float)panelX, (float)(panelY + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
 					i++;
 				}
-				if (unlockLevel >= age[1])
+				if (unlockLevel >= GlyphSizes[1])
 				{
 					DrawGlyphRun(0, textBuffer47, new Microsoft.Xna.Framework.Vector2((float)panelX, (float)(panelY + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
 					if ((int)ShopPanel == 7)
@@ -313,12 +313,12 @@ public void DrawGameScreen()
 					}
 					if (_3DSTG.MainGame.Save.showscore)
 					{
-						DrawGlyphRun(0, textBuffer07, new Microsoft.Xna.Framework.Vector2((float)panelX + ys, (float)(panelY + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, -1, false);
+						DrawGlyphRun(0, textBuffer07, new Microsoft.Xna.Framework.Vector2((float)panelX + panelSpan, (float)(panelY + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, -1, false);
 						i++;
 					}
 					else
 					{
-						DrawGlyphRun(0, textBuffer08, new Microsoft.Xna.Framework.Vector2((float)panelX + ys, (float)(panelY + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, -1, false);
+						DrawGlyphRun(0, textBuffer08, new Microsoft.Xna.Framework.Vector2((float)panelX + panelSpan, (float)(panelY + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, -1, false);
 						i++;
 					}
 				}
@@ -327,7 +327,7 @@ public void DrawGameScreen()
 					DrawGlyphRun(0, textBuffer20, new Microsoft.Xna.Framework.Vector2((float)panelX, (float)(panelY + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
 					i++;
 				}
-				if (unlockLevel >= age[2])
+				if (unlockLevel >= GlyphSizes[2])
 				{
 					DrawGlyphRun(0, textBuffer48, new Microsoft.Xna.Framework.Vector2((float)panelX, (float)(panelY + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
 					if ((int)ShopPanel == 8)
@@ -336,12 +336,12 @@ public void DrawGameScreen()
 					}
 					if (_3DSTG.MainGame.Save.showmultiplier)
 					{
-						DrawGlyphRun(0, textBuffer07, new Microsoft.Xna.Framework.Vector2((float)panelX + ys, (float)(panelY + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, -1, false);
+						DrawGlyphRun(0, textBuffer07, new Microsoft.Xna.Framework.Vector2((float)panelX + panelSpan, (float)(panelY + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, -1, false);
 						i++;
 					}
 					else
 					{
-						DrawGlyphRun(0, textBuffer08, new Microsoft.Xna.Framework.Vector2((float)panelX + ys, (float)(panelY + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, -1, false);
+						DrawGlyphRun(0, textBuffer08, new Microsoft.Xna.Framework.Vector2((float)panelX + panelSpan, (float)(panelY + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, -1, false);
 						i++;
 					}
 				}
@@ -350,21 +350,21 @@ public void DrawGameScreen()
 					DrawGlyphRun(0, textBuffer20, new Microsoft.Xna.Framework.Vector2((float)panelX, (float)(panelY + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
 					i++;
 				}
-				if (unlockLevel >= age[3])
+				if (unlockLevel >= GlyphSizes[3])
 				{
-					DrawGlyphRun(0, abs, new Microsoft.Xna.Framework.Vector2((float)panelX, (float)(panelY + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
+					DrawGlyphRun(0, textBuffer49, new Microsoft.Xna.Framework.Vector2((float)panelX, (float)(panelY + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
 					if ((int)ShopPanel == 9)
 					{
 						DrawHints(_3DSTG.MainGame.Save.showrank);
 					}
 					if (_3DSTG.MainGame.Save.showrank)
 					{
-						DrawGlyphRun(0, textBuffer07, new Microsoft.Xna.Framework.Vector2((float)panelX + ys, (float)(panelY + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, -1, false);
+						DrawGlyphRun(0, textBuffer07, new Microsoft.Xna.Framework.Vector2((float)panelX + panelSpan, (float)(panelY + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, -1, false);
 						i++;
 					}
 					else
 					{
-						DrawGlyphRun(0, textBuffer08, new Microsoft.Xna.Framework.Vector2((float)panelX + ys, (float)(panelY + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, -1, false);
+						DrawGlyphRun(0, textBuffer08, new Microsoft.Xna.Framework.Vector2((float)panelX + panelSpan, (float)(panelY + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, -1, false);
 						i++;
 					}
 				}
@@ -373,7 +373,7 @@ public void DrawGameScreen()
 					DrawGlyphRun(0, textBuffer20, new Microsoft.Xna.Framework.Vector2((float)panelX, (float)(panelY + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
 					i++;
 				}
-				if (unlockLevel >= age[4])
+				if (unlockLevel >= GlyphSizes[4])
 				{
 					DrawGlyphRun(0, textBuffer50, new Microsoft.Xna.Framework.Vector2((float)panelX, (float)(panelY + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
 					if ((int)ShopPanel == 10)
@@ -382,12 +382,12 @@ public void DrawGameScreen()
 					}
 					if (_3DSTG.MainGame.Save.showlasermultiplier)
 					{
-						DrawGlyphRun(0, textBuffer07, new Microsoft.Xna.Framework.Vector2((float)panelX + ys, (float)(panelY + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, -1, false);
+						DrawGlyphRun(0, textBuffer07, new Microsoft.Xna.Framework.Vector2((float)panelX + panelSpan, (float)(panelY + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, -1, false);
 						i++;
 					}
 					else
 					{
-						DrawGlyphRun(0, textBuffer08, new Microsoft.Xna.Framework.Vector2((float)panelX + ys, (float)(panelY + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, -1, false);
+						DrawGlyphRun(0, textBuffer08, new Microsoft.Xna.Framework.Vector2((float)panelX + panelSpan, (float)(panelY + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, -1, false);
 						i++;
 					}
 				}
@@ -396,7 +396,7 @@ public void DrawGameScreen()
 					DrawGlyphRun(0, textBuffer20, new Microsoft.Xna.Framework.Vector2((float)panelX, (float)(panelY + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
 					i++;
 				}
-				if (unlockLevel >= age[5])
+				if (unlockLevel >= GlyphSizes[5])
 				{
 					DrawGlyphRun(0, textBuffer51, new Microsoft.Xna.Framework.Vector2((float)panelX, (float)(panelY + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
 					if ((int)ShopPanel == 11)
@@ -405,12 +405,12 @@ public void DrawGameScreen()
 					}
 					if (_3DSTG.MainGame.Save.multiwindow)
 					{
-						DrawGlyphRun(0, textBuffer07, new Microsoft.Xna.Framework.Vector2((float)panelX + ys, (float)(panelY + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, -1, false);
+						DrawGlyphRun(0, textBuffer07, new Microsoft.Xna.Framework.Vector2((float)panelX + panelSpan, (float)(panelY + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, -1, false);
 						i++;
 					}
 					else
 					{
-						DrawGlyphRun(0, textBuffer08, new Microsoft.Xna.Framework.Vector2((float)panelX + ys, (float)(panelY + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, -1, false);
+						DrawGlyphRun(0, textBuffer08, new Microsoft.Xna.Framework.Vector2((float)panelX + panelSpan, (float)(panelY + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, -1, false);
 						i++;
 					}
 				}
@@ -419,7 +419,7 @@ public void DrawGameScreen()
 					DrawGlyphRun(0, textBuffer20, new Microsoft.Xna.Framework.Vector2((float)panelX, (float)(panelY + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
 					i++;
 				}
-				if (unlockLevel >= age[6])
+				if (unlockLevel >= GlyphSizes[6])
 				{
 					DrawGlyphRun(0, textBuffer52, new Microsoft.Xna.Framework.Vector2((float)panelX, (float)(panelY + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
 					if ((int)ShopPanel == 12)
@@ -430,12 +430,12 @@ public void DrawGameScreen()
 					// value is shown as its number from textLinesB.
 					if (_3DSTG.MainGame.Save.multirandom == 0)
 					{
-						DrawGlyphRun(0, textBuffer08, new Microsoft.Xna.Framework.Vector2((float)panelX + ys, (float)(panelY + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, -1, false);
+						DrawGlyphRun(0, textBuffer08, new Microsoft.Xna.Framework.Vector2((float)panelX + panelSpan, (float)(panelY + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, -1, false);
 						i++;
 					}
 					else
 					{
-						DrawGlyphRun(0, _3DSTG.MainGame.textLinesB[_3DSTG.MainGame.Save.multirandom], new Microsoft.Xna.Framework.Vector2((float)panelX + ys, (float)(panelY + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, -1, false);
+						DrawGlyphRun(0, _3DSTG.MainGame.textLinesB[_3DSTG.MainGame.Save.multirandom], new Microsoft.Xna.Framework.Vector2((float)panelX + panelSpan, (float)(panelY + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, -1, false);
 						i++;
 					}
 				}
@@ -447,11 +447,11 @@ public void DrawGameScreen()
 				DrawGlyphRun(0, textBuffer55, new Microsoft.Xna.Framework.Vector2((float)panelX, (float)(panelY + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
 				i++;
 				DrawGlyphRun(0, textBuffer56, new Microsoft.Xna.Framework.Vector2((float)panelX, (float)(panelY + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
-				// The help strip is drawn only when atk is set. It is a dark bar with a 1024x32
+				// The help strip is drawn only when ShowHelpStrip is set. It is a dark bar with a 1024x32
 				// strip from SelectorTexture at y 624.
-				if (_3DSTG.MainGame.atk)
+				if (_3DSTG.MainGame.ShowHelpStrip)
 				{
-					spriteBatch.Draw(_3DSTG.MainGame.beh, new Microsoft.Xna.Framework.Rectangle(0, 620, 1280, 32), new Microsoft.Xna.Framework.Graphics.Color(0f, 0f, 0f, 0.7f));
+					spriteBatch.Draw(_3DSTG.MainGame.overlayTexture, new Microsoft.Xna.Framework.Rectangle(0, 620, 1280, 32), new Microsoft.Xna.Framework.Graphics.Color(0f, 0f, 0f, 0.7f));
 					// Rows 0..5 and anything past 12 always show their own strip, taken from
 					// source y ShopPanel*32. For example, row 3 reads from y 96.
 					if ((int)ShopPanel < 6 || (int)ShopPanel > 12)
@@ -461,7 +461,7 @@ public void DrawGameScreen()
 						spriteBatch.Draw(SelectorTexture, new Microsoft.Xna.Framework.Vector2(128f, 624f), new Microsoft.Xna.Framework.Rectangle?(new Microsoft.Xna.Framework.Rectangle(0, (int)ShopPanel * 32, 1024, 32)), new Microsoft.Xna.Framework.Graphics.Color(1f, 1f, 1f, 1f));
 						spriteBatch.Draw(SelectorTexture, new Microsoft.Xna.Framework.Vector2(128f, 624f), new Microsoft.Xna.Framework.Rectangle?(new Microsoft.Xna.Framework.Rectangle(0, (int)ShopPanel * 32, 1024, 32)), new Microsoft.Xna.Framework.Graphics.Color(1f, 1f, 1f, 1f));
 					}
-					else if (unlockLevel >= age[(int)ShopPanel - 6])
+					else if (unlockLevel >= GlyphSizes[(int)ShopPanel - 6])
 					{
 						spriteBatch.Draw(SelectorTexture, new Microsoft.Xna.Framework.Vector2(128f, 624f), new Microsoft.Xna.Framework.Rectangle?(new Microsoft.Xna.Framework.Rectangle(0, (int)ShopPanel * 32, 1024, 32)), new Microsoft.Xna.Framework.Graphics.Color(1f, 1f, 1f, 1f));
 						spriteBatch.Draw(SelectorTexture, new Microsoft.Xna.Framework.Vector2(128f, 624f), new Microsoft.Xna.Framework.Rectangle?(new Microsoft.Xna.Framework.Rectangle(0, (int)ShopPanel * 32, 1024, 32)), new Microsoft.Xna.Framework.Graphics.Color(1f, 1f, 1f, 1f));
@@ -504,41 +504,41 @@ public void DrawGameScreen()
 		{
 			if (_3DSTG.MainGame.Save.showlasermultiplier)
 			{
-				// There are 70 popup slots. A slot is live while ec > 0. ec is treated as counting
-				// down from 60, so 60 - ec is the frames elapsed.
+				// There are 70 popup slots. A slot is live while Index > 0. Index is treated as counting
+				// down from 60, so 60 - Index is the frames elapsed.
 				for (popupIndex = 0; popupIndex < 70; popupIndex++)
 				{
-					if (_3DSTG.MainGame.bar.eo[popupIndex].ec > 0)
+					if (_3DSTG.MainGame.audioPlayer.Segments[popupIndex].Index > 0)
 					{
 						popupValue = 1;
 						// In display mode 0 the number counts up one per frame and is capped at
-						// ed.
+						// Count.
 						if ((int)_3DSTG.MainGame.ScoreDisplayMode == 0)
 						{
-							popupValue = 60 - _3DSTG.MainGame.bar.eo[popupIndex].ec;
-							if (popupValue > _3DSTG.MainGame.bar.eo[popupIndex].ed)
+							popupValue = 60 - _3DSTG.MainGame.audioPlayer.Segments[popupIndex].Index;
+							if (popupValue > _3DSTG.MainGame.audioPlayer.Segments[popupIndex].Count)
 							{
-								popupValue = _3DSTG.MainGame.bar.eo[popupIndex].ed;
+								popupValue = _3DSTG.MainGame.audioPlayer.Segments[popupIndex].Count;
 							}
 						}
 						else
 						{
 							// In mode 1 the number ramps linearly over the first 30 frames, then
-							// holds at ed. For example, ed 20 and ec 45 give 20*15/30 = 10. It
+							// holds at Count. For example, Count 20 and Index 45 give 20*15/30 = 10. It
 							// never drops below 1.
-							if (_3DSTG.MainGame.bar.eo[popupIndex].ec < 30)
+							if (_3DSTG.MainGame.audioPlayer.Segments[popupIndex].Index < 30)
 							{
-								popupValue = _3DSTG.MainGame.bar.eo[popupIndex].ed;
+								popupValue = _3DSTG.MainGame.audioPlayer.Segments[popupIndex].Count;
 							}
 							else
 							{
 								// The ramp is cast to int, which truncates, so early frames can
 								// produce 0. The floor of 1 below catches that.
-								popupValue = (int)((float)_3DSTG.MainGame.bar.eo[popupIndex].ed * ((float)(60 - _3DSTG.MainGame.bar.eo[popupIndex].ec) / 30f));
+								popupValue = (int)((float)_3DSTG.MainGame.audioPlayer.Segments[popupIndex].Count * ((float)(60 - _3DSTG.MainGame.audioPlayer.Segments[popupIndex].Index) / 30f));
 							}
-							if (popupValue > _3DSTG.MainGame.bar.eo[popupIndex].ed)
+							if (popupValue > _3DSTG.MainGame.audioPlayer.Segments[popupIndex].Count)
 							{
-								popupValue = _3DSTG.MainGame.bar.eo[popupIndex].ed;
+								popupValue = _3DSTG.MainGame.audioPlayer.Segments[popupIndex].Count;
 							}
 							if (popupValue < 1)
 							{
@@ -546,15 +546,15 @@ public void DrawGameScreen()
 							}
 						}
 						// The position is changed through a ref, so the shift is written back into
-						// the slot and adds up every frame. The popup drifts right and up faster
-						// and faster as it ages.
-						ref Microsoft.Xna.Framework.Vector3 driftPosition = ref _3DSTG.MainGame.bar.eo[popupIndex].eb;
-						driftPosition.X += (float)(60 - _3DSTG.MainGame.bar.eo[popupIndex].ec);
-						ref Microsoft.Xna.Framework.Vector3 risePosition = ref _3DSTG.MainGame.bar.eo[popupIndex].eb;
-						risePosition.Y -= (float)(60 - _3DSTG.MainGame.bar.eo[popupIndex].ec);
-						// While ec is above 8 the popup is drawn at full height. In its last 8
-						// frames the y scale is multiplied by ec*0.1; for example, ec 5 halves it.
-						if (_3DSTG.MainGame.bar.eo[popupIndex].ec > 8)
+						// the slot; ParticlePool.Update sets it again from Start every frame, so the
+						// popup sits 60 - Index px right of and above its point.
+						ref Microsoft.Xna.Framework.Vector3 driftPosition = ref _3DSTG.MainGame.audioPlayer.Segments[popupIndex].End;
+						driftPosition.X += (float)(60 - _3DSTG.MainGame.audioPlayer.Segments[popupIndex].Index);
+						ref Microsoft.Xna.Framework.Vector3 risePosition = ref _3DSTG.MainGame.audioPlayer.Segments[popupIndex].End;
+						risePosition.Y -= (float)(60 - _3DSTG.MainGame.audioPlayer.Segments[popupIndex].Index);
+						// While Index is above 8 the popup is drawn at full height. In its last 8
+						// frames the y scale is multiplied by Index*0.1; for example, Index 5 halves it.
+						if (_3DSTG.MainGame.audioPlayer.Segments[popupIndex].Index > 8)
 						{
 							// In mode 1, values of 16 or more get a colour that pulses with
 							// Lives*40 degrees. The others use a fixed pink-violet.
@@ -562,37 +562,37 @@ public void DrawGameScreen()
 							{
 								// Both size and line spacing grow with the value: value 10 gives
 								// scale 3.0 and spacing 50.
-								DrawGlyphRun(2, _3DSTG.MainGame.textLinesC[popupValue], new Microsoft.Xna.Framework.Vector2(_3DSTG.MainGame.bar.eo[popupIndex].eb.X, _3DSTG.MainGame.bar.eo[popupIndex].eb.Y), 30 + popupValue * 2, new Microsoft.Xna.Framework.Vector2(1.5f + (float)popupValue * 0.15f, 1.5f + (float)popupValue * 0.15f), new Microsoft.Xna.Framework.Graphics.Color((float)System.Math.Abs(System.Math.Sin((double)Microsoft.Xna.Framework.MathHelper.ToRadians((float)_3DSTG.MainGame.Lives * 40f))) * 0.3f + 0.7f, (float)System.Math.Abs(System.Math.Sin((double)Microsoft.Xna.Framework.MathHelper.ToRadians((float)_3DSTG.MainGame.Lives * 40f))) * 0.2f + 0.4f, (float)System.Math.Abs(System.Math.Sin((double)Microsoft.Xna.Framework.MathHelper.ToRadians((float)_3DSTG.MainGame.Lives * 40f))) * 0.3f + 0.7f, 1f), 1, false);
+								DrawGlyphRun(2, _3DSTG.MainGame.textLinesC[popupValue], new Microsoft.Xna.Framework.Vector2(_3DSTG.MainGame.audioPlayer.Segments[popupIndex].End.X, _3DSTG.MainGame.audioPlayer.Segments[popupIndex].End.Y), 30 + popupValue * 2, new Microsoft.Xna.Framework.Vector2(1.5f + (float)popupValue * 0.15f, 1.5f + (float)popupValue * 0.15f), new Microsoft.Xna.Framework.Graphics.Color((float)System.Math.Abs(System.Math.Sin((double)Microsoft.Xna.Framework.MathHelper.ToRadians((float)_3DSTG.MainGame.Lives * 40f))) * 0.3f + 0.7f, (float)System.Math.Abs(System.Math.Sin((double)Microsoft.Xna.Framework.MathHelper.ToRadians((float)_3DSTG.MainGame.Lives * 40f))) * 0.2f + 0.4f, (float)System.Math.Abs(System.Math.Sin((double)Microsoft.Xna.Framework.MathHelper.ToRadians((float)_3DSTG.MainGame.Lives * 40f))) * 0.3f + 0.7f, 1f), 1, false);
 							}
 							else
 							{
-								DrawGlyphRun(2, _3DSTG.MainGame.textLinesC[popupValue], new Microsoft.Xna.Framework.Vector2(_3DSTG.MainGame.bar.eo[popupIndex].eb.X, _3DSTG.MainGame.bar.eo[popupIndex].eb.Y), 30 + popupValue * 2, new Microsoft.Xna.Framework.Vector2(1.5f + (float)popupValue * 0.15f, 1.5f + (float)popupValue * 0.15f), new Microsoft.Xna.Framework.Graphics.Color(byte.MaxValue, 150, byte.MaxValue), 1, false);
+								DrawGlyphRun(2, _3DSTG.MainGame.textLinesC[popupValue], new Microsoft.Xna.Framework.Vector2(_3DSTG.MainGame.audioPlayer.Segments[popupIndex].End.X, _3DSTG.MainGame.audioPlayer.Segments[popupIndex].End.Y), 30 + popupValue * 2, new Microsoft.Xna.Framework.Vector2(1.5f + (float)popupValue * 0.15f, 1.5f + (float)popupValue * 0.15f), new Microsoft.Xna.Framework.Graphics.Color(byte.MaxValue, 150, byte.MaxValue), 1, false);
 							}
 						}
 						else if ((int)_3DSTG.MainGame.ScoreDisplayMode == 1 && popupValue >= 16)
 						{
-							DrawGlyphRun(2, _3DSTG.MainGame.textLinesC[popupValue], new Microsoft.Xna.Framework.Vector2(_3DSTG.MainGame.bar.eo[popupIndex].eb.X, _3DSTG.MainGame.bar.eo[popupIndex].eb.Y), 30 + popupValue * 2, new Microsoft.Xna.Framework.Vector2(1.5f + (float)popupValue * 0.1f, (1.5f + (float)popupValue * 0.1f) * (float)_3DSTG.MainGame.bar.eo[popupIndex].ec * 0.1f), new Microsoft.Xna.Framework.Graphics.Color((float)System.Math.Abs(System.Math.Sin((double)Microsoft.Xna.Framework.MathHelper.ToRadians((float)_3DSTG.MainGame.Lives * 40f))) * 0.3f + 0.7f, (float)System.Math.Abs(System.Math.Sin((double)Microsoft.Xna.Framework.MathHelper.ToRadians((float)_3DSTG.MainGame.Lives * 40f))) * 0.2f + 0.4f, (float)System.Math.Abs(System.Math.Sin((double)Microsoft.Xna.Framework.MathHelper.ToRadians((float)_3DSTG.MainGame.Lives * 40f))) * 0.3f + 0.7f, 1f), 1, false);
+							DrawGlyphRun(2, _3DSTG.MainGame.textLinesC[popupValue], new Microsoft.Xna.Framework.Vector2(_3DSTG.MainGame.audioPlayer.Segments[popupIndex].End.X, _3DSTG.MainGame.audioPlayer.Segments[popupIndex].End.Y), 30 + popupValue * 2, new Microsoft.Xna.Framework.Vector2(1.5f + (float)popupValue * 0.1f, (1.5f + (float)popupValue * 0.1f) * (float)_3DSTG.MainGame.audioPlayer.Segments[popupIndex].Index * 0.1f), new Microsoft.Xna.Framework.Graphics.Color((float)System.Math.Abs(System.Math.Sin((double)Microsoft.Xna.Framework.MathHelper.ToRadians((float)_3DSTG.MainGame.Lives * 40f))) * 0.3f + 0.7f, (float)System.Math.Abs(System.Math.Sin((double)Microsoft.Xna.Framework.MathHelper.ToRadians((float)_3DSTG.MainGame.Lives * 40f))) * 0.2f + 0.4f, (float)System.Math.Abs(System.Math.Sin((double)Microsoft.Xna.Framework.MathHelper.ToRadians((float)_3DSTG.MainGame.Lives * 40f))) * 0.3f + 0.7f, 1f), 1, false);
 						}
 						else
 						{
-							DrawGlyphRun(2, _3DSTG.MainGame.textLinesC[popupValue], new Microsoft.Xna.Framework.Vector2(_3DSTG.MainGame.bar.eo[popupIndex].eb.X, _3DSTG.MainGame.bar.eo[popupIndex].eb.Y), 30 + popupValue * 2, new Microsoft.Xna.Framework.Vector2(1.5f + (float)popupValue * 0.1f, (1.5f + (float)popupValue * 0.1f) * (float)_3DSTG.MainGame.bar.eo[popupIndex].ec * 0.1f), new Microsoft.Xna.Framework.Graphics.Color(byte.MaxValue, 150, byte.MaxValue), 1, false);
+							DrawGlyphRun(2, _3DSTG.MainGame.textLinesC[popupValue], new Microsoft.Xna.Framework.Vector2(_3DSTG.MainGame.audioPlayer.Segments[popupIndex].End.X, _3DSTG.MainGame.audioPlayer.Segments[popupIndex].End.Y), 30 + popupValue * 2, new Microsoft.Xna.Framework.Vector2(1.5f + (float)popupValue * 0.1f, (1.5f + (float)popupValue * 0.1f) * (float)_3DSTG.MainGame.audioPlayer.Segments[popupIndex].Index * 0.1f), new Microsoft.Xna.Framework.Graphics.Color(byte.MaxValue, 150, byte.MaxValue), 1, false);
 						}
 					}
 				}
 			}
-			// While aiw is set, the score ahf is reset to 0 before it is drawn.
-			if (_3DSTG.MainGame.Input2.aiw)
+			// While IsTrial is set, the score PeakChain is reset to 0 before it is drawn.
+			if (_3DSTG.MainGame.Input2.IsTrial)
 			{
-				_3DSTG.MainGame.Input2.ahf = 0;
+				_3DSTG.MainGame.Input2.PeakChain = 0;
 			}
 			if (_3DSTG.MainGame.Save.showscore)
 			{
 				DrawGlyphRun(0, creditFooter, new Microsoft.Xna.Framework.Vector2(800f + TextPosition.X, 100f + TextPosition.Y), 20, new Microsoft.Xna.Framework.Vector2(1f, 1f), GoodColor, 1, false);
-				// The score is split into three groups of four digits. For example, ahf
+				// The score is split into three groups of four digits. For example, PeakChain
 				// 1,234,567,890 gives high 12, mid 3456 and low 7890.
-				scoreHigh = _3DSTG.MainGame.Input2.ahf / 100000000;
-				scoreMid = (_3DSTG.MainGame.Input2.ahf - scoreHigh * 100000000) / 10000;
-				int scoreLow = _3DSTG.MainGame.Input2.ahf % 10000;
+				scoreHigh = _3DSTG.MainGame.Input2.PeakChain / 100000000;
+				scoreMid = (_3DSTG.MainGame.Input2.PeakChain - scoreHigh * 100000000) / 10000;
+				int scoreLow = _3DSTG.MainGame.Input2.PeakChain % 10000;
 				// A group uses textLinesB only when it leads the number and is under 1000. Any
 				// group after a non-zero higher group, or worth 1000 or more, uses textLinesA.
 				if (scoreHigh < 1000)
@@ -603,7 +603,7 @@ public void DrawGameScreen()
 				{
 					scoreDigitHigh = _3DSTG.MainGame.textLinesA[scoreHigh];
 				}
-				if (scoreMid < 1000 && _3DSTG.MainGame.Input2.ahf < 100000000)
+				if (scoreMid < 1000 && _3DSTG.MainGame.Input2.PeakChain < 100000000)
 				{
 					scoreDigitMid = _3DSTG.MainGame.textLinesB[scoreMid];
 				}
@@ -611,7 +611,7 @@ public void DrawGameScreen()
 				{
 					scoreDigitMid = _3DSTG.MainGame.textLinesA[scoreMid];
 				}
-				if (scoreLow < 1000 && _3DSTG.MainGame.Input2.ahf < 10000)
+				if (scoreLow < 1000 && _3DSTG.MainGame.Input2.PeakChain < 10000)
 				{
 					scoreDigitLow = _3DSTG.MainGame.textLinesB[scoreLow];
 				}
@@ -626,7 +626,7 @@ public void DrawGameScreen()
 				{
 					DrawGlyphRun(0, scoreDigitMid, scoreOrigin + TextPosition, 20, new Microsoft.Xna.Framework.Vector2(1f, 1f), GoodColor, -1, false);
 				}
-				else if (_3DSTG.MainGame.Input2.ahf >= 100000000)
+				else if (_3DSTG.MainGame.Input2.PeakChain >= 100000000)
 				{
 					DrawGlyphRun(0, _3DSTG.MainGame.textLinesA[0], scoreOrigin + TextPosition, 20, new Microsoft.Xna.Framework.Vector2(1f, 1f), GoodColor, -1, false);
 				}
@@ -638,10 +638,10 @@ public void DrawGameScreen()
 			if (_3DSTG.MainGame.Save.showmultiplier && (int)_3DSTG.MainGame.ScoreDisplayMode == 0)
 			{
 				DrawGlyphRun(0, textBuffer57, new Microsoft.Xna.Framework.Vector2(130f + TextPosition.X, 100f + TextPosition.Y), 20, new Microsoft.Xna.Framework.Vector2(1f, 1f), GoodColor, 1, false);
-				// The multiplier aho is split the same way into two four-digit groups. The high
+				// The multiplier MissCount is split the same way into two four-digit groups. The high
 				// group is drawn only when it is non-zero.
-				multiplierHigh = _3DSTG.MainGame.Input2.aho / 10000;
-				multiplierLow = _3DSTG.MainGame.Input2.aho % 10000;
+				multiplierHigh = _3DSTG.MainGame.Input2.MissCount / 10000;
+				multiplierLow = _3DSTG.MainGame.Input2.MissCount % 10000;
 				if (multiplierHigh < 1000)
 				{
 					scoreDigitMid = _3DSTG.MainGame.textLinesB[multiplierHigh];
@@ -650,7 +650,7 @@ public void DrawGameScreen()
 				{
 					scoreDigitMid = _3DSTG.MainGame.textLinesA[multiplierHigh];
 				}
-				if (multiplierLow < 1000 && _3DSTG.MainGame.Input2.aho < 10000)
+				if (multiplierLow < 1000 && _3DSTG.MainGame.Input2.MissCount < 10000)
 				{
 					scoreDigitLow = _3DSTG.MainGame.textLinesB[multiplierLow];
 				}
@@ -666,56 +666,56 @@ public void DrawGameScreen()
 			}
 			if (_3DSTG.MainGame.Save.showscore && (int)_3DSTG.MainGame.ScoreDisplayMode == 1)
 			{
-				// ajk is clamped to 0 before it is used as an index, because a negative index
+				// Health is clamped to 0 before it is used as an index, because a negative index
 				// would throw.
-				if (_3DSTG.MainGame.EffectPool.ajk < 0)
+				if (_3DSTG.MainGame.EffectPool.Health < 0)
 				{
-					_3DSTG.MainGame.EffectPool.ajk = 0;
+					_3DSTG.MainGame.EffectPool.Health = 0;
 				}
 				DrawGlyphRun(0, textBuffer91, new Microsoft.Xna.Framework.Vector2(90f + TextPosition.X, 100f + TextPosition.Y), 20, new Microsoft.Xna.Framework.Vector2(1f, 1f), GoodColor, 1, false);
-				DrawGlyphRun(0, _3DSTG.MainGame.textLinesB[_3DSTG.MainGame.EffectPool.ajk], new Microsoft.Xna.Framework.Vector2(210f + TextPosition.X, 100f + TextPosition.Y), 20, new Microsoft.Xna.Framework.Vector2(1f, 1f), GoodColor, 1, false);
+				DrawGlyphRun(0, _3DSTG.MainGame.textLinesB[_3DSTG.MainGame.EffectPool.Health], new Microsoft.Xna.Framework.Vector2(210f + TextPosition.X, 100f + TextPosition.Y), 20, new Microsoft.Xna.Framework.Vector2(1f, 1f), GoodColor, 1, false);
 			}
 			if (_3DSTG.MainGame.Save.showscore && (int)_3DSTG.MainGame.ScoreDisplayMode == 1)
 			{
 				// Each of the five ability labels shows only while its own counter is positive.
 				// Each label has its own position and spacing.
-				if (_3DSTG.MainGame.Input2.aii > 0)
+				if (_3DSTG.MainGame.Input2.ComboTimer > 0)
 				{
 					DrawGlyphRun(0, textBuffer103, new Microsoft.Xna.Framework.Vector2(92f + TextPosition.X, 638f + TextPosition.Y), 16, new Microsoft.Xna.Framework.Vector2(0.9f, 1.2f), GoodColor, 1, false);
 				}
-				if (_3DSTG.MainGame.Input2.aij > 0)
+				if (_3DSTG.MainGame.Input2.BonusHold > 0)
 				{
 					DrawGlyphRun(0, textBuffer104, new Microsoft.Xna.Framework.Vector2(195f + TextPosition.X, 638f + TextPosition.Y), 15, new Microsoft.Xna.Framework.Vector2(0.9f, 1.2f), GoodColor, 1, false);
 				}
-				if (_3DSTG.MainGame.Input2.ail > 0)
+				if (_3DSTG.MainGame.Input2.CooldownTimer > 0)
 				{
 					DrawGlyphRun(0, textBuffer109, new Microsoft.Xna.Framework.Vector2(303f + TextPosition.X, 638f + TextPosition.Y), 14, new Microsoft.Xna.Framework.Vector2(0.8f, 1.2f), GoodColor, 1, false);
 				}
-				if (_3DSTG.MainGame.Input2.aik > 0)
+				if (_3DSTG.MainGame.Input2.WarningTimer > 0)
 				{
 					DrawGlyphRun(0, textBuffer110, new Microsoft.Xna.Framework.Vector2(410f + TextPosition.X, 638f + TextPosition.Y), 13, new Microsoft.Xna.Framework.Vector2(0.7f, 1.2f), GoodColor, 1, false);
 				}
-				if (_3DSTG.MainGame.Input2.aim > 0)
+				if (_3DSTG.MainGame.Input2.SlowTimer > 0)
 				{
 					DrawGlyphRun(0, textBuffer111, new Microsoft.Xna.Framework.Vector2(531f + TextPosition.X, 638f + TextPosition.Y), 16, new Microsoft.Xna.Framework.Vector2(0.9f, 1.2f), GoodColor, 1, false);
 				}
 			}
 			if (_3DSTG.MainGame.Save.showrank && (int)_3DSTG.MainGame.ScoreDisplayMode == 0)
 			{
-				// The rank number ahg is used directly as a textLinesB index.
-				DrawGlyphRun(2, _3DSTG.MainGame.textLinesB[_3DSTG.MainGame.Input2.ahg], new Microsoft.Xna.Framework.Vector2(1050f + TextPosition.X, 650f + TextPosition.Y), 20, new Microsoft.Xna.Framework.Vector2(3f, 3f), OkColor, 1, false);
-				// ahh is held at 4999 or below while the rank is shown.
-				if (_3DSTG.MainGame.Input2.ahh >= 5000)
+				// The rank number Multiplier is used directly as a textLinesB index.
+				DrawGlyphRun(2, _3DSTG.MainGame.textLinesB[_3DSTG.MainGame.Input2.Multiplier], new Microsoft.Xna.Framework.Vector2(1050f + TextPosition.X, 650f + TextPosition.Y), 20, new Microsoft.Xna.Framework.Vector2(3f, 3f), OkColor, 1, false);
+				// ComboGauge is held at 4999 or below while the rank is shown.
+				if (_3DSTG.MainGame.Input2.ComboGauge >= 5000)
 				{
-					_3DSTG.MainGame.Input2.ahh = 4999;
+					_3DSTG.MainGame.Input2.ComboGauge = 4999;
 				}
 			}
 			if (_3DSTG.MainGame.Save.showmultiplier && (int)_3DSTG.MainGame.ScoreDisplayMode == 1)
 			{
 				rate = 0;
-				// The rate ain becomes a whole percent. For example, 1.25 gives 125, and values of
+				// The rate Tempo becomes a whole percent. For example, 1.25 gives 125, and values of
 				// 1000 or more switch to textLinesA.
-				rate = (int)(_3DSTG.MainGame.Input2.ain * 100f);
+				rate = (int)(_3DSTG.MainGame.Input2.Tempo * 100f);
 				if (rate < 1000)
 				{
 					// The shadow is drawn first, 2 px down and right. The XNA float Color
@@ -731,33 +731,33 @@ public void DrawGameScreen()
 				DrawGlyphRun(2, textBuffer145, new Microsoft.Xna.Framework.Vector2(1025f + TextPosition.X, 655f + TextPosition.Y), 50, new Microsoft.Xna.Framework.Vector2(2.5f, 3f), OkColor, -1, false);
 				DrawGlyphRun(2, textBuffer126, new Microsoft.Xna.Framework.Vector2(1036f + TextPosition.X, 651f + TextPosition.Y), 16, new Microsoft.Xna.Framework.Vector2(0.8f, 0.8f), new Microsoft.Xna.Framework.Graphics.Color(-30f, -30f, -30f, 100f), -1, false);
 				DrawGlyphRun(2, textBuffer126, new Microsoft.Xna.Framework.Vector2(1035f + TextPosition.X, 650f + TextPosition.Y), 16, new Microsoft.Xna.Framework.Vector2(0.8f, 0.8f), OkColor, -1, false);
-				DrawGlyphRun(1, _3DSTG.MainGame.textLinesB[_3DSTG.MainGame.Input2.aiu], new Microsoft.Xna.Framework.Vector2(1045f + TextPosition.X, 667f + TextPosition.Y), 20, new Microsoft.Xna.Framework.Vector2(1f, 0.8f), new Microsoft.Xna.Framework.Graphics.Color(-30f, -30f, -30f, 100f), -1, false);
-				DrawGlyphRun(1, _3DSTG.MainGame.textLinesB[_3DSTG.MainGame.Input2.aiu], new Microsoft.Xna.Framework.Vector2(1044f + TextPosition.X, 666f + TextPosition.Y), 20, new Microsoft.Xna.Framework.Vector2(1f, 0.8f), OkColor, -1, false);
+				DrawGlyphRun(1, _3DSTG.MainGame.textLinesB[_3DSTG.MainGame.Input2.Difficulty], new Microsoft.Xna.Framework.Vector2(1045f + TextPosition.X, 667f + TextPosition.Y), 20, new Microsoft.Xna.Framework.Vector2(1f, 0.8f), new Microsoft.Xna.Framework.Graphics.Color(-30f, -30f, -30f, 100f), -1, false);
+				DrawGlyphRun(1, _3DSTG.MainGame.textLinesB[_3DSTG.MainGame.Input2.Difficulty], new Microsoft.Xna.Framework.Vector2(1044f + TextPosition.X, 666f + TextPosition.Y), 20, new Microsoft.Xna.Framework.Vector2(1f, 0.8f), OkColor, -1, false);
 			}
-			if ((int)_3DSTG.MainGame.ScoreDisplayMode == 1 && _3DSTG.MainGame.Input2.aid > 0)
+			if ((int)_3DSTG.MainGame.ScoreDisplayMode == 1 && _3DSTG.MainGame.Input2.FinishDelay > 0)
 			{
-				// Alpha rises as aid falls: aid 180 gives 0 and aid 1 gives about 0.98. The line
+				// Alpha rises as FinishDelay falls: FinishDelay 180 gives 0 and FinishDelay 1 gives about 0.98. The line
 				// is drawn twice to thicken it.
-				DrawGlyphRun(0, textBuffer125, new Microsoft.Xna.Framework.Vector2(500f, 360f), 30, new Microsoft.Xna.Framework.Vector2(1.5f, 1.5f), new Microsoft.Xna.Framework.Graphics.Color(1f, 1f, 1f, (180 - _3DSTG.MainGame.Input2.aid) * 0.0055f), 1, false);
-				DrawGlyphRun(0, textBuffer125, new Microsoft.Xna.Framework.Vector2(500f, 360f), 30, new Microsoft.Xna.Framework.Vector2(1.5f, 1.5f), new Microsoft.Xna.Framework.Graphics.Color(1f, 1f, 1f, (180 - _3DSTG.MainGame.Input2.aid) * 0.0055f), 1, false);
+				DrawGlyphRun(0, textBuffer125, new Microsoft.Xna.Framework.Vector2(500f, 360f), 30, new Microsoft.Xna.Framework.Vector2(1.5f, 1.5f), new Microsoft.Xna.Framework.Graphics.Color(1f, 1f, 1f, (180 - _3DSTG.MainGame.Input2.FinishDelay) * 0.0055f), 1, false);
+				DrawGlyphRun(0, textBuffer125, new Microsoft.Xna.Framework.Vector2(500f, 360f), 30, new Microsoft.Xna.Framework.Vector2(1.5f, 1.5f), new Microsoft.Xna.Framework.Graphics.Color(1f, 1f, 1f, (180 - _3DSTG.MainGame.Input2.FinishDelay) * 0.0055f), 1, false);
 			}
 			bonusLine = 0;
-			// There are ten bonus slots, live while rx > 0. bonusLine counts only the live ones,
+			// There are ten bonus slots, live while Timer > 0. bonusLine counts only the live ones,
 			// so the notices pack upward with no gaps.
 			for (bonusIndex = 0; bonusIndex < 10; bonusIndex++)
 			{
-				if (_3DSTG.MainGame.Levels.sc[bonusIndex].rx <= 0)
+				if (_3DSTG.MainGame.Levels.ScoreEvents[bonusIndex].Timer <= 0)
 				{
 					continue;
 				}
 				slideOffset = 0;
-				// While rx is above 170 the notice sits off to the right by 20 px per unit. For
-				// example, rx 175 gives +100 px, so it slides into place as rx counts down.
-				if (_3DSTG.MainGame.Levels.sc[bonusIndex].rx > 170)
+				// While Timer is above 170 the notice sits off to the right by 20 px per unit. For
+				// example, Timer 175 gives +100 px, so it slides into place as Timer counts down.
+				if (_3DSTG.MainGame.Levels.ScoreEvents[bonusIndex].Timer > 170)
 				{
-					slideOffset = (_3DSTG.MainGame.Levels.sc[bonusIndex].rx - 170) * 20;
+					slideOffset = (_3DSTG.MainGame.Levels.ScoreEvents[bonusIndex].Timer - 170) * 20;
 				}
-				bonusKind = _3DSTG.MainGame.Levels.sc[bonusIndex].ry;
+				bonusKind = _3DSTG.MainGame.Levels.ScoreEvents[bonusIndex].Kind;
 				switch (bonusKind)
 				{
 				case 0:
@@ -824,30 +824,30 @@ public void DrawGameScreen()
 			}
 			if ((int)_3DSTG.MainGame.ScoreDisplayMode == 0)
 			{
-				// There are 128 message slots, live while rz > 0. y moves down 4 px per unit as rz
-				// falls from 20. For example, rz 20 gives y 100 and rz 5 gives y 160.
+				// There are 128 message slots, live while Timer > 0. y moves down 4 px per unit as Timer
+				// falls from 20. For example, Timer 20 gives y 100 and Timer 5 gives y 160.
 				for (messageIndex = 0; messageIndex < 128; messageIndex++)
 				{
-					if (_3DSTG.MainGame.Levels.sd[messageIndex].rz <= 0)
+					if (_3DSTG.MainGame.Levels.Bursts[messageIndex].Timer <= 0)
 					{
 						continue;
 					}
-					messageKind = _3DSTG.MainGame.Levels.sd[messageIndex].sa;
+					messageKind = _3DSTG.MainGame.Levels.Bursts[messageIndex].Value;
 					switch (messageKind)
 					{
 					case 0:
 						{
-							DrawGlyphRun(0, textBuffer36, new Microsoft.Xna.Framework.Vector2(210f, 100 + (20 - _3DSTG.MainGame.Levels.sd[messageIndex].rz) * 4), 20, new Microsoft.Xna.Framework.Vector2(1f, 1f), new Microsoft.Xna.Framework.Graphics.Color((byte)byte.MaxValue, (byte)80, (byte)150), 1, false);
+							DrawGlyphRun(0, textBuffer36, new Microsoft.Xna.Framework.Vector2(210f, 100 + (20 - _3DSTG.MainGame.Levels.Bursts[messageIndex].Timer) * 4), 20, new Microsoft.Xna.Framework.Vector2(1f, 1f), new Microsoft.Xna.Framework.Graphics.Color((byte)byte.MaxValue, (byte)80, (byte)150), 1, false);
 							break;
 						}
 					case 1:
 						{
-							DrawGlyphRun(0, textBuffer37, new Microsoft.Xna.Framework.Vector2(190f, 100 + (20 - _3DSTG.MainGame.Levels.sd[messageIndex].rz) * 4), 20, new Microsoft.Xna.Framework.Vector2(1f, 1f), new Microsoft.Xna.Framework.Graphics.Color((byte)byte.MaxValue, (byte)80, (byte)150), 1, false);
+							DrawGlyphRun(0, textBuffer37, new Microsoft.Xna.Framework.Vector2(190f, 100 + (20 - _3DSTG.MainGame.Levels.Bursts[messageIndex].Timer) * 4), 20, new Microsoft.Xna.Framework.Vector2(1f, 1f), new Microsoft.Xna.Framework.Graphics.Color((byte)byte.MaxValue, (byte)80, (byte)150), 1, false);
 							break;
 						}
 					case 2:
 						{
-							DrawGlyphRun(0, textBuffer38, new Microsoft.Xna.Framework.Vector2(210f, 100 + (20 - _3DSTG.MainGame.Levels.sd[messageIndex].rz) * 4), 20, new Microsoft.Xna.Framework.Vector2(1f, 1f), new Microsoft.Xna.Framework.Graphics.Color((byte)byte.MaxValue, (byte)80, (byte)150), 1, false);
+							DrawGlyphRun(0, textBuffer38, new Microsoft.Xna.Framework.Vector2(210f, 100 + (20 - _3DSTG.MainGame.Levels.Bursts[messageIndex].Timer) * 4), 20, new Microsoft.Xna.Framework.Vector2(1f, 1f), new Microsoft.Xna.Framework.Graphics.Color((byte)byte.MaxValue, (byte)80, (byte)150), 1, false);
 							break;
 						}
 					}
@@ -862,21 +862,21 @@ public void DrawGameScreen()
 					// With bgbright 1, the angle reaches 177 degrees at Combo 69, so the flash
 					// rises and falls once. A larger bgbright makes the sine wrap past 180
 					// degrees.
-					spriteBatch.Draw(_3DSTG.MainGame.beh, new Microsoft.Xna.Framework.Rectangle(0, 0, 1280, 720), new Microsoft.Xna.Framework.Graphics.Color(1f, 1f, 1f, (float)System.Math.Sin((double)Microsoft.Xna.Framework.MathHelper.ToRadians((_3DSTG.MainGame.Combo - 10) * 3f * _3DSTG.MainGame.Save.bgbright)) * 0.2f));
+					spriteBatch.Draw(_3DSTG.MainGame.overlayTexture, new Microsoft.Xna.Framework.Rectangle(0, 0, 1280, 720), new Microsoft.Xna.Framework.Graphics.Color(1f, 1f, 1f, (float)System.Math.Sin((double)Microsoft.Xna.Framework.MathHelper.ToRadians((_3DSTG.MainGame.Combo - 10) * 3f * _3DSTG.MainGame.Save.bgbright)) * 0.2f));
 				}
 			}
 			else
 			{
 				DrawGlyphRun(0, textBuffer124, new Microsoft.Xna.Framework.Vector2(575f + TextPosition.X, 720f + TextPosition.Y), 18, new Microsoft.Xna.Framework.Vector2(0.9f, 0.9f), GoodColor, 1, false);
-				DrawGlyphRun(0, _3DSTG.MainGame.textLinesB[_3DSTG.MainGame.Input2.ahj], new Microsoft.Xna.Framework.Vector2(665f + TextPosition.X, 720f + TextPosition.Y), 18, new Microsoft.Xna.Framework.Vector2(0.9f, 0.9f), GoodColor, 1, false);
+				DrawGlyphRun(0, _3DSTG.MainGame.textLinesB[_3DSTG.MainGame.Input2.StageNumber], new Microsoft.Xna.Framework.Vector2(665f + TextPosition.X, 720f + TextPosition.Y), 18, new Microsoft.Xna.Framework.Vector2(0.9f, 0.9f), GoodColor, 1, false);
 				if (_3DSTG.MainGame.Combo < 70 && _3DSTG.MainGame.Combo > 10)
 				{
 					// Mode 1 uses a black overlay at up to 0.5 alpha in place of the white flash.
-					spriteBatch.Draw(_3DSTG.MainGame.beh, new Microsoft.Xna.Framework.Rectangle(0, 0, 1280, 720), new Microsoft.Xna.Framework.Graphics.Color(0f, 0f, 0f, (float)System.Math.Sin((double)Microsoft.Xna.Framework.MathHelper.ToRadians((_3DSTG.MainGame.Combo - 10) * 3f)) * 0.5f));
+					spriteBatch.Draw(_3DSTG.MainGame.overlayTexture, new Microsoft.Xna.Framework.Rectangle(0, 0, 1280, 720), new Microsoft.Xna.Framework.Graphics.Color(0f, 0f, 0f, (float)System.Math.Sin((double)Microsoft.Xna.Framework.MathHelper.ToRadians((_3DSTG.MainGame.Combo - 10) * 3f)) * 0.5f));
 				}
 				if (_3DSTG.MainGame.Combo > 0 || _3DSTG.MainGame.Lives < 100)
 				{
-					if (_3DSTG.MainGame.EffectPool.ajk > 0)
+					if (_3DSTG.MainGame.EffectPool.Health > 0)
 					{
 						// The banner clock is Combo, or 100 - Lives while Lives is under 100.
 						bannerTime = _3DSTG.MainGame.Combo;
@@ -885,16 +885,16 @@ public void DrawGameScreen()
 							bannerTime = 100 - _3DSTG.MainGame.Lives;
 						}
 						bannerX = 500;
-						// The banner shows the next level, ahj + 1, only while the clock is 50 or
+						// The banner shows the next level, StageNumber + 1, only while the clock is 50 or
 						// more and Lives is not under 100.
-						bannerLevel = _3DSTG.MainGame.Input2.ahj + 1;
+						bannerLevel = _3DSTG.MainGame.Input2.StageNumber + 1;
 						if (_3DSTG.MainGame.Lives < 100)
 						{
-							bannerLevel = _3DSTG.MainGame.Input2.ahj;
+							bannerLevel = _3DSTG.MainGame.Input2.StageNumber;
 						}
 						if (bannerTime < 50)
 						{
-							bannerLevel = _3DSTG.MainGame.Input2.ahj;
+							bannerLevel = _3DSTG.MainGame.Input2.StageNumber;
 						}
 						// The banner slides 40 px per frame. Below 20 it enters from the right:
 						// time 10 gives x 900. Above 80 it leaves to the left: time 90 gives x
@@ -917,27 +917,27 @@ public void DrawGameScreen()
 		noticeOffset = 0;
 		for (noticeIndex = 0; noticeIndex < 10; noticeIndex++)
 		{
-			if (_3DSTG.MainGame.bax.rh[noticeIndex].re <= 0)
+			if (_3DSTG.MainGame.achievements.Slots[noticeIndex].Timer <= 0)
 			{
 				continue;
 			}
 			// The cue plays on any frame where the timer is still 299 or more, which is the frame
 			// after the timer is set to 299 or higher.
-			if (_3DSTG.MainGame.bax.rh[noticeIndex].re >= 299)
+			if (_3DSTG.MainGame.achievements.Slots[noticeIndex].Timer >= 299)
 			{
-				_3DSTG.MainGame.soundManager.uo = _3DSTG.MainGame.soundManager.te.GetCue(StringTable.GetString(-1576636090));
-				_3DSTG.MainGame.soundManager.uo.Play();
+				_3DSTG.MainGame.soundManager.StartCue = _3DSTG.MainGame.soundManager.SoundBank.GetCue(StringTable.GetString(-1576636090));
+				_3DSTG.MainGame.soundManager.StartCue.Play();
 			}
-			// The timer is counted down here in Draw, so notice lifetime is measured in Draw
-			// calls.
-			_3DSTG.MainGame.bax.rh[noticeIndex].re--;
-			// The icon is a 128x128 cell from CellOffsets[rf], centred on its origin. Its scale is
+			// The timer is counted down here in Draw as well as by TickSlots in Update, so a
+			// notice lasts about 150 frames.
+			_3DSTG.MainGame.achievements.Slots[noticeIndex].Timer--;
+			// The icon is a 128x128 cell from CellOffsets[Kind], centred on its origin. Its scale is
 			// 0.7 plus 0.04 times SinDegreesInt of LoopCount*10.
-			spriteBatch.Draw(ScrollbarTexture, new Microsoft.Xna.Framework.Vector2(400f, (float)(630 + noticeOffset)), new Microsoft.Xna.Framework.Rectangle?(new Microsoft.Xna.Framework.Rectangle((int)CellOffsets[_3DSTG.MainGame.bax.rh[noticeIndex].rf].X, (int)CellOffsets[_3DSTG.MainGame.bax.rh[noticeIndex].rf].Y, 128, 128)), _3DSTG.MainGame.SoftGrayColor(_3DSTG.MainGame.LoopCount * 10), 0f, new Microsoft.Xna.Framework.Vector2(64f, 64f), 0.7f + _3DSTG.MainGame.SinDegreesInt(_3DSTG.MainGame.LoopCount * 10) * 0.04f, Microsoft.Xna.Framework.Graphics.SpriteEffects.None, 1f);
+			spriteBatch.Draw(ScrollbarTexture, new Microsoft.Xna.Framework.Vector2(400f, (float)(630 + noticeOffset)), new Microsoft.Xna.Framework.Rectangle?(new Microsoft.Xna.Framework.Rectangle((int)CellOffsets[_3DSTG.MainGame.achievements.Slots[noticeIndex].Kind].X, (int)CellOffsets[_3DSTG.MainGame.achievements.Slots[noticeIndex].Kind].Y, 128, 128)), _3DSTG.MainGame.SoftGrayColor(_3DSTG.MainGame.LoopCount * 10), 0f, new Microsoft.Xna.Framework.Vector2(64f, 64f), 0.7f + _3DSTG.MainGame.SinDegreesInt(_3DSTG.MainGame.LoopCount * 10) * 0.04f, Microsoft.Xna.Framework.Graphics.SpriteEffects.None, 1f);
 			spriteBatch.DrawString(_3DSTG.MainGame.fontLarge, StringTables.QuaternaryStrings[0], new Microsoft.Xna.Framework.Vector2(460f, (float)(600 + noticeOffset)), _3DSTG.MainGame.SoftGrayColor(_3DSTG.MainGame.LoopCount * 10));
-			// Index 0 of QuaternaryStrings is the heading drawn above, so notice rf uses entry
-			// rf+1.
-			spriteBatch.DrawString(_3DSTG.MainGame.fontLarge, StringTables.QuaternaryStrings[_3DSTG.MainGame.bax.rh[noticeIndex].rf + 1], new Microsoft.Xna.Framework.Vector2(460f, (float)(630 + noticeOffset)), _3DSTG.MainGame.SoftGrayColor(_3DSTG.MainGame.LoopCount * 10));
+			// Index 0 of QuaternaryStrings is the heading drawn above, so notice Kind uses entry
+			// Kind+1.
+			spriteBatch.DrawString(_3DSTG.MainGame.fontLarge, StringTables.QuaternaryStrings[_3DSTG.MainGame.achievements.Slots[noticeIndex].Kind + 1], new Microsoft.Xna.Framework.Vector2(460f, (float)(630 + noticeOffset)), _3DSTG.MainGame.SoftGrayColor(_3DSTG.MainGame.LoopCount * 10));
 			// Each further notice stacks 100 px higher.
 			noticeOffset -= 100;
 		}
@@ -1000,12 +1000,12 @@ public void DrawGameScreen()
 					break;
 				}
 			}
-			// The blink shows while avi%50 is above 20, which is 29 frames out of every 50.
-			if (_3DSTG.MainGame.avi % 50 > 20)
+			// The blink shows while FrameCounter%50 is above 20, which is 29 frames out of every 50.
+			if (_3DSTG.MainGame.FrameCounter % 50 > 20)
 			{
 				DrawGlyphRun(2, textBuffer31, new Microsoft.Xna.Framework.Vector2(1140f, 410f), 20, new Microsoft.Xna.Framework.Vector2(3f, 3f), tealColor, 1, false);
 			}
-			if (_3DSTG.MainGame.avi % 50 > 20)
+			if (_3DSTG.MainGame.FrameCounter % 50 > 20)
 			{
 				DrawGlyphRun(2, textBuffer32, new Microsoft.Xna.Framework.Vector2(40f, 410f), 20, new Microsoft.Xna.Framework.Vector2(3f, 3f), tealColor, 1, false);
 			}
@@ -1026,7 +1026,7 @@ public void DrawGameScreen()
 				DrawGlyphRun(0, menuTitle, new Microsoft.Xna.Framework.Vector2((float)listOriginX - 40f + ScaleX * 3f, (float)menuY), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
 				DrawGlyphRun(0, textBuffer75, new Microsoft.Xna.Framework.Vector2((float)listOriginX, (float)(listHeight + optionRow * columnWidth) - 50f), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
 				optionRow++;
-				DrawGlyphRun(0, act, new Microsoft.Xna.Framework.Vector2((float)listOriginX, (float)(listHeight + optionRow * columnWidth) - 50f), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
+				DrawGlyphRun(0, textBuffer76, new Microsoft.Xna.Framework.Vector2((float)listOriginX, (float)(listHeight + optionRow * columnWidth) - 50f), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
 				optionRow++;
 				DrawGlyphRun(0, textBuffer77, new Microsoft.Xna.Framework.Vector2((float)listOriginX, (float)(listHeight + optionRow * columnWidth) - 50f), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
 				optionRow++;
@@ -1049,16 +1049,16 @@ public void DrawGameScreen()
 				{
 					// The blinking arrows at +170 and +490 px show only while the cursor is on row
 					// 0.
-					if (_3DSTG.MainGame.avi % 50 > 20)
+					if (_3DSTG.MainGame.FrameCounter % 50 > 20)
 					{
 						DrawGlyphText(0, StringTable.GetString(-1576641200), new Microsoft.Xna.Framework.Vector2((float)listOriginX + 490f, (float)(listHeight + optionRow * columnWidth) - 50f), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
 					}
-					if (_3DSTG.MainGame.avi % 50 > 20)
+					if (_3DSTG.MainGame.FrameCounter % 50 > 20)
 					{
 						DrawGlyphText(0, StringTable.GetString(-1576641192), new Microsoft.Xna.Framework.Vector2((float)listOriginX + 170f, (float)(listHeight + optionRow * columnWidth) - 50f), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
 					}
 				}
-				inputTier = _3DSTG.MainGame.Input.ags;
+				inputTier = _3DSTG.MainGame.Input.Tier;
 				switch (inputTier)
 				{
 				case 0:
@@ -1101,9 +1101,9 @@ public void DrawGameScreen()
 			{
 				NoticeTimer = 0;
 			}
-			if (NoticeTimer > 0 && (int)ActivePanel == 2 && _3DSTG.MainGame.atk)
+			if (NoticeTimer > 0 && (int)ActivePanel == 2 && _3DSTG.MainGame.ShowHelpStrip)
 			{
-				spriteBatch.Draw(_3DSTG.MainGame.beh, new Microsoft.Xna.Framework.Rectangle(0, 600, 1280, 32), new Microsoft.Xna.Framework.Graphics.Color(0f, 0f, 0f, 0.7f));
+				spriteBatch.Draw(_3DSTG.MainGame.overlayTexture, new Microsoft.Xna.Framework.Rectangle(0, 600, 1280, 32), new Microsoft.Xna.Framework.Graphics.Color(0f, 0f, 0f, 0.7f));
 				spriteBatch.Draw(ScrollTexture, new Microsoft.Xna.Framework.Vector2(128f, 604f), new Microsoft.Xna.Framework.Rectangle?(new Microsoft.Xna.Framework.Rectangle(0, 928, 1024, 32)), new Microsoft.Xna.Framework.Graphics.Color(1f, 1f, 1f, 1f));
 				spriteBatch.Draw(ScrollTexture, new Microsoft.Xna.Framework.Vector2(128f, 604f), new Microsoft.Xna.Framework.Rectangle?(new Microsoft.Xna.Framework.Rectangle(0, 928, 1024, 32)), new Microsoft.Xna.Framework.Graphics.Color(1f, 1f, 1f, 1f));
 			}
@@ -1147,9 +1147,9 @@ public void DrawGameScreen()
 			}
 			if (HasSlide)
 			{
-				DrawGlyphRun(0, act, new Microsoft.Xna.Framework.Vector2(500f, 120f), lineHeight + 8, new Microsoft.Xna.Framework.Vector2(1.5f, 1.8f), Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
+				DrawGlyphRun(0, textBuffer76, new Microsoft.Xna.Framework.Vector2(500f, 120f), lineHeight + 8, new Microsoft.Xna.Framework.Vector2(1.5f, 1.8f), Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
 				// Unlock count, shown right-aligned before the string that follows it.
-				int unlockCount = _3DSTG.MainGame.bax.bit();
+				int unlockCount = _3DSTG.MainGame.achievements.CalculateFlagScore();
 				DrawGlyphRun(0, _3DSTG.MainGame.textLinesB[unlockCount], new Microsoft.Xna.Framework.Vector2(660f, 160f), lineHeight + 6, new Microsoft.Xna.Framework.Vector2(1.3f, 1.3f), Microsoft.Xna.Framework.Graphics.Color.White, -1, false);
 				DrawGlyphText(0, StringTable.GetString(-1576641046), new Microsoft.Xna.Framework.Vector2(680f, 160f), lineHeight + 6, new Microsoft.Xna.Framework.Vector2(1.3f, 1.3f), Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
 				// noticeOffset is reused here as the horizontal slide of the tiles and is reset to
@@ -1193,11 +1193,11 @@ public void DrawGameScreen()
 			if (BoardKind == 0)
 			{
 				DrawGlyphRun(0, listLine1, new Microsoft.Xna.Framework.Vector2(400f, 90f), lineHeight + 8, new Microsoft.Xna.Framework.Vector2(1.5f, 1.8f), Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
-				if (_3DSTG.MainGame.avi % 50 > 20)
+				if (_3DSTG.MainGame.FrameCounter % 50 > 20)
 				{
 					DrawGlyphRun(2, textBuffer31, new Microsoft.Xna.Framework.Vector2(1150f, 460f), 20, new Microsoft.Xna.Framework.Vector2(3f, 3f), tealColor, 1, false);
 				}
-				if ((int)Offset == 1 && _3DSTG.MainGame.avi % 50 > 20)
+				if ((int)Offset == 1 && _3DSTG.MainGame.FrameCounter % 50 > 20)
 				{
 					DrawGlyphRun(2, textBuffer32, new Microsoft.Xna.Framework.Vector2(80f, 460f), 20, new Microsoft.Xna.Framework.Vector2(3f, 3f), tealColor, 1, false);
 				}
@@ -1205,11 +1205,11 @@ public void DrawGameScreen()
 			else
 			{
 				DrawGlyphRun(0, listLine2, new Microsoft.Xna.Framework.Vector2(360f, 90f), lineHeight + 8, new Microsoft.Xna.Framework.Vector2(1.5f, 1.8f), Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
-				if ((int)Offset == 0 && _3DSTG.MainGame.avi % 50 > 20)
+				if ((int)Offset == 0 && _3DSTG.MainGame.FrameCounter % 50 > 20)
 				{
 					DrawGlyphRun(2, textBuffer31, new Microsoft.Xna.Framework.Vector2(1150f, 460f), 20, new Microsoft.Xna.Framework.Vector2(3f, 3f), tealColor, 1, false);
 				}
-				if (_3DSTG.MainGame.avi % 50 > 20)
+				if (_3DSTG.MainGame.FrameCounter % 50 > 20)
 				{
 					DrawGlyphRun(2, textBuffer32, new Microsoft.Xna.Framework.Vector2(80f, 460f), 20, new Microsoft.Xna.Framework.Vector2(3f, 3f), tealColor, 1, false);
 				}
@@ -1222,7 +1222,7 @@ public void DrawGameScreen()
 			{
 				DrawGlyphRun(0, textBuffer28, new Microsoft.Xna.Framework.Vector2(480f, 130f), lineHeight, new Microsoft.Xna.Framework.Vector2(1f, 1.2f), Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
 			}
-			if (!_3DSTG.MainGame.ast)
+			if (!_3DSTG.MainGame.ShowBindings)
 			{
 				if (HasStarted)
 				{
@@ -1233,9 +1233,9 @@ public void DrawGameScreen()
 					DrawGlyphRun(0, textBuffer30, new Microsoft.Xna.Framework.Vector2(540f, 160f), lineHeight, new Microsoft.Xna.Framework.Vector2(1f, 1.2f), Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
 				}
 			}
-			if (NoticeTimer > 0 && _3DSTG.MainGame.atk)
+			if (NoticeTimer > 0 && _3DSTG.MainGame.ShowHelpStrip)
 			{
-				spriteBatch.Draw(_3DSTG.MainGame.beh, new Microsoft.Xna.Framework.Rectangle(0, 600, 1280, 32), new Microsoft.Xna.Framework.Graphics.Color(0f, 0f, 0f, 0.7f));
+				spriteBatch.Draw(_3DSTG.MainGame.overlayTexture, new Microsoft.Xna.Framework.Rectangle(0, 600, 1280, 32), new Microsoft.Xna.Framework.Graphics.Color(0f, 0f, 0f, 0.7f));
 				spriteBatch.Draw(ScrollTexture, new Microsoft.Xna.Framework.Vector2(128f, 604f), new Microsoft.Xna.Framework.Rectangle?(new Microsoft.Xna.Framework.Rectangle(0, 992, 1024, 32)), new Microsoft.Xna.Framework.Graphics.Color(1f, 1f, 1f, 1f));
 				spriteBatch.Draw(ScrollTexture, new Microsoft.Xna.Framework.Vector2(128f, 604f), new Microsoft.Xna.Framework.Rectangle?(new Microsoft.Xna.Framework.Rectangle(0, 992, 1024, 32)), new Microsoft.Xna.Framework.Graphics.Color(1f, 1f, 1f, 1f));
 			}
@@ -1288,28 +1288,28 @@ public void DrawGameScreen()
 				// Setting SelectedIndex to 0 here stops the generic prompt at the end from drawing
 				// over this result prompt.
 				SelectedIndex = 0;
-				spriteBatch.Draw(_3DSTG.MainGame.beh, new Microsoft.Xna.Framework.Rectangle(0, 330 - ListHeight / 2, 1280, ListHeight), new Microsoft.Xna.Framework.Graphics.Color(0f, 0f, 0f, 0.7f));
+				spriteBatch.Draw(_3DSTG.MainGame.overlayTexture, new Microsoft.Xna.Framework.Rectangle(0, 330 - ListHeight / 2, 1280, ListHeight), new Microsoft.Xna.Framework.Graphics.Color(0f, 0f, 0f, 0.7f));
 				spriteBatch.DrawString(_3DSTG.MainGame.fontLarge, StringTables.TertiaryStrings[14], new Microsoft.Xna.Framework.Vector2(640f - (float)(StringTables.TertiaryStrings[14].Length / 2 * 20), 320f), Microsoft.Xna.Framework.Graphics.Color.White);
 				spriteBatch.DrawString(_3DSTG.MainGame.fontLarge, StringTables.SecondaryStrings[9], new Microsoft.Xna.Framework.Vector2(640f - (float)(StringTables.SecondaryStrings[9].Length / 2 * 20), 670f), _3DSTG.MainGame.SoftGrayColor(_3DSTG.MainGame.LoopCount * 10));
 			}
 			else if (IsSoundOn)
 			{
 				SelectedIndex = 0;
-				spriteBatch.Draw(_3DSTG.MainGame.beh, new Microsoft.Xna.Framework.Rectangle(0, 330 - ListHeight / 2, 1280, ListHeight), new Microsoft.Xna.Framework.Graphics.Color(0f, 0f, 0f, 0.7f));
+				spriteBatch.Draw(_3DSTG.MainGame.overlayTexture, new Microsoft.Xna.Framework.Rectangle(0, 330 - ListHeight / 2, 1280, ListHeight), new Microsoft.Xna.Framework.Graphics.Color(0f, 0f, 0f, 0.7f));
 				spriteBatch.DrawString(_3DSTG.MainGame.fontLarge, StringTables.TertiaryStrings[15], new Microsoft.Xna.Framework.Vector2(640f - (float)(StringTables.TertiaryStrings[15].Length / 2 * 20), 320f), Microsoft.Xna.Framework.Graphics.Color.White);
 				spriteBatch.DrawString(_3DSTG.MainGame.fontLarge, StringTables.SecondaryStrings[5], new Microsoft.Xna.Framework.Vector2(640f - (float)(StringTables.SecondaryStrings[5].Length / 2 * 20), 670f), _3DSTG.MainGame.SoftGrayColor(_3DSTG.MainGame.LoopCount * 10));
 			}
 			else if (IsGameOver)
 			{
 				SelectedIndex = 0;
-				spriteBatch.Draw(_3DSTG.MainGame.beh, new Microsoft.Xna.Framework.Rectangle(0, 330 - ListHeight / 2, 1280, ListHeight), new Microsoft.Xna.Framework.Graphics.Color(0f, 0f, 0f, 0.7f));
+				spriteBatch.Draw(_3DSTG.MainGame.overlayTexture, new Microsoft.Xna.Framework.Rectangle(0, 330 - ListHeight / 2, 1280, ListHeight), new Microsoft.Xna.Framework.Graphics.Color(0f, 0f, 0f, 0.7f));
 				spriteBatch.DrawString(_3DSTG.MainGame.fontLarge, StringTables.TertiaryStrings[1], new Microsoft.Xna.Framework.Vector2(640f - (float)(StringTables.TertiaryStrings[1].Length / 2 * 20), 320f), Microsoft.Xna.Framework.Graphics.Color.White);
 				spriteBatch.DrawString(_3DSTG.MainGame.fontLarge, StringTables.SecondaryStrings[6], new Microsoft.Xna.Framework.Vector2(640f - (float)(StringTables.SecondaryStrings[6].Length / 2 * 20), 670f), _3DSTG.MainGame.SoftGrayColor(_3DSTG.MainGame.LoopCount * 10));
 			}
 			else if (IsWon)
 			{
 				SelectedIndex = 0;
-				spriteBatch.Draw(_3DSTG.MainGame.beh, new Microsoft.Xna.Framework.Rectangle(0, 330 - ListHeight / 2, 1280, ListHeight), new Microsoft.Xna.Framework.Graphics.Color(0f, 0f, 0f, 0.7f));
+				spriteBatch.Draw(_3DSTG.MainGame.overlayTexture, new Microsoft.Xna.Framework.Rectangle(0, 330 - ListHeight / 2, 1280, ListHeight), new Microsoft.Xna.Framework.Graphics.Color(0f, 0f, 0f, 0.7f));
 				spriteBatch.DrawString(_3DSTG.MainGame.fontLarge, StringTables.TertiaryStrings[0], new Microsoft.Xna.Framework.Vector2(640f - (float)(StringTables.TertiaryStrings[0].Length / 2 * 20), 320f), Microsoft.Xna.Framework.Graphics.Color.White);
 				spriteBatch.DrawString(_3DSTG.MainGame.fontLarge, StringTables.SecondaryStrings[5], new Microsoft.Xna.Framework.Vector2(640f - (float)(StringTables.SecondaryStrings[5].Length / 2 * 20), 670f), _3DSTG.MainGame.SoftGrayColor(_3DSTG.MainGame.LoopCount * 10));
 			}
@@ -1383,7 +1383,7 @@ public void DrawGameScreen()
 		// opening bar as the result prompts, with MenuIndex choosing the text.
 		if (SelectedIndex > 0)
 		{
-			spriteBatch.Draw(_3DSTG.MainGame.beh, new Microsoft.Xna.Framework.Rectangle(0, 330 - ListHeight / 2, 1280, ListHeight), new Microsoft.Xna.Framework.Graphics.Color(0f, 0f, 0f, 0.7f));
+			spriteBatch.Draw(_3DSTG.MainGame.overlayTexture, new Microsoft.Xna.Framework.Rectangle(0, 330 - ListHeight / 2, 1280, ListHeight), new Microsoft.Xna.Framework.Graphics.Color(0f, 0f, 0f, 0.7f));
 			spriteBatch.DrawString(_3DSTG.MainGame.fontLarge, StringTables.TertiaryStrings[MenuIndex], new Microsoft.Xna.Framework.Vector2(640f - (float)(StringTables.TertiaryStrings[MenuIndex].Length / 2 * 20), 320f), Microsoft.Xna.Framework.Graphics.Color.White);
 		}
 		spriteBatch.End();

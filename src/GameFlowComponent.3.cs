@@ -112,6 +112,14 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
     }
 
     /// <summary>
+    /// String form of DrawGlyphRun, drawn into this component's batch.
+    /// </summary>
+    public void DrawGlyphText(int sheet, string text, Vector2 position, int spacing, Vector2 scale, Color color, int direction, bool vertical)
+    {
+        this.DrawGlyphRun(sheet, text.ToCharArray(), position, spacing, scale, color, direction, vertical);
+    }
+
+    /// <summary>
     /// Right-aligned horizontal text in which the last two characters are nudged 8 pixels right.
     /// Only vertical == false with direction -1 draws anything.
     /// </summary>
@@ -213,9 +221,9 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
         // Three stacked copies of a 1024-pixel background, shifted by the scroll modulo 1024, keep
         // the screen covered at any scroll. With LeftBound -1500 the remainder is -476, so the
         // copies start at -730, 294 and 1318.
-        this.spriteBatch.Draw(MainGame.bdg, new Vector2(0f, this.LeftBound % 1024f - 1024f + 770f), Color.Gray);
-        this.spriteBatch.Draw(MainGame.bdg, new Vector2(0f, this.LeftBound % 1024f + 770f), Color.Gray);
-        this.spriteBatch.Draw(MainGame.bdg, new Vector2(0f, this.LeftBound % 1024f + 1024f + 770f), Color.Gray);
+        this.spriteBatch.Draw(MainGame.gradientTexture, new Vector2(0f, this.LeftBound % 1024f - 1024f + 770f), Color.Gray);
+        this.spriteBatch.Draw(MainGame.gradientTexture, new Vector2(0f, this.LeftBound % 1024f + 770f), Color.Gray);
+        this.spriteBatch.Draw(MainGame.gradientTexture, new Vector2(0f, this.LeftBound % 1024f + 1024f + 770f), Color.Gray);
         Vector2 infoScale = new Vector2(0.5f, 1.4f);
         if (this.BoardKind == 0)
         {
@@ -291,7 +299,7 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
                         {
                             // Every entry is compared against each current player's name. An entry
                             // whose gamertag equals two players' names is added twice.
-                            for (int player = 0; player < MainGame.atj; player++)
+                            for (int player = 0; player < MainGame.CommandLineCount; player++)
                             {
                                 if (MainGame.Save.scorelist_short_global[entry].gamertag == MainGame.commandLineArgs[player])
                                 {
@@ -380,7 +388,7 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
                     {
                         for (int entry = 0; entry < 1000; entry++)
                         {
-                            for (int player = 0; player < MainGame.atj; player++)
+                            for (int player = 0; player < MainGame.CommandLineCount; player++)
                             {
                                 if (MainGame.Save.scorelist_infinite_global[entry].gamertag == MainGame.commandLineArgs[player])
                                 {
@@ -409,7 +417,7 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
         }
         // A translucent strip along the bottom edge is drawn over the rows after all of them, so
         // it stays on top.
-        this.spriteBatch.Draw(MainGame.beh, new Rectangle(0, 989, 1024, 70), new Color(1f, 1f, 1f, 0.6f));
+        this.spriteBatch.Draw(MainGame.overlayTexture, new Rectangle(0, 989, 1024, 70), new Color(1f, 1f, 1f, 0.6f));
         this.spriteBatch.End();
         // Unbinding the target before restoring the depth buffer puts the device back in the state
         // it had on entry.
@@ -478,10 +486,10 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
                 cell++;
             }
         }
-        this.age = new int[10];
+        this.GlyphSizes = new int[10];
         for (int index = 0; index < 10; index++)
         {
-            this.age[index] = 0;
+            this.GlyphSizes[index] = 0;
         }
     }
 }

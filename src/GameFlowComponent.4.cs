@@ -103,6 +103,10 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
         {
             this.NoticeTimer--;
         }
+        // Achievements unlock from the saved counters in any mode; their popups count down here
+        // once per frame and once more where DrawGameScreen shows them.
+        MainGame.achievements.CheckAchievements();
+        MainGame.achievements.TickSlots();
         if (CursorPhase > 0)
         {
             CursorPhase--;
@@ -139,7 +143,7 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
                         {
                             this.Offset = 0;
                             this.BoardKind = 1;
-                            MainGame.ScoreDisplayMode = FillState.INFINITE;
+                            MainGame.ScoreDisplayMode = FillState.Endless;
                         }
                         if (this.Offset == 0)
                         {
@@ -179,7 +183,7 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
                         {
                             this.Offset = 1;
                             this.BoardKind = 0;
-                            MainGame.ScoreDisplayMode = FillState.NORMAL;
+                            MainGame.ScoreDisplayMode = FillState.Normal;
                         }
                     }
                     if (this.Offset == 0)
@@ -206,7 +210,7 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
         }
         // While the player is being hit and the game is not paused, text jitters by up to ±30 on
         // each axis. Otherwise it is centred and the rating colours are restored.
-        if (MainGame.Input2.HitFrames > 0 && !MainGame.IsPaused)
+        if (MainGame.Input2.FlashTimer > 0 && !MainGame.IsPaused)
         {
             this.TextPosition.X = MainGame.NextSignedRandom() * 30;
             this.TextPosition.Y = MainGame.NextSignedRandom() * 30;
@@ -222,7 +226,7 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
         // The position before this frame's scrolling is kept, so other code can compare old and
         // new positions.
         this.LastScroll = this.LeftBound;
-        if (MainGame.CurrentMode == GameMode.MENU_OPTIONS)
+        if (MainGame.CurrentMode == GameMode.Menu)
         {
             //各種設定
             MainGame.StateFrame ++;
@@ -237,8 +241,9 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
             if (MainGame.StateFrame > 10 && this.CurtainTimer == 0)
             {
                 MainGame.soundManager.ApplyVolume();
-                // The OkButtonBlock and SubButtonBlock values must both be 0 for a press to count.
-                if (MainGame.OkButton == 1&& MainGame.OkButtonBlock ==0|| MainGame.SubButton == 1 && MainGame.SubButtonBlock == 0)
+                // PrevOkFrames or PrevPauseFrames (last frame's count) must be 0 for its press to
+                // count.
+                if (MainGame.OkFrames == 1&& MainGame.PrevOkFrames ==0|| MainGame.PauseFrames == 1 && MainGame.PrevPauseFrames == 0)
                 {
                     if (this.BonusPanel == 0)
                     {
@@ -250,19 +255,19 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
                         this.IsActive = false;
                         MainGame.UseSavedSeed = false;
                         // Nothing switches to play here. The curtain counts down from 100 at the
-                        // top of Update, and the switch to PLAY_INITIALIZE2 happens when it reads
+                        // top of Update, and the switch to Playing happens when it reads
                         // 1, about 99 frames later.
                         this.CurtainTimer = 100;
                         this.CurtainClosing = true;
                         MainGame.ResetGame();
                         MainGame.SeedRandom();
-                        MainGame.Camera.IntroFrames = 120;
-                        MainGame.Camera.IntroScale = 1.0f;
-                        MainGame.Camera.IntroDistance = 2.0f;
-                        MainGame.Camera.IntroSpeedX = 0.5f;
-                        MainGame.Camera.IntroSpeedY = 0.5f;
-                        MainGame.ScoreDisplayMode = FillState.INFINITE;
-                        MainGame.Input2.StartLevel = 1;
+                        MainGame.Camera.CooldownFrames = 120;
+                        MainGame.Camera.CameraScale = 1.0f;
+                        MainGame.Camera.SmoothFactor = 2.0f;
+                        MainGame.Camera.ZoomLevel = 0.5f;
+                        MainGame.Camera.FovBlend = 0.5f;
+                        MainGame.ScoreDisplayMode = FillState.Endless;
+                        MainGame.Input2.StageNumber = 1;
                         // Starting levels beyond 1 need the trigger to be pressed on this frame
                         // plus enough endless play time. The thresholds are 216000, 432000 and
                         // 648000, where the lower time also needs achievement counter 13 above a
@@ -270,27 +275,27 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
                         // so LT is checked before RT.
                         if (MainGame.inputState.LeftTrigger == 1 && MainGame.Save.playtime_endless > 216000 && MainGame.Save.jisseki[13] >40)
                         {
-                            MainGame.Input2.StartLevel = 50;
-                            MainGame.Input2.IsBoosted = true;
+                            MainGame.Input2.StageNumber = 50;
+                            MainGame.Input2.IsTrial = true;
                         }
                         else if (MainGame.inputState.LeftTrigger == 1 && MainGame.Save.playtime_endless > 432000)
                         {
-                            MainGame.Input2.StartLevel = 50;
-                            MainGame.Input2.IsBoosted = true;
+                            MainGame.Input2.StageNumber = 50;
+                            MainGame.Input2.IsTrial = true;
                         }
                         else if (MainGame.inputState.RightTrigger == 1 && MainGame.Save.playtime_endless > 432000 && MainGame.Save.jisseki[13] > 80)
                         {
-                            MainGame.Input2.StartLevel = 100;
-                            MainGame.Input2.IsBoosted = true;
+                            MainGame.Input2.StageNumber = 100;
+                            MainGame.Input2.IsTrial = true;
                         }
                         else if (MainGame.inputState.RightTrigger == 1 && MainGame.Save.playtime_endless > 648000)
                         {
-                            MainGame.Input2.StartLevel = 100;
-                            MainGame.Input2.IsBoosted = true;
+                            MainGame.Input2.StageNumber = 100;
+                            MainGame.Input2.IsTrial = true;
                         }
                         else
                         {
-                            MainGame.Input2.IsBoosted = false;
+                            MainGame.Input2.IsTrial = false;
                         }
                         MainGame.Save.playcount_endless++;
                         MainGame.soundManager.StartCue = MainGame.soundManager.SoundBank.GetCue(StringTable.GetString(-1576636090));
@@ -301,11 +306,11 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
                     }
                     if (this.BonusPanel == BonusTracker.SOUND)
                     {
-                        MainGame.CurrentMode = GameMode.MENU_OPTIONS_SCORE;
+                        MainGame.CurrentMode = GameMode.Ranking;
                         this.FrameCount = 0;
                         MainGame.StateFrame = 0;
                         MainGame.soundManager.PlayDecide();
-                        MainGame.RankingRequested = true;
+                        this.RankingRequested = true;
                         this.Offset = 0;
                         this.BoardKind = 0;
                         this.HasStarted = false;
@@ -314,7 +319,7 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
                     }
                     if (this.BonusPanel == BonusTracker.SCORE)
                     {
-                        MainGame.CurrentMode = GameMode.MENU_SCORE;
+                        MainGame.CurrentMode = GameMode.Replay;
                         this.FrameCount = 0;
                         MainGame.StateFrame = 0;
                         MainGame.soundManager.PlayDecide();
@@ -322,7 +327,7 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
 
                     if (this.BonusPanel == BonusTracker.ACHIEVEMENTS)
                     {
-                        MainGame.CurrentMode = GameMode.MENU_OPTIONS_ACHIEVEMENTS;
+                        MainGame.CurrentMode = GameMode.Tutorial;
                         this.FrameCount = 0;
                         // The achievements viewer always opens on the first page.
                         this.endingIndex = 0;
@@ -331,14 +336,14 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
                     }
                     if (this.BonusPanel == BonusTracker.CONFIGURATION)
                     {
-                        MainGame.CurrentMode = GameMode.MENU_OPTIONS_CONFIGURATION;
+                        MainGame.CurrentMode = GameMode.Credits;
                         this.FrameCount = 0;
                         MainGame.StateFrame = 0;
                         MainGame.soundManager.PlayDecide();
                     }
                     if (this.BonusPanel == BonusTracker.ENTRYNAME)
                     {
-                        MainGame.CurrentMode = GameMode.MENU_OPTIONS_ENTRYNAME;
+                        MainGame.CurrentMode = GameMode.Option;
                         this.FrameCount = 0;
                         MainGame.StateFrame = 0;
                         MainGame.soundManager.PlayDecide();
@@ -353,20 +358,20 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
             }
             if (this.CurtainTimer == 1)
             {
-                MainGame.CurrentMode = GameMode.PLAY_INITIALIZE2;
+                MainGame.CurrentMode = GameMode.Playing;
                 MainGame.StateFrame = 0;
                 MainGame.LoopCount = 0;
-                MainGame.IsStarting = true;
+                MainGame.resetRequested = true;
                 this.CurtainClosing = false;
                 MainGame.soundManager.PlayMenuMusic();
             }
             
         }
-        if (MainGame.CurrentMode == GameMode.START)
+        if (MainGame.CurrentMode == GameMode.Title)
         {
             MainGame.StateFrame++;
             this.FrameCount++;
-            if (MainGame.OkButton == 1 || MainGame.SubButton == 1)
+            if (MainGame.OkFrames == 1 || MainGame.PauseFrames == 1)
             {
                 if (MainGame.StateFrame > 10 && this.CurtainTimer == 0)
                 {
@@ -386,26 +391,26 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
             }
             if (this.CurtainTimer == 1)
             {
-                MainGame.CurrentMode = GameMode.STARTUP;
+                MainGame.CurrentMode = GameMode.Loading;
                 MainGame.StateFrame = 0;
                 MainGame.LoopCount = 0;
                 this.CurtainTimer = 0;
                 MainGame.ResetGame();
-                MainGame.ActivePreset = MenuKind.STARTUP;
+                MainGame.ActivePreset = MenuKind.None;
                 MainGame.ApplyPreset(0, 0);
                 MainGame.FadeTimer = 2;
                 MainGame.soundManager.PlayMenuMusic();
-                MainGame.StartupScreen.IsVisible = true;
+                MainGame.inputController.SearchingDevices = true;
                 this.SelectedIndex = 0;
             }
         }
-        if (MainGame.CurrentMode == GameMode.STARTUP)
+        if (MainGame.CurrentMode == GameMode.Loading)
         {
             MainGame.StateFrame++;
             this.FrameCount++;
-            MainGame.StartupScreen.HandleInput(MainGame.GamePadInput, MainGame.KeyboardInput);
+            MainGame.inputController.StartMenu(MainGame.GamePadInput, MainGame.KeyboardInput);
         }
-        if (MainGame.CurrentMode == GameMode.PLAY_INITIALIZE2)
+        if (MainGame.CurrentMode == GameMode.Playing)
         {
             if (MainGame.Save.showlasermultiplier)
             {
@@ -414,37 +419,37 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
                 // unpaused.
                 for (int i = 0; i < 70; i++)
                 {
-                    if (MainGame.LaserLabels.Items[i].Life > 0)
+                    if (MainGame.audioPlayer.Segments[i].Index > 0)
                     {
-                        MainGame.LaserLabels.Items[i].ScreenPosition = MainGame.Camera.Viewport.Project(MainGame.LaserLabels.Items[i].WorldPosition, MainGame.LightViewMatrix, MainGame.ViewMatrix, MainGame.Camera.WorldMatrix);
+                        MainGame.audioPlayer.Segments[i].End = MainGame.Camera.ScreenViewport.Project(MainGame.audioPlayer.Segments[i].Start, MainGame.LightViewMatrix, MainGame.ViewMatrix, MainGame.Camera.WorldMatrix);
                         if (!MainGame.IsPaused)
                         {
-                            MainGame.LaserLabels.Items[i].Life--;
+                            MainGame.audioPlayer.Segments[i].Index--;
                         }
                     }
                 }
             }
             for (int i = 0; i < 10; i++)
             {
-                if (MainGame.Levels.Banners[i].Timer > 0 && !MainGame.IsPaused)
+                if (MainGame.Levels.ScoreEvents[i].Timer > 0 && !MainGame.IsPaused)
                 {
-                    MainGame.Levels.Banners[i].Timer--;
+                    MainGame.Levels.ScoreEvents[i].Timer--;
                 }
             }
-            if (MainGame.ScoreDisplayMode == FillState.NORMAL)
+            if (MainGame.ScoreDisplayMode == FillState.Normal)
             {
                 for (int i = 0; i < 128; i++)
                 {
-                    if (MainGame.Levels.Tiles[i].Timer > 0 && !MainGame.IsPaused)
+                    if (MainGame.Levels.Bursts[i].Timer > 0 && !MainGame.IsPaused)
                     {
-                        MainGame.Levels.Tiles[i].Timer--;
+                        MainGame.Levels.Bursts[i].Timer--;
                     }
                 }
             }
             // In infinite mode the laser multiplier is capped at 16.
-            if (MainGame.ScoreDisplayMode == FillState.INFINITE && !MainGame.IsPaused && MainGame.Input2.LaserMultiplier > 16)
+            if (MainGame.ScoreDisplayMode == FillState.Endless && !MainGame.IsPaused && MainGame.Input2.Tempo > 16)
             {
-                MainGame.Input2.LaserMultiplier = 16;
+                MainGame.Input2.Tempo = 16;
             }
             //残りカウント
             if (this.FadeOutTimer > 0)
@@ -457,17 +462,17 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
                 }
                 if (this.FadeOutTimer == 0)
                 {
-                    // CurrentMode is set to MENU_OPTIONS here but is overwritten below with
-                    // MENU_OPTIONS_SCORE. The score board is what runs next.
-                    MainGame.CurrentMode = GameMode.MENU_OPTIONS;
+                    // CurrentMode is set to Menu here but is overwritten below with
+                    // Ranking. The score board is what runs next.
+                    MainGame.CurrentMode = GameMode.Menu;
                     MainGame.StateFrame = 0;
                     MainGame.Input.FrameCount = 0;
                     MainGame.LoopCount = 0;
                     MainGame.IsPaused = false;
-                    MainGame.ReplayEnded = false;
+                    MainGame.pauseRequested = false;
                     MainGame.Input.CurtainTimer = 0;
                     MainGame.ResetGame();
-                    MainGame.ActivePreset = MenuKind.STARTUP;
+                    MainGame.ActivePreset = MenuKind.None;
                     MainGame.ApplyPreset(0, 0);
                     MainGame.ShakeAmount = 0;
 
@@ -478,13 +483,13 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
                     MainGame.soundManager.PlayMenuMusic();
 
                     //メニュー
-                    MainGame.CurrentMode = GameMode.MENU_OPTIONS_SCORE;
-                    MainGame.ActivePreset = MenuKind.STARTUP;
+                    MainGame.CurrentMode = GameMode.Ranking;
+                    MainGame.ActivePreset = MenuKind.None;
                     MainGame.Input.Gap = 2;
                     MainGame.Input.BoardKind = 0;
                     // The board shown first matches the mode that was just played: kind 1 for
                     // infinite.
-                    if (MainGame.ScoreDisplayMode == FillState.INFINITE)
+                    if (MainGame.ScoreDisplayMode == FillState.Endless)
                     {
                         MainGame.Input.BoardKind = 1;
                     }
@@ -494,15 +499,15 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
                 }
             }
         }
-        if (MainGame.CurrentMode == GameMode.MENU_OPTIONS_CONFIGURATION)
+        if (MainGame.CurrentMode == GameMode.Credits)
         {
             MainGame.StateFrame++;
             this.FrameCount++;
             if (MainGame.StateFrame > 10)
             {
-                if (MainGame.OkButton == 1 || MainGame.CancelButton == 1)
+                if (MainGame.OkFrames == 1 || MainGame.CancelFrames == 1)
                 {
-                    MainGame.CurrentMode = GameMode.MENU_OPTIONS;
+                    MainGame.CurrentMode = GameMode.Menu;
                     // StateFrame 100 makes the options menu skip its 10-frame input delay.
                     MainGame.StateFrame = 100;
                     this.FrameCount = 0;
@@ -510,15 +515,15 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
                 }
             }
         }
-        if (MainGame.CurrentMode == GameMode.MENU_OPTIONS_ACHIEVEMENTS)
+        if (MainGame.CurrentMode == GameMode.Tutorial)
         {
             MainGame.StateFrame++;
             this.FrameCount++;
             if (MainGame.StateFrame > 10)
             {
-                if (MainGame.CancelButton == 1)
+                if (MainGame.CancelFrames == 1)
                 {
-                    MainGame.CurrentMode = GameMode.MENU_OPTIONS;
+                    MainGame.CurrentMode = GameMode.Menu;
                     MainGame.StateFrame = 100;
                     this.FrameCount = 0;
                     MainGame.soundManager.PlayCancel();
@@ -526,17 +531,17 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
                 // Paging reacts to the right pulse or to a fresh shoulder press, meaning the
                 // previous frame was released, so holding a shoulder does not flip pages every
                 // frame.
-                if (MainGame.OkButton == 1 || this.PageCount > 0 ||(MainGame.RightShoulder > 0 && MainGame.PreviousRightShoulder == 0))
+                if (MainGame.OkFrames == 1 || this.PageCount > 0 ||(MainGame.RevolveRight > 0 && MainGame.PrevRevolveRight == 0))
                 {
                     this.endingIndex++;
-                    MainGame.soundManager.PageCue = MainGame.soundManager.SoundBank.GetCue(StringTable.GetString(-1576641252));
-                    MainGame.soundManager.PageCue.Play();
+                    MainGame.soundManager.ValueCue = MainGame.soundManager.SoundBank.GetCue(StringTable.GetString(-1576641252));
+                    MainGame.soundManager.ValueCue.Play();
                 }
-                if (this.PageIndex > 0 || (MainGame.LeftShoulder > 0 && MainGame.PreviousLeftShoulder == 0))
+                if (this.PageIndex > 0 || (MainGame.RevolveLeft > 0 && MainGame.PrevRevolveLeft == 0))
                 {
                     this.endingIndex--;
-                    MainGame.soundManager.PageCue = MainGame.soundManager.SoundBank.GetCue(StringTable.GetString(-1576641252));
-                    MainGame.soundManager.PageCue.Play();
+                    MainGame.soundManager.ValueCue = MainGame.soundManager.SoundBank.GetCue(StringTable.GetString(-1576641252));
+                    MainGame.soundManager.ValueCue.Play();
                 }
                 // The achievements viewer has six pages, indices 0-5, and it wraps in both
                 // directions.
@@ -550,7 +555,7 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
                 }
             }
         }
-        if (MainGame.CurrentMode == GameMode.MENU_SCORE)
+        if (MainGame.CurrentMode == GameMode.Replay)
         {
             MainGame.StateFrame++;
             this.FrameCount++;
@@ -558,7 +563,7 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
             {
                 if (this.IsShowingHelp)
                 {
-                    if (MainGame.OkButton == 1 || MainGame.CancelButton == 1)
+                    if (MainGame.OkFrames == 1 || MainGame.CancelFrames == 1)
                     {
                         this.IsShowingHelp = false;
                         MainGame.StateFrame = 0;
@@ -582,7 +587,7 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
                             this.IsPanelOpen = false;
                         }
                     }
-                    if (MainGame.OkButton == 1)
+                    if (MainGame.OkFrames == 1)
                     {
                         if (this.IsPanelOpen)
                         {
@@ -602,7 +607,7 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
                             MainGame.soundManager.PlayCancel();
                         }
                     }
-                    if (MainGame.CancelButton == 1)
+                    if (MainGame.CancelFrames == 1)
                     {
                         if (this.IsPanelOpen)
                         {
@@ -622,7 +627,7 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
                 {
                     if (this.PlayerPanel == 0)
                     {
-                        if (MainGame.OkButton == 1)
+                        if (MainGame.OkFrames == 1)
                         {
                             if (MainGame.soundManager.MusicCue.IsPlaying)
                             {
@@ -630,7 +635,7 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
                             }
                             MainGame.soundManager.PlayTrack();
                         }
-                        if (MainGame.CancelButton == 1)
+                        if (MainGame.CancelFrames == 1)
                         {
                             if (MainGame.soundManager.MusicCue.IsPlaying)
                             {
@@ -640,7 +645,7 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
                     }
                     if (this.PlayerPanel == PauseChoice.YES)
                     {
-                        if (MainGame.OkButton == 1 || MainGame.CancelButton == 1)
+                        if (MainGame.OkFrames == 1 || MainGame.CancelFrames == 1)
                         {
                             this.IsLoaded = false;
                             MainGame.StateFrame = 0;
@@ -659,7 +664,7 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
             // are all closed.
             if (MainGame.StateFrame > 10 && !this.IsShowingHelp && !this.HasSlide && !this.IsLoaded)
             {
-                if (MainGame.OkButton == 1)
+                if (MainGame.OkFrames == 1)
                 {
                     if (this.ActivePanel == 0)
                     {
@@ -680,16 +685,16 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
                     }
                     if (this.ActivePanel == MenuOption.END)
                     {
-                        MainGame.CurrentMode = GameMode.MENU_OPTIONS;
+                        MainGame.CurrentMode = GameMode.Menu;
                         this.ActivePanel = 0;
                         this.FrameCount = 0;
                         MainGame.StateFrame = 100;
                         MainGame.soundManager.PlayCancel();
                     }
                 }
-                if (MainGame.CancelButton == 1)
+                if (MainGame.CancelFrames == 1)
                 {
-                    MainGame.CurrentMode = GameMode.MENU_OPTIONS;
+                    MainGame.CurrentMode = GameMode.Menu;
                     this.ActivePanel = 0;
                     MainGame.StateFrame = 100;
                     this.FrameCount = 0;
@@ -700,11 +705,11 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
             {
                 if (this.IsPanelOpen)
                 {
-                    if (MainGame.LeftShoulder > 0)
+                    if (MainGame.RevolveLeft > 0)
                     {
                         this.slideScale -= 0.05f;
                     }
-                    if (MainGame.RightShoulder > 0)
+                    if (MainGame.RevolveRight > 0)
                     {
                         this.slideScale += 0.05f;
                     }
@@ -796,16 +801,16 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
                 }
             }
         }
-        if (MainGame.CurrentMode == GameMode.MENU_OPTIONS_ENTRYNAME)
+        if (MainGame.CurrentMode == GameMode.Option)
         {
             MainGame.StateFrame++;
             this.FrameCount++;
-            int unlockedCount = MainGame.Achievements.CountUnlocked();
+            int unlockedCount = MainGame.achievements.CalculateFlagScore();
             if (MainGame.StateFrame > 10)
             {
                 // None of the four sub-editors (settings, buttons, window, name) may be open. The
                 // single & gives the same result as && here, because all operands are plain bools.
-                if (MainGame.OkButton == 1 && !this.IsFlashing && !this.IsMuted && !this.IsBlinking & !this.IsDirty)
+                if (MainGame.OkFrames == 1 && !this.IsFlashing && !this.IsMuted && !this.IsBlinking & !this.IsDirty)
                 {
                     if (this.RankPanel == 0)
                     {
@@ -842,20 +847,20 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
                     if (this.RankPanel == RankBoard.END)
                     {
                         // Leaving the screen saves and flushes the settings.
-                        MainGame.Menu.Save();
-                        MainGame.Menu.Flush();
-                        MainGame.CurrentMode = GameMode.MENU_OPTIONS;
+                        MainGame.Menu.SaveProgress();
+                        MainGame.Menu.SaveConfig();
+                        MainGame.CurrentMode = GameMode.Menu;
                         MainGame.StateFrame = 100;
                         this.ShopPanel = 0;
                         this.FrameCount = 0;
                         MainGame.soundManager.PlayCancel();
                     }
                 }
-                if (MainGame.CancelButton == 1 && !this.IsFlashing && !this.IsMuted && !this.IsBlinking & !this.IsDirty)
+                if (MainGame.CancelFrames == 1 && !this.IsFlashing && !this.IsMuted && !this.IsBlinking & !this.IsDirty)
                 {
-                    MainGame.Menu.Save();
-                    MainGame.Menu.Flush();
-                    MainGame.CurrentMode = GameMode.MENU_OPTIONS;
+                    MainGame.Menu.SaveProgress();
+                    MainGame.Menu.SaveConfig();
+                    MainGame.CurrentMode = GameMode.Menu;
                     MainGame.StateFrame = 100;
                     this.ShopPanel = 0;
                     this.FrameCount = 0;
@@ -864,7 +869,7 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
             }
             if (MainGame.StateFrame > 10 && this.IsFlashing)
             {
-                if (MainGame.OkButton == 1)
+                if (MainGame.OkFrames == 1)
                 {
                     if (this.ShopPanel == MenuRow.END)
                     {
@@ -891,7 +896,7 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
                         MainGame.Save.multirandom = 0;
                     }
                 }
-                if (MainGame.CancelButton == 1)
+                if (MainGame.CancelFrames == 1)
                 {
                     if (!this.IsBlinking)
                     {
@@ -959,38 +964,38 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
                     }
                     // Each display toggle can be changed, in either direction, only once the
                     // unlocked achievement count reaches that row's threshold in unlockThresholds.
-                    if (this.ShopPanel == MenuRow.UNROTATEBG && !MainGame.Save.unrotatebg  && unlockedCount >= this.unlockThresholds[0])
+                    if (this.ShopPanel == MenuRow.UNROTATEBG && !MainGame.Save.unrotatebg  && unlockedCount >= this.GlyphSizes[0])
                     {
                         MainGame.Save.unrotatebg = true;
                         MainGame.soundManager.PlayDecide();
                     }
-                    if (this.ShopPanel == MenuRow.SHOWSCORE && !MainGame.Save.showscore && unlockedCount >= this.unlockThresholds[1])
+                    if (this.ShopPanel == MenuRow.SHOWSCORE && !MainGame.Save.showscore && unlockedCount >= this.GlyphSizes[1])
                     {
                         MainGame.Save.showscore = true;
                         MainGame.soundManager.PlayDecide();
                     }
-                    if (this.ShopPanel == MenuRow.SHOWMULTIPLIER && !MainGame.Save.showmultiplier && unlockedCount >= this.unlockThresholds[2])
+                    if (this.ShopPanel == MenuRow.SHOWMULTIPLIER && !MainGame.Save.showmultiplier && unlockedCount >= this.GlyphSizes[2])
                     {
                         MainGame.Save.showmultiplier = true;
                         MainGame.soundManager.PlayDecide();
                     }
-                    if (this.ShopPanel == MenuRow.SHOWRANK && !MainGame.Save.showrank && unlockedCount >= this.unlockThresholds[3])
+                    if (this.ShopPanel == MenuRow.SHOWRANK && !MainGame.Save.showrank && unlockedCount >= this.GlyphSizes[3])
                     {
                         MainGame.Save.showrank = true;
                         MainGame.soundManager.PlayDecide();
                     }
-                    if (this.ShopPanel == MenuRow.SHOWLASERMULTIPLIER && !MainGame.Save.showlasermultiplier && unlockedCount >= this.unlockThresholds[4])
+                    if (this.ShopPanel == MenuRow.SHOWLASERMULTIPLIER && !MainGame.Save.showlasermultiplier && unlockedCount >= this.GlyphSizes[4])
                     {
                         MainGame.Save.showlasermultiplier = true;
                         MainGame.soundManager.PlayDecide();
                     }
-                    if (this.ShopPanel == MenuRow.MULTIWINDOW && !MainGame.Save.multiwindow && unlockedCount >= this.unlockThresholds[5])
+                    if (this.ShopPanel == MenuRow.MULTIWINDOW && !MainGame.Save.multiwindow && unlockedCount >= this.GlyphSizes[5])
                     {
                         MainGame.Save.multiwindow = true;
                         MainGame.soundManager.PlayDecide();
                     }
                     // multirandom ranges from 0 to 600 in steps of 1.
-                    if (this.ShopPanel == MenuRow.MULTIRANDOM && MainGame.Save.multirandom < 600 && unlockedCount >= this.unlockThresholds[6])
+                    if (this.ShopPanel == MenuRow.MULTIRANDOM && MainGame.Save.multirandom < 600 && unlockedCount >= this.GlyphSizes[6])
                     {
                         MainGame.Save.multirandom++;
                         MainGame.soundManager.PlayDecide();
@@ -1059,44 +1064,44 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
                         MainGame.soundManager.ValueCue = MainGame.soundManager.SoundBank.GetCue(StringTable.GetString(-1576641252));
                         MainGame.soundManager.ValueCue.Play();
                     }
-                    if (this.ShopPanel == MenuRow.UNROTATEBG && MainGame.Save.unrotatebg && unlockedCount >= this.unlockThresholds[0])
+                    if (this.ShopPanel == MenuRow.UNROTATEBG && MainGame.Save.unrotatebg && unlockedCount >= this.GlyphSizes[0])
                     {
                         MainGame.Save.unrotatebg = false;
                         MainGame.soundManager.ValueCue = MainGame.soundManager.SoundBank.GetCue(StringTable.GetString(-1576641252));
                         MainGame.soundManager.ValueCue.Play();
                     }
-                    if (this.ShopPanel == MenuRow.SHOWSCORE && MainGame.Save.showscore && unlockedCount >= this.unlockThresholds[1])
+                    if (this.ShopPanel == MenuRow.SHOWSCORE && MainGame.Save.showscore && unlockedCount >= this.GlyphSizes[1])
                     {
                         MainGame.Save.showscore = false;
                         MainGame.soundManager.ValueCue = MainGame.soundManager.SoundBank.GetCue(StringTable.GetString(-1576641252));
                         MainGame.soundManager.ValueCue.Play();
                     }
-                    if (this.ShopPanel == MenuRow.SHOWMULTIPLIER && MainGame.Save.showmultiplier && unlockedCount >= this.unlockThresholds[2])
+                    if (this.ShopPanel == MenuRow.SHOWMULTIPLIER && MainGame.Save.showmultiplier && unlockedCount >= this.GlyphSizes[2])
                     {
                         MainGame.Save.showmultiplier = false;
                         MainGame.soundManager.ValueCue = MainGame.soundManager.SoundBank.GetCue(StringTable.GetString(-1576641252));
                         MainGame.soundManager.ValueCue.Play();
                     }
-                    if (this.ShopPanel == MenuRow.SHOWRANK && MainGame.Save.showrank && unlockedCount >= this.unlockThresholds[3])
+                    if (this.ShopPanel == MenuRow.SHOWRANK && MainGame.Save.showrank && unlockedCount >= this.GlyphSizes[3])
                     {
                         MainGame.Save.showrank = false;
                         MainGame.soundManager.ValueCue = MainGame.soundManager.SoundBank.GetCue(StringTable.GetString(-1576641252));
                         MainGame.soundManager.ValueCue.Play();
                     }
-                    if (this.ShopPanel == MenuRow.SHOWLASERMULTIPLIER && MainGame.Save.showlasermultiplier && unlockedCount >= this.unlockThresholds[4])
+                    if (this.ShopPanel == MenuRow.SHOWLASERMULTIPLIER && MainGame.Save.showlasermultiplier && unlockedCount >= this.GlyphSizes[4])
                     {
                         MainGame.Save.showlasermultiplier = false;
                         MainGame.soundManager.ValueCue = MainGame.soundManager.SoundBank.GetCue(StringTable.GetString(-1576641252));
                         MainGame.soundManager.ValueCue.Play();
                     }
-                    if (this.ShopPanel == MenuRow.MULTIWINDOW && MainGame.Save.multiwindow && unlockedCount >= this.unlockThresholds[5])
+                    if (this.ShopPanel == MenuRow.MULTIWINDOW && MainGame.Save.multiwindow && unlockedCount >= this.GlyphSizes[5])
                     {
                         MainGame.Save.multiwindow = false;
 
                         MainGame.soundManager.ValueCue = MainGame.soundManager.SoundBank.GetCue(StringTable.GetString(-1576641252));
                         MainGame.soundManager.ValueCue.Play();
                     }
-                    if (this.ShopPanel == MenuRow.MULTIRANDOM && MainGame.Save.multirandom > 0 && unlockedCount >= this.unlockThresholds[6])
+                    if (this.ShopPanel == MenuRow.MULTIRANDOM && MainGame.Save.multirandom > 0 && unlockedCount >= this.GlyphSizes[6])
                     {
                         MainGame.Save.multirandom--;
                         MainGame.soundManager.ValueCue = MainGame.soundManager.SoundBank.GetCue(StringTable.GetString(-1576641252));
@@ -1107,7 +1112,7 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
             if (MainGame.StateFrame > 10 && this.IsDirty)
             {
                 //名前登録
-                if (MainGame.OkButton == 1)
+                if (MainGame.OkFrames == 1)
                 {
                     // The letter grid is 15 columns wide, so a grid index of 37 means row 2,
                     // column 7. The row selects which character table to read.
@@ -1169,7 +1174,7 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
                         MainGame.soundManager.PlayDecide();
                     }
                 }
-                if (MainGame.CancelButton == 1)
+                if (MainGame.CancelFrames == 1)
                 {
                     // Backspace moves the cursor left first, then deletes the character now under
                     // it.
@@ -1180,9 +1185,9 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
                         MainGame.Save.name = MainGame.Save.name.Remove(this.ColumnCount, 1);
                     }
                 }
-                // The sub button finishes entry. An empty name is refused with an error, and a
+                // The pause button finishes entry. An empty name is refused with an error, and a
                 // name is accepted only if MainGame.IsTextAllowed passes it.
-                if (MainGame.SubButton == 1)
+                if (MainGame.PauseFrames == 1)
                 {
                     if (MainGame.Save.name.Length > 0)
                     {
@@ -1195,11 +1200,11 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
                             if (MainGame.IsNameReentry)
                             {
                                 //ゲーム終了後の再入力
-                                MainGame.Save.ID = MainGame.PendingId;
+                                MainGame.Save.ID = this.PendingId;
                                 MainGame.IsNameReentry = false;
-                                MainGame.Menu.Save();
-                                MainGame.Menu.Flush();
-                                MainGame.CurrentMode = GameMode.MENU_OPTIONS;
+                                MainGame.Menu.SaveProgress();
+                                MainGame.Menu.SaveConfig();
+                                MainGame.CurrentMode = GameMode.Menu;
                                 MainGame.StateFrame = 100;
                                 this.ShopPanel = 0;
                                 this.FrameCount = 0;
@@ -1213,16 +1218,16 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
                         MainGame.SetError(Dialog.SE_CANCEL);
                     }
                 }
-                if (MainGame.LeftShoulder > 0 && MainGame.PreviousLeftShoulder == 0 && this.ColumnCount > 0)
+                if (MainGame.RevolveLeft > 0 && MainGame.PrevRevolveLeft == 0 && this.ColumnCount > 0)
                 {
-                    MainGame.soundManager.PlayMove();
+                    MainGame.soundManager.PlayCursorSound();
                     this.ColumnCount--;
                 }
                 // The cursor may go one past the last character, so letters can be appended, but
                 // no further.
-                if (MainGame.RightShoulder > 0 && MainGame.PreviousRightShoulder == 0 && this.ColumnCount < MainGame.Save.name.Length)
+                if (MainGame.RevolveRight > 0 && MainGame.PrevRevolveRight == 0 && this.ColumnCount < MainGame.Save.name.Length)
                 {
-                    MainGame.soundManager.PlayMove();
+                    MainGame.soundManager.PlayCursorSound();
                     this.ColumnCount++;
                 }
 
@@ -1263,15 +1268,15 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
                 }
                 MainGame.Save.windowsizex = MathHelper.Clamp(MainGame.Save.windowsizex, 30, 150);
                 MainGame.Save.windowsizey = MathHelper.Clamp(MainGame.Save.windowsizey, 30, 150);
-                if (MainGame.OkButton == 1 || MainGame.CancelButton == 1)
+                if (MainGame.OkFrames == 1 || MainGame.CancelFrames == 1)
                 {
                     this.IsBlinking = false;
                     MainGame.StateFrame = 0;
                     this.FrameCount = 0;
                     MainGame.soundManager.PlayCancel();
                 }
-                // The sub button restores the window to size 100 × 100 at position 0, 0.
-                if (MainGame.SubButton == 1)
+                // The pause button restores the window to size 100 × 100 at position 0, 0.
+                if (MainGame.PauseFrames == 1)
                 {
                     MainGame.Save.windowsizex = 100;
                     MainGame.Save.windowsizey = 100;
@@ -1282,7 +1287,7 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
             if (MainGame.StateFrame > 10 && this.IsMuted)
             {
                 //再割り振り
-                if (MainGame.OkButton == 1 || MainGame.CancelButton == 1)
+                if (MainGame.OkFrames == 1 || MainGame.CancelFrames == 1)
                 {
                     if (this.TimerPanel == ButtonSlot.RESOLVER)
                     {
@@ -1400,7 +1405,7 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
             }
             
         }
-        if (MainGame.CurrentMode == GameMode.TUTORIAL)
+        if (MainGame.CurrentMode == GameMode.Result)
         {
             MainGame.StateFrame ++;
             this.FrameCount ++;
@@ -1408,14 +1413,14 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
             {
                 this.FadeCountdown = 0;
             }
-            if (MainGame.ScoreDisplayMode == FillState.NORMAL)
+            if (MainGame.ScoreDisplayMode == FillState.Normal)
             {
                 if (MainGame.StateFrame == 300)
                 {
                     this.FadeCountdown = 60;
                 }
             }
-            if (MainGame.ScoreDisplayMode == FillState.INFINITE)
+            if (MainGame.ScoreDisplayMode == FillState.Endless)
             {
                 if (MainGame.StateFrame == 10)
                 {
@@ -1428,8 +1433,8 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
             // waits for it to come down to 30.
             if (this.FadeCountdown == 30)
             {
-                MainGame.CurrentMode = GameMode.MENU_OPTIONS_SCORE;
-                MainGame.ActivePreset = MenuKind.STARTUP;
+                MainGame.CurrentMode = GameMode.Ranking;
+                MainGame.ActivePreset = MenuKind.None;
                 MainGame.StateFrame = 0;
                 MainGame.LoopCount = 0;
                 this.FrameCount = 0;
@@ -1440,9 +1445,9 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
                 // is not submitted, and the cursor is moved to the new local entry.
                 if (!MainGame.UseSavedSeed)
                 {
-                    if (MainGame.Input2.Score > 0)
+                    if (MainGame.Input2.PeakChain > 0)
                     {
-                        if (MainGame.ScoreDisplayMode == FillState.NORMAL)
+                        if (MainGame.ScoreDisplayMode == FillState.Normal)
                         {
                             MainGame.SubmitShortScore();
                             // This places the newly submitted local entry on screen. It is the
@@ -1456,7 +1461,7 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
                             this.LeftBound = (float)((MainGame.InfiniteLocalIndex - 13) * -70);
                         }
                     }
-                    MainGame.Menu.Save();
+                    MainGame.Menu.SaveProgress();
                     this.Offset = 0;
                 }
                 else
@@ -1472,20 +1477,20 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
                 MainGame.UseSavedSeed = false;
             }
         }
-        if (MainGame.CurrentMode == GameMode.MENU_OPTIONS_SCORE)
+        if (MainGame.CurrentMode == GameMode.Ranking)
         {
             MainGame.StateFrame++;
             this.FrameCount++;
             if (this.CurtainTimer == 0)
             {
-                // On a global board, the sub button reloads scores only when no request is
-                // pending. On a local board it opens the upload confirmation, but only if that
-                // list has entries.
-                if (MainGame.SubButton == 1 && MainGame.SubButtonBlock == 0 && !this.IsSoundOn && !this.IsReady && !this.IsGameOver && !this.IsWon)
+                // On a global board, the pause button reloads scores only once the 300 frames that
+                // LoadGlobalScores puts on inputDelay have run out. On a local board it opens the
+                // upload confirmation, but only if that list has entries.
+                if (MainGame.PauseFrames == 1 && MainGame.PrevPauseFrames == 0 && !this.IsSoundOn && !this.IsReady && !this.IsGameOver && !this.IsWon)
                 {
                     if (this.Offset == 1)
                     {
-                        if (MainGame.PendingRequests == 0)
+                        if (MainGame.inputDelay == 0)
                         {
                             MainGame.LoadGlobalScores(2);
                             this.Gap = 2;
@@ -1514,7 +1519,7 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
                     // true for this kind.
                     if (!MainGame.HasBeatenGlobalBest(BoardKind))
                     {
-                        if (MainGame.OkButton == 1)
+                        if (MainGame.OkFrames == 1)
                         {
                             this.IsReady = false;
                             this.IsSoundOn = true;
@@ -1523,7 +1528,7 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
                             // trigger the list handling below.
                             return;
                         }
-                        if (MainGame.CancelButton == 1)
+                        if (MainGame.CancelFrames == 1)
                         {
                             this.IsReady = false;
                             MainGame.soundManager.PlayCancel();
@@ -1540,13 +1545,13 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
                 }
                 else if (this.IsSoundOn)
                 {
-                    if (MainGame.OkButton == 1)
+                    if (MainGame.OkFrames == 1)
                     {
                         this.IsSoundOn = false;
                         MainGame.UploadLocalScore();
                         if (BoardKind == 0)
                         {
-                            MainGame.ScoreDisplayMode = FillState.NORMAL;
+                            MainGame.ScoreDisplayMode = FillState.Normal;
                             // Uploading always uses entry 0 of the local list for the current
                             // kind. The IsReady step above made sure that list is not empty.
                             this.Multiplier = MainGame.Save.scorelist_short_local[0].score;
@@ -1555,7 +1560,7 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
                         }
                         if (BoardKind == 1)
                         {
-                            MainGame.ScoreDisplayMode = FillState.INFINITE;
+                            MainGame.ScoreDisplayMode = FillState.Endless;
                             this.Multiplier = MainGame.Save.scorelist_infinite_local[0].score;
                             this.StatusText = MainGame.Save.scorelist_infinite_local[0].info;
                             this.HintText = MainGame.Save.scorelist_infinite_local[0].gamertag;
@@ -1565,19 +1570,19 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
                         MainGame.soundManager.PlayDecide();
                         return;
                     }
-                    if (MainGame.CancelButton == 1)
+                    if (MainGame.CancelFrames == 1)
                     {
                         this.IsSoundOn = false;
                         if (BoardKind == 0)
                         {
-                            MainGame.ScoreDisplayMode = FillState.NORMAL;
+                            MainGame.ScoreDisplayMode = FillState.Normal;
                             this.Multiplier = MainGame.Save.scorelist_short_local[0].score;
                             this.StatusText = MainGame.Save.scorelist_short_local[0].info;
                             this.HintText = MainGame.Save.scorelist_short_local[0].gamertag;
                         }
                         if (BoardKind == 1)
                         {
-                            MainGame.ScoreDisplayMode = FillState.INFINITE;
+                            MainGame.ScoreDisplayMode = FillState.Endless;
                             this.Multiplier = MainGame.Save.scorelist_infinite_local[0].score;
                             this.StatusText = MainGame.Save.scorelist_infinite_local[0].info;
                             this.HintText = MainGame.Save.scorelist_infinite_local[0].gamertag;
@@ -1593,7 +1598,7 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
                 }
                 if (this.IsWon)
                 {
-                    if (MainGame.OkButton == 1)
+                    if (MainGame.OkFrames == 1)
                     {
                         this.IsWon = false;
                         MainGame.UploadLocalScore();
@@ -1603,7 +1608,7 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
                         MainGame.soundManager.PlayDecide();
                         return;
                     }
-                    if (MainGame.CancelButton == 1)
+                    if (MainGame.CancelFrames == 1)
                     {
                         this.IsWon = false;
                         this.StatusText = this.StatusText.TrimEnd('-');
@@ -1615,7 +1620,7 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
                 }
                 else if (this.IsGameOver && MainGame.StateFrame > 20)
                 {
-                    if (MainGame.OkButton == 1)
+                    if (MainGame.OkFrames == 1)
                     {
                         //データを読み込む
                         this.IsGameOver = false;
@@ -1623,39 +1628,39 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
                         // the last argument false. A local entry is loaded with true.
                         if (this.Offset == 1)
                         {
-                            MainGame.DownloadReplay(this.SubtitleText, this.TitleText, BoardKind);
+                            MainGame.DownloadAsset(this.SubtitleText, this.TitleText, BoardKind);
                         }
                         if (this.Offset == 0)
                         {
-                            MainGame.Menu.LoadReplay(this.SubtitleText, this.TitleText, this.FooterText,BoardKind, true);
+                            MainGame.Menu.LoadRecords(this.SubtitleText, this.TitleText, this.FooterText,BoardKind, true);
                         }
                         if (this.Offset == 1)
                         {
-                            MainGame.Menu.LoadReplay(this.SubtitleText, this.TitleText, this.FooterText,BoardKind,false);
+                            MainGame.Menu.LoadRecords(this.SubtitleText, this.TitleText, this.FooterText,BoardKind,false);
                         }
                         // Play starts only if loading succeeded; on failure the board stays as it
                         // is. An infinite replay always starts from level 1.
-                        if (!MainGame.ReplayLoadFailed)
+                        if (!MainGame.DownloadFailed)
                         {
                             if (BoardKind == 0)
                             {
-                                MainGame.ScoreDisplayMode = FillState.NORMAL;
+                                MainGame.ScoreDisplayMode = FillState.Normal;
                             }
                             if (BoardKind == 1)
                             {
-                                MainGame.ScoreDisplayMode = FillState.INFINITE;
-                                MainGame.Input2.StartLevel = 1;
+                                MainGame.ScoreDisplayMode = FillState.Endless;
+                                MainGame.Input2.StageNumber = 1;
                             }
                             MainGame.UseSavedSeed = true;
                             this.CurtainTimer = 100;
                             this.CurtainClosing = true;
                             MainGame.ResetGame();
                             MainGame.SeedRandom();
-                            MainGame.Camera.IntroFrames = 120;
-                            MainGame.Camera.IntroScale = 1.0f;
-                            MainGame.Camera.IntroDistance = 2.0f;
-                            MainGame.Camera.IntroSpeedX = 0.5f;
-                            MainGame.Camera.IntroSpeedY = 0.5f;
+                            MainGame.Camera.CooldownFrames = 120;
+                            MainGame.Camera.CameraScale = 1.0f;
+                            MainGame.Camera.SmoothFactor = 2.0f;
+                            MainGame.Camera.ZoomLevel = 0.5f;
+                            MainGame.Camera.FovBlend = 0.5f;
                             MainGame.soundManager.StartCue = MainGame.soundManager.SoundBank.GetCue(StringTable.GetString(-1576636090));
                             MainGame.soundManager.StartCue.Play();
                             MainGame.soundManager.VoiceCue = MainGame.soundManager.SoundBank.GetCue(StringTable.GetString(-1576648308));
@@ -1664,7 +1669,7 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
                         }
                         return;
                     }
-                    if (MainGame.CancelButton == 1)
+                    if (MainGame.CancelFrames == 1)
                     {
                         this.IsGameOver = false;
                         MainGame.soundManager.PlayCancel();
@@ -1672,9 +1677,9 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
                     }
 
                 }
-                else if (MainGame.StateFrame > 30 && MainGame.CancelButton == 1)
+                else if (MainGame.StateFrame > 30 && MainGame.CancelFrames == 1)
                 {
-                    MainGame.CurrentMode = GameMode.MENU_OPTIONS;
+                    MainGame.CurrentMode = GameMode.Menu;
                     MainGame.StateFrame = 100;
                     this.FrameCount = 0;
                     MainGame.soundManager.PlayCancel();
@@ -1682,9 +1687,9 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
                     // settings are saved.
                     MainGame.ShortLocalIndex = 10000;
                     MainGame.InfiniteLocalIndex = 10000;
-                    MainGame.Menu.Save();
+                    MainGame.Menu.SaveProgress();
                 }
-                else if (MainGame.OkButton == 1 && MainGame.StateFrame > 20 && (!this.IsGameOver && !this.IsSoundOn && !this.IsReady))
+                else if (MainGame.OkFrames == 1 && MainGame.StateFrame > 20 && (!this.IsGameOver && !this.IsSoundOn && !this.IsReady))
                 {
                     // This turns the scroll position back into a list index, with one row every 70
                     // units and the top at 980. For LeftBound 910 the index is |(910-980)/70| - 1
@@ -1756,7 +1761,7 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
                     // works from either local board or from global short; left works from either
                     // global board or from local infinite. It is also accepted only when no slide
                     // is running and no dialog is open.
-                    if (this.PageCount == 1 || (MainGame.RightShoulder > 0 && MainGame.PreviousRightShoulder == 0))
+                    if (this.PageCount == 1 || (MainGame.RevolveRight > 0 && MainGame.PrevRevolveRight == 0))
                     {
                         if (this.Offset == 0 || (this.Offset == 1 && this.BoardKind == 0))
                         {
@@ -1766,7 +1771,7 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
                             this.HasFilterCache = false;
                         }
                     }
-                    if (this.PageIndex == 1 || (MainGame.LeftShoulder > 0 && MainGame.PreviousLeftShoulder == 0))
+                    if (this.PageIndex == 1 || (MainGame.RevolveLeft > 0 && MainGame.PrevRevolveLeft == 0))
                     {
                         if (this.Offset == 1 || (this.Offset == 0 && this.BoardKind == 1))
                         {
@@ -1899,10 +1904,10 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
             // The curtain was started by a replay load, and when it reaches 1 play begins.
             if (this.CurtainTimer == 1)
             {
-                MainGame.CurrentMode = GameMode.PLAY_INITIALIZE2;
+                MainGame.CurrentMode = GameMode.Playing;
                 MainGame.StateFrame = 0;
                 MainGame.LoopCount = 0;
-                MainGame.IsStarting = true;
+                MainGame.resetRequested = true;
                 this.CurtainClosing = false;
                 MainGame.soundManager.PlayMenuMusic();
             }

@@ -113,6 +113,7 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
     private Texture2D[] RankTextures;
     private Texture2D BannerTexture;
     public Texture2D[] GlyphSheets;
+    /// <summary>Achievement points each of the settings rows UNROTATEBG..MULTIRANDOM needs (LoadContent).</summary>
     public int[] GlyphSizes;
     public Vector2[] GlyphOffsets;
     private Vector2[] CellOffsets;
@@ -128,6 +129,12 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
     public int Wave;
     public int Phase;
     public int Tier;
+    /// <summary>Shot and enemy cues play only while this is 0 (PlayerShip, EnemySpawner).</summary>
+    public int Mode;
+    /// <summary>Set when the main menu opens the ranking board; nothing reads it yet.</summary>
+    public bool RankingRequested;
+    /// <summary>ID stored into Save.ID when a post-game name re-entry ends; nothing sets it yet.</summary>
+    public string PendingId;
     private Color redColor;
     private Color orangeColor;
     private Color tealColor;
@@ -645,5 +652,109 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
             default:
                 return string.Empty;
         }
+    }
+
+    // Menu cursor rows, in screen order. Each list wraps through Count, First and Last
+    // (InputController); GameFlowComponent.2 draws the rows by these indices.
+
+    /// <summary>Main menu rows. SHORT only shows the not-available message.</summary>
+    public enum BonusTracker
+    {
+        SHORT,
+        YOES,
+        SOUND,
+        SCORE,
+        ACHIEVEMENTS,
+        CONFIGURATION,
+        ENTRYNAME,
+        END,
+        Count,
+        First = SHORT,
+        Last = END
+    }
+
+    /// <summary>Pause menu rows.</summary>
+    public enum MenuSlot
+    {
+        Continue,
+        Quit,
+        Count,
+        First = Continue,
+        Last = Quit
+    }
+
+    /// <summary>Records screen rows: help, slides, music player (CLEAR, not available), back.</summary>
+    public enum MenuOption
+    {
+        HELP,
+        MYSCORE,
+        CLEAR,
+        END,
+        Count,
+        First = HELP,
+        Last = END
+    }
+
+    /// <summary>Music player rows: play the chosen track, back.</summary>
+    public enum PauseChoice
+    {
+        PLAY,
+        YES,
+        Count,
+        First = PLAY,
+        Last = YES
+    }
+
+    /// <summary>Settings rows; rows UNROTATEBG to MULTIRANDOM unlock with achievements.</summary>
+    public enum MenuRow
+    {
+        LANGUAGE,
+        SOUND_BGMVOLUME,
+        SOUND_SEVOLUME,
+        SOUND_VIBRATION,
+        CAMERAFX,
+        BGBRIGHT,
+        UNROTATEBG,
+        SHOWSCORE,
+        SHOWMULTIPLIER,
+        SHOWRANK,
+        SHOWLASERMULTIPLIER,
+        MULTIWINDOW,
+        MULTIRANDOM,
+        INIT,
+        END,
+        Count,
+        First = LANGUAGE,
+        Last = END
+    }
+
+    /// <summary>Options rows: settings, key config, name, clear, back.</summary>
+    public enum RankBoard
+    {
+        SETTINGS,
+        CAMERAFX,
+        NAME,
+        CLEAR,
+        END,
+        Count,
+        First = SETTINGS,
+        Last = END
+    }
+
+    /// <summary>Key config rows; RESOLVER is the exit row.</summary>
+    public enum ButtonSlot
+    {
+        OK,
+        CANCEL,
+        PAUSE,
+        SHOT,
+        LASER,
+        OVERDRIVE,
+        REVOLVELEFT,
+        REVOLVERIGHT,
+        RESOLVER,
+        Count,
+        First = OK,
+        Last = RESOLVER
     }
 }

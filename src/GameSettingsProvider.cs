@@ -17,24 +17,24 @@ internal sealed class GameSettingsProvider : GameBase
     {
         // The text comes from the encrypted string table at run time, so it is not readable as a
         // literal in this file.
-        settings.oc = StringTable.GetString(-1576635625);
-        settings.oe = 4;
-        settings.od = 2000;
-        settings.of = TimeSpan.FromSeconds(1.5);
-        settings.og = 1f;
-        settings.oh = 0.5f;
-        settings.oi = 2f;
-        settings.oj = 4f;
-        settings.ok = -4f;
-        settings.ol = 4f;
-        settings.om = new Vector3(-20f, -3f, 0f);
-        settings.op = Color.Gray;
-        settings.oq = Color.White;
-        settings.os = 0f;
-        settings.ot = 0f;
-        settings.ou = 2f;
-        settings.ov = 4f;
-        settings.ow = 7f;
-        settings.ox = 10f;
+        settings.Name = StringTable.GetString(-1576635625);
+        settings.ParticleCount = 4;
+        settings.MaxParticles = 2000;
+        settings.Lifetime = TimeSpan.FromSeconds(1.5);
+        settings.Gravity = 1f;
+        settings.StartScale = 0.5f;
+        settings.MinSpeed = 2f;
+        settings.MaxSpeed = 4f;
+        settings.MinScale = -4f;
+        settings.MaxScale = 4f;
+        settings.Offset = new Vector3(-20f, -3f, 0f);
+        settings.StartColor = Color.Gray;
+        settings.EndColor = Color.White;
+        settings.MinRotation = 0f;
+        settings.MaxRotation = 0f;
+        settings.InitialWidth = 2f;
+        settings.InitialHeight = 4f;
+        settings.FinalWidth = 7f;
+        settings.FinalHeight = 10f;
     }
 }

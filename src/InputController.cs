@@ -92,7 +92,7 @@ public sealed class InputController
 		}
 		if (Kind == InputKind.GamePad)
 		{
-			if (_3DSTG.MainGame.CurrentMode == _3DSTG.MainGame.GameMode.Play)
+			if (_3DSTG.MainGame.CurrentMode == _3DSTG.MainGame.GameMode.Playing)
 			{
 				// During play the stick is cleared before reading. A pad that reports no tilt then
 				// leaves zero rather than last frame's replayed value.
@@ -133,17 +133,17 @@ public sealed class InputController
 		// PauseFrames == 1 opens pause only on the first frame of the press, so holding the button
 		// does not retrigger it. Pausing is refused while dying, while hit, or when the pool has
 		// nothing active.
-		if (_3DSTG.MainGame.CurrentMode == _3DSTG.MainGame.GameMode.Play && _3DSTG.MainGame.PauseFrames == 1 && !_3DSTG.MainGame.IsPaused && _3DSTG.MainGame.Input2.DeathTimer <= 0 && _3DSTG.MainGame.Input2.HitState == 0 && _3DSTG.MainGame.EffectPool.ActiveCount > 0)
+		if (_3DSTG.MainGame.CurrentMode == _3DSTG.MainGame.GameMode.Playing && _3DSTG.MainGame.PauseFrames == 1 && !_3DSTG.MainGame.IsPaused && _3DSTG.MainGame.Input2.FinishDelay <= 0 && _3DSTG.MainGame.Input2.CueDelay == 0 && _3DSTG.MainGame.EffectPool.Health > 0)
 		{
 			// During replay, pause starts a 120-frame fade-out instead of opening the menu. The
 			// fade only starts if one is not already running.
 			if (!_3DSTG.MainGame.UseSavedSeed)
 			{
-				_3DSTG.MainGame.PauseMenuOpen = true;
+				_3DSTG.MainGame.pauseRequested = true;
 				_3DSTG.MainGame.Input.CurrentView = GameFlowComponent.MenuSlot.First;
-				if (_3DSTG.MainGame.soundManager.Music.IsPlaying)
+				if (_3DSTG.MainGame.soundManager.MusicCue.IsPlaying)
 				{
-					_3DSTG.MainGame.soundManager.Music.Pause();
+					_3DSTG.MainGame.soundManager.MusicCue.Pause();
 				}
 				_3DSTG.MainGame.soundManager.PlayPauseSound();
 			}
@@ -226,9 +226,9 @@ public sealed class InputController
 			}
 			// Runs when the pause menu is open or the game is paused with no menu. Stick and
 			// direction counters are cleared afterwards so nothing carries into play.
-			if (_3DSTG.MainGame.PauseMenuOpen || (_3DSTG.MainGame.IsPaused && !_3DSTG.MainGame.PauseMenuOpen))
+			if (_3DSTG.MainGame.pauseRequested || (_3DSTG.MainGame.IsPaused && !_3DSTG.MainGame.pauseRequested))
 			{
-				if (_3DSTG.MainGame.CurrentMode == _3DSTG.MainGame.GameMode.Play && !_3DSTG.MainGame.InputLocked && _3DSTG.MainGame.IsPaused)
+				if (_3DSTG.MainGame.CurrentMode == _3DSTG.MainGame.GameMode.Playing && !_3DSTG.MainGame.InputLocked && _3DSTG.MainGame.IsPaused)
 				{
 					if (!_3DSTG.MainGame.IsPaused2)
 					{
@@ -273,7 +273,7 @@ public sealed class InputController
 			}
 			// Keyboard has no analog stick, so arrow-key counters become full-tilt axes. Opposite
 			// keys resolve to the later assignment: Down over Up, Left over Right.
-			if (Kind == InputKind.Keyboard && _3DSTG.MainGame.CurrentMode == _3DSTG.MainGame.GameMode.Play && !_3DSTG.MainGame.UseSavedSeed)
+			if (Kind == InputKind.Keyboard && _3DSTG.MainGame.CurrentMode == _3DSTG.MainGame.GameMode.Playing && !_3DSTG.MainGame.UseSavedSeed)
 			{
 				_3DSTG.MainGame.inputState.LeftStick = Microsoft.Xna.Framework.Vector2.Zero;
 				if (_3DSTG.MainGame.inputState.UpFrames > 0)
@@ -295,7 +295,7 @@ public sealed class InputController
 			}
 			// On a pad, D-pad directions stand in for the stick only when the stick itself reads
 			// exactly zero.
-			if (Kind == InputKind.GamePad && _3DSTG.MainGame.CurrentMode == _3DSTG.MainGame.GameMode.Play && !_3DSTG.MainGame.UseSavedSeed && _3DSTG.MainGame.inputState.LeftStick.X == 0f && _3DSTG.MainGame.inputState.LeftStick.Y == 0f)
+			if (Kind == InputKind.GamePad && _3DSTG.MainGame.CurrentMode == _3DSTG.MainGame.GameMode.Playing && !_3DSTG.MainGame.UseSavedSeed && _3DSTG.MainGame.inputState.LeftStick.X == 0f && _3DSTG.MainGame.inputState.LeftStick.Y == 0f)
 			{
 				_3DSTG.MainGame.inputState.LeftStick = Microsoft.Xna.Framework.Vector2.Zero;
 				if (_3DSTG.MainGame.inputState.UpFrames > 0)
@@ -316,7 +316,7 @@ public sealed class InputController
 				}
 			}
 			// Pack this frame's play input into one uint, as decimal digits from the right:
-			if (_3DSTG.MainGame.CurrentMode == _3DSTG.MainGame.GameMode.Play && !_3DSTG.MainGame.IsPaused && _3DSTG.MainGame.Lives > 0)
+			if (_3DSTG.MainGame.CurrentMode == _3DSTG.MainGame.GameMode.Playing && !_3DSTG.MainGame.IsPaused && _3DSTG.MainGame.Lives > 0)
 			{
 				// Example: quadrant 2, X -0.5, Y 0.3, left 1.0, right 0 and button index b give
 				// 2,000,000,000 + 50,000,000 + 300,000 + 10,000 + 0 + b = "205031000b".
@@ -381,7 +381,7 @@ public sealed class InputController
 				}
 			}
 		}
-		else if (_3DSTG.MainGame.CurrentMode == _3DSTG.MainGame.GameMode.Play && !_3DSTG.MainGame.IsPaused)
+		else if (_3DSTG.MainGame.CurrentMode == _3DSTG.MainGame.GameMode.Playing && !_3DSTG.MainGame.IsPaused)
 		{
 			if (_3DSTG.MainGame.Lives > 0)
 			{
@@ -485,7 +485,7 @@ public sealed class InputController
 		}
 		// Outside play, stick tilt past 0.5 adds to the same direction counters as the D-pad and
 		// keys, so menus accept every input alike.
-		if (!_3DSTG.MainGame.IsPaused2 && !_3DSTG.MainGame.UseSavedSeed && _3DSTG.MainGame.CurrentMode != _3DSTG.MainGame.GameMode.Play)
+		if (!_3DSTG.MainGame.IsPaused2 && !_3DSTG.MainGame.UseSavedSeed && _3DSTG.MainGame.CurrentMode != _3DSTG.MainGame.GameMode.Playing)
 		{
 			if (_3DSTG.MainGame.inputState.LeftStick.X > 0.5f)
 			{
@@ -504,15 +504,15 @@ public sealed class InputController
 				_3DSTG.MainGame.inputState.DownFrames++;
 			}
 		}
-		if (_3DSTG.MainGame.CurrentMode != _3DSTG.MainGame.GameMode.Play)
+		if (_3DSTG.MainGame.CurrentMode != _3DSTG.MainGame.GameMode.Playing)
 		{
-			if (_3DSTG.MainGame.CurrentMode == _3DSTG.MainGame.GameMode.Title)
+			if (_3DSTG.MainGame.CurrentMode == _3DSTG.MainGame.GameMode.Menu)
 			{
 				NavigateMainMenu(gamePad, keyboard);
 			}
-			if (_3DSTG.MainGame.CurrentMode == _3DSTG.MainGame.GameMode.Settings)
+			if (_3DSTG.MainGame.CurrentMode == _3DSTG.MainGame.GameMode.Option)
 			{
-				// Only the first matching flag picks the Settings submenu, in this order.
+				// Only the first matching flag picks the Option submenu, in this order.
 				if (_3DSTG.MainGame.Input.IsFlashing)
 				{
 					NavigateSlotMenu(gamePad, keyboard);
@@ -534,7 +534,7 @@ public sealed class InputController
 					NavigateOptionMenu(gamePad, keyboard);
 				}
 			}
-			if (_3DSTG.MainGame.CurrentMode == _3DSTG.MainGame.GameMode.Select)
+			if (_3DSTG.MainGame.CurrentMode == _3DSTG.MainGame.GameMode.Replay)
 			{
 				if (_3DSTG.MainGame.Input.IsLoaded)
 				{
@@ -548,16 +548,16 @@ public sealed class InputController
 		}
 		// Replay still lets the pause row menu move, because the live-input branch above is
 		// skipped during replay.
-		if (_3DSTG.MainGame.UseSavedSeed && _3DSTG.MainGame.CurrentMode == _3DSTG.MainGame.GameMode.Play && !_3DSTG.MainGame.InputLocked && _3DSTG.MainGame.IsPaused)
+		if (_3DSTG.MainGame.UseSavedSeed && _3DSTG.MainGame.CurrentMode == _3DSTG.MainGame.GameMode.Playing && !_3DSTG.MainGame.InputLocked && _3DSTG.MainGame.IsPaused)
 		{
 			NavigateRowMenu(gamePad, keyboard);
 		}
-		if (_3DSTG.MainGame.CurrentMode == _3DSTG.MainGame.GameMode.Play && !_3DSTG.MainGame.InputLocked && !_3DSTG.MainGame.IsPaused)
+		if (_3DSTG.MainGame.CurrentMode == _3DSTG.MainGame.GameMode.Playing && !_3DSTG.MainGame.InputLocked && !_3DSTG.MainGame.IsPaused)
 		{
 			UpdateGameplay(gamePad, keyboard);
 		}
-		// P toggles HotkeyRequested on its press edge only, and then waits out 120 frames. It is
-		// ignored while ElapsedFrames is not 0.
+		// P sets startMenuThread (the screenshot thread) on its press edge only, and then waits out
+		// 120 frames. It is ignored while ElapsedFrames is not 0.
 		if (_3DSTG.MainGame.HotkeyCooldown > 0)
 		{
 			_3DSTG.MainGame.HotkeyCooldown--;
@@ -565,11 +565,11 @@ public sealed class InputController
 		if (_3DSTG.MainGame.HotkeyCooldown <= 0 && _3DSTG.MainGame.ElapsedFrames == 0 && _3DSTG.MainGame.KeyboardInput.IsKeyDown(Microsoft.Xna.Framework.Input.Keys.P) && _3DSTG.MainGame.previousKeyboard.IsKeyUp(Microsoft.Xna.Framework.Input.Keys.P))
 		{
 			_3DSTG.MainGame.HotkeyCooldown = 120;
-			_3DSTG.MainGame.HotkeyRequested = true;
+			_3DSTG.MainGame.startMenuThread = true;
 		}
-		// F1 on the title screen is handled on its press edge, so holding it does not flip
+		// F1 on the main menu is handled on its press edge, so holding it does not flip
 		// IsActive every frame.
-		if (_3DSTG.MainGame.CurrentMode == _3DSTG.MainGame.GameMode.Title && _3DSTG.MainGame.KeyboardInput.IsKeyDown(Microsoft.Xna.Framework.Input.Keys.F1) && _3DSTG.MainGame.previousKeyboard.IsKeyUp(Microsoft.Xna.Framework.Input.Keys.F1))
+		if (_3DSTG.MainGame.CurrentMode == _3DSTG.MainGame.GameMode.Menu && _3DSTG.MainGame.KeyboardInput.IsKeyDown(Microsoft.Xna.Framework.Input.Keys.F1) && _3DSTG.MainGame.previousKeyboard.IsKeyUp(Microsoft.Xna.Framework.Input.Keys.F1))
 		{
 			_3DSTG.MainGame.Input.IsActive = !_3DSTG.MainGame.Input.IsActive;
 			_3DSTG.MainGame.Input.AnimationFrame = 0;
@@ -577,8 +577,8 @@ public sealed class InputController
 	}
 
 	/// <summary>
-	/// Does nothing until a device has been chosen. If StartupBlocked is set, it goes to Settings
-	/// with a warning shown for 180 frames instead of the title.
+	/// Does nothing until a device has been chosen. If IsNameReentry is set, it goes to the button
+	/// setup (Option) with a warning shown for 180 frames instead of the main menu.
 	/// </summary>
 	public void StartMenu(Microsoft.Xna.Framework.Input.GamePadState gamePad, Microsoft.Xna.Framework.Input.KeyboardState keyboard)
 	{
@@ -586,15 +586,15 @@ public sealed class InputController
 		{
 			return;
 		}
-		if (!_3DSTG.MainGame.StartupBlocked)
+		if (!_3DSTG.MainGame.IsNameReentry)
 		{
-			_3DSTG.MainGame.CurrentMode = _3DSTG.MainGame.GameMode.Title;
+			_3DSTG.MainGame.CurrentMode = _3DSTG.MainGame.GameMode.Menu;
 			_3DSTG.MainGame.Input.FrameCount = 0;
-			_3DSTG.MainGame.soundManager.TitleCue = _3DSTG.MainGame.soundManager.SoundBank.GetCue(StringTable.GetString(-1576636090));
-			_3DSTG.MainGame.soundManager.TitleCue.Play();
+			_3DSTG.MainGame.soundManager.StartCue = _3DSTG.MainGame.soundManager.SoundBank.GetCue(StringTable.GetString(-1576636090));
+			_3DSTG.MainGame.soundManager.StartCue.Play();
 			return;
 		}
-		_3DSTG.MainGame.CurrentMode = _3DSTG.MainGame.GameMode.Settings;
+		_3DSTG.MainGame.CurrentMode = _3DSTG.MainGame.GameMode.Option;
 		_3DSTG.MainGame.Input.IsMuted = true;
 		_3DSTG.MainGame.SetErrorWithTimer(Dialog.StartupWarning, 180);
 	}
@@ -886,7 +886,7 @@ public sealed class InputController
 	/// </summary>
 	public void UpdateGameplay(Microsoft.Xna.Framework.Input.GamePadState gamePad, Microsoft.Xna.Framework.Input.KeyboardState keyboard)
 	{
-		if (!_3DSTG.MainGame.IsPaused2 && !_3DSTG.MainGame.IsFrozen && _3DSTG.MainGame.EffectPool.ActiveCount > 0)
+		if (!_3DSTG.MainGame.IsPaused2 && !_3DSTG.MainGame.IsFrozen && _3DSTG.MainGame.EffectPool.Health > 0)
 		{
 			// The cooldown only counts down while shot is held, so releasing it keeps the
 			// remaining wait.
@@ -894,51 +894,51 @@ public sealed class InputController
 			{
 				_3DSTG.MainGame.Input2.ShotCooldown--;
 			}
-			if (_3DSTG.MainGame.ShotFrames > 0 && _3DSTG.MainGame.Input2.ShotCooldown == 0 && _3DSTG.MainGame.Input2.LaserTimer == 0)
+			if (_3DSTG.MainGame.ShotFrames > 0 && _3DSTG.MainGame.Input2.ShotCooldown == 0 && _3DSTG.MainGame.Input2.ShakeTimer == 0)
 			{
-				if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal && _3DSTG.MainGame.Input2.HitState == 0)
+				if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal && _3DSTG.MainGame.Input2.CueDelay == 0)
 				{
-					_3DSTG.MainGame.EffectPool.Fire();
+					_3DSTG.MainGame.EffectPool.SpawnBullets();
 					_3DSTG.MainGame.RecoilFrames = 4;
 					_3DSTG.MainGame.RecoilAmount = 0.3f;
 				}
-				if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Full)
+				if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Endless)
 				{
-					_3DSTG.MainGame.EffectPool.Fire();
+					_3DSTG.MainGame.EffectPool.SpawnBullets();
 					_3DSTG.MainGame.RecoilFrames = 4;
 					_3DSTG.MainGame.RecoilAmount = 0.3f;
 				}
 				// Shots are 3 frames apart, or 2 with any rapid-fire level. The cooldown is reset
 				// even when neither fill state allowed a shot.
 				_3DSTG.MainGame.Input2.ShotCooldown = 3;
-				if (_3DSTG.MainGame.Input2.RapidFireLevel > 0)
+				if (_3DSTG.MainGame.Input2.ComboTimer > 0)
 				{
 					_3DSTG.MainGame.Input2.ShotCooldown = 2;
 				}
 			}
 			// The laser costs 5000 of the gauge and runs for 25 frames. No new shot starts until
 			// LaserTimer is 0.
-			if (_3DSTG.MainGame.LaserFrames == 1 && _3DSTG.MainGame.Input2.LaserGauge >= 5000 && _3DSTG.MainGame.Input2.LaserTimer == 0)
+			if (_3DSTG.MainGame.LaserFrames == 1 && _3DSTG.MainGame.Input2.ScoreGauge >= 5000 && _3DSTG.MainGame.Input2.ShakeTimer == 0)
 			{
-				if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal && _3DSTG.MainGame.Input2.HitState == 0)
+				if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal && _3DSTG.MainGame.Input2.CueDelay == 0)
 				{
-					_3DSTG.MainGame.Input2.LaserGauge -= 5000;
-					_3DSTG.MainGame.Input2.LaserTimer = 25;
-					_3DSTG.MainGame.Input2.LaserFrame = 0;
-					_3DSTG.MainGame.MainEffects.Animations[1].Reset();
-					_3DSTG.MainGame.MainEffects.ActiveIndex = 1;
+					_3DSTG.MainGame.Input2.ScoreGauge -= 5000;
+					_3DSTG.MainGame.Input2.ShakeTimer = 25;
+					_3DSTG.MainGame.Input2.ShakeAmount = 0;
+					_3DSTG.MainGame.MainEffects.AnimationContents[1].Reset();
+					_3DSTG.MainGame.MainEffects.ReservedA = 1;
 				}
-				if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Full)
+				if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Endless)
 				{
-					_3DSTG.MainGame.Input2.LaserGauge -= 5000;
-					_3DSTG.MainGame.Input2.LaserTimer = 25;
-					_3DSTG.MainGame.Input2.LaserFrame = 0;
-					_3DSTG.MainGame.MainEffects.Animations[1].Reset();
-					_3DSTG.MainGame.MainEffects.ActiveIndex = 1;
+					_3DSTG.MainGame.Input2.ScoreGauge -= 5000;
+					_3DSTG.MainGame.Input2.ShakeTimer = 25;
+					_3DSTG.MainGame.Input2.ShakeAmount = 0;
+					_3DSTG.MainGame.MainEffects.AnimationContents[1].Reset();
+					_3DSTG.MainGame.MainEffects.ReservedA = 1;
 				}
 				// The ring burst: 10 spawns at radius 150 around a random angle, each moving
 				// outward at about 400.
-				if (_3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.Advanced || _3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.Expert)
+				if (_3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.Stage2 || _3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.Stage4)
 				{
 					for (int i = 0; i < 10; i++)
 					{
@@ -951,30 +951,30 @@ public sealed class InputController
 						float velocityX = cos * 400f + 100f + _3DSTG.MainGame.NextFloat() * 100f;
 						float velocityY = _3DSTG.MainGame.NextFloat() * 20f;
 						float velocityZ = sin * 400f + _3DSTG.MainGame.NextFloat() * 100f;
-						_3DSTG.MainGame.ShieldLayer.Spawn(new Microsoft.Xna.Framework.Vector3(positionX, positionY, positionZ), new Microsoft.Xna.Framework.Vector3(velocityX, velocityY, velocityZ));
+						_3DSTG.MainGame.ShieldLayer.AddParticle(new Microsoft.Xna.Framework.Vector3(positionX, positionY, positionZ), new Microsoft.Xna.Framework.Vector3(velocityX, velocityY, velocityZ));
 					}
 				}
 			}
 			// Overdrive needs a full 10000 gauge and empties it. The timer is 180 frames plus 60
 			// per MissCount, so a count of 2 gives 300 frames.
-			if (_3DSTG.MainGame.OverdriveFrames == 1 && _3DSTG.MainGame.Input2.OverdriveGauge >= 10000 && _3DSTG.MainGame.Input2.OverdriveTimer == 0 && _3DSTG.MainGame.Input2.HitState == 0)
+			if (_3DSTG.MainGame.OverdriveFrames == 1 && _3DSTG.MainGame.Input2.SecondGauge >= 10000 && _3DSTG.MainGame.Input2.BonusTimer == 0 && _3DSTG.MainGame.Input2.CueDelay == 0)
 			{
-				_3DSTG.MainGame.Input2.OverdriveGauge = 0;
-				_3DSTG.MainGame.Input2.OverdriveStartTimer = 60;
-				_3DSTG.MainGame.Input2.OverdriveTimer = 180 + _3DSTG.MainGame.MissCount * 60;
+				_3DSTG.MainGame.Input2.SecondGauge = 0;
+				_3DSTG.MainGame.Input2.FlashCounter = 60;
+				_3DSTG.MainGame.Input2.BonusTimer = 180 + _3DSTG.MainGame.MissCount * 60;
 				_3DSTG.MainGame.EffectPool.FlashFrames = 30;
-				_3DSTG.MainGame.Camera.BlurFrames = 60;
-				_3DSTG.MainGame.Camera.BlurStrength = 0.2f;
-				_3DSTG.MainGame.Camera.BlurScale = 1f;
+				_3DSTG.MainGame.Camera.ShakeFrames = 60;
+				_3DSTG.MainGame.Camera.CameraScale = 0.2f;
+				_3DSTG.MainGame.Camera.SmoothFactor = 1f;
 				// The blur centre is normalised against a 1280×720 screen.
-				_3DSTG.MainGame.Camera.BlurCenterX = _3DSTG.MainGame.EffectPool.ScreenPosition.X / 1280f;
-				_3DSTG.MainGame.Camera.BlurCenterY = _3DSTG.MainGame.EffectPool.ScreenPosition.Y / 720f;
-				_3DSTG.MainGame.MainEffects.Animations[2].Reset();
-				_3DSTG.MainGame.MainEffects.ActiveIndex = 2;
+				_3DSTG.MainGame.Camera.ZoomLevel = _3DSTG.MainGame.EffectPool.ScreenPoint.X / 1280f;
+				_3DSTG.MainGame.Camera.FovBlend = _3DSTG.MainGame.EffectPool.ScreenPoint.Y / 720f;
+				_3DSTG.MainGame.MainEffects.AnimationContents[2].Reset();
+				_3DSTG.MainGame.MainEffects.ReservedA = 2;
 				_3DSTG.MainGame.soundManager.OverdriveCue = _3DSTG.MainGame.soundManager.SoundBank.GetCue(StringTable.GetString(-1576636079));
 				_3DSTG.MainGame.soundManager.OverdriveCue.Play();
 				// In Normal fill this overdrive adds to MissCount. In other fill modes every
-				// second use calls Levels.Trigger(9).
+				// second use calls Levels.RegisterScore(9).
 				if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal)
 				{
 					_3DSTG.MainGame.MissCount++;
@@ -985,12 +985,12 @@ public sealed class InputController
 				}
 				else
 				{
-					_3DSTG.MainGame.Levels.Trigger(9);
+					_3DSTG.MainGame.Levels.RegisterScore(9);
 					_3DSTG.MainGame.Input2.OverdriveToggle = false;
 				}
 			}
 		}
-		if (!_3DSTG.MainGame.IsPaused2 && _3DSTG.MainGame.EffectPool.ActiveCount > 0)
+		if (!_3DSTG.MainGame.IsPaused2 && _3DSTG.MainGame.EffectPool.Health > 0)
 		{
 			// Revolve acts only when one side is held. Both or neither stop the cue and clear
 			// IsRevolving.

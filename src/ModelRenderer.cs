@@ -77,11 +77,11 @@ public sealed class ModelRenderer
     }
 
     /// <summary>
-    /// Built once, when the object is constructed, from MainGame.Assets.mc.pos. MainGame.Assets
+    /// Built once, when the object is constructed, from MainGame.Assets.BackLight.pos. MainGame.Assets
     /// must be loaded before a ModelRenderer is created, and later moves of that light do not reach
     /// this matrix.
     /// </summary>
-    private Matrix lightView = Matrix.CreateLookAt(MainGame.Assets.mc.pos, Vector3.Zero, Vector3.Up);
+    private Matrix lightView = Matrix.CreateLookAt(MainGame.Assets.BackLight.pos, Vector3.Zero, Vector3.Up);
 
     /// <summary>
     /// 45 degree field of view, square aspect (1), near plane 50, far plane 250. Anything closer
@@ -232,11 +232,11 @@ public sealed class ModelRenderer
     /// <param name="projection">射影変換行列</param>
     public void DrawAnimatedModelInstance(AnimatedModel animatedModel, string technique, Matrix world, Matrix view, Matrix projection)
     {
-        // With unrotatebg set, the camera's ang matrix replaces the caller's view for the whole
+        // With unrotatebg set, the camera's ShiftedView matrix replaces the caller's view for the whole
         // draw.
         if (MainGame.Save.unrotatebg)
         {
-            view = MainGame.Camera.ang;
+            view = MainGame.Camera.ShiftedView;
         }
         // Each frame the model advances by one full frame time, unless the game is paused.
         TimeSpan elapsed = TimeSpan.FromTicks(MainGame.CurrentTime.ElapsedGameTime.Ticks);
@@ -318,23 +318,23 @@ public sealed class ModelRenderer
                 // one below also skips lights, colours and preset effects.
                 if (technique != StringTable.GetString(-1576632357))
                 {
-                    effect.Parameters[StringTable.GetString(-1576632339)].SetValue(MainGame.Assets.nd);
-                    effect.Parameters[StringTable.GetString(-1576632323)].SetValue(MainGame.Assets.ne);
-                    effect.Parameters[StringTable.GetString(-1576634355)].SetValue(MainGame.Assets.mz);
-                    effect.Parameters[StringTable.GetString(-1576634339)].SetValue(MainGame.Assets.na);
+                    effect.Parameters[StringTable.GetString(-1576632339)].SetValue(MainGame.Assets.Position2D);
+                    effect.Parameters[StringTable.GetString(-1576632323)].SetValue(MainGame.Assets.Scale2D);
+                    effect.Parameters[StringTable.GetString(-1576634355)].SetValue(MainGame.Assets.ColorA);
+                    effect.Parameters[StringTable.GetString(-1576634339)].SetValue(MainGame.Assets.ColorB);
                     if (technique != StringTable.GetString(-1576634323))
                     {
                         //光源の座標、色を渡す
                         //光源での位置情報であるため、ビュー変換は必要ない。
-                        effect.Parameters[StringTable.GetString(-1576634311)].SetValue(MainGame.Assets.mb[0].pos);
-                        effect.Parameters[StringTable.GetString(-1576634286)].SetValue(MainGame.Assets.mb[1].pos);
-                        effect.Parameters[StringTable.GetString(-1576634265)].SetValue(MainGame.Assets.mb[0].color);
-                        effect.Parameters[StringTable.GetString(-1576634251)].SetValue(MainGame.Assets.mb[1].color);
-                        effect.Parameters[StringTable.GetString(-1576634229)].SetValue(MainGame.Assets.mf.color);
-                        effect.Parameters[StringTable.GetString(-1576634214)].SetValue(MainGame.Assets.mg.color);
-                        // The gd-only extras depend on both the technique and the mesh name. A
+                        effect.Parameters[StringTable.GetString(-1576634311)].SetValue(MainGame.Assets.FillLights[0].pos);
+                        effect.Parameters[StringTable.GetString(-1576634286)].SetValue(MainGame.Assets.FillLights[1].pos);
+                        effect.Parameters[StringTable.GetString(-1576634265)].SetValue(MainGame.Assets.FillLights[0].color);
+                        effect.Parameters[StringTable.GetString(-1576634251)].SetValue(MainGame.Assets.FillLights[1].color);
+                        effect.Parameters[StringTable.GetString(-1576634229)].SetValue(MainGame.Assets.GridColor.color);
+                        effect.Parameters[StringTable.GetString(-1576634214)].SetValue(MainGame.Assets.AxisColor.color);
+                        // The Stage6-only extras depend on both the technique and the mesh name. A
                         // mesh can match more than one check.
-                        if (MainGame.ActivePreset == MainGame.MenuKind.gd)
+                        if (MainGame.ActivePreset == MainGame.MenuKind.Stage6)
                         {
                             if (technique == StringTable.GetString(-1576634200))
                             {
@@ -355,13 +355,13 @@ public sealed class ModelRenderer
                         }
                         // InStr is 1-based and returns 0 when the text is not found. So > 0 means
                         // the mesh name contains the string anywhere.
-                        if (MainGame.ActivePreset == MainGame.MenuKind.ge && Strings.InStr(mesh.Name, StringTable.GetString(-1576634122)) > 0)
+                        if (MainGame.ActivePreset == MainGame.MenuKind.Stage4 && Strings.InStr(mesh.Name, StringTable.GetString(-1576634122)) > 0)
                         {
                             effect.Parameters[StringTable.GetString(-1576634181)].SetValue(MainGame.textureFrames[(int)MainGame.ActivePreset]);
                         }
-                        // && binds tighter than ||. gb always qualifies, and gc qualifies only
+                        // && binds tighter than ||. Stage1 always qualifies, and Stage7 qualifies only
                         // while ScoreDisplayMode is 0.
-                        if (MainGame.ActivePreset == MainGame.MenuKind.gb || MainGame.ActivePreset == MainGame.MenuKind.gc && MainGame.ScoreDisplayMode == 0)
+                        if (MainGame.ActivePreset == MainGame.MenuKind.Stage1 || MainGame.ActivePreset == MainGame.MenuKind.Stage7 && MainGame.ScoreDisplayMode == 0)
                         {
                             if (mesh.Name == StringTable.GetString(-1576634112))
                             {
@@ -373,22 +373,22 @@ public sealed class ModelRenderer
                                 effect.Parameters[StringTable.GetString(-1576634150)].SetValue(MainGame.Lives * 0.0005f);
                             }
                         }
-                        // When bad is set, these four come from MainGame instead of the values the
+                        // When flag10 is set, these four come from MainGame instead of the values the
                         // shader already holds.
-                        if (MainGame.bad == true)
+                        if (MainGame.flag10 == true)
                         {
-                            effect.Parameters[StringTable.GetString(-1576634039)].SetValue(MainGame.bae);
-                            effect.Parameters[StringTable.GetString(-1576634019)].SetValue(MainGame.baf);
-                            effect.Parameters[StringTable.GetString(-1576634003)].SetValue(MainGame.bag);
-                            effect.Parameters[StringTable.GetString(-1576633990)].SetValue(MainGame.bah);
+                            effect.Parameters[StringTable.GetString(-1576634039)].SetValue(MainGame.paramFloat1);
+                            effect.Parameters[StringTable.GetString(-1576634019)].SetValue(MainGame.paramFloat2);
+                            effect.Parameters[StringTable.GetString(-1576634003)].SetValue(MainGame.paramFloat3);
+                            effect.Parameters[StringTable.GetString(-1576633990)].SetValue(MainGame.paramFloat4);
                         }
-                        // The gb preset never receives these two values, so its shader keeps
+                        // The Stage1 preset never receives these two values, so its shader keeps
                         // whatever was last set.
-                        if (MainGame.ActivePreset != MainGame.MenuKind.gb)
+                        if (MainGame.ActivePreset != MainGame.MenuKind.Stage1)
                         {
-                            // bev is offset by the camera's aoe before it is sent.
-                            effect.Parameters[StringTable.GetString(-1576633978)].SetValue(MainGame.bev + MainGame.Camera.aoe);
-                            effect.Parameters[StringTable.GetString(-1576633957)].SetValue(MainGame.beu);
+                            // vectorB is offset by the camera's FocusPoint before it is sent.
+                            effect.Parameters[StringTable.GetString(-1576633978)].SetValue(MainGame.vectorB + MainGame.Camera.FocusPoint);
+                            effect.Parameters[StringTable.GetString(-1576633957)].SetValue(MainGame.vectorA);
                         }
                     }
                 }
@@ -432,7 +432,7 @@ public sealed class ModelRenderer
     {
         if (MainGame.Save.unrotatebg)
         {
-            view = MainGame.Camera.ang;
+            view = MainGame.Camera.ShiftedView;
         }
         // Same 80-bone limit as above. This method relies on mesh.Draw rather than issuing
         // primitives itself.
@@ -482,23 +482,23 @@ public sealed class ModelRenderer
                 effect.Parameters[StringTable.GetString(-1576634516)].SetValue(view);
                 effect.Parameters[StringTable.GetString(-1576634501)].SetValue(projection);
                 // The value sent here depends on Bombs and may be overwritten just below.
-                if (MainGame.ActivePreset != MainGame.MenuKind.gd || MainGame.ActivePreset != MainGame.MenuKind.gb || MainGame.ActivePreset != MainGame.MenuKind.gf)
+                if (MainGame.ActivePreset != MainGame.MenuKind.Stage6 || MainGame.ActivePreset != MainGame.MenuKind.Stage1 || MainGame.ActivePreset != MainGame.MenuKind.Stage5)
                 {
                     effect.Parameters[StringTable.GetString(-1576634150)].SetValue(MainGame.Bombs * 0.0005f);
                 }
-                // Set after the Bombs value, so in state gj with presets gc, gf or gd this 0
+                // Set after the Bombs value, so in state Normal with presets Stage7, Stage5 or Stage6 this 0
                 // replaces it.
-                if (MainGame.ScoreDisplayMode == MainGame.FillState.gj)
+                if (MainGame.ScoreDisplayMode == MainGame.FillState.Normal)
                 {
-                    if (MainGame.ActivePreset == MainGame.MenuKind.gc || MainGame.ActivePreset == MainGame.MenuKind.gf || MainGame.ActivePreset == MainGame.MenuKind.gd)
+                    if (MainGame.ActivePreset == MainGame.MenuKind.Stage7 || MainGame.ActivePreset == MainGame.MenuKind.Stage5 || MainGame.ActivePreset == MainGame.MenuKind.Stage6)
                     {
                         effect.Parameters[StringTable.GetString(-1576634150)].SetValue(0);
                     }
                 }
-                effect.Parameters[StringTable.GetString(-1576632339)].SetValue(MainGame.Assets.nd);
-                effect.Parameters[StringTable.GetString(-1576632323)].SetValue(MainGame.Assets.ne);
-                effect.Parameters[StringTable.GetString(-1576634355)].SetValue(MainGame.Assets.mz);
-                effect.Parameters[StringTable.GetString(-1576634339)].SetValue(MainGame.Assets.na);
+                effect.Parameters[StringTable.GetString(-1576632339)].SetValue(MainGame.Assets.Position2D);
+                effect.Parameters[StringTable.GetString(-1576632323)].SetValue(MainGame.Assets.Scale2D);
+                effect.Parameters[StringTable.GetString(-1576634355)].SetValue(MainGame.Assets.ColorA);
+                effect.Parameters[StringTable.GetString(-1576634339)].SetValue(MainGame.Assets.ColorB);
                 effect.Parameters[StringTable.GetString(-1576632374)].SetValue(MainGame.Save.bgbright);
             }
             // Draws with whatever technique and parameters were just set on each of the mesh's
@@ -530,9 +530,9 @@ public sealed class ModelRenderer
                 effect.CurrentTechnique = effect.Techniques[technique];
                 if (!hasBones)
                 {
-                    // Rigid path: scale by 6.5, then move to (agp*2+0.5, -1+agr*1.5, 4000), then
-                    // apply world. For example, agp=1 and agr=0 give (2.5, -1, 4000).
-                    effect.Parameters[StringTable.GetString(-1576634528)].SetValue(MainGame.ModelTransform.Model * Matrix.CreateScale(6.5f, 6.5f, 6.5f) * Matrix.CreateTranslation(MainGame.Input.agp * 2 + 0.5f, -1 + MainGame.Input.agr * 1.5f, 4000) * world);
+                    // Rigid path: scale by 6.5, then move to (Round*2+0.5, -1+Phase*1.5, 4000), then
+                    // apply world. For example, Round=1 and Phase=0 give (2.5, -1, 4000).
+                    effect.Parameters[StringTable.GetString(-1576634528)].SetValue(MainGame.ModelTransform.Model * Matrix.CreateScale(6.5f, 6.5f, 6.5f) * Matrix.CreateTranslation(MainGame.Input.Round * 2 + 0.5f, -1 + MainGame.Input.Phase * 1.5f, 4000) * world);
                 }
                 else
                 {
@@ -541,8 +541,8 @@ public sealed class ModelRenderer
                 }
                 effect.Parameters[StringTable.GetString(-1576634516)].SetValue(view);
                 effect.Parameters[StringTable.GetString(-1576634501)].SetValue(projection);
-                // Negative scale of Input.yc. For example, yc=200 gives -0.1.
-                effect.Parameters[StringTable.GetString(-1576634150)].SetValue(MainGame.Input.yc * -0.0005f);
+                // Negative scale of Input.FrameCount. For example, FrameCount=200 gives -0.1.
+                effect.Parameters[StringTable.GetString(-1576634150)].SetValue(MainGame.Input.FrameCount * -0.0005f);
                 // Reads the depth target's texture. That target must already have been rendered
                 // this frame.
                 effect.Parameters[StringTable.GetString(-1576633931)].SetValue(MainGame.sceneTargetDepthA.GetTexture());
@@ -584,10 +584,10 @@ public sealed class ModelRenderer
                 //  フォグ密度
                 //
                 //を渡す。
-                effect.Parameters[StringTable.GetString(-1576633915)].SetValue(MainGame.Camera.ank);
-                // Set to 1 only when ans is false. Otherwise the effect keeps the value from its
+                effect.Parameters[StringTable.GetString(-1576633915)].SetValue(MainGame.Camera.BaseTransform);
+                // Set to 1 only when UseOrbitCamera is false. Otherwise the effect keeps the value from its
                 // previous use.
-                if (!MainGame.Camera.ans)
+                if (!MainGame.Camera.UseOrbitCamera)
                 {
                     effect.Parameters[StringTable.GetString(-1576633898)].SetValue(1f);
                 }
@@ -600,22 +600,22 @@ public sealed class ModelRenderer
                 effect.Parameters[StringTable.GetString(-1576634528)].SetValue(world);
                 effect.Parameters[StringTable.GetString(-1576634516)].SetValue(view);
                 effect.Parameters[StringTable.GetString(-1576634501)].SetValue(projection);
-                effect.Parameters[StringTable.GetString(-1576634311)].SetValue(MainGame.Assets.mb[0].pos);
-                effect.Parameters[StringTable.GetString(-1576634286)].SetValue(MainGame.Assets.mb[1].pos);
-                effect.Parameters[StringTable.GetString(-1576634265)].SetValue(MainGame.Assets.mb[0].color);
-                effect.Parameters[StringTable.GetString(-1576634251)].SetValue(MainGame.Assets.mb[1].color);
+                effect.Parameters[StringTable.GetString(-1576634311)].SetValue(MainGame.Assets.FillLights[0].pos);
+                effect.Parameters[StringTable.GetString(-1576634286)].SetValue(MainGame.Assets.FillLights[1].pos);
+                effect.Parameters[StringTable.GetString(-1576634265)].SetValue(MainGame.Assets.FillLights[0].color);
+                effect.Parameters[StringTable.GetString(-1576634251)].SetValue(MainGame.Assets.FillLights[1].color);
                 // Samples the reflection target. The reflection pass must have run before this
                 // draw.
                 effect.Parameters[StringTable.GetString(-1576634181)].SetValue(MainGame.ReflectionTarget.GetTexture());
-                effect.Parameters[StringTable.GetString(-1576632339)].SetValue(MainGame.Assets.nd);
-                effect.Parameters[StringTable.GetString(-1576632323)].SetValue(MainGame.Assets.ne);
-                effect.Parameters[StringTable.GetString(-1576634355)].SetValue(MainGame.Assets.mz);
-                effect.Parameters[StringTable.GetString(-1576634339)].SetValue(MainGame.Assets.na);
-                effect.Parameters[StringTable.GetString(-1576634229)].SetValue(MainGame.Assets.mf.color);
-                effect.Parameters[StringTable.GetString(-1576634214)].SetValue(MainGame.Assets.mg.color);
-                // Two fixed parameter sets, one for a large boss (gg) and one for a mid-size boss
-                // (gj). Other presets leave these parameters untouched.
-                if (MainGame.ActivePreset == MainGame.MenuKind.gg) // ボスを海面から上げる
+                effect.Parameters[StringTable.GetString(-1576632339)].SetValue(MainGame.Assets.Position2D);
+                effect.Parameters[StringTable.GetString(-1576632323)].SetValue(MainGame.Assets.Scale2D);
+                effect.Parameters[StringTable.GetString(-1576634355)].SetValue(MainGame.Assets.ColorA);
+                effect.Parameters[StringTable.GetString(-1576634339)].SetValue(MainGame.Assets.ColorB);
+                effect.Parameters[StringTable.GetString(-1576634229)].SetValue(MainGame.Assets.GridColor.color);
+                effect.Parameters[StringTable.GetString(-1576634214)].SetValue(MainGame.Assets.AxisColor.color);
+                // Two fixed parameter sets, one for a large boss (Stage3) and one for a mid-size boss
+                // (Stage10). Other presets leave these parameters untouched.
+                if (MainGame.ActivePreset == MainGame.MenuKind.Stage3) // ボスを海面から上げる
                 {
                     effect.Parameters[StringTable.GetString(-1576633862)].SetValue(250);
                     effect.Parameters[StringTable.GetString(-1576634039)].SetValue(4.3f);
@@ -623,14 +623,14 @@ public sealed class ModelRenderer
                     effect.Parameters[StringTable.GetString(-1576634003)].SetValue(-0.7f);
                     effect.Parameters[StringTable.GetString(-1576633990)].SetValue(3f);
                     effect.Parameters[StringTable.GetString(-1576633845)].SetValue(1);
-                    // Scaled by Bombs. For example, 50 gives 0.5 for gg. The same count gives 0.1
-                    // under gj's 0.002.
+                    // Scaled by Bombs. For example, 50 gives 0.5 for Stage3. The same count gives 0.1
+                    // under Stage10's 0.002.
                     effect.Parameters[StringTable.GetString(-1576634150)].SetValue(MainGame.Bombs * 0.01f);
                     effect.Parameters[StringTable.GetString(-1576633833)].SetValue(0.045f);
                     effect.Parameters[StringTable.GetString(-1576633819)].SetValue(5);
                     effect.Parameters[StringTable.GetString(-1576633802)].SetValue(2);
                 }
-                else if (MainGame.ActivePreset == MainGame.MenuKind.gj) // ボスを海面から上げる(中型)
+                else if (MainGame.ActivePreset == MainGame.MenuKind.Stage10) // ボスを海面から上げる(中型)
                 {
                     effect.Parameters[StringTable.GetString(-1576633862)].SetValue(120);
                     effect.Parameters[StringTable.GetString(-1576634039)].SetValue(2.6f);
@@ -644,14 +644,14 @@ public sealed class ModelRenderer
                     effect.Parameters[StringTable.GetString(-1576633802)].SetValue(2f);
                 }
 
-                // Applied after the preset sets, so with bad set these four values override the
+                // Applied after the preset sets, so with flag10 set these four values override the
                 // preset numbers.
-                if (MainGame.bad == true)
+                if (MainGame.flag10 == true)
                 {
-                    effect.Parameters[StringTable.GetString(-1576634039)].SetValue(MainGame.bae);
-                    effect.Parameters[StringTable.GetString(-1576634019)].SetValue(MainGame.baf);
-                    effect.Parameters[StringTable.GetString(-1576634003)].SetValue(MainGame.bag);
-                    effect.Parameters[StringTable.GetString(-1576633990)].SetValue(MainGame.bah);
+                    effect.Parameters[StringTable.GetString(-1576634039)].SetValue(MainGame.paramFloat1);
+                    effect.Parameters[StringTable.GetString(-1576634019)].SetValue(MainGame.paramFloat2);
+                    effect.Parameters[StringTable.GetString(-1576634003)].SetValue(MainGame.paramFloat3);
+                    effect.Parameters[StringTable.GetString(-1576633990)].SetValue(MainGame.paramFloat4);
                 }
             }
 
@@ -681,83 +681,83 @@ public sealed class ModelRenderer
             {
                 case 0:
                     {
-                        model = MainGame.Level.ji.Model;
+                        model = MainGame.Level.HitSprite.Model;
                         break;
                     }
                 case 1:
                     {
-                        model = MainGame.Level.jj.Model;
+                        model = MainGame.Level.MissSprite.Model;
                         break;
                     }
                 case 2:
                     {
-                        model = MainGame.Level.jk.Model;
+                        model = MainGame.Level.ExplosionSprite.Model;
                         break;
                     }
                 case 3:
                     {
-                        model = MainGame.Level.jl.Model;
+                        model = MainGame.Level.ShockwaveSprite.Model;
                         break;
                     }
                 case 4:
                     {
-                        model = MainGame.Level.jm.Model;
+                        model = MainGame.Level.SmokeSprite.Model;
                         break;
                     }
                 case 5:
                     {
-                        model = MainGame.Level.jn.Model;
+                        model = MainGame.Level.BossSprite.Model;
                         break;
                     }
                 case 6:
                     {
-                        model = MainGame.Level.jo.Model;
+                        model = MainGame.Level.BossShieldSprite.Model;
                         break;
                     }
                 case 7:
                     {
-                        model = MainGame.Level.jp.Model;
+                        model = MainGame.Level.BossExplosionSprite.Model;
                         break;
                     }
             }
             // Defaults to ji, which is also the entry for index 0. Both switches must stay in step
             // so model and animation belong to the same object.
-            AnimatedModel animatedModel = MainGame.Level.ji;
+            AnimatedModel animatedModel = MainGame.Level.HitSprite;
             switch (modelIndex)
             {
                 case 1:
                     {
-                        animatedModel = MainGame.Level.jj;
+                        animatedModel = MainGame.Level.MissSprite;
                         break;
                     }
                 case 2:
                     {
-                        animatedModel = MainGame.Level.jk;
+                        animatedModel = MainGame.Level.ExplosionSprite;
                         break;
                     }
                 case 3:
                     {
-                        animatedModel = MainGame.Level.jl;
+                        animatedModel = MainGame.Level.ShockwaveSprite;
                         break;
                     }
                 case 4:
                     {
-                        animatedModel = MainGame.Level.jm;
+                        animatedModel = MainGame.Level.SmokeSprite;
                         break;
                     }
                 case 5:
                     {
-                        animatedModel = MainGame.Level.jn;
+                        animatedModel = MainGame.Level.BossSprite;
                         break;
                     }
                 case 6:
                     {
-                        animatedModel = MainGame.Level.jo;
+                        animatedModel = MainGame.Level.BossShieldSprite;
                         break;
                     }
                 case 7:
                     {
-                        animatedModel = MainGame.Level.jp;
+                        animatedModel = MainGame.Level.BossExplosionSprite;
                         break;
                     }
             }
@@ -766,14 +766,14 @@ public sealed class ModelRenderer
             // ahj also speeds playback and widens the sway. For example, at 166667 ticks per frame
             // with 4 meshes, ahj > 100 gives 166667/4*4 = 166664 ticks. Integer division truncates
             // first.
-            if (MainGame.Input2.ahj > 100)
+            if (MainGame.Input2.StageNumber > 100)
             {
                 var frameTime = MainGame.CurrentTime.ElapsedGameTime;
                 elapsed = TimeSpan.FromTicks(frameTime.Ticks / model.Meshes.Count * 4);
                 yawScale = 0.15f;
                 rollScale = 0.03f;
             }
-            else if (MainGame.Input2.ahj > 50)
+            else if (MainGame.Input2.StageNumber > 50)
             {
                 var frameTime = MainGame.CurrentTime.ElapsedGameTime;
                 elapsed = TimeSpan.FromTicks(frameTime.Ticks / model.Meshes.Count * 2);
@@ -836,47 +836,47 @@ public sealed class ModelRenderer
                         effect.Parameters[StringTable.GetString(-1576634501)].SetValue(projection);
                         //光源の座標、色を渡す
                         //光源での位置情報であるため、ビュー変換は必要ない。
-                        effect.Parameters[StringTable.GetString(-1576634311)].SetValue(MainGame.Assets.ma[0].pos);
+                        effect.Parameters[StringTable.GetString(-1576634311)].SetValue(MainGame.Assets.KeyLights[0].pos);
                         if (technique != StringTable.GetString(-1576633786))
                         {
-                            effect.Parameters[StringTable.GetString(-1576634286)].SetValue(MainGame.Assets.ma[1].pos);
-                            effect.Parameters[StringTable.GetString(-1576633978)].SetValue(MainGame.bev);
+                            effect.Parameters[StringTable.GetString(-1576634286)].SetValue(MainGame.Assets.KeyLights[1].pos);
+                            effect.Parameters[StringTable.GetString(-1576633978)].SetValue(MainGame.vectorB);
                         }
-                        effect.Parameters[StringTable.GetString(-1576634265)].SetValue(MainGame.Assets.ma[0].color);
+                        effect.Parameters[StringTable.GetString(-1576634265)].SetValue(MainGame.Assets.KeyLights[0].color);
                         if (technique != StringTable.GetString(-1576633786))
                         {
-                            effect.Parameters[StringTable.GetString(-1576634251)].SetValue(MainGame.Assets.ma[1].color);
-                            effect.Parameters[StringTable.GetString(-1576633957)].SetValue(MainGame.beu);
+                            effect.Parameters[StringTable.GetString(-1576634251)].SetValue(MainGame.Assets.KeyLights[1].color);
+                            effect.Parameters[StringTable.GetString(-1576633957)].SetValue(MainGame.vectorA);
                         }
                         effect.Parameters[StringTable.GetString(-1576634181)].SetValue(MainGame.textureFrames[(int)MainGame.ActivePreset]);
-                        effect.Parameters[StringTable.GetString(-1576632339)].SetValue(MainGame.Assets.nd);
-                        effect.Parameters[StringTable.GetString(-1576632323)].SetValue(MainGame.Assets.ne);
-                        effect.Parameters[StringTable.GetString(-1576634355)].SetValue(MainGame.Assets.mz);
-                        effect.Parameters[StringTable.GetString(-1576634339)].SetValue(MainGame.Assets.na);
-                        effect.Parameters[StringTable.GetString(-1576634229)].SetValue(MainGame.Assets.md.color);
-                        effect.Parameters[StringTable.GetString(-1576634214)].SetValue(MainGame.Assets.me.color);
-                        if (MainGame.bad == true)
+                        effect.Parameters[StringTable.GetString(-1576632339)].SetValue(MainGame.Assets.Position2D);
+                        effect.Parameters[StringTable.GetString(-1576632323)].SetValue(MainGame.Assets.Scale2D);
+                        effect.Parameters[StringTable.GetString(-1576634355)].SetValue(MainGame.Assets.ColorA);
+                        effect.Parameters[StringTable.GetString(-1576634339)].SetValue(MainGame.Assets.ColorB);
+                        effect.Parameters[StringTable.GetString(-1576634229)].SetValue(MainGame.Assets.FogColor.color);
+                        effect.Parameters[StringTable.GetString(-1576634214)].SetValue(MainGame.Assets.ShadowColor.color);
+                        if (MainGame.flag10 == true)
                         {
-                            effect.Parameters[StringTable.GetString(-1576634039)].SetValue(MainGame.bae);
-                            effect.Parameters[StringTable.GetString(-1576634019)].SetValue(MainGame.baf);
-                            effect.Parameters[StringTable.GetString(-1576634003)].SetValue(MainGame.bag);
-                            effect.Parameters[StringTable.GetString(-1576633990)].SetValue(MainGame.bah);
+                            effect.Parameters[StringTable.GetString(-1576634039)].SetValue(MainGame.paramFloat1);
+                            effect.Parameters[StringTable.GetString(-1576634019)].SetValue(MainGame.paramFloat2);
+                            effect.Parameters[StringTable.GetString(-1576634003)].SetValue(MainGame.paramFloat3);
+                            effect.Parameters[StringTable.GetString(-1576633990)].SetValue(MainGame.paramFloat4);
                         }
                     }
                     // Scans a fixed 200 slots, so jh must hold at least 200 entries. A slot is
                     // drawn only if hk > 0 and its hn selects this model.
                     for (int index = 0; index < 200; index++)
                     {
-                        if (MainGame.Level.jh[index].hk > 0 && MainGame.Level.jh[index].hn == modelIndex)
+                        if (MainGame.Level.Targets[index].hk > 0 && MainGame.Level.Targets[index].hn == modelIndex)
                         {
                             if (!MainGame.IsRenderingReflection)
                             {
-                                if (MainGame.Level.jh[index].hu == 0 || MainGame.IsPaused == true)
+                                if (MainGame.Level.Targets[index].hu == 0 || MainGame.IsPaused == true)
                                 {
                                     // Yaw and roll both follow hl. For example, hl=10 with
                                     // yawScale 0.05 and rollScale 0.01 gives yaw -0.5 and roll 0.1
                                     // radians.
-                                    instanceTransform = Matrix.CreateFromYawPitchRoll(MainGame.Level.jh[index].hl * -yawScale, 0f, MainGame.Level.jh[index].hl * rollScale) * Matrix.CreateTranslation(MainGame.Level.jh[index].hd) * MainGame.Camera.ant;
+                                    instanceTransform = Matrix.CreateFromYawPitchRoll(MainGame.Level.Targets[index].hl * -yawScale, 0f, MainGame.Level.Targets[index].hl * rollScale) * Matrix.CreateTranslation(MainGame.Level.Targets[index].hd) * MainGame.Camera.BaseView;
                                 }
                                 else
                                 {
@@ -884,32 +884,32 @@ public sealed class ModelRenderer
                                     // hu*(r-0.5)*0.1 per axis. If NextFloat returns 0 to 1, hu=20
                                     // shakes by up to plus or minus 1. The bone transform left by
                                     // the previous mesh is also prefixed.
-                                    instanceTransform = MainGame.ModelTransform.Model * Matrix.CreateFromYawPitchRoll(MainGame.Level.jh[index].hl * -yawScale, 0f, MainGame.Level.jh[index].hl * rollScale) * Matrix.CreateTranslation(new Vector3(MainGame.Level.jh[index].hu * (float)(MainGame.NextFloat() - 0.5) * 0.1f, MainGame.Level.jh[index].hu * (float)(MainGame.NextFloat() - 0.5) * 0.1f, MainGame.Level.jh[index].hu * (float)(MainGame.NextFloat() - 0.5) * 0.1f)) * Matrix.CreateTranslation(MainGame.Level.jh[index].hd) * MainGame.Camera.ant;
+                                    instanceTransform = MainGame.ModelTransform.Model * Matrix.CreateFromYawPitchRoll(MainGame.Level.Targets[index].hl * -yawScale, 0f, MainGame.Level.Targets[index].hl * rollScale) * Matrix.CreateTranslation(new Vector3(MainGame.Level.Targets[index].hu * (float)(MainGame.NextFloat() - 0.5) * 0.1f, MainGame.Level.Targets[index].hu * (float)(MainGame.NextFloat() - 0.5) * 0.1f, MainGame.Level.Targets[index].hu * (float)(MainGame.NextFloat() - 0.5) * 0.1f)) * Matrix.CreateTranslation(MainGame.Level.Targets[index].hd) * MainGame.Camera.BaseView;
                                 }
                             }
-                            else if (MainGame.Level.jh[index].hu == 0 || MainGame.IsPaused == true)
+                            else if (MainGame.Level.Targets[index].hu == 0 || MainGame.IsPaused == true)
                             {
                                 // The reflected copy is mirrored by ReflectionPlane and placed at
                                 // the negated height, so it appears below the surface.
-                                instanceTransform = Matrix.CreateFromYawPitchRoll(MainGame.Level.jh[index].hl * -yawScale, 0f, MainGame.Level.jh[index].hl * rollScale) * Matrix.CreateReflection(MainGame.ReflectionPlane) * Matrix.CreateTranslation(MainGame.Level.jh[index].hd.X, -MainGame.Level.jh[index].hd.Y, MainGame.Level.jh[index].hd.Z) * MainGame.Camera.ant;
+                                instanceTransform = Matrix.CreateFromYawPitchRoll(MainGame.Level.Targets[index].hl * -yawScale, 0f, MainGame.Level.Targets[index].hl * rollScale) * Matrix.CreateReflection(MainGame.ReflectionPlane) * Matrix.CreateTranslation(MainGame.Level.Targets[index].hd.X, -MainGame.Level.Targets[index].hd.Y, MainGame.Level.Targets[index].hd.Z) * MainGame.Camera.BaseView;
                             }
                             else
                             {
-                                instanceTransform = MainGame.ModelTransform.Model * Matrix.CreateFromYawPitchRoll(MainGame.Level.jh[index].hl * -yawScale, 0f, MainGame.Level.jh[index].hl * rollScale) * Matrix.CreateTranslation(new Vector3(MainGame.Level.jh[index].hu * (float)(MainGame.NextFloat() - 0.5) * 0.1f, MainGame.Level.jh[index].hu * (float)(MainGame.NextFloat() - 0.5) * 0.1f, MainGame.Level.jh[index].hu * (float)(MainGame.NextFloat() - 0.5) * 0.1f)) * Matrix.CreateReflection(MainGame.ReflectionPlane) * Matrix.CreateTranslation(MainGame.Level.jh[index].hd.X, -MainGame.Level.jh[index].hd.Y, MainGame.Level.jh[index].hd.Z) * MainGame.Camera.ant;
+                                instanceTransform = MainGame.ModelTransform.Model * Matrix.CreateFromYawPitchRoll(MainGame.Level.Targets[index].hl * -yawScale, 0f, MainGame.Level.Targets[index].hl * rollScale) * Matrix.CreateTranslation(new Vector3(MainGame.Level.Targets[index].hu * (float)(MainGame.NextFloat() - 0.5) * 0.1f, MainGame.Level.Targets[index].hu * (float)(MainGame.NextFloat() - 0.5) * 0.1f, MainGame.Level.Targets[index].hu * (float)(MainGame.NextFloat() - 0.5) * 0.1f)) * Matrix.CreateReflection(MainGame.ReflectionPlane) * Matrix.CreateTranslation(MainGame.Level.Targets[index].hd.X, -MainGame.Level.Targets[index].hd.Y, MainGame.Level.Targets[index].hd.Z) * MainGame.Camera.BaseView;
                             }
                             // One AnimatedModel serves many instances. Each instance's clip time
                             // is restored from hr, advanced, and stored back.
-                            animatedModel.AnimationContents[MainGame.Level.jh[index].hs].CurrentTime = MainGame.Level.jh[index].hr;
+                            animatedModel.AnimationContents[MainGame.Level.Targets[index].hs].CurrentTime = MainGame.Level.Targets[index].hr;
                             if (technique != StringTable.GetString(-1576633786))
                             {
-                                animatedModel.AnimationContents[MainGame.Level.jh[index].hs].PlayBack(elapsed, 1f);
+                                animatedModel.AnimationContents[MainGame.Level.Targets[index].hs].PlayBack(elapsed, 1f);
                                 // Past the end, the instance switches to clip 0. hr then takes
                                 // clip 0's current time, not the finished clip's.
-                                if (animatedModel.AnimationContents[MainGame.Level.jh[index].hs].CurrentTime > animatedModel.AnimationContents[MainGame.Level.jh[index].hs].Duration)
+                                if (animatedModel.AnimationContents[MainGame.Level.Targets[index].hs].CurrentTime > animatedModel.AnimationContents[MainGame.Level.Targets[index].hs].Duration)
                                 {
-                                    MainGame.Level.jh[index].hs = 0;
+                                    MainGame.Level.Targets[index].hs = 0;
                                 }
-                                MainGame.Level.jh[index].hr = animatedModel.AnimationContents[MainGame.Level.jh[index].hs].CurrentTime;
+                                MainGame.Level.Targets[index].hr = animatedModel.AnimationContents[MainGame.Level.Targets[index].hs].CurrentTime;
                             }
                             // Bones are recomputed only for the first part. Other parts reuse that
                             // result, even though animation time changed per instance.
@@ -1004,29 +1004,29 @@ public sealed class ModelRenderer
                     effect.Parameters[StringTable.GetString(-1576634501)].SetValue(projection);
                     //光源の座標、色を渡す
                     //光源での位置情報であるため、ビュー変換は必要ない。
-                    effect.Parameters[StringTable.GetString(-1576634311)].SetValue(MainGame.Assets.ma[0].pos);
-                    effect.Parameters[StringTable.GetString(-1576634286)].SetValue(MainGame.Assets.ma[1].pos);
-                    effect.Parameters[StringTable.GetString(-1576633978)].SetValue(MainGame.bew);
-                    effect.Parameters[StringTable.GetString(-1576634265)].SetValue(MainGame.Assets.ma[0].color);
-                    effect.Parameters[StringTable.GetString(-1576634251)].SetValue(MainGame.Assets.ma[1].color);
-                    effect.Parameters[StringTable.GetString(-1576633957)].SetValue(MainGame.beu);
+                    effect.Parameters[StringTable.GetString(-1576634311)].SetValue(MainGame.Assets.KeyLights[0].pos);
+                    effect.Parameters[StringTable.GetString(-1576634286)].SetValue(MainGame.Assets.KeyLights[1].pos);
+                    effect.Parameters[StringTable.GetString(-1576633978)].SetValue(MainGame.vectorC);
+                    effect.Parameters[StringTable.GetString(-1576634265)].SetValue(MainGame.Assets.KeyLights[0].color);
+                    effect.Parameters[StringTable.GetString(-1576634251)].SetValue(MainGame.Assets.KeyLights[1].color);
+                    effect.Parameters[StringTable.GetString(-1576633957)].SetValue(MainGame.vectorA);
                     effect.Parameters[StringTable.GetString(-1576634181)].SetValue(MainGame.textureFrames[(int)MainGame.ActivePreset]);
-                    effect.Parameters[StringTable.GetString(-1576632339)].SetValue(MainGame.Assets.nd);
-                    effect.Parameters[StringTable.GetString(-1576632323)].SetValue(MainGame.Assets.ne);
-                    effect.Parameters[StringTable.GetString(-1576634355)].SetValue(MainGame.Assets.mz);
-                    effect.Parameters[StringTable.GetString(-1576634339)].SetValue(MainGame.Assets.na);
-                    effect.Parameters[StringTable.GetString(-1576634229)].SetValue(MainGame.Assets.md.color);
-                    effect.Parameters[StringTable.GetString(-1576634214)].SetValue(MainGame.Assets.me.color);
-                    if (MainGame.bad == true)
+                    effect.Parameters[StringTable.GetString(-1576632339)].SetValue(MainGame.Assets.Position2D);
+                    effect.Parameters[StringTable.GetString(-1576632323)].SetValue(MainGame.Assets.Scale2D);
+                    effect.Parameters[StringTable.GetString(-1576634355)].SetValue(MainGame.Assets.ColorA);
+                    effect.Parameters[StringTable.GetString(-1576634339)].SetValue(MainGame.Assets.ColorB);
+                    effect.Parameters[StringTable.GetString(-1576634229)].SetValue(MainGame.Assets.FogColor.color);
+                    effect.Parameters[StringTable.GetString(-1576634214)].SetValue(MainGame.Assets.ShadowColor.color);
+                    if (MainGame.flag10 == true)
                     {
-                        effect.Parameters[StringTable.GetString(-1576634039)].SetValue(MainGame.bae);
-                        effect.Parameters[StringTable.GetString(-1576634019)].SetValue(MainGame.baf);
-                        effect.Parameters[StringTable.GetString(-1576634003)].SetValue(MainGame.bag);
-                        effect.Parameters[StringTable.GetString(-1576633990)].SetValue(MainGame.bah);
+                        effect.Parameters[StringTable.GetString(-1576634039)].SetValue(MainGame.paramFloat1);
+                        effect.Parameters[StringTable.GetString(-1576634019)].SetValue(MainGame.paramFloat2);
+                        effect.Parameters[StringTable.GetString(-1576634003)].SetValue(MainGame.paramFloat3);
+                        effect.Parameters[StringTable.GetString(-1576633990)].SetValue(MainGame.paramFloat4);
                     }
-                    // Turned 180 degrees around Y and placed at EffectPool.ajh. The world matrices
-                    // below use ajo instead, so this value is not what they draw with.
-                    instanceTransform = Matrix.CreateRotationY(MathHelper.ToRadians(180f)) * Matrix.CreateTranslation(MainGame.EffectPool.ajh) * MainGame.Camera.ant;
+                    // Turned 180 degrees around Y and placed at EffectPool.Position. The world matrices
+                    // below use SpawnPosition instead, so this value is not what they draw with.
+                    instanceTransform = Matrix.CreateRotationY(MathHelper.ToRadians(180f)) * Matrix.CreateTranslation(MainGame.EffectPool.Position) * MainGame.Camera.BaseView;
                     if (technique != StringTable.GetString(-1576633786))
                     {
                         // Advances clip ReservedA. Past its duration the index drops to 0, and the
@@ -1051,13 +1051,13 @@ public sealed class ModelRenderer
                 MainGame.ModelTransform.Model = absoluteBoneTransforms[mesh.ParentBone.Index];
                 if (!MainGame.IsRenderingReflection)
                 {
-                    // Scale 0.2, rotate about X by ajl degrees, then move to ajo. The reflected
-                    // branch mirrors the model and negates ajo's Y.
-                    effect.Parameters[StringTable.GetString(-1576634528)].SetValue(MainGame.ModelTransform.Model * Matrix.CreateScale(0.2f) * Matrix.CreateRotationX(MathHelper.ToRadians(MainGame.EffectPool.ajl)) * Matrix.CreateTranslation(MainGame.EffectPool.ajo) * MainGame.Camera.ant);
+                    // Scale 0.2, rotate about X by Tilt degrees, then move to SpawnPosition. The reflected
+                    // branch mirrors the model and negates SpawnPosition's Y.
+                    effect.Parameters[StringTable.GetString(-1576634528)].SetValue(MainGame.ModelTransform.Model * Matrix.CreateScale(0.2f) * Matrix.CreateRotationX(MathHelper.ToRadians(MainGame.EffectPool.Tilt)) * Matrix.CreateTranslation(MainGame.EffectPool.SpawnPosition) * MainGame.Camera.BaseView);
                 }
                 else
                 {
-                    effect.Parameters[StringTable.GetString(-1576634528)].SetValue(MainGame.ModelTransform.Model * Matrix.CreateScale(0.2f) * Matrix.CreateRotationX(MathHelper.ToRadians(MainGame.EffectPool.ajl)) * Matrix.CreateReflection(MainGame.ReflectionPlane) * Matrix.CreateTranslation(new Vector3(MainGame.EffectPool.ajo.X, -MainGame.EffectPool.ajo.Y, MainGame.EffectPool.ajo.Z)) * MainGame.Camera.ant);
+                    effect.Parameters[StringTable.GetString(-1576634528)].SetValue(MainGame.ModelTransform.Model * Matrix.CreateScale(0.2f) * Matrix.CreateRotationX(MathHelper.ToRadians(MainGame.EffectPool.Tilt)) * Matrix.CreateReflection(MainGame.ReflectionPlane) * Matrix.CreateTranslation(new Vector3(MainGame.EffectPool.SpawnPosition.X, -MainGame.EffectPool.SpawnPosition.Y, MainGame.EffectPool.SpawnPosition.Z)) * MainGame.Camera.BaseView);
                 }
 
                 effect.CommitChanges();
@@ -1088,18 +1088,18 @@ public sealed class ModelRenderer
             elapsed = TimeSpan.Parse(StringTable.GetString(-1576634946));
         }
         int partCount = 0;
-        // bfc is reset, then counts the meshes visited in this draw.
-        MainGame.bfc = 0;
-        // The clip index and time live in gx[0]. They are restored, advanced, reset to clip 0 past
+        // tempInt30 is reset, then counts the meshes visited in this draw.
+        MainGame.tempInt30 = 0;
+        // The clip index and time live in enemies[0]. They are restored, advanced, reset to clip 0 past
         // the end, and saved, as in the per-instance loop above.
-        AnimatedModel animatedModel = MainGame.Hud.gy;
-        animatedModel.AnimationContents[MainGame.Hud.gx[0].gt].CurrentTime = MainGame.Hud.gx[0].gs;
-        animatedModel.AnimationContents[MainGame.Hud.gx[0].gt].PlayBack(elapsed, 1f);
-        if (animatedModel.AnimationContents[MainGame.Hud.gx[0].gt].CurrentTime > animatedModel.AnimationContents[MainGame.Hud.gx[0].gt].Duration)
+        AnimatedModel animatedModel = MainGame.Hud.currentModel;
+        animatedModel.AnimationContents[MainGame.Hud.enemies[0].Checkpoint].CurrentTime = MainGame.Hud.enemies[0].Elapsed;
+        animatedModel.AnimationContents[MainGame.Hud.enemies[0].Checkpoint].PlayBack(elapsed, 1f);
+        if (animatedModel.AnimationContents[MainGame.Hud.enemies[0].Checkpoint].CurrentTime > animatedModel.AnimationContents[MainGame.Hud.enemies[0].Checkpoint].Duration)
         {
-            MainGame.Hud.gx[0].gt = 0;
+            MainGame.Hud.enemies[0].Checkpoint = 0;
         }
-        MainGame.Hud.gx[0].gs = animatedModel.AnimationContents[MainGame.Hud.gx[0].gt].CurrentTime;
+        MainGame.Hud.enemies[0].Elapsed = animatedModel.AnimationContents[MainGame.Hud.enemies[0].Checkpoint].CurrentTime;
         model.CopyAbsoluteBoneTransformsTo(absoluteBoneTransforms);
         var animationData = model.Tag as XSIAnimationData;
         bool hasBones = false;
@@ -1117,7 +1117,7 @@ public sealed class ModelRenderer
         }
         foreach (ModelMesh mesh in model.Meshes)
         {
-            MainGame.bfc++;
+            MainGame.tempInt30++;
             foreach (ModelMeshPart part in mesh.MeshParts)
             {
                 // partCount is 1-based and runs across all meshes. It selects the first part for
@@ -1158,52 +1158,52 @@ public sealed class ModelRenderer
                     effect.Parameters[StringTable.GetString(-1576634501)].SetValue(projection);
                     // 光源の座標、色を渡す
                     // 光源での位置情報であるため、ビュー変換は必要ない。
-                    effect.Parameters[StringTable.GetString(-1576634311)].SetValue(MainGame.Assets.ma[0].pos);
-                    effect.Parameters[StringTable.GetString(-1576634286)].SetValue(MainGame.Assets.ma[1].pos);
-                    effect.Parameters[StringTable.GetString(-1576633978)].SetValue(MainGame.bew);
-                    effect.Parameters[StringTable.GetString(-1576634265)].SetValue(MainGame.Assets.ma[0].color);
-                    effect.Parameters[StringTable.GetString(-1576634251)].SetValue(MainGame.Assets.ma[1].color);
-                    effect.Parameters[StringTable.GetString(-1576633957)].SetValue(MainGame.beu);
-                    // In preset gc with ScoreDisplayMode 0, the texture frame belongs to gb, not
+                    effect.Parameters[StringTable.GetString(-1576634311)].SetValue(MainGame.Assets.KeyLights[0].pos);
+                    effect.Parameters[StringTable.GetString(-1576634286)].SetValue(MainGame.Assets.KeyLights[1].pos);
+                    effect.Parameters[StringTable.GetString(-1576633978)].SetValue(MainGame.vectorC);
+                    effect.Parameters[StringTable.GetString(-1576634265)].SetValue(MainGame.Assets.KeyLights[0].color);
+                    effect.Parameters[StringTable.GetString(-1576634251)].SetValue(MainGame.Assets.KeyLights[1].color);
+                    effect.Parameters[StringTable.GetString(-1576633957)].SetValue(MainGame.vectorA);
+                    // In preset Stage7 with ScoreDisplayMode 0, the texture frame belongs to Stage1, not
                     // the active preset.
-                    if (MainGame.ScoreDisplayMode == 0 && MainGame.ActivePreset == MainGame.MenuKind.gc)
+                    if (MainGame.ScoreDisplayMode == 0 && MainGame.ActivePreset == MainGame.MenuKind.Stage7)
                     {
-                        effect.Parameters[StringTable.GetString(-1576634181)].SetValue(MainGame.textureFrames[(int)MainGame.MenuKind.gb]);
+                        effect.Parameters[StringTable.GetString(-1576634181)].SetValue(MainGame.textureFrames[(int)MainGame.MenuKind.Stage1]);
                     }
                     else
                     {
                         effect.Parameters[StringTable.GetString(-1576634181)].SetValue(MainGame.textureFrames[(int)MainGame.ActivePreset]);
                     }
-                    effect.Parameters[StringTable.GetString(-1576632339)].SetValue(MainGame.Assets.nd);
-                    effect.Parameters[StringTable.GetString(-1576632323)].SetValue(MainGame.Assets.ne);
-                    effect.Parameters[StringTable.GetString(-1576634355)].SetValue(MainGame.Assets.mz);
-                    effect.Parameters[StringTable.GetString(-1576634339)].SetValue(MainGame.Assets.na);
-                    effect.Parameters[StringTable.GetString(-1576634229)].SetValue(MainGame.Assets.md.color);
-                    effect.Parameters[StringTable.GetString(-1576634214)].SetValue(MainGame.Assets.me.color);
-                    if (MainGame.bad == true)
+                    effect.Parameters[StringTable.GetString(-1576632339)].SetValue(MainGame.Assets.Position2D);
+                    effect.Parameters[StringTable.GetString(-1576632323)].SetValue(MainGame.Assets.Scale2D);
+                    effect.Parameters[StringTable.GetString(-1576634355)].SetValue(MainGame.Assets.ColorA);
+                    effect.Parameters[StringTable.GetString(-1576634339)].SetValue(MainGame.Assets.ColorB);
+                    effect.Parameters[StringTable.GetString(-1576634229)].SetValue(MainGame.Assets.FogColor.color);
+                    effect.Parameters[StringTable.GetString(-1576634214)].SetValue(MainGame.Assets.ShadowColor.color);
+                    if (MainGame.flag10 == true)
                     {
-                        effect.Parameters[StringTable.GetString(-1576634039)].SetValue(MainGame.bae);
-                        effect.Parameters[StringTable.GetString(-1576634019)].SetValue(MainGame.baf);
-                        effect.Parameters[StringTable.GetString(-1576634003)].SetValue(MainGame.bag);
-                        effect.Parameters[StringTable.GetString(-1576633990)].SetValue(MainGame.bah);
+                        effect.Parameters[StringTable.GetString(-1576634039)].SetValue(MainGame.paramFloat1);
+                        effect.Parameters[StringTable.GetString(-1576634019)].SetValue(MainGame.paramFloat2);
+                        effect.Parameters[StringTable.GetString(-1576634003)].SetValue(MainGame.paramFloat3);
+                        effect.Parameters[StringTable.GetString(-1576633990)].SetValue(MainGame.paramFloat4);
                     }
                 }
-                // Runs for index 0 only. The body also reads gx[0] directly.
+                // Runs for index 0 only. The body also reads enemies[0] directly.
                 for (int index = 0; index <= 0; index++)
                 {
-                    if (MainGame.Hud.gx[index].gh > 0)
+                    if (MainGame.Hud.enemies[index].Health > 0)
                     {
                         // The shake is skipped while paused, so a paused hit model holds still at
-                        // gb.
-                        if (MainGame.Hud.gx[0].gq > 0 && !MainGame.IsPaused)
+                        // Stage1.
+                        if (MainGame.Hud.enemies[0].Misses > 0 && !MainGame.IsPaused)
                         {
                             // Random offset of gq*(r-0.5)*0.05 per axis, half the spread used for
                             // level models.
-                            instanceTransform = Matrix.CreateRotationY(MathHelper.ToRadians(180f)) * Matrix.CreateTranslation(MainGame.Hud.gx[index].gb) * Matrix.CreateTranslation(new Vector3(MainGame.Hud.gx[0].gq * (float)(MainGame.NextFloat() - 0.5) * 0.05f, MainGame.Hud.gx[0].gq * (float)(MainGame.NextFloat() - 0.5) * 0.05f, MainGame.Hud.gx[0].gq * (float)(MainGame.NextFloat() - 0.5) * 0.05f)) * MainGame.Camera.ant;
+                            instanceTransform = Matrix.CreateRotationY(MathHelper.ToRadians(180f)) * Matrix.CreateTranslation(MainGame.Hud.enemies[index].Position) * Matrix.CreateTranslation(new Vector3(MainGame.Hud.enemies[0].Misses * (float)(MainGame.NextFloat() - 0.5) * 0.05f, MainGame.Hud.enemies[0].Misses * (float)(MainGame.NextFloat() - 0.5) * 0.05f, MainGame.Hud.enemies[0].Misses * (float)(MainGame.NextFloat() - 0.5) * 0.05f)) * MainGame.Camera.BaseView;
                         }
                         else
                         {
-                            instanceTransform = Matrix.CreateRotationY(MathHelper.ToRadians(180f)) * Matrix.CreateTranslation(MainGame.Hud.gx[index].gb) * MainGame.Camera.ant;
+                            instanceTransform = Matrix.CreateRotationY(MathHelper.ToRadians(180f)) * Matrix.CreateTranslation(MainGame.Hud.enemies[index].Position) * MainGame.Camera.BaseView;
                         }
                         MainGame.ModelTransform.Model = absoluteBoneTransforms[mesh.ParentBone.Index];
                         if (!hasBones)
@@ -1226,7 +1226,7 @@ public sealed class ModelRenderer
 
                         effect.CommitChanges();
                         // 指定したVertexBufferを使ってプリミティブを描画する
-                        if (MainGame.Hud.gx[index].gu[partCount - 1] > 0)
+                        if (MainGame.Hud.enemies[index].Inventory[partCount - 1] > 0)
                         {
                             device.DrawIndexedPrimitives(PrimitiveType.TriangleList, part.BaseVertex, part.BaseVertex, part.NumVertices, part.StartIndex, part.PrimitiveCount);
                         }

@@ -63,7 +63,7 @@ public sealed class MotionStepper
                 float amount = currentTime / elapsedGameTime;
                 Vector3 tweened = Vector3.Lerp(previousPosition, noteTarget, amount);
 
-                system.jd(tweened, target);
+                system.AddParticle(tweened, target);
 
                 _3DSTG.MainGame.SpawnCount++;
 

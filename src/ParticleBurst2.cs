@@ -119,10 +119,10 @@ public sealed class ParticleBurst2
                     {
                         for (int i = 0; i < 8; i++)
                         {
-                            _3DSTG.MainGame.ShieldLayer.bulletadd(new Vector3(position.X + 150, position.Y - 100, position.Z), new Vector3(rnd.Next(-300, 300) - 1000, rnd.Next(-200, 200) + 300, rnd.Next(-300, 300)));
-                            _3DSTG.MainGame.PlayerLayer.bulletadd(new Vector3(position.X + 150, position.Y - 100, position.Z), new Vector3(rnd.Next(-500, 500) - 2500, rnd.Next(-500, 500) + 500, rnd.Next(-300, 300)));
+                            _3DSTG.MainGame.ShieldLayer.AddParticle(new Vector3(position.X + 150, position.Y - 100, position.Z), new Vector3(rnd.Next(-300, 300) - 1000, rnd.Next(-200, 200) + 300, rnd.Next(-300, 300)));
+                            _3DSTG.MainGame.PlayerLayer.AddParticle(new Vector3(position.X + 150, position.Y - 100, position.Z), new Vector3(rnd.Next(-500, 500) - 2500, rnd.Next(-500, 500) + 500, rnd.Next(-300, 300)));
                         }
-                        _3DSTG.MainGame.Scene.soundtime = 20;
+                        _3DSTG.MainGame.Scene.ShakeTicks = 20;
                         return false;
                     }
                 }
@@ -130,10 +130,10 @@ public sealed class ParticleBurst2
                 {
                     for (int i = 0; i < 12; i++)
                     {
-                        _3DSTG.MainGame.ShieldLayer.bulletadd(new Vector3(position.X + 150, position.Y - 100, position.Z), new Vector3(rnd.Next(-300, 300) - 1000, rnd.Next(-200, 200) + 300, rnd.Next(-300, 300)));
-                        _3DSTG.MainGame.PlayerLayer.bulletadd(new Vector3(position.X + 150, position.Y - 100, position.Z), new Vector3(rnd.Next(-500, 500) - 2500, rnd.Next(-500, 500) + 500, rnd.Next(-300, 300)));
+                        _3DSTG.MainGame.ShieldLayer.AddParticle(new Vector3(position.X + 150, position.Y - 100, position.Z), new Vector3(rnd.Next(-300, 300) - 1000, rnd.Next(-200, 200) + 300, rnd.Next(-300, 300)));
+                        _3DSTG.MainGame.PlayerLayer.AddParticle(new Vector3(position.X + 150, position.Y - 100, position.Z), new Vector3(rnd.Next(-500, 500) - 2500, rnd.Next(-500, 500) + 500, rnd.Next(-300, 300)));
                     }
-                    _3DSTG.MainGame.Scene.soundtime = 30;
+                    _3DSTG.MainGame.Scene.ShakeTicks = 30;
                     return false;
                 }
             }

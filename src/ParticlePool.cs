@@ -19,6 +19,14 @@ public sealed class ParticlePool
     public Particle[] Particles;
     public Segment[] Segments;
     public Marker[] Markers;
+    /// <summary>
+    /// Live particles counted by the last Update.
+    /// </summary>
+    public int ActiveCount;
+    /// <summary>
+    /// Frames left of the flash drawn around the player (set to 15, counted down by the stage).
+    /// </summary>
+    public int FlashTimer;
     public ParticlePool()
     {
         this.Sprites = new Sprite[0x1000];
@@ -51,6 +59,137 @@ public sealed class ParticlePool
         {
             this.Markers[index] = new Marker();
             index++;
+        }
+    }
+
+    /// <summary>
+    /// Frees every particle, segment and marker and puts the particle cursor back to 0.
+    /// </summary>
+    public void Reset()
+    {
+        for (int i = 0; i < 0x400; i++)
+        {
+            this.Particles[i].Frame = 0;
+        }
+        for (int i = 0; i < 70; i++)
+        {
+            this.Segments[i].Index = 0;
+        }
+        for (int i = 0; i < 100; i++)
+        {
+            this.Markers[i].Level = 0;
+        }
+        this.ParticleCount = 0;
+        this.ActiveCount = 0;
+    }
+
+    /// <summary>
+    /// One frame: a live particle (Frame &gt; 0) moves by Acceleration, gets its screen position in
+    /// Velocity and counts Frame down; a live segment (Index &gt; 0) gets the screen position of Start
+    /// in End and counts Index down. Markers are counted down where they are drawn.
+    /// </summary>
+    public void Update()
+    {
+        this.ActiveCount = 0;
+        for (int i = 0; i < 0x400; i++)
+        {
+            Particle particle = this.Particles[i];
+            if (particle.Frame > 0)
+            {
+                particle.Position += particle.Acceleration;
+                particle.Velocity = _3DSTG.MainGame.Camera.ScreenViewport.Project(particle.Position, _3DSTG.MainGame.LightViewMatrix, _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.Camera.BaseView);
+                particle.Frame--;
+                this.ActiveCount++;
+            }
+        }
+        for (int i = 0; i < 70; i++)
+        {
+            Segment segment = this.Segments[i];
+            if (segment.Index > 0)
+            {
+                segment.End = _3DSTG.MainGame.Camera.ScreenViewport.Project(segment.Start, _3DSTG.MainGame.LightViewMatrix, _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.Camera.BaseView);
+                segment.Index--;
+            }
+        }
+    }
+
+    /// <summary>
+    /// Explosion: count large particles flying out in every direction.
+    /// </summary>
+    public void eq(Vector3 position, int count)
+    {
+        this.Spawn(position, count, 1, 1f, false);
+    }
+
+    /// <summary>
+    /// Player hit: count small particles flying out in every direction.
+    /// </summary>
+    public void er(Vector3 position, int count)
+    {
+        this.Spawn(position, count, 0, 1f, false);
+    }
+
+    /// <summary>
+    /// Shockwave: count large particles spreading as a ring in the screen plane.
+    /// </summary>
+    public void es(Vector3 position, int count)
+    {
+        this.Spawn(position, count, 1, 1f, true);
+    }
+
+    /// <summary>
+    /// Small sparks: count small, slow particles.
+    /// </summary>
+    public void et(Vector3 position, int count)
+    {
+        this.Spawn(position, count, 0, 0.5f, false);
+    }
+
+    /// <summary>
+    /// Large sparks: count large, slow particles.
+    /// </summary>
+    public void eu(Vector3 position, int count)
+    {
+        this.Spawn(position, count, 1, 0.5f, false);
+    }
+
+    /// <summary>
+    /// Fills up to count free particles (Frame 0), searching the ring from ParticleCount, with a
+    /// 30-frame life at position, the given kind (Age) and a random velocity (Acceleration) of up
+    /// to speed per axis, or of exactly speed in the X/Y plane for a ring. Stops when the ring is
+    /// full.
+    /// </summary>
+    private void Spawn(Vector3 position, int count, int kind, float speed, bool ring)
+    {
+        for (int n = 0; n < count; n++)
+        {
+            int tried = 0;
+            while (this.Particles[this.ParticleCount].Frame != 0)
+            {
+                this.ParticleCount++;
+                if (this.ParticleCount >= 0x400)
+                {
+                    this.ParticleCount = 0;
+                }
+                tried++;
+                if (tried >= 0x400)
+                {
+                    return;
+                }
+            }
+            Particle particle = this.Particles[this.ParticleCount];
+            particle.Position = position;
+            particle.Frame = 30;
+            particle.Age = kind;
+            if (ring)
+            {
+                float angle = (float)n / (float)count * 6.2831855f;
+                particle.Acceleration = new Vector3((float)System.Math.Cos(angle) * speed, (float)System.Math.Sin(angle) * speed, 0f);
+            }
+            else
+            {
+                particle.Acceleration = new Vector3(_3DSTG.MainGame.NextSignedRandom() * 2f * speed, _3DSTG.MainGame.NextSignedRandom() * 2f * speed, _3DSTG.MainGame.NextSignedRandom() * 2f * speed);
+            }
         }
     }
 }

@@ -37,7 +37,7 @@ public sealed class ParticleSystem {
 	public void UpdateParticle(Bullet2 particle) {
 		particle.Frame++;
 		if (particle.Frame > 1) {
-			// Kind 0 moves along X only, Kind 1 follows the ajo position of EffectPool in Y and Z
+			// Kind 0 moves along X only, Kind 1 follows the SpawnPosition position of EffectPool in Y and Z
 			// with a camera-rotated offset, and Kind 2 steps along its X/Y velocity rotated by the
 			// same matrix.
 			if (particle.Kind == 0) {
@@ -45,15 +45,15 @@ public sealed class ParticleSystem {
 			}
 			if (particle.Kind == 1) {
 				var offset = new Vector3(0f, particle.VelocityY, 0f);
-				offset = Vector3.Transform(offset, MainGame.Camera.anh);
+				offset = Vector3.Transform(offset, MainGame.Camera.YawPitchRotation);
 				particle.Position.X += particle.VelocityX;
-				particle.Position.Y = MainGame.EffectPool.ajo.Y;
-				particle.Position.Z = MainGame.EffectPool.ajo.Z;
+				particle.Position.Y = MainGame.EffectPool.SpawnPosition.Y;
+				particle.Position.Z = MainGame.EffectPool.SpawnPosition.Z;
 				particle.Position += offset;
 			}
 			if (particle.Kind == 2) {
 				var step = new Vector3(particle.VelocityX, particle.VelocityY, 0f);
-				step = Vector3.Transform(step, MainGame.Camera.anh);
+				step = Vector3.Transform(step, MainGame.Camera.YawPitchRotation);
 				particle.Position.X += step.X;
 				particle.Position.Y += step.Y;
 				particle.Position.Z += step.Z;
@@ -61,7 +61,7 @@ public sealed class ParticleSystem {
 		}
 		// Velocity is reused here to hold the projected screen position, not a speed. The hit
 		// tests below read it as screen X/Y.
-		particle.Velocity = MainGame.Camera.anv.Project(particle.Position, MainGame.LightViewMatrix, MainGame.ViewMatrix, MainGame.Camera.ant);
+		particle.Velocity = MainGame.Camera.ScreenViewport.Project(particle.Position, MainGame.LightViewMatrix, MainGame.ViewMatrix, MainGame.Camera.BaseView);
 		// A shot frees its slot once it is more than 200 pixels off the left or top, past 1490 in
 		// X or 900 in Y, or older than 60 frames.
 		if (particle.Velocity.X > 1490f || particle.Velocity.X < -200 || particle.Velocity.Y < -200 || particle.Velocity.Y > 900f || particle.Frame > 60) {
@@ -92,181 +92,181 @@ public sealed class ParticleSystem {
 				for (var e = 0; e < 200; e++) {
 					// State is checked again inside the loop because a hit frees the shot, so it
 					// cannot strike a second enemy.
-					if (MainGame.Level.jh[e].ht && MainGame.Level.jh[e].hk > 0 && Particles[p].State > 0) {
-						var target = MainGame.Level.jh[e].he;
+					if (MainGame.Level.Targets[e].ht && MainGame.Level.Targets[e].hk > 0 && Particles[p].State > 0) {
+						var target = MainGame.Level.Targets[e].he;
 						// The box is offset by 50 in X and by another 50 on the left edge. With a
 						// size of 20 and no margin it spans X from target.X-120 to target.X-30 and
 						// Y within 20 of target.Y.
-						if (target.X - 50 + MainGame.BannedWords.fd[MainGame.Level.jh[e].hn, 2] + margin > Particles[p].Velocity.X - margin && target.X - 50 - MainGame.BannedWords.fd[MainGame.Level.jh[e].hn, 2] - 50 + margin < Particles[p].Velocity.X + margin && target.Y + MainGame.BannedWords.fd[MainGame.Level.jh[e].hn, 2] > Particles[p].Velocity.Y - margin && target.Y - MainGame.BannedWords.fd[MainGame.Level.jh[e].hn, 2] < Particles[p].Velocity.Y + margin) {
+						if (target.X - 50 + MainGame.BannedWords.WaveCounts[MainGame.Level.Targets[e].hn, 2] + margin > Particles[p].Velocity.X - margin && target.X - 50 - MainGame.BannedWords.WaveCounts[MainGame.Level.Targets[e].hn, 2] - 50 + margin < Particles[p].Velocity.X + margin && target.Y + MainGame.BannedWords.WaveCounts[MainGame.Level.Targets[e].hn, 2] > Particles[p].Velocity.Y - margin && target.Y - MainGame.BannedWords.WaveCounts[MainGame.Level.Targets[e].hn, 2] < Particles[p].Velocity.Y + margin) {
 							// The base hit is 5 damage. Kind 1 does 10 in total, and other kinds
 							// do 12 while aii is above 0.
-							MainGame.Level.jh[e].hk -= 5;
+							MainGame.Level.Targets[e].hk -= 5;
 							if (kind == 1) {
-								MainGame.Level.jh[e].hk -= 5;
-							}else if (MainGame.Input2.aii > 0) {
-								MainGame.Level.jh[e].hk -= 7;
+								MainGame.Level.Targets[e].hk -= 5;
+							}else if (MainGame.Input2.ComboTimer > 0) {
+								MainGame.Level.Targets[e].hk -= 7;
 							}
 							for (var spark = 0; spark < 2; spark++) {
 								// Looks for a free spark slot in the 1024-entry ring, wrapping to
 								// 0. This never ends if all 1024 slots are busy.
-								while (MainGame.bar.en[MainGame.bar.em].dy != 0) {
-									MainGame.bar.em++;
-									if (MainGame.bar.em >= 1024)
-										MainGame.bar.em = 0;
+								while (MainGame.audioPlayer.Particles[MainGame.audioPlayer.ParticleCount].Frame != 0) {
+									MainGame.audioPlayer.ParticleCount++;
+									if (MainGame.audioPlayer.ParticleCount >= 1024)
+										MainGame.audioPlayer.ParticleCount = 0;
 								}
-								MainGame.bar.en[MainGame.bar.em].dv = Particles[p].Position;
-								MainGame.bar.en[MainGame.bar.em].dv.X += 4;
-								MainGame.bar.en[MainGame.bar.em].dy = 30;
-								MainGame.bar.en[MainGame.bar.em].dx.X = -1 + MainGame.NextSignedRandom() * 0.5f;
-								MainGame.bar.en[MainGame.bar.em].dx.Y = MainGame.NextSignedRandom() * 0.5f;
-								MainGame.bar.en[MainGame.bar.em].dx.Z = MainGame.NextSignedRandom() * 0.5f;
-								MainGame.bar.en[MainGame.bar.em].dz = kind;
+								MainGame.audioPlayer.Particles[MainGame.audioPlayer.ParticleCount].Position = Particles[p].Position;
+								MainGame.audioPlayer.Particles[MainGame.audioPlayer.ParticleCount].Position.X += 4;
+								MainGame.audioPlayer.Particles[MainGame.audioPlayer.ParticleCount].Frame = 30;
+								MainGame.audioPlayer.Particles[MainGame.audioPlayer.ParticleCount].Acceleration.X = -1 + MainGame.NextSignedRandom() * 0.5f;
+								MainGame.audioPlayer.Particles[MainGame.audioPlayer.ParticleCount].Acceleration.Y = MainGame.NextSignedRandom() * 0.5f;
+								MainGame.audioPlayer.Particles[MainGame.audioPlayer.ParticleCount].Acceleration.Z = MainGame.NextSignedRandom() * 0.5f;
+								MainGame.audioPlayer.Particles[MainGame.audioPlayer.ParticleCount].Age = kind;
 							}
-							MainGame.Level.jh[e].hu = kind + 4;
-							MainGame.Level.jh[e].hd.X += (kind + 3) * 0.03f;
-							if (MainGame.Level.jh[e].hk <= 0) {
-								MainGame.Level.jt(MainGame.Level.jh[e], target);
-								if (MainGame.ScoreDisplayMode == MainGame.FillState.bjk) {
-									MainGame.Input2.aip++;
+							MainGame.Level.Targets[e].hu = kind + 4;
+							MainGame.Level.Targets[e].hd.X += (kind + 3) * 0.03f;
+							if (MainGame.Level.Targets[e].hk <= 0) {
+								MainGame.Level.DestroyTarget(MainGame.Level.Targets[e], target);
+								if (MainGame.ScoreDisplayMode == MainGame.FillState.Endless) {
+									MainGame.Input2.HitTarget++;
 								}
 								if (kind == 1) {
-									MainGame.Input2.aia++;
-									if (MainGame.Save.showlasermultiplier && MainGame.ScoreDisplayMode == MainGame.FillState.bjj) {
+									MainGame.Input2.ShakeAmount++;
+									if (MainGame.Save.showlasermultiplier && MainGame.ScoreDisplayMode == MainGame.FillState.Normal) {
 										var slot = 0;
 										// Takes the first free popup slot. There is no bound here,
 										// so this runs off the array if every slot is busy.
-										while (MainGame.bar.eo[slot].ec != 0) {
+										while (MainGame.audioPlayer.Segments[slot].Index != 0) {
 											slot++;
 										}
-										MainGame.bar.eo[slot].ec = 60;
-										MainGame.bar.eo[slot].ed = MainGame.Input2.aia;
-										MainGame.bar.eo[slot].ea.X = -5 + MainGame.Level.jh[e].hd.X + (MainGame.NextFloat() - 0.5f) * MainGame.Input2.aia * 0.3f;
-										MainGame.bar.eo[slot].ea.Y = MainGame.Level.jh[e].hd.Y + (MainGame.NextFloat() - 0.5f) * MainGame.Input2.aia * 0.7f;
-										MainGame.bar.eo[slot].ea.Z = MainGame.Level.jh[e].hd.Z + (MainGame.NextFloat() - 0.5f) * MainGame.Input2.aia * 0.7f;
+										MainGame.audioPlayer.Segments[slot].Index = 60;
+										MainGame.audioPlayer.Segments[slot].Count = MainGame.Input2.ShakeAmount;
+										MainGame.audioPlayer.Segments[slot].Start.X = -5 + MainGame.Level.Targets[e].hd.X + (MainGame.NextFloat() - 0.5f) * MainGame.Input2.ShakeAmount * 0.3f;
+										MainGame.audioPlayer.Segments[slot].Start.Y = MainGame.Level.Targets[e].hd.Y + (MainGame.NextFloat() - 0.5f) * MainGame.Input2.ShakeAmount * 0.7f;
+										MainGame.audioPlayer.Segments[slot].Start.Z = MainGame.Level.Targets[e].hd.Z + (MainGame.NextFloat() - 0.5f) * MainGame.Input2.ShakeAmount * 0.7f;
 									}
-									if (MainGame.Save.showlasermultiplier && MainGame.ScoreDisplayMode == MainGame.FillState.bjk) {
+									if (MainGame.Save.showlasermultiplier && MainGame.ScoreDisplayMode == MainGame.FillState.Endless) {
 										var slot = 0;
-										while (MainGame.bar.eo[slot].ec != 0) {
+										while (MainGame.audioPlayer.Segments[slot].Index != 0) {
 											slot++;
 										}
-										MainGame.bar.eo[slot].ec = 60;
-										MainGame.bar.eo[slot].ed = (int)MainGame.Input2.ain;
-										MainGame.bar.eo[slot].ea.X = -5 + MainGame.Level.jh[e].hd.X + (MainGame.NextFloat() - 0.5f) * (int)MainGame.Input2.ain * 0.3f;
-										MainGame.bar.eo[slot].ea.Y = MainGame.Level.jh[e].hd.Y + (MainGame.NextFloat() - 0.5f) * (int)MainGame.Input2.ain * 0.7f;
-										MainGame.bar.eo[slot].ea.Z = MainGame.Level.jh[e].hd.Z + (MainGame.NextFloat() - 0.5f) * (int)MainGame.Input2.ain * 0.7f;
+										MainGame.audioPlayer.Segments[slot].Index = 60;
+										MainGame.audioPlayer.Segments[slot].Count = (int)MainGame.Input2.Tempo;
+										MainGame.audioPlayer.Segments[slot].Start.X = -5 + MainGame.Level.Targets[e].hd.X + (MainGame.NextFloat() - 0.5f) * (int)MainGame.Input2.Tempo * 0.3f;
+										MainGame.audioPlayer.Segments[slot].Start.Y = MainGame.Level.Targets[e].hd.Y + (MainGame.NextFloat() - 0.5f) * (int)MainGame.Input2.Tempo * 0.7f;
+										MainGame.audioPlayer.Segments[slot].Start.Z = MainGame.Level.Targets[e].hd.Z + (MainGame.NextFloat() - 0.5f) * (int)MainGame.Input2.Tempo * 0.7f;
 									}
-									if (MainGame.ScoreDisplayMode == MainGame.FillState.bjj) {
-										// In bjj mode the kill is worth aia times aho times the
-										// enemy's fd score. For example, aia 3, aho 2 and score 50
+									if (MainGame.ScoreDisplayMode == MainGame.FillState.Normal) {
+										// In Normal mode the kill is worth aia times aho times the
+										// enemy's WaveCounts score. For example, aia 3, aho 2 and score 50
 										// gives 300.
-										MainGame.Input2.ahf += MainGame.Input2.aia * MainGame.Input2.aho * MainGame.BannedWords.fd[MainGame.Level.jh[e].hn, 1];
+										MainGame.Input2.PeakChain += MainGame.Input2.ShakeAmount * MainGame.Input2.MissCount * MainGame.BannedWords.WaveCounts[MainGame.Level.Targets[e].hn, 1];
 									}else {
-										MainGame.Input2.ahf += (int)(200 * MainGame.Input2.ain * MainGame.BannedWords.fd[MainGame.Level.jh[e].hn, 1]);
+										MainGame.Input2.PeakChain += (int)(200 * MainGame.Input2.Tempo * MainGame.BannedWords.WaveCounts[MainGame.Level.Targets[e].hn, 1]);
 										// The multiplier ain only decays while ahv is 0 or less,
 										// and it never drops below 1.
-										if (MainGame.Input2.ahv <= 0) {
-											MainGame.Input2.ain -= MainGame.Input2.aiv;
-											if (MainGame.Input2.ain < 1)
-												MainGame.Input2.ain = 1;
+										if (MainGame.Input2.BonusTimer <= 0) {
+											MainGame.Input2.Tempo -= MainGame.Input2.DecaySpeed;
+											if (MainGame.Input2.Tempo < 1)
+												MainGame.Input2.Tempo = 1;
 										}
 									}
-									MainGame.Input2.ahh += MainGame.Input2.aia;
+									MainGame.Input2.ComboGauge += MainGame.Input2.ShakeAmount;
 								}else {
-									if (MainGame.Save.showlasermultiplier && MainGame.ScoreDisplayMode == MainGame.FillState.bjk) {
+									if (MainGame.Save.showlasermultiplier && MainGame.ScoreDisplayMode == MainGame.FillState.Endless) {
 										var slot = 0;
-										while (MainGame.bar.eo[slot].ec != 0) {
+										while (MainGame.audioPlayer.Segments[slot].Index != 0) {
 											slot++;
 										}
-										MainGame.bar.eo[slot].ec = 60;
-										MainGame.bar.eo[slot].ed = 1;
-										MainGame.bar.eo[slot].ea.X = -5 + MainGame.Level.jh[e].hd.X + (MainGame.NextFloat() - 0.5f) * 0.3f;
-										MainGame.bar.eo[slot].ea.Y = MainGame.Level.jh[e].hd.Y + (MainGame.NextFloat() - 0.5f) * 0.7f;
-										MainGame.bar.eo[slot].ea.Z = MainGame.Level.jh[e].hd.Z + (MainGame.NextFloat() - 0.5f) * 0.7f;
+										MainGame.audioPlayer.Segments[slot].Index = 60;
+										MainGame.audioPlayer.Segments[slot].Count = 1;
+										MainGame.audioPlayer.Segments[slot].Start.X = -5 + MainGame.Level.Targets[e].hd.X + (MainGame.NextFloat() - 0.5f) * 0.3f;
+										MainGame.audioPlayer.Segments[slot].Start.Y = MainGame.Level.Targets[e].hd.Y + (MainGame.NextFloat() - 0.5f) * 0.7f;
+										MainGame.audioPlayer.Segments[slot].Start.Z = MainGame.Level.Targets[e].hd.Z + (MainGame.NextFloat() - 0.5f) * 0.7f;
 									}
-									if (MainGame.ScoreDisplayMode == MainGame.FillState.bjj) {
-										MainGame.Input2.ahf += MainGame.Input2.aho * MainGame.BannedWords.fd[MainGame.Level.jh[e].hn, 1];
+									if (MainGame.ScoreDisplayMode == MainGame.FillState.Normal) {
+										MainGame.Input2.PeakChain += MainGame.Input2.MissCount * MainGame.BannedWords.WaveCounts[MainGame.Level.Targets[e].hn, 1];
 									}else {
-										MainGame.Input2.ahf += 200 * MainGame.BannedWords.fd[MainGame.Level.jh[e].hn, 1];
+										MainGame.Input2.PeakChain += 200 * MainGame.BannedWords.WaveCounts[MainGame.Level.Targets[e].hn, 1];
 										// Non-Kind-1 kills raise ain by 0.3 for types 0 to 3 and
 										// by 1.5 for higher types.
-										if (MainGame.Level.jh[e].hn <= 3) {
-											MainGame.Input2.ain += 0.3f;
+										if (MainGame.Level.Targets[e].hn <= 3) {
+											MainGame.Input2.Tempo += 0.3f;
 										}else {
-											MainGame.Input2.ain += 1.5f;
+											MainGame.Input2.Tempo += 1.5f;
 										}
 									}
 								}
-								if (MainGame.ScoreDisplayMode == MainGame.FillState.bjk && MainGame.Level.jh[e].hn == 7) {
-									MainGame.Levels.sg(MainGame.Level.jh[e].he, MainGame.PickRandomBucket());
+								if (MainGame.ScoreDisplayMode == MainGame.FillState.Endless && MainGame.Level.Targets[e].hn == 7) {
+									MainGame.Levels.FireProjectile(MainGame.Level.Targets[e].he, MainGame.PickRandomBucket());
 								}
 							}
-							if (MainGame.Level.jh[e].hn == 7) {
-								MainGame.SpawnEffect(MainGame.Level.jh[e].hd);
+							if (MainGame.Level.Targets[e].hn == 7) {
+								MainGame.SpawnEffect(MainGame.Level.Targets[e].hd);
 							}
 							Particles[p].State = 0;
 							if (kind == 0) {
-								MainGame.bar.et(MainGame.Level.jh[e].hd, 15);
+								MainGame.audioPlayer.et(MainGame.Level.Targets[e].hd, 15);
 							}
 							if (kind == 1) {
-								MainGame.bar.eu(MainGame.Level.jh[e].hd, 25);
+								MainGame.audioPlayer.eu(MainGame.Level.Targets[e].hd, 25);
 							}
 						}
 					}
 				}
 				for (var boss = 0; boss < 3; boss++) {
-					// Bosses only take hits while gz is 0.
-					if (MainGame.Hud.gx[boss].gi > 0 && Particles[p].State > 0 && MainGame.Hud.gz == 0) {
-						var bossPosition = MainGame.Hud.gx[boss].gc;
+					// Bosses only take hits while knockbackTimer is 0.
+					if (MainGame.Hud.enemies[boss].Ammo > 0 && Particles[p].State > 0 && MainGame.Hud.knockbackTimer == 0) {
+						var bossPosition = MainGame.Hud.enemies[boss].Velocity;
 						// The boss position is tested against the shot's projected screen
-						// position, using the radius from column 2 of fe.
-						if (Vector3.Distance(MainGame.Hud.gx[boss].gc, Particles[p].Velocity) < MainGame.BannedWords.fe[MainGame.Hud.gx[boss].gl, 2]) {
-							MainGame.Hud.gx[boss].gi -= 5;
-							if (MainGame.ScoreDisplayMode == MainGame.FillState.bjk) {
-								MainGame.Input2.ain += 0.005f;
+						// position, using the radius from column 2 of WaveStats.
+						if (Vector3.Distance(MainGame.Hud.enemies[boss].Velocity, Particles[p].Velocity) < MainGame.BannedWords.WaveStats[MainGame.Hud.enemies[boss].Coins, 2]) {
+							MainGame.Hud.enemies[boss].Ammo -= 5;
+							if (MainGame.ScoreDisplayMode == MainGame.FillState.Endless) {
+								MainGame.Input2.Tempo += 0.005f;
 								if (Particles[p].Kind == 1) {
-									MainGame.Input2.ain += 0.01f;
+									MainGame.Input2.Tempo += 0.01f;
 								}
 							}
 							if (Particles[p].Kind == 1) {
-								MainGame.Hud.gx[boss].gi -= 5;
-							}else if (MainGame.Input2.aii > 0) {
-								MainGame.Hud.gx[boss].gi -= 7;
+								MainGame.Hud.enemies[boss].Ammo -= 5;
+							}else if (MainGame.Input2.ComboTimer > 0) {
+								MainGame.Hud.enemies[boss].Ammo -= 7;
 							}
 							for (var spark = 0; spark < 2; spark++) {
-								while (MainGame.bar.en[MainGame.bar.em].dy != 0) {
-									MainGame.bar.em++;
-									if (MainGame.bar.em >= 1024)
-										MainGame.bar.em = 0;
+								while (MainGame.audioPlayer.Particles[MainGame.audioPlayer.ParticleCount].Frame != 0) {
+									MainGame.audioPlayer.ParticleCount++;
+									if (MainGame.audioPlayer.ParticleCount >= 1024)
+										MainGame.audioPlayer.ParticleCount = 0;
 								}
-								MainGame.bar.en[MainGame.bar.em].dv = Particles[p].Position;
-								MainGame.bar.en[MainGame.bar.em].dv.X += 1;
-								MainGame.bar.en[MainGame.bar.em].dy = 30;
-								MainGame.bar.en[MainGame.bar.em].dx.X = -1 + MainGame.NextSignedRandom() * 0.5f;
-								MainGame.bar.en[MainGame.bar.em].dx.Y = MainGame.NextSignedRandom() * 0.5f;
-								MainGame.bar.en[MainGame.bar.em].dx.Z = MainGame.NextSignedRandom() * 0.5f;
-								MainGame.bar.en[MainGame.bar.em].dz = kind;
+								MainGame.audioPlayer.Particles[MainGame.audioPlayer.ParticleCount].Position = Particles[p].Position;
+								MainGame.audioPlayer.Particles[MainGame.audioPlayer.ParticleCount].Position.X += 1;
+								MainGame.audioPlayer.Particles[MainGame.audioPlayer.ParticleCount].Frame = 30;
+								MainGame.audioPlayer.Particles[MainGame.audioPlayer.ParticleCount].Acceleration.X = -1 + MainGame.NextSignedRandom() * 0.5f;
+								MainGame.audioPlayer.Particles[MainGame.audioPlayer.ParticleCount].Acceleration.Y = MainGame.NextSignedRandom() * 0.5f;
+								MainGame.audioPlayer.Particles[MainGame.audioPlayer.ParticleCount].Acceleration.Z = MainGame.NextSignedRandom() * 0.5f;
+								MainGame.audioPlayer.Particles[MainGame.audioPlayer.ParticleCount].Age = kind;
 							}
-							MainGame.Hud.gx[boss].gq = kind + 4;
-							if (MainGame.Hud.gx[boss].gi <= 0) {
-								MainGame.Camera.anm = 10;
+							MainGame.Hud.enemies[boss].Misses = kind + 4;
+							if (MainGame.Hud.enemies[boss].Ammo <= 0) {
+								MainGame.Camera.ShakeFrames = 10;
 								// The kill point is scaled to a 0–1 screen fraction against 1280
 								// by 720.
-								MainGame.Camera.anq = bossPosition.X / 1280f;
-								MainGame.Camera.anr = bossPosition.Y / 720f;
-								if (MainGame.ScoreDisplayMode == MainGame.FillState.bjj) {
-									MainGame.Input2.ahf += MainGame.BannedWords.fe[MainGame.Hud.gx[boss].gl, 1] * MainGame.Input2.aho;
+								MainGame.Camera.ZoomLevel = bossPosition.X / 1280f;
+								MainGame.Camera.FovBlend = bossPosition.Y / 720f;
+								if (MainGame.ScoreDisplayMode == MainGame.FillState.Normal) {
+									MainGame.Input2.PeakChain += MainGame.BannedWords.WaveStats[MainGame.Hud.enemies[boss].Coins, 1] * MainGame.Input2.MissCount;
 								}else {
-									// In this mode the boss reward is read from row gl+5, so fe
-									// needs at least five rows beyond any boss gl used.
-									MainGame.Input2.ahf += (int)(MainGame.BannedWords.fe[MainGame.Hud.gx[boss].gl + 5, 1] * MainGame.Input2.ain);
+									// In this mode the boss reward is read from row Coins+5, so WaveStats
+									// needs at least five rows beyond any boss Coins used.
+									MainGame.Input2.PeakChain += (int)(MainGame.BannedWords.WaveStats[MainGame.Hud.enemies[boss].Coins + 5, 1] * MainGame.Input2.Tempo);
 								}
 							}
 							Particles[p].State = 0;
 							if (kind == 0) {
-								MainGame.bar.et(Particles[p].Position, 15);
+								MainGame.audioPlayer.et(Particles[p].Position, 15);
 							}
 							if (kind == 1) {
-								MainGame.bar.eu(Particles[p].Position, 25);
+								MainGame.audioPlayer.eu(Particles[p].Position, 25);
 							}
 						}
 					}

@@ -28,6 +28,11 @@ public sealed class RotatingSprite
 
     private Texture2D texture;
 
+    /// <summary>
+    /// The sprite image every instance draws. Nothing assigns it.
+    /// </summary>
+    public static Texture2D レーザーモデル;
+
     private Vector2 screenSize;
 
     public RotatingSprite(int index, ContentManager content, int width, int height)
@@ -39,7 +44,7 @@ public sealed class RotatingSprite
         // -π/2, which is straight up on screen because Y grows downward.
         Angle = -1.57079637f;
         TargetAngle = -1.57079637f;
-        texture = MainGame.レーザーモデル;
+        texture = レーザーモデル;
         screenSize = new Vector2((float)width, (float)height);
     }
 

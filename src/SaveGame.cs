@@ -335,11 +335,11 @@ public sealed class SaveGame : Game
     public void SaveRecords(string str)
     {
         string str2 = string.Empty;
-        if( MainGame.ScoreDisplayMode == (MainGame.FillState.シーン1) )
+        if( MainGame.ScoreDisplayMode == (MainGame.FillState.Normal) )
         {
             str2 = Path.Combine( StorageContainer.TitleLocation, StringTable.GetString( -1576637515 ) );
         }
-        if( MainGame.ScoreDisplayMode == (MainGame.FillState.シーン2) )
+        if( MainGame.ScoreDisplayMode == (MainGame.FillState.Endless) )
         {
             str2 = Path.Combine( StorageContainer.TitleLocation, StringTable.GetString( -1576637495 ) );
         }
@@ -366,12 +366,12 @@ public sealed class SaveGame : Game
     }
 
     /// <summary>
-    /// Reads a record file back into MainGame.SeedHistory. Any failure sets DataファイルMiss, so later
+    /// Reads a record file back into MainGame.SeedHistory. Any failure sets DownloadFailed, so later
     /// calls do nothing until it is reset. str3 and flag are unused.
     /// </summary>
     public void LoadRecords(string str, string str2, string str3, int num, bool flag)
     {
-        if( !MainGame.DataファイルMiss )
+        if( !MainGame.DownloadFailed )
         {
             try
             {
@@ -414,7 +414,7 @@ public sealed class SaveGame : Game
             }
             catch
             {
-                MainGame.DataファイルMiss = true;
+                MainGame.DownloadFailed = true;
                 MainGame.SetError( Dialog.LoadFailed );
             }
         }

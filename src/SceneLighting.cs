@@ -226,9 +226,9 @@ public sealed class SceneLighting
             AxisColor.color = HsvToRgb(AxisColor.hsv);
             ColorA = HsvToRgb(ColorC);
             ColorB = HsvToRgb(ColorD);
-            // Every key and fill light sits at one fifth of the camera's amr to ams distance from
+            // Every key and fill light sits at one fifth of the camera's position-to-target distance from
             // the origin. For example, a distance of 500 puts each light 100 units out.
-            LightDistance = Vector3.Distance(MainGame.Camera.amr, MainGame.Camera.ams);
+            LightDistance = Vector3.Distance(MainGame.Camera.CameraPosition, MainGame.Camera.CameraTarget);
             Vector3 posm;
             // Rotates UnitZ by `arc` about X and then by `rot` about Y, both in degrees, which
             // gives a unit direction. For example, arc 0 and rot 0 leave the light on +Z.

@@ -90,29 +90,29 @@ public sealed class SceneRenderer
 		this.LighthouseModel = new AnimatedModel(StringTable.GetString(-1576655793), g);
 	}
 	/// <summary>
-	/// Spawns per-frame ambient particles for the BOSS and BOSS3 stages. It is meant to be called
+	/// Spawns per-frame ambient particles for the Stage2 and Stage4 stages. It is meant to be called
 	/// once per update, because the modulo gates on LoopCount and Lives assume one call per tick.
 	/// </summary>
 	public void SpawnEnvironment()
 	{
-		// Both branches need the BOSS preset. The mode CNQ uses a Lives limit and the mode iNM a
+		// Both branches need the Stage2 preset. The mode Normal uses a Lives limit and the mode Endless a
 		// Bombs limit, so ambient spawning stops once the stage's counter passes its bound.
-		if ((_3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.BOSS && _3DSTG.MainGame.Lives < 2750 && _3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.CNQ) || (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.iNM && _3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.BOSS && _3DSTG.MainGame.Bombs < 1600))
+		if ((_3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.Stage2 && _3DSTG.MainGame.Lives < 2750 && _3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal) || (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Endless && _3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.Stage2 && _3DSTG.MainGame.Bombs < 1600))
 		{
 			// Fires one frame in three, which thins the stream of shield particles.
 			if (_3DSTG.MainGame.LoopCount % 3 == 0)
 			{
 				// The two calls differ only by the -1500/+1500 Z shift, which gives two lanes on
 				// either side of the centre. They all drift along -X at 2500.
-				_3DSTG.MainGame.ShieldLayer.jd(new Vector3((float)_3DSTG.MainGame.NextFloat() * 100f + 2000f, (float)_3DSTG.MainGame.NextFloat() * 40f - 340f, (float)_3DSTG.MainGame.NextFloat() * 2000f - 1000f - 1500f), new Vector3(-2500f, 0f, 0f));
-				_3DSTG.MainGame.ShieldLayer.jd(new Vector3((float)_3DSTG.MainGame.NextFloat() * 100f + 2000f, (float)_3DSTG.MainGame.NextFloat() * 40f - 340f, (float)_3DSTG.MainGame.NextFloat() * 2000f - 1000f + 1500f), new Vector3(-2500f, 0f, 0f));
+				_3DSTG.MainGame.ShieldLayer.AddParticle(new Vector3((float)_3DSTG.MainGame.NextFloat() * 100f + 2000f, (float)_3DSTG.MainGame.NextFloat() * 40f - 340f, (float)_3DSTG.MainGame.NextFloat() * 2000f - 1000f - 1500f), new Vector3(-2500f, 0f, 0f));
+				_3DSTG.MainGame.ShieldLayer.AddParticle(new Vector3((float)_3DSTG.MainGame.NextFloat() * 100f + 2000f, (float)_3DSTG.MainGame.NextFloat() * 40f - 340f, (float)_3DSTG.MainGame.NextFloat() * 2000f - 1000f + 1500f), new Vector3(-2500f, 0f, 0f));
 			}
 			if (_3DSTG.MainGame.LoopCount % 3 == 0)
 			{
 				// A nearer, slower layer drifting at -1000 in X, so it trails the far layer and
 				// reads as parallax.
-				_3DSTG.MainGame.ShieldLayer.jd(new Vector3((float)_3DSTG.MainGame.NextFloat() * 100f + 1200f, (float)_3DSTG.MainGame.NextFloat() * 20f - 240f, (float)_3DSTG.MainGame.NextFloat() * 1400f - 700f), new Vector3(-1000f, 0f, 0f));
-				_3DSTG.MainGame.ShieldLayer.jd(new Vector3((float)_3DSTG.MainGame.NextFloat() * 100f + 1200f, (float)_3DSTG.MainGame.NextFloat() * 20f - 220f, (float)_3DSTG.MainGame.NextFloat() * 2000f - 1000f), new Vector3(-1000f, 0f, 0f));
+				_3DSTG.MainGame.ShieldLayer.AddParticle(new Vector3((float)_3DSTG.MainGame.NextFloat() * 100f + 1200f, (float)_3DSTG.MainGame.NextFloat() * 20f - 240f, (float)_3DSTG.MainGame.NextFloat() * 1400f - 700f), new Vector3(-1000f, 0f, 0f));
+				_3DSTG.MainGame.ShieldLayer.AddParticle(new Vector3((float)_3DSTG.MainGame.NextFloat() * 100f + 1200f, (float)_3DSTG.MainGame.NextFloat() * 20f - 220f, (float)_3DSTG.MainGame.NextFloat() * 2000f - 1000f), new Vector3(-1000f, 0f, 0f));
 			}
 			// Fires only on frames where Lives is a multiple of 70. Lives 0 also qualifies, so the
 			// bursts repeat while it stays there.
@@ -122,10 +122,10 @@ public sealed class SceneRenderer
 				_3DSTG.MainGame.Scripts.Add(new ParticleBurst2(_3DSTG.MainGame.CloudLayer, _3DSTG.MainGame.MountainLayer, _3DSTG.MainGame.PlayerLayer, new Vector3((float)(_3DSTG.MainGame.RandomSource.Next(-3000, 3000) + 3000), (float)_3DSTG.MainGame.NextFloat() * 40f + 2000f, (float)(_3DSTG.MainGame.RandomSource.Next(-2000, 2000) + 3000)), 1, 1));
 				_3DSTG.MainGame.Scripts.Add(new ParticleBurst2(_3DSTG.MainGame.CloudLayer, _3DSTG.MainGame.MountainLayer, _3DSTG.MainGame.PlayerLayer, new Vector3((float)(_3DSTG.MainGame.RandomSource.Next(-3000, 3000) + 3000), (float)_3DSTG.MainGame.NextFloat() * 40f + 4000f, (float)_3DSTG.MainGame.RandomSource.Next(-2000, 2000)), 1, 1));
 			}
-			// Three sparks per call, spawned only in mode CNQ, all around TargetPosition.
+			// Three sparks per call, spawned only in mode Normal, all around TargetPosition.
 			for (int i = 0; i < 3; i++)
 			{
-				if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.CNQ)
+				if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal)
 				{
 					// A random angle from 90 to 270 degrees, so cos is at most 0 and the sparks
 					// start on the -Z half of a 300-unit circle before the yaw spins them.
@@ -139,22 +139,22 @@ public sealed class SceneRenderer
 					vector.X -= 30f;
 					vector.Y -= 50f;
 					vector += this.TargetPosition;
-					_3DSTG.MainGame.PlayerLayer.jd(new Vector3(vector.X + (float)_3DSTG.MainGame.RandomSource.Next(-10, 10), vector.Y + (float)_3DSTG.MainGame.RandomSource.Next(-10, 10), vector.Z + (float)_3DSTG.MainGame.RandomSource.Next(-10, 10)), new Vector3((float)(_3DSTG.MainGame.RandomSource.Next(-20, 20) + 2000), (float)(_3DSTG.MainGame.RandomSource.Next(-20, 20) + 2200), (float)_3DSTG.MainGame.RandomSource.Next(-20, 20)));
+					_3DSTG.MainGame.PlayerLayer.AddParticle(new Vector3(vector.X + (float)_3DSTG.MainGame.RandomSource.Next(-10, 10), vector.Y + (float)_3DSTG.MainGame.RandomSource.Next(-10, 10), vector.Z + (float)_3DSTG.MainGame.RandomSource.Next(-10, 10)), new Vector3((float)(_3DSTG.MainGame.RandomSource.Next(-20, 20) + 2000), (float)(_3DSTG.MainGame.RandomSource.Next(-20, 20) + 2200), (float)_3DSTG.MainGame.RandomSource.Next(-20, 20)));
 				}
 			}
 		}
-		// BOSS3 uses the same two-layer pattern as BOSS, but with higher Y bases and wider ±2500 Z
+		// Stage4 uses the same two-layer pattern as Stage2, but with higher Y bases and wider ±2500 Z
 		// lanes.
-		if (_3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.BOSS3)
+		if (_3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.Stage4)
 		{
 			if (_3DSTG.MainGame.LoopCount % 3 == 0)
 			{
-				_3DSTG.MainGame.ShieldLayer.jd(new Vector3((float)_3DSTG.MainGame.NextFloat() * 100f + 2000f, (float)_3DSTG.MainGame.NextFloat() * 40f - 90f, (float)_3DSTG.MainGame.NextFloat() * 2000f - 1000f - 2500f), new Vector3(-2500f, 0f, 0f));
-				_3DSTG.MainGame.ShieldLayer.jd(new Vector3((float)_3DSTG.MainGame.NextFloat() * 100f + 2000f, (float)_3DSTG.MainGame.NextFloat() * 40f - 90f, (float)_3DSTG.MainGame.NextFloat() * 2000f - 1000f + 2500f), new Vector3(-2500f, 0f, 0f));
+				_3DSTG.MainGame.ShieldLayer.AddParticle(new Vector3((float)_3DSTG.MainGame.NextFloat() * 100f + 2000f, (float)_3DSTG.MainGame.NextFloat() * 40f - 90f, (float)_3DSTG.MainGame.NextFloat() * 2000f - 1000f - 2500f), new Vector3(-2500f, 0f, 0f));
+				_3DSTG.MainGame.ShieldLayer.AddParticle(new Vector3((float)_3DSTG.MainGame.NextFloat() * 100f + 2000f, (float)_3DSTG.MainGame.NextFloat() * 40f - 90f, (float)_3DSTG.MainGame.NextFloat() * 2000f - 1000f + 2500f), new Vector3(-2500f, 0f, 0f));
 			}
 			if (_3DSTG.MainGame.LoopCount % 3 == 0)
 			{
-				_3DSTG.MainGame.ShieldLayer.jd(new Vector3((float)_3DSTG.MainGame.NextFloat() * 100f + 1200f, (float)_3DSTG.MainGame.NextFloat() * 20f - 190f, (float)_3DSTG.MainGame.NextFloat() * 1400f - 700f), new Vector3(-1000f, 0f, 0f));
+				_3DSTG.MainGame.ShieldLayer.AddParticle(new Vector3((float)_3DSTG.MainGame.NextFloat() * 100f + 1200f, (float)_3DSTG.MainGame.NextFloat() * 20f - 190f, (float)_3DSTG.MainGame.NextFloat() * 1400f - 700f), new Vector3(-1000f, 0f, 0f));
 			}
 		}
 	}
@@ -164,9 +164,9 @@ public sealed class SceneRenderer
 	/// </summary>
 	public void DrawBlendedLayers(GraphicsDevice g)
 	{
-		if (_3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.COS || _3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.BOSS2_2)
+		if (_3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.Stage1 || _3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.Stage7)
 		{
-			if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.CNQ)
+			if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal)
 			{
 				g.RenderState.AlphaTestEnable = false;
 				g.RenderState.AlphaBlendEnable = true;
@@ -179,8 +179,8 @@ public sealed class SceneRenderer
 				g.RenderState.DestinationBlend = Microsoft.Xna.Framework.Graphics.Blend.BlendFactor;
 				// The same wake is drawn twice, at scales 0.79 and 0.59 with a 0.35 rad yaw, so
 				// the two copies do not line up.
-				_3DSTG.MainGame.EffectRenderer.lw(this.WakeModel.Model, StringTable.GetString(-1576634558), _3DSTG.MainGame.WorldMatrix * Matrix.CreateScale(0.79f, 0.79f, 0.79f), _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
-				_3DSTG.MainGame.EffectRenderer.lw(this.WakeModel.Model, StringTable.GetString(-1576634558), _3DSTG.MainGame.WorldMatrix * Matrix.CreateScale(0.59f, 0.59f, 0.59f) * Matrix.CreateRotationY(0.35f), _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
+				_3DSTG.MainGame.EffectRenderer.DrawModelStandard(this.WakeModel.Model, StringTable.GetString(-1576634558), _3DSTG.MainGame.WorldMatrix * Matrix.CreateScale(0.79f, 0.79f, 0.79f), _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
+				_3DSTG.MainGame.EffectRenderer.DrawModelStandard(this.WakeModel.Model, StringTable.GetString(-1576634558), _3DSTG.MainGame.WorldMatrix * Matrix.CreateScale(0.59f, 0.59f, 0.59f) * Matrix.CreateRotationY(0.35f), _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
 				// Leaves additive SourceAlpha/One blending with depth writes on. Code that draws
 				// after this branch inherits that state.
 				g.RenderState.AlphaTestEnable = false;
@@ -191,7 +191,7 @@ public sealed class SceneRenderer
 				g.RenderState.DestinationBlend = Microsoft.Xna.Framework.Graphics.Blend.One;
 			}
 		}
-		if (_3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.BOSS3Null)
+		if (_3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.Stage6)
 		{
 			g.RenderState.AlphaTestEnable = false;
 			g.RenderState.AlphaBlendEnable = true;
@@ -199,11 +199,11 @@ public sealed class SceneRenderer
 			g.RenderState.BlendFunction = BlendFunction.Add;
 			g.RenderState.SourceBlend = Microsoft.Xna.Framework.Graphics.Blend.SourceAlpha;
 			g.RenderState.DestinationBlend = Microsoft.Xna.Framework.Graphics.Blend.InverseSourceAlpha;
-			_3DSTG.MainGame.EffectRenderer.lw(this.LighthouseModel.Model, StringTable.GetString(-1576634558), _3DSTG.MainGame.WorldMatrix, _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
+			_3DSTG.MainGame.EffectRenderer.DrawModelStandard(this.LighthouseModel.Model, StringTable.GetString(-1576634558), _3DSTG.MainGame.WorldMatrix, _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
 		}
-		if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.iNM)
+		if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Endless)
 		{
-			if (_3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.COS)
+			if (_3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.Stage1)
 			{
 				g.RenderState.AlphaTestEnable = false;
 				g.RenderState.AlphaBlendEnable = true;
@@ -212,8 +212,8 @@ public sealed class SceneRenderer
 				g.RenderState.BlendFactor = new Microsoft.Xna.Framework.Graphics.Color(0.7f, 0.7f, 0.7f, 0.7f);
 				g.RenderState.SourceBlend = Microsoft.Xna.Framework.Graphics.Blend.SourceAlpha;
 				g.RenderState.DestinationBlend = Microsoft.Xna.Framework.Graphics.Blend.BlendFactor;
-				_3DSTG.MainGame.EffectRenderer.lw(this.WakeModel.Model, StringTable.GetString(-1576634558), _3DSTG.MainGame.WorldMatrix * Matrix.CreateScale(0.79f, 0.79f, 0.79f), _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
-				_3DSTG.MainGame.EffectRenderer.lw(this.WakeModel.Model, StringTable.GetString(-1576634558), _3DSTG.MainGame.WorldMatrix * Matrix.CreateScale(0.59f, 0.59f, 0.59f) * Matrix.CreateRotationY(0.35f), _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
+				_3DSTG.MainGame.EffectRenderer.DrawModelStandard(this.WakeModel.Model, StringTable.GetString(-1576634558), _3DSTG.MainGame.WorldMatrix * Matrix.CreateScale(0.79f, 0.79f, 0.79f), _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
+				_3DSTG.MainGame.EffectRenderer.DrawModelStandard(this.WakeModel.Model, StringTable.GetString(-1576634558), _3DSTG.MainGame.WorldMatrix * Matrix.CreateScale(0.59f, 0.59f, 0.59f) * Matrix.CreateRotationY(0.35f), _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
 				g.RenderState.AlphaTestEnable = false;
 				g.RenderState.AlphaBlendEnable = true;
 				g.RenderState.DepthBufferWriteEnable = true;
@@ -221,7 +221,7 @@ public sealed class SceneRenderer
 				g.RenderState.SourceBlend = Microsoft.Xna.Framework.Graphics.Blend.SourceAlpha;
 				g.RenderState.DestinationBlend = Microsoft.Xna.Framework.Graphics.Blend.One;
 			}
-			if (_3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.BOSS2_2)
+			if (_3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.Stage7)
 			{
 				g.RenderState.AlphaTestEnable = false;
 				g.RenderState.AlphaBlendEnable = true;
@@ -231,10 +231,10 @@ public sealed class SceneRenderer
 				g.RenderState.DestinationBlend = Microsoft.Xna.Framework.Graphics.Blend.InverseSourceAlpha;
 				// Scrolls with Bombs. At Bombs 0 it sits at X=20000, and at Bombs 2000 it reaches
 				// X=0.
-				_3DSTG.MainGame.EffectRenderer.lw(this.BeaconModel.Model, StringTable.GetString(-1576634558), _3DSTG.MainGame.WorldMatrix * Matrix.CreateTranslation((float)(_3DSTG.MainGame.Bombs * -10 + 20000), 0f, 0f), _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
+				_3DSTG.MainGame.EffectRenderer.DrawModelStandard(this.BeaconModel.Model, StringTable.GetString(-1576634558), _3DSTG.MainGame.WorldMatrix * Matrix.CreateTranslation((float)(_3DSTG.MainGame.Bombs * -10 + 20000), 0f, 0f), _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
 			}
 		}
-		if (_3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.BOSS && _3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.CNQ)
+		if (_3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.Stage2 && _3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal)
 		{
 			g.RenderState.AlphaBlendEnable = true;
 			g.RenderState.BlendFunction = BlendFunction.Add;
@@ -243,10 +243,10 @@ public sealed class SceneRenderer
 			g.RenderState.SourceBlend = Microsoft.Xna.Framework.Graphics.Blend.SourceColor;
 			g.RenderState.DestinationBlend = Microsoft.Xna.Framework.Graphics.Blend.DestinationAlpha;
 			g.RenderState.DepthBufferWriteEnable = false;
-			_3DSTG.MainGame.EffectRenderer.lw(this.GunshipModel, StringTable.GetString(-1576634558), _3DSTG.MainGame.WorldMatrix * Matrix.CreateTranslation(this.TargetPosition), _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
+			_3DSTG.MainGame.EffectRenderer.DrawAnimatedModelInstance(this.GunshipModel, StringTable.GetString(-1576634558), _3DSTG.MainGame.WorldMatrix * Matrix.CreateTranslation(this.TargetPosition), _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
 			g.RenderState.DepthBufferWriteEnable = true;
 		}
-		if (_3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.BOSS4)
+		if (_3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.Stage5)
 		{
 			g.RenderState.AlphaBlendEnable = true;
 			// Culling is off so both faces of the cable show. The negative mip bias keeps it sharp
@@ -256,11 +256,11 @@ public sealed class SceneRenderer
 			// Integer division makes the layer jump in steps. Bombs 0 to 249 gives X=0, and 250 to
 			// 499 gives X=10000. TowerModel uses the same formula in DrawMainScene, so the two
 			// stay together.
-			_3DSTG.MainGame.EffectRenderer.lw(this.CableModel, StringTable.GetString(-1576634323), _3DSTG.MainGame.WorldMatrix * Matrix.CreateTranslation((float)(_3DSTG.MainGame.Bombs / 250 * 10000), 0f, 0f), _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
+			_3DSTG.MainGame.EffectRenderer.DrawAnimatedModelInstance(this.CableModel, StringTable.GetString(-1576634323), _3DSTG.MainGame.WorldMatrix * Matrix.CreateTranslation((float)(_3DSTG.MainGame.Bombs / 250 * 10000), 0f, 0f), _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
 			g.SamplerStates[0].MipMapLevelOfDetailBias = 0f;
 			g.RenderState.CullMode = CullMode.CullCounterClockwiseFace;
 		}
-		if (_3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.BOSS4_2)
+		if (_3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.Stage9)
 		{
 			g.RenderState.AlphaBlendEnable = true;
 			g.RenderState.DepthBufferWriteEnable = false;
@@ -271,13 +271,13 @@ public sealed class SceneRenderer
 			// Drift and hangar share one translation (Bombs 0 gives X=13000, Bombs 1000 gives
 			// X=1000) so they move as a unit. The drift is additive with no depth write, then the
 			// hangar is alpha-blended with depth on.
-			_3DSTG.MainGame.EffectRenderer.lw(this.DriftModel.Model, StringTable.GetString(-1576634558), _3DSTG.MainGame.WorldMatrix * Matrix.CreateTranslation((float)(_3DSTG.MainGame.Bombs * -12 + 13000), -600f, 0f), _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
+			_3DSTG.MainGame.EffectRenderer.DrawModelStandard(this.DriftModel.Model, StringTable.GetString(-1576634558), _3DSTG.MainGame.WorldMatrix * Matrix.CreateTranslation((float)(_3DSTG.MainGame.Bombs * -12 + 13000), -600f, 0f), _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
 			g.RenderState.SourceBlend = Microsoft.Xna.Framework.Graphics.Blend.SourceAlpha;
 			g.RenderState.DestinationBlend = Microsoft.Xna.Framework.Graphics.Blend.InverseSourceAlpha;
 			g.RenderState.CullMode = CullMode.CullCounterClockwiseFace;
 			g.RenderState.DepthBufferWriteEnable = true;
 			g.SamplerStates[0].MipMapLevelOfDetailBias = -1.5f;
-			_3DSTG.MainGame.EffectRenderer.lw(this.HangarModel.Model, StringTable.GetString(-1576634558), _3DSTG.MainGame.WorldMatrix * Matrix.CreateTranslation((float)(_3DSTG.MainGame.Bombs * -12 + 13000), -600f, 0f), _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
+			_3DSTG.MainGame.EffectRenderer.DrawModelStandard(this.HangarModel.Model, StringTable.GetString(-1576634558), _3DSTG.MainGame.WorldMatrix * Matrix.CreateTranslation((float)(_3DSTG.MainGame.Bombs * -12 + 13000), -600f, 0f), _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
 			g.SamplerStates[0].MipMapLevelOfDetailBias = 0f;
 		}
 	}
@@ -296,28 +296,28 @@ public sealed class SceneRenderer
 			// resumes.
 			this.ShakeOffset = Vector3.Zero;
 		}
-		_3DSTG.MainGame.EffectRenderer.lw(Matrix.Identity);
-		_3DSTG.MainGame.EffectRenderer.lx(true);
-		if (_3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.START)
+		_3DSTG.MainGame.EffectRenderer.SetWorld(Matrix.Identity);
+		_3DSTG.MainGame.EffectRenderer.SetReflected(true);
+		if (_3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.None)
 		{
-			_3DSTG.MainGame.EffectRenderer.lw(this.MissileModel, StringTable.GetString(-1576634200), _3DSTG.MainGame.WorldMatrix, _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
-			_3DSTG.MainGame.EffectRenderer.lw(this.TrailModel, StringTable.GetString(-1576634200), _3DSTG.MainGame.WorldMatrix, _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
-			_3DSTG.MainGame.EffectRenderer.lw(this.ExhaustModel, StringTable.GetString(-1576634200), _3DSTG.MainGame.WorldMatrix, _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
-			_3DSTG.MainGame.EffectRenderer.lw(this.FlareModel, StringTable.GetString(-1576634200), _3DSTG.MainGame.WorldMatrix, _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
-			_3DSTG.MainGame.EffectRenderer.lw(this.EnemyModel, StringTable.GetString(-1576634200), _3DSTG.MainGame.WorldMatrix, _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
-			_3DSTG.MainGame.EffectRenderer.lw(this.PropModel, StringTable.GetString(-1576634558), _3DSTG.MainGame.WorldMatrix, _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
+			_3DSTG.MainGame.EffectRenderer.DrawAnimatedModelInstance(this.MissileModel, StringTable.GetString(-1576634200), _3DSTG.MainGame.WorldMatrix, _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
+			_3DSTG.MainGame.EffectRenderer.DrawAnimatedModelInstance(this.TrailModel, StringTable.GetString(-1576634200), _3DSTG.MainGame.WorldMatrix, _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
+			_3DSTG.MainGame.EffectRenderer.DrawAnimatedModelInstance(this.ExhaustModel, StringTable.GetString(-1576634200), _3DSTG.MainGame.WorldMatrix, _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
+			_3DSTG.MainGame.EffectRenderer.DrawAnimatedModelInstance(this.FlareModel, StringTable.GetString(-1576634200), _3DSTG.MainGame.WorldMatrix, _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
+			_3DSTG.MainGame.EffectRenderer.DrawAnimatedModelInstance(this.EnemyModel, StringTable.GetString(-1576634200), _3DSTG.MainGame.WorldMatrix, _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
+			_3DSTG.MainGame.EffectRenderer.DrawAnimatedModelInstance(this.PropModel, StringTable.GetString(-1576634558), _3DSTG.MainGame.WorldMatrix, _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
 		}
-		if (_3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.COS || (_3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.BOSS2_2 && _3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.CNQ))
+		if (_3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.Stage1 || (_3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.Stage7 && _3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal))
 		{
-			_3DSTG.MainGame.EffectRenderer.lw(this.ShipModel, StringTable.GetString(-1576634558), _3DSTG.MainGame.WorldMatrix, _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
+			_3DSTG.MainGame.EffectRenderer.DrawAnimatedModelInstance(this.ShipModel, StringTable.GetString(-1576634558), _3DSTG.MainGame.WorldMatrix, _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
 		}
-		if (_3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.BOSS)
+		if (_3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.Stage2)
 		{
 			if (!_3DSTG.MainGame.IsPaused)
 			{
-				if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.CNQ)
+				if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal)
 				{
-					// In mode CNQ the target slides with Lives. At Lives 100 it is near (5700,
+					// In mode Normal the target slides with Lives. At Lives 100 it is near (5700,
 					// 5900, -1390), with ±2.5 jitter on each axis. It is not updated while paused,
 					// so it freezes there.
 					this.TargetPosition.X = (float)(5900 - _3DSTG.MainGame.Lives * 2) + ((float)_3DSTG.MainGame.NextFloat() - 0.5f) * 5f;
@@ -333,52 +333,52 @@ public sealed class SceneRenderer
 			}
 			// Bombs % 500 loops the plane. Bombs 0 gives X=100 and Bombs 499 gives X=-19860, then
 			// it wraps back. ShakeOffset only moves it vertically.
-			_3DSTG.MainGame.EffectRenderer.lw(this.PlaneModel, StringTable.GetString(-1576634558), _3DSTG.MainGame.WorldMatrix * Matrix.CreateTranslation((float)(_3DSTG.MainGame.Bombs % 500 * -40 + 100), -200f + this.ShakeOffset.Y, 0f), _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
-			if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.CNQ)
+			_3DSTG.MainGame.EffectRenderer.DrawAnimatedModelInstance(this.PlaneModel, StringTable.GetString(-1576634558), _3DSTG.MainGame.WorldMatrix * Matrix.CreateTranslation((float)(_3DSTG.MainGame.Bombs % 500 * -40 + 100), -200f + this.ShakeOffset.Y, 0f), _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
+			if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal)
 			{
-				_3DSTG.MainGame.EffectRenderer.lw(this.CockpitModel, StringTable.GetString(-1576634558), _3DSTG.MainGame.WorldMatrix * Matrix.CreateTranslation(this.TargetPosition), _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
+				_3DSTG.MainGame.EffectRenderer.DrawAnimatedModelInstance(this.CockpitModel, StringTable.GetString(-1576634558), _3DSTG.MainGame.WorldMatrix * Matrix.CreateTranslation(this.TargetPosition), _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
 			}
 		}
-		if (_3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.BOSS3)
+		if (_3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.Stage4)
 		{
-			// Uses the same 500-frame loop as the BOSS plane, shifted to start at X=-7000.
-			_3DSTG.MainGame.EffectRenderer.lw(this.BossModel, StringTable.GetString(-1576634558), _3DSTG.MainGame.WorldMatrix * Matrix.CreateTranslation((float)(_3DSTG.MainGame.Bombs % 500 * -40 - 7000), -200f, 0f), _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
+			// Uses the same 500-frame loop as the Stage2 plane, shifted to start at X=-7000.
+			_3DSTG.MainGame.EffectRenderer.DrawAnimatedModelInstance(this.BossModel, StringTable.GetString(-1576634558), _3DSTG.MainGame.WorldMatrix * Matrix.CreateTranslation((float)(_3DSTG.MainGame.Bombs % 500 * -40 - 7000), -200f, 0f), _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
 		}
-		if (_3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.BOSS4)
+		if (_3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.Stage5)
 		{
-			_3DSTG.MainGame.EffectRenderer.lw(this.TowerModel, StringTable.GetString(-1576634558), _3DSTG.MainGame.WorldMatrix * Matrix.CreateTranslation((float)(_3DSTG.MainGame.Bombs / 250 * 10000), 0f, 0f), _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
-			_3DSTG.MainGame.EffectRenderer.lw(this.WindmillModel, StringTable.GetString(-1576634558), _3DSTG.MainGame.WorldMatrix, _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
+			_3DSTG.MainGame.EffectRenderer.DrawAnimatedModelInstance(this.TowerModel, StringTable.GetString(-1576634558), _3DSTG.MainGame.WorldMatrix * Matrix.CreateTranslation((float)(_3DSTG.MainGame.Bombs / 250 * 10000), 0f, 0f), _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
+			_3DSTG.MainGame.EffectRenderer.DrawAnimatedModelInstance(this.WindmillModel, StringTable.GetString(-1576634558), _3DSTG.MainGame.WorldMatrix, _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
 		}
-		if (_3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.BOSS3Null)
+		if (_3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.Stage6)
 		{
-			_3DSTG.MainGame.EffectRenderer.lw(this.MissileModel, StringTable.GetString(-1576634200), _3DSTG.MainGame.WorldMatrix, _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
-			_3DSTG.MainGame.EffectRenderer.lw(this.TrailModel, StringTable.GetString(-1576634200), _3DSTG.MainGame.WorldMatrix, _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
-			_3DSTG.MainGame.EffectRenderer.lw(this.ExhaustModel, StringTable.GetString(-1576634200), _3DSTG.MainGame.WorldMatrix, _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
-			_3DSTG.MainGame.EffectRenderer.lw(this.FlareModel, StringTable.GetString(-1576634200), _3DSTG.MainGame.WorldMatrix, _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
-			_3DSTG.MainGame.EffectRenderer.lw(this.EnemyModel, StringTable.GetString(-1576634200), _3DSTG.MainGame.WorldMatrix, _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
-			_3DSTG.MainGame.EffectRenderer.lw(this.PropModel, StringTable.GetString(-1576634558), _3DSTG.MainGame.WorldMatrix, _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
+			_3DSTG.MainGame.EffectRenderer.DrawAnimatedModelInstance(this.MissileModel, StringTable.GetString(-1576634200), _3DSTG.MainGame.WorldMatrix, _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
+			_3DSTG.MainGame.EffectRenderer.DrawAnimatedModelInstance(this.TrailModel, StringTable.GetString(-1576634200), _3DSTG.MainGame.WorldMatrix, _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
+			_3DSTG.MainGame.EffectRenderer.DrawAnimatedModelInstance(this.ExhaustModel, StringTable.GetString(-1576634200), _3DSTG.MainGame.WorldMatrix, _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
+			_3DSTG.MainGame.EffectRenderer.DrawAnimatedModelInstance(this.FlareModel, StringTable.GetString(-1576634200), _3DSTG.MainGame.WorldMatrix, _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
+			_3DSTG.MainGame.EffectRenderer.DrawAnimatedModelInstance(this.EnemyModel, StringTable.GetString(-1576634200), _3DSTG.MainGame.WorldMatrix, _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
+			_3DSTG.MainGame.EffectRenderer.DrawAnimatedModelInstance(this.PropModel, StringTable.GetString(-1576634558), _3DSTG.MainGame.WorldMatrix, _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
 		}
-		if (_3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.BOSS3Null2)
+		if (_3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.Stage8)
 		{
 			// i is fixed at 0, so every wing piece stays at X=0.
 			int i = 0;
-			_3DSTG.MainGame.EffectRenderer.lw(this.WingModel, StringTable.GetString(-1576634558), _3DSTG.MainGame.WorldMatrix * Matrix.CreateTranslation((float)i, -50f - (float)_3DSTG.MainGame.Bombs * 0.1f, 0f), _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
+			_3DSTG.MainGame.EffectRenderer.DrawAnimatedModelInstance(this.WingModel, StringTable.GetString(-1576634558), _3DSTG.MainGame.WorldMatrix * Matrix.CreateTranslation((float)i, -50f - (float)_3DSTG.MainGame.Bombs * 0.1f, 0f), _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
 			// The mirrored copy is rotated π about Z. Its Y offset grows by 0.1 per Bomb in the
 			// opposite direction, so the pair separates symmetrically.
-			_3DSTG.MainGame.EffectRenderer.lw(this.WingModel, StringTable.GetString(-1576634558), _3DSTG.MainGame.WorldMatrix * Matrix.CreateRotationZ(3.1415927f) * Matrix.CreateTranslation((float)i, 50f + (float)_3DSTG.MainGame.Bombs * 0.1f, 0f), _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
-			_3DSTG.MainGame.EffectRenderer.lw(this.WingTipModel, StringTable.GetString(-1576634558), _3DSTG.MainGame.WorldMatrix * Matrix.CreateTranslation((float)i, -50f - (float)_3DSTG.MainGame.Bombs * 0.1f, 0f), _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
-			_3DSTG.MainGame.EffectRenderer.lw(this.WingTipModel, StringTable.GetString(-1576634558), _3DSTG.MainGame.WorldMatrix * Matrix.CreateRotationZ(3.1415927f) * Matrix.CreateTranslation((float)i, 50f + (float)_3DSTG.MainGame.Bombs * 0.1f, 0f), _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
+			_3DSTG.MainGame.EffectRenderer.DrawAnimatedModelInstance(this.WingModel, StringTable.GetString(-1576634558), _3DSTG.MainGame.WorldMatrix * Matrix.CreateRotationZ(3.1415927f) * Matrix.CreateTranslation((float)i, 50f + (float)_3DSTG.MainGame.Bombs * 0.1f, 0f), _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
+			_3DSTG.MainGame.EffectRenderer.DrawAnimatedModelInstance(this.WingTipModel, StringTable.GetString(-1576634558), _3DSTG.MainGame.WorldMatrix * Matrix.CreateTranslation((float)i, -50f - (float)_3DSTG.MainGame.Bombs * 0.1f, 0f), _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
+			_3DSTG.MainGame.EffectRenderer.DrawAnimatedModelInstance(this.WingTipModel, StringTable.GetString(-1576634558), _3DSTG.MainGame.WorldMatrix * Matrix.CreateRotationZ(3.1415927f) * Matrix.CreateTranslation((float)i, 50f + (float)_3DSTG.MainGame.Bombs * 0.1f, 0f), _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
 		}
-		if (_3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.BOSS4_2)
+		if (_3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.Stage9)
 		{
 			// Mip bias is raised only for the carrier and returned to 0 afterwards.
 			g.SamplerStates[0].MipMapLevelOfDetailBias = -2f;
-			_3DSTG.MainGame.EffectRenderer.lw(this.CarrierModel.Model, StringTable.GetString(-1576634558), _3DSTG.MainGame.WorldMatrix * Matrix.CreateTranslation((float)(_3DSTG.MainGame.Bombs * -12 + 13000), -600f, 0f), _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
+			_3DSTG.MainGame.EffectRenderer.DrawModelStandard(this.CarrierModel.Model, StringTable.GetString(-1576634558), _3DSTG.MainGame.WorldMatrix * Matrix.CreateTranslation((float)(_3DSTG.MainGame.Bombs * -12 + 13000), -600f, 0f), _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
 			g.SamplerStates[0].MipMapLevelOfDetailBias = 0f;
 		}
-		if (_3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.BOSS5)
+		if (_3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.Stage10)
 		{
-			_3DSTG.MainGame.EffectRenderer.lw(this.BargeModel, StringTable.GetString(-1576634558), _3DSTG.MainGame.WorldMatrix * Matrix.CreateTranslation((float)(_3DSTG.MainGame.Bombs * -10 + 5000), -338f, 0f), _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
+			_3DSTG.MainGame.EffectRenderer.DrawAnimatedModelInstance(this.BargeModel, StringTable.GetString(-1576634558), _3DSTG.MainGame.WorldMatrix * Matrix.CreateTranslation((float)(_3DSTG.MainGame.Bombs * -10 + 5000), -338f, 0f), _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
 		}
 	}
 	/// <summary>
@@ -387,71 +387,71 @@ public sealed class SceneRenderer
 	/// </summary>
 	public void DrawForeground(GraphicsDevice g)
 	{
-		if (_3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.START)
+		if (_3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.None)
 		{
-			_3DSTG.MainGame.EffectRenderer.lw(this.PierModel.Model, StringTable.GetString(-1576634558), _3DSTG.MainGame.WorldMatrix, _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
+			_3DSTG.MainGame.EffectRenderer.DrawModelStandard(this.PierModel.Model, StringTable.GetString(-1576634558), _3DSTG.MainGame.WorldMatrix, _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
 			return;
 		}
-		if (_3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.COS)
+		if (_3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.Stage1)
 		{
 			g.SamplerStates[0].MipMapLevelOfDetailBias = -1.5f;
-			_3DSTG.MainGame.EffectRenderer.lw(this.CoastModel.Model, StringTable.GetString(-1576634558), _3DSTG.MainGame.WorldMatrix * Matrix.CreateTranslation(0f, 0f, 0f), _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
+			_3DSTG.MainGame.EffectRenderer.DrawModelStandard(this.CoastModel.Model, StringTable.GetString(-1576634558), _3DSTG.MainGame.WorldMatrix * Matrix.CreateTranslation(0f, 0f, 0f), _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
 			g.SamplerStates[0].MipMapLevelOfDetailBias = 0f;
 			return;
 		}
-		if (_3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.BOSS)
+		if (_3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.Stage2)
 		{
-			_3DSTG.MainGame.EffectRenderer.lw(this.ReefModel.Model, StringTable.GetString(-1576634558), _3DSTG.MainGame.WorldMatrix * Matrix.CreateTranslation(0f, _3DSTG.MainGame.azf, 0f), _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
+			_3DSTG.MainGame.EffectRenderer.DrawModelStandard(this.ReefModel.Model, StringTable.GetString(-1576634558), _3DSTG.MainGame.WorldMatrix * Matrix.CreateTranslation(0f, _3DSTG.MainGame.tempFloat8, 0f), _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
 			return;
 		}
-		if (_3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.BOSS2)
+		if (_3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.Stage3)
 		{
-			_3DSTG.MainGame.EffectRenderer.lw(this.CraneModel.Model, StringTable.GetString(-1576634558), _3DSTG.MainGame.WorldMatrix * Matrix.CreateTranslation(0f, -400f, 0f), _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
+			_3DSTG.MainGame.EffectRenderer.DrawModelStandard(this.CraneModel.Model, StringTable.GetString(-1576634558), _3DSTG.MainGame.WorldMatrix * Matrix.CreateTranslation(0f, -400f, 0f), _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
 			return;
 		}
-		if (_3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.BOSS3)
+		if (_3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.Stage4)
 		{
-			_3DSTG.MainGame.EffectRenderer.lw(this.CliffModel.Model, StringTable.GetString(-1576634558), _3DSTG.MainGame.WorldMatrix * Matrix.CreateTranslation(0f, 200f, 0f), _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
+			_3DSTG.MainGame.EffectRenderer.DrawModelStandard(this.CliffModel.Model, StringTable.GetString(-1576634558), _3DSTG.MainGame.WorldMatrix * Matrix.CreateTranslation(0f, 200f, 0f), _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
 			return;
 		}
-		if (_3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.BOSS4)
+		if (_3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.Stage5)
 		{
 			// Moves in +X at 40 units per Bomb, unlike the stepped tower and cable of the same
 			// stage.
-			_3DSTG.MainGame.EffectRenderer.lw(this.DunesModel.Model, StringTable.GetString(-1576634558), _3DSTG.MainGame.WorldMatrix * Matrix.CreateTranslation((float)(_3DSTG.MainGame.Bombs * 40), 0f, 0f), _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
+			_3DSTG.MainGame.EffectRenderer.DrawModelStandard(this.DunesModel.Model, StringTable.GetString(-1576634558), _3DSTG.MainGame.WorldMatrix * Matrix.CreateTranslation((float)(_3DSTG.MainGame.Bombs * 40), 0f, 0f), _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
 			return;
 		}
-		if (_3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.BOSS3Null)
+		if (_3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.Stage6)
 		{
-			_3DSTG.MainGame.EffectRenderer.lw(this.PierModel.Model, StringTable.GetString(-1576634558), _3DSTG.MainGame.WorldMatrix, _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
+			_3DSTG.MainGame.EffectRenderer.DrawModelStandard(this.PierModel.Model, StringTable.GetString(-1576634558), _3DSTG.MainGame.WorldMatrix, _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
 			return;
 		}
-		if (_3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.BOSS2_2 && _3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.CNQ)
+		if (_3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.Stage7 && _3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal)
 		{
 			g.SamplerStates[0].MipMapLevelOfDetailBias = -1.5f;
-			_3DSTG.MainGame.EffectRenderer.lw(this.CoastModel.Model, StringTable.GetString(-1576634558), _3DSTG.MainGame.WorldMatrix, _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
+			_3DSTG.MainGame.EffectRenderer.DrawModelStandard(this.CoastModel.Model, StringTable.GetString(-1576634558), _3DSTG.MainGame.WorldMatrix, _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
 			g.SamplerStates[0].MipMapLevelOfDetailBias = 0f;
 			return;
 		}
-		if (_3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.BOSS2_2 && _3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.iNM)
+		if (_3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.Stage7 && _3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Endless)
 		{
-			_3DSTG.MainGame.EffectRenderer.lw(this.ShadowModel.Model, StringTable.GetString(-1576634558), _3DSTG.MainGame.WorldMatrix * Matrix.CreateTranslation((float)(_3DSTG.MainGame.Bombs * -10 + 20000), 0f, 0f), _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
+			_3DSTG.MainGame.EffectRenderer.DrawModelStandard(this.ShadowModel.Model, StringTable.GetString(-1576634558), _3DSTG.MainGame.WorldMatrix * Matrix.CreateTranslation((float)(_3DSTG.MainGame.Bombs * -10 + 20000), 0f, 0f), _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
 			return;
 		}
-		if (_3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.BOSS3Null2)
+		if (_3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.Stage8)
 		{
-			_3DSTG.MainGame.EffectRenderer.lw(this.GateModel.Model, StringTable.GetString(-1576634558), _3DSTG.MainGame.WorldMatrix, _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
+			_3DSTG.MainGame.EffectRenderer.DrawModelStandard(this.GateModel.Model, StringTable.GetString(-1576634558), _3DSTG.MainGame.WorldMatrix, _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
 			return;
 		}
-		// BOSS4_2 draws no foreground. The early return also keeps it out of the BOSS5 check
+		// Stage9 draws no foreground. The early return also keeps it out of the Stage10 check
 		// below.
-		if (_3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.BOSS4_2)
+		if (_3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.Stage9)
 		{
 			return;
 		}
-		if (_3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.BOSS5)
+		if (_3DSTG.MainGame.ActivePreset == _3DSTG.MainGame.MenuKind.Stage10)
 		{
-			_3DSTG.MainGame.EffectRenderer.lw(this.PylonModel.Model, StringTable.GetString(-1576634558), _3DSTG.MainGame.WorldMatrix * Matrix.CreateTranslation(0f, -400f, 0f), _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
+			_3DSTG.MainGame.EffectRenderer.DrawModelStandard(this.PylonModel.Model, StringTable.GetString(-1576634558), _3DSTG.MainGame.WorldMatrix * Matrix.CreateTranslation(0f, -400f, 0f), _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.ProjectionMatrix);
 		}
 	}
 	/// <summary>
@@ -459,7 +459,7 @@ public sealed class SceneRenderer
 	/// </summary>
 	public void ResetWorld()
 	{
-		_3DSTG.MainGame.EffectRenderer.lw(Matrix.Identity);
+		_3DSTG.MainGame.EffectRenderer.SetWorld(Matrix.Identity);
 	}
 	public void Cleanup()
 	{

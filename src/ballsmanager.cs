@@ -15,7 +15,7 @@ using DemoTypes;
 public sealed partial class GameFlowComponent : Microsoft.Xna.Framework.DrawableGameComponent
 {
     /// <summary>
-    /// Runs only while a game is in progress and the pause menu is open. The gametimer &gt; 10
+    /// Runs only while a game is in progress and the pause menu is open. The StateFrame &gt; 10
     /// guard ignores input for the first ten frames, so the press that opened the menu cannot also
     /// pick an item.
     /// </summary>
@@ -23,49 +23,49 @@ public sealed partial class GameFlowComponent : Microsoft.Xna.Framework.Drawable
     {
         if (MainGame.CurrentMode == MainGame.GameMode.Playing && MainGame.IsPaused)
         {
-            MainGame.gametimer++;
+            MainGame.StateFrame++;
             FrameCount++;
-            if (!MainGame.IsPaused2 && MainGame.gametimer > 10)
+            if (!MainGame.IsPaused2 && MainGame.StateFrame > 10)
             {
-                // Either special flag forces a resume on the next eligible frame, whatever menu
+                // The pause button (second held frame) or Cancel forces a resume, whatever menu
                 // slot is selected.
-                if (MainGame.special == 2) { MainGame.Input2.ResumeRequested = true; MainGame.soundManager.se_pause(); }
-                if (MainGame.special_exit == 1) { MainGame.Input2.ResumeRequested = true; MainGame.soundManager.se_pause(); }
+                if (MainGame.PauseFrames == 2) { MainGame.Input2.ResumeRequested = true; MainGame.soundManager.PlayPauseSound(); }
+                if (MainGame.CancelFrames == 1) { MainGame.Input2.ResumeRequested = true; MainGame.soundManager.PlayPauseSound(); }
 
 
-                // A menu choice is acted on only when time_limit equals 2; any other value leaves
-                // the menu open.
-                if (MainGame.time_limit == 2)
+                // A menu choice is acted on only on the second held frame of OK; otherwise the
+                // menu stays open.
+                if (MainGame.OkFrames == 2)
                 {
                     if (CurrentView == MenuSlot.Continue)
                     {
                         MainGame.Input2.ResumeRequested = true;
-                        MainGame.soundManager.se_pause();
+                        MainGame.soundManager.PlayPauseSound();
                     }
                     if (CurrentView == MenuSlot.Quit)
                     {
-                        // Quitting returns to the title. Counters, pause and chain state are
+                        // Quitting returns to the main menu. Counters, pause and the pause request are
                         // cleared before ResetGame runs, so the reset starts from a stopped state.
-                        MainGame.CurrentMode = MainGame.GameMode.Title;
-                        MainGame.gametimer = 0; 
+                        MainGame.CurrentMode = MainGame.GameMode.Menu;
+                        MainGame.StateFrame = 0; 
                         FrameCount = 0;
                         MainGame.LoopCount = 0;
                         MainGame.IsPaused = false;
-                        MainGame.chainpopping = false;
+                        MainGame.pauseRequested = false;
                         CurtainTimer = 0;
                         MainGame.ResetGame();
                         MainGame.ActivePreset = MainGame.MenuKind.None;
                         MainGame.ApplyPreset(0, 0);
                         MainGame.ShakeAmount = 0f;
                         // ApplyPreset(0, 0) is called twice here, with ShakeAmount cleared in
-                        // between. Keep both calls together with BuildColorLookup so the title
+                        // between. Keep both calls together with BuildColorLookup so the main menu
                         // screen starts from preset 0.
                         MainGame.ApplyPreset(0, 0);
                         MainGame.BuildColorLookup();
 
                         MainGame.soundManager.stop();
-                        MainGame.soundManager.menuBGM = MainGame.soundManager.sb.GetCue("archivemode");
-                        MainGame.soundManager.menuBGM.Play();
+                        MainGame.soundManager.MusicCue = MainGame.soundManager.SoundBank.GetCue("archivemode");
+                        MainGame.soundManager.MusicCue.Play();
 
                         // When a saved seed was in use, the game goes to the ranking board instead
                         // of the menu. BoardKind 1 selects the endless board, 0 the arcade board,
@@ -82,7 +82,7 @@ public sealed partial class GameFlowComponent : Microsoft.Xna.Framework.Drawable
                         }
                         else
                         {
-                            MainGame.Menu.open();
+                            MainGame.Menu.SaveDebugMenu();
                         }
                     }
                 }
@@ -90,9 +90,9 @@ public sealed partial class GameFlowComponent : Microsoft.Xna.Framework.Drawable
                 // request flag is cleared last, so this block runs once per resume.
                 if (MainGame.Input2.ResumeRequested)
                 {
-                    MainGame.chainpopping = false;
+                    MainGame.pauseRequested = false;
                     MainGame.Input2.ActiveFrames = 30;
-                    MainGame.soundManager.BGM.Resume();
+                    MainGame.soundManager.MusicCue.Resume();
                     MainGame.soundManager.resume_all();
                     MainGame.Input2.ResumeRequested = false;
                     MainGame.LoadActivePreset();
@@ -165,6 +165,22 @@ public sealed class StageController
     public int Difficulty;
     public bool IsTrial;
     public int StreakCount;
+    /// <summary>Frames until the next shot may fire (InputController).</summary>
+    public int ShotCooldown;
+    /// <summary>Set on every other endless overdrive (InputController).</summary>
+    public bool OverdriveToggle;
+    /// <summary>Set while one revolve side is held (InputController).</summary>
+    public bool IsRevolving;
+    /// <summary>
+    /// Written by UpdateScoring: the laser shake offset, the explosion quake countdown, the two
+    /// layer positions beside the ship and the flash values. Nothing else reads them.
+    /// </summary>
+    public Vector3 gamepos;
+    public int explosionquake;
+    public Vector3 layer0pos;
+    public Vector3 layer1pos;
+    public float flash_speed;
+    public float flash_level;
     public int Multiplier = 1;
     public int DisplayMultiplier = 1;
     public int StageNumber = 1;
@@ -241,36 +257,36 @@ public sealed class StageController
             // the next frame.
             if (CueDelay > 0)
             {
-                if (MainGame.ScoreDisplayMode == MainGame.FillState.Arcade) { MainGame.ElapsedFrames = 0; }
+                if (MainGame.ScoreDisplayMode == MainGame.FillState.Normal) { MainGame.ElapsedFrames = 0; }
                 CueDelay--;
-                if (MainGame.ScoreDisplayMode == MainGame.FillState.Arcade && CueDelay == 289)
+                if (MainGame.ScoreDisplayMode == MainGame.FillState.Normal && CueDelay == 289)
                 {
-                    MainGame.soundManager.sb.PlayCue(StringTable.GetString(-1576648277), MainGame.soundManager.listener, MainGame.soundManager.emitter);
+                    MainGame.soundManager.SoundBank.PlayCue(StringTable.GetString(-1576648277), MainGame.soundManager.Listener, MainGame.soundManager.Emitter);
                 }
-                if (MainGame.ScoreDisplayMode == MainGame.FillState.Arcade && CueDelay == 280)
+                if (MainGame.ScoreDisplayMode == MainGame.FillState.Normal && CueDelay == 280)
                 {
-                    MainGame.soundManager.BGM.Stop(AudioStopOptions.Immediate);
-                    MainGame.soundManager.BGM = MainGame.soundManager.sb.GetCue(StringTable.GetString(-1576648261));
-                    MainGame.soundManager.BGM.Play();
+                    MainGame.soundManager.MusicCue.Stop(AudioStopOptions.Immediate);
+                    MainGame.soundManager.MusicCue = MainGame.soundManager.SoundBank.GetCue(StringTable.GetString(-1576648261));
+                    MainGame.soundManager.MusicCue.Play();
                 }
                 if (CueDelay == 0)
                 {
-                    if (MainGame.ScoreDisplayMode == MainGame.FillState.Arcade) { FinishDelay = 1; }
+                    if (MainGame.ScoreDisplayMode == MainGame.FillState.Normal) { FinishDelay = 1; }
                     if (MainGame.ScoreDisplayMode == MainGame.FillState.Endless) { MainGame.Combo = 100; }
                 }
                 // In endless mode, event 7 fires at CueDelay 189 only if Bombs is still below 500
                 // + 100 × LevelInBlock. For example, at LevelInBlock 2 the limit is 700.
                 if (MainGame.ScoreDisplayMode == MainGame.FillState.Endless && CueDelay == 189 && MainGame.Bombs < 500 + LevelInBlock * 100)
                 {
-                    MainGame.Levels.soundBall(7);
+                    MainGame.Levels.RegisterScore(7);
                 }
             }
             // When the endless-mode phase reaches 0, the game ends: an explosion plays and a
             // 210-frame finish countdown starts. Because FinishDelay is then nonzero, this runs
             // only once.
-            if (MainGame.ScoreDisplayMode == MainGame.FillState.Endless && MainGame.CurrentMode == MainGame.GameMode.Playing && MainGame.EffectPool.junbiphase <= 0 && FinishDelay == 0)
+            if (MainGame.ScoreDisplayMode == MainGame.FillState.Endless && MainGame.CurrentMode == MainGame.GameMode.Playing && MainGame.EffectPool.Health <= 0 && FinishDelay == 0)
             {
-                MainGame.EffectPool.explode();
+                MainGame.EffectPool.PlayExplosion();
                 FinishDelay = 210;
             }
 
@@ -283,33 +299,33 @@ public sealed class StageController
                 // 3.33) = 99; at 181 it is (1 × 3.33) = 3.
                 if (MainGame.ScoreDisplayMode == MainGame.FillState.Endless && FinishDelay > 180)
                 {
-                    MainGame.soundManager.set_volume((int)((FinishDelay - 180) * 3.33f));
+                    MainGame.soundManager.FadeMusic((int)((FinishDelay - 180) * 3.33f));
                 }
 
                 // At frame 179, after the fade, the BGM is replaced with the game-end cue.
                 if (FinishDelay == 179 && MainGame.ScoreDisplayMode == MainGame.FillState.Endless)
                 {
-                    MainGame.soundManager.BGM.Stop(AudioStopOptions.Immediate);
+                    MainGame.soundManager.MusicCue.Stop(AudioStopOptions.Immediate);
                     MainGame.soundManager.stop2();
-                    if (MainGame.soundManager.BGM.IsPlaying) { MainGame.soundManager.BGM.Pause(); }
-                    MainGame.soundManager.BGM = MainGame.soundManager.sb.GetCue("game_end");
-                    MainGame.soundManager.BGM.Play();
+                    if (MainGame.soundManager.MusicCue.IsPlaying) { MainGame.soundManager.MusicCue.Pause(); }
+                    MainGame.soundManager.MusicCue = MainGame.soundManager.SoundBank.GetCue("game_end");
+                    MainGame.soundManager.MusicCue.Play();
                 }
 
-                // Switches to the result screen. gametimer is cleared so the result screen's own
+                // Switches to the result screen. StateFrame is cleared so the result screen's own
                 // timing starts from 0.
                 if (FinishDelay == 0)
                 {
                     MainGame.CurrentMode = MainGame.GameMode.Result;
-                    MainGame.gametimer = 0;
+                    MainGame.StateFrame = 0;
                     MainGame.ApplyPreset(0, 0);
                     MainGame.BuildColorLookup();
                 }
             }
         }
-        // Applies fixed bloom values every unpaused frame while a chain is popping, overriding
-        // whatever was set elsewhere.
-        if (MainGame.chainpopping && !MainGame.isPaused)
+        // While the pause menu is requested, fixed bloom values dim the scene behind it,
+        // overriding whatever was set elsewhere; a resume restores them with LoadActivePreset.
+        if (MainGame.pauseRequested && !MainGame.isPaused)
         {
             MainGame.CurrentBloomThreshold = 0.1f;
             MainGame.CurrentBlurAmount = 1.4f;
@@ -324,12 +340,12 @@ public sealed class StageController
     public void UpdateScoring()
     {
         if (!MainGame.IsPaused && !MainGame.UseSavedSeed) { MainGame.PlayTimeSeconds++; }
-        // While Combo is 0, ComboGauge rises when ipos.X > 700. It falls when ipos.X < 150, but
+        // While Combo is 0, ComboGauge rises when ScreenPoint.X > 700. It falls when ScreenPoint.X < 150, but
         // only on even LoopCount, so it falls at half rate.
         if (MainGame.Combo == 0)
         {
-            if (MainGame.EffectPool.ipos.X > 700) { ComboGauge++; }
-            if (MainGame.EffectPool.ipos.X < 150 && MainGame.LoopCount % 2 == 0) { ComboGauge--; }
+            if (MainGame.EffectPool.ScreenPoint.X > 700) { ComboGauge++; }
+            if (MainGame.EffectPool.ScreenPoint.X < 150 && MainGame.LoopCount % 2 == 0) { ComboGauge--; }
         }
         if (ComboGauge < 0) { ComboGauge = 0; }
         // Each 1000 gauge points add one multiplier step, capped at 5. For example, a gauge of
@@ -337,7 +353,7 @@ public sealed class StageController
         Multiplier = (int)(ComboGauge * 0.001f) + 1; if (Multiplier > 5) { Multiplier = 5; }
         ScoreTicks += Multiplier;
 
-        if (MainGame.Levels.wait > 0) { MainGame.Levels.wait--; }
+        if (MainGame.Levels.BurstCooldown > 0) { MainGame.Levels.BurstCooldown--; }
 
 
         // Gauges fill up to 10000, and the cue plays only on the frame one crosses that value. The
@@ -348,7 +364,7 @@ public sealed class StageController
             {
                 // Outside bonus time, arcade mode fills 27 + Multiplier per frame (28..32); other
                 // modes fill a flat 30.
-                if (MainGame.ScoreDisplayMode == MainGame.FillState.Arcade) { ScoreGauge += (27 + Multiplier); }
+                if (MainGame.ScoreDisplayMode == MainGame.FillState.Normal) { ScoreGauge += (27 + Multiplier); }
                 else { ScoreGauge += 30; }
             }
             if (BonusTimer > 0) { ScoreGauge += 300; }
@@ -356,7 +372,7 @@ public sealed class StageController
 
             if (ScoreGauge >= 10000)
             {
-                MainGame.soundManager.sb.PlayCue(StringTable.GetString(-1576648246), MainGame.soundManager.listener, MainGame.soundManager.emitter);
+                MainGame.soundManager.SoundBank.PlayCue(StringTable.GetString(-1576648246), MainGame.soundManager.Listener, MainGame.soundManager.Emitter);
             }
         }
         if (SecondGauge < 10000 && BonusTimer == 0)
@@ -364,7 +380,7 @@ public sealed class StageController
             SecondGauge += 5;
             if (SecondGauge >= 10000)
             {
-                MainGame.soundManager.sb.PlayCue(StringTable.GetString(-1576644173), MainGame.soundManager.listener, MainGame.soundManager.emitter);
+                MainGame.soundManager.SoundBank.PlayCue(StringTable.GetString(-1576644173), MainGame.soundManager.Listener, MainGame.soundManager.Emitter);
             }
         }
 
@@ -374,38 +390,38 @@ public sealed class StageController
 
         // ShakeTimer takes precedence over the explosion quake, and the offset shrinks as the
         // timer runs down. For example, ShakeTimer 20 gives (0, 1, 3).
-        if (ShakeTimer > 0){MainGame.gamepos = new Vector3(0, ShakeTimer * 0.05f, ShakeTimer * 0.15f); }
+        if (ShakeTimer > 0){gamepos = new Vector3(0, ShakeTimer * 0.05f, ShakeTimer * 0.15f); }
         else
-        if (MainGame.explosionquake > 0) { MainGame.gamepos = new Vector3(MainGame.explosionquake *0.5f, MainGame.explosionquake * 0.2f, 0); }
-        else { MainGame.gamepos = Vector3.Zero; }
+        if (explosionquake > 0) { gamepos = new Vector3(explosionquake *0.5f, explosionquake * 0.2f, 0); }
+        else { gamepos = Vector3.Zero; }
 
-        MainGame.layer0pos = MainGame.EffectPool.ipos3;
-        MainGame.layer1pos = MainGame.EffectPool.ipos3;
-        MainGame.layer0pos.X += 2;
-        MainGame.layer1pos.X += 2;
+        layer0pos = MainGame.EffectPool.SpawnPosition;
+        layer1pos = MainGame.EffectPool.SpawnPosition;
+        layer0pos.X += 2;
+        layer1pos.X += 2;
 
 
-        if (MainGame.explosionquake > 0) { MainGame.explosionquake--; }
+        if (explosionquake > 0) { explosionquake--; }
         if (ShakeTimer > 0)
         {
             ShakeTimer--;
-            MainGame.flash_speed = ShakeTimer*0.05f;
-            MainGame.flash_level = ShakeTimer*0.02f;
+            flash_speed = ShakeTimer*0.05f;
+            flash_level = ShakeTimer*0.02f;
         }
         else
         {
             // When the shake ends, the credit count is checked against record 3 and then cleared.
             // In endless mode, a count over 500 also fires event 2.
             if (!MainGame.UseSavedSeed && MainGame.creditCount > MainGame.Save.jisseki[3]) { MainGame.Save.jisseki[3] = MainGame.creditCount; }
-            if (MainGame.ScoreDisplayMode == MainGame.FillState.Endless && MainGame.creditCount > 500) { MainGame.Levels.soundBall(2); }
+            if (MainGame.ScoreDisplayMode == MainGame.FillState.Endless && MainGame.creditCount > 500) { MainGame.Levels.RegisterScore(2); }
             MainGame.creditCount = 0;
         }
 
         if (FlashCounter > 0)
         {
             FlashCounter--;
-            MainGame.flash_speed = FlashCounter * 0.02f;
-            MainGame.flash_level = FlashCounter * 0.02f;
+            flash_speed = FlashCounter * 0.02f;
+            flash_level = FlashCounter * 0.02f;
         }
 
         if (BonusTimer > 0)
@@ -424,7 +440,7 @@ public sealed class StageController
                 {
                     double ido = MainGame.NextFloat() * Math.PI * 2; 
                     float ox = (float)Math.Cos(ido), oy = (float)Math.Sin(ido);
-                    MainGame.ShieldLayer.star_add(new Vector3(ox * 20 + MainGame.NextFloat() * 50, -180 + MainGame.NextFloat() * 20, oy * 50 + MainGame.NextFloat() * 20),
+                    MainGame.ShieldLayer.AddParticle(new Vector3(ox * 20 + MainGame.NextFloat() * 50, -180 + MainGame.NextFloat() * 20, oy * 50 + MainGame.NextFloat() * 20),
                         new Vector3(ox * 1000 + 100 + MainGame.NextFloat() * 200, -50 + MainGame.NextFloat() * 20, oy * 1000 + MainGame.NextFloat() * 200));
                 }
             }
@@ -433,14 +449,14 @@ public sealed class StageController
 
 
         
-        if (MainGame.chain_plus.display_time > 0) { MainGame.chain_plus.display_time--; }
+        if (MainGame.audioPlayer.FlashTimer > 0) { MainGame.audioPlayer.FlashTimer--; }
 
         if (MainGame.ScoreDisplayMode == MainGame.FillState.Endless && MainGame.Combo <= 0 && CueDelay<=0)
         {
             if(WarningTimer == 10)
             {
-                MainGame.chain_plus.display_time =15;
-                MainGame.soundManager.kai = MainGame.soundManager.sb.GetCue("kai_plus");
+                MainGame.audioPlayer.FlashTimer =15;
+                MainGame.soundManager.kai = MainGame.soundManager.SoundBank.GetCue("kai_plus");
                 MainGame.soundManager.kai.Play();
             }
             if (SlowTimer <= 0)
@@ -497,8 +513,8 @@ public sealed class StageController
         {
             MainGame.Save.jisseki[1] = MainGame.Save.playtime_arcade + MainGame.Save.playtime_endless;//アーケードとエンドレスの合計
             if (!MainGame.UseSavedSeed && MainGame.HitCount > MainGame.Save.jisseki[4]) { MainGame.Save.jisseki[4] = MainGame.HitCount; }
-            if (MainGame.ScoreDisplayMode == MainGame.FillState.Arcade && MainGame.MissCount > MainGame.Save.jisseki[8]) { MainGame.Save.jisseki[8] = MainGame.MissCount; }
-            if (MainGame.ScoreDisplayMode == MainGame.FillState.Arcade) 
+            if (MainGame.ScoreDisplayMode == MainGame.FillState.Normal && MainGame.MissCount > MainGame.Save.jisseki[8]) { MainGame.Save.jisseki[8] = MainGame.MissCount; }
+            if (MainGame.ScoreDisplayMode == MainGame.FillState.Normal) 
             {
                 if (Multiplier > MainGame.Save.jisseki[7]) { MainGame.Save.jisseki[7] = Multiplier; }
                 if (PeakChain > MainGame.Save.jisseki[10]) { MainGame.Save.jisseki[10] = PeakChain; }
@@ -557,7 +573,7 @@ public sealed class StageController
         }
         if (MainGame.Lives >= MainGame.slotIndices[8])
         {
-            MainGame.ActivePreset = MainGame.MenuKind.Final;
+            MainGame.ActivePreset = MainGame.MenuKind.Stage8;
         }
         if (MainGame.Lives == MainGame.slotIndices[(int)MainGame.ActivePreset + 1]-50)
         {
@@ -568,8 +584,8 @@ public sealed class StageController
         {
             MainGame.Bombs = 0;
             MainGame.Input2.DisplayMultiplier = MainGame.Input2.Multiplier;
-            MainGame.Camera.ballinit();
-            MainGame.Camera.popcount = 55+MainGame.Input2.Multiplier*7;
+            MainGame.Camera.ResetActiveClip();
+            MainGame.Camera.ShakeFrames = 55+MainGame.Input2.Multiplier*7;
         }
         // In the last 10 frames before a boundary, the current preset blends into the next. The
         // weight runs from 0 at boundary − 10 to 0.45. Stage6 blends presets 6 and 1 instead.
@@ -609,7 +625,7 @@ public sealed class StageController
         if (MainGame.Lives == MainGame.slotIndices[(int)MainGame.ActivePreset + 1] - 10)
         {
             MainGame.FadeTimer = 22;
-            MainGame.soundManager.g4 = MainGame.soundManager.sb.GetCue("intense_movement");
+            MainGame.soundManager.g4 = MainGame.soundManager.SoundBank.GetCue("intense_movement");
             MainGame.soundManager.g4.Play();
         }
     }
@@ -620,16 +636,16 @@ public sealed class StageController
         {
             MainGame.ApplyPreset((int)MainGame.ActivePreset, 0);
             MainGame.FadeTimer = 1;
-            MainGame.Camera.ballinit();
-            MainGame.Camera.popcount = 65 + MainGame.Input2.LevelInBlock * 4;
+            MainGame.Camera.ResetActiveClip();
+            MainGame.Camera.ShakeFrames = 65 + MainGame.Input2.LevelInBlock * 4;
         }
-        if (!WasLowHealth && MainGame.EffectPool.junbiphase < 10) 
+        if (!WasLowHealth && MainGame.EffectPool.Health < 10) 
         { 
             WasLowHealth = true;
         }
-        if (WasLowHealth && MainGame.EffectPool.junbiphase > 29) 
+        if (WasLowHealth && MainGame.EffectPool.Health > 29) 
         { 
-            MainGame.Levels.soundBall(6); 
+            MainGame.Levels.RegisterScore(6); 
             WasLowHealth = false; 
         }
         
@@ -638,7 +654,7 @@ public sealed class StageController
         // On stage 21, the phase is forced to 0 once Bombs reaches 40.
         if (StageNumber == 21 && MainGame.Bombs >= 40)
         {
-            MainGame.EffectPool.junbiphase = 0;
+            MainGame.EffectPool.Health = 0;
         }
 
         // Stage numbers that are not multiples of 10 end by bomb count. Every tenth stage is a
@@ -664,7 +680,7 @@ public sealed class StageController
         }
         else
         {
-            if (MainGame.Bombs >= 1000+LevelInBlock*200 && MainGame.Combo == 0 && MainGame.Input2.CueDelay == 0 && MainGame.Hud.waku_end <= 1)
+            if (MainGame.Bombs >= 1000+LevelInBlock*200 && MainGame.Combo == 0 && MainGame.Input2.CueDelay == 0 && MainGame.Hud.knockbackTimer <= 1)
             {
                 MainGame.Combo = 100;
             }
@@ -673,44 +689,44 @@ public sealed class StageController
             {
                 int temp3 = 0;
                 // Takes the first label slot whose data is 0. The loop assumes a free slot exists.
-                while (MainGame.chain_plus.labels[temp3].data != 0) { temp3++; }
-                MainGame.chain_plus.labels[temp3].data = 85;
-                MainGame.chain_plus.labels[temp3].color = 1;
-                MainGame.chain_plus.labels[temp3].pos = new Vector3(980, 360, 0);
-                MainGame.chain_plus.labels[temp3].scale =(0);
+                while (MainGame.audioPlayer.Markers[temp3].Level != 0) { temp3++; }
+                MainGame.audioPlayer.Markers[temp3].Level = 85;
+                MainGame.audioPlayer.Markers[temp3].Score = 1;
+                MainGame.audioPlayer.Markers[temp3].Center = new Vector3(980, 360, 0);
+                MainGame.audioPlayer.Markers[temp3].Scale =(0);
                 if (MainGame.ActivePreset == MainGame.MenuKind.Stage3|| MainGame.ActivePreset == MainGame.MenuKind.Stage10)
                 {
                     temp3=0;
-                    while (MainGame.chain_plus.labels[temp3].data != 0) { temp3++; }
-                    MainGame.chain_plus.labels[temp3].pos = new Vector3(800, 360, 0);
-                    MainGame.chain_plus.labels[temp3].scale = (0);
-                    MainGame.chain_plus.labels[temp3].data = 64;
-                    MainGame.chain_plus.labels[temp3].color = 3;
+                    while (MainGame.audioPlayer.Markers[temp3].Level != 0) { temp3++; }
+                    MainGame.audioPlayer.Markers[temp3].Center = new Vector3(800, 360, 0);
+                    MainGame.audioPlayer.Markers[temp3].Scale = (0);
+                    MainGame.audioPlayer.Markers[temp3].Level = 64;
+                    MainGame.audioPlayer.Markers[temp3].Score = 3;
                 }
             }
             // The boss banner appears when Bombs reaches 100, at level LevelInBlock + 1.
             if (MainGame.Bombs == 100)
             {
-                MainGame.Hud.spawn_boss(LevelInBlock + 1);
+                MainGame.Hud.SpawnWave(LevelInBlock + 1);
             }
         }
 
         // Runs when a stage ends with the phase still above 0. A streak grows only while CanScore
         // is set, and per-stage hit state is cleared for the next stage.
-        if (MainGame.Combo == 100 && (MainGame.EffectPool.junbiphase > 0) && !MainGame.isPaused)
+        if (MainGame.Combo == 100 && (MainGame.EffectPool.Health > 0) && !MainGame.isPaused)
         {
             if (HitsThisBeat <= HitTarget && StageNumber % 10 != 0)
             {
-                MainGame.Levels.soundBall(0);
+                MainGame.Levels.RegisterScore(0);
             }
 
             if (CanScore)
             {
                 StreakCount++;
-                MainGame.Levels.soundBall(1);
-                if (StreakCount == 5) { MainGame.Levels.soundBall(3); }
-                if (StreakCount == 10) { MainGame.Levels.soundBall(4); }
-                if (HitTarget == 0 && StageNumber % 10 != 0) { MainGame.Levels.soundBall(8);}
+                MainGame.Levels.RegisterScore(1);
+                if (StreakCount == 5) { MainGame.Levels.RegisterScore(3); }
+                if (StreakCount == 10) { MainGame.Levels.RegisterScore(4); }
+                if (HitTarget == 0 && StageNumber % 10 != 0) { MainGame.Levels.RegisterScore(8);}
             }
             else
             {
@@ -726,7 +742,7 @@ public sealed class StageController
         }
         // Combo value 50 advances the stage. The block index changes every 10 stages, and
         // LevelInBlock cycles 0..4; for example, stage 23 gives block 2, level 2.
-        if (MainGame.Combo == 50 && MainGame.EffectPool.junbiphase > 0)
+        if (MainGame.Combo == 50 && MainGame.EffectPool.Health > 0)
         {
             MainGame.Bombs = 0;
             MainGame.Input2.DisplayMultiplier = MainGame.Input2.Multiplier;
@@ -743,10 +759,10 @@ public sealed class StageController
                 while (MainGame.ShuffledOrder[1] + 1 == (int)MainGame.ActivePreset);
             }
 
-            MainGame.Camera.ballinit();
-            MainGame.Camera.popcount = 65 + MainGame.Input2.LevelInBlock * 4;
+            MainGame.Camera.ResetActiveClip();
+            MainGame.Camera.ShakeFrames = 65 + MainGame.Input2.LevelInBlock * 4;
 
-            if (MainGame.EffectPool.junbiphase > 0)
+            if (MainGame.EffectPool.Health > 0)
             {
                 if (StageNumber == 51 || StageNumber == 101)
                 {
@@ -774,18 +790,18 @@ public sealed class StageController
         {
             if (StageNumber > 100)
             {
-                if (MainGame.Lives % 300 == 0 && MainGame.EffectPool.junbiphase > 0) { MainGame.EffectPool.junbiphase += 1; }
+                if (MainGame.Lives % 300 == 0 && MainGame.EffectPool.Health > 0) { MainGame.EffectPool.Health += 1; }
             }
             else if (StageNumber > 50)
             {
-                if (MainGame.Lives % 240 == 0 && MainGame.EffectPool.junbiphase > 0) { MainGame.EffectPool.junbiphase += 1; }
+                if (MainGame.Lives % 240 == 0 && MainGame.EffectPool.Health > 0) { MainGame.EffectPool.Health += 1; }
             }
             else
             {
-                if (MainGame.Lives % 240 == 0 && MainGame.EffectPool.junbiphase > 0) { MainGame.EffectPool.junbiphase += 1; }
+                if (MainGame.Lives % 240 == 0 && MainGame.EffectPool.Health > 0) { MainGame.EffectPool.Health += 1; }
             }
         }
-        if (MainGame.EffectPool.junbiphase > 100) { MainGame.EffectPool.junbiphase = 100; }
+        if (MainGame.EffectPool.Health > 100) { MainGame.EffectPool.Health = 100; }
 
 
         // The preset for this frame comes from the shuffled order indexed by StageNumber % 10.
@@ -800,17 +816,17 @@ public sealed class StageController
         if (MainGame.Combo > 50)
         {
             MainGame.imod = false;
-            if (StageNumber == 50 || StageNumber == 100 ) { MainGame.soundManager.set_volume((MainGame.Combo - 50) * 2);}
+            if (StageNumber == 50 || StageNumber == 100 ) { MainGame.soundManager.FadeMusic((MainGame.Combo - 50) * 2);}
 
         }
-        if (MainGame.EffectPool.junbiphase<=0)
+        if (MainGame.EffectPool.Health<=0)
         {
             MainGame.imod = false;
         }
         if (MainGame.Combo == 60)
         {
             MainGame.FadeTimer = 22;
-            MainGame.soundManager.g4 = MainGame.soundManager.sb.GetCue("intense_movement");
+            MainGame.soundManager.g4 = MainGame.soundManager.SoundBank.GetCue("intense_movement");
             MainGame.soundManager.g4.Play();
         }
 
@@ -822,10 +838,10 @@ public sealed class StageController
         {
             for (int i = 0; i < 200; i++)
             {
-                if (MainGame.Level.comati[i].active > 0 && MainGame.Level.comati[i].ipos.X > 1180-(100-MainGame.Combo)*26)
+                if (MainGame.Level.Targets[i].hk > 0 && MainGame.Level.Targets[i].he.X > 1180-(100-MainGame.Combo)*26)
                 {
-                    MainGame.Level.comati[i].active = 0;
-                    MainGame.Level.comavec(MainGame.Level.comati[i], MainGame.Level.comati[i].ipos);
+                    MainGame.Level.Targets[i].hk = 0;
+                    MainGame.Level.DestroyTarget(MainGame.Level.Targets[i], MainGame.Level.Targets[i].he);
                 }
             }
         }

@@ -172,6 +172,18 @@ public sealed class BannedWordList
 
 public sealed partial class SceneSelector : Microsoft.Xna.Framework.DrawableGameComponent
 {
+    /// <summary>
+    /// The bloom stages in pipeline order; DrawQuad compares them with &gt;=.
+    /// </summary>
+    public enum BloomPass
+    {
+        CameraEffect,
+        PreBloom,
+        BlurredHorizontally,
+        BlurredBothWays,
+        FinalResult
+    }
+
     private Microsoft.Xna.Framework.Graphics.SpriteBatch spriteBatch;
 
     private Microsoft.Xna.Framework.Graphics.Effect bloomExtractEffect;
@@ -270,18 +282,18 @@ public sealed partial class SceneSelector : Microsoft.Xna.Framework.DrawableGame
         Microsoft.Xna.Framework.Graphics.SurfaceFormat backBufferFormat = presentationParameters.BackBufferFormat;
         this.resolveTarget = new Microsoft.Xna.Framework.Graphics.ResolveTexture2D(this.GraphicsDevice, width, height, 1, backBufferFormat);
         this.sceneTexture = new Microsoft.Xna.Framework.Graphics.Texture2D(this.GraphicsDevice, width, height);
-        this.sceneTarget = new Microsoft.Xna.Framework.Graphics.RenderTarget2D(this.GraphicsDevice, width, height, 1, backBufferFormat, GameContext.MainGame.multiSampleMode, 0);
+        this.sceneTarget = new Microsoft.Xna.Framework.Graphics.RenderTarget2D(this.GraphicsDevice, width, height, 1, backBufferFormat, _3DSTG.MainGame.multiSampleMode, 0);
         // Integer halving for the bloom targets: 1280x720 gives 640x360, and an odd size drops its
         // remainder.
         width /= 2;
         height /= 2;
-        this.halfTargetA = new Microsoft.Xna.Framework.Graphics.RenderTarget2D(this.GraphicsDevice, width, height, 1, backBufferFormat, GameContext.MainGame.multiSampleMode, 0);
-        this.halfTargetB = new Microsoft.Xna.Framework.Graphics.RenderTarget2D(this.GraphicsDevice, width, height, 1, backBufferFormat, GameContext.MainGame.multiSampleMode, 0);
+        this.halfTargetA = new Microsoft.Xna.Framework.Graphics.RenderTarget2D(this.GraphicsDevice, width, height, 1, backBufferFormat, _3DSTG.MainGame.multiSampleMode, 0);
+        this.halfTargetB = new Microsoft.Xna.Framework.Graphics.RenderTarget2D(this.GraphicsDevice, width, height, 1, backBufferFormat, _3DSTG.MainGame.multiSampleMode, 0);
         for (int i = 0; i < 60; i++)
         {
             // Each capture is 256x144, so five per row span 1280 pixels and five rows span 720,
             // the full-screen rectangle Draw uses.
-            SceneSelector.TrailTargets[i] = new Microsoft.Xna.Framework.Graphics.RenderTarget2D(this.GraphicsDevice, 256, 144, 1, backBufferFormat, GameContext.MainGame.multiSampleMode, 0);
+            SceneSelector.TrailTargets[i] = new Microsoft.Xna.Framework.Graphics.RenderTarget2D(this.GraphicsDevice, 256, 144, 1, backBufferFormat, _3DSTG.MainGame.multiSampleMode, 0);
         }
         // Lays tiles out five per row. The row counter starts at -1 so index 0 lands on row 0. For
         // example, index 7 gives column 2, row 1, at (512, 144). The 60 entries reach Y = 11*144 =
@@ -318,38 +330,38 @@ public sealed partial class SceneSelector : Microsoft.Xna.Framework.DrawableGame
     public override void Draw(Microsoft.Xna.Framework.GameTime gameTime)
     {
         // Runs only in the listed modes; in any other mode this component draws nothing.
-        if (GameContext.MainGame.CurrentMode == GameContext.MainGame.GameMode.Playing || GameContext.MainGame.CurrentMode == GameContext.MainGame.GameMode.Title || GameContext.MainGame.CurrentMode == GameContext.MainGame.GameMode.Menu || GameContext.MainGame.CurrentMode == GameContext.MainGame.GameMode.Ending || GameContext.MainGame.CurrentMode == GameContext.MainGame.GameMode.Replay || GameContext.MainGame.CurrentMode == GameContext.MainGame.GameMode.Demo || GameContext.MainGame.CurrentMode == GameContext.MainGame.GameMode.Pause || GameContext.MainGame.CurrentMode == GameContext.MainGame.GameMode.Continue || GameContext.MainGame.CurrentMode == GameContext.MainGame.GameMode.GameOver)
+        if (_3DSTG.MainGame.CurrentMode == _3DSTG.MainGame.GameMode.Playing || _3DSTG.MainGame.CurrentMode == _3DSTG.MainGame.GameMode.Title || _3DSTG.MainGame.CurrentMode == _3DSTG.MainGame.GameMode.Menu || _3DSTG.MainGame.CurrentMode == _3DSTG.MainGame.GameMode.Result || _3DSTG.MainGame.CurrentMode == _3DSTG.MainGame.GameMode.Replay || _3DSTG.MainGame.CurrentMode == _3DSTG.MainGame.GameMode.Tutorial || _3DSTG.MainGame.CurrentMode == _3DSTG.MainGame.GameMode.Ranking || _3DSTG.MainGame.CurrentMode == _3DSTG.MainGame.GameMode.Credits || _3DSTG.MainGame.CurrentMode == _3DSTG.MainGame.GameMode.Option)
         {
             // The field names do not match their use. Spread carries the bloom threshold, Duration
             // the blur amount (the Gaussian sigma), and Width, Height, Opacity and Brightness feed
             // the combine effect.
-            this.GetSettings().Spread = GameContext.MainGame.CurrentBloomThreshold;
-            this.GetSettings().Duration = GameContext.MainGame.CurrentBlurAmount;
-            this.GetSettings().Width = GameContext.MainGame.CurrentBloomIntensity;
-            this.GetSettings().Height = GameContext.MainGame.CurrentBaseIntensity;
-            this.GetSettings().Opacity = GameContext.MainGame.CurrentBloomSaturation;
-            this.GetSettings().Brightness = GameContext.MainGame.CurrentBaseSaturation;
+            this.GetSettings().Spread = _3DSTG.MainGame.CurrentBloomThreshold;
+            this.GetSettings().Duration = _3DSTG.MainGame.CurrentBlurAmount;
+            this.GetSettings().Width = _3DSTG.MainGame.CurrentBloomIntensity;
+            this.GetSettings().Height = _3DSTG.MainGame.CurrentBaseIntensity;
+            this.GetSettings().Opacity = _3DSTG.MainGame.CurrentBloomSaturation;
+            this.GetSettings().Brightness = _3DSTG.MainGame.CurrentBaseSaturation;
             // The camera pass reads this resolve, so it must happen before any target switch
             // discards the back buffer.
             this.GraphicsDevice.ResolveBackBuffer(this.resolveTarget);
             // Scaled loop count; for example, loop 25 gives 2.5.
-            this.cameraEffect.Parameters[StringTable.GetString(-1576635926)].SetValue((float)GameContext.MainGame.LoopCount / 10f);
-            this.cameraEffect.Parameters[StringTable.GetString(-1576635920)].SetValue(GameContext.MainGame.ScreenTarget.GetTexture());
+            this.cameraEffect.Parameters[StringTable.GetString(-1576635926)].SetValue((float)_3DSTG.MainGame.LoopCount / 10f);
+            this.cameraEffect.Parameters[StringTable.GetString(-1576635920)].SetValue(_3DSTG.MainGame.ScreenTarget.GetTexture());
             // Bound only once the loop count passes 10; until then the parameter keeps whatever
             // value it last held.
-            if (GameContext.MainGame.LoopCount > 10)
+            if (_3DSTG.MainGame.LoopCount > 10)
             {
-                this.cameraEffect.Parameters[StringTable.GetString(-1576635902)].SetValue(GameContext.MainGame.sceneTargetDepthB.GetTexture());
+                this.cameraEffect.Parameters[StringTable.GetString(-1576635902)].SetValue(_3DSTG.MainGame.sceneTargetDepthB.GetTexture());
             }
             // Flash takes priority over fade and negative mode, and both flash and fade require
-            // camerafx above zero. Flash strength is FlashTime * 0.7 * EffectStrength, so 10
+            // camerafx above zero. Flash strength is ShakeFrames * 0.7 * CameraScale, so 10
             // frames at strength 1 gives 7.
-            if (GameContext.MainGame.Camera.FlashTime > 0 && (double)GameContext.MainGame.Save.camerafx > 0.0)
+            if (_3DSTG.MainGame.Camera.ShakeFrames > 0 && (double)_3DSTG.MainGame.Save.camerafx > 0.0)
             {
-                this.cameraEffect.Parameters[StringTable.GetString(-1576635882)].SetValue((float)GameContext.MainGame.Camera.FlashTime * 0.7f * GameContext.MainGame.Camera.EffectStrength);
-                this.cameraEffect.Parameters[StringTable.GetString(-1576635866)].SetValue(GameContext.MainGame.Camera.EffectCenter);
-                this.cameraEffect.Parameters[StringTable.GetString(-1576635854)].SetValue(GameContext.MainGame.Camera.EffectScale);
-                if (!GameContext.MainGame.MultiScreen)
+                this.cameraEffect.Parameters[StringTable.GetString(-1576635882)].SetValue((float)_3DSTG.MainGame.Camera.ShakeFrames * 0.7f * _3DSTG.MainGame.Camera.CameraScale);
+                this.cameraEffect.Parameters[StringTable.GetString(-1576635866)].SetValue(new Microsoft.Xna.Framework.Vector2(_3DSTG.MainGame.Camera.ZoomLevel, _3DSTG.MainGame.Camera.FovBlend));
+                this.cameraEffect.Parameters[StringTable.GetString(-1576635854)].SetValue(_3DSTG.MainGame.Camera.SmoothFactor);
+                if (!_3DSTG.MainGame.MultiScreen)
                 {
                     this.cameraEffect.CurrentTechnique = this.cameraEffect.Techniques[StringTable.GetString(-1576635842)];
                 }
@@ -359,19 +371,19 @@ public sealed partial class SceneSelector : Microsoft.Xna.Framework.DrawableGame
                 }
                 // Zero strength replaces the chosen technique with the one used when no effect is
                 // active.
-                if ((double)GameContext.MainGame.Camera.EffectStrength == 0.0)
+                if ((double)_3DSTG.MainGame.Camera.CameraScale == 0.0)
                 {
                     this.cameraEffect.CurrentTechnique = this.cameraEffect.Techniques[StringTable.GetString(-1576635807)];
                 }
             }
-            else if (GameContext.MainGame.Camera.FadeTime > 0 && (double)GameContext.MainGame.Save.camerafx > 0.0)
+            else if (_3DSTG.MainGame.Camera.CooldownFrames > 0 && (double)_3DSTG.MainGame.Save.camerafx > 0.0)
             {
-                // Grows as FadeTime falls: 120 gives 0, and 60 gives 60 * EffectStrength. A
-                // FadeTime above 120 gives a negative value.
-                this.cameraEffect.Parameters[StringTable.GetString(-1576635882)].SetValue((float)(120 - GameContext.MainGame.Camera.FadeTime) * GameContext.MainGame.Camera.EffectStrength);
-                this.cameraEffect.Parameters[StringTable.GetString(-1576635866)].SetValue(GameContext.MainGame.Camera.EffectCenter);
-                this.cameraEffect.Parameters[StringTable.GetString(-1576635854)].SetValue(GameContext.MainGame.Camera.EffectScale);
-                if (!GameContext.MainGame.MultiScreen)
+                // Grows as CooldownFrames falls: 120 gives 0, and 60 gives 60 * CameraScale. A
+                // CooldownFrames above 120 gives a negative value.
+                this.cameraEffect.Parameters[StringTable.GetString(-1576635882)].SetValue((float)(120 - _3DSTG.MainGame.Camera.CooldownFrames) * _3DSTG.MainGame.Camera.CameraScale);
+                this.cameraEffect.Parameters[StringTable.GetString(-1576635866)].SetValue(new Microsoft.Xna.Framework.Vector2(_3DSTG.MainGame.Camera.ZoomLevel, _3DSTG.MainGame.Camera.FovBlend));
+                this.cameraEffect.Parameters[StringTable.GetString(-1576635854)].SetValue(_3DSTG.MainGame.Camera.SmoothFactor);
+                if (!_3DSTG.MainGame.MultiScreen)
                 {
                     this.cameraEffect.CurrentTechnique = this.cameraEffect.Techniques[StringTable.GetString(-1576635842)];
                 }
@@ -380,7 +392,7 @@ public sealed partial class SceneSelector : Microsoft.Xna.Framework.DrawableGame
                     this.cameraEffect.CurrentTechnique = this.cameraEffect.Techniques[StringTable.GetString(-1576635825)];
                 }
             }
-            else if (GameContext.MainGame.Camera.NegativeMode)
+            else if (_3DSTG.MainGame.Camera.UseOrbitCamera)
             {
                 this.cameraEffect.CurrentTechnique = this.cameraEffect.Techniques[StringTable.GetString(-1576635788)];
             }
@@ -408,24 +420,24 @@ public sealed partial class SceneSelector : Microsoft.Xna.Framework.DrawableGame
             // combine effect through slot 1.
             this.GraphicsDevice.Textures[1] = this.sceneTarget.GetTexture();
             Microsoft.Xna.Framework.Graphics.Viewport viewport = this.GraphicsDevice.Viewport;
-            if (GameContext.MainGame.MultiScreen)
+            if (_3DSTG.MainGame.MultiScreen)
             {
                 // In multi-screen mode the combined frame is also rendered, at 256x144, into the
                 // current ring slot.
-                this.DrawToTarget(this.halfTargetA.GetTexture(), SceneSelector.TrailTargets[GameContext.MainGame.TrailIndex], this.bloomCombineEffect, SceneSelector.BloomPass.FinalResult);
+                this.DrawToTarget(this.halfTargetA.GetTexture(), SceneSelector.TrailTargets[_3DSTG.MainGame.TrailIndex], this.bloomCombineEffect, SceneSelector.BloomPass.FinalResult);
             }
             // The render target was reset to the back buffer, so the final composite is drawn at
             // full viewport size.
             this.DrawQuad(this.halfTargetA.GetTexture(), viewport.Width, viewport.Height, this.bloomCombineEffect, SceneSelector.BloomPass.FinalResult);
-            if (GameContext.MainGame.MultiScreen)
+            if (_3DSTG.MainGame.MultiScreen)
             {
                 // Stores the capture, then advances the ring index, wrapping from 59 to 0.
                 // Afterwards TrailIndex names the oldest slot, which is overwritten next.
-                GameContext.MainGame.TrailTextures[GameContext.MainGame.TrailIndex] = SceneSelector.TrailTargets[GameContext.MainGame.TrailIndex].GetTexture();
-                GameContext.MainGame.TrailIndex++;
-                if (GameContext.MainGame.TrailIndex > 59)
+                _3DSTG.MainGame.TrailTextures[_3DSTG.MainGame.TrailIndex] = SceneSelector.TrailTargets[_3DSTG.MainGame.TrailIndex].GetTexture();
+                _3DSTG.MainGame.TrailIndex++;
+                if (_3DSTG.MainGame.TrailIndex > 59)
                 {
-                    GameContext.MainGame.TrailIndex = 0;
+                    _3DSTG.MainGame.TrailIndex = 0;
                 }
             }
             // With deferred sorting, the blend state set after Begin is still in force when End
@@ -434,13 +446,13 @@ public sealed partial class SceneSelector : Microsoft.Xna.Framework.DrawableGame
             this.GraphicsDevice.RenderState.AlphaBlendOperation = Microsoft.Xna.Framework.Graphics.BlendFunction.Add;
             this.GraphicsDevice.RenderState.SourceBlend = Microsoft.Xna.Framework.Graphics.Blend.DestinationColor;
             this.GraphicsDevice.RenderState.DestinationBlend = Microsoft.Xna.Framework.Graphics.Blend.Zero;
-            this.spriteBatch.Draw(GameContext.MainGame.OverlayTexture, new Microsoft.Xna.Framework.Rectangle(0, 0, 0x500, 0x2d0), new Microsoft.Xna.Framework.Graphics.Color(1f, 1f, 1f, 1f));
+            this.spriteBatch.Draw(_3DSTG.MainGame.overlayTexture, new Microsoft.Xna.Framework.Rectangle(0, 0, 0x500, 0x2d0), new Microsoft.Xna.Framework.Graphics.Color(1f, 1f, 1f, 1f));
             this.spriteBatch.End();
-            if (GameContext.MainGame.MultiScreen)
+            if (_3DSTG.MainGame.MultiScreen)
             {
                 this.spriteBatch.Begin(Microsoft.Xna.Framework.Graphics.SpriteBlendMode.None, Microsoft.Xna.Framework.Graphics.SpriteSortMode.Deferred, Microsoft.Xna.Framework.Graphics.SaveStateMode.None);
                 int num = 0;
-                int i = GameContext.MainGame.TrailIndex - 1;
+                int i = _3DSTG.MainGame.TrailIndex - 1;
                 do
                 {
                     if (i < 0)
@@ -454,11 +466,11 @@ public sealed partial class SceneSelector : Microsoft.Xna.Framework.DrawableGame
                 while (num <= 59);
                 // Shuffles every multirandom loops. Zero disables shuffling, and the &&
                 // short-circuit keeps the modulo from dividing by zero.
-                if (GameContext.MainGame.Save.multirandom != 0 && GameContext.MainGame.LoopCount % GameContext.MainGame.Save.multirandom == 0)
+                if (_3DSTG.MainGame.Save.multirandom != 0 && _3DSTG.MainGame.LoopCount % _3DSTG.MainGame.Save.multirandom == 0)
                 {
                     this.ShuffleTiles();
                 }
-                if (GameContext.MainGame.LoopCount > 1)
+                if (_3DSTG.MainGame.LoopCount > 1)
                 {
                     num = 0;
                     do
@@ -466,7 +478,7 @@ public sealed partial class SceneSelector : Microsoft.Xna.Framework.DrawableGame
                         // Samples the ring newest first, 2.4 frames apart. Tile 0 uses
                         // TrailIndex-1, tile 1 uses TrailIndex-3, and tile 24 uses TrailIndex-58,
                         // so the index stays within 0..59 after the wrap.
-                        int num2 = GameContext.MainGame.TrailIndex - (int)((float)num * 2.4f) - 1;
+                        int num2 = _3DSTG.MainGame.TrailIndex - (int)((float)num * 2.4f) - 1;
                         if (num2 >= 60)
                         {
                             num2 -= 60;
@@ -475,15 +487,15 @@ public sealed partial class SceneSelector : Microsoft.Xna.Framework.DrawableGame
                         {
                             num2 += 60;
                         }
-                        if (GameContext.MainGame.Save.multirandom != 0)
+                        if (_3DSTG.MainGame.Save.multirandom != 0)
                         {
                             // tileOrder holds a permutation of 0..24, so shuffled tiles still fill
                             // exactly the visible 5 by 5 grid.
-                            this.spriteBatch.Draw(GameContext.MainGame.TrailTextures[num2], new Microsoft.Xna.Framework.Rectangle((int)this.tilePositions[this.tileOrder[num]].X, (int)this.tilePositions[this.tileOrder[num]].Y, 256, 144), new Microsoft.Xna.Framework.Graphics.Color(1f, 1f, 1f, 1f));
+                            this.spriteBatch.Draw(_3DSTG.MainGame.TrailTextures[num2], new Microsoft.Xna.Framework.Rectangle((int)this.tilePositions[this.tileOrder[num]].X, (int)this.tilePositions[this.tileOrder[num]].Y, 256, 144), new Microsoft.Xna.Framework.Graphics.Color(1f, 1f, 1f, 1f));
                         }
                         else
                         {
-                            this.spriteBatch.Draw(GameContext.MainGame.TrailTextures[num2], new Microsoft.Xna.Framework.Rectangle((int)this.tilePositions[num].X, (int)this.tilePositions[num].Y, 256, 144), new Microsoft.Xna.Framework.Graphics.Color(1f, 1f, 1f, 1f));
+                            this.spriteBatch.Draw(_3DSTG.MainGame.TrailTextures[num2], new Microsoft.Xna.Framework.Rectangle((int)this.tilePositions[num].X, (int)this.tilePositions[num].Y, 256, 144), new Microsoft.Xna.Framework.Graphics.Color(1f, 1f, 1f, 1f));
                         }
                         num++;
                     }
@@ -494,7 +506,7 @@ public sealed partial class SceneSelector : Microsoft.Xna.Framework.DrawableGame
             // Captures the finished frame, overlays and tiles included, and copies it into the
             // main scene target at a fixed 1280x720.
             this.GraphicsDevice.ResolveBackBuffer(this.resolveTarget);
-            this.GraphicsDevice.SetRenderTarget(0, GameContext.MainGame.sceneTargetMain);
+            this.GraphicsDevice.SetRenderTarget(0, _3DSTG.MainGame.sceneTargetMain);
             this.spriteBatch.Begin(Microsoft.Xna.Framework.Graphics.SpriteBlendMode.None, Microsoft.Xna.Framework.Graphics.SpriteSortMode.Deferred, Microsoft.Xna.Framework.Graphics.SaveStateMode.None);
             this.spriteBatch.Draw(this.resolveTarget, new Microsoft.Xna.Framework.Rectangle(0, 0, 0x500, 0x2d0), Microsoft.Xna.Framework.Graphics.Color.White);
             this.spriteBatch.End();
@@ -503,7 +515,7 @@ public sealed partial class SceneSelector : Microsoft.Xna.Framework.DrawableGame
 
     private void StoreTrailTexture(Microsoft.Xna.Framework.Graphics.Texture2D texture)
     {
-        GameContext.MainGame.TrailTextures[GameContext.MainGame.TrailIndex] = texture;
+        _3DSTG.MainGame.TrailTextures[_3DSTG.MainGame.TrailIndex] = texture;
     }
 
     /// <summary>
@@ -598,11 +610,11 @@ public sealed partial class SceneSelector : Microsoft.Xna.Framework.DrawableGame
         int num = 0;
         do
         {
-            int num2 = GameContext.MainGame.RandomSource.Next(25);
+            int num2 = _3DSTG.MainGame.RandomSource.Next(25);
             int num3;
             do
             {
-                num3 = GameContext.MainGame.RandomSource.Next(25);
+                num3 = _3DSTG.MainGame.RandomSource.Next(25);
             }
             while (num3 == num2);
             int num4 = this.tileOrder[num3];

@@ -57,6 +57,11 @@ namespace XSIXNARuntime
         {
         }
 
+        public void Reset()
+        {
+            CurrentTime = TimeSpan.Zero;
+        }
+
         public void PlayBack(TimeSpan elapsedTime, float speed)
         {
             CurrentTime += TimeSpan.FromTicks((long)(elapsedTime.Ticks * (double)speed));

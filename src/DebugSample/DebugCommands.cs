@@ -59,6 +59,16 @@ public interface ICommandExecutioner
     void Execute(string command);
 }
 
+/// <summary>
+/// The kind of a debug console message: Echo, EchoError and EchoWarning.
+/// </summary>
+public enum ah
+{
+    Standard = 1,
+    Error = 2,
+    Warning = 3
+}
+
 public interface IEchoListener
 {
     void Receive(ah messageType, string text);

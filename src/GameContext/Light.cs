@@ -4,7 +4,7 @@ using Microsoft.Xna.Framework;
 ライトの実データ構造体を提供している。
 */
 
-namespace GameContext
+namespace _3DSTG
 {
     public struct Colordata
     {

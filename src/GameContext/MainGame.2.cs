@@ -6,19 +6,10 @@ using Microsoft.Xna.Framework.Graphics;
 
 using Microsoft.DirectX.DirectInput;
 
-namespace GameContext
+namespace _3DSTG
 {
     public sealed partial class MainGame : Microsoft.Xna.Framework.Game
     {
-        [DllImport("user32.dll", EntryPoint = "CallWindowProc")]
-        private static extern IntPtr CallWindowProc(IntPtr previousProc, IntPtr hWnd, uint msg, IntPtr wParam, IntPtr lParam);
-
-        [DllImport("user32.dll", EntryPoint = "SetWindowLong")]
-        private static extern int SetWindowLong(IntPtr hWnd, int index, int newLong);
-
-        [DllImport("user32.dll", EntryPoint = "SendMessage")]
-        private static extern IntPtr SendMessage(IntPtr hWnd, uint msg, IntPtr wParam, IntPtr lParam);
-
         protected override void Initialize()
         {
             // Camera, scene and controller setup runs only once, while the window hook and event
@@ -28,6 +19,7 @@ namespace GameContext
                 //console debug window
                 debugManager = new DebugSample.DebugManager(this);
                 Components.Add(debugManager);
+                Components.Add(new FpsOverlay(this));
 
                 CameraPosition.X = 0f;
                 CameraPosition.Y = 2f;
@@ -205,7 +197,7 @@ namespace GameContext
                 if (kind == TweetEvent.Result && Config.TWEETRESULT == true)
                 {
                     string parameter;
-                    if (ScoreDisplayMode == FillState.Short)
+                    if (ScoreDisplayMode == FillState.Normal)
                     {
                         parameter = StringTable.GetString(-1576633525) + score_under_coma +
                                     StringTable.GetString(-1576633506) + score +
@@ -491,9 +483,9 @@ namespace GameContext
             check = check.Replace(StringTable.GetString(-1576639321), string.Empty);
             if (check.Length > 0)
             {
-                for (int temp_i = 0; temp_i < BannedWords.Words.Length; temp_i++)
+                for (int temp_i = 0; temp_i < BannedWords.LookupKeys.Length; temp_i++)
                 {
-                    if (check.IndexOf(BannedWords.Words[temp_i], StringComparison.OrdinalIgnoreCase) >= 0)
+                    if (check.IndexOf(BannedWords.LookupKeys[temp_i], StringComparison.OrdinalIgnoreCase) >= 0)
                     {
                         // Sets a 60-frame timer for the rejection feedback.
                         Input.ComboCount = 60;
@@ -615,14 +607,14 @@ namespace GameContext
             SceneSelector selector = Navigation;
             // Scenes wrap inside 0..4: stepping below 0 goes to 4 and above 4 goes to 0. A step
             // larger than one still lands only on an end.
-            selector.SetScene((SceneSelector.SceneKind)((int)selector.GetScene() + step));
-            if ((int)Navigation.GetScene() < 0)
+            selector.SetPass((SceneSelector.BloomPass)((int)selector.GetPass() + step));
+            if ((int)Navigation.GetPass() < 0)
             {
-                Navigation.SetScene((SceneSelector.SceneKind)4);
+                Navigation.SetPass((SceneSelector.BloomPass)4);
             }
-            if ((int)Navigation.GetScene() > 4)
+            if ((int)Navigation.GetPass() > 4)
             {
-                Navigation.SetScene((SceneSelector.SceneKind)0);
+                Navigation.SetPass((SceneSelector.BloomPass)0);
             }
         }
 

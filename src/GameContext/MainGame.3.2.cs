@@ -1,4 +1,4 @@
-namespace GameContext
+namespace _3DSTG
 {
     public sealed partial class MainGame
     {

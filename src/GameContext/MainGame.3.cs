@@ -7,11 +7,10 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 using Microsoft.Xna.Framework.Storage;
-using SpriteFont_001;
 using DemoTypes;
 using System.Xml.Serialization;
 
-namespace GameContext
+namespace _3DSTG
 {
     public sealed partial class MainGame : Microsoft.Xna.Framework.Game
     {
@@ -316,7 +315,7 @@ namespace GameContext
             base.GraphicsDevice.RenderState.CullMode = CullMode.CullClockwiseFace;
             if (EffectPool.Health > 0)
             {
-                if (ActivePreset == MainGame.MenuKind.Dock || ActivePreset == MainGame.MenuKind.Ocean)
+                if (ActivePreset == MainGame.MenuKind.Stage3 || ActivePreset == MainGame.MenuKind.Stage10)
                 {
                    
                        EffectRenderer.DrawSingleModel(MainEffects.Model, StringTable.GetString(-1576633786), ViewMatrix, LightViewMatrix, base.GraphicsDevice, StepTime);
@@ -324,23 +323,23 @@ namespace GameContext
                 }
             }
             if (CurrentMode == MainGame.GameMode.Playing) {
-                if (ActivePreset == MainGame.MenuKind.Dock || ActivePreset== MainGame.MenuKind.Ocean)
+                if (ActivePreset == MainGame.MenuKind.Stage3 || ActivePreset== MainGame.MenuKind.Stage10)
                 {
                        EffectRenderer.DrawAnimatedMeshes(Level.HitSprite.Model, StringTable.GetString(-1576633786), ViewMatrix, LightViewMatrix, base.GraphicsDevice, StepTime);
                     
                 }
             }
 
-            if (ActivePreset == MainGame.MenuKind.Dock)
+            if (ActivePreset == MainGame.MenuKind.Stage3)
             {
                 EffectRenderer.DrawModelStandard(Scene.CraneModel.Model, StringTable.GetString(-1576633786), ReflectedWorld, ViewMatrix, ProjectionMatrix);    
             }
 
-            if (ActivePreset == MainGame.MenuKind.Ocean)
+            if (ActivePreset == MainGame.MenuKind.Stage10)
             {
                 // The barge moves along x with the Bombs count, at -10 units each from a base of
                 // 5000, and is lowered by 300. Example: 20 bombs place it at x = 4800.
-                EffectRenderer.DrawModelStandard(Scene.BargeModel, StringTable.GetString(-1576633786), ReflectedWorld*Matrix.CreateTranslation(((float)Bombs * -10f)+5000,-300f,0), ViewMatrix, ProjectionMatrix);
+                EffectRenderer.DrawAnimatedModelInstance(Scene.BargeModel, StringTable.GetString(-1576633786), ReflectedWorld*Matrix.CreateTranslation(((float)Bombs * -10f)+5000,-300f,0), ViewMatrix, ProjectionMatrix);
                 EffectRenderer.DrawModelStandard(Scene.PylonModel.Model, StringTable.GetString(-1576633786), ReflectedWorld, ViewMatrix, ProjectionMatrix);
             }
             base.GraphicsDevice.RenderState.CullMode =CullMode.CullCounterClockwiseFace;
@@ -368,7 +367,7 @@ namespace GameContext
             {
                 // Wireframe applies only to the enemy instances and is put back to Solid before
                 // the bullets, so no later draw in the frame inherits it.
-                if (ScoreDisplayMode == MainGame.FillState.Wireframe)
+                if (ScoreDisplayMode == MainGame.FillState.Normal)
                 {
                     base.GraphicsDevice.RenderState.FillMode = Microsoft.Xna.Framework.Graphics.FillMode.WireFrame;
                 }
@@ -383,13 +382,13 @@ namespace GameContext
                     {
                         Effect effect = part.Effect;
                         part.Begin2(Camera.FinalTransform, LightViewMatrix, Camera.BaseView, Camera.CameraPosition);
-                        enemyRenderer.Reset();
+                        enemyRenderer.Advance();
 
                         // The whole instance list is appended once per model part, and the
                         // returned byte offset is where this part's data starts in the shared
-                        // buffer; Reset above keeps each part from stacking on the previous part's
-                        // data.
-                        int offset = enemyRenderer.Append(InstancedObjects, 0, InstanceCount);
+                        // buffer; Advance above moves each part to the next buffer of the ring, so
+                        // it does not write over the previous part's data.
+                        int offset = enemyRenderer.AppendRange(InstancedObjects, 0, InstanceCount);
                         int remaining = InstanceCount;
                         while (remaining > 0)
                         {
@@ -397,7 +396,7 @@ namespace GameContext
                             // are split into batches. Example: 250 instances with a limit of 100
                             // draw as 100, 100 and 50.
                             int instancesToDraw = Math.Min(remaining, part.MaxInstances);
-                            base.GraphicsDevice.Vertices[1].SetSource(enemyRenderer.GetBuffer(), offset, GameObject.SizeInBytes);
+                            base.GraphicsDevice.Vertices[1].SetSource(enemyRenderer.GetCurrent(), offset, GameObject.SizeInBytes);
                             part.Draw(instancesToDraw);
                             // The stream offset is in bytes, so it advances by instance count
                             // times the per-instance size, not by instance count alone.
@@ -410,7 +409,7 @@ namespace GameContext
 
                 // This has to match the check above, or the device stays in wireframe for the rest
                 // of the frame.
-                if (ScoreDisplayMode == MainGame.FillState.Wireframe)
+                if (ScoreDisplayMode == MainGame.FillState.Normal)
                 {
                     base.GraphicsDevice.RenderState.FillMode = Microsoft.Xna.Framework.Graphics.FillMode.Solid;
                 }
@@ -421,14 +420,14 @@ namespace GameContext
                     {
                         Effect effect = part.Effect;
                         part.Begin(Camera.FinalTransform, LightViewMatrix, Camera.BaseView, Camera.CameraPosition);
-                        bulletRenderer.Reset();
+                        bulletRenderer.Advance();
 
-                        int offset = bulletRenderer.Append(Effects, 0, EffectCount);
+                        int offset = bulletRenderer.AppendRange(Effects, 0, EffectCount);
                         int remaining = EffectCount;
                         while (remaining > 0)
                         {
                             int instancesToDraw = Math.Min(remaining, part.MaxInstances);
-                            base.GraphicsDevice.Vertices[1].SetSource(bulletRenderer.GetBuffer(), offset, GameObject.SizeInBytes);
+                            base.GraphicsDevice.Vertices[1].SetSource(bulletRenderer.GetCurrent(), offset, GameObject.SizeInBytes);
                             part.Draw(instancesToDraw);
                             offset += instancesToDraw * GameObject.SizeInBytes;
                             remaining -= instancesToDraw;
@@ -442,7 +441,7 @@ namespace GameContext
 
             // The effect renderer state is reset to disabled, identity world and non-reflected
             // before the main draws, so the reflection pass leaves none of its state behind. Only
-            // Dock and Ocean enable it again below.
+            // Stage3 and Stage10 enable it again below.
             EffectRenderer.SetEnabled(false);
             EffectRenderer.SetWorld(Matrix.Identity);
             EffectRenderer.SetReflected(false);
@@ -455,9 +454,9 @@ namespace GameContext
 
           
             Scene.DrawMainScene(base.GraphicsDevice);
-            if ((ActivePreset == MainGame.MenuKind.Dock) || (ActivePreset == MainGame.MenuKind.Ocean)) { EffectRenderer.SetEnabled(true); }
-            if ((ActivePreset == MainGame.MenuKind.Dock) || (ActivePreset==MainGame.MenuKind.Ocean)) { EffectRenderer.SetReflected(true); }
-            if ((ActivePreset == MainGame.MenuKind.Dock) || (ActivePreset == MainGame.MenuKind.Ocean))
+            if ((ActivePreset == MainGame.MenuKind.Stage3) || (ActivePreset == MainGame.MenuKind.Stage10)) { EffectRenderer.SetEnabled(true); }
+            if ((ActivePreset == MainGame.MenuKind.Stage3) || (ActivePreset==MainGame.MenuKind.Stage10)) { EffectRenderer.SetReflected(true); }
+            if ((ActivePreset == MainGame.MenuKind.Stage3) || (ActivePreset == MainGame.MenuKind.Stage10))
             {
                 if (Save.unrotatebg == true)
                 {

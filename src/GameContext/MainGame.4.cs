@@ -1,7 +1,7 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 
-namespace GameContext
+namespace _3DSTG
 {
     public sealed partial class MainGame
     {

@@ -1,21 +1,10 @@
-namespace GameContext
+namespace _3DSTG
 {
     public sealed partial class MainGame : Microsoft.Xna.Framework.Game
     {
         private delegate nint GameState(nint p0, uint p1, nint p2, nint p3);
 
-        [System.Runtime.InteropServices.DllImport("user32.dll", EntryPoint = "CallWindowProc")]
-        static extern nint CallWindowProc(nint p0, nint p1, uint p2, nint p3, nint p4);
-
-        [System.Runtime.InteropServices.DllImport("user32.dll", EntryPoint = "SetWindowLong")]
-        static extern int SetWindowLong(nint p0, int p1, int p2);
-
-        [System.Runtime.InteropServices.DllImport("user32.dll", EntryPoint = "SendMessage")]
-        static extern nint SendMessage(nint p0, uint p1, nint p2, nint p3);
-
         public static bool DownloadFailed;
-        public static bool IsReady;
-        public static string keyNameC;
         /// <summary>
         /// Fetches one asset when s is 0 or 1, each picking its own folder. Any other s leaves the
         /// folder empty. If the connection is still not ready after one check, nothing happens and
@@ -23,12 +12,12 @@ namespace GameContext
         /// </summary>
         public static void DownloadAsset(string g, string i, int s)
         {
-            if (!IsReady)
+            if (!isOnline)
             {
                 CheckConnection();
             }
 
-            if (IsReady)
+            if (isOnline)
             {
                 try
                 {
@@ -64,7 +53,7 @@ namespace GameContext
                     // Every exception lands here, including a bad path and a network error, so the
                     // flag cannot tell them apart.
                     DownloadFailed = true;
-                    SetError(SoundCue.bny);
+                    SetError(Dialog.bny);
                 }
             }
         }
@@ -109,26 +98,31 @@ namespace GameContext
             public uint[] Values;
         }
 
+        /// <summary>
+        /// Pad state that InputController fills each frame (MainGame.inputState): a held-frame
+        /// count per button and direction (0 when up, 1 on the first frame down), the analog
+        /// triggers and the sticks.
+        /// </summary>
         public struct InputState
         {
-            public int Kind;
-            public int State;
-            public int Timer;
-            public int Counter;
-            public int Frame;
-            public int Duration;
-            public int Phase;
-            public int Index;
-            public int Group;
-            public int Hits;
-            public int Lane;
-            public int Layer;
-            public int Spawned;
-            public int Seed;
-            public float Speed;
-            public float Angle;
-            public Microsoft.Xna.Framework.Vector2 Position;
-            public Microsoft.Xna.Framework.Vector2 Velocity;
+            public int AFrames;
+            public int BFrames;
+            public int XFrames;
+            public int YFrames;
+            public int LeftShoulderFrames;
+            public int RightShoulderFrames;
+            public int UpFrames;
+            public int DownFrames;
+            public int LeftFrames;
+            public int RightFrames;
+            public int BackFrames;
+            public int StartFrames;
+            public int LeftTriggerFrames;
+            public int RightTriggerFrames;
+            public float LeftTrigger;
+            public float RightTrigger;
+            public Microsoft.Xna.Framework.Vector2 LeftStick;
+            public Microsoft.Xna.Framework.Vector2 RightStick;
         }
     }
 }

@@ -10,7 +10,7 @@ using System.Management;
 using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
-namespace GameContext {
+namespace _3DSTG {
     public sealed partial class MainGame : Microsoft.Xna.Framework.Game {
         /// <summary>
         /// Win32 entry points for the window procedure hook at the end of this class.
@@ -212,8 +212,8 @@ namespace GameContext {
                 Thread menuThread = new Thread(new ThreadStart(UpdateMenu));
                 menuThread.Start();
                 startMenuThread = false;
-                soundManager.CurrentCue = soundManager.SoundBank.GetCue(StringTable.GetString(-1576636090));
-                soundManager.CurrentCue.Play();
+                soundManager.StartCue = soundManager.SoundBank.GetCue(StringTable.GetString(-1576636090));
+                soundManager.StartCue.Play();
             }
             // Frame length divided by TimeScale. For example, a 60 Hz frame of 166,666 ticks with
             // TimeScale 2 gives 83,333 ticks. TimeScale must not be zero.
@@ -233,7 +233,7 @@ namespace GameContext {
             // The pending warning is held until more than 10 frames have counted, so it is not
             // lost while content is still coming up. It then shows for 120 frames.
             if (pendingWarning && LoopCount > 10) {
-                SetErrorWithTimer(SoundCue.Warning, 120);
+                SetErrorWithTimer(Dialog.Warning, 120);
                 pendingWarning = false;
             }
             // These countdown timers tick every frame, paused or not, and stop at 0.
@@ -281,7 +281,7 @@ namespace GameContext {
                 Bombs = 0;
             }
             // Arcade moves by segment and Endless by stage. Neither advances while paused.
-            if (CurrentMode == GameMode.Playing && ScoreDisplayMode == FillState.Arcade && !IsPaused) {
+            if (CurrentMode == GameMode.Playing && ScoreDisplayMode == FillState.Normal && !IsPaused) {
                 Input2.UpdateSegment();
             }
             if (CurrentMode == GameMode.Playing && ScoreDisplayMode == FillState.Endless && !IsPaused) {
@@ -308,7 +308,7 @@ namespace GameContext {
                 // Play time is counted in frames, one per simulated frame, and never while
                 // UseSavedSeed is set. This keeps fast-forwarded frames out of the saved totals.
                 if (!IsPaused && !UseSavedSeed) {
-                    if (ScoreDisplayMode == FillState.Arcade) {
+                    if (ScoreDisplayMode == FillState.Normal) {
                         Save.playtime_arcade++;
                     }
                     if (ScoreDisplayMode == FillState.Endless) {
@@ -370,30 +370,30 @@ namespace GameContext {
                 if (EffectPool.Health > 0) {
                     EffectPool.UpdateAim();
                 }
-                // Rewinds the player to position 0 once nothing is active, so the next sound
-                // starts from the beginning.
+                // Rewinds the particle cursor to slot 0 once no particle is live, so the next
+                // spawn searches from the beginning.
                 if (audioPlayer.ActiveCount == 0) {
-                    audioPlayer.Position = 0;
+                    audioPlayer.ParticleCount = 0;
                 }
                 audioPlayer.Update();
                 // In Arcade, 110 objects spawn every frame while a combo is running.
-                if (ScoreDisplayMode == FillState.Arcade && Combo > 0) {
+                if (ScoreDisplayMode == FillState.Normal && Combo > 0) {
                     for (int n = 0; n < 110; n++) {
                         SpawnObject(GetOrbitPosition(), 2);
                     }
                 }
                 if (useBackgroundLayers) {
                     // Ordinary enemy groups appear everywhere except boss, end and bonus presets.
-                    // The bonus preset spawns particles instead, and the boss preset drives the
-                    // special audio.
-                    if (ActivePreset != MenuKind.STAGEBOSS && ActivePreset != MenuKind.STAGEEND && ActivePreset != MenuKind.STAGEBONUS) {
+                    // The bonus preset spawns particles instead, and the boss preset a single
+                    // shot.
+                    if (ActivePreset != MenuKind.Stage7 && ActivePreset != MenuKind.Stage8 && ActivePreset != MenuKind.Stage2) {
                         SpawnEnemyGroup();
                     }
-                    if (ActivePreset == MenuKind.STAGEBONUS) {
+                    if (ActivePreset == MenuKind.Stage2) {
                         SpawnParticles();
                     }
-                    if (ActivePreset == MenuKind.STAGEBOSS) {
-                        audioPlayer.UpdateSpecial();
+                    if (ActivePreset == MenuKind.Stage7) {
+                        SpawnSingleShot();
                     }
                     UpdateScripts(g);
                 }
@@ -468,7 +468,7 @@ namespace GameContext {
         public static bool isPaused = false;
         public static bool isLoading = false;
         public static int LocaleId;
-        private bool isContentLoaded;
+        private static bool isContentLoaded;
         private bool firstRun = true;
         public static bool startMenuThread = false;
         public static int tempInt36 = 0;
@@ -497,12 +497,15 @@ namespace GameContext {
         /// Day of the year at startup, from 1 to 366.
         /// </summary>
         public static int LaunchDay = DateTime.Now.DayOfYear;
-        public static int paramInt1 = 45;
+        public static int SpecialDay = 45;
         private GraphicsDeviceManager graphics;
         private readonly SingleInstanceGuard instanceGuard = new SingleInstanceGuard();
         public static PlayerIndex activePlayer = PlayerIndex.One;
         public static int AxisRange = 10000;
-        public static int paramInt2 = 1900;
+        /// <summary>
+        /// DirectInput axis travel (of AxisRange) below which the joystick reads as centred.
+        /// </summary>
+        public static int JoystickDeadZone = 1900;
         public static int inputDelay = 0;
         public static SaveData Save = new SaveData();
         public static ConfigData Config = new ConfigData();
@@ -523,14 +526,14 @@ namespace GameContext {
         public static string messageText = string.Empty;
         public static bool useBackgroundLayers = true;
         public static DebugMenuDataUnique ActiveSettings;
-        public int frameCounter;
+        public static int FrameCounter;
         public static int HitCount;
         public static int creditCount;
         public static int MissCount;
         public static int Lives = 0;
         public static int Bombs = 0;
         public static List<uint> SeedHistory;
-        public static MenuKind ActivePreset = MenuKind.STAGEMAIN;
+        public static MenuKind ActivePreset = MenuKind.None;
         public static int ActiveIndex = 0;
         public static bool flag9 = false;
         public static bool resetRequested = false;
@@ -550,8 +553,96 @@ namespace GameContext {
         /// TwoPi is twice Pi.
         /// </summary>
         public static float TwoPi = 6.283184f;
+        /// <summary>
+        /// The screen being shown. The numbers are fixed because GameFlowComponent.DrawGameScreen
+        /// compares (int)CurrentMode with them. Loading is the device-select screen after the
+        /// title, where models and sounds load; Result follows the end of a run.
+        /// </summary>
+        public enum GameMode {
+            Loading = 0,
+            Title = 1,
+            Menu = 2,
+            Playing = 4,
+            Result = 5,
+            Ranking = 6,
+            Replay = 8,
+            Tutorial = 11,
+            Credits = 12,
+            Option = 13
+        }
+        /// <summary>
+        /// The run mode: Normal is the short arcade run that moves by segment, Endless moves by
+        /// stage. Code compares it with 0 and casts it to the score board kind.
+        /// </summary>
+        public enum FillState {
+            Normal = 0,
+            Endless = 1
+        }
+        /// <summary>
+        /// The stage preset, also the row of DebugMenu.dbd (GroupCount rows) and the index into
+        /// textureFrames and slotIndices. None is the menu preset; Endless picks Stage1..Stage10
+        /// as (MenuKind)(ShuffledOrder[i] + 1).
+        /// </summary>
+        public enum MenuKind {
+            None = 0,
+            Stage1,
+            Stage2,
+            Stage3,
+            Stage4,
+            Stage5,
+            Stage6,
+            Stage7,
+            Stage8,
+            Stage9,
+            Stage10
+        }
         public static GameMode CurrentMode;
         public static FillState ScoreDisplayMode;
+        /// <summary>
+        /// Frames since the current screen (or the pause menu) was entered. Screens clear it
+        /// when they switch, and their input waits until it passes 10.
+        /// </summary>
+        public static int StateFrame = 0;
+        /// <summary>
+        /// Enemy spawning is allowed: StageController sets it in the middle of a segment or
+        /// stage and clears it near the ends.
+        /// </summary>
+        public static bool imod = false;
+        public static int FireCounter = 0;
+        /// <summary>
+        /// Length of stageProgress.Values, one entry per MenuKind value.
+        /// </summary>
+        public static int stageCount = 11;
+        public static bool DataファイルをCheckする = false;
+        /// <summary>
+        /// Set by Draw while playing with Save.multiwindow on; SceneSelector then keeps the
+        /// frame trail in TrailTextures.
+        /// </summary>
+        public static bool MultiScreen = false;
+        public static bool UseEnglish = false;
+        public static bool CanSwitchLanguage = false;
+        /// <summary>
+        /// Shows the bound button numbers beside the key config labels.
+        /// </summary>
+        public static bool ShowBindings = false;
+        /// <summary>
+        /// Shows the help strip under the menus.
+        /// </summary>
+        public static bool ShowHelpStrip = false;
+        /// <summary>
+        /// Number of names in commandLineArgs that the ranking filter compares.
+        /// </summary>
+        public static int CommandLineCount = 0;
+        /// <summary>
+        /// Kind, move pattern and option of the debug spawn in DebugMenuOverlay.
+        /// </summary>
+        public static int StageNumber = 0;
+        public static int AreaNumber = 0;
+        public static int ModeNumber = 0;
+        /// <summary>
+        /// Grows from 0 to 1 as the debug overlay panel opens.
+        /// </summary>
+        public static float crop = 0f;
         public static int[] slotIndices;
         public static int[] ShuffledOrder;
         public static Vector3 CameraPosition;
@@ -567,7 +658,7 @@ namespace GameContext {
         private SpriteBatch uiSpriteBatch;
         public static int tempInt34 = 0;
         public static int TimeScale = 1;
-        private float aspectRatio;
+        private static float aspectRatio;
         public static MultiSampleConfigurator antiAliasPass;
         public static RenderTarget2D sceneTargetMain;
         public static RenderTarget2D ScreenTarget;
@@ -589,7 +680,7 @@ namespace GameContext {
         public static List<ParticleBurst2> Scripts = new List<ParticleBurst2>();
         public static Texture2D whiteTexture;
         public static ModelRenderer EffectRenderer;
-        private TitleScreen titleScreen;
+        private static TitleScreen titleScreen;
         public static SceneSelector Navigation;
         private ScoreHud scoreHud;
         private GameRenderer messageHud;
@@ -600,22 +691,41 @@ namespace GameContext {
         public static KeyboardState KeyboardInput;
         public static KeyboardState previousKeyboard;
         public static InputState inputState;
-        public static int tempInt1 = 0;
-        public static int tempInt2 = 0;
-        public static int tempInt3 = 0;
-        public static int tempInt4 = 0;
-        public static int tempInt5 = 0;
-        public static int tempInt6 = 0;
-        public static int tempInt7 = 0;
-        public static int tempInt8 = 0;
-        public static int tempInt9 = 0;
-        public static float tempFloat1 = 0f;
-        public static float tempFloat2 = 0f;
-        public static int tempInt10 = 0;
-        public static float tempFloat3 = 0f;
-        public static float tempFloat4 = 0f;
-        public static int tempInt11 = 0;
-        public static int tempInt12 = 0;
+        /// <summary>
+        /// Held-frame counts of the buttons mapped in Config (0 when up, 1 on the first frame
+        /// down), set by InputController; the Prev copies hold last frame's values.
+        /// </summary>
+        public static int OkFrames = 0;
+        public static int CancelFrames = 0;
+        public static int PauseFrames = 0;
+        public static int PrevOkFrames = 0;
+        public static int PrevCancelFrames = 0;
+        public static int PrevPauseFrames = 0;
+        public static int ShotFrames = 0;
+        public static int LaserFrames = 0;
+        public static int OverdriveFrames = 0;
+        /// <summary>
+        /// Revolve strength, 0 to 1 (trigger travel, or 1 for a button).
+        /// </summary>
+        public static float RevolveLeft = 0f;
+        public static float RevolveRight = 0f;
+        /// <summary>
+        /// Frames left before the P key is taken again.
+        /// </summary>
+        public static int HotkeyCooldown = 0;
+        public static float PrevRevolveLeft = 0f;
+        public static float PrevRevolveRight = 0f;
+        public static int RevolveLeftFrames = 0;
+        public static int RevolveRightFrames = 0;
+        public static bool InputLocked = false;
+        public static bool IsFrozen = false;
+        /// <summary>
+        /// Set while the button setup and name entry must be gone through again; the start-up
+        /// screen then opens the settings instead of the main menu.
+        /// </summary>
+        public static bool IsNameReentry = false;
+        public static int RecoilFrames = 0;
+        public static float RecoilAmount = 0f;
         public static MouseState mouseState;
         public static float vibrationLeft = 0f;
         public static float vibrationRight = 0f;
@@ -684,7 +794,7 @@ namespace GameContext {
         public static ParticleSystem Scoring = new ParticleSystem();
         public static BulletPool Enemies = new BulletPool();
         public static GameEffectsManager Levels = new GameEffectsManager();
-        public static AudioPlayer audioPlayer = new AudioPlayer();
+        public static ParticlePool audioPlayer = new ParticlePool();
         public static InputController inputController = new InputController();
         public static SoundManager soundManager = new SoundManager();
         public static StageController Input2 = new StageController();
@@ -708,12 +818,12 @@ namespace GameContext {
         public static Vector3 cameraLook = new Vector3(0f, 0f, 0f);
         public static BoundingBox boundsA = new BoundingBox();
         public static GameObject[] InstancedObjects;
-        private DemoTypes.InstancedModel enemyInstances;
-        private VertexStream enemyRenderer;
+        private static DemoTypes.InstancedModel enemyInstances;
+        private static VertexStream enemyRenderer;
         public static int EffectCount = 0;
         public static GameObject[] Effects;
-        private DemoTypes.InstancedModel bulletInstances;
-        private VertexStream bulletRenderer;
+        private static DemoTypes.InstancedModel bulletInstances;
+        private static VertexStream bulletRenderer;
         public static BoundingBox boundsB = new BoundingBox();
         /// <summary>
         /// Fixed instance capacities: 0x3000 = 12288 enemy instances and 0x400 = 1024 bullet
@@ -722,54 +832,66 @@ namespace GameContext {
         private ObjectInstanceVertex[] enemyInstanceData = new ObjectInstanceVertex[0x3000];
         private ObjectInstanceVertex[] bulletInstanceData = new ObjectInstanceVertex[0x400];
         public static Texture2D textureBackdrop;
-        public static Texture2D textureStars;
-        public static Texture2D textureSpark;
+        public static Texture2D stripeTexture;
+        public static Texture2D glowTexture;
         public static Texture2D[] textureFrames;
-        public static Texture2D texture01;
+        public static Texture2D dangerTexture;
         public static Texture2D PaletteTexture;
-        public static Texture2D texture02;
-        public static Texture2D texture03;
-        public static Texture2D texture04;
-        public static Texture2D texture05;
-        public static Texture2D texture06;
-        public static Texture2D texture07;
-        public static Texture2D texture08;
-        public static Texture2D texture09;
-        public static Texture2D texture10;
-        public static Texture2D texture11;
-        public static Texture2D texture12;
-        public static Texture2D texture13;
-        public static Texture2D texture14;
-        public static Texture2D texture15;
-        public static Texture2D texture16;
-        public static Texture2D texture17;
-        public static Texture2D texture18;
-        public static Texture2D texture19;
-        public static Texture2D texture20;
-        public static Texture2D texture21;
-        public static Texture2D texture22;
-        public static Texture2D texture23;
-        public static Texture2D texture24;
-        public static Texture2D texture25;
-        public static Texture2D texture26;
-        public static Texture2D texture27;
-        public static Texture2D texture28;
-        public static Texture2D[] textureSet = new Texture2D[6];
-        public static Texture2D texture29;
-        public static Texture2D texture30;
-        public static Texture2D texture31;
-        public static Texture2D texture32;
-        public static Texture2D texture33;
-        public static Texture2D texture34;
-        public static Texture2D texture35;
-        public static Texture2D texture36;
-        public static Texture2D texture37;
-        public static Texture2D[] textureSequence = new Texture2D[60];
+        public static Texture2D heartGaugeTexture;
+        public static Texture2D deathEffectTexture;
+        public static Texture2D logoTexture;
+        public static Texture2D logoInstrumentsTexture;
+        public static Texture2D voluceTexture;
+        public static Texture2D spotlightTexture;
+        public static Texture2D ttEffectTexture;
+        public static Texture2D godrayEffectTexture;
+        public static Texture2D godrayTexture;
+        public static Texture2D godrayNormalTexture;
+        public static Texture2D streaksTexture;
+        public static Texture2D imageVignetteTexture;
+        public static Texture2D effectVignetteTexture;
+        public static Texture2D effectVignetteWhiteTexture;
+        public static Texture2D gaugeTexture;
+        public static Texture2D reticuleLockTexture;
+        public static Texture2D symbolTexture;
+        public static Texture2D bulletBlackTexture;
+        public static Texture2D bulletTracerTexture;
+        public static Texture2D bulletTracerOrangeTexture;
+        public static Texture2D bulletHitAltTexture;
+        public static Texture2D hitSparkTexture;
+        public static Texture2D hitFlareTexture;
+        public static Texture2D checkTexture;
+        public static Texture2D streaksAltTexture;
+        public static Texture2D hitLineTexture;
+        public static Texture2D hitSparkAltTexture;
+        public static Texture2D[] bulletEffectTextures = new Texture2D[6];
+        public static Texture2D gradientTexture;
+        public static Texture2D gaugeAltTexture;
+        public static Texture2D barrierTexture;
+        public static Texture2D lightTexture;
+        public static Texture2D lightRedTexture;
+        public static Texture2D lightBlueTexture;
+        public static Texture2D lightGreenTexture;
+        public static Texture2D emissionTexture;
+        public static Texture2D ringTexture;
+        /// <summary>
+        /// Colour picker pieces drawn by DebugMenuOverlay. Nothing loads them.
+        /// </summary>
+        public static Texture2D colorPanel;
+        public static Texture2D rgtri;
+        public static Texture2D rgtriColor;
+        public static Texture2D thumb;
+        public static Texture2D svThumb;
+        public static Texture2D[] TrailTextures = new Texture2D[60];
+        /// <summary>
+        /// Next slot of TrailTextures to write; SceneSelector wraps it after 59.
+        /// </summary>
+        public static int TrailIndex = 0;
         public static int tempInt27 = 0;
         public static int tempInt28 = 0;
         public static Effect effectMain;
         public static Effect effectPost;
-        private Effect effectAux;
+        public static Effect effectEmitter;
         public static MultiSampleType multiSampleMode = MultiSampleType.None;
         public static float paramFloat5 = -300f;
         public static bool IsRenderingReflection = false;
@@ -807,8 +929,8 @@ namespace GameContext {
         public static SpriteFont fontSmall;
         public static SpriteFont fontLarge;
         private Color overlayTint = new Color((byte)125, (byte)125, (byte)125, (byte)125);
-        private VertexBuffer VertexData = null;
-        private BasicEffect basicEffect = null;
+        private static VertexBuffer VertexData = null;
+        private static BasicEffect basicEffect = null;
         public static VertexPositionColor[] Vertices = new VertexPositionColor[8192];
         public static int PlayerSlot = 1001;
         public static char[] textCharBuffer = StringTable.GetString(-1576643431).ToCharArray();
@@ -824,7 +946,7 @@ namespace GameContext {
         public static char[][] textLinesB;
         public static char[][] textLinesC;
         public static string[] messageLines = new string[2000];
-        private VertexDeclaration vertexDeclaration = null;
+        private static VertexDeclaration vertexDeclaration = null;
         private static IntPtr originalWndProc;
         /// <summary>
         /// Window procedure hook. 0x112 is WM_SYSCOMMAND. Masking wParam with 0xFFF0 drops the low

@@ -1,4 +1,4 @@
-namespace GameContext
+namespace _3DSTG
 {
 	using Microsoft.Xna.Framework;
 	using Microsoft.Xna.Framework.Graphics;
@@ -8,12 +8,6 @@ namespace GameContext
 
 	public sealed partial class MainGame : Game
 	{
-		[DllImport("user32.dll", EntryPoint="CallWindowProc")]
-		private static extern IntPtr CallWindowProc(IntPtr previousProc, IntPtr hWnd, uint message, IntPtr wParam, IntPtr lParam);
-		[DllImport("user32.dll", EntryPoint="SetWindowLong")]
-		private static extern int SetWindowLong(IntPtr hWnd, int index, int newLong);
-		[DllImport("user32.dll", EntryPoint="SendMessage")]
-		private static extern IntPtr SendMessage(IntPtr hWnd, uint message, IntPtr wParam, IntPtr lParam);
 		/// <summary>
 		/// InitializeDefaults overwrites every preset in the GroupCount by ItemCount grid and every
 		/// material cell with the same defaults. All earlier edits to those presets are lost. It
@@ -197,13 +191,13 @@ namespace GameContext
 		{
 			// ActiveIndex is stored before it is read on the next lines, so the reads below use
 			// the new level.
-			GameContext.MainGame.ActiveIndex = GameContext.MainGame.Input2.LevelInBlock;
-			GameContext.MainGame.CurrentBloomThreshold = GameContext.MainGame.DebugMenu.dbd[(int)GameContext.MainGame.ActivePreset][GameContext.MainGame.ActiveIndex].gBloomThreshold;
-			GameContext.MainGame.CurrentBlurAmount = GameContext.MainGame.DebugMenu.dbd[(int)GameContext.MainGame.ActivePreset][GameContext.MainGame.ActiveIndex].gBlurAmount;
-			GameContext.MainGame.CurrentBloomIntensity = GameContext.MainGame.DebugMenu.dbd[(int)GameContext.MainGame.ActivePreset][GameContext.MainGame.ActiveIndex].gBloomIntensity;
-			GameContext.MainGame.CurrentBaseIntensity = GameContext.MainGame.DebugMenu.dbd[(int)GameContext.MainGame.ActivePreset][GameContext.MainGame.ActiveIndex].gBaseIntensity;
-			GameContext.MainGame.CurrentBloomSaturation = GameContext.MainGame.DebugMenu.dbd[(int)GameContext.MainGame.ActivePreset][GameContext.MainGame.ActiveIndex].gBloomSaturation;
-			GameContext.MainGame.CurrentBaseSaturation = GameContext.MainGame.DebugMenu.dbd[(int)GameContext.MainGame.ActivePreset][GameContext.MainGame.ActiveIndex].gBaseSaturation;
+			MainGame.ActiveIndex = MainGame.Input2.LevelInBlock;
+			MainGame.CurrentBloomThreshold = MainGame.DebugMenu.dbd[(int)MainGame.ActivePreset][MainGame.ActiveIndex].gBloomThreshold;
+			MainGame.CurrentBlurAmount = MainGame.DebugMenu.dbd[(int)MainGame.ActivePreset][MainGame.ActiveIndex].gBlurAmount;
+			MainGame.CurrentBloomIntensity = MainGame.DebugMenu.dbd[(int)MainGame.ActivePreset][MainGame.ActiveIndex].gBloomIntensity;
+			MainGame.CurrentBaseIntensity = MainGame.DebugMenu.dbd[(int)MainGame.ActivePreset][MainGame.ActiveIndex].gBaseIntensity;
+			MainGame.CurrentBloomSaturation = MainGame.DebugMenu.dbd[(int)MainGame.ActivePreset][MainGame.ActiveIndex].gBloomSaturation;
+			MainGame.CurrentBaseSaturation = MainGame.DebugMenu.dbd[(int)MainGame.ActivePreset][MainGame.ActiveIndex].gBaseSaturation;
 		}
 		/// <summary>
 		/// ApplyPreset snaps the live scene to one preset with no blending. It also normalises that
@@ -216,102 +210,102 @@ namespace GameContext
 			// C# % keeps the sign of the dividend, so -0.25 % 1 gives -0.25. The following +1
 			// turns it into 0.75. Together the two steps wrap every hue into [0, 1), and a hue of
 			// exactly 1.0 becomes 0. This writes back into the preset itself, not a copy.
-			GameContext.MainGame.DebugMenu.dbd[group][item].chhemi_skycolor.hsv.X = GameContext.MainGame.DebugMenu.dbd[group][item].chhemi_skycolor.hsv.X % 1f;
-			if (GameContext.MainGame.DebugMenu.dbd[group][item].chhemi_skycolor.hsv.X < 0f)
+			MainGame.DebugMenu.dbd[group][item].chhemi_skycolor.hsv.X = MainGame.DebugMenu.dbd[group][item].chhemi_skycolor.hsv.X % 1f;
+			if (MainGame.DebugMenu.dbd[group][item].chhemi_skycolor.hsv.X < 0f)
 			{
-				GameContext.MainGame.DebugMenu.dbd[group][item].chhemi_skycolor.hsv.X = GameContext.MainGame.DebugMenu.dbd[group][item].chhemi_skycolor.hsv.X + 1f;
+				MainGame.DebugMenu.dbd[group][item].chhemi_skycolor.hsv.X = MainGame.DebugMenu.dbd[group][item].chhemi_skycolor.hsv.X + 1f;
 			}
-			GameContext.MainGame.DebugMenu.dbd[group][item].chhemi_groundcolor.hsv.X = GameContext.MainGame.DebugMenu.dbd[group][item].chhemi_groundcolor.hsv.X % 1f;
-			if (GameContext.MainGame.DebugMenu.dbd[group][item].chhemi_groundcolor.hsv.X < 0f)
+			MainGame.DebugMenu.dbd[group][item].chhemi_groundcolor.hsv.X = MainGame.DebugMenu.dbd[group][item].chhemi_groundcolor.hsv.X % 1f;
+			if (MainGame.DebugMenu.dbd[group][item].chhemi_groundcolor.hsv.X < 0f)
 			{
-				GameContext.MainGame.DebugMenu.dbd[group][item].chhemi_groundcolor.hsv.X = GameContext.MainGame.DebugMenu.dbd[group][item].chhemi_groundcolor.hsv.X + 1f;
+				MainGame.DebugMenu.dbd[group][item].chhemi_groundcolor.hsv.X = MainGame.DebugMenu.dbd[group][item].chhemi_groundcolor.hsv.X + 1f;
 			}
-			GameContext.MainGame.DebugMenu.dbd[group][item].bghemi_skycolor.hsv.X = GameContext.MainGame.DebugMenu.dbd[group][item].bghemi_skycolor.hsv.X % 1f;
-			if (GameContext.MainGame.DebugMenu.dbd[group][item].bghemi_skycolor.hsv.X < 0f)
+			MainGame.DebugMenu.dbd[group][item].bghemi_skycolor.hsv.X = MainGame.DebugMenu.dbd[group][item].bghemi_skycolor.hsv.X % 1f;
+			if (MainGame.DebugMenu.dbd[group][item].bghemi_skycolor.hsv.X < 0f)
 			{
-				GameContext.MainGame.DebugMenu.dbd[group][item].bghemi_skycolor.hsv.X = GameContext.MainGame.DebugMenu.dbd[group][item].bghemi_skycolor.hsv.X + 1f;
+				MainGame.DebugMenu.dbd[group][item].bghemi_skycolor.hsv.X = MainGame.DebugMenu.dbd[group][item].bghemi_skycolor.hsv.X + 1f;
 			}
-			GameContext.MainGame.DebugMenu.dbd[group][item].bghemi_groundcolor.hsv.X = GameContext.MainGame.DebugMenu.dbd[group][item].bghemi_groundcolor.hsv.X % 1f;
-			if (GameContext.MainGame.DebugMenu.dbd[group][item].bghemi_groundcolor.hsv.X < 0f)
+			MainGame.DebugMenu.dbd[group][item].bghemi_groundcolor.hsv.X = MainGame.DebugMenu.dbd[group][item].bghemi_groundcolor.hsv.X % 1f;
+			if (MainGame.DebugMenu.dbd[group][item].bghemi_groundcolor.hsv.X < 0f)
 			{
-				GameContext.MainGame.DebugMenu.dbd[group][item].bghemi_groundcolor.hsv.X = GameContext.MainGame.DebugMenu.dbd[group][item].bghemi_groundcolor.hsv.X + 1f;
+				MainGame.DebugMenu.dbd[group][item].bghemi_groundcolor.hsv.X = MainGame.DebugMenu.dbd[group][item].bghemi_groundcolor.hsv.X + 1f;
 			}
 			// Both fog hues are wrapped first and their negatives fixed after. The order does not
 			// matter, because each value is handled on its own.
-			GameContext.MainGame.DebugMenu.dbd[group][item].dfoghsv.X = GameContext.MainGame.DebugMenu.dbd[group][item].dfoghsv.X % 1f;
-			GameContext.MainGame.DebugMenu.dbd[group][item].hfoghsv.X = GameContext.MainGame.DebugMenu.dbd[group][item].hfoghsv.X % 1f;
-			if (GameContext.MainGame.DebugMenu.dbd[group][item].dfoghsv.X < 0f)
+			MainGame.DebugMenu.dbd[group][item].dfoghsv.X = MainGame.DebugMenu.dbd[group][item].dfoghsv.X % 1f;
+			MainGame.DebugMenu.dbd[group][item].hfoghsv.X = MainGame.DebugMenu.dbd[group][item].hfoghsv.X % 1f;
+			if (MainGame.DebugMenu.dbd[group][item].dfoghsv.X < 0f)
 			{
-				GameContext.MainGame.DebugMenu.dbd[group][item].dfoghsv.X = GameContext.MainGame.DebugMenu.dbd[group][item].dfoghsv.X + 1f;
+				MainGame.DebugMenu.dbd[group][item].dfoghsv.X = MainGame.DebugMenu.dbd[group][item].dfoghsv.X + 1f;
 			}
-			if (GameContext.MainGame.DebugMenu.dbd[group][item].hfoghsv.X < 0f)
+			if (MainGame.DebugMenu.dbd[group][item].hfoghsv.X < 0f)
 			{
-				GameContext.MainGame.DebugMenu.dbd[group][item].hfoghsv.X = GameContext.MainGame.DebugMenu.dbd[group][item].hfoghsv.X + 1f;
+				MainGame.DebugMenu.dbd[group][item].hfoghsv.X = MainGame.DebugMenu.dbd[group][item].hfoghsv.X + 1f;
 			}
 			// Three lights per set matches the Lightdata[3] arrays made in InitializeDefaults.
 			// Presets with shorter arrays would throw here.
 			for (int light = 0; light < 3; light++)
 			{
-				GameContext.MainGame.DebugMenu.dbd[group][item].chlight[light].hsv.X = GameContext.MainGame.DebugMenu.dbd[group][item].chlight[light].hsv.X % 1f;
-				if (GameContext.MainGame.DebugMenu.dbd[group][item].chlight[light].hsv.X < 0f)
+				MainGame.DebugMenu.dbd[group][item].chlight[light].hsv.X = MainGame.DebugMenu.dbd[group][item].chlight[light].hsv.X % 1f;
+				if (MainGame.DebugMenu.dbd[group][item].chlight[light].hsv.X < 0f)
 				{
-					GameContext.MainGame.DebugMenu.dbd[group][item].chlight[light].hsv.X = GameContext.MainGame.DebugMenu.dbd[group][item].chlight[light].hsv.X + 1f;
+					MainGame.DebugMenu.dbd[group][item].chlight[light].hsv.X = MainGame.DebugMenu.dbd[group][item].chlight[light].hsv.X + 1f;
 				}
-				GameContext.MainGame.DebugMenu.dbd[group][item].bglight[light].hsv.X = GameContext.MainGame.DebugMenu.dbd[group][item].bglight[light].hsv.X % 1f;
-				if (GameContext.MainGame.DebugMenu.dbd[group][item].bglight[light].hsv.X < 0f)
+				MainGame.DebugMenu.dbd[group][item].bglight[light].hsv.X = MainGame.DebugMenu.dbd[group][item].bglight[light].hsv.X % 1f;
+				if (MainGame.DebugMenu.dbd[group][item].bglight[light].hsv.X < 0f)
 				{
-					GameContext.MainGame.DebugMenu.dbd[group][item].bglight[light].hsv.X = GameContext.MainGame.DebugMenu.dbd[group][item].bglight[light].hsv.X + 1f;
+					MainGame.DebugMenu.dbd[group][item].bglight[light].hsv.X = MainGame.DebugMenu.dbd[group][item].bglight[light].hsv.X + 1f;
 				}
 			}
 			// Only the key and fill light colours are rebuilt from HSV. Hemisphere colours and fog
 			// keep their stored .color, and the back light's colour is copied as stored. Running
 			// the hue wrap first means HsvToRgb only ever sees hues in [0, 1).
-			GameContext.MainGame.DebugMenu.dbd[group][item].chlight[0].color = GameContext.MainGame.Assets.HsvToRgb(GameContext.MainGame.DebugMenu.dbd[group][item].chlight[0].hsv);
-			GameContext.MainGame.DebugMenu.dbd[group][item].chlight[1].color = GameContext.MainGame.Assets.HsvToRgb(GameContext.MainGame.DebugMenu.dbd[group][item].chlight[1].hsv);
-			GameContext.MainGame.DebugMenu.dbd[group][item].chlight[2].color = GameContext.MainGame.Assets.HsvToRgb(GameContext.MainGame.DebugMenu.dbd[group][item].chlight[2].hsv);
-			GameContext.MainGame.DebugMenu.dbd[group][item].bglight[0].color = GameContext.MainGame.Assets.HsvToRgb(GameContext.MainGame.DebugMenu.dbd[group][item].bglight[0].hsv);
-			GameContext.MainGame.DebugMenu.dbd[group][item].bglight[1].color = GameContext.MainGame.Assets.HsvToRgb(GameContext.MainGame.DebugMenu.dbd[group][item].bglight[1].hsv);
-			GameContext.MainGame.DebugMenu.dbd[group][item].bglight[2].color = GameContext.MainGame.Assets.HsvToRgb(GameContext.MainGame.DebugMenu.dbd[group][item].bglight[2].hsv);
+			MainGame.DebugMenu.dbd[group][item].chlight[0].color = MainGame.Assets.HsvToRgb(MainGame.DebugMenu.dbd[group][item].chlight[0].hsv);
+			MainGame.DebugMenu.dbd[group][item].chlight[1].color = MainGame.Assets.HsvToRgb(MainGame.DebugMenu.dbd[group][item].chlight[1].hsv);
+			MainGame.DebugMenu.dbd[group][item].chlight[2].color = MainGame.Assets.HsvToRgb(MainGame.DebugMenu.dbd[group][item].chlight[2].hsv);
+			MainGame.DebugMenu.dbd[group][item].bglight[0].color = MainGame.Assets.HsvToRgb(MainGame.DebugMenu.dbd[group][item].bglight[0].hsv);
+			MainGame.DebugMenu.dbd[group][item].bglight[1].color = MainGame.Assets.HsvToRgb(MainGame.DebugMenu.dbd[group][item].bglight[1].hsv);
+			MainGame.DebugMenu.dbd[group][item].bglight[2].color = MainGame.Assets.HsvToRgb(MainGame.DebugMenu.dbd[group][item].bglight[2].hsv);
 			// Array.Copy writes into the existing Current* arrays instead of swapping references.
 			// Later edits to the preset therefore do not reach the live curve. Each destination
 			// must hold at least 5 entries, or Array.Copy throws.
-			System.Array.Copy(GameContext.MainGame.DebugMenu.dbd[group][item].tonefx, GameContext.MainGame.CurrentToneFx, 5);
-			System.Array.Copy(GameContext.MainGame.DebugMenu.dbd[group][item].tonefy, GameContext.MainGame.CurrentToneFy, 5);
-			System.Array.Copy(GameContext.MainGame.DebugMenu.dbd[group][item].tonerx, GameContext.MainGame.CurrentToneRx, 5);
-			System.Array.Copy(GameContext.MainGame.DebugMenu.dbd[group][item].tonery, GameContext.MainGame.CurrentToneRy, 5);
-			System.Array.Copy(GameContext.MainGame.DebugMenu.dbd[group][item].tonegx, GameContext.MainGame.CurrentToneGx, 5);
-			System.Array.Copy(GameContext.MainGame.DebugMenu.dbd[group][item].tonegy, GameContext.MainGame.CurrentToneGy, 5);
-			System.Array.Copy(GameContext.MainGame.DebugMenu.dbd[group][item].tonebx, GameContext.MainGame.CurrentToneBx, 5);
-			System.Array.Copy(GameContext.MainGame.DebugMenu.dbd[group][item].toneby, GameContext.MainGame.CurrentToneBy, 5);
-			GameContext.MainGame.CurrentBloomThreshold = GameContext.MainGame.DebugMenu.dbd[group][item].gBloomThreshold;
-			GameContext.MainGame.CurrentBlurAmount = GameContext.MainGame.DebugMenu.dbd[group][item].gBlurAmount;
-			GameContext.MainGame.CurrentBloomIntensity = GameContext.MainGame.DebugMenu.dbd[group][item].gBloomIntensity;
-			GameContext.MainGame.CurrentBaseIntensity = GameContext.MainGame.DebugMenu.dbd[group][item].gBaseIntensity;
-			GameContext.MainGame.CurrentBloomSaturation = GameContext.MainGame.DebugMenu.dbd[group][item].gBloomSaturation;
-			GameContext.MainGame.CurrentBaseSaturation = GameContext.MainGame.DebugMenu.dbd[group][item].gBaseSaturation;
+			System.Array.Copy(MainGame.DebugMenu.dbd[group][item].tonefx, MainGame.CurrentToneFx, 5);
+			System.Array.Copy(MainGame.DebugMenu.dbd[group][item].tonefy, MainGame.CurrentToneFy, 5);
+			System.Array.Copy(MainGame.DebugMenu.dbd[group][item].tonerx, MainGame.CurrentToneRx, 5);
+			System.Array.Copy(MainGame.DebugMenu.dbd[group][item].tonery, MainGame.CurrentToneRy, 5);
+			System.Array.Copy(MainGame.DebugMenu.dbd[group][item].tonegx, MainGame.CurrentToneGx, 5);
+			System.Array.Copy(MainGame.DebugMenu.dbd[group][item].tonegy, MainGame.CurrentToneGy, 5);
+			System.Array.Copy(MainGame.DebugMenu.dbd[group][item].tonebx, MainGame.CurrentToneBx, 5);
+			System.Array.Copy(MainGame.DebugMenu.dbd[group][item].toneby, MainGame.CurrentToneBy, 5);
+			MainGame.CurrentBloomThreshold = MainGame.DebugMenu.dbd[group][item].gBloomThreshold;
+			MainGame.CurrentBlurAmount = MainGame.DebugMenu.dbd[group][item].gBlurAmount;
+			MainGame.CurrentBloomIntensity = MainGame.DebugMenu.dbd[group][item].gBloomIntensity;
+			MainGame.CurrentBaseIntensity = MainGame.DebugMenu.dbd[group][item].gBaseIntensity;
+			MainGame.CurrentBloomSaturation = MainGame.DebugMenu.dbd[group][item].gBloomSaturation;
+			MainGame.CurrentBaseSaturation = MainGame.DebugMenu.dbd[group][item].gBaseSaturation;
 			// Lightdata is a struct, since default(Lightdata) has its fields set directly.
 			// Array.Copy therefore copies values, and the live lights are separate from the
 			// preset. KeyLights and FillLights need at least 3 slots.
-			System.Array.Copy(GameContext.MainGame.DebugMenu.dbd[group][item].chlight, GameContext.MainGame.Assets.KeyLights, 3);
-			System.Array.Copy(GameContext.MainGame.DebugMenu.dbd[group][item].bglight, GameContext.MainGame.Assets.FillLights, 3);
+			System.Array.Copy(MainGame.DebugMenu.dbd[group][item].chlight, MainGame.Assets.KeyLights, 3);
+			System.Array.Copy(MainGame.DebugMenu.dbd[group][item].bglight, MainGame.Assets.FillLights, 3);
 			// This is a struct assignment, so BackLight is a value copy of shlight.
-			GameContext.MainGame.Assets.BackLight = GameContext.MainGame.DebugMenu.dbd[group][item].shlight;
-			GameContext.MainGame.Assets.LightRadius = GameContext.MainGame.DebugMenu.dbd[group][item].lightDistance;
-			GameContext.MainGame.Assets.ViewDistance = GameContext.MainGame.DebugMenu.dbd[group][item].shadowMaxDepth;
-			GameContext.MainGame.Assets.FieldOfView = GameContext.MainGame.DebugMenu.dbd[group][item].shadowperspective;
+			MainGame.Assets.BackLight = MainGame.DebugMenu.dbd[group][item].shlight;
+			MainGame.Assets.LightRadius = MainGame.DebugMenu.dbd[group][item].lightDistance;
+			MainGame.Assets.ViewDistance = MainGame.DebugMenu.dbd[group][item].shadowMaxDepth;
+			MainGame.Assets.FieldOfView = MainGame.DebugMenu.dbd[group][item].shadowperspective;
 			// The whole Colordata is copied, both .color and .hsv. The .color here is whatever was
 			// last stored, because this method does not rebuild it from the wrapped hue.
-			GameContext.MainGame.Assets.FogColor = GameContext.MainGame.DebugMenu.dbd[group][item].chhemi_skycolor;
-			GameContext.MainGame.Assets.ShadowColor = GameContext.MainGame.DebugMenu.dbd[group][item].chhemi_groundcolor;
-			GameContext.MainGame.Assets.GridColor = GameContext.MainGame.DebugMenu.dbd[group][item].bghemi_skycolor;
-			GameContext.MainGame.Assets.AxisColor = GameContext.MainGame.DebugMenu.dbd[group][item].bghemi_groundcolor;
-			GameContext.MainGame.Assets.ShadowNear = GameContext.MainGame.DebugMenu.dbd[group][item].dfog_near;
-			GameContext.MainGame.Assets.ShadowFar = GameContext.MainGame.DebugMenu.dbd[group][item].dfog_far;
-			GameContext.MainGame.Assets.Margin = GameContext.MainGame.DebugMenu.dbd[group][item].hfog_near;
-			GameContext.MainGame.Assets.Elevation = GameContext.MainGame.DebugMenu.dbd[group][item].hfog_far;
+			MainGame.Assets.FogColor = MainGame.DebugMenu.dbd[group][item].chhemi_skycolor;
+			MainGame.Assets.ShadowColor = MainGame.DebugMenu.dbd[group][item].chhemi_groundcolor;
+			MainGame.Assets.GridColor = MainGame.DebugMenu.dbd[group][item].bghemi_skycolor;
+			MainGame.Assets.AxisColor = MainGame.DebugMenu.dbd[group][item].bghemi_groundcolor;
+			MainGame.Assets.ShadowNear = MainGame.DebugMenu.dbd[group][item].dfog_near;
+			MainGame.Assets.ShadowFar = MainGame.DebugMenu.dbd[group][item].dfog_far;
+			MainGame.Assets.Margin = MainGame.DebugMenu.dbd[group][item].hfog_near;
+			MainGame.Assets.Elevation = MainGame.DebugMenu.dbd[group][item].hfog_far;
 			// The fog colours go to ColorC and ColorD as HSV vectors, not RGB.
-			GameContext.MainGame.Assets.ColorC = GameContext.MainGame.DebugMenu.dbd[group][item].dfoghsv;
-			GameContext.MainGame.Assets.ColorD = GameContext.MainGame.DebugMenu.dbd[group][item].hfoghsv;
+			MainGame.Assets.ColorC = MainGame.DebugMenu.dbd[group][item].dfoghsv;
+			MainGame.Assets.ColorD = MainGame.DebugMenu.dbd[group][item].hfoghsv;
 		}
 		/// <summary>
 		/// BlendPresets cross-fades the live scene from one preset toward another. amount 0 gives
@@ -324,26 +318,26 @@ namespace GameContext
 			// BlendAmount keeps the last blend factor. Nothing here clamps it: MathHelper.Lerp and
 			// Vector.Lerp extrapolate outside 0..1, so every blended value below overshoots both
 			// presets when amount is below 0 or above 1.
-			GameContext.MainGame.BlendAmount = amount;
+			MainGame.BlendAmount = amount;
 			// Each of the 5 tone-curve points is blended on its own. If both presets keep their x
 			// values rising, the blend keeps them rising as well.
 			for (int point = 0; point < 5; point++)
 			{
-				GameContext.MainGame.CurrentToneFx[point] = MathHelper.Lerp(GameContext.MainGame.DebugMenu.dbd[fromGroup][fromItem].tonefx[point], GameContext.MainGame.DebugMenu.dbd[toGroup][toItem].tonefx[point], amount);
-				GameContext.MainGame.CurrentToneFy[point] = MathHelper.Lerp(GameContext.MainGame.DebugMenu.dbd[fromGroup][fromItem].tonefy[point], GameContext.MainGame.DebugMenu.dbd[toGroup][toItem].tonefy[point], amount);
-				GameContext.MainGame.CurrentToneRx[point] = MathHelper.Lerp(GameContext.MainGame.DebugMenu.dbd[fromGroup][fromItem].tonerx[point], GameContext.MainGame.DebugMenu.dbd[toGroup][toItem].tonerx[point], amount);
-				GameContext.MainGame.CurrentToneRy[point] = MathHelper.Lerp(GameContext.MainGame.DebugMenu.dbd[fromGroup][fromItem].tonery[point], GameContext.MainGame.DebugMenu.dbd[toGroup][toItem].tonery[point], amount);
-				GameContext.MainGame.CurrentToneGx[point] = MathHelper.Lerp(GameContext.MainGame.DebugMenu.dbd[fromGroup][fromItem].tonegx[point], GameContext.MainGame.DebugMenu.dbd[toGroup][toItem].tonegx[point], amount);
-				GameContext.MainGame.CurrentToneGy[point] = MathHelper.Lerp(GameContext.MainGame.DebugMenu.dbd[fromGroup][fromItem].tonegy[point], GameContext.MainGame.DebugMenu.dbd[toGroup][toItem].tonegy[point], amount);
-				GameContext.MainGame.CurrentToneBx[point] = MathHelper.Lerp(GameContext.MainGame.DebugMenu.dbd[fromGroup][fromItem].tonebx[point], GameContext.MainGame.DebugMenu.dbd[toGroup][toItem].tonebx[point], amount);
-				GameContext.MainGame.CurrentToneBy[point] = MathHelper.Lerp(GameContext.MainGame.DebugMenu.dbd[fromGroup][fromItem].toneby[point], GameContext.MainGame.DebugMenu.dbd[toGroup][toItem].toneby[point], amount);
+				MainGame.CurrentToneFx[point] = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].tonefx[point], MainGame.DebugMenu.dbd[toGroup][toItem].tonefx[point], amount);
+				MainGame.CurrentToneFy[point] = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].tonefy[point], MainGame.DebugMenu.dbd[toGroup][toItem].tonefy[point], amount);
+				MainGame.CurrentToneRx[point] = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].tonerx[point], MainGame.DebugMenu.dbd[toGroup][toItem].tonerx[point], amount);
+				MainGame.CurrentToneRy[point] = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].tonery[point], MainGame.DebugMenu.dbd[toGroup][toItem].tonery[point], amount);
+				MainGame.CurrentToneGx[point] = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].tonegx[point], MainGame.DebugMenu.dbd[toGroup][toItem].tonegx[point], amount);
+				MainGame.CurrentToneGy[point] = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].tonegy[point], MainGame.DebugMenu.dbd[toGroup][toItem].tonegy[point], amount);
+				MainGame.CurrentToneBx[point] = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].tonebx[point], MainGame.DebugMenu.dbd[toGroup][toItem].tonebx[point], amount);
+				MainGame.CurrentToneBy[point] = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].toneby[point], MainGame.DebugMenu.dbd[toGroup][toItem].toneby[point], amount);
 			}
-			GameContext.MainGame.CurrentBloomThreshold = MathHelper.Lerp(GameContext.MainGame.DebugMenu.dbd[fromGroup][fromItem].gBloomThreshold, GameContext.MainGame.DebugMenu.dbd[toGroup][toItem].gBloomThreshold, amount);
-			GameContext.MainGame.CurrentBlurAmount = MathHelper.Lerp(GameContext.MainGame.DebugMenu.dbd[fromGroup][fromItem].gBlurAmount, GameContext.MainGame.DebugMenu.dbd[toGroup][toItem].gBlurAmount, amount);
-			GameContext.MainGame.CurrentBloomIntensity = MathHelper.Lerp(GameContext.MainGame.DebugMenu.dbd[fromGroup][fromItem].gBloomIntensity, GameContext.MainGame.DebugMenu.dbd[toGroup][toItem].gBloomIntensity, amount);
-			GameContext.MainGame.CurrentBaseIntensity = MathHelper.Lerp(GameContext.MainGame.DebugMenu.dbd[fromGroup][fromItem].gBaseIntensity, GameContext.MainGame.DebugMenu.dbd[toGroup][toItem].gBaseIntensity, amount);
-			GameContext.MainGame.CurrentBloomSaturation = MathHelper.Lerp(GameContext.MainGame.DebugMenu.dbd[fromGroup][fromItem].gBloomSaturation, GameContext.MainGame.DebugMenu.dbd[toGroup][toItem].gBloomSaturation, amount);
-			GameContext.MainGame.CurrentBaseSaturation = MathHelper.Lerp(GameContext.MainGame.DebugMenu.dbd[fromGroup][fromItem].gBaseSaturation, GameContext.MainGame.DebugMenu.dbd[toGroup][toItem].gBaseSaturation, amount);
+			MainGame.CurrentBloomThreshold = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].gBloomThreshold, MainGame.DebugMenu.dbd[toGroup][toItem].gBloomThreshold, amount);
+			MainGame.CurrentBlurAmount = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].gBlurAmount, MainGame.DebugMenu.dbd[toGroup][toItem].gBlurAmount, amount);
+			MainGame.CurrentBloomIntensity = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].gBloomIntensity, MainGame.DebugMenu.dbd[toGroup][toItem].gBloomIntensity, amount);
+			MainGame.CurrentBaseIntensity = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].gBaseIntensity, MainGame.DebugMenu.dbd[toGroup][toItem].gBaseIntensity, amount);
+			MainGame.CurrentBloomSaturation = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].gBloomSaturation, MainGame.DebugMenu.dbd[toGroup][toItem].gBloomSaturation, amount);
+			MainGame.CurrentBaseSaturation = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].gBaseSaturation, MainGame.DebugMenu.dbd[toGroup][toItem].gBaseSaturation, amount);
 			// The bloom curve gets a tent-shaped bump on top of the straight blend. It is zero at
 			// amount 0 and 1 and largest at 0.5, where threshold is 0.05 lower and intensity 0.1
 			// higher than the plain lerp. Both branches give the same value at 0.5, so the curve
@@ -354,69 +348,69 @@ namespace GameContext
 			{
 				// This replaces the plain lerp written above. It lowers the threshold by amount *
 				// 0.1.
-				GameContext.MainGame.CurrentBloomThreshold = -amount * 0.5f * 0.2f + MathHelper.Lerp(GameContext.MainGame.DebugMenu.dbd[fromGroup][fromItem].gBloomThreshold, GameContext.MainGame.DebugMenu.dbd[toGroup][toItem].gBloomThreshold, amount);
-				GameContext.MainGame.CurrentBloomIntensity = amount * 0.2f + MathHelper.Lerp(GameContext.MainGame.DebugMenu.dbd[fromGroup][fromItem].gBloomIntensity, GameContext.MainGame.DebugMenu.dbd[toGroup][toItem].gBloomIntensity, amount);
+				MainGame.CurrentBloomThreshold = -amount * 0.5f * 0.2f + MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].gBloomThreshold, MainGame.DebugMenu.dbd[toGroup][toItem].gBloomThreshold, amount);
+				MainGame.CurrentBloomIntensity = amount * 0.2f + MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].gBloomIntensity, MainGame.DebugMenu.dbd[toGroup][toItem].gBloomIntensity, amount);
 			}
 			else
 			{
 				// (amount - 1) is zero or negative up to amount 1, so this also lowers the
 				// threshold, by (1 - amount) * 0.1. Past amount 1 it turns positive, and at 1.5 it
 				// raises the threshold by 0.05.
-				GameContext.MainGame.CurrentBloomThreshold = (-1f + amount) * 0.5f * 0.2f + MathHelper.Lerp(GameContext.MainGame.DebugMenu.dbd[fromGroup][fromItem].gBloomThreshold, GameContext.MainGame.DebugMenu.dbd[toGroup][toItem].gBloomThreshold, amount);
+				MainGame.CurrentBloomThreshold = (-1f + amount) * 0.5f * 0.2f + MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].gBloomThreshold, MainGame.DebugMenu.dbd[toGroup][toItem].gBloomThreshold, amount);
 				// This raises intensity by (1 - amount) * 0.2. Past amount 1 the term goes
 				// negative.
-				GameContext.MainGame.CurrentBloomIntensity = (1f - amount) * 0.2f + MathHelper.Lerp(GameContext.MainGame.DebugMenu.dbd[fromGroup][fromItem].gBloomIntensity, GameContext.MainGame.DebugMenu.dbd[toGroup][toItem].gBloomIntensity, amount);
+				MainGame.CurrentBloomIntensity = (1f - amount) * 0.2f + MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].gBloomIntensity, MainGame.DebugMenu.dbd[toGroup][toItem].gBloomIntensity, amount);
 			}
-			GameContext.MainGame.Assets.KeyLights[0].pos = Vector3.Lerp(GameContext.MainGame.DebugMenu.dbd[fromGroup][fromItem].chlight[0].pos, GameContext.MainGame.DebugMenu.dbd[toGroup][toItem].chlight[0].pos, amount);
-			GameContext.MainGame.Assets.KeyLights[1].pos = Vector3.Lerp(GameContext.MainGame.DebugMenu.dbd[fromGroup][fromItem].chlight[1].pos, GameContext.MainGame.DebugMenu.dbd[toGroup][toItem].chlight[1].pos, amount);
-			GameContext.MainGame.Assets.KeyLights[2].pos = Vector3.Lerp(GameContext.MainGame.DebugMenu.dbd[fromGroup][fromItem].chlight[2].pos, GameContext.MainGame.DebugMenu.dbd[toGroup][toItem].chlight[2].pos, amount);
+			MainGame.Assets.KeyLights[0].pos = Vector3.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].chlight[0].pos, MainGame.DebugMenu.dbd[toGroup][toItem].chlight[0].pos, amount);
+			MainGame.Assets.KeyLights[1].pos = Vector3.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].chlight[1].pos, MainGame.DebugMenu.dbd[toGroup][toItem].chlight[1].pos, amount);
+			MainGame.Assets.KeyLights[2].pos = Vector3.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].chlight[2].pos, MainGame.DebugMenu.dbd[toGroup][toItem].chlight[2].pos, amount);
 			// HSV is blended component by component, so hue moves along the plain line instead of
 			// wrapping the short way round the colour wheel. A hue of 0.9 blended with 0.1 passes
 			// through 0.5 at amount 0.5. Only .hsv is written here; the light's .color field keeps
 			// whatever it last held.
-			GameContext.MainGame.Assets.KeyLights[0].hsv = Vector4.Lerp(GameContext.MainGame.DebugMenu.dbd[fromGroup][fromItem].chlight[0].hsv, GameContext.MainGame.DebugMenu.dbd[toGroup][toItem].chlight[0].hsv, amount);
-			GameContext.MainGame.Assets.KeyLights[1].hsv = Vector4.Lerp(GameContext.MainGame.DebugMenu.dbd[fromGroup][fromItem].chlight[1].hsv, GameContext.MainGame.DebugMenu.dbd[toGroup][toItem].chlight[1].hsv, amount);
-			GameContext.MainGame.Assets.KeyLights[2].hsv = Vector4.Lerp(GameContext.MainGame.DebugMenu.dbd[fromGroup][fromItem].chlight[2].hsv, GameContext.MainGame.DebugMenu.dbd[toGroup][toItem].chlight[2].hsv, amount);
-			GameContext.MainGame.Assets.KeyLights[0].rot = MathHelper.Lerp(GameContext.MainGame.DebugMenu.dbd[fromGroup][fromItem].chlight[0].rot, GameContext.MainGame.DebugMenu.dbd[toGroup][toItem].chlight[0].rot, amount);
-			GameContext.MainGame.Assets.KeyLights[1].rot = MathHelper.Lerp(GameContext.MainGame.DebugMenu.dbd[fromGroup][fromItem].chlight[1].rot, GameContext.MainGame.DebugMenu.dbd[toGroup][toItem].chlight[1].rot, amount);
-			GameContext.MainGame.Assets.KeyLights[2].rot = MathHelper.Lerp(GameContext.MainGame.DebugMenu.dbd[fromGroup][fromItem].chlight[2].rot, GameContext.MainGame.DebugMenu.dbd[toGroup][toItem].chlight[2].rot, amount);
-			GameContext.MainGame.Assets.KeyLights[0].arc = MathHelper.Lerp(GameContext.MainGame.DebugMenu.dbd[fromGroup][fromItem].chlight[0].arc, GameContext.MainGame.DebugMenu.dbd[toGroup][toItem].chlight[0].arc, amount);
-			GameContext.MainGame.Assets.KeyLights[1].arc = MathHelper.Lerp(GameContext.MainGame.DebugMenu.dbd[fromGroup][fromItem].chlight[1].arc, GameContext.MainGame.DebugMenu.dbd[toGroup][toItem].chlight[1].arc, amount);
-			GameContext.MainGame.Assets.KeyLights[2].arc = MathHelper.Lerp(GameContext.MainGame.DebugMenu.dbd[fromGroup][fromItem].chlight[2].arc, GameContext.MainGame.DebugMenu.dbd[toGroup][toItem].chlight[2].arc, amount);
-			GameContext.MainGame.Assets.FillLights[0].pos = Vector3.Lerp(GameContext.MainGame.DebugMenu.dbd[fromGroup][fromItem].bglight[0].pos, GameContext.MainGame.DebugMenu.dbd[toGroup][toItem].bglight[0].pos, amount);
-			GameContext.MainGame.Assets.FillLights[1].pos = Vector3.Lerp(GameContext.MainGame.DebugMenu.dbd[fromGroup][fromItem].bglight[1].pos, GameContext.MainGame.DebugMenu.dbd[toGroup][toItem].bglight[1].pos, amount);
-			GameContext.MainGame.Assets.FillLights[2].pos = Vector3.Lerp(GameContext.MainGame.DebugMenu.dbd[fromGroup][fromItem].bglight[2].pos, GameContext.MainGame.DebugMenu.dbd[toGroup][toItem].bglight[2].pos, amount);
-			GameContext.MainGame.Assets.FillLights[0].hsv = Vector4.Lerp(GameContext.MainGame.DebugMenu.dbd[fromGroup][fromItem].bglight[0].hsv, GameContext.MainGame.DebugMenu.dbd[toGroup][toItem].bglight[0].hsv, amount);
-			GameContext.MainGame.Assets.FillLights[1].hsv = Vector4.Lerp(GameContext.MainGame.DebugMenu.dbd[fromGroup][fromItem].bglight[1].hsv, GameContext.MainGame.DebugMenu.dbd[toGroup][toItem].bglight[1].hsv, amount);
-			GameContext.MainGame.Assets.FillLights[2].hsv = Vector4.Lerp(GameContext.MainGame.DebugMenu.dbd[fromGroup][fromItem].bglight[2].hsv, GameContext.MainGame.DebugMenu.dbd[toGroup][toItem].bglight[2].hsv, amount);
-			GameContext.MainGame.Assets.FillLights[0].rot = MathHelper.Lerp(GameContext.MainGame.DebugMenu.dbd[fromGroup][fromItem].bglight[0].rot, GameContext.MainGame.DebugMenu.dbd[toGroup][toItem].bglight[0].rot, amount);
-			GameContext.MainGame.Assets.FillLights[1].rot = MathHelper.Lerp(GameContext.MainGame.DebugMenu.dbd[fromGroup][fromItem].bglight[1].rot, GameContext.MainGame.DebugMenu.dbd[toGroup][toItem].bglight[1].rot, amount);
-			GameContext.MainGame.Assets.FillLights[2].rot = MathHelper.Lerp(GameContext.MainGame.DebugMenu.dbd[fromGroup][fromItem].bglight[2].rot, GameContext.MainGame.DebugMenu.dbd[toGroup][toItem].bglight[2].rot, amount);
-			GameContext.MainGame.Assets.FillLights[0].arc = MathHelper.Lerp(GameContext.MainGame.DebugMenu.dbd[fromGroup][fromItem].bglight[0].arc, GameContext.MainGame.DebugMenu.dbd[toGroup][toItem].bglight[0].arc, amount);
-			GameContext.MainGame.Assets.FillLights[1].arc = MathHelper.Lerp(GameContext.MainGame.DebugMenu.dbd[fromGroup][fromItem].bglight[1].arc, GameContext.MainGame.DebugMenu.dbd[toGroup][toItem].bglight[1].arc, amount);
-			GameContext.MainGame.Assets.FillLights[2].arc = MathHelper.Lerp(GameContext.MainGame.DebugMenu.dbd[fromGroup][fromItem].bglight[2].arc, GameContext.MainGame.DebugMenu.dbd[toGroup][toItem].bglight[2].arc, amount);
-			GameContext.MainGame.Assets.BackLight.pos = Vector3.Lerp(GameContext.MainGame.DebugMenu.dbd[fromGroup][fromItem].shlight.pos, GameContext.MainGame.DebugMenu.dbd[toGroup][toItem].shlight.pos, amount);
-			GameContext.MainGame.Assets.BackLight.hsv = Vector4.Lerp(GameContext.MainGame.DebugMenu.dbd[fromGroup][fromItem].shlight.hsv, GameContext.MainGame.DebugMenu.dbd[toGroup][toItem].shlight.hsv, amount);
-			GameContext.MainGame.Assets.BackLight.rot = MathHelper.Lerp(GameContext.MainGame.DebugMenu.dbd[fromGroup][fromItem].shlight.rot, GameContext.MainGame.DebugMenu.dbd[toGroup][toItem].shlight.rot, amount);
-			GameContext.MainGame.Assets.BackLight.arc = MathHelper.Lerp(GameContext.MainGame.DebugMenu.dbd[fromGroup][fromItem].shlight.arc, GameContext.MainGame.DebugMenu.dbd[toGroup][toItem].shlight.arc, amount);
-			GameContext.MainGame.Assets.LightRadius = MathHelper.Lerp(GameContext.MainGame.DebugMenu.dbd[fromGroup][fromItem].lightDistance, GameContext.MainGame.DebugMenu.dbd[toGroup][toItem].lightDistance, amount);
-			GameContext.MainGame.Assets.ViewDistance = MathHelper.Lerp(GameContext.MainGame.DebugMenu.dbd[fromGroup][fromItem].shadowMaxDepth, GameContext.MainGame.DebugMenu.dbd[toGroup][toItem].shadowMaxDepth, amount);
-			GameContext.MainGame.Assets.FieldOfView = MathHelper.Lerp(GameContext.MainGame.DebugMenu.dbd[fromGroup][fromItem].shadowperspective, GameContext.MainGame.DebugMenu.dbd[toGroup][toItem].shadowperspective, amount);
+			MainGame.Assets.KeyLights[0].hsv = Vector4.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].chlight[0].hsv, MainGame.DebugMenu.dbd[toGroup][toItem].chlight[0].hsv, amount);
+			MainGame.Assets.KeyLights[1].hsv = Vector4.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].chlight[1].hsv, MainGame.DebugMenu.dbd[toGroup][toItem].chlight[1].hsv, amount);
+			MainGame.Assets.KeyLights[2].hsv = Vector4.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].chlight[2].hsv, MainGame.DebugMenu.dbd[toGroup][toItem].chlight[2].hsv, amount);
+			MainGame.Assets.KeyLights[0].rot = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].chlight[0].rot, MainGame.DebugMenu.dbd[toGroup][toItem].chlight[0].rot, amount);
+			MainGame.Assets.KeyLights[1].rot = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].chlight[1].rot, MainGame.DebugMenu.dbd[toGroup][toItem].chlight[1].rot, amount);
+			MainGame.Assets.KeyLights[2].rot = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].chlight[2].rot, MainGame.DebugMenu.dbd[toGroup][toItem].chlight[2].rot, amount);
+			MainGame.Assets.KeyLights[0].arc = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].chlight[0].arc, MainGame.DebugMenu.dbd[toGroup][toItem].chlight[0].arc, amount);
+			MainGame.Assets.KeyLights[1].arc = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].chlight[1].arc, MainGame.DebugMenu.dbd[toGroup][toItem].chlight[1].arc, amount);
+			MainGame.Assets.KeyLights[2].arc = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].chlight[2].arc, MainGame.DebugMenu.dbd[toGroup][toItem].chlight[2].arc, amount);
+			MainGame.Assets.FillLights[0].pos = Vector3.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].bglight[0].pos, MainGame.DebugMenu.dbd[toGroup][toItem].bglight[0].pos, amount);
+			MainGame.Assets.FillLights[1].pos = Vector3.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].bglight[1].pos, MainGame.DebugMenu.dbd[toGroup][toItem].bglight[1].pos, amount);
+			MainGame.Assets.FillLights[2].pos = Vector3.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].bglight[2].pos, MainGame.DebugMenu.dbd[toGroup][toItem].bglight[2].pos, amount);
+			MainGame.Assets.FillLights[0].hsv = Vector4.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].bglight[0].hsv, MainGame.DebugMenu.dbd[toGroup][toItem].bglight[0].hsv, amount);
+			MainGame.Assets.FillLights[1].hsv = Vector4.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].bglight[1].hsv, MainGame.DebugMenu.dbd[toGroup][toItem].bglight[1].hsv, amount);
+			MainGame.Assets.FillLights[2].hsv = Vector4.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].bglight[2].hsv, MainGame.DebugMenu.dbd[toGroup][toItem].bglight[2].hsv, amount);
+			MainGame.Assets.FillLights[0].rot = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].bglight[0].rot, MainGame.DebugMenu.dbd[toGroup][toItem].bglight[0].rot, amount);
+			MainGame.Assets.FillLights[1].rot = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].bglight[1].rot, MainGame.DebugMenu.dbd[toGroup][toItem].bglight[1].rot, amount);
+			MainGame.Assets.FillLights[2].rot = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].bglight[2].rot, MainGame.DebugMenu.dbd[toGroup][toItem].bglight[2].rot, amount);
+			MainGame.Assets.FillLights[0].arc = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].bglight[0].arc, MainGame.DebugMenu.dbd[toGroup][toItem].bglight[0].arc, amount);
+			MainGame.Assets.FillLights[1].arc = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].bglight[1].arc, MainGame.DebugMenu.dbd[toGroup][toItem].bglight[1].arc, amount);
+			MainGame.Assets.FillLights[2].arc = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].bglight[2].arc, MainGame.DebugMenu.dbd[toGroup][toItem].bglight[2].arc, amount);
+			MainGame.Assets.BackLight.pos = Vector3.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].shlight.pos, MainGame.DebugMenu.dbd[toGroup][toItem].shlight.pos, amount);
+			MainGame.Assets.BackLight.hsv = Vector4.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].shlight.hsv, MainGame.DebugMenu.dbd[toGroup][toItem].shlight.hsv, amount);
+			MainGame.Assets.BackLight.rot = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].shlight.rot, MainGame.DebugMenu.dbd[toGroup][toItem].shlight.rot, amount);
+			MainGame.Assets.BackLight.arc = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].shlight.arc, MainGame.DebugMenu.dbd[toGroup][toItem].shlight.arc, amount);
+			MainGame.Assets.LightRadius = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].lightDistance, MainGame.DebugMenu.dbd[toGroup][toItem].lightDistance, amount);
+			MainGame.Assets.ViewDistance = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].shadowMaxDepth, MainGame.DebugMenu.dbd[toGroup][toItem].shadowMaxDepth, amount);
+			MainGame.Assets.FieldOfView = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].shadowperspective, MainGame.DebugMenu.dbd[toGroup][toItem].shadowperspective, amount);
 			// Only the hsv part of the hemisphere colours is blended. The .color parts of
 			// FogColor, ShadowColor, GridColor and AxisColor are left as ApplyPreset or earlier
 			// code left them.
-			GameContext.MainGame.Assets.FogColor.hsv = Vector4.Lerp(GameContext.MainGame.DebugMenu.dbd[fromGroup][fromItem].chhemi_skycolor.hsv, GameContext.MainGame.DebugMenu.dbd[toGroup][toItem].chhemi_skycolor.hsv, amount);
-			GameContext.MainGame.Assets.ShadowColor.hsv = Vector4.Lerp(GameContext.MainGame.DebugMenu.dbd[fromGroup][fromItem].chhemi_groundcolor.hsv, GameContext.MainGame.DebugMenu.dbd[toGroup][toItem].chhemi_groundcolor.hsv, amount);
-			GameContext.MainGame.Assets.GridColor.hsv = Vector4.Lerp(GameContext.MainGame.DebugMenu.dbd[fromGroup][fromItem].bghemi_skycolor.hsv, GameContext.MainGame.DebugMenu.dbd[toGroup][toItem].bghemi_skycolor.hsv, amount);
-			GameContext.MainGame.Assets.AxisColor.hsv = Vector4.Lerp(GameContext.MainGame.DebugMenu.dbd[fromGroup][fromItem].bghemi_groundcolor.hsv, GameContext.MainGame.DebugMenu.dbd[toGroup][toItem].bghemi_groundcolor.hsv, amount);
-			GameContext.MainGame.Assets.ShadowNear = MathHelper.Lerp(GameContext.MainGame.DebugMenu.dbd[fromGroup][fromItem].dfog_near, GameContext.MainGame.DebugMenu.dbd[toGroup][toItem].dfog_near, amount);
-			GameContext.MainGame.Assets.ShadowFar = MathHelper.Lerp(GameContext.MainGame.DebugMenu.dbd[fromGroup][fromItem].dfog_far, GameContext.MainGame.DebugMenu.dbd[toGroup][toItem].dfog_far, amount);
-			GameContext.MainGame.Assets.Margin = MathHelper.Lerp(GameContext.MainGame.DebugMenu.dbd[fromGroup][fromItem].hfog_near, GameContext.MainGame.DebugMenu.dbd[toGroup][toItem].hfog_near, amount);
-			GameContext.MainGame.Assets.Elevation = MathHelper.Lerp(GameContext.MainGame.DebugMenu.dbd[fromGroup][fromItem].hfog_far, GameContext.MainGame.DebugMenu.dbd[toGroup][toItem].hfog_far, amount);
+			MainGame.Assets.FogColor.hsv = Vector4.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].chhemi_skycolor.hsv, MainGame.DebugMenu.dbd[toGroup][toItem].chhemi_skycolor.hsv, amount);
+			MainGame.Assets.ShadowColor.hsv = Vector4.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].chhemi_groundcolor.hsv, MainGame.DebugMenu.dbd[toGroup][toItem].chhemi_groundcolor.hsv, amount);
+			MainGame.Assets.GridColor.hsv = Vector4.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].bghemi_skycolor.hsv, MainGame.DebugMenu.dbd[toGroup][toItem].bghemi_skycolor.hsv, amount);
+			MainGame.Assets.AxisColor.hsv = Vector4.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].bghemi_groundcolor.hsv, MainGame.DebugMenu.dbd[toGroup][toItem].bghemi_groundcolor.hsv, amount);
+			MainGame.Assets.ShadowNear = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].dfog_near, MainGame.DebugMenu.dbd[toGroup][toItem].dfog_near, amount);
+			MainGame.Assets.ShadowFar = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].dfog_far, MainGame.DebugMenu.dbd[toGroup][toItem].dfog_far, amount);
+			MainGame.Assets.Margin = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].hfog_near, MainGame.DebugMenu.dbd[toGroup][toItem].hfog_near, amount);
+			MainGame.Assets.Elevation = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].hfog_far, MainGame.DebugMenu.dbd[toGroup][toItem].hfog_far, amount);
 			// The fog colours are blended and handed over as HSV vectors, not RGB, which is the
 			// same as what ApplyPreset passes.
-			GameContext.MainGame.Assets.ColorC = Vector4.Lerp(GameContext.MainGame.DebugMenu.dbd[fromGroup][fromItem].dfoghsv, GameContext.MainGame.DebugMenu.dbd[toGroup][toItem].dfoghsv, amount);
-			GameContext.MainGame.Assets.ColorD = Vector4.Lerp(GameContext.MainGame.DebugMenu.dbd[fromGroup][fromItem].hfoghsv, GameContext.MainGame.DebugMenu.dbd[toGroup][toItem].hfoghsv, amount);
+			MainGame.Assets.ColorC = Vector4.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].dfoghsv, MainGame.DebugMenu.dbd[toGroup][toItem].dfoghsv, amount);
+			MainGame.Assets.ColorD = Vector4.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].hfoghsv, MainGame.DebugMenu.dbd[toGroup][toItem].hfoghsv, amount);
 		}
 	}
 }

@@ -122,21 +122,21 @@ namespace _3DSTG
             }
             if (type == 1)
             {
-                if (MainGame.EffectPool.ajk > 0)
+                if (MainGame.EffectPool.Health > 0)
                 {
-                    // While the effect pool is active, the pickup homes toward its target at speed
+                    // While the ship has health, the pickup homes toward the ship at speed
                     // 40.
-                    Velocity = Vector3.Normalize(MainGame.EffectPool.ajo - Position) * 40f;
+                    Velocity = Vector3.Normalize(MainGame.EffectPool.SpawnPosition - Position) * 40f;
                 }
-                if (MainGame.Input2.aib > 30)
+                if (MainGame.Input2.FlashCounter > 30)
                 {
                     // Above 30 the factor is negative, so the velocity reverses; for example aib =
                     // 50 gives -0.7.
-                    Velocity *= -(float)MainGame.Input2.aib * 0.014f;
+                    Velocity *= -(float)MainGame.Input2.FlashCounter * 0.014f;
                 }
-                else if (MainGame.Input2.aib > 0)
+                else if (MainGame.Input2.FlashCounter > 0)
                 {
-                    Velocity *= (30 - MainGame.Input2.aib) * 0.033f;
+                    Velocity *= (30 - MainGame.Input2.FlashCounter) * 0.033f;
                 }
             }
             Position.X += Velocity.X * dt;
@@ -155,26 +155,26 @@ namespace _3DSTG
             }
             if (type == 1)
             {
-                spos = MainGame.Camera.anv.Project(Position, MainGame.LightViewMatrix, MainGame.ViewMatrix, MainGame.Camera.ant);
+                spos = MainGame.Camera.ScreenViewport.Project(Position, MainGame.LightViewMatrix, MainGame.ViewMatrix, MainGame.Camera.BaseView);
                 // The hit test is a 40-pixel square around the projected screen position.
-                if (MainGame.EffectPool.aji.X > spos.X - 20f && MainGame.EffectPool.aji.X < spos.X + 20f && MainGame.EffectPool.aji.Y > spos.Y - 20f && MainGame.EffectPool.aji.Y < spos.Y + 20f)
+                if (MainGame.EffectPool.ScreenPoint.X > spos.X - 20f && MainGame.EffectPool.ScreenPoint.X < spos.X + 20f && MainGame.EffectPool.ScreenPoint.Y > spos.Y - 20f && MainGame.EffectPool.ScreenPoint.Y < spos.Y + 20f)
                 {
                     // Subtracting 250 puts every pickup (life at most 200) below zero, so it is
                     // removed this update.
                     LifeTime -= 250f;
                     if (MainGame.ScoreDisplayMode == 0)
                     {
-                        MainGame.Input2.ahf += 100;
-                        MainGame.Input2.ahu += 5;
-                        MainGame.Input2.ahh++;
+                        MainGame.Input2.PeakChain += 100;
+                        MainGame.Input2.SecondGauge += 5;
+                        MainGame.Input2.ComboGauge++;
                     }
                     else
                     {
-                        MainGame.Input2.ahf += 200;
-                        MainGame.Input2.ahu += 3;
-                        MainGame.Input2.ain += 0.003f;
+                        MainGame.Input2.PeakChain += 200;
+                        MainGame.Input2.SecondGauge += 3;
+                        MainGame.Input2.Tempo += 0.003f;
                     }
-                    MainGame.Input2.aho++;
+                    MainGame.Input2.MissCount++;
                     if (!MainGame.UseSavedSeed)
                     {
                         MainGame.Save.jisseki[6]++;

@@ -10,15 +10,6 @@ namespace _3DSTG
 {
     public sealed partial class MainGame : Microsoft.Xna.Framework.Game
     {
-        [DllImport("user32.dll", EntryPoint = "CallWindowProc")]
-        private static extern IntPtr CallWindowProc(IntPtr previousProc, IntPtr hWnd, uint message, IntPtr wParam, IntPtr lParam);
-
-        [DllImport("user32.dll", EntryPoint = "SetWindowLong")]
-        private static extern int SetWindowLong(IntPtr hWnd, int index, int newLong);
-
-        [DllImport("user32.dll", EntryPoint = "SendMessage")]
-        private static extern IntPtr SendMessage(IntPtr hWnd, uint message, IntPtr wParam, IntPtr lParam);
-
         public static void SeedRandom()
         {
             Phase = 0;
@@ -55,13 +46,13 @@ namespace _3DSTG
             ResetFrame = 0;
             StartFrame = 0;
             Score = 0;
-            Input.CurrentView = _3DSTG.InputState.ControlMode.Default;
+            Input.CurrentView = GameFlowComponent.MenuSlot.First;
             EffectPool.Reset();
             Scoring.ResetParticles();
             Level.ResetAll();
             Hud.ResetAll();
             Enemies.Reset();
-            Audio.Reset();
+            audioPlayer.Reset();
             Levels.Reset();
             // Marks every slot of both pools expired, including slots past the live counts. The
             // counts are then zeroed below, so the pools restart empty.
@@ -214,7 +205,7 @@ namespace _3DSTG
 
         private void SpawnSingleShot()
         {
-            BulletLayer.Spawn(new Vector3(0, 0, 0), new Vector3(0, 0, 0));
+            BulletLayer.AddParticle(new Vector3(0, 0, 0), new Vector3(0, 0, 0));
             SpawnCount++;
         }
 
@@ -222,7 +213,7 @@ namespace _3DSTG
         {
             for (int i = 0; i < 4; ++i)
             {
-                EnemyLayer.Spawn(RandomCirclePosition(), new Vector3(0, 0, 0));
+                EnemyLayer.AddParticle(RandomCirclePosition(), new Vector3(0, 0, 0));
                 SpawnCount++;
             }
         }
@@ -231,7 +222,7 @@ namespace _3DSTG
         {
             for (int i = 0; i < 5; ++i)
             {
-                ParticleLayer.Spawn(new Vector3(NextSignedRandom() * 350 + 20, NextSignedRandom() * 150 + 50, NextSignedRandom() * 200 - 0), new Vector3(0, 0, 0));
+                ParticleLayer.AddParticle(new Vector3(NextSignedRandom() * 350 + 20, NextSignedRandom() * 150 + 50, NextSignedRandom() * 200 - 0), new Vector3(0, 0, 0));
                 SpawnCount++;
             }
         }
@@ -289,14 +280,14 @@ namespace _3DSTG
                         }
                         if (no == 1)
                         {
-                            Camera.RootTransform = ModelTransform.Model;
+                            Camera.TargetTransform = ModelTransform.Model;
                         }
                     }
                 }
             }
         }
 
-        private void PlayTrack(AnimationTrack track, TimeSpan elapsed)
+        private void PlayTrack(AnimatedModel track, TimeSpan elapsed)
         {
             if (track.AnimationContents != null && track.AnimationContents.Count > 0)
             {
@@ -336,7 +327,7 @@ namespace _3DSTG
             }
         }
 
-        private void PlayTrackAt(AnimationTrack track, TimeSpan elapsed, TimeSpan startTime, int index)
+        private void PlayTrackAt(AnimatedModel track, TimeSpan elapsed, TimeSpan startTime, int index)
         {
             if (track.AnimationContents != null && track.AnimationContents.Count > 0)
             {

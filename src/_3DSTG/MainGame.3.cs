@@ -26,32 +26,32 @@ namespace _3DSTG
     {
         protected override void Draw(GameTime g)
         {
-            if ((CurrentMode == GameMode.start1) ||
-                    (CurrentMode == GameMode.menu) ||
-                    (CurrentMode == GameMode.title) ||
-                    (CurrentMode == GameMode.replay) ||
-                    (CurrentMode == GameMode.option) ||
-                    (CurrentMode == GameMode.practice) ||
-                    (CurrentMode == GameMode.screenshot) ||
-                    (CurrentMode == GameMode.score))
+            if ((CurrentMode == GameMode.Playing) ||
+                    (CurrentMode == GameMode.Menu) ||
+                    (CurrentMode == GameMode.Result) ||
+                    (CurrentMode == GameMode.Replay) ||
+                    (CurrentMode == GameMode.Option) ||
+                    (CurrentMode == GameMode.Tutorial) ||
+                    (CurrentMode == GameMode.Credits) ||
+                    (CurrentMode == GameMode.Ranking))
             {
-                if ((CurrentMode == GameMode.start1) && Save.multiwindow)
+                if ((CurrentMode == GameMode.Playing) && Save.multiwindow)
                 {
-                    multiWindow = true;            //マルチウインドウあり
+                    MultiScreen = true;            //マルチウインドウあり
                 }
                 else
                 {
-                    multiWindow = false;
+                    MultiScreen = false;
                 }
 
-                if (layerMatricesPending)
+                if (useBackgroundLayers)
                 {
                     ApplyLayerMatrices();
                 }
 
                 if (Save.unrotatebg)                    //背景の回転を固定
                 {
-                    scoreHud.viewmatrix = Camera.FixedView;       //回転しない地形を見せる
+                    scoreHud.viewmatrix = Camera.ShiftedView;       //回転しない地形を見せる
                 }
                 else                                        //固定していない（既定値）
                 {
@@ -61,64 +61,64 @@ namespace _3DSTG
                 scoreHud.projectionmatrix = ProjectionMatrix;
                 if (!IsPaused)
                 {
-                    backgroundFrame++;                             //経過時間カウンタ
+                    FrameCounter++;                             //経過時間カウンタ
                 }
                 DrawPalette();
 
 
-                if ((ActivePreset == MenuKind.stage) || (ActivePreset == MenuKind.practice))
+                if ((ActivePreset == MenuKind.Stage3) || (ActivePreset == MenuKind.Stage10))
                 {
                     if (!IsPaused)
                     {
-                        if (Input2.vicecount > 0 && Input2.vicecount % 10 == 0)
+                        if (Input2.ShakeTimer > 0 && Input2.ShakeTimer % 10 == 0)
                         {
                             int slot;
-                            for (slot = 0; global::EffectPool.slots[slot].life != 0; slot++) ;    //空き番号取得
+                            for (slot = 0; audioPlayer.Markers[slot].Level != 0; slot++) ;    //空き番号取得
 
-                            global::EffectPool.slots[slot].position = new Vector3(64 * 10, 36 * 10, 0f);
-                            global::EffectPool.slots[slot].angle = 0f;
-                            global::EffectPool.slots[slot].life = 128;
-                            global::EffectPool.slots[slot].kind = 2;
+                            audioPlayer.Markers[slot].Center = new Vector3(64 * 10, 36 * 10, 0f);
+                            audioPlayer.Markers[slot].Scale = 0f;
+                            audioPlayer.Markers[slot].Level = 128;
+                            audioPlayer.Markers[slot].Score = 2;
                         }
 
-                        if (Input2.vicecount == 24)
+                        if (Input2.ShakeTimer == 24)
                         {
                             int slot;
-                            for (slot = 0; global::EffectPool.slots[slot].life != 0; slot++) ;    //空き番号取得
+                            for (slot = 0; audioPlayer.Markers[slot].Level != 0; slot++) ;    //空き番号取得
 
-                            global::EffectPool.slots[slot].position = new Vector3(64 * 10, 36 * 10, 0f);
-                            global::EffectPool.slots[slot].angle = 0.1f;
-                            global::EffectPool.slots[slot].life = 64;
-                            global::EffectPool.slots[slot].kind = 3;
+                            audioPlayer.Markers[slot].Center = new Vector3(64 * 10, 36 * 10, 0f);
+                            audioPlayer.Markers[slot].Scale = 0.1f;
+                            audioPlayer.Markers[slot].Level = 64;
+                            audioPlayer.Markers[slot].Score = 3;
                         }
 
-                        if (Input2.zankou > 0 && Input2.zankou % 10 == 1)
+                        if (Input2.FlashCounter > 0 && Input2.FlashCounter % 10 == 1)
                         {
                             int slot;
-                            for (slot = 0; global::EffectPool.slots[slot].life != 0; slot++) ;    //空き番号取得
+                            for (slot = 0; audioPlayer.Markers[slot].Level != 0; slot++) ;    //空き番号取得
 
-                            global::EffectPool.slots[slot].position = new Vector3(64 * 10, 36 * 10, 0f);
-                            global::EffectPool.slots[slot].angle = 0f;
-                            global::EffectPool.slots[slot].life = 64;
-                            global::EffectPool.slots[slot].kind = 3;
+                            audioPlayer.Markers[slot].Center = new Vector3(64 * 10, 36 * 10, 0f);
+                            audioPlayer.Markers[slot].Scale = 0f;
+                            audioPlayer.Markers[slot].Level = 64;
+                            audioPlayer.Markers[slot].Score = 3;
                         }
 
-                        if (Input2.flashcount > 0 && Input2.flashcount % 30 == 0)
+                        if (Input2.FlashCounter > 0 && Input2.FlashCounter % 30 == 0)
                         {
                             int slot;
-                            for (slot = 0; global::EffectPool.slots[slot].life != 0; slot++) ;    //空き番号取得
+                            for (slot = 0; audioPlayer.Markers[slot].Level != 0; slot++) ;    //空き番号取得
 
-                            global::EffectPool.slots[slot].position = new Vector3(64 * 10, 36 * 10, 0f);
-                            global::EffectPool.slots[slot].angle = 0f;
-                            global::EffectPool.slots[slot].life = 64;
-                            global::EffectPool.slots[slot].kind = 3;
+                            audioPlayer.Markers[slot].Center = new Vector3(64 * 10, 36 * 10, 0f);
+                            audioPlayer.Markers[slot].Scale = 0f;
+                            audioPlayer.Markers[slot].Level = 64;
+                            audioPlayer.Markers[slot].Score = 3;
                         }
                     }
                 }
 
 
 
-                if ((ActivePreset == MenuKind.stage) || (ActivePreset == MenuKind.practice))
+                if ((ActivePreset == MenuKind.Stage3) || (ActivePreset == MenuKind.Stage10))
                 {
                     base.GraphicsDevice.SetRenderTarget(0, sceneTargetPost);
                     base.GraphicsDevice.Clear(new Microsoft.Xna.Framework.Graphics.Color(128, 128, 255, 255));
@@ -126,16 +126,16 @@ namespace _3DSTG
 
                     for (int i = 0; i < 100; i++)
                     {
-                        if (global::EffectPool.slots[i].life > 0)
+                        if (audioPlayer.Markers[i].Level > 0)
                         {
-                            if (global::EffectPool.slots[i].kind == 2)
+                            if (audioPlayer.Markers[i].Score == 2)
                             {
                                 //上
                                 SpriteBatcher.Draw(
                                 stripeTexture,
-                                new Vector2(global::EffectPool.slots[i].position.X, global::EffectPool.slots[i].position.Y + (256f - global::EffectPool.slots[i].life * 2f)),
+                                new Vector2(audioPlayer.Markers[i].Center.X, audioPlayer.Markers[i].Center.Y + (256f - audioPlayer.Markers[i].Level * 2f)),
                                 new Rectangle?(new Rectangle(0, 0, 512, 32)),
-                                new Color((byte)255, (byte)255, (byte)255, (byte)(global::EffectPool.slots[i].life * 2)),
+                                new Color((byte)255, (byte)255, (byte)255, (byte)(audioPlayer.Markers[i].Level * 2)),
                                 0f,
                                 new Vector2(256, 16),
                                 2,
@@ -146,9 +146,9 @@ namespace _3DSTG
                                 //下
                                 SpriteBatcher.Draw(
                                 stripeTexture,
-                                new Vector2(global::EffectPool.slots[i].position.X, global::EffectPool.slots[i].position.Y - (256f - global::EffectPool.slots[i].life * 2f)),
+                                new Vector2(audioPlayer.Markers[i].Center.X, audioPlayer.Markers[i].Center.Y - (256f - audioPlayer.Markers[i].Level * 2f)),
                                 new Rectangle?(new Rectangle(0, 0, 512, 32)),
-                                new Color((byte)255, (byte)255, (byte)255, (byte)(global::EffectPool.slots[i].life * 2)),
+                                new Color((byte)255, (byte)255, (byte)255, (byte)(audioPlayer.Markers[i].Level * 2)),
                                 0f,
                                 new Vector2(256, 16),
                                 2,
@@ -157,16 +157,16 @@ namespace _3DSTG
                                 );
                             }
 
-                            if (global::EffectPool.slots[i].kind == 3)
+                            if (audioPlayer.Markers[i].Score == 3)
                             {
                                 SpriteBatcher.Draw(
                                 ringTexture,
-                                new Vector2(global::EffectPool.slots[i].position.X, global::EffectPool.slots[i].position.Y),
+                                new Vector2(audioPlayer.Markers[i].Center.X, audioPlayer.Markers[i].Center.Y),
                                 new Rectangle?(new Rectangle(0, 0, 512, 512)),
-                                new Color((byte)255, (byte)255, (byte)255, (byte)(global::EffectPool.slots[i].life * 4)),
+                                new Color((byte)255, (byte)255, (byte)255, (byte)(audioPlayer.Markers[i].Level * 4)),
                                 0f,
                                 new Vector2(256f, 256f),
-                                global::EffectPool.slots[i].angle,
+                                audioPlayer.Markers[i].Scale,
                                 SpriteEffects.None,
                                 0f
                                 );
@@ -181,20 +181,20 @@ namespace _3DSTG
                 base.GraphicsDevice.Clear(new Microsoft.Xna.Framework.Graphics.Color(128, 128, 255, 255));
                 SpriteBatcher.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.Deferred, SaveStateMode.None);
 
-                if (CurrentMode == GameMode.start1)
+                if (CurrentMode == GameMode.Playing)
                 {
-                    if (Input2.zankou > 0)
+                    if (Input2.FlashCounter > 0)
                     {
 
                         SpriteBatcher.Draw(
                             ringTexture,
-                            new Vector2(EffectPool.warpvec.X,
-                                        EffectPool.warpvec.Y),
+                            new Vector2(EffectPool.ScreenPoint.X,
+                                        EffectPool.ScreenPoint.Y),
                             new Rectangle?(new Rectangle(0, 0, 512, 512)),
-                            new Color(255f, 255f, 255f, (float)(Input2.zankou * 4)),
+                            new Color(255f, 255f, 255f, (float)(Input2.FlashCounter * 4)),
                             0f,
                             new Vector2(256f, 256f),
-                            ((60f - Input2.zankou)) * 0.2f,
+                            ((60f - Input2.FlashCounter)) * 0.2f,
                             SpriteEffects.None,
                             0f
                             );
@@ -204,46 +204,46 @@ namespace _3DSTG
 
                     for (int i = 0; i < 100; i++)
                     {
-                        if (global::EffectPool.slots[i].life > 0)
+                        if (audioPlayer.Markers[i].Level > 0)
                         {
                             if (!IsPaused)
                             {
-                                global::EffectPool.slots[i].life--;
-                                if ((global::EffectPool.slots[i].kind == 0) || (global::EffectPool.slots[i].kind == 1))
+                                audioPlayer.Markers[i].Level--;
+                                if ((audioPlayer.Markers[i].Score == 0) || (audioPlayer.Markers[i].Score == 1))
                                 {
-                                    global::EffectPool.slots[i].angle += 0.02f;        //1フレームごとの回転スピードを遅く設定
+                                    audioPlayer.Markers[i].Scale += 0.02f;        //1フレームごとの回転スピードを遅く設定
                                 }
-                                else if (global::EffectPool.slots[i].kind != 3)
+                                else if (audioPlayer.Markers[i].Score != 3)
                                 {
-                                    global::EffectPool.slots[i].angle += 0.05f;        //1フレームごとの回転スピードを速く設定
+                                    audioPlayer.Markers[i].Scale += 0.05f;        //1フレームごとの回転スピードを速く設定
                                 }
                                 else
                                 {
-                                    global::EffectPool.slots[i].angle += 0.02f;
+                                    audioPlayer.Markers[i].Scale += 0.02f;
                                 }
 
                             }
-                            if (global::EffectPool.slots[i].kind == 0)
+                            if (audioPlayer.Markers[i].Score == 0)
                             {
                                 SpriteBatcher.Draw(
                                     ringTexture,
-                                    new Vector2(global::EffectPool.slots[i].position.X, global::EffectPool.slots[i].position.Y),
+                                    new Vector2(audioPlayer.Markers[i].Center.X, audioPlayer.Markers[i].Center.Y),
                                     new Rectangle?(new Rectangle(0, 0, 512, 512)),
-                                    new Color((byte)255, (byte)255, (byte)255, (byte)(global::EffectPool.slots[i].life * 4)),
+                                    new Color((byte)255, (byte)255, (byte)255, (byte)(audioPlayer.Markers[i].Level * 4)),
                                     0f,
                                     new Vector2(256f, 256f),
-                                    global::EffectPool.slots[i].angle,
+                                    audioPlayer.Markers[i].Scale,
                                     SpriteEffects.None,
                                     0f
                                 );
                             }
-                            else if (global::EffectPool.slots[i].kind == 10)
+                            else if (audioPlayer.Markers[i].Score == 10)
                             {
                                 SpriteBatcher.Draw(
                                     glowTexture,
-                                    new Vector2(global::EffectPool.slots[i].position.X, global::EffectPool.slots[i].position.Y),
+                                    new Vector2(audioPlayer.Markers[i].Center.X, audioPlayer.Markers[i].Center.Y),
                                     new Rectangle?(new Rectangle(0, 0, 256, 256)),
-                                    new Color(1f, 1f, 1f, (float)SinDegrees(global::EffectPool.slots[i].life * 2f)),
+                                    new Color(1f, 1f, 1f, (float)SinDegrees(audioPlayer.Markers[i].Level * 2f)),
                                     0f,
                                     new Vector2(128f, 128f),
                                     new Vector2(4f, 4f),
@@ -252,16 +252,16 @@ namespace _3DSTG
                                 );
 
                             }
-                            else if (global::EffectPool.slots[i].kind == 1)
+                            else if (audioPlayer.Markers[i].Score == 1)
                             {
                                 SpriteBatcher.Draw(
                                     ringTexture,
-                                    new Vector2(global::EffectPool.slots[i].position.X, global::EffectPool.slots[i].position.Y),
+                                    new Vector2(audioPlayer.Markers[i].Center.X, audioPlayer.Markers[i].Center.Y),
                                     new Rectangle?(new Rectangle(0, 0, 512, 512)),
-                                    new Color((byte)255, (byte)255, (byte)255, (byte)(global::EffectPool.slots[i].life * 3)),
+                                    new Color((byte)255, (byte)255, (byte)255, (byte)(audioPlayer.Markers[i].Level * 3)),
                                     0f,
                                     new Vector2(256f, 256f),
-                                    global::EffectPool.slots[i].angle,
+                                    audioPlayer.Markers[i].Scale,
                                     SpriteEffects.None,
                                     0f
                                 );
@@ -271,15 +271,15 @@ namespace _3DSTG
 
                     }
 
-                    if (Input2.vicecount > 0)
+                    if (Input2.ShakeTimer > 0)
                     {
                         SpriteBatcher.Draw(
                             glowTexture,
-                            new Vector2(EffectPool.warpvec.X,
-                                        EffectPool.warpvec.Y),
+                            new Vector2(EffectPool.ScreenPoint.X,
+                                        EffectPool.ScreenPoint.Y),
                             new Rectangle?(new Rectangle(0, 0, 256, 256)),
                             new Color(1f,1f,1f,
-                                        1f - (25f - Input2.vicecount) * 0.04f),
+                                        1f - (25f - Input2.ShakeTimer) * 0.04f),
                             0f,
                             new Vector2(128f, 128f),
                             new Vector2(4f ,4f),
@@ -293,14 +293,14 @@ namespace _3DSTG
                 SpriteBatcher.End();
 
 
-                Input.print();
+                Input.RenderScoreboard();
                 base.GraphicsDevice.RenderState.AlphaBlendEnable = false;
                 base.GraphicsDevice.RenderState.DepthBufferEnable = true;
                 base.GraphicsDevice.SetRenderTarget(0, (RenderTarget2D)null);
-                EffectRenderer.rt_draw(false);
+                EffectRenderer.SetReflected(false);
 
 
-                if ((ActivePreset == MenuKind.stage) || (ActivePreset == MenuKind.practice))
+                if ((ActivePreset == MenuKind.Stage3) || (ActivePreset == MenuKind.Stage10))
                 {
                     DrawReflection();
                 }
@@ -310,7 +310,7 @@ namespace _3DSTG
 
 
                 base.GraphicsDevice.RenderState.DepthBufferWriteEnable = false;
-                Scene.Draw(base.GraphicsDevice);
+                Scene.DrawBlendedLayers(base.GraphicsDevice);
                 base.GraphicsDevice.RenderState.DepthBufferWriteEnable = true;
 
 
@@ -318,7 +318,7 @@ namespace _3DSTG
 
 
 
-                if (CurrentMode == GameMode.option)
+                if (CurrentMode == GameMode.Option)
                 {
                     base.GraphicsDevice.SamplerStates[0].MipMapLevelOfDetailBias = 2f;
                     base.GraphicsDevice.SamplerStates[1].MipMapLevelOfDetailBias = 2f;
@@ -333,7 +333,7 @@ namespace _3DSTG
 
                     base.GraphicsDevice.RenderState.CullMode = CullMode.None;
 
-                    EffectRenderer.tx_draw(fontAtlasA.texture, StringTable.GetString(-1576634558), WorldMatrix * Camera.World, ViewMatrix, LightViewMatrix);
+                    EffectRenderer.DrawModelScaled(fontAtlasA.Model, StringTable.GetString(-1576634558), WorldMatrix * Camera.BaseView, ViewMatrix, LightViewMatrix);
 
                     base.GraphicsDevice.RenderState.CullMode = CullMode.CullCounterClockwiseFace;
 
@@ -351,10 +351,11 @@ namespace _3DSTG
                 {
                     DrawMode = 0;
                 }
+                DrawBodyParts();
 
 
 
-                Scene.DrawOverlay(base.GraphicsDevice);
+                Scene.DrawForeground(base.GraphicsDevice);
 
                 graphics.GraphicsDevice.RenderState.AlphaBlendEnable = false;        //アルファ無しで表示して、
                 graphics.GraphicsDevice.RenderState.AlphaBlendEnable = true;
@@ -363,12 +364,12 @@ namespace _3DSTG
                 graphics.GraphicsDevice.RenderState.DestinationBlend = Blend.One;
 
 
-                if (global::EffectPool.lineCount > 0)
+                if (audioPlayer.SpriteCount > 0)
                 {
                     base.GraphicsDevice.VertexDeclaration = vertexDeclaration;
                     base.GraphicsDevice.Vertices[0].SetSource(VertexData, 0, VertexPositionColor.SizeInBytes);
 
-                    basicEffect.World = Camera.World;
+                    basicEffect.World = Camera.BaseView;
                     basicEffect.Projection = LightViewMatrix;
                     basicEffect.View = ViewMatrix;
                     basicEffect.TextureEnabled = false;
@@ -403,6 +404,8 @@ namespace _3DSTG
             System.IO.File.WriteAllText(keyNameB, debugBuilder.ToString(), s);
         }
 
+
+        public static string videoProcessorId;
 
         public void BuildSystemReport()            //OSとスペックを確認する開始。
         {
@@ -515,11 +518,11 @@ namespace _3DSTG
             if (!IsOnline())
             {
                 System.Windows.Forms.MessageBox.Show("オフライン環境です。インターネットに接続し正しいIPアドレスが設定されていることを確認してください。");
-                onlineReady = false;
+                isOnline = false;
             }
             else
             {
-                onlineReady = true;
+                isOnline = true;
             }
         }
 
@@ -528,14 +531,18 @@ namespace _3DSTG
 
             if (!IsOnline())
             {
-                SetErrorWithTimer(SoundCue.Offline, 120);
-                onlineReady = false;
+                SetErrorWithTimer(Dialog.Offline, 120);
+                isOnline = false;
             }
             else
             {
-                onlineReady = true;
+                isOnline = true;
             }
         }
+
+        public static int latestVersion;
+        public static bool updatePrompted;
+        public static bool versionUpToDate;
 
         public void FetchLatestVersion()                  //正しいバージョンか確認開始
         {
@@ -661,20 +668,20 @@ namespace _3DSTG
         public static void SubmitScoreAndRefresh(string sNameImput)
         {
 
-            if (!onlineReady)
+            if (!isOnline)
             {
                 CheckConnection();
             }
-            if (onlineReady)
+            if (isOnline)
             {
                 string add = keyNameC + "l_ys.php";
 
-                if (ScoreDisplayMode == FillState.Infinite)
+                if (ScoreDisplayMode == FillState.Endless)
                 {
                     add = keyNameC + "cv.php";
                 }
 
-                string scoreText = Input.score.ToString();
+                string scoreText = Input.Multiplier.ToString();
 
                 if (scoreText.Length < 10)
                 {
@@ -690,7 +697,7 @@ namespace _3DSTG
                 System.Net.WebClient uploader = new System.Net.WebClient();
                 NameValueCollection nvc = new NameValueCollection();
                 nvc.Add("score", scoreText);
-                nvc.Add("Area", Input.area);
+                nvc.Add("Area", Input.HintText);
                 nvc.Add("Name", sNameImput);
                 nvc.Add("ID", Save.ID);
                 nvc.Add("Version", PlayerSlot.ToString());
@@ -701,11 +708,11 @@ namespace _3DSTG
 
 
 
-                if (ScoreDisplayMode == FillState.Short)
+                if (ScoreDisplayMode == FillState.Normal)
                 {
                     add = keyNameC + "hh.txt";
                 }
-                if (ScoreDisplayMode == FillState.Infinite)
+                if (ScoreDisplayMode == FillState.Endless)
                 {
                     add = keyNameC + "akirvdn2015.txt";
                 }
@@ -721,18 +728,18 @@ namespace _3DSTG
 
                 int i_ill = 0;
 
-                if (ScoreDisplayMode == FillState.Short)
+                if (ScoreDisplayMode == FillState.Normal)
                 {
                     Save.scorelist_short_global.Clear();
                 }
-                if (ScoreDisplayMode == FillState.Infinite)
+                if (ScoreDisplayMode == FillState.Endless)
                 {
                     Save.scorelist_infinite_global.Clear();
                 }
 
                 while (tu.Peek() > -1)
                 {
-                    if (ScoreDisplayMode == FillState.Short)
+                    if (ScoreDisplayMode == FillState.Normal)
                     {
                         messageLines[i_ill] = tu.ReadLine();
                         messageLines[i_ill] = messageLines[i_ill].TrimStart('0');
@@ -747,7 +754,7 @@ namespace _3DSTG
 
                         i_ill++;
                     }
-                    if (ScoreDisplayMode == FillState.Infinite)
+                    if (ScoreDisplayMode == FillState.Endless)
                     {
                         messageLines[i_ill] = tu.ReadLine();
                         messageLines[i_ill] = messageLines[i_ill].TrimStart('0');
@@ -765,7 +772,7 @@ namespace _3DSTG
 
                 }
                 tu.Close();
-                Input.uploadState = 2;
+                Input.Gap = 2;
             }
 
         }
@@ -773,17 +780,17 @@ namespace _3DSTG
         public static void LoadGlobalScores(int refrom)
         {
 
-            if (!onlineReady)
+            if (!isOnline)
             {
                 CheckConnection();
             }
 
-            if (onlineReady)
+            if (isOnline)
             {
 
                 try
                 {
-                    rankingCooldown = 300;
+                    inputDelay = 300;
                     string url = string.Empty;
 
                     if (refrom == 0 || refrom == 2)
@@ -859,13 +866,13 @@ namespace _3DSTG
 
                     if (refrom == 2)
                     {
-                        SetError(SoundCue.ScoresDownloaded);
+                        SetError(Dialog.ScoresDownloaded);
                     }
 
                 }
                 catch
                 {
-                    SetError(SoundCue.ScoresDownloadFailed);
+                    SetError(Dialog.ScoresDownloadFailed);
                 }
 
 
@@ -875,22 +882,22 @@ namespace _3DSTG
 
         public static void UploadLocalScore()
         {
-            if (!onlineReady)
+            if (!isOnline)
             {
                 CheckConnection();
             }
-            if (onlineReady)
+            if (isOnline)
             {
                 try
                 {
                     string o = string.Empty;
                     string p = string.Empty;
-                    if (ScoreDisplayMode == FillState.Short)
+                    if (ScoreDisplayMode == FillState.Normal)
                     {
                         o = Save.scorelist_short_local[0].info;
                         p = Save.scorelist_short_local[0].gamertag;
                     }
-                    if (ScoreDisplayMode == FillState.Infinite)
+                    if (ScoreDisplayMode == FillState.Endless)
                     {
                         o = Save.scorelist_infinite_local[0].info;
                         p = Save.scorelist_infinite_local[0].gamertag;
@@ -898,11 +905,11 @@ namespace _3DSTG
 
 
                     string viewst = string.Empty;
-                    if (ScoreDisplayMode == FillState.Short)
+                    if (ScoreDisplayMode == FillState.Normal)
                     {
                         viewst = @"";
                     }
-                    if (ScoreDisplayMode == FillState.Infinite)
+                    if (ScoreDisplayMode == FillState.Endless)
                     {
                         viewst = @"";
                     }
@@ -910,11 +917,11 @@ namespace _3DSTG
                     viewst = Path.Combine(viewst, p + ExtractScoreText(o) + ".vbl");
 
                     string com = string.Empty;
-                    if (ScoreDisplayMode == FillState.Short)
+                    if (ScoreDisplayMode == FillState.Normal)
                     {
                         com = keyNameC + "l_ys.php";
                     }
-                    if (ScoreDisplayMode == FillState.Infinite)
+                    if (ScoreDisplayMode == FillState.Endless)
                     {
                         com = keyNameC + "cv.php";
                     }
@@ -930,23 +937,23 @@ namespace _3DSTG
                         try
                         {
                             wc.UploadFile(com, "punyu.exe", viewst);
-                            SetError(SoundCue.ReplayUploaded);
+                            SetError(Dialog.ReplayUploaded);
                         }
                         catch
                         {
-                            SetError(SoundCue.UploadFailed);
+                            SetError(Dialog.UploadFailed);
                         }
 
                     }
                     else
                     {
-                        SetErrorWithTimer(SoundCue.ReplayTooLarge, 180);
+                        SetErrorWithTimer(Dialog.ReplayTooLarge, 180);
                     }
 
                 }
                 catch
                 {
-                    SetError(SoundCue.UploadFailed);
+                    SetError(Dialog.UploadFailed);
                 }
 
 

@@ -21,17 +21,17 @@ namespace _3DSTG
             // The whole body runs only while Initialized is false, and this method never sets that
             // flag. A second call with the flag still false would rebuild every target, table and
             // default record shown below.
-            if (!this.Initialized)
+            if (!MainGame.Initialized)
             {
                 MainGame.SpriteBatcher = new SpriteBatch(base.GraphicsDevice);
                 MainGame.EffectRenderer = new ModelRenderer();
                 MainGame.EffectRenderer.SetWorld(Matrix.Identity);
-                MainGame.EffectRenderer.SetShadowView(Matrix.CreateLookAt(MainGame.Camera.Position, Vector3.Zero, Vector3.Up));
+                MainGame.EffectRenderer.SetShadowView(Matrix.CreateLookAt(MainGame.Camera.CameraPosition, Vector3.Zero, Vector3.Up));
                 // The field of view is pi/4 radians (45 degrees), with near and far planes at 0.1
                 // and 1000. Shadow casters outside that depth range are clipped.
                 MainGame.EffectRenderer.SetShadowProjection(Matrix.CreatePerspectiveFieldOfView(0.785398185f, MainGame.Camera.AspectRatio, 0.1f, 1000f));
                 MainGame.EffectRenderer.SetDevice(base.GraphicsDevice, true);
-                MainGame.titleScreen = new PostProcessor2();
+                MainGame.titleScreen = new TitleScreen();
                 MainGame.titleScreen.Initialize(base.GraphicsDevice, base.GraphicsDevice.Viewport.Width, base.GraphicsDevice.Viewport.Height);
                 MainGame.titleScreen.SetStrength(5.0);
                 MainGame.titleScreen.SetEffect(base.Content.Load<Effect>("PhotoFilterHLSLTest"));
@@ -60,7 +60,7 @@ namespace _3DSTG
                 // Called only after VertexData has been created.
                 this.ResetVertices();
                 MainGame.titleFont = base.Content.Load<SpriteFont>("MessageFont");
-                MainGame.uiSpriteBatch = new SpriteBatch(MainGame.graphics.GraphicsDevice);
+                this.uiSpriteBatch = new SpriteBatch(this.graphics.GraphicsDevice);
                 MainGame.fontSmall = base.Content.Load<SpriteFont>("ResultFont");
                 MainGame.fontLarge = base.Content.Load<SpriteFont>("Font2");
                 MainGame.ShipMesh = base.Content.Load<Model>("s_star");
@@ -125,18 +125,18 @@ namespace _3DSTG
                 MainGame.lightGreenTexture = base.Content.Load<Texture2D>("mielight_green");
                 MainGame.PaletteTexture = base.Content.Load<Texture2D>("result_lost");
                 MainGame.emissionTexture = base.Content.Load<Texture2D>("ef_emition_hikaru");
-                // frameBuffers must already hold at least 60 entries. Each one is 256 by 144,
+                // TrailTextures must already hold at least 60 entries. Each one is 256 by 144,
                 // which is 1280 by 720 divided by 5 on both axes.
                 for (int frameIndex = 0; frameIndex < 60; frameIndex++)
                 {
-                    this.frameBuffers[frameIndex] = new Texture2D(base.GraphicsDevice, 256, 144);
+                    MainGame.TrailTextures[frameIndex] = new Texture2D(base.GraphicsDevice, 256, 144);
                 }
                 MainGame.effectMain = base.Content.Load<Effect>("bg_cube");
                 MainGame.effectPost = base.Content.Load<Effect>("riyue_parti_simple4");
                 MainGame.effectEmitter = base.Content.Load<Effect>("Emitter");
-                MainGame.MainEffects = new AnimationTrack("e_lilt_death", MainGame.Content);
-                MainGame.fontAtlasA = new AnimationTrack("fighter", MainGame.Content);
-                MainGame.playerShip = new AnimationTrack("LN28_test", MainGame.Content);
+                MainGame.MainEffects = new AnimatedModel("e_lilt_death", MainGame.Content);
+                MainGame.fontAtlasA = new AnimatedModel("fighter", MainGame.Content);
+                MainGame.playerShip = new AnimatedModel("LN28_test", MainGame.Content);
                 // CopyAbsoluteBoneTransformsTo needs an array at least Bones.Count long. It writes
                 // each bone's transform already combined with its parents, so the Translation
                 // values below are in model space.
@@ -150,7 +150,7 @@ namespace _3DSTG
                 MainGame.CameraTarget = gunTransform.Translation;
                 // Both sides are cast to float before dividing. With integers, 1280 / 720 would
                 // give 1 instead of about 1.778.
-                MainGame.Camera.AspectRatio = (float)MainGame.graphics.GraphicsDevice.Viewport.Width / (float)MainGame.graphics.GraphicsDevice.Viewport.Height;
+                MainGame.Camera.AspectRatio = (float)this.graphics.GraphicsDevice.Viewport.Width / (float)this.graphics.GraphicsDevice.Viewport.Height;
                 // Each of the four tone curves (F, R, G, B) starts with five points at 0, 0.25,
                 // 0.5, 0.75 and 1, with x equal to y. That is an identity mapping. Each array must
                 // hold at least five entries.
@@ -348,19 +348,19 @@ namespace _3DSTG
                 MainGame.soundManager.Load(MainGame.Content);
                 if (MainGame.isContentLoaded)
                 {
-                    MainGame.soundManager.LoadExtra(MainGame.Content);
+                    MainGame.soundManager.LoadContent(MainGame.Content);
                 }
                 // EffectPool is assigned before the scene, camera, level and HUD load their
                 // content.
-                MainGame.EffectPool = new SceneController();
-                MainGame.Scene.Load(MainGame.Content);
+                MainGame.EffectPool = new PlayerShip();
+                MainGame.Scene.LoadSecondaryModels(MainGame.Content);
                 if (MainGame.isContentLoaded)
                 {
-                    MainGame.Scene.LoadExtra(MainGame.Content);
+                    MainGame.Scene.LoadModels(MainGame.Content);
                 }
-                MainGame.Camera.Load(MainGame.Content);
-                MainGame.Level.Load(MainGame.Content);
-                MainGame.Hud.Load(MainGame.Content);
+                MainGame.Camera.LoadModels(MainGame.Content);
+                MainGame.Level.LoadContent(MainGame.Content);
+                MainGame.Hud.LoadModels(MainGame.Content);
                 // A fixed table of 1000 values, indices 0 to 999, all strictly between 0 and 1.
                 // Because it is constant, the same index gives the same value on every run. Any
                 // index outside 0 to 999 throws.
@@ -483,9 +483,9 @@ namespace _3DSTG
                 MainGame.enemyRenderer = new VertexStream(base.GraphicsDevice, GameObject.SizeInBytes * 12288, 3);
                 // Runs after enemyInstances and enemyRenderer exist.
                 this.InitObjectPool();
-                // Only the asset name depends on LaunchDay matching ReferenceDay. Both branches
+                // Only the asset name depends on LaunchDay matching SpecialDay. Both branches
                 // get the same instancing setup and stream right after.
-                if (MainGame.LaunchDay == MainGame.ReferenceDay)
+                if (MainGame.LaunchDay == MainGame.SpecialDay)
                 {
                     MainGame.bulletInstances = base.Content.Load<DemoTypes.InstancedModel>("P_star_jp");
                 }
@@ -522,10 +522,10 @@ namespace _3DSTG
                 MainGame.blendFunctions[4] = BlendFunction.Subtract;
                 // The menu is initialized first, then preset 0, 0 is applied and the active preset
                 // is loaded. The menu applies its state last.
-                MainGame.Menu.Initialize();
+                MainGame.Menu.LoadDebugMenu();
                 MainGame.ApplyPreset(0, 0);
-                this.LoadActivePreset();
-                MainGame.Menu.Apply();
+                MainGame.LoadActivePreset();
+                MainGame.Menu.LoadProgress();
                 // The launch post is made before the record's launch day and count are updated in
                 // the next two lines.
                 MainGame.PostTweet(TweetEvent.Launch);

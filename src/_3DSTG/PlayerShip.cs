@@ -20,6 +20,10 @@ namespace _3DSTG
         public float Tilt;
         public float NormalizedScreenX;
         public Vector3 SpawnPosition;
+        /// <summary>
+        /// Set to 30 when overdrive starts; nothing reads it.
+        /// </summary>
+        public int FlashFrames;
 
         /// <summary>
         /// Starts at full Health with no respawn wait, a little left of the centre line.
@@ -75,8 +79,8 @@ namespace _3DSTG
                 MainGame.SkyLayer.AddParticle(this.SpawnPosition, Vector3.Zero);
                 MainGame.SpawnCount++;
             }
-            MainGame.Explosions.SpawnExplosion(this.SpawnPosition, 250);
-            MainGame.Explosions.SpawnShockwave(this.SpawnPosition, 250);
+            MainGame.audioPlayer.eq(this.SpawnPosition, 250);
+            MainGame.audioPlayer.es(this.SpawnPosition, 250);
 
             MainGame.soundManager.SoundBank.PlayCue("Death", MainGame.soundManager.Listener, MainGame.soundManager.Emitter);
             MainGame.soundManager.SoundBank.PlayCue("RHMBoom", MainGame.soundManager.Listener, MainGame.soundManager.Emitter);
@@ -111,7 +115,7 @@ namespace _3DSTG
             
             // The projection uses SpawnPosition, not the clamped Position, so ScreenPoint follows
             // whatever SpawnPosition holds.
-            this.ScreenPoint = MainGame.Camera.Viewport.Project(this.SpawnPosition, MainGame.LightViewMatrix, MainGame.ViewMatrix, MainGame.Camera.World);
+            this.ScreenPoint = MainGame.Camera.ScreenViewport.Project(this.SpawnPosition, MainGame.LightViewMatrix, MainGame.ViewMatrix, MainGame.Camera.BaseView);
             // Assumes a 640-pixel-wide screen. X of 480 gives 480/640 - 0.5 = 0.25, and X of 0
             // gives -0.5. The clamp to [-1, 1] only matters for points well off screen.
             this.NormalizedScreenX = MathHelper.Clamp(((this.ScreenPoint.X / 640f) - 0.5f), -1f, 1f);
@@ -157,15 +161,15 @@ namespace _3DSTG
         }
 
         /// <summary>
-        /// The first Render call with false comes before the model render. Keep this order if the
+        /// The SetReflected call with false comes before the model render. Keep this order if the
         /// calls are moved.
         /// </summary>
         public void Draw(GraphicsDevice device, TimeSpan time)
         {
             MainGame.EffectRenderer.SetWorld(Matrix.Identity);
-            MainGame.EffectRenderer.Render(false);
+            MainGame.EffectRenderer.SetReflected(false);
 
-            MainGame.EffectRenderer.Render(MainGame.MainEffects.Model, StringTable.GetString(-1576634558), MainGame.ViewMatrix, MainGame.LightViewMatrix, device, time);
+            MainGame.EffectRenderer.DrawSingleModel(MainGame.MainEffects.Model, StringTable.GetString(-1576634558), MainGame.ViewMatrix, MainGame.LightViewMatrix, device, time);
         }
 
         /// <summary>
@@ -178,7 +182,7 @@ namespace _3DSTG
             float speed = 1.0f;
             if ((MainGame.IsPaused == false) && (MainGame.IsPaused2 == false))
             {
-                if (MainGame.Input2.SpeedPenalty == 0)
+                if (MainGame.Input2.ShakeTimer == 0)
                 {
                     speed = 1.5f;
                 }
@@ -211,14 +215,14 @@ namespace _3DSTG
                     // D-pad steps: 0.0666 × speed straight, or 0.0471 × speed on each axis for a
                     // diagonal. Since 0.0666 × 0.707 ≈ 0.0471, diagonal and straight moves cover
                     // about the same distance.
-                    if (MainGame.inputState.Up > 0)
+                    if (MainGame.inputState.UpFrames > 0)
                     {
-                        if (MainGame.inputState.Right > 0)
+                        if (MainGame.inputState.RightFrames > 0)
                         {
                             MainGame.EffectPool.Position.Y = MainGame.EffectPool.Position.Y + (0.0471f * speed);
                             MainGame.EffectPool.Position.X = MainGame.EffectPool.Position.X + (0.0471f * speed);
                         }
-                        else if (MainGame.inputState.Left > 0)
+                        else if (MainGame.inputState.LeftFrames > 0)
                         {
                             MainGame.EffectPool.Position.Y = MainGame.EffectPool.Position.Y + (0.0471f * speed);
                             MainGame.EffectPool.Position.X = MainGame.EffectPool.Position.X - (0.0471f * speed);
@@ -230,14 +234,14 @@ namespace _3DSTG
                     }
                     // This is a separate if, not an else, so holding Up and Down together applies
                     // both and they cancel in Y.
-                    if (MainGame.inputState.Down > 0)
+                    if (MainGame.inputState.DownFrames > 0)
                     {
-                        if (MainGame.inputState.Right > 0)
+                        if (MainGame.inputState.RightFrames > 0)
                         {
                             MainGame.EffectPool.Position.Y = MainGame.EffectPool.Position.Y - (0.0471f * speed);
                             MainGame.EffectPool.Position.X = MainGame.EffectPool.Position.X + (0.0471f * speed);
                         }
-                        else if (MainGame.inputState.Left > 0)
+                        else if (MainGame.inputState.LeftFrames > 0)
                         {
                             MainGame.EffectPool.Position.Y = MainGame.EffectPool.Position.Y - (0.0471f * speed);
                             MainGame.EffectPool.Position.X = MainGame.EffectPool.Position.X - (0.0471f * speed);
@@ -250,13 +254,13 @@ namespace _3DSTG
 
                     // Horizontal-only d-pad movement. It runs only when neither Up nor Down is
                     // held, so diagonals are not counted twice.
-                    if ((MainGame.inputState.Up == 0)&&(MainGame.inputState.Down == 0))
+                    if ((MainGame.inputState.UpFrames == 0)&&(MainGame.inputState.DownFrames == 0))
                     {
-                        if (MainGame.inputState.Right > 0)
+                        if (MainGame.inputState.RightFrames > 0)
                         {
                             MainGame.EffectPool.Position.X = MainGame.EffectPool.Position.X + (0.0666f * speed);
                         }
-                        else if (MainGame.inputState.Left > 0)
+                        else if (MainGame.inputState.LeftFrames > 0)
                         {
                             MainGame.EffectPool.Position.X = MainGame.EffectPool.Position.X - (0.0666f * speed);
                         }
@@ -265,16 +269,16 @@ namespace _3DSTG
 
                 // A speed penalty also drags the ship left by 0.005 per penalty point each frame.
                 // A penalty of 10 gives -0.05 per frame, whatever the input.
-                if (MainGame.Input2.SpeedPenalty > 0)
+                if (MainGame.Input2.ShakeTimer > 0)
                 {
-                    MainGame.EffectPool.Position.X = MainGame.EffectPool.Position.X - (MainGame.Input2.SpeedPenalty*0.005f);
+                    MainGame.EffectPool.Position.X = MainGame.EffectPool.Position.X - (MainGame.Input2.ShakeTimer*0.005f);
                 }
             }
             
         }
 
         /// <summary>
-        /// Fills free entries of the shared Scoring.Bullets pool with this frame's shots. A free
+        /// Fills free entries of the shared Scoring.Particles pool with this frame's shots. A free
         /// entry is one with State 0, and taken entries are marked State 10. slot is never reset
         /// between groups, so each later shot takes the next free entry after the one before.
         /// </summary>
@@ -295,124 +299,124 @@ namespace _3DSTG
             // The forward pair fires when there are no missiles, or when FireCounter is past 45.
             // With missiles at 45 or below, the spinning Kind 2 pattern fires instead of this
             // pair.
-            if ((MainGame.Input2.Missiles <= 0) || (MainGame.FireCounter > 45))
+            if ((MainGame.Input2.CooldownTimer <= 0) || (MainGame.FireCounter > 45))
             {
-                while (MainGame.Scoring.Bullets[slot].State != 0)
+                while (MainGame.Scoring.Particles[slot].State != 0)
                 {
                     slot = slot + 1;
                 }
-                MainGame.Scoring.Bullets[slot].State = 10;
-                MainGame.Scoring.Bullets[slot].Frame = 0;
-                MainGame.Scoring.Bullets[slot].Kind = 0;
-                MainGame.Scoring.Bullets[slot].VelocityX = 2f;
-                MainGame.Scoring.Bullets[slot].VelocityY = 0f;
+                MainGame.Scoring.Particles[slot].State = 10;
+                MainGame.Scoring.Particles[slot].Frame = 0;
+                MainGame.Scoring.Particles[slot].Kind = 0;
+                MainGame.Scoring.Particles[slot].VelocityX = 2f;
+                MainGame.Scoring.Particles[slot].VelocityY = 0f;
                 // The spawn offset is an angle-driven offset from GetTiltedOffset, keyed on Lives.
                 // The second shot of each pair uses the angle minus 180 so the two start on
                 // opposite sides.
-                MainGame.Scoring.Bullets[slot].Position = MainGame.GetTiltedOffset(MainGame.Lives * 12);
+                MainGame.Scoring.Particles[slot].Position = MainGame.GetTiltedOffset(MainGame.Lives * 12);
                 
-                if (MainGame.Input2.Turret > 0)
+                if (MainGame.Input2.ComboTimer > 0)
                 {
                     // With a turret, the offset uses half the angle rate (Lives × 6) and is scaled
                     // by 3, which spreads the pair wider.
-                    MainGame.Scoring.Bullets[slot].Position = MainGame.GetTiltedOffset(MainGame.Lives * 6) * 3f;
+                    MainGame.Scoring.Particles[slot].Position = MainGame.GetTiltedOffset(MainGame.Lives * 6) * 3f;
                 }
                 // Forward shots start one unit ahead of the spawn point.
-                MainGame.Scoring.Bullets[slot].Position.X = MainGame.Scoring.Bullets[slot].Position.X + MainGame.EffectPool.SpawnPosition.X + 1;
-                MainGame.Scoring.Bullets[slot].Position.Y = MainGame.Scoring.Bullets[slot].Position.Y + MainGame.EffectPool.SpawnPosition.Y;
-                MainGame.Scoring.Bullets[slot].Position.Z = MainGame.Scoring.Bullets[slot].Position.Z + MainGame.EffectPool.SpawnPosition.Z;
+                MainGame.Scoring.Particles[slot].Position.X = MainGame.Scoring.Particles[slot].Position.X + MainGame.EffectPool.SpawnPosition.X + 1;
+                MainGame.Scoring.Particles[slot].Position.Y = MainGame.Scoring.Particles[slot].Position.Y + MainGame.EffectPool.SpawnPosition.Y;
+                MainGame.Scoring.Particles[slot].Position.Z = MainGame.Scoring.Particles[slot].Position.Z + MainGame.EffectPool.SpawnPosition.Z;
 
-                while (MainGame.Scoring.Bullets[slot].State != 0)
+                while (MainGame.Scoring.Particles[slot].State != 0)
                 {
                     slot = slot + 1;
                 }
-                MainGame.Scoring.Bullets[slot].State = 10;
-                MainGame.Scoring.Bullets[slot].Frame = 0;
-                MainGame.Scoring.Bullets[slot].Kind = 0;
-                MainGame.Scoring.Bullets[slot].VelocityX = 2f;
-                MainGame.Scoring.Bullets[slot].VelocityY = 0f;
-                MainGame.Scoring.Bullets[slot].Position = MainGame.GetTiltedOffset((MainGame.Lives * 12) - 180);
+                MainGame.Scoring.Particles[slot].State = 10;
+                MainGame.Scoring.Particles[slot].Frame = 0;
+                MainGame.Scoring.Particles[slot].Kind = 0;
+                MainGame.Scoring.Particles[slot].VelocityX = 2f;
+                MainGame.Scoring.Particles[slot].VelocityY = 0f;
+                MainGame.Scoring.Particles[slot].Position = MainGame.GetTiltedOffset((MainGame.Lives * 12) - 180);
                
-                if (MainGame.Input2.Turret > 0)
+                if (MainGame.Input2.ComboTimer > 0)
                 {
-                    MainGame.Scoring.Bullets[slot].Position = MainGame.GetTiltedOffset((MainGame.Lives * 6) - 120) * 3f;
+                    MainGame.Scoring.Particles[slot].Position = MainGame.GetTiltedOffset((MainGame.Lives * 6) - 120) * 3f;
                 }
-                MainGame.Scoring.Bullets[slot].Position.X = MainGame.Scoring.Bullets[slot].Position.X + MainGame.EffectPool.SpawnPosition.X + 1;
-                MainGame.Scoring.Bullets[slot].Position.Y = MainGame.Scoring.Bullets[slot].Position.Y + MainGame.EffectPool.SpawnPosition.Y;
-                MainGame.Scoring.Bullets[slot].Position.Z = MainGame.Scoring.Bullets[slot].Position.Z + MainGame.EffectPool.SpawnPosition.Z;
+                MainGame.Scoring.Particles[slot].Position.X = MainGame.Scoring.Particles[slot].Position.X + MainGame.EffectPool.SpawnPosition.X + 1;
+                MainGame.Scoring.Particles[slot].Position.Y = MainGame.Scoring.Particles[slot].Position.Y + MainGame.EffectPool.SpawnPosition.Y;
+                MainGame.Scoring.Particles[slot].Position.Z = MainGame.Scoring.Particles[slot].Position.Z + MainGame.EffectPool.SpawnPosition.Z;
 
             }
 
             // The turret adds a third forward shot. Inside it, the turret branch always applies
             // and uses the angle minus 240, so with the other two it spaces three shots around the
             // ship.
-            if (MainGame.Input2.Turret > 0)
+            if (MainGame.Input2.ComboTimer > 0)
             {
-                while (MainGame.Scoring.Bullets[slot].State != 0)
+                while (MainGame.Scoring.Particles[slot].State != 0)
                 {
                     slot = slot + 1;
                 }
-                MainGame.Scoring.Bullets[slot].State = 10;
-                MainGame.Scoring.Bullets[slot].Frame = 0;
-                MainGame.Scoring.Bullets[slot].Kind = 0;
-                MainGame.Scoring.Bullets[slot].VelocityX = 2f;
-                MainGame.Scoring.Bullets[slot].VelocityY = 0f;
-                MainGame.Scoring.Bullets[slot].Position = MainGame.GetTiltedOffset((MainGame.Lives * 12) - 180);
+                MainGame.Scoring.Particles[slot].State = 10;
+                MainGame.Scoring.Particles[slot].Frame = 0;
+                MainGame.Scoring.Particles[slot].Kind = 0;
+                MainGame.Scoring.Particles[slot].VelocityX = 2f;
+                MainGame.Scoring.Particles[slot].VelocityY = 0f;
+                MainGame.Scoring.Particles[slot].Position = MainGame.GetTiltedOffset((MainGame.Lives * 12) - 180);
                 
-                if (MainGame.Input2.Turret > 0)
+                if (MainGame.Input2.ComboTimer > 0)
                 {
-                    MainGame.Scoring.Bullets[slot].Position = MainGame.GetTiltedOffset((MainGame.Lives * 6) - 240) * 3f;
+                    MainGame.Scoring.Particles[slot].Position = MainGame.GetTiltedOffset((MainGame.Lives * 6) - 240) * 3f;
                 }
-                MainGame.Scoring.Bullets[slot].Position.X = MainGame.Scoring.Bullets[slot].Position.X + MainGame.EffectPool.SpawnPosition.X + 1;
-                MainGame.Scoring.Bullets[slot].Position.Y = MainGame.Scoring.Bullets[slot].Position.Y + MainGame.EffectPool.SpawnPosition.Y;
-                MainGame.Scoring.Bullets[slot].Position.Z = MainGame.Scoring.Bullets[slot].Position.Z + MainGame.EffectPool.SpawnPosition.Z;
+                MainGame.Scoring.Particles[slot].Position.X = MainGame.Scoring.Particles[slot].Position.X + MainGame.EffectPool.SpawnPosition.X + 1;
+                MainGame.Scoring.Particles[slot].Position.Y = MainGame.Scoring.Particles[slot].Position.Y + MainGame.EffectPool.SpawnPosition.Y;
+                MainGame.Scoring.Particles[slot].Position.Z = MainGame.Scoring.Particles[slot].Position.Z + MainGame.EffectPool.SpawnPosition.Z;
 
             }
 
             // Missile pickups add rear fire. Past a FireCounter of 45 it is a pair moving at -2
             // from three units behind. Otherwise it is four Kind 2 shots.
-            if (MainGame.Input2.Missiles > 0)
+            if (MainGame.Input2.CooldownTimer > 0)
             {
                 if (MainGame.FireCounter > 45)
                 {
-                    while (MainGame.Scoring.Bullets[slot].State != 0)
+                    while (MainGame.Scoring.Particles[slot].State != 0)
                     {
                         slot = slot + 1;
                     }
-                    MainGame.Scoring.Bullets[slot].State = 10;
-                    MainGame.Scoring.Bullets[slot].Frame = 0;
-                    MainGame.Scoring.Bullets[slot].Kind = 0;
-                    MainGame.Scoring.Bullets[slot].VelocityX = -2f;
-                    MainGame.Scoring.Bullets[slot].VelocityY = 0f;
-                    MainGame.Scoring.Bullets[slot].Position = MainGame.GetTiltedOffset(MainGame.Lives * 12);
+                    MainGame.Scoring.Particles[slot].State = 10;
+                    MainGame.Scoring.Particles[slot].Frame = 0;
+                    MainGame.Scoring.Particles[slot].Kind = 0;
+                    MainGame.Scoring.Particles[slot].VelocityX = -2f;
+                    MainGame.Scoring.Particles[slot].VelocityY = 0f;
+                    MainGame.Scoring.Particles[slot].Position = MainGame.GetTiltedOffset(MainGame.Lives * 12);
                     
-                    if (MainGame.Input2.Turret > 0)
+                    if (MainGame.Input2.ComboTimer > 0)
                     {
-                        MainGame.Scoring.Bullets[slot].Position = MainGame.GetTiltedOffset(MainGame.Lives * 18) * 2f;
+                        MainGame.Scoring.Particles[slot].Position = MainGame.GetTiltedOffset(MainGame.Lives * 18) * 2f;
                     }
-                    MainGame.Scoring.Bullets[slot].Position.X = MainGame.Scoring.Bullets[slot].Position.X + MainGame.EffectPool.SpawnPosition.X - 3;
-                    MainGame.Scoring.Bullets[slot].Position.Y = MainGame.Scoring.Bullets[slot].Position.Y + MainGame.EffectPool.SpawnPosition.Y;
-                    MainGame.Scoring.Bullets[slot].Position.Z = MainGame.Scoring.Bullets[slot].Position.Z + MainGame.EffectPool.SpawnPosition.Z;
+                    MainGame.Scoring.Particles[slot].Position.X = MainGame.Scoring.Particles[slot].Position.X + MainGame.EffectPool.SpawnPosition.X - 3;
+                    MainGame.Scoring.Particles[slot].Position.Y = MainGame.Scoring.Particles[slot].Position.Y + MainGame.EffectPool.SpawnPosition.Y;
+                    MainGame.Scoring.Particles[slot].Position.Z = MainGame.Scoring.Particles[slot].Position.Z + MainGame.EffectPool.SpawnPosition.Z;
 
                     //2
-                    while (MainGame.Scoring.Bullets[slot].State != 0)
+                    while (MainGame.Scoring.Particles[slot].State != 0)
                     {
                         slot = slot + 1;
                     }
-                    MainGame.Scoring.Bullets[slot].State = 10;
-                    MainGame.Scoring.Bullets[slot].Frame = 0;
-                    MainGame.Scoring.Bullets[slot].Kind = 0;
-                    MainGame.Scoring.Bullets[slot].VelocityX = -2f;
-                    MainGame.Scoring.Bullets[slot].VelocityY = 0f;
-                    MainGame.Scoring.Bullets[slot].Position = MainGame.GetTiltedOffset((MainGame.Lives * 12) - 180);
+                    MainGame.Scoring.Particles[slot].State = 10;
+                    MainGame.Scoring.Particles[slot].Frame = 0;
+                    MainGame.Scoring.Particles[slot].Kind = 0;
+                    MainGame.Scoring.Particles[slot].VelocityX = -2f;
+                    MainGame.Scoring.Particles[slot].VelocityY = 0f;
+                    MainGame.Scoring.Particles[slot].Position = MainGame.GetTiltedOffset((MainGame.Lives * 12) - 180);
                     
-                    if (MainGame.Input2.Turret > 0)
+                    if (MainGame.Input2.ComboTimer > 0)
                     {
-                        MainGame.Scoring.Bullets[slot].Position = MainGame.GetTiltedOffset((MainGame.Lives * 18) - 180) * 2f;
+                        MainGame.Scoring.Particles[slot].Position = MainGame.GetTiltedOffset((MainGame.Lives * 18) - 180) * 2f;
                     }
-                    MainGame.Scoring.Bullets[slot].Position.X = MainGame.Scoring.Bullets[slot].Position.X + MainGame.EffectPool.SpawnPosition.X - 3;
-                    MainGame.Scoring.Bullets[slot].Position.Y = MainGame.Scoring.Bullets[slot].Position.Y + MainGame.EffectPool.SpawnPosition.Y;
-                    MainGame.Scoring.Bullets[slot].Position.Z = MainGame.Scoring.Bullets[slot].Position.Z + MainGame.EffectPool.SpawnPosition.Z;
+                    MainGame.Scoring.Particles[slot].Position.X = MainGame.Scoring.Particles[slot].Position.X + MainGame.EffectPool.SpawnPosition.X - 3;
+                    MainGame.Scoring.Particles[slot].Position.Y = MainGame.Scoring.Particles[slot].Position.Y + MainGame.EffectPool.SpawnPosition.Y;
+                    MainGame.Scoring.Particles[slot].Position.Z = MainGame.Scoring.Particles[slot].Position.Z + MainGame.EffectPool.SpawnPosition.Z;
 
                 }
                 else
@@ -422,87 +426,87 @@ namespace _3DSTG
                     // at -40°, giving velocity (0.766, -0.643). Each Position is overwritten with
                     // the spawn point after the turret branch, so the turret offset does not
                     // change where these start.
-                    while (MainGame.Scoring.Bullets[slot].State != 0)
+                    while (MainGame.Scoring.Particles[slot].State != 0)
                     {
                         slot = slot + 1;
                     }
-                    MainGame.Scoring.Bullets[slot].State = 10;
-                    MainGame.Scoring.Bullets[slot].Frame = 0;
-                    MainGame.Scoring.Bullets[slot].Kind = 2;
+                    MainGame.Scoring.Particles[slot].State = 10;
+                    MainGame.Scoring.Particles[slot].Frame = 0;
+                    MainGame.Scoring.Particles[slot].Kind = 2;
                     float dirX = new float();
                     float dirY = new float();
                     dirX = (float)Math.Cos(MathHelper.ToRadians(-MainGame.FireCounter*4));
                     dirY = (float)Math.Sin(MathHelper.ToRadians(-MainGame.FireCounter*4));
-                    MainGame.Scoring.Bullets[slot].VelocityX = dirX * 1f;
-                    MainGame.Scoring.Bullets[slot].VelocityY = dirY * 1f;
-                    if (MainGame.Input2.Turret > 0)
+                    MainGame.Scoring.Particles[slot].VelocityX = dirX * 1f;
+                    MainGame.Scoring.Particles[slot].VelocityY = dirY * 1f;
+                    if (MainGame.Input2.ComboTimer > 0)
                     {
-                        MainGame.Scoring.Bullets[slot].Position = MainGame.GetTiltedOffset(MainGame.Lives * 18) * 2f;
+                        MainGame.Scoring.Particles[slot].Position = MainGame.GetTiltedOffset(MainGame.Lives * 18) * 2f;
                     }
-                    MainGame.Scoring.Bullets[slot].Position.X = MainGame.EffectPool.SpawnPosition.X;
-                    MainGame.Scoring.Bullets[slot].Position.Y = MainGame.EffectPool.SpawnPosition.Y;
-                    MainGame.Scoring.Bullets[slot].Position.Z = MainGame.EffectPool.SpawnPosition.Z;
+                    MainGame.Scoring.Particles[slot].Position.X = MainGame.EffectPool.SpawnPosition.X;
+                    MainGame.Scoring.Particles[slot].Position.Y = MainGame.EffectPool.SpawnPosition.Y;
+                    MainGame.Scoring.Particles[slot].Position.Z = MainGame.EffectPool.SpawnPosition.Z;
 
                     //2
-                    while (MainGame.Scoring.Bullets[slot].State != 0)
+                    while (MainGame.Scoring.Particles[slot].State != 0)
                     {
                         slot = slot + 1;
                     }
-                    MainGame.Scoring.Bullets[slot].State = 10;
-                    MainGame.Scoring.Bullets[slot].Frame = 0;
-                    MainGame.Scoring.Bullets[slot].Kind = 2;
+                    MainGame.Scoring.Particles[slot].State = 10;
+                    MainGame.Scoring.Particles[slot].Frame = 0;
+                    MainGame.Scoring.Particles[slot].Kind = 2;
                     dirX = (float)Math.Cos(MathHelper.ToRadians((-MainGame.FireCounter*4) - 90));
                     dirY = (float)Math.Sin(MathHelper.ToRadians((-MainGame.FireCounter*4) - 90));
-                    MainGame.Scoring.Bullets[slot].VelocityX = dirX * 1f;
-                    MainGame.Scoring.Bullets[slot].VelocityY = dirY * 1f;
-                    if (MainGame.Input2.Turret > 0)
+                    MainGame.Scoring.Particles[slot].VelocityX = dirX * 1f;
+                    MainGame.Scoring.Particles[slot].VelocityY = dirY * 1f;
+                    if (MainGame.Input2.ComboTimer > 0)
                     {
-                        MainGame.Scoring.Bullets[slot].Position = MainGame.GetTiltedOffset((MainGame.Lives * 18) - 180) * 2f;
+                        MainGame.Scoring.Particles[slot].Position = MainGame.GetTiltedOffset((MainGame.Lives * 18) - 180) * 2f;
                     }
-                    MainGame.Scoring.Bullets[slot].Position.X = MainGame.EffectPool.SpawnPosition.X;
-                    MainGame.Scoring.Bullets[slot].Position.Y = MainGame.EffectPool.SpawnPosition.Y;
-                    MainGame.Scoring.Bullets[slot].Position.Z = MainGame.EffectPool.SpawnPosition.Z;
+                    MainGame.Scoring.Particles[slot].Position.X = MainGame.EffectPool.SpawnPosition.X;
+                    MainGame.Scoring.Particles[slot].Position.Y = MainGame.EffectPool.SpawnPosition.Y;
+                    MainGame.Scoring.Particles[slot].Position.Z = MainGame.EffectPool.SpawnPosition.Z;
 
                     //3
-                    while (MainGame.Scoring.Bullets[slot].State != 0)
+                    while (MainGame.Scoring.Particles[slot].State != 0)
                     {
                         slot = slot + 1;
                     }
-                    MainGame.Scoring.Bullets[slot].State = 10;
-                    MainGame.Scoring.Bullets[slot].Frame = 0;
-                    MainGame.Scoring.Bullets[slot].Kind = 2;
+                    MainGame.Scoring.Particles[slot].State = 10;
+                    MainGame.Scoring.Particles[slot].Frame = 0;
+                    MainGame.Scoring.Particles[slot].Kind = 2;
                     dirX = (float)Math.Cos(MathHelper.ToRadians((-MainGame.FireCounter*4) - 180));
                     dirY = (float)Math.Sin(MathHelper.ToRadians((-MainGame.FireCounter*4) - 180));
-                    MainGame.Scoring.Bullets[slot].VelocityX = dirX * 1f;
-                    MainGame.Scoring.Bullets[slot].VelocityY = dirY * 1f;
+                    MainGame.Scoring.Particles[slot].VelocityX = dirX * 1f;
+                    MainGame.Scoring.Particles[slot].VelocityY = dirY * 1f;
 
-                    if (MainGame.Input2.Turret > 0)
+                    if (MainGame.Input2.ComboTimer > 0)
                     {
-                        MainGame.Scoring.Bullets[slot].Position = MainGame.GetTiltedOffset(MainGame.Lives * 18) * 2f;
+                        MainGame.Scoring.Particles[slot].Position = MainGame.GetTiltedOffset(MainGame.Lives * 18) * 2f;
                     }
-                    MainGame.Scoring.Bullets[slot].Position.X = MainGame.EffectPool.SpawnPosition.X;
-                    MainGame.Scoring.Bullets[slot].Position.Y = MainGame.EffectPool.SpawnPosition.Y;
-                    MainGame.Scoring.Bullets[slot].Position.Z = MainGame.EffectPool.SpawnPosition.Z;
+                    MainGame.Scoring.Particles[slot].Position.X = MainGame.EffectPool.SpawnPosition.X;
+                    MainGame.Scoring.Particles[slot].Position.Y = MainGame.EffectPool.SpawnPosition.Y;
+                    MainGame.Scoring.Particles[slot].Position.Z = MainGame.EffectPool.SpawnPosition.Z;
 
                     //4
-                    while (MainGame.Scoring.Bullets[slot].State != 0)
+                    while (MainGame.Scoring.Particles[slot].State != 0)
                     {
                         slot = slot + 1;
                     }
-                    MainGame.Scoring.Bullets[slot].State = 10;
-                    MainGame.Scoring.Bullets[slot].Frame = 0;
-                    MainGame.Scoring.Bullets[slot].Kind = 2;
+                    MainGame.Scoring.Particles[slot].State = 10;
+                    MainGame.Scoring.Particles[slot].Frame = 0;
+                    MainGame.Scoring.Particles[slot].Kind = 2;
                     dirX = (float)Math.Cos(MathHelper.ToRadians((-MainGame.FireCounter * 4) + 90));
                     dirY = (float)Math.Sin(MathHelper.ToRadians((-MainGame.FireCounter * 4) + 90));
-                    MainGame.Scoring.Bullets[slot].VelocityX = dirX * 1;
-                    MainGame.Scoring.Bullets[slot].VelocityY = dirY * 1;
-                    if (MainGame.Input2.Turret > 0)
+                    MainGame.Scoring.Particles[slot].VelocityX = dirX * 1;
+                    MainGame.Scoring.Particles[slot].VelocityY = dirY * 1;
+                    if (MainGame.Input2.ComboTimer > 0)
                     {
-                        MainGame.Scoring.Bullets[slot].Position = MainGame.GetTiltedOffset((MainGame.Lives * 18) - 180) * 2f;
+                        MainGame.Scoring.Particles[slot].Position = MainGame.GetTiltedOffset((MainGame.Lives * 18) - 180) * 2f;
                     }
-                    MainGame.Scoring.Bullets[slot].Position.X = MainGame.EffectPool.SpawnPosition.X;
-                    MainGame.Scoring.Bullets[slot].Position.Y = MainGame.EffectPool.SpawnPosition.Y;
-                    MainGame.Scoring.Bullets[slot].Position.Z = MainGame.EffectPool.SpawnPosition.Z;
+                    MainGame.Scoring.Particles[slot].Position.X = MainGame.EffectPool.SpawnPosition.X;
+                    MainGame.Scoring.Particles[slot].Position.Y = MainGame.EffectPool.SpawnPosition.Y;
+                    MainGame.Scoring.Particles[slot].Position.Z = MainGame.EffectPool.SpawnPosition.Z;
                 }
 
             }
@@ -515,7 +519,7 @@ namespace _3DSTG
         public void SpawnShots()
         {
             // This cue is tied to a speed penalty of exactly 19, Mode 0 and the first two frames.
-            if (MainGame.Input2.SpeedPenalty == 19)
+            if (MainGame.Input2.ShakeTimer == 19)
             {
                 if (MainGame.Input.Mode == 0)
                 {
@@ -529,63 +533,63 @@ namespace _3DSTG
 
             int slot = 0;
 
-            while (MainGame.Scoring.Bullets[slot].State != 0)
+            while (MainGame.Scoring.Particles[slot].State != 0)
             {
                 slot = slot + 1;
             }
-            MainGame.Scoring.Bullets[slot].State = 10;
-            MainGame.Scoring.Bullets[slot].Frame = 0;
-            MainGame.Scoring.Bullets[slot].Kind = 1;
-            MainGame.Scoring.Bullets[slot].VelocityX = 4f;
-            MainGame.Scoring.Bullets[slot].VelocityY = 0f;
-            MainGame.Scoring.Bullets[slot].Position.X = MainGame.EffectPool.SpawnPosition.X + 4;
-            MainGame.Scoring.Bullets[slot].Position.Y = MainGame.EffectPool.SpawnPosition.Y;
-            MainGame.Scoring.Bullets[slot].Position.Z = MainGame.EffectPool.SpawnPosition.Z;
+            MainGame.Scoring.Particles[slot].State = 10;
+            MainGame.Scoring.Particles[slot].Frame = 0;
+            MainGame.Scoring.Particles[slot].Kind = 1;
+            MainGame.Scoring.Particles[slot].VelocityX = 4f;
+            MainGame.Scoring.Particles[slot].VelocityY = 0f;
+            MainGame.Scoring.Particles[slot].Position.X = MainGame.EffectPool.SpawnPosition.X + 4;
+            MainGame.Scoring.Particles[slot].Position.Y = MainGame.EffectPool.SpawnPosition.Y;
+            MainGame.Scoring.Particles[slot].Position.Z = MainGame.EffectPool.SpawnPosition.Z;
 
             // Wide shot splits into an upper and a lower shot with Y velocity +1 and -1. Each is
             // pushed one unit along the camera's rotated up or down axis, so the split lines up
             // with the current view.
-            if (MainGame.Input2.WideShot > 0)
+            if (MainGame.Input2.BonusHold > 0)
             {
-                MainGame.Scoring.Bullets[slot].VelocityY = 1f;
+                MainGame.Scoring.Particles[slot].VelocityY = 1f;
                 Vector3 up = new Vector3(0f, 1f, 0f);  // This will be our up vector     
-                up = Vector3.Transform(up, MainGame.Camera.Rotation);
-                MainGame.Scoring.Bullets[slot].Position = MainGame.Scoring.Bullets[slot].Position + up;
+                up = Vector3.Transform(up, MainGame.Camera.YawPitchRotation);
+                MainGame.Scoring.Particles[slot].Position = MainGame.Scoring.Particles[slot].Position + up;
 
 
-                while (MainGame.Scoring.Bullets[slot].State != 0)
+                while (MainGame.Scoring.Particles[slot].State != 0)
                 {
                     slot = slot + 1;
                 }
-                MainGame.Scoring.Bullets[slot].State = 10;
-                MainGame.Scoring.Bullets[slot].Frame = 0;
-                MainGame.Scoring.Bullets[slot].Kind = 1;
-                MainGame.Scoring.Bullets[slot].VelocityX = 4f;
-                MainGame.Scoring.Bullets[slot].VelocityY = -1f;
-                MainGame.Scoring.Bullets[slot].Position.X = MainGame.EffectPool.SpawnPosition.X + 4;
-                MainGame.Scoring.Bullets[slot].Position.Y = MainGame.EffectPool.SpawnPosition.Y;
-                MainGame.Scoring.Bullets[slot].Position.Z = MainGame.EffectPool.SpawnPosition.Z;
+                MainGame.Scoring.Particles[slot].State = 10;
+                MainGame.Scoring.Particles[slot].Frame = 0;
+                MainGame.Scoring.Particles[slot].Kind = 1;
+                MainGame.Scoring.Particles[slot].VelocityX = 4f;
+                MainGame.Scoring.Particles[slot].VelocityY = -1f;
+                MainGame.Scoring.Particles[slot].Position.X = MainGame.EffectPool.SpawnPosition.X + 4;
+                MainGame.Scoring.Particles[slot].Position.Y = MainGame.EffectPool.SpawnPosition.Y;
+                MainGame.Scoring.Particles[slot].Position.Z = MainGame.EffectPool.SpawnPosition.Z;
 
                 up = new Vector3(0f, -1f, 0f);
-                up = Vector3.Transform(up, MainGame.Camera.Rotation);
-                MainGame.Scoring.Bullets[slot].Position = MainGame.Scoring.Bullets[slot].Position + up;
+                up = Vector3.Transform(up, MainGame.Camera.YawPitchRotation);
+                MainGame.Scoring.Particles[slot].Position = MainGame.Scoring.Particles[slot].Position + up;
             }
 
             // With missiles, one more Kind 1 shot goes backward at -4 from four units behind.
-            if (MainGame.Input2.Missiles > 0)
+            if (MainGame.Input2.CooldownTimer > 0)
             {
-                while (MainGame.Scoring.Bullets[slot].State != 0)
+                while (MainGame.Scoring.Particles[slot].State != 0)
                 {
                     slot = slot + 1;
                 }
-                MainGame.Scoring.Bullets[slot].State = 10;
-                MainGame.Scoring.Bullets[slot].Frame = 0;
-                MainGame.Scoring.Bullets[slot].Kind = 1;
-                MainGame.Scoring.Bullets[slot].VelocityX = -4f;
-                MainGame.Scoring.Bullets[slot].VelocityY = 0f;
-                MainGame.Scoring.Bullets[slot].Position.X = MainGame.EffectPool.SpawnPosition.X - 4;
-                MainGame.Scoring.Bullets[slot].Position.Y = MainGame.EffectPool.SpawnPosition.Y;
-                MainGame.Scoring.Bullets[slot].Position.Z = MainGame.EffectPool.SpawnPosition.Z;
+                MainGame.Scoring.Particles[slot].State = 10;
+                MainGame.Scoring.Particles[slot].Frame = 0;
+                MainGame.Scoring.Particles[slot].Kind = 1;
+                MainGame.Scoring.Particles[slot].VelocityX = -4f;
+                MainGame.Scoring.Particles[slot].VelocityY = 0f;
+                MainGame.Scoring.Particles[slot].Position.X = MainGame.EffectPool.SpawnPosition.X - 4;
+                MainGame.Scoring.Particles[slot].Position.Y = MainGame.EffectPool.SpawnPosition.Y;
+                MainGame.Scoring.Particles[slot].Position.Z = MainGame.EffectPool.SpawnPosition.Z;
             }
         }
 

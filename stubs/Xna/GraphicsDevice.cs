@@ -87,6 +87,8 @@ namespace Microsoft.Xna.Framework.Graphics
         public bool DepthBufferWriteEnable { get; set; } = true;
         public Blend DestinationBlend { get; set; } = Blend.Zero;
         public FillMode FillMode { get; set; } = FillMode.Solid;
+        public bool PointSpriteEnable { get; set; }
+        public float PointSize { get; set; } = 1f;
         public Blend SourceBlend { get; set; } = Blend.One;
     }
 

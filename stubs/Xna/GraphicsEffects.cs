@@ -45,6 +45,7 @@ namespace Microsoft.Xna.Framework.Graphics
         public Matrix Projection { get; set; }
         public Vector3 DiffuseColor { get; set; }
         public Vector3 AmbientLightColor { get; set; }
+        public Texture2D Texture { get; set; }
         public bool TextureEnabled { get; set; }
         public bool VertexColorEnabled { get; set; }
         public bool PreferPerPixelLighting { get; set; }

@@ -45,6 +45,7 @@ namespace Microsoft.Xna.Framework.Graphics
 
     public enum PrimitiveType
     {
+        PointList,
         LineList,
         TriangleList,
     }
