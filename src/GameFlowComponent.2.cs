@@ -546,7 +546,7 @@ public void DrawGameScreen()
 							}
 						}
 						// The position is changed through a ref, so the shift is written back into
-						// the slot; ParticlePool.Update sets it again from Start every frame, so the
+						// the slot; GameFlowComponent.Update sets it again from Start every frame, so the
 						// popup sits 60 - Index px right of and above its point.
 						ref Microsoft.Xna.Framework.Vector3 driftPosition = ref _3DSTG.MainGame.audioPlayer.Segments[popupIndex].End;
 						driftPosition.X += (float)(60 - _3DSTG.MainGame.audioPlayer.Segments[popupIndex].Index);

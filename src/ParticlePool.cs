@@ -85,8 +85,8 @@ public sealed class ParticlePool
 
     /// <summary>
     /// One frame: a live particle (Frame &gt; 0) moves by Acceleration, gets its screen position in
-    /// Velocity and counts Frame down; a live segment (Index &gt; 0) gets the screen position of Start
-    /// in End and counts Index down. Markers are counted down where they are drawn.
+    /// Velocity and counts Frame down. Segments (the laser labels) are moved and counted down by
+    /// GameFlowComponent.Update, markers where they are drawn.
     /// </summary>
     public void Update()
     {
@@ -100,15 +100,6 @@ public sealed class ParticlePool
                 particle.Velocity = _3DSTG.MainGame.Camera.ScreenViewport.Project(particle.Position, _3DSTG.MainGame.LightViewMatrix, _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.Camera.BaseView);
                 particle.Frame--;
                 this.ActiveCount++;
-            }
-        }
-        for (int i = 0; i < 70; i++)
-        {
-            Segment segment = this.Segments[i];
-            if (segment.Index > 0)
-            {
-                segment.End = _3DSTG.MainGame.Camera.ScreenViewport.Project(segment.Start, _3DSTG.MainGame.LightViewMatrix, _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.Camera.BaseView);
-                segment.Index--;
             }
         }
     }
