@@ -29,6 +29,28 @@ public sealed class GameRenderer : DrawableGameComponent
 		// The batch is made here and not in the constructor because the GraphicsDevice only exists
 		// once content loading starts.
 		this.spriteBatch = new SpriteBatch(base.GraphicsDevice);
+		// No asset is named for the textures Draw reads, so each is a blank one sized to what its
+		// draws cut (or, drawn whole, to the origin they are centred on).
+		this.GlowTexture = new Texture2D(base.GraphicsDevice, 128, 128);
+		this.LargeShotTexture = new Texture2D(base.GraphicsDevice, 128, 128);
+		this.LaserTexture = new Texture2D(base.GraphicsDevice, 256, 128);
+		this.BeamTexture = new Texture2D(base.GraphicsDevice, 256, 32);
+		this.RingTexture = new Texture2D(base.GraphicsDevice, 256, 256);
+		this.BlastTexture = new Texture2D(base.GraphicsDevice, 512, 512);
+		this.ShockwaveTexture = new Texture2D(base.GraphicsDevice, 512, 512);
+		this.OrbTexture = new Texture2D(base.GraphicsDevice, 128, 128);
+		this.ParticleTexture = new Texture2D(base.GraphicsDevice, 32, 32);
+		this.EnergyBarTexture = new Texture2D(base.GraphicsDevice, 80, 8);
+		this.ChargeBarTexture = new Texture2D(base.GraphicsDevice, 80, 8);
+		this.RankBarTexture = new Texture2D(base.GraphicsDevice, 80, 16);
+		this.ThinBarTexture = new Texture2D(base.GraphicsDevice, 64, 16);
+		this.HealthBarTexture = new Texture2D(base.GraphicsDevice, 128, 16);
+		this.AuraTexture = new Texture2D(base.GraphicsDevice, 128, 128);
+		this.LargeShotAltTexture = new Texture2D(base.GraphicsDevice, 128, 128);
+		this.SmallShotTexture = new Texture2D(base.GraphicsDevice, 24, 24);
+		this.SparkTexture = new Texture2D(base.GraphicsDevice, 128, 128);
+		this.SmallShotAltTexture = new Texture2D(base.GraphicsDevice, 24, 24);
+		this.SmallShotExtraTexture = new Texture2D(base.GraphicsDevice, 24, 24);
 	}
 
 	public override void Draw(GameTime g)
@@ -573,7 +595,7 @@ public sealed class GameRenderer : DrawableGameComponent
 
 	private Vector3 projected;
 
-	// Read by Draw and loaded by nothing, so each stays null until something assigns it.
+	// Read by Draw; LoadContent makes each as a blank texture.
 	private Texture2D GlowTexture;
 
 	private Texture2D LargeShotTexture;

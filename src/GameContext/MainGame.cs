@@ -468,7 +468,7 @@ namespace _3DSTG {
         public static bool isPaused = false;
         public static bool isLoading = false;
         public static int LocaleId;
-        private static bool isContentLoaded;
+        private static bool isContentLoaded = true;
         private bool firstRun = true;
         public static bool startMenuThread = false;
         public static int tempInt36 = 0;

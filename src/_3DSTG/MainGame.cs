@@ -131,6 +131,13 @@ namespace _3DSTG
                 {
                     MainGame.TrailTextures[frameIndex] = new Texture2D(base.GraphicsDevice, 256, 144);
                 }
+                // No asset is named for these, so they are made here: a 1x1 white pixel stretched
+                // and tinted into boxes, and blank textures sized to what their draws cut.
+                MainGame.overlayTexture = new Texture2D(base.GraphicsDevice, 1, 1);
+                MainGame.overlayTexture.SetData(new Color[] { Color.White });
+                MainGame.stripeTexture = new Texture2D(base.GraphicsDevice, 512, 32);
+                MainGame.glowTexture = new Texture2D(base.GraphicsDevice, 256, 256);
+                MainGame.ringTexture = new Texture2D(base.GraphicsDevice, 512, 512);
                 MainGame.effectMain = base.Content.Load<Effect>("bg_cube");
                 MainGame.effectPost = base.Content.Load<Effect>("riyue_parti_simple4");
                 MainGame.effectEmitter = base.Content.Load<Effect>("Emitter");
