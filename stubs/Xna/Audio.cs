@@ -1,11 +1,9 @@
 // Stand-in for XNA 3.1 (Microsoft.Xna.Framework.Audio): XACT AudioEngine, WaveBank, SoundBank, Cue,
 // AudioCategory, AudioListener, AudioEmitter, AudioStopOptions. Nothing is read from disk and nothing
 // is heard: the engine's Update does nothing, SoundBank.GetCue(name) returns a new Cue with that name,
-// and a Cue only keeps its state (prepared, then playing / paused / stopped after Play, Pause, Resume,
-// Stop) and its variables (SetVariable / GetVariable); Apply3D is accepted. A cue never ends by
-// itself. AudioCategory.SetVolume is remembered by the engine per category name.
+// and a Cue only keeps its state (playing / paused / stopped after Play, Pause, Resume, Stop);
+// Apply3D is accepted. A cue never ends by itself. AudioCategory.SetVolume is accepted and does nothing.
 using System;
-using System.Collections.Generic;
 
 namespace Microsoft.Xna.Framework.Audio
 {
@@ -17,8 +15,6 @@ namespace Microsoft.Xna.Framework.Audio
 
     public class AudioEngine : IDisposable
     {
-        internal readonly Dictionary<string, float> CategoryVolumes = new Dictionary<string, float>();
-
         public AudioEngine(string settingsFile)
         {
         }
@@ -29,7 +25,7 @@ namespace Microsoft.Xna.Framework.Audio
 
         public AudioCategory GetCategory(string name)
         {
-            return new AudioCategory(this, name);
+            return new AudioCategory();
         }
 
         public void Dispose()
@@ -39,33 +35,14 @@ namespace Microsoft.Xna.Framework.Audio
 
     public struct AudioCategory
     {
-        private readonly AudioEngine engine;
-        private readonly string name;
-
-        internal AudioCategory(AudioEngine engine, string name)
-        {
-            this.engine = engine;
-            this.name = name;
-        }
-
-        public string Name
-        {
-            get { return name; }
-        }
-
         public void SetVolume(float volume)
         {
-            engine.CategoryVolumes[name] = volume;
         }
     }
 
     public class WaveBank : IDisposable
     {
         public WaveBank(AudioEngine audioEngine, string nonStreamingWaveBankFilename)
-        {
-        }
-
-        public WaveBank(AudioEngine audioEngine, string streamingWaveBankFilename, int offset, short packetsize)
         {
         }
 
@@ -104,7 +81,6 @@ namespace Microsoft.Xna.Framework.Audio
 
     public class Cue : IDisposable
     {
-        private readonly Dictionary<string, float> variables = new Dictionary<string, float>();
         private bool playing;
         private bool paused;
         private bool stopped;
@@ -115,11 +91,6 @@ namespace Microsoft.Xna.Framework.Audio
         }
 
         public string Name { get; private set; }
-
-        public bool IsPrepared
-        {
-            get { return !playing && !stopped; }
-        }
 
         public bool IsPlaying
         {
@@ -135,8 +106,6 @@ namespace Microsoft.Xna.Framework.Audio
         {
             get { return stopped; }
         }
-
-        public bool IsDisposed { get; private set; }
 
         public void Play()
         {
@@ -166,25 +135,12 @@ namespace Microsoft.Xna.Framework.Audio
             stopped = true;
         }
 
-        public void SetVariable(string name, float value)
-        {
-            variables[name] = value;
-        }
-
-        public float GetVariable(string name)
-        {
-            float value;
-            variables.TryGetValue(name, out value);
-            return value;
-        }
-
         public void Apply3D(AudioListener listener, AudioEmitter emitter)
         {
         }
 
         public void Dispose()
         {
-            IsDisposed = true;
         }
     }
 

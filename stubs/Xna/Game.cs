@@ -26,18 +26,12 @@ namespace Microsoft.Xna.Framework
         {
         }
 
-        public GameTime(TimeSpan totalRealTime, TimeSpan elapsedRealTime, TimeSpan totalGameTime, TimeSpan elapsedGameTime)
+        internal GameTime(TimeSpan elapsedGameTime)
         {
-            TotalRealTime = totalRealTime;
-            ElapsedRealTime = elapsedRealTime;
-            TotalGameTime = totalGameTime;
             ElapsedGameTime = elapsedGameTime;
         }
 
         public TimeSpan ElapsedGameTime { get; internal set; }
-        public TimeSpan TotalGameTime { get; internal set; }
-        public TimeSpan ElapsedRealTime { get; internal set; }
-        public TimeSpan TotalRealTime { get; internal set; }
     }
 
     public class GameServiceContainer : IServiceProvider
@@ -47,11 +41,6 @@ namespace Microsoft.Xna.Framework
         public void AddService(Type type, object provider)
         {
             services.Add(type, provider);
-        }
-
-        public void RemoveService(Type type)
-        {
-            services.Remove(type);
         }
 
         public object GetService(Type serviceType)
@@ -116,7 +105,6 @@ namespace Microsoft.Xna.Framework
             initialized = true;
 
             Stopwatch clock = Stopwatch.StartNew();
-            TimeSpan totalGameTime = TimeSpan.Zero;
             TimeSpan lastRealTime = TimeSpan.Zero;
             TimeSpan nextFrame = TimeSpan.Zero;
             while (!exitRequested)
@@ -137,8 +125,7 @@ namespace Microsoft.Xna.Framework
                 }
                 nextFrame += TargetElapsedTime;
                 TimeSpan elapsedGameTime = IsFixedTimeStep ? TargetElapsedTime : realTime - lastRealTime;
-                totalGameTime += elapsedGameTime;
-                GameTime gameTime = new GameTime(realTime, realTime - lastRealTime, totalGameTime, elapsedGameTime);
+                GameTime gameTime = new GameTime(elapsedGameTime);
                 lastRealTime = realTime;
 
                 Update(gameTime);

@@ -45,11 +45,6 @@ namespace Microsoft.Xna.Framework.Input
         {
             return !IsKeyDown(key);
         }
-
-        public Keys[] GetPressedKeys()
-        {
-            return pressedKeys == null ? new Keys[0] : (Keys[])pressedKeys.Clone();
-        }
     }
 
     public static class Keyboard
