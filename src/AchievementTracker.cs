@@ -15,8 +15,7 @@ public sealed class AchievementTracker
     public char[][] Labels = new char[21][];
 
     /// <summary>
-    /// Each popup starts at 300; TickSlots (from GameFlowComponent.Update) and
-    /// GameFlowComponent.DrawGameScreen each take one away per frame.
+    /// Each popup lasts 300 ticks, because TickSlots takes one away per call.
     /// </summary>
     private int displayTime = 300;
 

@@ -928,8 +928,8 @@ public void DrawGameScreen()
 				_3DSTG.MainGame.soundManager.StartCue = _3DSTG.MainGame.soundManager.SoundBank.GetCue(StringTable.GetString(-1576636090));
 				_3DSTG.MainGame.soundManager.StartCue.Play();
 			}
-			// The timer is counted down here in Draw as well as by TickSlots in Update, so a
-			// notice lasts about 150 frames.
+			// The timer is counted down here in Draw, so notice lifetime is measured in Draw
+			// calls.
 			_3DSTG.MainGame.achievements.Slots[noticeIndex].Timer--;
 			// The icon is a 128x128 cell from CellOffsets[Kind], centred on its origin. Its scale is
 			// 0.7 plus 0.04 times SinDegreesInt of LoopCount*10.

@@ -103,10 +103,9 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
         {
             this.NoticeTimer--;
         }
-        // Achievements unlock from the saved counters in any mode; their popups count down here
-        // once per frame and once more where DrawGameScreen shows them.
+        // Achievements unlock from the saved counters in any mode; DrawGameScreen counts their
+        // popups down.
         MainGame.achievements.CheckAchievements();
-        MainGame.achievements.TickSlots();
         if (CursorPhase > 0)
         {
             CursorPhase--;

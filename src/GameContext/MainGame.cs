@@ -608,7 +608,6 @@ namespace _3DSTG {
         /// stage and clears it near the ends.
         /// </summary>
         public static bool imod = false;
-        public static int FireCounter = 0;
         /// <summary>
         /// Length of stageProgress.Values, one entry per MenuKind value.
         /// </summary>
@@ -624,7 +623,7 @@ namespace _3DSTG {
         /// <summary>
         /// Shows the bound button numbers beside the key config labels.
         /// </summary>
-        public static bool ShowBindings = false;
+        public static bool ShowBindings = true;
         /// <summary>
         /// Shows the help strip under the menus.
         /// </summary>

@@ -318,7 +318,7 @@ namespace _3DSTG
 
 
 
-                if (CurrentMode == GameMode.Option)
+                if (CurrentMode == GameMode.Ranking)
                 {
                     base.GraphicsDevice.SamplerStates[0].MipMapLevelOfDetailBias = 2f;
                     base.GraphicsDevice.SamplerStates[1].MipMapLevelOfDetailBias = 2f;
@@ -907,11 +907,11 @@ namespace _3DSTG
                     string viewst = string.Empty;
                     if (ScoreDisplayMode == FillState.Normal)
                     {
-                        viewst = @"";
+                        viewst = Path.Combine(StorageContainer.TitleLocation, StringTable.GetString(-1576637515));
                     }
                     if (ScoreDisplayMode == FillState.Endless)
                     {
-                        viewst = @"";
+                        viewst = Path.Combine(StorageContainer.TitleLocation, StringTable.GetString(-1576637495));
                     }
 
                     viewst = Path.Combine(viewst, p + ExtractScoreText(o) + ".vbl");

@@ -296,10 +296,10 @@ namespace _3DSTG
 
             int slot = 0;
 
-            // The forward pair fires when there are no missiles, or when FireCounter is past 45.
+            // The forward pair fires when there are no missiles, or when ShotFrames is past 45.
             // With missiles at 45 or below, the spinning Kind 2 pattern fires instead of this
             // pair.
-            if ((MainGame.Input2.CooldownTimer <= 0) || (MainGame.FireCounter > 45))
+            if ((MainGame.Input2.CooldownTimer <= 0) || (MainGame.ShotFrames > 45))
             {
                 while (MainGame.Scoring.Particles[slot].State != 0)
                 {
@@ -373,11 +373,11 @@ namespace _3DSTG
 
             }
 
-            // Missile pickups add rear fire. Past a FireCounter of 45 it is a pair moving at -2
+            // Missile pickups add rear fire. Past a ShotFrames of 45 it is a pair moving at -2
             // from three units behind. Otherwise it is four Kind 2 shots.
             if (MainGame.Input2.CooldownTimer > 0)
             {
-                if (MainGame.FireCounter > 45)
+                if (MainGame.ShotFrames > 45)
                 {
                     while (MainGame.Scoring.Particles[slot].State != 0)
                     {
@@ -422,7 +422,7 @@ namespace _3DSTG
                 else
                 {
                     // Four shots start at the spawn point with unit-speed headings 90° apart. The
-                    // whole cross turns 4° per FireCounter step. At FireCounter 10 the first heads
+                    // whole cross turns 4° per ShotFrames step. At ShotFrames 10 the first heads
                     // at -40°, giving velocity (0.766, -0.643). Each Position is overwritten with
                     // the spawn point after the turret branch, so the turret offset does not
                     // change where these start.
@@ -435,8 +435,8 @@ namespace _3DSTG
                     MainGame.Scoring.Particles[slot].Kind = 2;
                     float dirX = new float();
                     float dirY = new float();
-                    dirX = (float)Math.Cos(MathHelper.ToRadians(-MainGame.FireCounter*4));
-                    dirY = (float)Math.Sin(MathHelper.ToRadians(-MainGame.FireCounter*4));
+                    dirX = (float)Math.Cos(MathHelper.ToRadians(-MainGame.ShotFrames*4));
+                    dirY = (float)Math.Sin(MathHelper.ToRadians(-MainGame.ShotFrames*4));
                     MainGame.Scoring.Particles[slot].VelocityX = dirX * 1f;
                     MainGame.Scoring.Particles[slot].VelocityY = dirY * 1f;
                     if (MainGame.Input2.ComboTimer > 0)
@@ -455,8 +455,8 @@ namespace _3DSTG
                     MainGame.Scoring.Particles[slot].State = 10;
                     MainGame.Scoring.Particles[slot].Frame = 0;
                     MainGame.Scoring.Particles[slot].Kind = 2;
-                    dirX = (float)Math.Cos(MathHelper.ToRadians((-MainGame.FireCounter*4) - 90));
-                    dirY = (float)Math.Sin(MathHelper.ToRadians((-MainGame.FireCounter*4) - 90));
+                    dirX = (float)Math.Cos(MathHelper.ToRadians((-MainGame.ShotFrames*4) - 90));
+                    dirY = (float)Math.Sin(MathHelper.ToRadians((-MainGame.ShotFrames*4) - 90));
                     MainGame.Scoring.Particles[slot].VelocityX = dirX * 1f;
                     MainGame.Scoring.Particles[slot].VelocityY = dirY * 1f;
                     if (MainGame.Input2.ComboTimer > 0)
@@ -475,8 +475,8 @@ namespace _3DSTG
                     MainGame.Scoring.Particles[slot].State = 10;
                     MainGame.Scoring.Particles[slot].Frame = 0;
                     MainGame.Scoring.Particles[slot].Kind = 2;
-                    dirX = (float)Math.Cos(MathHelper.ToRadians((-MainGame.FireCounter*4) - 180));
-                    dirY = (float)Math.Sin(MathHelper.ToRadians((-MainGame.FireCounter*4) - 180));
+                    dirX = (float)Math.Cos(MathHelper.ToRadians((-MainGame.ShotFrames*4) - 180));
+                    dirY = (float)Math.Sin(MathHelper.ToRadians((-MainGame.ShotFrames*4) - 180));
                     MainGame.Scoring.Particles[slot].VelocityX = dirX * 1f;
                     MainGame.Scoring.Particles[slot].VelocityY = dirY * 1f;
 
@@ -496,8 +496,8 @@ namespace _3DSTG
                     MainGame.Scoring.Particles[slot].State = 10;
                     MainGame.Scoring.Particles[slot].Frame = 0;
                     MainGame.Scoring.Particles[slot].Kind = 2;
-                    dirX = (float)Math.Cos(MathHelper.ToRadians((-MainGame.FireCounter * 4) + 90));
-                    dirY = (float)Math.Sin(MathHelper.ToRadians((-MainGame.FireCounter * 4) + 90));
+                    dirX = (float)Math.Cos(MathHelper.ToRadians((-MainGame.ShotFrames * 4) + 90));
+                    dirY = (float)Math.Sin(MathHelper.ToRadians((-MainGame.ShotFrames * 4) + 90));
                     MainGame.Scoring.Particles[slot].VelocityX = dirX * 1;
                     MainGame.Scoring.Particles[slot].VelocityY = dirY * 1;
                     if (MainGame.Input2.ComboTimer > 0)
