@@ -62,9 +62,9 @@ public sealed class AchievementTracker
         if (!_3DSTG.MainGame.Save.jissekiflag[0])
         {
             num = 0;
-            // This search has no upper bound; if all ten slots are busy it runs past the end of
-            // the array.
-            while (this.Slots[num].Timer != 0)
+            // This search stops at the last slot; if all ten slots are busy the last one is
+            // reused.
+            while (num < 9 && this.Slots[num].Timer != 0)
             {
                 num++;
             }
@@ -81,7 +81,7 @@ public sealed class AchievementTracker
         if (!_3DSTG.MainGame.Save.jissekiflag[1] && _3DSTG.MainGame.Save.jisseki[1] > 216000)
         {
             num = 0;
-            while (this.Slots[num].Timer != 0)
+            while (num < 9 && this.Slots[num].Timer != 0)
             {
                 num++;
             }
@@ -96,7 +96,7 @@ public sealed class AchievementTracker
         if (!_3DSTG.MainGame.Save.jissekiflag[2] && _3DSTG.MainGame.Save.jisseki[2] > 50000)
         {
             num = 0;
-            while (this.Slots[num].Timer != 0)
+            while (num < 9 && this.Slots[num].Timer != 0)
             {
                 num++;
             }
@@ -111,7 +111,7 @@ public sealed class AchievementTracker
         if (!_3DSTG.MainGame.Save.jissekiflag[3] && _3DSTG.MainGame.Save.jisseki[3] > 500)
         {
             num = 0;
-            while (this.Slots[num].Timer != 0)
+            while (num < 9 && this.Slots[num].Timer != 0)
             {
                 num++;
             }
@@ -126,7 +126,7 @@ public sealed class AchievementTracker
         if (!_3DSTG.MainGame.Save.jissekiflag[4] && _3DSTG.MainGame.Save.jisseki[4] > 3000)
         {
             num = 0;
-            while (this.Slots[num].Timer != 0)
+            while (num < 9 && this.Slots[num].Timer != 0)
             {
                 num++;
             }
@@ -141,7 +141,7 @@ public sealed class AchievementTracker
         if (!_3DSTG.MainGame.Save.jissekiflag[5] && _3DSTG.MainGame.Save.jisseki[5] > 100000)
         {
             num = 0;
-            while (this.Slots[num].Timer != 0)
+            while (num < 9 && this.Slots[num].Timer != 0)
             {
                 num++;
             }
@@ -156,7 +156,7 @@ public sealed class AchievementTracker
         if (!_3DSTG.MainGame.Save.jissekiflag[6] && _3DSTG.MainGame.Save.jisseki[6] > 1000000)
         {
             num = 0;
-            while (this.Slots[num].Timer != 0)
+            while (num < 9 && this.Slots[num].Timer != 0)
             {
                 num++;
             }
@@ -175,7 +175,7 @@ public sealed class AchievementTracker
             if (!_3DSTG.MainGame.Save.jissekiflag[7] && _3DSTG.MainGame.Save.jisseki[7] >= 5)
             {
                 num = 0;
-                while (this.Slots[num].Timer != 0)
+                while (num < 9 && this.Slots[num].Timer != 0)
                 {
                     num++;
                 }
@@ -190,7 +190,7 @@ public sealed class AchievementTracker
             if (!_3DSTG.MainGame.Save.jissekiflag[8] && _3DSTG.MainGame.Save.jisseki[8] >= 5)
             {
                 num = 0;
-                while (this.Slots[num].Timer != 0)
+                while (num < 9 && this.Slots[num].Timer != 0)
                 {
                     num++;
                 }
@@ -205,7 +205,7 @@ public sealed class AchievementTracker
             if (!_3DSTG.MainGame.Save.jissekiflag[9] && _3DSTG.MainGame.Save.jisseki[9] >= 5)
             {
                 num = 0;
-                while (this.Slots[num].Timer != 0)
+                while (num < 9 && this.Slots[num].Timer != 0)
                 {
                     num++;
                 }
@@ -220,7 +220,7 @@ public sealed class AchievementTracker
             if (!_3DSTG.MainGame.Save.jissekiflag[10] && _3DSTG.MainGame.Save.jisseki[10] > 30000000)
             {
                 num = 0;
-                while (this.Slots[num].Timer != 0)
+                while (num < 9 && this.Slots[num].Timer != 0)
                 {
                     num++;
                 }
@@ -235,7 +235,7 @@ public sealed class AchievementTracker
             if (!_3DSTG.MainGame.Save.jissekiflag[11] && _3DSTG.MainGame.Save.jisseki[11] > 50000000)
             {
                 num = 0;
-                while (this.Slots[num].Timer != 0)
+                while (num < 9 && this.Slots[num].Timer != 0)
                 {
                     num++;
                 }
@@ -250,7 +250,7 @@ public sealed class AchievementTracker
             if (!_3DSTG.MainGame.Save.jissekiflag[12] && _3DSTG.MainGame.Save.jisseki[12] > 100000000)
             {
                 num = 0;
-                while (this.Slots[num].Timer != 0)
+                while (num < 9 && this.Slots[num].Timer != 0)
                 {
                     num++;
                 }
@@ -268,7 +268,7 @@ public sealed class AchievementTracker
             if (!_3DSTG.MainGame.Save.jissekiflag[13] && _3DSTG.MainGame.Save.jisseki[13] > 30)
             {
                 num = 0;
-                while (this.Slots[num].Timer != 0)
+                while (num < 9 && this.Slots[num].Timer != 0)
                 {
                     num++;
                 }
@@ -283,7 +283,7 @@ public sealed class AchievementTracker
             if (!_3DSTG.MainGame.Save.jissekiflag[14] && _3DSTG.MainGame.Save.jisseki[14] > 50)
             {
                 num = 0;
-                while (this.Slots[num].Timer != 0)
+                while (num < 9 && this.Slots[num].Timer != 0)
                 {
                     num++;
                 }
@@ -298,7 +298,7 @@ public sealed class AchievementTracker
             if (!_3DSTG.MainGame.Save.jissekiflag[15] && _3DSTG.MainGame.Save.jisseki[15] > 100)
             {
                 num = 0;
-                while (this.Slots[num].Timer != 0)
+                while (num < 9 && this.Slots[num].Timer != 0)
                 {
                     num++;
                 }
@@ -313,7 +313,7 @@ public sealed class AchievementTracker
             if (!_3DSTG.MainGame.Save.jissekiflag[16] && _3DSTG.MainGame.Save.jisseki[16] > 30000000)
             {
                 num = 0;
-                while (this.Slots[num].Timer != 0)
+                while (num < 9 && this.Slots[num].Timer != 0)
                 {
                     num++;
                 }
@@ -328,7 +328,7 @@ public sealed class AchievementTracker
             if (!_3DSTG.MainGame.Save.jissekiflag[17] && _3DSTG.MainGame.Save.jisseki[17] > 50000000)
             {
                 num = 0;
-                while (this.Slots[num].Timer != 0)
+                while (num < 9 && this.Slots[num].Timer != 0)
                 {
                     num++;
                 }
@@ -343,7 +343,7 @@ public sealed class AchievementTracker
             if (!_3DSTG.MainGame.Save.jissekiflag[18] && _3DSTG.MainGame.Save.jisseki[18] > 100000000)
             {
                 num = 0;
-                while (this.Slots[num].Timer != 0)
+                while (num < 9 && this.Slots[num].Timer != 0)
                 {
                     num++;
                 }
@@ -358,7 +358,7 @@ public sealed class AchievementTracker
             if (!_3DSTG.MainGame.Save.jissekiflag[19] && _3DSTG.MainGame.Save.jisseki[19] >= 10)
             {
                 num = 0;
-                while (this.Slots[num].Timer != 0)
+                while (num < 9 && this.Slots[num].Timer != 0)
                 {
                     num++;
                 }
@@ -373,7 +373,7 @@ public sealed class AchievementTracker
             if (!_3DSTG.MainGame.Save.jissekiflag[20] && _3DSTG.MainGame.Save.jisseki[20] >= 5)
             {
                 num = 0;
-                while (this.Slots[num].Timer != 0)
+                while (num < 9 && this.Slots[num].Timer != 0)
                 {
                     num++;
                 }
