@@ -325,9 +325,6 @@ public sealed class CameraRig
                 shake = new Vector3((float)((_3DSTG.MainGame.NextNoise() - 0.5f) * Math.Sin(MathHelper.ToRadians(ShakeFrames * 1.5f)) * 5), (float)((_3DSTG.MainGame.NextNoise() - 0.5f) * Math.Sin(MathHelper.ToRadians(ShakeFrames * 1.5f)) * 5), (float)((_3DSTG.MainGame.NextNoise() - 0.5f) * Math.Sin(MathHelper.ToRadians(ShakeFrames * 1.5f)) * 5));
             }
         }
-        // Multiplied in every call, so any camerafx other than 1 makes CameraScale grow or shrink
-        // each frame.
-        CameraScale *= MainGame.Save.camerafx;
         if (_3DSTG.MainGame.isStepMode)
         {
             BaseView = Matrix.Identity;
@@ -352,8 +349,8 @@ public sealed class CameraRig
                 BaseView = Matrix.Identity;
                 ViewMatrix = Matrix.CreateLookAt(new Vector3(0, 0, -CameraDistance), Vector3.Zero, Vector3.Up);
             }
-            FinalTransform = Matrix.CreateTranslation(shake * CameraScale) * LeftEyeView;
-            ShiftedView = Matrix.CreateTranslation(shake * CameraScale) * ViewMatrix;
+            FinalTransform = Matrix.CreateTranslation(shake * CameraScale * MainGame.Save.camerafx) * LeftEyeView;
+            ShiftedView = Matrix.CreateTranslation(shake * CameraScale * MainGame.Save.camerafx) * ViewMatrix;
         }
     }
     /// <summary>

@@ -354,11 +354,11 @@ public sealed partial class SceneSelector : Microsoft.Xna.Framework.DrawableGame
                 this.cameraEffect.Parameters[StringTable.GetString(-1576635902)].SetValue(_3DSTG.MainGame.sceneTargetDepthB.GetTexture());
             }
             // Flash takes priority over fade and negative mode, and both flash and fade require
-            // camerafx above zero. Flash strength is ShakeFrames * 0.7 * CameraScale, so 10
-            // frames at strength 1 gives 7.
+            // camerafx above zero. Flash strength is ShakeFrames * 0.7 * CameraScale * camerafx,
+            // so 10 frames at strength 1 and camerafx 1 gives 7.
             if (_3DSTG.MainGame.Camera.ShakeFrames > 0 && (double)_3DSTG.MainGame.Save.camerafx > 0.0)
             {
-                this.cameraEffect.Parameters[StringTable.GetString(-1576635882)].SetValue((float)_3DSTG.MainGame.Camera.ShakeFrames * 0.7f * _3DSTG.MainGame.Camera.CameraScale);
+                this.cameraEffect.Parameters[StringTable.GetString(-1576635882)].SetValue((float)_3DSTG.MainGame.Camera.ShakeFrames * 0.7f * _3DSTG.MainGame.Camera.CameraScale * _3DSTG.MainGame.Save.camerafx);
                 this.cameraEffect.Parameters[StringTable.GetString(-1576635866)].SetValue(new Microsoft.Xna.Framework.Vector2(_3DSTG.MainGame.Camera.ZoomLevel, _3DSTG.MainGame.Camera.FovBlend));
                 this.cameraEffect.Parameters[StringTable.GetString(-1576635854)].SetValue(_3DSTG.MainGame.Camera.SmoothFactor);
                 if (!_3DSTG.MainGame.MultiScreen)
@@ -378,9 +378,9 @@ public sealed partial class SceneSelector : Microsoft.Xna.Framework.DrawableGame
             }
             else if (_3DSTG.MainGame.Camera.CooldownFrames > 0 && (double)_3DSTG.MainGame.Save.camerafx > 0.0)
             {
-                // Grows as CooldownFrames falls: 120 gives 0, and 60 gives 60 * CameraScale. A
-                // CooldownFrames above 120 gives a negative value.
-                this.cameraEffect.Parameters[StringTable.GetString(-1576635882)].SetValue((float)(120 - _3DSTG.MainGame.Camera.CooldownFrames) * _3DSTG.MainGame.Camera.CameraScale);
+                // Grows as CooldownFrames falls: 120 gives 0, and 60 gives 60 * CameraScale *
+                // camerafx. A CooldownFrames above 120 gives a negative value.
+                this.cameraEffect.Parameters[StringTable.GetString(-1576635882)].SetValue((float)(120 - _3DSTG.MainGame.Camera.CooldownFrames) * _3DSTG.MainGame.Camera.CameraScale * _3DSTG.MainGame.Save.camerafx);
                 this.cameraEffect.Parameters[StringTable.GetString(-1576635866)].SetValue(new Microsoft.Xna.Framework.Vector2(_3DSTG.MainGame.Camera.ZoomLevel, _3DSTG.MainGame.Camera.FovBlend));
                 this.cameraEffect.Parameters[StringTable.GetString(-1576635854)].SetValue(_3DSTG.MainGame.Camera.SmoothFactor);
                 if (!_3DSTG.MainGame.MultiScreen)
