@@ -231,12 +231,17 @@ public sealed class GameEffectsManager
         int num = 0;
 
 
-        // The search has no bound; with all 20 pickups alive it runs past the end of the array.
-        while (this.Projectiles[num].Life > 0)
+        // The search stops at the end of the array; with all 20 pickups alive no pickup is spawned.
+        while (num < 20 && this.Projectiles[num].Life > 0)
         {
             num++;
         }
 
+
+        if (num >= 20)
+        {
+            return;
+        }
 
         // 1800 frames of life.
         this.Projectiles[num].Life = 1800;
@@ -305,7 +310,8 @@ public sealed class GameEffectsManager
 
 
         // Moves forward before the check, so the search starts past the last used entry; if all
-        // ten are busy it loops forever.
+        // ten are busy the last used entry is reused.
+        int tries = 0;
         do
         {
 
@@ -321,7 +327,7 @@ public sealed class GameEffectsManager
 
             }
         }
-        while (this.ScoreEvents[this.EventIndex].Timer != 0);
+        while (this.ScoreEvents[this.EventIndex].Timer != 0 && ++tries < 10);
 
 
         this.ScoreEvents[this.EventIndex].Timer = 180;

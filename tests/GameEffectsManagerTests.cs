@@ -24,6 +24,18 @@ public class GameEffectsManagerTests
     }
 
     [Fact]
+    public void NoPickupIsSpawnedWhileAllTwentyAreAlive()
+    {
+        GameEffectsManager effects = new GameEffectsManager();
+        foreach (Projectile pickup in effects.Projectiles)
+        {
+            pickup.Life = 5;
+        }
+        effects.FireProjectile(Vector3.Zero, 1);
+        Assert.All(effects.Projectiles, pickup => Assert.Equal(5, pickup.Life));
+    }
+
+    [Fact]
     public void ABurstTakesTheFirstFreeSlotAndIsDroppedDuringTheCooldown()
     {
         GameEffectsManager effects = new GameEffectsManager();
