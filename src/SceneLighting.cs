@@ -276,7 +276,11 @@ public sealed class SceneLighting
         {
             m.Y = 0;
         }
-        if (n.X == MAX)
+        if (DLT == 0)
+        {
+            m.X = 0;
+        }
+        else if (n.X == MAX)
         {
             // The hue sector is chosen by which channel is largest: red gives sector 0, green
             // gives 2 and blue gives 4. The result is divided by 6 so that one full turn equals 1.

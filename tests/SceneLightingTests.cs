@@ -19,6 +19,7 @@ public class SceneLightingTests
         Near(new Vector4(0.5f / 6f, 1f, 1f, 0.7f), Lighting.RgbToHsv(new Vector4(1f, 0.5f, 0f, 0.7f)));
         Near(new Vector4(1f / 3f, 0.5f, 0.8f, 1f), Lighting.RgbToHsv(new Vector4(0.4f, 0.8f, 0.4f, 1f)));
         Near(new Vector4(2f / 3f, 1f, 0.5f, 1f), Lighting.RgbToHsv(new Vector4(0f, 0f, 0.5f, 1f)));
+        Near(new Vector4(0f, 0f, 0.4f, 1f), Lighting.RgbToHsv(new Vector4(0.4f, 0.4f, 0.4f, 1f)));
     }
 
     [Fact]
