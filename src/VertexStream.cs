@@ -69,11 +69,13 @@ sealed class VertexStream
 		}
 		int bufferSize = buffers[current].SizeInBytes;
 		// When the data would run past the end, writing restarts at byte zero.
+		SetDataOptions options = SetDataOptions.NoOverwrite;
 		if (offsets[current] + dataSize > bufferSize)
 		{
 			offsets[current] = 0;
+			options = SetDataOptions.Discard;
 		}
-		buffers[current].SetData(offsets[current], data, startIndex, elementCount, vertexStride, SetDataOptions.NoOverwrite);
+		buffers[current].SetData(offsets[current], data, startIndex, elementCount, vertexStride, options);
 		// Returns the byte offset the data was written at: ten 24-byte vertices at offset 0 return
 		// 0 and move the offset to 240.
 		int offset = offsets[current];

@@ -92,6 +92,7 @@ namespace Microsoft.Xna.Framework.Graphics
     public enum SetDataOptions
     {
         NoOverwrite,
+        Discard,
     }
 
     public enum SpriteBlendMode
