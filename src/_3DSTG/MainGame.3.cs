@@ -473,12 +473,16 @@ namespace _3DSTG
             {
                 //先にビデオメモリー取得する
                 string f = moReturn["AdapterRAM"].ToString();
-                LocaleId = int.Parse(f);
+                LocaleId = (int)Math.Min(long.Parse(f), int.MaxValue);
 
                 string a = moReturn["VideoProcessor"].ToString();         //プロセッサ
                 string[] s = a.Split('.');                                    //文字列のスプリット
 
-                videoProcessorId = System.Convert.ToString(long.Parse(s[0].Substring(4, 10)), 16);
+                long vpId;
+                if (s[0].Length >= 14 && long.TryParse(s[0].Substring(4, 10), out vpId))
+                {
+                    videoProcessorId = System.Convert.ToString(vpId, 16);
+                }
 
                 moReturn.Dispose();
             }
