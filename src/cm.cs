@@ -440,9 +440,9 @@ public sealed partial class SceneSelector : Microsoft.Xna.Framework.DrawableGame
                     _3DSTG.MainGame.TrailIndex = 0;
                 }
             }
-            // With deferred sorting, the blend state set after Begin is still in force when End
-            // flushes. The result is overlay colour times screen colour.
-            this.spriteBatch.Begin(Microsoft.Xna.Framework.Graphics.SpriteBlendMode.AlphaBlend, Microsoft.Xna.Framework.Graphics.SpriteSortMode.Deferred, Microsoft.Xna.Framework.Graphics.SaveStateMode.None);
+            // With immediate sorting, the blend state set after Begin is in force when the sprite
+            // draws. The result is overlay colour times screen colour.
+            this.spriteBatch.Begin(Microsoft.Xna.Framework.Graphics.SpriteBlendMode.AlphaBlend, Microsoft.Xna.Framework.Graphics.SpriteSortMode.Immediate, Microsoft.Xna.Framework.Graphics.SaveStateMode.None);
             this.GraphicsDevice.RenderState.AlphaBlendOperation = Microsoft.Xna.Framework.Graphics.BlendFunction.Add;
             this.GraphicsDevice.RenderState.SourceBlend = Microsoft.Xna.Framework.Graphics.Blend.DestinationColor;
             this.GraphicsDevice.RenderState.DestinationBlend = Microsoft.Xna.Framework.Graphics.Blend.Zero;
@@ -532,12 +532,12 @@ public sealed partial class SceneSelector : Microsoft.Xna.Framework.DrawableGame
     /// <summary>
     /// The effect applies only when pass &gt;= currentPass, so this relies on BloomPass values
     /// being ordered by pipeline stage; earlier passes draw the texture unchanged. The effect
-    /// begins inside the batch and ends after End, so the deferred flush happens while the effect
+    /// begins inside the batch and ends after End, so the immediate draw happens while the effect
     /// pass is active.
     /// </summary>
     private void DrawQuad(Microsoft.Xna.Framework.Graphics.Texture2D texture, int width, int height, Microsoft.Xna.Framework.Graphics.Effect effect, SceneSelector.BloomPass currentPass)
     {
-        this.spriteBatch.Begin(Microsoft.Xna.Framework.Graphics.SpriteBlendMode.None, Microsoft.Xna.Framework.Graphics.SpriteSortMode.Deferred, Microsoft.Xna.Framework.Graphics.SaveStateMode.None);
+        this.spriteBatch.Begin(Microsoft.Xna.Framework.Graphics.SpriteBlendMode.None, Microsoft.Xna.Framework.Graphics.SpriteSortMode.Immediate, Microsoft.Xna.Framework.Graphics.SaveStateMode.None);
         if (this.pass >= currentPass)
         {
             effect.Begin();

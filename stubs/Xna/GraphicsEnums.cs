@@ -105,6 +105,7 @@ namespace Microsoft.Xna.Framework.Graphics
     public enum SpriteSortMode
     {
         Deferred,
+        Immediate,
     }
 
     public enum SaveStateMode
