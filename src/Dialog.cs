@@ -1,7 +1,7 @@
 /// <summary>
 /// Popup message ids. MainGame.SetError/SetErrorWithTimer store the value in
 /// GameFlowComponent.MenuIndex, which indexes StringTables.TertiaryStrings (21 entries).
-/// GameFlowComponent.2 also reads entries 0, 1, 14 and 15 directly for the ranking board's
+/// GameFlowComponent.DrawGameScreen also reads entries 0, 1, 14 and 15 directly for the ranking board's
 /// prompts; the position of the other values is read from their callers, not from the strings.
 /// Entry 20 is used by no caller.
 /// </summary>

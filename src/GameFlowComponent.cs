@@ -655,7 +655,7 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
     }
 
     // Menu cursor rows, in screen order. Each list wraps through Count, First and Last
-    // (InputController); GameFlowComponent.2 draws the rows by these indices.
+    // (InputController); GameFlowComponent.DrawGameScreen draws the rows by these indices.
 
     /// <summary>Main menu rows. SHORT only shows the not-available message.</summary>
     public enum BonusTracker
