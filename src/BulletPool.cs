@@ -1329,7 +1329,7 @@ public sealed class BulletPool
 				if (l != num1 && l != num1 + 1 && l != num2 && l != num2 + 1)
 				{
 					Spawn(1, 320, 12, 1, enemy.Position);
-					double num3 = MathHelper.ToRadians((float)(l * 12));
+					double num3 = MathHelper.ToRadians(l * 12);
 					float num4 = (float)Math.Cos(num3);
 					float num5 = (float)Math.Sin(num3);
 					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Position2 = new Vector3(enemy.Position.X, num5 * 9f, num4 * 9f);
@@ -1338,7 +1338,7 @@ public sealed class BulletPool
 					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot.Z = 1f;
 					// Turns the velocity about X to follow the ring position, so each bullet
 					// starts off sideways.
-					Matrix matrix = Matrix.CreateFromAxisAngle(Vector3.UnitX, MathHelper.ToRadians((float)(-l * 12 - 90)));
+					Matrix matrix = Matrix.CreateFromAxisAngle(Vector3.UnitX, MathHelper.ToRadians(-l * 12 - 90));
 					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Vector3.Transform(_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot, matrix);
 				}
 			}
@@ -1553,7 +1553,7 @@ public sealed class BulletPool
 			{
 				Spawn(1, 220, 10, 1, enemy.Position);
 				// Direction comes from a tilted base vector pitched by Kills, not from enemy.Destination.
-				ForwardAxis = Vector3.Transform(new Vector3(-1f, 0.7f, 0f), Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians((float)(enemy.Kills * (num / 2 + 3))), 0f));
+				ForwardAxis = Vector3.Transform(new Vector3(-1f, 0.7f, 0f), Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(enemy.Kills * (num / 2 + 3)), 0f));
 				ForwardAxis = Vector3.Normalize(ForwardAxis);
 				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = ForwardAxis / (4f - (float)num * 0.2f);
 			}

@@ -623,7 +623,7 @@ public sealed class EnemySpawner
 			return result;
 		case 3:
 			// The integer division makes the tilt step one degree per 5 Bombs.
-			result = Vector3.Transform(new Vector3(20f, 10f - (float)index * (2f + (float)(5 - num) * 0.25f), 0f), Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians((float)(MainGame.Bombs / 5)), 0f));
+			result = Vector3.Transform(new Vector3(20f, 10f - (float)index * (2f + (float)(5 - num) * 0.25f), 0f), Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(MainGame.Bombs / 5), 0f));
 			return result;
 		case 5:
 			result = MainGame.GetCircularPosition(index * 12, index / 2);
@@ -2059,7 +2059,7 @@ public sealed class EnemySpawner
 			target.hd.Z = 0f;
 			// RotationMatrix is a shared field and is overwritten by every orbiting target in
 			// turn, so it only holds the matrix of the last target processed.
-			this.RotationMatrix = Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians((float)target.hl), 0f);
+			this.RotationMatrix = Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(target.hl), 0f);
 			target.hd = Vector3.Transform(target.hd, this.RotationMatrix);
 			return;
 		case 20:
@@ -2072,7 +2072,7 @@ public sealed class EnemySpawner
 			target.hd.Z = 0f;
 			// The angle is hl * 2 + 180 degrees, so a turn takes 180 frames and starts on the
 			// opposite side of the circle (182 degrees at hl 1).
-			this.RotationMatrix = Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians((float)(target.hl * 2 + 180)), 0f);
+			this.RotationMatrix = Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(target.hl * 2 + 180), 0f);
 			target.hd = Vector3.Transform(target.hd, this.RotationMatrix);
 			return;
 		case 21:
@@ -2083,7 +2083,7 @@ public sealed class EnemySpawner
 			}
 			target.hd.Y = 0f;
 			target.hd.Z = 8f;
-			this.RotationMatrix = Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians((float)(target.hl * 2 + 180)), 0f);
+			this.RotationMatrix = Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(target.hl * 2 + 180), 0f);
 			target.hd = Vector3.Transform(target.hd, this.RotationMatrix);
 			return;
 		case 22:
@@ -2094,7 +2094,7 @@ public sealed class EnemySpawner
 			}
 			target.hd.Y = -8f;
 			target.hd.Z = 0f;
-			this.RotationMatrix = Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians((float)(target.hl * 2 + 180)), 0f);
+			this.RotationMatrix = Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(target.hl * 2 + 180), 0f);
 			target.hd = Vector3.Transform(target.hd, this.RotationMatrix);
 			return;
 		case 23:
@@ -2105,7 +2105,7 @@ public sealed class EnemySpawner
 			}
 			target.hd.Y = 0f;
 			target.hd.Z = -8f;
-			this.RotationMatrix = Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians((float)(target.hl * 2 + 180)), 0f);
+			this.RotationMatrix = Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(target.hl * 2 + 180), 0f);
 			target.hd = Vector3.Transform(target.hd, this.RotationMatrix);
 			return;
 		case 24:
@@ -2117,7 +2117,7 @@ public sealed class EnemySpawner
 			target.hd.Y = 8f;
 			target.hd.Z = 0f;
 			// The angle is hl * 4 + 180 degrees, so a turn takes 90 frames.
-			this.RotationMatrix = Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians((float)(target.hl * 4 + 180)), 0f);
+			this.RotationMatrix = Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(target.hl * 4 + 180), 0f);
 			target.hd = Vector3.Transform(target.hd, this.RotationMatrix);
 			return;
 		case 25:
@@ -2128,7 +2128,7 @@ public sealed class EnemySpawner
 			}
 			target.hd.Y = -8f;
 			target.hd.Z = 0f;
-			this.RotationMatrix = Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians((float)(target.hl * 4 + 180)), 0f);
+			this.RotationMatrix = Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(target.hl * 4 + 180), 0f);
 			target.hd = Vector3.Transform(target.hd, this.RotationMatrix);
 			return;
 		case 26:

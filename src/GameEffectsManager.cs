@@ -256,7 +256,7 @@ public sealed class GameEffectsManager
 
         Vector2 goal = new Vector2(_3DSTG.MainGame.NextNoise() * 200f, _3DSTG.MainGame.NextNoise() * 640f + 40f);
 
-        double num2 = System.Math.Sqrt((double)((goal.X - this.Projectiles[num].Position.X) * (goal.X - this.Projectiles[num].Position.X) + (goal.Y - this.Projectiles[num].Position.Y) * (goal.Y - this.Projectiles[num].Position.Y)));
+        double num2 = System.Math.Sqrt((goal.X - this.Projectiles[num].Position.X) * (goal.X - this.Projectiles[num].Position.X) + (goal.Y - this.Projectiles[num].Position.Y) * (goal.Y - this.Projectiles[num].Position.Y));
 
 
         // Normalising the direction and scaling by 3 gives a speed of 3 units per frame in any

@@ -12,9 +12,9 @@ public void DrawGameScreen()
 	{
 		// ScaleX is the sine of LoopCount*10 degrees, giving one full wobble every 36 frames. For
 		// example, LoopCount 9 gives sin 90° = 1.
-		ScaleX = (float)System.Math.Sin((double)Microsoft.Xna.Framework.MathHelper.ToRadians(_3DSTG.MainGame.LoopCount * 10));
+		ScaleX = (float)System.Math.Sin(Microsoft.Xna.Framework.MathHelper.ToRadians(_3DSTG.MainGame.LoopCount * 10));
 		// ScaleY follows the same wave five frames (50 degrees) behind ScaleX.
-		ScaleY = (float)System.Math.Sin((double)Microsoft.Xna.Framework.MathHelper.ToRadians((_3DSTG.MainGame.LoopCount - 5) * 10));
+		ScaleY = (float)System.Math.Sin(Microsoft.Xna.Framework.MathHelper.ToRadians((_3DSTG.MainGame.LoopCount - 5) * 10));
 		// Every draw below must stay between this Begin and the End at the bottom. A Draw outside
 		// the pair throws.
 		spriteBatch.Begin();
@@ -562,7 +562,7 @@ public void DrawGameScreen()
 							{
 								// Both size and line spacing grow with the value: value 10 gives
 								// scale 3.0 and spacing 50.
-								DrawGlyphRun(2, _3DSTG.MainGame.textLinesC[popupValue], new Microsoft.Xna.Framework.Vector2(_3DSTG.MainGame.audioPlayer.Segments[popupIndex].End.X, _3DSTG.MainGame.audioPlayer.Segments[popupIndex].End.Y), 30 + popupValue * 2, new Microsoft.Xna.Framework.Vector2(1.5f + (float)popupValue * 0.15f, 1.5f + (float)popupValue * 0.15f), new Microsoft.Xna.Framework.Graphics.Color((float)System.Math.Abs(System.Math.Sin((double)Microsoft.Xna.Framework.MathHelper.ToRadians((float)_3DSTG.MainGame.Lives * 40f))) * 0.3f + 0.7f, (float)System.Math.Abs(System.Math.Sin((double)Microsoft.Xna.Framework.MathHelper.ToRadians((float)_3DSTG.MainGame.Lives * 40f))) * 0.2f + 0.4f, (float)System.Math.Abs(System.Math.Sin((double)Microsoft.Xna.Framework.MathHelper.ToRadians((float)_3DSTG.MainGame.Lives * 40f))) * 0.3f + 0.7f, 1f), 1, false);
+								DrawGlyphRun(2, _3DSTG.MainGame.textLinesC[popupValue], new Microsoft.Xna.Framework.Vector2(_3DSTG.MainGame.audioPlayer.Segments[popupIndex].End.X, _3DSTG.MainGame.audioPlayer.Segments[popupIndex].End.Y), 30 + popupValue * 2, new Microsoft.Xna.Framework.Vector2(1.5f + (float)popupValue * 0.15f, 1.5f + (float)popupValue * 0.15f), new Microsoft.Xna.Framework.Graphics.Color((float)System.Math.Abs(System.Math.Sin(Microsoft.Xna.Framework.MathHelper.ToRadians((float)_3DSTG.MainGame.Lives * 40f))) * 0.3f + 0.7f, (float)System.Math.Abs(System.Math.Sin(Microsoft.Xna.Framework.MathHelper.ToRadians((float)_3DSTG.MainGame.Lives * 40f))) * 0.2f + 0.4f, (float)System.Math.Abs(System.Math.Sin(Microsoft.Xna.Framework.MathHelper.ToRadians((float)_3DSTG.MainGame.Lives * 40f))) * 0.3f + 0.7f, 1f), 1, false);
 							}
 							else
 							{
@@ -571,7 +571,7 @@ public void DrawGameScreen()
 						}
 						else if ((int)_3DSTG.MainGame.ScoreDisplayMode == 1 && popupValue >= 16)
 						{
-							DrawGlyphRun(2, _3DSTG.MainGame.textLinesC[popupValue], new Microsoft.Xna.Framework.Vector2(_3DSTG.MainGame.audioPlayer.Segments[popupIndex].End.X, _3DSTG.MainGame.audioPlayer.Segments[popupIndex].End.Y), 30 + popupValue * 2, new Microsoft.Xna.Framework.Vector2(1.5f + (float)popupValue * 0.1f, (1.5f + (float)popupValue * 0.1f) * (float)_3DSTG.MainGame.audioPlayer.Segments[popupIndex].Index * 0.1f), new Microsoft.Xna.Framework.Graphics.Color((float)System.Math.Abs(System.Math.Sin((double)Microsoft.Xna.Framework.MathHelper.ToRadians((float)_3DSTG.MainGame.Lives * 40f))) * 0.3f + 0.7f, (float)System.Math.Abs(System.Math.Sin((double)Microsoft.Xna.Framework.MathHelper.ToRadians((float)_3DSTG.MainGame.Lives * 40f))) * 0.2f + 0.4f, (float)System.Math.Abs(System.Math.Sin((double)Microsoft.Xna.Framework.MathHelper.ToRadians((float)_3DSTG.MainGame.Lives * 40f))) * 0.3f + 0.7f, 1f), 1, false);
+							DrawGlyphRun(2, _3DSTG.MainGame.textLinesC[popupValue], new Microsoft.Xna.Framework.Vector2(_3DSTG.MainGame.audioPlayer.Segments[popupIndex].End.X, _3DSTG.MainGame.audioPlayer.Segments[popupIndex].End.Y), 30 + popupValue * 2, new Microsoft.Xna.Framework.Vector2(1.5f + (float)popupValue * 0.1f, (1.5f + (float)popupValue * 0.1f) * (float)_3DSTG.MainGame.audioPlayer.Segments[popupIndex].Index * 0.1f), new Microsoft.Xna.Framework.Graphics.Color((float)System.Math.Abs(System.Math.Sin(Microsoft.Xna.Framework.MathHelper.ToRadians((float)_3DSTG.MainGame.Lives * 40f))) * 0.3f + 0.7f, (float)System.Math.Abs(System.Math.Sin(Microsoft.Xna.Framework.MathHelper.ToRadians((float)_3DSTG.MainGame.Lives * 40f))) * 0.2f + 0.4f, (float)System.Math.Abs(System.Math.Sin(Microsoft.Xna.Framework.MathHelper.ToRadians((float)_3DSTG.MainGame.Lives * 40f))) * 0.3f + 0.7f, 1f), 1, false);
 						}
 						else
 						{
@@ -862,7 +862,7 @@ public void DrawGameScreen()
 					// With bgbright 1, the angle reaches 177 degrees at Combo 69, so the flash
 					// rises and falls once. A larger bgbright makes the sine wrap past 180
 					// degrees.
-					spriteBatch.Draw(_3DSTG.MainGame.overlayTexture, new Microsoft.Xna.Framework.Rectangle(0, 0, 1280, 720), new Microsoft.Xna.Framework.Graphics.Color(1f, 1f, 1f, (float)System.Math.Sin((double)Microsoft.Xna.Framework.MathHelper.ToRadians((_3DSTG.MainGame.Combo - 10) * 3f * _3DSTG.MainGame.Save.bgbright)) * 0.2f));
+					spriteBatch.Draw(_3DSTG.MainGame.overlayTexture, new Microsoft.Xna.Framework.Rectangle(0, 0, 1280, 720), new Microsoft.Xna.Framework.Graphics.Color(1f, 1f, 1f, (float)System.Math.Sin(Microsoft.Xna.Framework.MathHelper.ToRadians((_3DSTG.MainGame.Combo - 10) * 3f * _3DSTG.MainGame.Save.bgbright)) * 0.2f));
 				}
 			}
 			else
@@ -872,7 +872,7 @@ public void DrawGameScreen()
 				if (_3DSTG.MainGame.Combo < 70 && _3DSTG.MainGame.Combo > 10)
 				{
 					// Mode 1 uses a black overlay at up to 0.5 alpha in place of the white flash.
-					spriteBatch.Draw(_3DSTG.MainGame.overlayTexture, new Microsoft.Xna.Framework.Rectangle(0, 0, 1280, 720), new Microsoft.Xna.Framework.Graphics.Color(0f, 0f, 0f, (float)System.Math.Sin((double)Microsoft.Xna.Framework.MathHelper.ToRadians((_3DSTG.MainGame.Combo - 10) * 3f)) * 0.5f));
+					spriteBatch.Draw(_3DSTG.MainGame.overlayTexture, new Microsoft.Xna.Framework.Rectangle(0, 0, 1280, 720), new Microsoft.Xna.Framework.Graphics.Color(0f, 0f, 0f, (float)System.Math.Sin(Microsoft.Xna.Framework.MathHelper.ToRadians((_3DSTG.MainGame.Combo - 10) * 3f)) * 0.5f));
 				}
 				if (_3DSTG.MainGame.Combo > 0 || _3DSTG.MainGame.Lives < 100)
 				{

@@ -240,7 +240,7 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
                     {
                         // The alpha pulses between 0.6 and 1.0, completing one cycle every 36
                         // steps of LoopCount.
-                        this.CurrentColor = new Color(150f, 255f, 200f, (float)Math.Sin((double)MathHelper.ToRadians(MainGame.LoopCount * 10f)) * 0.2f + 0.8f);
+                        this.CurrentColor = new Color(150f, 255f, 200f, (float)Math.Sin(MathHelper.ToRadians(MainGame.LoopCount * 10f)) * 0.2f + 0.8f);
                     }
                     else
                     {
@@ -340,7 +340,7 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
                 {
                     if (row == MainGame.InfiniteLocalIndex)
                     {
-                        this.CurrentColor = new Color(150f, 255f, 200f, (float)Math.Sin((double)MathHelper.ToRadians(MainGame.LoopCount * 10f)) * 0.2f + 0.8f);
+                        this.CurrentColor = new Color(150f, 255f, 200f, (float)Math.Sin(MathHelper.ToRadians(MainGame.LoopCount * 10f)) * 0.2f + 0.8f);
                     }
                     else
                     {

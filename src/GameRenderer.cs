@@ -55,7 +55,7 @@ public sealed class GameRenderer : DrawableGameComponent
 
 	public override void Draw(GameTime g)
 	{
-		this.pulse = (float)Math.Sin((double)MathHelper.ToRadians((float)(MainGame.LoopCount * 10)));
+		this.pulse = (float)Math.Sin(MathHelper.ToRadians(MainGame.LoopCount * 10));
 		this.pulse = this.pulse / 2f + 0.5f;
 		// First pass is additive: a soft glow behind each live pickup, turned by Life*3 degrees so
 		// it spins as Life changes.
@@ -65,7 +65,7 @@ public sealed class GameRenderer : DrawableGameComponent
 		{
 			if (MainGame.Levels.Projectiles[i].Life > 0)
 			{
-				this.spriteBatch.Draw(this.GlowTexture, new Vector2((float)((int)MainGame.Levels.Projectiles[i].Position.X), (float)((int)MainGame.Levels.Projectiles[i].Position.Y)), new Rectangle?(new Rectangle(0, 0, 128, 128)), new Color(90, 90, 180), MathHelper.ToRadians((float)(MainGame.Levels.Projectiles[i].Life * 3)), new Vector2(64f, 64f), 0.8f, SpriteEffects.None, 1f);
+				this.spriteBatch.Draw(this.GlowTexture, new Vector2((float)((int)MainGame.Levels.Projectiles[i].Position.X), (float)((int)MainGame.Levels.Projectiles[i].Position.Y)), new Rectangle?(new Rectangle(0, 0, 128, 128)), new Color(90, 90, 180), MathHelper.ToRadians(MainGame.Levels.Projectiles[i].Life * 3), new Vector2(64f, 64f), 0.8f, SpriteEffects.None, 1f);
 			}
 		}
 		this.spriteBatch.End();
@@ -194,13 +194,13 @@ public sealed class GameRenderer : DrawableGameComponent
 					// Beam height is 32 + (1 - cos(BombTimer*4.5°))*150, e.g. BombTimer 20 -> 182
 					// px and 40 -> 332 px. Half the height is subtracted from Y so the beam grows
 					// evenly about its centre.
-					this.spriteBatch.Draw(this.BeamTexture, new Rectangle((int)MainGame.Scoring.Particles[l].Velocity.X - 128, (int)MainGame.Scoring.Particles[l].Velocity.Y - (32 + (int)((1.0 - Math.Cos((double)MathHelper.ToRadians((float)((float)MainGame.Input2.ShakeTimer * 4.5f)))) * 150.0)) / 2, 256, 32 + (int)((1.0 - Math.Cos((double)MathHelper.ToRadians((float)((float)MainGame.Input2.ShakeTimer * 4.5f)))) * 150.0)), Color.White);
+					this.spriteBatch.Draw(this.BeamTexture, new Rectangle((int)MainGame.Scoring.Particles[l].Velocity.X - 128, (int)MainGame.Scoring.Particles[l].Velocity.Y - (32 + (int)((1.0 - Math.Cos(MathHelper.ToRadians(MainGame.Input2.ShakeTimer * 4.5f))) * 150.0)) / 2, 256, 32 + (int)((1.0 - Math.Cos(MathHelper.ToRadians(MainGame.Input2.ShakeTimer * 4.5f))) * 150.0)), Color.White);
 				}
 				if (MainGame.Scoring.Particles[l].Kind == 2)
 				{
 					// The Y direction is negated in Atan2 because screen Y grows downward, while
 					// VelocityY appears to be taken with Y growing upward.
-					this.spriteBatch.Draw(this.LaserTexture, new Rectangle((int)MainGame.Scoring.Particles[l].Velocity.X, (int)MainGame.Scoring.Particles[l].Velocity.Y, 200, 128), new Rectangle?(new Rectangle(0, 0, 256, 128)), Color.White, (float)Math.Atan2((double)(-(double)MainGame.Scoring.Particles[l].VelocityY), (double)MainGame.Scoring.Particles[l].VelocityX), Vector2.Zero, SpriteEffects.None, 1f);
+					this.spriteBatch.Draw(this.LaserTexture, new Rectangle((int)MainGame.Scoring.Particles[l].Velocity.X, (int)MainGame.Scoring.Particles[l].Velocity.Y, 200, 128), new Rectangle?(new Rectangle(0, 0, 256, 128)), Color.White, (float)Math.Atan2((-MainGame.Scoring.Particles[l].VelocityY), MainGame.Scoring.Particles[l].VelocityX), Vector2.Zero, SpriteEffects.None, 1f);
 					if (MainGame.Scoring.Particles[l].Frame == 1)
 					{
 						int frame = 0;
@@ -208,7 +208,7 @@ public sealed class GameRenderer : DrawableGameComponent
 						{
 							frame = MainGame.RandomSource.Next(6);
 						}
-						this.spriteBatch.Draw(MainGame.bulletEffectTextures[frame], new Rectangle((int)MainGame.Scoring.Particles[l].Velocity.X, (int)MainGame.Scoring.Particles[l].Velocity.Y, 200, 128), new Rectangle?(new Rectangle(0, 0, 256, 128)), Color.White, (float)Math.Atan2((double)(-(double)MainGame.Scoring.Particles[l].VelocityY), (double)MainGame.Scoring.Particles[l].VelocityX), new Vector2(128f, 64f), SpriteEffects.None, 1f);
+						this.spriteBatch.Draw(MainGame.bulletEffectTextures[frame], new Rectangle((int)MainGame.Scoring.Particles[l].Velocity.X, (int)MainGame.Scoring.Particles[l].Velocity.Y, 200, 128), new Rectangle?(new Rectangle(0, 0, 256, 128)), Color.White, (float)Math.Atan2((-MainGame.Scoring.Particles[l].VelocityY), MainGame.Scoring.Particles[l].VelocityX), new Vector2(128f, 64f), SpriteEffects.None, 1f);
 					}
 				}
 			}
@@ -222,7 +222,7 @@ public sealed class GameRenderer : DrawableGameComponent
 			{
 				// Ring size is cos(hm*3°)*360, so it reaches 0 at hm 30. The alpha byte
 				// hm*3 wraps once hm passes 85.
-				this.spriteBatch.Draw(this.RingTexture, new Rectangle((int)MainGame.Level.Targets[m].he.X, (int)MainGame.Level.Targets[m].he.Y, (int)(Math.Cos((double)MathHelper.ToRadians((float)(MainGame.Level.Targets[m].hm * 3))) * 360.0), (int)(Math.Cos((double)MathHelper.ToRadians((float)(MainGame.Level.Targets[m].hm * 3))) * 360.0)), new Rectangle?(new Rectangle(0, 0, 128, 128)), new Color(byte.MaxValue, byte.MaxValue, byte.MaxValue, (byte)(MainGame.Level.Targets[m].hm * 3)), 0f, new Vector2(64f, 64f), SpriteEffects.None, 0f);
+				this.spriteBatch.Draw(this.RingTexture, new Rectangle((int)MainGame.Level.Targets[m].he.X, (int)MainGame.Level.Targets[m].he.Y, (int)(Math.Cos(MathHelper.ToRadians(MainGame.Level.Targets[m].hm * 3)) * 360.0), (int)(Math.Cos(MathHelper.ToRadians(MainGame.Level.Targets[m].hm * 3)) * 360.0)), new Rectangle?(new Rectangle(0, 0, 128, 128)), new Color(byte.MaxValue, byte.MaxValue, byte.MaxValue, (byte)(MainGame.Level.Targets[m].hm * 3)), 0f, new Vector2(64f, 64f), SpriteEffects.None, 0f);
 				float blastAlpha = 0f;
 				blastAlpha = (float)(MainGame.Level.Targets[m].hm * 2 - blastCount * 3);
 				blastAlpha = MathHelper.Clamp(blastAlpha, 0f, 255f);
@@ -252,7 +252,7 @@ public sealed class GameRenderer : DrawableGameComponent
 		{
 			// Player bomb: a tinted ring and blast of the same form as the blasts above. The blast
 			// shrinks from 520 px at BombTimer 0 to 20 px at BombTimer 55.
-			this.spriteBatch.Draw(this.RingTexture, new Rectangle((int)MainGame.EffectPool.ScreenPoint.X, (int)MainGame.EffectPool.ScreenPoint.Y, (int)(Math.Cos((double)MathHelper.ToRadians((float)(MainGame.Input2.ShakeTimer * 3))) * 360.0), (int)(Math.Cos((double)MathHelper.ToRadians((float)(MainGame.Input2.ShakeTimer * 3))) * 360.0)), new Rectangle?(new Rectangle(0, 0, 128, 128)), new Color(85, 145, byte.MaxValue, (byte)(MainGame.Input2.ShakeTimer * 4)), 0f, new Vector2(64f, 64f), SpriteEffects.None, 0f);
+			this.spriteBatch.Draw(this.RingTexture, new Rectangle((int)MainGame.EffectPool.ScreenPoint.X, (int)MainGame.EffectPool.ScreenPoint.Y, (int)(Math.Cos(MathHelper.ToRadians(MainGame.Input2.ShakeTimer * 3)) * 360.0), (int)(Math.Cos(MathHelper.ToRadians(MainGame.Input2.ShakeTimer * 3)) * 360.0)), new Rectangle?(new Rectangle(0, 0, 128, 128)), new Color(85, 145, byte.MaxValue, (byte)(MainGame.Input2.ShakeTimer * 4)), 0f, new Vector2(64f, 64f), SpriteEffects.None, 0f);
 			this.spriteBatch.Draw(this.BlastTexture, new Rectangle((int)MainGame.EffectPool.ScreenPoint.X, (int)MainGame.EffectPool.ScreenPoint.Y, (260 - MainGame.Input2.ShakeTimer * MainGame.Input2.ShakeTimer / 5) * 2, (260 - MainGame.Input2.ShakeTimer * MainGame.Input2.ShakeTimer / 5) * 2), new Rectangle?(new Rectangle(0, 0, 256, 256)), new Color(85, 145, byte.MaxValue, (byte)(MainGame.Input2.ShakeTimer * 2)), 0f, new Vector2(128f, 128f), SpriteEffects.None, 0f);
 		}
 		// Boss wave blast size is 900 - Kills²/9, e.g. Kills 0 -> 900 px and 60 -> 500 px.
@@ -307,7 +307,7 @@ public sealed class GameRenderer : DrawableGameComponent
 				{
 					for (int segment = 0; segment < MainGame.Input2.ScoreGauge / 208; segment++)
 					{
-						this.spriteBatch.Draw(this.EnergyBarTexture, new Vector2(MainGame.EffectPool.ScreenPoint.X, MainGame.EffectPool.ScreenPoint.Y), new Rectangle?(new Rectangle(0, 0, 80, 8)), new Color(80, 80, 80), MathHelper.ToRadians((float)((float)segment * 7.5f)), Vector2.Zero, 1f, SpriteEffects.None, 1f);
+						this.spriteBatch.Draw(this.EnergyBarTexture, new Vector2(MainGame.EffectPool.ScreenPoint.X, MainGame.EffectPool.ScreenPoint.Y), new Rectangle?(new Rectangle(0, 0, 80, 8)), new Color(80, 80, 80), MathHelper.ToRadians(segment * 7.5f), Vector2.Zero, 1f, SpriteEffects.None, 1f);
 					}
 				}
 				else if (MainGame.Input2.ScoreGauge == 10000)
@@ -315,7 +315,7 @@ public sealed class GameRenderer : DrawableGameComponent
 					color = MainGame.SineGrayColor(MainGame.Lives * 10);
 					for (int segment = 0; segment < MainGame.Input2.ScoreGauge / 208; segment++)
 					{
-						this.spriteBatch.Draw(this.EnergyBarTexture, new Vector2(MainGame.EffectPool.ScreenPoint.X, MainGame.EffectPool.ScreenPoint.Y), new Rectangle?(new Rectangle(0, 0, 80, 8)), color, MathHelper.ToRadians((float)((float)segment * 7.5f)), Vector2.Zero, 1f, SpriteEffects.None, 1f);
+						this.spriteBatch.Draw(this.EnergyBarTexture, new Vector2(MainGame.EffectPool.ScreenPoint.X, MainGame.EffectPool.ScreenPoint.Y), new Rectangle?(new Rectangle(0, 0, 80, 8)), color, MathHelper.ToRadians(segment * 7.5f), Vector2.Zero, 1f, SpriteEffects.None, 1f);
 					}
 				}
 				else
@@ -332,7 +332,7 @@ public sealed class GameRenderer : DrawableGameComponent
 						{
 							color = new Color(80, 80, 80);
 						}
-						this.spriteBatch.Draw(this.EnergyBarTexture, new Vector2(MainGame.EffectPool.ScreenPoint.X, MainGame.EffectPool.ScreenPoint.Y), new Rectangle?(new Rectangle(0, 0, 80, 8)), color, MathHelper.ToRadians((float)((float)segment * 7.5f)), Vector2.Zero, 1f, SpriteEffects.None, 1f);
+						this.spriteBatch.Draw(this.EnergyBarTexture, new Vector2(MainGame.EffectPool.ScreenPoint.X, MainGame.EffectPool.ScreenPoint.Y), new Rectangle?(new Rectangle(0, 0, 80, 8)), color, MathHelper.ToRadians(segment * 7.5f), Vector2.Zero, 1f, SpriteEffects.None, 1f);
 					}
 				}
 				if (MainGame.Input2.BonusTimer == 0)
@@ -349,7 +349,7 @@ public sealed class GameRenderer : DrawableGameComponent
 					// one full ring. The ring pulses only when charge is full.
 					for (int segment = 0; segment < MainGame.Input2.SecondGauge / 83; segment++)
 					{
-						this.spriteBatch.Draw(this.ChargeBarTexture, new Vector2(MainGame.EffectPool.ScreenPoint.X, MainGame.EffectPool.ScreenPoint.Y), new Rectangle?(new Rectangle(0, 0, 80, 8)), color, MathHelper.ToRadians((float)((float)segment * 3)), Vector2.Zero, 1f, SpriteEffects.None, 1f);
+						this.spriteBatch.Draw(this.ChargeBarTexture, new Vector2(MainGame.EffectPool.ScreenPoint.X, MainGame.EffectPool.ScreenPoint.Y), new Rectangle?(new Rectangle(0, 0, 80, 8)), color, MathHelper.ToRadians((float)segment * 3), Vector2.Zero, 1f, SpriteEffects.None, 1f);
 					}
 				}
 				if (MainGame.Input2.BonusTimer > 0)
@@ -376,7 +376,7 @@ public sealed class GameRenderer : DrawableGameComponent
 						// 60 frames.
 						if ((float)MainGame.Input2.BonusTimer / ((float)(180 + MainGame.MissCount * 60 - 60)) > (float)segment / 120f)
 						{
-							this.spriteBatch.Draw(this.ChargeBarTexture, new Vector2(MainGame.EffectPool.ScreenPoint.X, MainGame.EffectPool.ScreenPoint.Y), new Rectangle?(new Rectangle(0, 0, 80, 8)), color, MathHelper.ToRadians((float)((float)segment * 3)), Vector2.Zero, barScale, SpriteEffects.None, 1f);
+							this.spriteBatch.Draw(this.ChargeBarTexture, new Vector2(MainGame.EffectPool.ScreenPoint.X, MainGame.EffectPool.ScreenPoint.Y), new Rectangle?(new Rectangle(0, 0, 80, 8)), color, MathHelper.ToRadians((float)segment * 3), Vector2.Zero, barScale, SpriteEffects.None, 1f);
 						}
 					}
 				}
@@ -392,7 +392,7 @@ public sealed class GameRenderer : DrawableGameComponent
 				}
 				for (int segment = 0; segment < MainGame.Input2.ComboGauge % 1000 / 33; segment++)
 				{
-					this.spriteBatch.Draw(this.RankBarTexture, new Vector2(1100f, 600f) + MainGame.Input.TextPosition, new Rectangle?(new Rectangle(0, 0, 80, 16)), MainGame.Input.BadColor, MathHelper.ToRadians((float)((float)segment * 12f) - 90f), new Vector2(0f, 8f), 1f, SpriteEffects.None, 1f);
+					this.spriteBatch.Draw(this.RankBarTexture, new Vector2(1100f, 600f) + MainGame.Input.TextPosition, new Rectangle?(new Rectangle(0, 0, 80, 16)), MainGame.Input.BadColor, MathHelper.ToRadians(segment * 12f - 90f), new Vector2(0f, 8f), 1f, SpriteEffects.None, 1f);
 				}
 			}
 			if (MainGame.Save.showrank && MainGame.ScoreDisplayMode == MainGame.FillState.Endless)
@@ -405,18 +405,18 @@ public sealed class GameRenderer : DrawableGameComponent
 				}
 				for (int segment = 0; segment < MainGame.Input2.Tempo * 2f; segment++)
 				{
-					this.spriteBatch.Draw(this.RankBarTexture, new Vector2(1110f, 600f) + MainGame.Input.TextPosition, new Rectangle?(new Rectangle(0, 0, 80, 16)), MainGame.Input.BadColor, MathHelper.ToRadians((float)((float)segment * 9.6f) - 150f), new Vector2(0f, 8f), new Vector2(1f, 0.7f), SpriteEffects.None, 1f);
+					this.spriteBatch.Draw(this.RankBarTexture, new Vector2(1110f, 600f) + MainGame.Input.TextPosition, new Rectangle?(new Rectangle(0, 0, 80, 16)), MainGame.Input.BadColor, MathHelper.ToRadians(segment * 9.6f - 150f), new Vector2(0f, 8f), new Vector2(1f, 0.7f), SpriteEffects.None, 1f);
 				}
 				// The two thin rings show the first and second-and-third decimal places of the
 				// multiplier. For 2.37 the first loop runs while segment < 18.5 (19 segments) and
 				// the second while segment < 35 (35 segments).
 				for (int segment = 0; segment < MainGame.Input2.Tempo * 100f % 100f / 2f; segment++)
 				{
-					this.spriteBatch.Draw(this.ThinBarTexture, new Vector2(1110f, 600f) + MainGame.Input.TextPosition, new Rectangle?(new Rectangle(0, 0, 64, 16)), MainGame.Input.BadColor, MathHelper.ToRadians((float)((float)segment * 6f) - 150f), new Vector2(0f, 8f), new Vector2(1f, 0.4f), SpriteEffects.None, 1f);
+					this.spriteBatch.Draw(this.ThinBarTexture, new Vector2(1110f, 600f) + MainGame.Input.TextPosition, new Rectangle?(new Rectangle(0, 0, 64, 16)), MainGame.Input.BadColor, MathHelper.ToRadians(segment * 6f - 150f), new Vector2(0f, 8f), new Vector2(1f, 0.4f), SpriteEffects.None, 1f);
 				}
 				for (int segment = 0; segment < MainGame.Input2.Tempo * 1000f % 100f / 2f; segment++)
 				{
-					this.spriteBatch.Draw(this.ThinBarTexture, new Vector2(1110f, 600f) + MainGame.Input.TextPosition, new Rectangle?(new Rectangle(0, 0, 64, 16)), MainGame.Input.BadColor, MathHelper.ToRadians((float)((float)segment * 6f) - 150f), new Vector2(0f, 8f), new Vector2(0.85f, 0.3f), SpriteEffects.None, 1f);
+					this.spriteBatch.Draw(this.ThinBarTexture, new Vector2(1110f, 600f) + MainGame.Input.TextPosition, new Rectangle?(new Rectangle(0, 0, 64, 16)), MainGame.Input.BadColor, MathHelper.ToRadians(segment * 6f - 150f), new Vector2(0f, 8f), new Vector2(0.85f, 0.3f), SpriteEffects.None, 1f);
 				}
 			}
 			if (MainGame.Save.showscore && MainGame.ScoreDisplayMode == MainGame.FillState.Endless)
@@ -427,35 +427,35 @@ public sealed class GameRenderer : DrawableGameComponent
 					// ring. Values below 8 draw nothing.
 					for (int segment = 0; segment < MainGame.Input2.ComboTimer / 8; segment++)
 					{
-						this.spriteBatch.Draw(this.ThinBarTexture, new Vector2(130f, 620f) + MainGame.Input.TextPosition, new Rectangle?(new Rectangle(0, 0, 64, 16)), MainGame.Input.BadColor, MathHelper.ToRadians((float)((float)segment * 7.2f) - 90f), new Vector2(0f, 8f), new Vector2(0.9f, 0.5f), SpriteEffects.None, 1f);
+						this.spriteBatch.Draw(this.ThinBarTexture, new Vector2(130f, 620f) + MainGame.Input.TextPosition, new Rectangle?(new Rectangle(0, 0, 64, 16)), MainGame.Input.BadColor, MathHelper.ToRadians(segment * 7.2f - 90f), new Vector2(0f, 8f), new Vector2(0.9f, 0.5f), SpriteEffects.None, 1f);
 					}
 				}
 				if (MainGame.Input2.BonusHold > 0)
 				{
 					for (int segment = 0; segment < MainGame.Input2.BonusHold / 8; segment++)
 					{
-						this.spriteBatch.Draw(this.ThinBarTexture, new Vector2(240f, 620f) + MainGame.Input.TextPosition, new Rectangle?(new Rectangle(0, 0, 64, 16)), MainGame.Input.BadColor, MathHelper.ToRadians((float)((float)segment * 7.2f) - 90f), new Vector2(0f, 8f), new Vector2(0.9f, 0.5f), SpriteEffects.None, 1f);
+						this.spriteBatch.Draw(this.ThinBarTexture, new Vector2(240f, 620f) + MainGame.Input.TextPosition, new Rectangle?(new Rectangle(0, 0, 64, 16)), MainGame.Input.BadColor, MathHelper.ToRadians(segment * 7.2f - 90f), new Vector2(0f, 8f), new Vector2(0.9f, 0.5f), SpriteEffects.None, 1f);
 					}
 				}
 				if (MainGame.Input2.CooldownTimer > 0)
 				{
 					for (int segment = 0; segment < MainGame.Input2.CooldownTimer / 8; segment++)
 					{
-						this.spriteBatch.Draw(this.ThinBarTexture, new Vector2(350f, 620f) + MainGame.Input.TextPosition, new Rectangle?(new Rectangle(0, 0, 64, 16)), MainGame.Input.BadColor, MathHelper.ToRadians((float)((float)segment * 7.2f) - 90f), new Vector2(0f, 8f), new Vector2(0.9f, 0.5f), SpriteEffects.None, 1f);
+						this.spriteBatch.Draw(this.ThinBarTexture, new Vector2(350f, 620f) + MainGame.Input.TextPosition, new Rectangle?(new Rectangle(0, 0, 64, 16)), MainGame.Input.BadColor, MathHelper.ToRadians(segment * 7.2f - 90f), new Vector2(0f, 8f), new Vector2(0.9f, 0.5f), SpriteEffects.None, 1f);
 					}
 				}
 				if (MainGame.Input2.WarningTimer > 0)
 				{
 					for (int segment = 0; segment < MainGame.Input2.WarningTimer / 8; segment++)
 					{
-						this.spriteBatch.Draw(this.ThinBarTexture, new Vector2(460f, 620f) + MainGame.Input.TextPosition, new Rectangle?(new Rectangle(0, 0, 64, 16)), MainGame.Input.BadColor, MathHelper.ToRadians((float)((float)segment * 7.2f) - 90f), new Vector2(0f, 8f), new Vector2(0.9f, 0.5f), SpriteEffects.None, 1f);
+						this.spriteBatch.Draw(this.ThinBarTexture, new Vector2(460f, 620f) + MainGame.Input.TextPosition, new Rectangle?(new Rectangle(0, 0, 64, 16)), MainGame.Input.BadColor, MathHelper.ToRadians(segment * 7.2f - 90f), new Vector2(0f, 8f), new Vector2(0.9f, 0.5f), SpriteEffects.None, 1f);
 					}
 				}
 				if (MainGame.Input2.SlowTimer > 0)
 				{
 					for (int segment = 0; segment < MainGame.Input2.SlowTimer / 8; segment++)
 					{
-						this.spriteBatch.Draw(this.ThinBarTexture, new Vector2(570f, 620f) + MainGame.Input.TextPosition, new Rectangle?(new Rectangle(0, 0, 64, 16)), MainGame.Input.BadColor, MathHelper.ToRadians((float)((float)segment * 7.2f) - 90f), new Vector2(0f, 8f), new Vector2(0.9f, 0.5f), SpriteEffects.None, 1f);
+						this.spriteBatch.Draw(this.ThinBarTexture, new Vector2(570f, 620f) + MainGame.Input.TextPosition, new Rectangle?(new Rectangle(0, 0, 64, 16)), MainGame.Input.BadColor, MathHelper.ToRadians(segment * 7.2f - 90f), new Vector2(0f, 8f), new Vector2(0.9f, 0.5f), SpriteEffects.None, 1f);
 					}
 				}
 				if (MainGame.Save.showscore && MainGame.ScoreDisplayMode == MainGame.FillState.Endless)

@@ -62,7 +62,7 @@ public sealed class InputController
 		_3DSTG.MainGame.PrevCancelFrames = _3DSTG.MainGame.CancelFrames;
 		_3DSTG.MainGame.PrevPauseFrames = _3DSTG.MainGame.PauseFrames;
 		// Uses last frame's revolve values, because the new ones are set further down.
-		if ((double)_3DSTG.MainGame.RevolveLeft > 0.0)
+		if (_3DSTG.MainGame.RevolveLeft > 0.0)
 		{
 			_3DSTG.MainGame.RevolveLeftFrames++;
 		}
@@ -70,7 +70,7 @@ public sealed class InputController
 		{
 			_3DSTG.MainGame.RevolveLeftFrames = 0;
 		}
-		if ((double)_3DSTG.MainGame.RevolveRight > 0.0)
+		if (_3DSTG.MainGame.RevolveRight > 0.0)
 		{
 			_3DSTG.MainGame.RevolveRightFrames++;
 		}

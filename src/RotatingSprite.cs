@@ -52,7 +52,7 @@ public sealed class RotatingSprite
     {
         Angle = TurnToward(Angle, PrimaryTarget, 0.01f);
         TargetAngle = TurnToward(TargetAngle, SecondaryTarget, 0.03f);
-        Vector2 forv = new Vector2((float)Math.Cos((double)Angle), (float)Math.Sin((double)Angle));
+        Vector2 forv = new Vector2((float)Math.Cos(Angle), (float)Math.Sin(Angle));
         // Y is negated so the target, given with Y upward, is compared in screen space where Y
         // points down.
         Vector2 vector = new Vector2(PrimaryTarget.X, -PrimaryTarget.Y);
@@ -80,7 +80,7 @@ public sealed class RotatingSprite
         {
             return angle;
         }
-        float x = (float)Math.Atan2( (double)(-(double)v.Y), (double)v.X );
+        float x = (float)Math.Atan2( -v.Y, v.X );
         float num = angle - x;
         // Wraps the error into [-π, π] so the turn always takes the shorter way round.
         while( num > 3.14159274f )

@@ -129,10 +129,10 @@ public sealed class SceneRenderer
 				{
 					// A random angle from 90 to 270 degrees, so cos is at most 0 and the sparks
 					// start on the -Z half of a 300-unit circle before the yaw spins them.
-					double num = (double)MathHelper.ToRadians((float)_3DSTG.MainGame.RandomSource.Next(90, 270));
+					double num = MathHelper.ToRadians(_3DSTG.MainGame.RandomSource.Next(90, 270));
 					float z = (float)Math.Cos(num);
 					float y = (float)Math.Sin(num);
-					Vector3 vector = Vector3.Transform(new Vector3(0f, y * 300f, z * 300f), Matrix.CreateFromYawPitchRoll(MathHelper.ToRadians((float)(_3DSTG.MainGame.RandomSource.Next(-360, 360) + 180)), 0f, 0f));
+					Vector3 vector = Vector3.Transform(new Vector3(0f, y * 300f, z * 300f), Matrix.CreateFromYawPitchRoll(MathHelper.ToRadians(_3DSTG.MainGame.RandomSource.Next(-360, 360) + 180), 0f, 0f));
 					// A fixed -30 X and -50 Y shift is applied before the offset is added to
 					// TargetPosition. That means TargetPosition must already be set for the frame,
 					// which DrawMainScene does.

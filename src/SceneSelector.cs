@@ -356,7 +356,7 @@ public sealed partial class SceneSelector : Microsoft.Xna.Framework.DrawableGame
             // Flash takes priority over fade and negative mode, and both flash and fade require
             // camerafx above zero. Flash strength is ShakeFrames * 0.7 * CameraScale * camerafx,
             // so 10 frames at strength 1 and camerafx 1 gives 7.
-            if (_3DSTG.MainGame.Camera.ShakeFrames > 0 && (double)_3DSTG.MainGame.Save.camerafx > 0.0)
+            if (_3DSTG.MainGame.Camera.ShakeFrames > 0 && _3DSTG.MainGame.Save.camerafx > 0.0)
             {
                 this.cameraEffect.Parameters[StringTable.GetString(-1576635882)].SetValue((float)_3DSTG.MainGame.Camera.ShakeFrames * 0.7f * _3DSTG.MainGame.Camera.CameraScale * _3DSTG.MainGame.Save.camerafx);
                 this.cameraEffect.Parameters[StringTable.GetString(-1576635866)].SetValue(new Microsoft.Xna.Framework.Vector2(_3DSTG.MainGame.Camera.ZoomLevel, _3DSTG.MainGame.Camera.FovBlend));
@@ -371,12 +371,12 @@ public sealed partial class SceneSelector : Microsoft.Xna.Framework.DrawableGame
                 }
                 // Zero strength replaces the chosen technique with the one used when no effect is
                 // active.
-                if ((double)_3DSTG.MainGame.Camera.CameraScale == 0.0)
+                if (_3DSTG.MainGame.Camera.CameraScale == 0.0)
                 {
                     this.cameraEffect.CurrentTechnique = this.cameraEffect.Techniques[StringTable.GetString(-1576635807)];
                 }
             }
-            else if (_3DSTG.MainGame.Camera.CooldownFrames > 0 && (double)_3DSTG.MainGame.Save.camerafx > 0.0)
+            else if (_3DSTG.MainGame.Camera.CooldownFrames > 0 && _3DSTG.MainGame.Save.camerafx > 0.0)
             {
                 // Grows as CooldownFrames falls: 120 gives 0, and 60 gives 60 * CameraScale *
                 // camerafx. A CooldownFrames above 120 gives a negative value.
@@ -598,7 +598,7 @@ public sealed partial class SceneSelector : Microsoft.Xna.Framework.DrawableGame
     private float ComputeGaussian(float n)
     {
         float amount = this.GetSettings().Duration;
-        return (float)(1.0 / Math.Sqrt(6.2831853071795862 * amount) * Math.Exp((double)(-(n * n) / (2f * amount * amount))));
+        return (float)(1.0 / Math.Sqrt(6.2831853071795862 * amount) * Math.Exp((-(n * n) / (2f * amount * amount))));
     }
 
     /// <summary>

@@ -548,7 +548,7 @@ namespace _3DSTG
 
         public static float SinDegreesInt(int deg)
         {
-            return (float)Math.Sin(MathHelper.ToRadians((float)deg));
+            return (float)Math.Sin(MathHelper.ToRadians(deg));
         }
 
         /// <summary>
@@ -556,12 +556,12 @@ namespace _3DSTG
         /// </summary>
         public static float SinDegreesUnit(int deg)
         {
-            return (float)((Math.Sin(MathHelper.ToRadians((float)deg)) + 1d) * 0.5);
+            return (float)((Math.Sin(MathHelper.ToRadians(deg)) + 1d) * 0.5);
         }
 
         public static float CosDegreesInt(int deg)
         {
-            return (float)Math.Cos(MathHelper.ToRadians((float)deg));
+            return (float)Math.Cos(MathHelper.ToRadians(deg));
         }
 
         public static Color SineAlphaColor(float deg)
@@ -573,31 +573,31 @@ namespace _3DSTG
 
         public static Color AbsSineAlphaColor(int deg)
         {
-            return new Color(1f, 1f, 1f, (float)Math.Abs(Math.Sin(MathHelper.ToRadians((float)deg))));
+            return new Color(1f, 1f, 1f, (float)Math.Abs(Math.Sin(MathHelper.ToRadians(deg))));
         }
 
         public static Color PulseAlphaColor(int deg)
         {
             // Alpha swings between 0.5 and 0.7, never fully transparent.
-            return new Color(1f, 1f, 1f, (float)Math.Abs(Math.Sin(MathHelper.ToRadians((float)deg))) * 0.2f + 0.5f);
+            return new Color(1f, 1f, 1f, (float)Math.Abs(Math.Sin(MathHelper.ToRadians(deg))) * 0.2f + 0.5f);
         }
 
         public static Color PulseGrayColor(int deg)
         {
-            float level = (float)Math.Abs(Math.Sin(MathHelper.ToRadians((float)deg))) * 0.2f + 0.5f;
+            float level = (float)Math.Abs(Math.Sin(MathHelper.ToRadians(deg))) * 0.2f + 0.5f;
             return new Color(level, level, level, 1f);
         }
 
         public static Color SoftGrayColor(int deg)
         {
-            float level = (float)Math.Abs(Math.Sin(MathHelper.ToRadians((float)deg))) * 0.1f + 0.8f;
+            float level = (float)Math.Abs(Math.Sin(MathHelper.ToRadians(deg))) * 0.1f + 0.8f;
             return new Color(level, level, level, 1f);
         }
 
         public static Color SineGrayColor(int deg)
         {
             // Unlike the Abs versions this grey swings both ways, from 0.4 to 0.8.
-            float level = (float)Math.Sin(MathHelper.ToRadians((float)deg)) * 0.2f + 0.6f;
+            float level = (float)Math.Sin(MathHelper.ToRadians(deg)) * 0.2f + 0.6f;
             return new Color(level, level, level, 1f);
         }
 
