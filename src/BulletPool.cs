@@ -2,7 +2,7 @@ using System;
 using Microsoft.Xna.Framework;
 
 /// <summary>
-/// Fixed pool of bullets with per-kind hit radii. Slot i is live while Bullets[i].Index &gt; 0, and
+/// Fixed pool of bullets with per-kind hit radii. Slot i is live while Bullets[i].Life &gt; 0, and
 /// MainGame.StartFrame counts live slots, so every spawn and every kill must adjust it exactly
 /// once.
 /// </summary>
@@ -24,7 +24,7 @@ public sealed class BulletPool
 		{
 			Bullets[i] = new Bullet();
 		}
-		// HitRadii is indexed by bullet kind (Age2) in the player hit test, so every kind spawned
+		// HitRadii is indexed by bullet kind (Kind) in the player hit test, so every kind spawned
 		// must stay below 20.
 		HitRadii = new int[20];
 		for (int i = 0; i < 20; i++)
@@ -35,7 +35,7 @@ public sealed class BulletPool
 		}
 	}
 	/// <summary>
-	/// Clears every slot's state (Scale back to 1, reflect flag off, Index to 0) without touching
+	/// Clears every slot's state (Scale back to 1, reflect flag off, Life to 0) without touching
 	/// StartFrame, so callers must reset that counter themselves.
 	/// </summary>
 	public void Reset()
@@ -46,17 +46,17 @@ public sealed class BulletPool
 		Transform = Matrix.Identity;
 		for (int i = 0; i < 2048; i++)
 		{
-			Bullets[i].Index = 0;
-			Bullets[i].Generation = 0;
-			Bullets[i].Age2 = 0;
+			Bullets[i].Life = 0;
+			Bullets[i].Age = 0;
+			Bullets[i].Kind = 0;
 			Bullets[i].Frame = 0;
-			Bullets[i].Position2 = Vector3.Zero;
-			Bullets[i].Velocity2 = Vector3.Zero;
+			Bullets[i].Position = Vector3.Zero;
+			Bullets[i].ScreenPosition = Vector3.Zero;
 			Bullets[i].Acceleration = Vector3.Zero;
 			Bullets[i].Target = Vector3.Zero;
-			Bullets[i].Origin2 = Vector3.Zero;
-			Bullets[i].Pivot = Vector3.Zero;
-			Bullets[i].Variant = 0;
+			Bullets[i].Origin = Vector3.Zero;
+			Bullets[i].Velocity = Vector3.Zero;
+			Bullets[i].Lifetime = 0;
 			Bullets[i].Scale = 1f;
 			Bullets[i].Rotation = 0f;
 			Bullets[i].Spin = 0f;
@@ -64,14 +64,14 @@ public sealed class BulletPool
 		}
 	}
 	/// <summary>
-	/// Only slots with Index &gt; 0 are stepped. A slot killed during this pass is skipped for the
+	/// Only slots with Life &gt; 0 are stepped. A slot killed during this pass is skipped for the
 	/// rest of the frame.
 	/// </summary>
 	public void UpdateBullets()
 	{
 		for (int i = 0; i < 2048; i++)
 		{
-			if (Bullets[i].Index > 0)
+			if (Bullets[i].Life > 0)
 			{
 				UpdateBullet(Bullets[i]);
 			}
@@ -85,150 +85,150 @@ public sealed class BulletPool
 	/// </summary>
 	public void UpdateBullet(Bullet bullet)
 	{
-		// The age counter Generation advances every frame normally, but only on even LoopCount frames
+		// The age counter Age advances every frame normally, but only on even LoopCount frames
 		// while aim > 0. Movement below is also halved then, unless the bullet is reflected.
-		if (_3DSTG.MainGame.Input2.SlowTimer == 0)
+		if (_3DSTG.MainGame.Stage.SlowTimer == 0)
 		{
-			bullet.Generation++;
+			bullet.Age++;
 		}
 		else if (_3DSTG.MainGame.LoopCount % 2 == 0)
 		{
-			bullet.Generation++;
+			bullet.Age++;
 		}
 		// Scale scales velocity every frame. Spawn sets it to 1, so speed stays constant unless Scale is
 		// changed after spawning.
-		bullet.Pivot.X = bullet.Pivot.X * bullet.Scale;
-		bullet.Pivot.Y = bullet.Pivot.Y * bullet.Scale;
-		bullet.Pivot.Z = bullet.Pivot.Z * bullet.Scale;
-		if (_3DSTG.MainGame.Input2.SlowTimer > 0 && !bullet.IsAlive)
+		bullet.Velocity.X = bullet.Velocity.X * bullet.Scale;
+		bullet.Velocity.Y = bullet.Velocity.Y * bullet.Scale;
+		bullet.Velocity.Z = bullet.Velocity.Z * bullet.Scale;
+		if (_3DSTG.MainGame.Stage.SlowTimer > 0 && !bullet.IsAlive)
 		{
-			bullet.Position2.X = bullet.Position2.X + bullet.Pivot.X * 0.5f;
+			bullet.Position.X = bullet.Position.X + bullet.Velocity.X * 0.5f;
 		}
 		else
 		{
-			bullet.Position2.X = bullet.Position2.X + bullet.Pivot.X;
+			bullet.Position.X = bullet.Position.X + bullet.Velocity.X;
 		}
-		// Kind 2 does no straight-line Y/Z movement. It rotates its position each frame by Pivot.Y *
+		// Kind 2 does no straight-line Y/Z movement. It rotates its position each frame by Velocity.Y *
 		// 10 degrees instead (5 degrees while aim > 0).
-		if (bullet.Age2 != 2)
+		if (bullet.Kind != 2)
 		{
-			if (_3DSTG.MainGame.Input2.SlowTimer > 0 && !bullet.IsAlive)
+			if (_3DSTG.MainGame.Stage.SlowTimer > 0 && !bullet.IsAlive)
 			{
-				bullet.Position2.Y = bullet.Position2.Y + bullet.Pivot.Y * 0.5f;
-				bullet.Position2.Z = bullet.Position2.Z + bullet.Pivot.Z * 0.5f;
+				bullet.Position.Y = bullet.Position.Y + bullet.Velocity.Y * 0.5f;
+				bullet.Position.Z = bullet.Position.Z + bullet.Velocity.Z * 0.5f;
 			}
 			else
 			{
-				bullet.Position2.Y = bullet.Position2.Y + bullet.Pivot.Y;
-				bullet.Position2.Z = bullet.Position2.Z + bullet.Pivot.Z;
+				bullet.Position.Y = bullet.Position.Y + bullet.Velocity.Y;
+				bullet.Position.Z = bullet.Position.Z + bullet.Velocity.Z;
 			}
 		}
-		// Kind 1 rebuilds its Y/Z position every frame on a circle of radius 1, pitched by Generation * 15
-		// degrees. For example, Generation = 6 gives 90 degrees. Only X carries over between frames.
-		if (bullet.Age2 == 1)
+		// Kind 1 rebuilds its Y/Z position every frame on a circle of radius 1, pitched by Age * 15
+		// degrees. For example, Age = 6 gives 90 degrees. Only X carries over between frames.
+		if (bullet.Kind == 1)
 		{
-			if (_3DSTG.MainGame.Input2.SlowTimer > 0 && !bullet.IsAlive)
+			if (_3DSTG.MainGame.Stage.SlowTimer > 0 && !bullet.IsAlive)
 			{
-				bullet.Pivot.X = -0.15f;
+				bullet.Velocity.X = -0.15f;
 			}
 			else
 			{
-				bullet.Pivot.X = -0.15f;
+				bullet.Velocity.X = -0.15f;
 			}
-			bullet.Position2.Y = 1f;
-			if (bullet.Age2 == 2)
+			bullet.Position.Y = 1f;
+			if (bullet.Kind == 2)
 			{
-				bullet.Position2.Y = -1f;
+				bullet.Position.Y = -1f;
 			}
-			bullet.Position2.Z = 0f;
-			if (_3DSTG.MainGame.Input2.SlowTimer > 0 && !bullet.IsAlive)
+			bullet.Position.Z = 0f;
+			if (_3DSTG.MainGame.Stage.SlowTimer > 0 && !bullet.IsAlive)
 			{
-				Transform = Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(bullet.Generation * 15), 0f);
+				Transform = Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(bullet.Age * 15), 0f);
 			}
 			else
 			{
-				Transform = Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(bullet.Generation * 15), 0f);
+				Transform = Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(bullet.Age * 15), 0f);
 			}
-			bullet.Position2 = Vector3.Transform(bullet.Position2, Transform);
+			bullet.Position = Vector3.Transform(bullet.Position, Transform);
 		}
-		if (bullet.Age2 == 2)
+		if (bullet.Kind == 2)
 		{
-			if (_3DSTG.MainGame.Input2.SlowTimer > 0 && !bullet.IsAlive)
+			if (_3DSTG.MainGame.Stage.SlowTimer > 0 && !bullet.IsAlive)
 			{
-				bullet.Position2 = Vector3.Transform(bullet.Position2, Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(bullet.Pivot.Y * 5f), 0f));
+				bullet.Position = Vector3.Transform(bullet.Position, Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(bullet.Velocity.Y * 5f), 0f));
 			}
 			else
 			{
-				bullet.Position2 = Vector3.Transform(bullet.Position2, Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(bullet.Pivot.Y * 10f), 0f));
+				bullet.Position = Vector3.Transform(bullet.Position, Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(bullet.Velocity.Y * 10f), 0f));
 			}
 		}
-		// Kind 11 sits on a ring of radius 9 at angle Rotation - Generation * 3.6 degrees, so 100 age steps make
+		// Kind 11 sits on a ring of radius 9 at angle Rotation - Age * 3.6 degrees, so 100 age steps make
 		// one full turn. Rotation holds the start angle set at spawn.
-		if (bullet.Age2 == 11)
+		if (bullet.Kind == 11)
 		{
-			bullet.Position2.Y = 9f;
-			bullet.Position2.Z = 0f;
-			if (_3DSTG.MainGame.Input2.SlowTimer > 0 && !bullet.IsAlive)
+			bullet.Position.Y = 9f;
+			bullet.Position.Z = 0f;
+			if (_3DSTG.MainGame.Stage.SlowTimer > 0 && !bullet.IsAlive)
 			{
-				Transform = Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(bullet.Rotation - (float)bullet.Generation * 3.6f), 0f);
+				Transform = Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(bullet.Rotation - (float)bullet.Age * 3.6f), 0f);
 			}
 			else
 			{
-				Transform = Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(bullet.Rotation - (float)bullet.Generation * 3.6f), 0f);
+				Transform = Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(bullet.Rotation - (float)bullet.Age * 3.6f), 0f);
 			}
-			bullet.Position2 = Vector3.Transform(bullet.Position2, Transform);
+			bullet.Position = Vector3.Transform(bullet.Position, Transform);
 		}
 		// Kind 12 turns its velocity by -6 degrees per frame (-3 while aim > 0), so it curls
 		// instead of moving straight.
-		if (bullet.Age2 == 12)
+		if (bullet.Kind == 12)
 		{
-			if (_3DSTG.MainGame.Input2.SlowTimer > 0 && !bullet.IsAlive)
+			if (_3DSTG.MainGame.Stage.SlowTimer > 0 && !bullet.IsAlive)
 			{
-				bullet.Pivot = Vector3.Transform(bullet.Pivot, Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(-3f), 0f));
+				bullet.Velocity = Vector3.Transform(bullet.Velocity, Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(-3f), 0f));
 			}
 			else
 			{
-				bullet.Pivot = Vector3.Transform(bullet.Pivot, Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(-6f), 0f));
+				bullet.Velocity = Vector3.Transform(bullet.Velocity, Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(-6f), 0f));
 			}
 		}
 		// Kind 13 uses radius 9 * Rotation, where Rotation = +1 or -1 picks the side. Its angle is (Lives -
 		// Spin) * (3.8 + ahi * 0.2) degrees, so it depends on game state rather than on the bullet's
 		// age.
-		if (bullet.Age2 == 13)
+		if (bullet.Kind == 13)
 		{
-			bullet.Position2.Y = 9f * bullet.Rotation;
-			bullet.Position2.Z = 0f;
-			if (_3DSTG.MainGame.Input2.SlowTimer > 0 && !bullet.IsAlive)
+			bullet.Position.Y = 9f * bullet.Rotation;
+			bullet.Position.Z = 0f;
+			if (_3DSTG.MainGame.Stage.SlowTimer > 0 && !bullet.IsAlive)
 			{
-				Transform = Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians((_3DSTG.MainGame.Lives - bullet.Spin) * (3.8f + (float)_3DSTG.MainGame.Input2.DisplayMultiplier * 0.2f)), 0f);
+				Transform = Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians((_3DSTG.MainGame.Lives - bullet.Spin) * (3.8f + (float)_3DSTG.MainGame.Stage.DisplayMultiplier * 0.2f)), 0f);
 			}
 			else
 			{
-				Transform = Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians((_3DSTG.MainGame.Lives - bullet.Spin) * (3.8f + (float)_3DSTG.MainGame.Input2.DisplayMultiplier * 0.2f)), 0f);
+				Transform = Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians((_3DSTG.MainGame.Lives - bullet.Spin) * (3.8f + (float)_3DSTG.MainGame.Stage.DisplayMultiplier * 0.2f)), 0f);
 			}
-			bullet.Position2 = Vector3.Transform(bullet.Position2, Transform);
+			bullet.Position = Vector3.Transform(bullet.Position, Transform);
 		}
 		// Kind 5 rotates both position and velocity 3 degrees per frame regardless of aim.
-		if (bullet.Age2 == 5)
+		if (bullet.Kind == 5)
 		{
-			bullet.Position2 = Vector3.Transform(bullet.Position2, Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(3f), 0f));
-			bullet.Pivot = Vector3.Transform(bullet.Pivot, Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(3f), 0f));
+			bullet.Position = Vector3.Transform(bullet.Position, Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(3f), 0f));
+			bullet.Velocity = Vector3.Transform(bullet.Velocity, Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(3f), 0f));
 		}
-		// Velocity2 is the screen-space position. All hit, clear and bounds tests below use it, not the
-		// world position Position2.
-		bullet.Velocity2 = _3DSTG.MainGame.Camera.ScreenViewport.Project(bullet.Position2, _3DSTG.MainGame.LightViewMatrix, _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.Camera.BaseView);
+		// ScreenPosition is the screen-space position. All hit, clear and bounds tests below use it, not the
+		// world position Position.
+		bullet.ScreenPosition = _3DSTG.MainGame.Camera.ScreenViewport.Project(bullet.Position, _3DSTG.MainGame.LightViewMatrix, _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.Camera.BaseView);
 		// Reflection: with aik > 0 and Health > 0, a bullet within 85 screen units of ScreenPoint reverses to
 		// speed 0.7. It is flagged IsAlive, so from then on it moves at full rate, skips the player
 		// test and hits enemies instead.
-		if (_3DSTG.MainGame.Input2.WarningTimer > 0 && !bullet.IsAlive && _3DSTG.MainGame.EffectPool.Health > 0 && Vector3.Distance(bullet.Velocity2, _3DSTG.MainGame.EffectPool.ScreenPoint) < 85f)
+		if (_3DSTG.MainGame.Stage.WarningTimer > 0 && !bullet.IsAlive && _3DSTG.MainGame.EffectPool.Health > 0 && Vector3.Distance(bullet.ScreenPosition, _3DSTG.MainGame.EffectPool.ScreenPoint) < 85f)
 		{
 			if (_3DSTG.MainGame.soundManager.ur == 0)
 			{
 				_3DSTG.MainGame.soundManager.ur = 2;
 			}
 			_3DSTG.MainGame.vibrationLeft = 0.7f;
-			bullet.Pivot = Vector3.Normalize(bullet.Pivot);
-			bullet.Pivot *= -0.7f;
+			bullet.Velocity = Vector3.Normalize(bullet.Velocity);
+			bullet.Velocity *= -0.7f;
 			bullet.IsAlive = true;
 			// A reflected bullet's damage type becomes 4 if it was 1, otherwise 2.
 			if (bullet.Frame == 1)
@@ -239,8 +239,8 @@ public sealed class BulletPool
 			{
 				bullet.Frame = 2;
 			}
-			// Reflection also resets Index to 180.
-			bullet.Index = 180;
+			// Reflection also resets Life to 180.
+			bullet.Life = 180;
 			for (int i = 0; i < 1; i++)
 			{
 				// Ring search over audioPlayer.Particles's 1024 slots for one with Frame == 0. If all 1024 are busy,
@@ -258,7 +258,7 @@ public sealed class BulletPool
 						_3DSTG.MainGame.audioPlayer.ParticleCount = 0;
 					}
 				}
-				_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Position = bullet.Position2;
+				_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Position = bullet.Position;
 				_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Frame = 25;
 				_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Acceleration.X = 0.3f + _3DSTG.MainGame.NextSignedRandom() * 0.2f;
 				_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Acceleration.Y = _3DSTG.MainGame.NextSignedRandom() * 0.2f;
@@ -266,24 +266,24 @@ public sealed class BulletPool
 				_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Age = 1;
 			}
 		}
-		// Reflected bullets test up to 200 enemies and 3 bosses. The Index <= 0 guard in each loop
+		// Reflected bullets test up to 200 enemies and 3 bosses. The Life <= 0 guard in each loop
 		// makes one bullet hit at most one target.
 		if (bullet.IsAlive)
 		{
 			for (int j = 0; j < 200; j++)
 			{
-				if (!_3DSTG.MainGame.Level.Targets[j].ht || _3DSTG.MainGame.Level.Targets[j].hk <= 0 || bullet.Index <= 0)
+				if (!_3DSTG.MainGame.Level.Targets[j].ht || _3DSTG.MainGame.Level.Targets[j].hk <= 0 || bullet.Life <= 0)
 				{
 					continue;
 				}
 				Vector3 he = _3DSTG.MainGame.Level.Targets[j].he;
 				// The enemy hit area is an axis-aligned square centred on the enemy, with
 				// half-width WaveCounts[hn, 2].
-				if (he.X + (float)_3DSTG.MainGame.BannedWords.WaveCounts[_3DSTG.MainGame.Level.Targets[j].hn, 2] > bullet.Velocity2.X && he.X - (float)_3DSTG.MainGame.BannedWords.WaveCounts[_3DSTG.MainGame.Level.Targets[j].hn, 2] < bullet.Velocity2.X && he.Y + (float)_3DSTG.MainGame.BannedWords.WaveCounts[_3DSTG.MainGame.Level.Targets[j].hn, 2] > bullet.Velocity2.Y && he.Y - (float)_3DSTG.MainGame.BannedWords.WaveCounts[_3DSTG.MainGame.Level.Targets[j].hn, 2] < bullet.Velocity2.Y)
+				if (he.X + (float)_3DSTG.MainGame.BannedWords.WaveCounts[_3DSTG.MainGame.Level.Targets[j].hn, 2] > bullet.ScreenPosition.X && he.X - (float)_3DSTG.MainGame.BannedWords.WaveCounts[_3DSTG.MainGame.Level.Targets[j].hn, 2] < bullet.ScreenPosition.X && he.Y + (float)_3DSTG.MainGame.BannedWords.WaveCounts[_3DSTG.MainGame.Level.Targets[j].hn, 2] > bullet.ScreenPosition.Y && he.Y - (float)_3DSTG.MainGame.BannedWords.WaveCounts[_3DSTG.MainGame.Level.Targets[j].hn, 2] < bullet.ScreenPosition.Y)
 				{
 					// Each hit does 5 damage, or 10 for kind 10.
 					_3DSTG.MainGame.Level.Targets[j].hk -= 5;
-					if (bullet.Age2 == 10)
+					if (bullet.Kind == 10)
 					{
 						_3DSTG.MainGame.Level.Targets[j].hk -= 5;
 					}
@@ -302,7 +302,7 @@ public sealed class BulletPool
 								_3DSTG.MainGame.audioPlayer.ParticleCount = 0;
 							}
 						}
-						_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Position = bullet.Position2;
+						_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Position = bullet.Position;
 						_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Position.X = _3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Position.X + 4f;
 						_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Frame = 30;
 						_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Acceleration.X = -1f + _3DSTG.MainGame.NextSignedRandom() * 0.5f;
@@ -325,19 +325,19 @@ public sealed class BulletPool
 								num++;
 							}
 							_3DSTG.MainGame.audioPlayer.Segments[num].Index = 60;
-							_3DSTG.MainGame.audioPlayer.Segments[num].Count = (int)_3DSTG.MainGame.Input2.Tempo;
-							_3DSTG.MainGame.audioPlayer.Segments[num].Start.X = -5f + _3DSTG.MainGame.Level.Targets[j].hd.X + (_3DSTG.MainGame.NextNoise() - 0.5f) * (int)_3DSTG.MainGame.Input2.Tempo * 0.3f;
-							_3DSTG.MainGame.audioPlayer.Segments[num].Start.Y = _3DSTG.MainGame.Level.Targets[j].hd.Y + (_3DSTG.MainGame.NextNoise() - 0.5f) * (int)_3DSTG.MainGame.Input2.Tempo * 0.7f;
-							_3DSTG.MainGame.audioPlayer.Segments[num].Start.Z = _3DSTG.MainGame.Level.Targets[j].hd.Z + (_3DSTG.MainGame.NextNoise() - 0.5f) * (int)_3DSTG.MainGame.Input2.Tempo * 0.7f;
+							_3DSTG.MainGame.audioPlayer.Segments[num].Count = (int)_3DSTG.MainGame.Stage.Tempo;
+							_3DSTG.MainGame.audioPlayer.Segments[num].Start.X = -5f + _3DSTG.MainGame.Level.Targets[j].hd.X + (_3DSTG.MainGame.NextNoise() - 0.5f) * (int)_3DSTG.MainGame.Stage.Tempo * 0.3f;
+							_3DSTG.MainGame.audioPlayer.Segments[num].Start.Y = _3DSTG.MainGame.Level.Targets[j].hd.Y + (_3DSTG.MainGame.NextNoise() - 0.5f) * (int)_3DSTG.MainGame.Stage.Tempo * 0.7f;
+							_3DSTG.MainGame.audioPlayer.Segments[num].Start.Z = _3DSTG.MainGame.Level.Targets[j].hd.Z + (_3DSTG.MainGame.NextNoise() - 0.5f) * (int)_3DSTG.MainGame.Stage.Tempo * 0.7f;
 						}
 						if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Endless)
 						{
-							_3DSTG.MainGame.Input2.HitTarget++;
+							_3DSTG.MainGame.Stage.HitTarget++;
 						}
 						// Kill score is 200 * ain * WaveCounts[hn, 1], truncated. For example, ain 1.5 and
 						// a table value of 3 give 900. The multiplier ain is read before it is
 						// raised below, so this kill uses the old value.
-						_3DSTG.MainGame.Input2.PeakChain += (int)(200f * _3DSTG.MainGame.Input2.Tempo * (float)_3DSTG.MainGame.BannedWords.WaveCounts[_3DSTG.MainGame.Level.Targets[j].hn, 1]);
+						_3DSTG.MainGame.Stage.PeakChain += (int)(200f * _3DSTG.MainGame.Stage.Tempo * (float)_3DSTG.MainGame.BannedWords.WaveCounts[_3DSTG.MainGame.Level.Targets[j].hn, 1]);
 						if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Endless && _3DSTG.MainGame.Level.Targets[j].hn == 7)
 						{
 							_3DSTG.MainGame.Levels.FireProjectile(_3DSTG.MainGame.Level.Targets[j].he, _3DSTG.MainGame.PickRandomBucket());
@@ -348,28 +348,28 @@ public sealed class BulletPool
 							// and only in Endless mode.
 							if (_3DSTG.MainGame.Level.Targets[j].hn <= 3)
 							{
-								_3DSTG.MainGame.Input2.Tempo += 0.5f;
+								_3DSTG.MainGame.Stage.Tempo += 0.5f;
 							}
 							else
 							{
-								_3DSTG.MainGame.Input2.Tempo += 2f;
+								_3DSTG.MainGame.Stage.Tempo += 2f;
 							}
 						}
-						_3DSTG.MainGame.Input2.PendingCount++;
+						_3DSTG.MainGame.Stage.PendingCount++;
 						// Every 31st kill calls RegisterScore(5) and restarts the count.
-						if (_3DSTG.MainGame.Input2.PendingCount > 30)
+						if (_3DSTG.MainGame.Stage.PendingCount > 30)
 						{
 							_3DSTG.MainGame.Levels.RegisterScore(5);
-							_3DSTG.MainGame.Input2.PendingCount = 0;
+							_3DSTG.MainGame.Stage.PendingCount = 0;
 						}
 					}
-					bullet.Index = 0;
+					bullet.Life = 0;
 					_3DSTG.MainGame.StartFrame--;
-					if (bullet.Age2 == 0)
+					if (bullet.Kind == 0)
 					{
 						_3DSTG.MainGame.audioPlayer.et(_3DSTG.MainGame.Level.Targets[j].hd, 10);
 					}
-					if (bullet.Age2 == 10)
+					if (bullet.Kind == 10)
 					{
 						_3DSTG.MainGame.audioPlayer.eu(_3DSTG.MainGame.Level.Targets[j].hd, 20);
 					}
@@ -379,15 +379,15 @@ public sealed class BulletPool
 			{
 				// Bosses can only be hit while Hud.knockbackTimer is 0. The test is a circle of radius WaveStats[Coins,
 				// 2], unlike the square used for enemies.
-				if (_3DSTG.MainGame.Hud.enemies[l].Ammo <= 0 || bullet.Index <= 0 || _3DSTG.MainGame.Hud.knockbackTimer != 0)
+				if (_3DSTG.MainGame.Hud.enemies[l].Ammo <= 0 || bullet.Life <= 0 || _3DSTG.MainGame.Hud.knockbackTimer != 0)
 				{
 					continue;
 				}
 				Vector3 dt = _3DSTG.MainGame.Hud.enemies[l].Velocity;
-				if (Vector3.Distance(_3DSTG.MainGame.Hud.enemies[l].Velocity, bullet.Velocity2) < (float)_3DSTG.MainGame.BannedWords.WaveStats[_3DSTG.MainGame.Hud.enemies[l].Coins, 2])
+				if (Vector3.Distance(_3DSTG.MainGame.Hud.enemies[l].Velocity, bullet.ScreenPosition) < (float)_3DSTG.MainGame.BannedWords.WaveStats[_3DSTG.MainGame.Hud.enemies[l].Coins, 2])
 				{
 					_3DSTG.MainGame.Hud.enemies[l].Ammo -= 5;
-					if (bullet.Age2 == 10)
+					if (bullet.Kind == 10)
 					{
 						_3DSTG.MainGame.Hud.enemies[l].Ammo -= 5;
 					}
@@ -406,7 +406,7 @@ public sealed class BulletPool
 								_3DSTG.MainGame.audioPlayer.ParticleCount = 0;
 							}
 						}
-						_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Position = bullet.Position2;
+						_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Position = bullet.Position;
 						_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Position.X = _3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Position.X + 1f;
 						_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Frame = 30;
 						_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Acceleration.X = -1f + _3DSTG.MainGame.NextSignedRandom() * 0.5f;
@@ -426,28 +426,28 @@ public sealed class BulletPool
 						{
 							// Ammo is already 0 or below here, so the bonus is at least 4000 * aho.
 							// For example, Ammo = -5 gives (int)(20005 * 0.2) = 4001, times aho.
-							_3DSTG.MainGame.Input2.PeakChain += (int)((float)(20000 - _3DSTG.MainGame.Hud.enemies[l].Ammo) * 0.2f) * _3DSTG.MainGame.Input2.MissCount;
+							_3DSTG.MainGame.Stage.PeakChain += (int)((float)(20000 - _3DSTG.MainGame.Hud.enemies[l].Ammo) * 0.2f) * _3DSTG.MainGame.Stage.MissCount;
 						}
 						else
 						{
 							// The score column for bosses is read from row Coins + 5 of WaveStats.
-							_3DSTG.MainGame.Input2.PeakChain += (int)((float)_3DSTG.MainGame.BannedWords.WaveStats[_3DSTG.MainGame.Hud.enemies[l].Coins + 5, 1] * _3DSTG.MainGame.Input2.Tempo);
+							_3DSTG.MainGame.Stage.PeakChain += (int)((float)_3DSTG.MainGame.BannedWords.WaveStats[_3DSTG.MainGame.Hud.enemies[l].Coins + 5, 1] * _3DSTG.MainGame.Stage.Tempo);
 						}
 					}
-					bullet.Index = 0;
+					bullet.Life = 0;
 					_3DSTG.MainGame.StartFrame--;
-					if (bullet.Age2 == 0)
+					if (bullet.Kind == 0)
 					{
-						_3DSTG.MainGame.audioPlayer.et(bullet.Position2, 15);
+						_3DSTG.MainGame.audioPlayer.et(bullet.Position, 15);
 					}
-					if (bullet.Age2 == 10)
+					if (bullet.Kind == 10)
 					{
-						_3DSTG.MainGame.audioPlayer.eu(bullet.Position2, 25);
+						_3DSTG.MainGame.audioPlayer.eu(bullet.Position, 25);
 					}
 				}
 			}
 		}
-		else if (_3DSTG.MainGame.EffectPool.ScreenPoint.X > bullet.Velocity2.X - (float)HitRadii[bullet.Age2] && _3DSTG.MainGame.EffectPool.ScreenPoint.X < bullet.Velocity2.X + (float)HitRadii[bullet.Age2] && _3DSTG.MainGame.EffectPool.ScreenPoint.Y > bullet.Velocity2.Y - (float)HitRadii[bullet.Age2] && _3DSTG.MainGame.EffectPool.ScreenPoint.Y < bullet.Velocity2.Y + (float)HitRadii[bullet.Age2])
+		else if (_3DSTG.MainGame.EffectPool.ScreenPoint.X > bullet.ScreenPosition.X - (float)HitRadii[bullet.Kind] && _3DSTG.MainGame.EffectPool.ScreenPoint.X < bullet.ScreenPosition.X + (float)HitRadii[bullet.Kind] && _3DSTG.MainGame.EffectPool.ScreenPoint.Y > bullet.ScreenPosition.Y - (float)HitRadii[bullet.Kind] && _3DSTG.MainGame.EffectPool.ScreenPoint.Y < bullet.ScreenPosition.Y + (float)HitRadii[bullet.Kind])
 		{
 			// When Health is 0 or below, an overlapping bullet does nothing and keeps flying.
 			if (_3DSTG.MainGame.EffectPool.Health > 0)
@@ -469,45 +469,45 @@ public sealed class BulletPool
 				}
 				if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Endless)
 				{
-					_3DSTG.MainGame.Input2.CanScore = false;
+					_3DSTG.MainGame.Stage.CanScore = false;
 				}
-				_3DSTG.MainGame.Input2.FlashTimer = 5;
+				_3DSTG.MainGame.Stage.FlashTimer = 5;
 				// ahh loses 50 per hit and is clamped at 0.
-				_3DSTG.MainGame.Input2.ComboGauge -= 50;
-				if (_3DSTG.MainGame.Input2.ComboGauge < 0)
+				_3DSTG.MainGame.Stage.ComboGauge -= 50;
+				if (_3DSTG.MainGame.Stage.ComboGauge < 0)
 				{
-					_3DSTG.MainGame.Input2.ComboGauge = 0;
+					_3DSTG.MainGame.Stage.ComboGauge = 0;
 				}
 				if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal)
 				{
 					if (bullet.Frame == 1)
 					{
-						_3DSTG.MainGame.Input2.MissCount -= 50;
+						_3DSTG.MainGame.Stage.MissCount -= 50;
 						_3DSTG.MainGame.Levels.SpawnBurst(2);
 					}
 					else
 					{
-						_3DSTG.MainGame.Input2.MissCount -= 20;
+						_3DSTG.MainGame.Stage.MissCount -= 20;
 						_3DSTG.MainGame.Levels.SpawnBurst(0);
 					}
 				}
-				if (_3DSTG.MainGame.Input2.MissCount < 0)
+				if (_3DSTG.MainGame.Stage.MissCount < 0)
 				{
-					_3DSTG.MainGame.Input2.MissCount = 0;
+					_3DSTG.MainGame.Stage.MissCount = 0;
 				}
 				// ahu loses 100 only while it is under 10000, then is clamped at 0. Values of
 				// 10000 or more are left unchanged.
-				if (_3DSTG.MainGame.Input2.SecondGauge < 10000)
+				if (_3DSTG.MainGame.Stage.SecondGauge < 10000)
 				{
-					_3DSTG.MainGame.Input2.SecondGauge -= 100;
+					_3DSTG.MainGame.Stage.SecondGauge -= 100;
 				}
-				if (_3DSTG.MainGame.Input2.SecondGauge < 0)
+				if (_3DSTG.MainGame.Stage.SecondGauge < 0)
 				{
-					_3DSTG.MainGame.Input2.SecondGauge = 0;
+					_3DSTG.MainGame.Stage.SecondGauge = 0;
 				}
-				bullet.Index = 0;
+				bullet.Life = 0;
 				_3DSTG.MainGame.StartFrame--;
-				_3DSTG.MainGame.Input2.ClearCount++;
+				_3DSTG.MainGame.Stage.ClearCount++;
 				_3DSTG.MainGame.soundManager.uu = true;
 				if (bullet.Frame == 1)
 				{
@@ -526,11 +526,11 @@ public sealed class BulletPool
 								_3DSTG.MainGame.audioPlayer.ParticleCount = 0;
 							}
 						}
-						_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Position = bullet.Position2;
+						_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Position = bullet.Position;
 						_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Frame = 30;
-						_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Acceleration.X = bullet.Pivot.X * 2f + _3DSTG.MainGame.NextSignedRandom() * 0.5f;
-						_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Acceleration.Y = bullet.Pivot.Y * 2f + _3DSTG.MainGame.NextSignedRandom() * 0.5f;
-						_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Acceleration.Z = bullet.Pivot.Z * 2f + _3DSTG.MainGame.NextSignedRandom() * 0.5f;
+						_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Acceleration.X = bullet.Velocity.X * 2f + _3DSTG.MainGame.NextSignedRandom() * 0.5f;
+						_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Acceleration.Y = bullet.Velocity.Y * 2f + _3DSTG.MainGame.NextSignedRandom() * 0.5f;
+						_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Acceleration.Z = bullet.Velocity.Z * 2f + _3DSTG.MainGame.NextSignedRandom() * 0.5f;
 						_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Age = 1;
 					}
 				}
@@ -546,12 +546,12 @@ public sealed class BulletPool
 				_3DSTG.MainGame.Camera.CameraScale = 0.5f;
 			}
 		}
-		else if (_3DSTG.MainGame.Input2.FlashCounter > 0 || _3DSTG.MainGame.Input2.CueDelay > 0)
+		else if (_3DSTG.MainGame.Stage.FlashCounter > 0 || _3DSTG.MainGame.Stage.CueDelay > 0)
 		{
-			bullet.Index = 0;
+			bullet.Life = 0;
 			_3DSTG.MainGame.StartFrame--;
-			_3DSTG.MainGame.SpawnEffect(bullet.Position2);
-			_3DSTG.MainGame.SpawnObject(bullet.Position2, 0);
+			_3DSTG.MainGame.SpawnEffect(bullet.Position);
+			_3DSTG.MainGame.SpawnObject(bullet.Position, 0);
 			if (!_3DSTG.MainGame.UseSavedSeed)
 			{
 				_3DSTG.MainGame.HitCount++;
@@ -561,17 +561,17 @@ public sealed class BulletPool
 				_3DSTG.MainGame.Save.jisseki[5] += 1;
 			}
 		}
-		else if (_3DSTG.MainGame.Input2.ShakeTimer > 0)
+		else if (_3DSTG.MainGame.Stage.ShakeTimer > 0)
 		{
 			// On exactly frame 23 of ahz, non-reflected bullets of kinds below 10 within 250
 			// screen units of ScreenPoint are cleared.
-			if (_3DSTG.MainGame.Input2.ShakeTimer == 23 && bullet.Age2 < 10 && Vector3.Distance(bullet.Velocity2, _3DSTG.MainGame.EffectPool.ScreenPoint) < 250f)
+			if (_3DSTG.MainGame.Stage.ShakeTimer == 23 && bullet.Kind < 10 && Vector3.Distance(bullet.ScreenPosition, _3DSTG.MainGame.EffectPool.ScreenPoint) < 250f)
 			{
-				bullet.Index = 0;
+				bullet.Life = 0;
 				_3DSTG.MainGame.StartFrame--;
-				_3DSTG.MainGame.SpawnEffect(bullet.Position2);
-				_3DSTG.MainGame.SpawnObject(bullet.Position2, 0);
-				_3DSTG.MainGame.Input2.LastEvent++;
+				_3DSTG.MainGame.SpawnEffect(bullet.Position);
+				_3DSTG.MainGame.SpawnObject(bullet.Position, 0);
+				_3DSTG.MainGame.Stage.LastEvent++;
 				if (!_3DSTG.MainGame.UseSavedSeed)
 				{
 					_3DSTG.MainGame.creditCount++;
@@ -584,25 +584,25 @@ public sealed class BulletPool
 				{
 					_3DSTG.MainGame.Save.jisseki[5] += 1;
 				}
-				_3DSTG.MainGame.Input2.ComboGauge += 1;
+				_3DSTG.MainGame.Stage.ComboGauge += 1;
 			}
 			for (int num2 = 0; num2 < 150; num2++)
 			{
 				// Clears a bullet of kind below 10 inside a box around Particles entries with Kind == 1.
 				// The box reaches 168 units left, 128 units right and 45 units up and down.
-				if (_3DSTG.MainGame.Scoring.Particles[num2].State <= 0 || bullet.Index <= 0 || _3DSTG.MainGame.Scoring.Particles[num2].Kind != 1 || bullet.Age2 >= 10 || !((float)_3DSTG.MainGame.Scoring.Particles[num2].Velocity.X > bullet.Velocity2.X - 168f) || !((float)_3DSTG.MainGame.Scoring.Particles[num2].Velocity.X < bullet.Velocity2.X + 128f) || !((float)_3DSTG.MainGame.Scoring.Particles[num2].Velocity.Y > bullet.Velocity2.Y - 45f) || !((float)_3DSTG.MainGame.Scoring.Particles[num2].Velocity.Y < bullet.Velocity2.Y + 45f))
+				if (_3DSTG.MainGame.Scoring.Particles[num2].State <= 0 || bullet.Life <= 0 || _3DSTG.MainGame.Scoring.Particles[num2].Kind != 1 || bullet.Kind >= 10 || !((float)_3DSTG.MainGame.Scoring.Particles[num2].Velocity.X > bullet.ScreenPosition.X - 168f) || !((float)_3DSTG.MainGame.Scoring.Particles[num2].Velocity.X < bullet.ScreenPosition.X + 128f) || !((float)_3DSTG.MainGame.Scoring.Particles[num2].Velocity.Y > bullet.ScreenPosition.Y - 45f) || !((float)_3DSTG.MainGame.Scoring.Particles[num2].Velocity.Y < bullet.ScreenPosition.Y + 45f))
 				{
 					continue;
 				}
-				bullet.Index = 0;
+				bullet.Life = 0;
 				_3DSTG.MainGame.StartFrame--;
-				_3DSTG.MainGame.SpawnEffect(bullet.Position2);
+				_3DSTG.MainGame.SpawnEffect(bullet.Position);
 				// A drop is spawned only while ahj is under 80, but the counters below still rise.
-				if ((float)_3DSTG.MainGame.Input2.StageNumber < 80f)
+				if ((float)_3DSTG.MainGame.Stage.StageNumber < 80f)
 				{
-					_3DSTG.MainGame.SpawnObject(bullet.Position2, 0);
+					_3DSTG.MainGame.SpawnObject(bullet.Position, 0);
 				}
-				_3DSTG.MainGame.Input2.LastEvent++;
+				_3DSTG.MainGame.Stage.LastEvent++;
 				if (!_3DSTG.MainGame.UseSavedSeed)
 				{
 					_3DSTG.MainGame.creditCount++;
@@ -615,25 +615,25 @@ public sealed class BulletPool
 				{
 					_3DSTG.MainGame.Save.jisseki[5] += 1;
 				}
-				_3DSTG.MainGame.Input2.ComboGauge += 1;
+				_3DSTG.MainGame.Stage.ComboGauge += 1;
 			}
 		}
-		else if (_3DSTG.MainGame.Combo > 0 && _3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal && bullet.Velocity2.X > 1380f - (float)((100 - _3DSTG.MainGame.Combo) * 26))
+		else if (_3DSTG.MainGame.Combo > 0 && _3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal && bullet.ScreenPosition.X > 1380f - (float)((100 - _3DSTG.MainGame.Combo) * 26))
 		{
-			bullet.Index = 0;
+			bullet.Life = 0;
 			_3DSTG.MainGame.StartFrame--;
 		}
-		// Outside roughly -30..1290 in X and -250..970 in Y the bullet is dropped. The Index check
+		// Outside roughly -30..1290 in X and -250..970 in Y the bullet is dropped. The Life check
 		// prevents a second StartFrame decrement for an already killed bullet.
-		if (bullet.Index > 0 && (bullet.Velocity2.X < -30f || bullet.Velocity2.X > 1290f || bullet.Velocity2.Y > 970f || bullet.Velocity2.Y < -250f))
+		if (bullet.Life > 0 && (bullet.ScreenPosition.X < -30f || bullet.ScreenPosition.X > 1290f || bullet.ScreenPosition.Y > 970f || bullet.ScreenPosition.Y < -250f))
 		{
-			bullet.Index = 0;
+			bullet.Life = 0;
 			_3DSTG.MainGame.StartFrame--;
 		}
-		// Variant is the lifetime in age steps. Once Generation passes it, the bullet is removed.
-		if (bullet.Index > 0 && bullet.Generation > bullet.Variant)
+		// Lifetime is counted in age steps. Once Age passes it, the bullet is removed.
+		if (bullet.Life > 0 && bullet.Age > bullet.Lifetime)
 		{
-			bullet.Index = 0;
+			bullet.Life = 0;
 			_3DSTG.MainGame.StartFrame--;
 		}
 	}
@@ -646,7 +646,7 @@ public sealed class BulletPool
 	{
 		// The search reads this pool while the writes go to MainGame.Enemies, so this only holds
 		// together when this pool is MainGame.Enemies.
-		while (Bullets[_3DSTG.MainGame.Score].Index != 0)
+		while (Bullets[_3DSTG.MainGame.Score].Life != 0)
 		{
 			_3DSTG.MainGame.Score++;
 			if (_3DSTG.MainGame.Score >= 2048)
@@ -654,18 +654,18 @@ public sealed class BulletPool
 				_3DSTG.MainGame.Score = 0;
 			}
 		}
-		_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Index = life;
-		_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Variant = lifetime;
-		_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Age2 = kind;
+		_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Life = life;
+		_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Lifetime = lifetime;
+		_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Kind = kind;
 		_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Frame = damageType;
-		_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Generation = 0;
+		_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Age = 0;
 		_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Scale = 1f;
-		_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Position2.X = position.X;
-		_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Position2.Y = position.Y;
-		_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Position2.Z = position.Z;
+		_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Position.X = position.X;
+		_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Position.Y = position.Y;
+		_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Position.Z = position.Z;
 		_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Rotation = 0f;
 		_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Spin = 0f;
-		_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity2 = _3DSTG.MainGame.Camera.ScreenViewport.Project(_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Position2, _3DSTG.MainGame.LightViewMatrix, _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.Camera.BaseView);
+		_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].ScreenPosition = _3DSTG.MainGame.Camera.ScreenViewport.Project(_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Position, _3DSTG.MainGame.LightViewMatrix, _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.Camera.BaseView);
 		_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].IsAlive = false;
 		_3DSTG.MainGame.StartFrame++;
 	}
@@ -675,7 +675,7 @@ public sealed class BulletPool
 	/// </summary>
 	public void SpawnShots(Shooter shooter)
 	{
-		int num = _3DSTG.MainGame.Input2.BlockIndex;
+		int num = _3DSTG.MainGame.Stage.BlockIndex;
 		if (num > 10)
 		{
 			num = 10;
@@ -694,12 +694,12 @@ public sealed class BulletPool
 				Direction = Vector3.Normalize(Direction);
 				// The divisor shrinks as num grows: 7 at num 0, 3 at num 10, so bullets get
 				// faster.
-				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / (7f - (float)num * 0.4f);
+				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (7f - (float)num * 0.4f);
 				// While ahv > 0, every new bullet's velocity is also scaled by ahw. Each pattern
 				// below repeats this.
-				if (_3DSTG.MainGame.Input2.BonusTimer > 0)
+				if (_3DSTG.MainGame.Stage.BonusTimer > 0)
 				{
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot *= _3DSTG.MainGame.Input2.SpeedScale;
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
 				}
 			}
 			return;
@@ -716,10 +716,10 @@ public sealed class BulletPool
 				Direction = Vector3.Normalize(Direction);
 				// Bullets further from the middle index are 1% faster per step, which bends the
 				// fan's front.
-				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / (8f - (float)num * 0.4f) * (1f + Math.Abs((float)j - ((float)(2 + num) + 0f) * 0.5f) * 0.01f);
-				if (_3DSTG.MainGame.Input2.BonusTimer > 0)
+				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (8f - (float)num * 0.4f) * (1f + Math.Abs((float)j - ((float)(2 + num) + 0f) * 0.5f) * 0.01f);
+				if (_3DSTG.MainGame.Stage.BonusTimer > 0)
 				{
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot *= _3DSTG.MainGame.Input2.SpeedScale;
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
 				}
 			}
 			return;
@@ -732,10 +732,10 @@ public sealed class BulletPool
 			Rotation = Quaternion.CreateFromAxisAngle(ForwardAxis, MathHelper.ToRadians(k * 2 - (10 + num * 4)));
 			Direction = Vector3.Transform(Direction, Rotation);
 			Direction = Vector3.Normalize(Direction);
-			_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / (10f - (float)num * 0.7f);
-			if (_3DSTG.MainGame.Input2.BonusTimer > 0)
+			_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (10f - (float)num * 0.7f);
+			if (_3DSTG.MainGame.Stage.BonusTimer > 0)
 			{
-				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot *= _3DSTG.MainGame.Input2.SpeedScale;
+				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
 			}
 		}
 	}
@@ -748,11 +748,11 @@ public sealed class BulletPool
 		int num = 0;
 		if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal)
 		{
-			num = _3DSTG.MainGame.Input2.Multiplier;
+			num = _3DSTG.MainGame.Stage.Multiplier;
 		}
 		if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Endless)
 		{
-			num = _3DSTG.MainGame.Input2.BlockIndex;
+			num = _3DSTG.MainGame.Stage.BlockIndex;
 		}
 		if (num > 10)
 		{
@@ -763,7 +763,7 @@ public sealed class BulletPool
 		case 6:
 			// This test is (hl % 30) / ahx == 0, so it fires whenever the remainder is below ahx.
 			// The other cases instead test hl % (N / ahx).
-			if (shooter.hl > 100 && shooter.hl < 300 && shooter.hl % 30 / _3DSTG.MainGame.Input2.SpeedLevel == 0)
+			if (shooter.hl > 100 && shooter.hl < 300 && shooter.hl % 30 / _3DSTG.MainGame.Stage.SpeedLevel == 0)
 			{
 				for (int j = 0; j < 20; j++)
 				{
@@ -773,10 +773,10 @@ public sealed class BulletPool
 					Rotation = Quaternion.CreateFromAxisAngle(ForwardAxis, MathHelper.ToRadians(j * 2 - 20));
 					Direction = Vector3.Transform(Direction, Rotation);
 					Direction = Vector3.Normalize(Direction);
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / 8f;
-					if (_3DSTG.MainGame.Input2.BonusTimer > 0)
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / 8f;
+					if (_3DSTG.MainGame.Stage.BonusTimer > 0)
 					{
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot *= _3DSTG.MainGame.Input2.SpeedScale;
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
 					}
 				}
 			}
@@ -784,72 +784,72 @@ public sealed class BulletPool
 		case 1:
 			// N / ahx is integer division. ahx must be between 1 and N, or the modulo divides by
 			// zero.
-			if (shooter.hl < 200 && shooter.hl % (40 / _3DSTG.MainGame.Input2.SpeedLevel) == 0)
+			if (shooter.hl < 200 && shooter.hl % (40 / _3DSTG.MainGame.Stage.SpeedLevel) == 0)
 			{
 				Spawn(1, 320, 0, 0, shooter.hd);
 				Direction = shooter.hg;
 				Direction = Vector3.Normalize(Direction);
 				if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal)
 				{
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / 10f;
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / 10f;
 				}
 				else
 				{
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / (8f - (float)num * 0.5f);
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (8f - (float)num * 0.5f);
 				}
-				if (_3DSTG.MainGame.Input2.BonusTimer > 0)
+				if (_3DSTG.MainGame.Stage.BonusTimer > 0)
 				{
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot *= _3DSTG.MainGame.Input2.SpeedScale;
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
 				}
 			}
 			return;
 		case 2:
-			if (shooter.hl < 200 && shooter.hl % (40 / _3DSTG.MainGame.Input2.SpeedLevel) == 0)
+			if (shooter.hl < 200 && shooter.hl % (40 / _3DSTG.MainGame.Stage.SpeedLevel) == 0)
 			{
 				Spawn(1, 320, 0, 0, shooter.hd);
 				Direction = shooter.hg;
 				Direction = Vector3.Normalize(Direction);
-				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / 7f;
-				if (_3DSTG.MainGame.Input2.BonusTimer > 0)
+				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / 7f;
+				if (_3DSTG.MainGame.Stage.BonusTimer > 0)
 				{
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot *= _3DSTG.MainGame.Input2.SpeedScale;
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
 				}
 			}
 			return;
 		case 3:
-			if (shooter.hl < 100 && shooter.hl % (40 / _3DSTG.MainGame.Input2.SpeedLevel) == 0)
+			if (shooter.hl < 100 && shooter.hl % (40 / _3DSTG.MainGame.Stage.SpeedLevel) == 0)
 			{
 				Spawn(1, 320, 0, 0, shooter.hd);
 				Direction = shooter.hg;
 				Direction = Vector3.Normalize(Direction);
-				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / 3f;
-				if (_3DSTG.MainGame.Input2.BonusTimer > 0)
+				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / 3f;
+				if (_3DSTG.MainGame.Stage.BonusTimer > 0)
 				{
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot *= _3DSTG.MainGame.Input2.SpeedScale;
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
 				}
 			}
 			return;
 		case 4:
 			// Fires at remainder 20 rather than 0, which offsets this type's shots from the
 			// others.
-			if (shooter.hl < 120 && shooter.hl % (60 / _3DSTG.MainGame.Input2.SpeedLevel) == 20)
+			if (shooter.hl < 120 && shooter.hl % (60 / _3DSTG.MainGame.Stage.SpeedLevel) == 20)
 			{
 				Spawn(1, 220, 10, 1, shooter.hd);
 				Direction = shooter.hg;
 				Direction = Vector3.Normalize(Direction);
-				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / (4f - (float)num * 0.2f);
-				if (_3DSTG.MainGame.Input2.BonusTimer > 0)
+				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (4f - (float)num * 0.2f);
+				if (_3DSTG.MainGame.Stage.BonusTimer > 0)
 				{
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot *= _3DSTG.MainGame.Input2.SpeedScale;
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
 				}
 			}
 			return;
 		case 5:
 			// Burst: the first shot (hi == 0) picks the velocity and stores it in hh, later shots
 			// reuse it, and only shots with hi up to 1 + ahg fire. hi wraps to 0 after 20.
-			if (shooter.ht && shooter.hl > 50 && shooter.hl < 90 && shooter.hl % (2 / _3DSTG.MainGame.Input2.SpeedLevel) == 0)
+			if (shooter.ht && shooter.hl > 50 && shooter.hl < 90 && shooter.hl % (2 / _3DSTG.MainGame.Stage.SpeedLevel) == 0)
 			{
-				if (shooter.hi <= 1 + _3DSTG.MainGame.Input2.Multiplier)
+				if (shooter.hi <= 1 + _3DSTG.MainGame.Stage.Multiplier)
 				{
 					Spawn(1, 320, 0, 0, shooter.hd);
 					if (shooter.hi == 0)
@@ -860,24 +860,24 @@ public sealed class BulletPool
 						Direction = Vector3.Normalize(Direction);
 						if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal)
 						{
-							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / 5f;
+							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / 5f;
 						}
 						else
 						{
-							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / (4f - (float)num * 0.1f);
+							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (4f - (float)num * 0.1f);
 						}
-						if (_3DSTG.MainGame.Input2.BonusTimer > 0)
+						if (_3DSTG.MainGame.Stage.BonusTimer > 0)
 						{
-							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot *= _3DSTG.MainGame.Input2.SpeedScale;
+							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
 						}
-						shooter.hh = _3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot;
+						shooter.hh = _3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity;
 					}
 					else
 					{
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = shooter.hh;
-						if (_3DSTG.MainGame.Input2.BonusTimer > 0)
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = shooter.hh;
+						if (_3DSTG.MainGame.Stage.BonusTimer > 0)
 						{
-							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot *= _3DSTG.MainGame.Input2.SpeedScale;
+							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
 						}
 					}
 				}
@@ -895,10 +895,10 @@ public sealed class BulletPool
 				// Aimed at the world origin rather than along hg.
 				Direction = Vector3.Zero - shooter.hd;
 				Direction = Vector3.Normalize(Direction);
-				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / (4f - (float)num * 0.1f);
-				if (_3DSTG.MainGame.Input2.BonusTimer > 0)
+				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (4f - (float)num * 0.1f);
+				if (_3DSTG.MainGame.Stage.BonusTimer > 0)
 				{
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot *= _3DSTG.MainGame.Input2.SpeedScale;
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
 				}
 			}
 			return;
@@ -908,28 +908,28 @@ public sealed class BulletPool
 				Spawn(1, 120, 10, 1, shooter.hd);
 				Direction = shooter.hg;
 				Direction = Vector3.Normalize(Direction);
-				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / (4f - (float)num * 0.1f);
-				if (_3DSTG.MainGame.Input2.BonusTimer > 0)
+				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (4f - (float)num * 0.1f);
+				if (_3DSTG.MainGame.Stage.BonusTimer > 0)
 				{
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot *= _3DSTG.MainGame.Input2.SpeedScale;
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
 				}
 			}
 			return;
 		case 20:
-			if (shooter.hl > 120 && shooter.hl % ((40 - num) / _3DSTG.MainGame.Input2.SpeedLevel) == 0)
+			if (shooter.hl > 120 && shooter.hl % ((40 - num) / _3DSTG.MainGame.Stage.SpeedLevel) == 0)
 			{
 				Spawn(1, 120, 10, 1, shooter.hd);
 				Direction = shooter.hg;
 				Direction = Vector3.Normalize(Direction);
-				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / (3f - (float)num * 0.1f);
-				if (_3DSTG.MainGame.Input2.BonusTimer > 0)
+				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (3f - (float)num * 0.1f);
+				if (_3DSTG.MainGame.Stage.BonusTimer > 0)
 				{
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot *= _3DSTG.MainGame.Input2.SpeedScale;
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
 				}
 			}
 			return;
 		case 21:
-			if (shooter.ht && shooter.hl > 10 && shooter.hl < 20 && shooter.hl % (2 / _3DSTG.MainGame.Input2.SpeedLevel) == 0)
+			if (shooter.ht && shooter.hl > 10 && shooter.hl < 20 && shooter.hl % (2 / _3DSTG.MainGame.Stage.SpeedLevel) == 0)
 			{
 				if (shooter.hi <= 1 + num)
 				{
@@ -940,24 +940,24 @@ public sealed class BulletPool
 						Direction = Vector3.Normalize(Direction);
 						if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal)
 						{
-							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / 6f;
+							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / 6f;
 						}
 						else
 						{
-							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / (5f - (float)num * 0.2f);
+							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (5f - (float)num * 0.2f);
 						}
-						if (_3DSTG.MainGame.Input2.BonusTimer > 0)
+						if (_3DSTG.MainGame.Stage.BonusTimer > 0)
 						{
-							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot *= _3DSTG.MainGame.Input2.SpeedScale;
+							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
 						}
-						shooter.hh = _3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot;
+						shooter.hh = _3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity;
 					}
 					else
 					{
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = shooter.hh;
-						if (_3DSTG.MainGame.Input2.BonusTimer > 0)
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = shooter.hh;
+						if (_3DSTG.MainGame.Stage.BonusTimer > 0)
 						{
-							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot *= _3DSTG.MainGame.Input2.SpeedScale;
+							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
 						}
 					}
 				}
@@ -969,7 +969,7 @@ public sealed class BulletPool
 			}
 			return;
 		case 22:
-			if (shooter.ht && shooter.hl > 10 && shooter.hl < 80 && shooter.hl % (2 / _3DSTG.MainGame.Input2.SpeedLevel) == 0)
+			if (shooter.ht && shooter.hl > 10 && shooter.hl < 80 && shooter.hl % (2 / _3DSTG.MainGame.Stage.SpeedLevel) == 0)
 			{
 				// Unlike types 5 and 21, hi is neither limited nor advanced here, so every
 				// qualifying frame fires and reuses hh unless hi is 0.
@@ -980,30 +980,30 @@ public sealed class BulletPool
 					Direction = Vector3.Normalize(Direction);
 					if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal)
 					{
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / 6f;
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / 6f;
 					}
 					else
 					{
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / (3.5f - (float)num * 0.1f);
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (3.5f - (float)num * 0.1f);
 					}
-					if (_3DSTG.MainGame.Input2.BonusTimer > 0)
+					if (_3DSTG.MainGame.Stage.BonusTimer > 0)
 					{
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot *= _3DSTG.MainGame.Input2.SpeedScale;
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
 					}
-					shooter.hh = _3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot;
+					shooter.hh = _3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity;
 				}
 				else
 				{
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = shooter.hh;
-					if (_3DSTG.MainGame.Input2.BonusTimer > 0)
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = shooter.hh;
+					if (_3DSTG.MainGame.Stage.BonusTimer > 0)
 					{
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot *= _3DSTG.MainGame.Input2.SpeedScale;
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
 					}
 				}
 			}
 			return;
 		case 17:
-			if (shooter.ht && shooter.hl > 10 && shooter.hl < 40 && shooter.hl % (2 / _3DSTG.MainGame.Input2.SpeedLevel) == 0)
+			if (shooter.ht && shooter.hl > 10 && shooter.hl < 40 && shooter.hl % (2 / _3DSTG.MainGame.Stage.SpeedLevel) == 0)
 			{
 				Spawn(1, 220, 10, 1, shooter.hd);
 				if (shooter.hi == 0)
@@ -1012,51 +1012,51 @@ public sealed class BulletPool
 					Direction = new Vector3(-1f, 0f, 0f);
 					if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal)
 					{
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / 6f;
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / 6f;
 					}
 					else
 					{
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / (3.5f - (float)num * 0.1f);
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (3.5f - (float)num * 0.1f);
 					}
-					if (_3DSTG.MainGame.Input2.BonusTimer > 0)
+					if (_3DSTG.MainGame.Stage.BonusTimer > 0)
 					{
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot *= _3DSTG.MainGame.Input2.SpeedScale;
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
 					}
-					shooter.hh = _3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot;
+					shooter.hh = _3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity;
 				}
 				else
 				{
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = shooter.hh;
-					if (_3DSTG.MainGame.Input2.BonusTimer > 0)
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = shooter.hh;
+					if (_3DSTG.MainGame.Stage.BonusTimer > 0)
 					{
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot *= _3DSTG.MainGame.Input2.SpeedScale;
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
 					}
 				}
 			}
 			return;
 		case 7:
-			if (shooter.ht && shooter.hl % ((60 - _3DSTG.MainGame.Input2.Multiplier * 4) / _3DSTG.MainGame.Input2.SpeedLevel) == 0 && shooter.hl < 200)
+			if (shooter.ht && shooter.hl % ((60 - _3DSTG.MainGame.Stage.Multiplier * 4) / _3DSTG.MainGame.Stage.SpeedLevel) == 0 && shooter.hl < 200)
 			{
-				for (int k = 0; k < 10 + _3DSTG.MainGame.Input2.Multiplier; k++)
+				for (int k = 0; k < 10 + _3DSTG.MainGame.Stage.Multiplier; k++)
 				{
 					Spawn(1, 320, 0, 0, shooter.hd);
 					Direction = shooter.hg;
 					ForwardAxis = Vector3.Transform(Vector3.UnitZ, _3DSTG.MainGame.Camera.YawPitchRotation);
-					Rotation = Quaternion.CreateFromAxisAngle(ForwardAxis, MathHelper.ToRadians((float)k * 2f - 10f - (float)_3DSTG.MainGame.Input2.Multiplier * 0.5f));
+					Rotation = Quaternion.CreateFromAxisAngle(ForwardAxis, MathHelper.ToRadians((float)k * 2f - 10f - (float)_3DSTG.MainGame.Stage.Multiplier * 0.5f));
 					Direction = Vector3.Transform(Direction, Rotation);
 					Direction = Vector3.Normalize(Direction);
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / (8f - (float)num * 0.35f);
-					if (_3DSTG.MainGame.Input2.BonusTimer > 0)
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (8f - (float)num * 0.35f);
+					if (_3DSTG.MainGame.Stage.BonusTimer > 0)
 					{
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot *= _3DSTG.MainGame.Input2.SpeedScale;
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
 					}
 				}
 			}
 			return;
 		case 8:
-			if (shooter.ht && shooter.hl % ((80 - _3DSTG.MainGame.Input2.Multiplier * 4) / _3DSTG.MainGame.Input2.SpeedLevel) == 0 && shooter.hl < 200)
+			if (shooter.ht && shooter.hl % ((80 - _3DSTG.MainGame.Stage.Multiplier * 4) / _3DSTG.MainGame.Stage.SpeedLevel) == 0 && shooter.hl < 200)
 			{
-				int num2 = _3DSTG.MainGame.Input2.Multiplier;
+				int num2 = _3DSTG.MainGame.Stage.Multiplier;
 				for (int l = 0; l < 20 + num2 * 2; l++)
 				{
 					Spawn(1, 320, 0, 0, shooter.hd);
@@ -1065,16 +1065,16 @@ public sealed class BulletPool
 					Rotation = Quaternion.CreateFromAxisAngle(ForwardAxis, MathHelper.ToRadians((float)l * 2f - 20f - (float)num2 * 2f));
 					Direction = Vector3.Transform(Direction, Rotation);
 					Direction = Vector3.Normalize(Direction);
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / 8f;
-					if (_3DSTG.MainGame.Input2.BonusTimer > 0)
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / 8f;
+					if (_3DSTG.MainGame.Stage.BonusTimer > 0)
 					{
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot *= _3DSTG.MainGame.Input2.SpeedScale;
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
 					}
 				}
 			}
 			return;
 		case 9:
-			if (shooter.ht && shooter.hl % ((40 - _3DSTG.MainGame.Input2.Multiplier * 4) / _3DSTG.MainGame.Input2.SpeedLevel) == 0 && shooter.hl < 300)
+			if (shooter.ht && shooter.hl % ((40 - _3DSTG.MainGame.Stage.Multiplier * 4) / _3DSTG.MainGame.Stage.SpeedLevel) == 0 && shooter.hl < 300)
 			{
 				for (int m = 0; m < 30; m++)
 				{
@@ -1084,16 +1084,16 @@ public sealed class BulletPool
 					Rotation = Quaternion.CreateFromAxisAngle(ForwardAxis, MathHelper.ToRadians((float)m * 2f - 30f));
 					Direction = Vector3.Transform(Direction, Rotation);
 					Direction = Vector3.Normalize(Direction);
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / 10f;
-					if (_3DSTG.MainGame.Input2.BonusTimer > 0)
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / 10f;
+					if (_3DSTG.MainGame.Stage.BonusTimer > 0)
 					{
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot *= _3DSTG.MainGame.Input2.SpeedScale;
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
 					}
 				}
 			}
 			return;
 		case 10:
-			if (shooter.ht && shooter.hl % (20 / _3DSTG.MainGame.Input2.SpeedLevel) == 0 && shooter.hl < 240)
+			if (shooter.ht && shooter.hl % (20 / _3DSTG.MainGame.Stage.SpeedLevel) == 0 && shooter.hl < 240)
 			{
 				for (int n = 0; n < 30; n++)
 				{
@@ -1104,16 +1104,16 @@ public sealed class BulletPool
 					Rotation = Quaternion.CreateFromAxisAngle(ForwardAxis, MathHelper.ToRadians((float)n * 2f - 30f));
 					Direction = Vector3.Transform(Direction, Rotation);
 					Direction = Vector3.Normalize(Direction);
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / 10f;
-					if (_3DSTG.MainGame.Input2.BonusTimer > 0)
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / 10f;
+					if (_3DSTG.MainGame.Stage.BonusTimer > 0)
 					{
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot *= _3DSTG.MainGame.Input2.SpeedScale;
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
 					}
 				}
 			}
 			return;
 		case 11:
-			if (shooter.hl > 20 && shooter.hl < 300 && shooter.hl % (30 / _3DSTG.MainGame.Input2.SpeedLevel) == 0)
+			if (shooter.hl > 20 && shooter.hl < 300 && shooter.hl % (30 / _3DSTG.MainGame.Stage.SpeedLevel) == 0)
 			{
 				for (int num3 = 0; num3 < 20; num3++)
 				{
@@ -1123,16 +1123,16 @@ public sealed class BulletPool
 					Rotation = Quaternion.CreateFromAxisAngle(ForwardAxis, MathHelper.ToRadians(num3 * 2 - 20));
 					Direction = Vector3.Transform(Direction, Rotation);
 					Direction = Vector3.Normalize(Direction);
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / (8f - (float)num * 0.2f);
-					if (_3DSTG.MainGame.Input2.BonusTimer > 0)
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (8f - (float)num * 0.2f);
+					if (_3DSTG.MainGame.Stage.BonusTimer > 0)
 					{
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot *= _3DSTG.MainGame.Input2.SpeedScale;
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
 					}
 				}
 			}
 			return;
 		case 14:
-			if (shooter.hl > 20 && shooter.hl < 300 && shooter.hl % ((14 - num / 2) / _3DSTG.MainGame.Input2.SpeedLevel) == 0)
+			if (shooter.hl > 20 && shooter.hl < 300 && shooter.hl % ((14 - num / 2) / _3DSTG.MainGame.Stage.SpeedLevel) == 0)
 			{
 				for (int num4 = 0; num4 < 20; num4++)
 				{
@@ -1142,10 +1142,10 @@ public sealed class BulletPool
 					Rotation = Quaternion.CreateFromAxisAngle(ForwardAxis, MathHelper.ToRadians(num4 * 2 - 20));
 					Direction = Vector3.Transform(Direction, Rotation);
 					Direction = Vector3.Normalize(Direction);
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / (6f - (float)num * 0.2f);
-					if (_3DSTG.MainGame.Input2.BonusTimer > 0)
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (6f - (float)num * 0.2f);
+					if (_3DSTG.MainGame.Stage.BonusTimer > 0)
 					{
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot *= _3DSTG.MainGame.Input2.SpeedScale;
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
 					}
 				}
 			}
@@ -1161,10 +1161,10 @@ public sealed class BulletPool
 					Rotation = Quaternion.CreateFromAxisAngle(ForwardAxis, MathHelper.ToRadians(num5 * 2 - 5));
 					Direction = Vector3.Transform(Direction, Rotation);
 					Direction = Vector3.Normalize(Direction);
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / (5f - (float)num * 0.1f);
-					if (_3DSTG.MainGame.Input2.BonusTimer > 0)
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (5f - (float)num * 0.1f);
+					if (_3DSTG.MainGame.Stage.BonusTimer > 0)
 					{
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot *= _3DSTG.MainGame.Input2.SpeedScale;
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
 					}
 				}
 			}
@@ -1180,16 +1180,16 @@ public sealed class BulletPool
 					Rotation = Quaternion.CreateFromAxisAngle(ForwardAxis, MathHelper.ToRadians((float)num6 * 10f - 25f));
 					Direction = Vector3.Transform(Direction, Rotation);
 					Direction = Vector3.Normalize(Direction);
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / (5f - (float)num * 0.2f);
-					if (_3DSTG.MainGame.Input2.BonusTimer > 0)
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (5f - (float)num * 0.2f);
+					if (_3DSTG.MainGame.Stage.BonusTimer > 0)
 					{
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot *= _3DSTG.MainGame.Input2.SpeedScale;
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
 					}
 				}
 			}
 			return;
 		case 15:
-			if (shooter.ht && shooter.hl % (100 / _3DSTG.MainGame.Input2.SpeedLevel) == 30 && shooter.hl < 80)
+			if (shooter.ht && shooter.hl % (100 / _3DSTG.MainGame.Stage.SpeedLevel) == 30 && shooter.hl < 80)
 			{
 				for (int num7 = 0; num7 < 60; num7++)
 				{
@@ -1200,10 +1200,10 @@ public sealed class BulletPool
 					Rotation = Quaternion.CreateFromAxisAngle(ForwardAxis, MathHelper.ToRadians((float)num7 * 6f - 180f));
 					Direction = Vector3.Transform(Direction, Rotation);
 					Direction = Vector3.Normalize(Direction);
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / (4f - (float)_3DSTG.MainGame.Input2.Multiplier * 0.3f);
-					if (_3DSTG.MainGame.Input2.BonusTimer > 0)
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (4f - (float)_3DSTG.MainGame.Stage.Multiplier * 0.3f);
+					if (_3DSTG.MainGame.Stage.BonusTimer > 0)
 					{
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot *= _3DSTG.MainGame.Input2.SpeedScale;
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
 					}
 				}
 			}
@@ -1214,7 +1214,7 @@ public sealed class BulletPool
 		default:
 			return;
 		}
-		if (shooter.ht && shooter.hl < 150 && shooter.hl % (5 / _3DSTG.MainGame.Input2.SpeedLevel) == 0)
+		if (shooter.ht && shooter.hl < 150 && shooter.hl % (5 / _3DSTG.MainGame.Stage.SpeedLevel) == 0)
 		{
 			Spawn(1, 320, 1, 0, shooter.hd);
 			Spawn(1, 320, 2, 0, shooter.hd);
@@ -1233,7 +1233,7 @@ public sealed class BulletPool
 		}
 		if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Endless)
 		{
-			num = _3DSTG.MainGame.Input2.BlockIndex;
+			num = _3DSTG.MainGame.Stage.BlockIndex;
 		}
 		if (num > 10)
 		{
@@ -1256,11 +1256,11 @@ public sealed class BulletPool
 						Direction = Vector3.Normalize(Vector3.Transform(Direction, Rotation));
 						if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal)
 						{
-							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / (4f - (float)enemy.Coins * 0.5f);
+							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (4f - (float)enemy.Coins * 0.5f);
 						}
 						else
 						{
-							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / (4f - (float)num * 0.2f - (float)i * 0.05f);
+							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (4f - (float)num * 0.2f - (float)i * 0.05f);
 						}
 					}
 				}
@@ -1285,10 +1285,10 @@ public sealed class BulletPool
 					double num9 = MathHelper.ToRadians((float)(num8 * 12) + _3DSTG.MainGame.ShakeAmount);
 					float num10 = (float)Math.Cos(num9);
 					float num11 = (float)Math.Sin(num9);
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Position2 = new Vector3(enemy.Position.X, num11 * 9f, num10 * 9f);
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot.X = -0.13f - (float)enemy.Coins * 0.015f;
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot.Y = 0f;
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot.Z = 0f;
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Position = new Vector3(enemy.Position.X, num11 * 9f, num10 * 9f);
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity.X = -0.13f - (float)enemy.Coins * 0.015f;
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity.Y = 0f;
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity.Z = 0f;
 				}
 			}
 			break;
@@ -1307,10 +1307,10 @@ public sealed class BulletPool
 						double num12 = MathHelper.ToRadians((float)(k * 12) + _3DSTG.MainGame.ShakeAmount);
 						float num13 = (float)Math.Cos(num12);
 						float num14 = (float)Math.Sin(num12);
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Position2 = new Vector3(enemy.Position.X, num14 * 9f, num13 * 9f);
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot.X = -0.11f - (float)enemy.Coins * 0.015f;
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot.Y = 0f;
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot.Z = 0f;
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Position = new Vector3(enemy.Position.X, num14 * 9f, num13 * 9f);
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity.X = -0.11f - (float)enemy.Coins * 0.015f;
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity.Y = 0f;
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity.Z = 0f;
 					}
 				}
 			}
@@ -1332,14 +1332,14 @@ public sealed class BulletPool
 					double num3 = MathHelper.ToRadians(l * 12);
 					float num4 = (float)Math.Cos(num3);
 					float num5 = (float)Math.Sin(num3);
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Position2 = new Vector3(enemy.Position.X, num5 * 9f, num4 * 9f);
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot.X = -0.13f - (float)enemy.Coins * 0.015f;
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot.Y = 0f;
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot.Z = 1f;
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Position = new Vector3(enemy.Position.X, num5 * 9f, num4 * 9f);
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity.X = -0.13f - (float)enemy.Coins * 0.015f;
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity.Y = 0f;
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity.Z = 1f;
 					// Turns the velocity about X to follow the ring position, so each bullet
 					// starts off sideways.
 					Matrix matrix = Matrix.CreateFromAxisAngle(Vector3.UnitX, MathHelper.ToRadians(-l * 12 - 90));
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Vector3.Transform(_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot, matrix);
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Vector3.Transform(_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity, matrix);
 				}
 			}
 			break;
@@ -1362,10 +1362,10 @@ public sealed class BulletPool
 						double num9 = MathHelper.ToRadians(j * 12 + _3DSTG.MainGame.ShakeAmount);
 						float num10 = (float)Math.Cos(num9);
 						float num11 = (float)Math.Sin(num9);
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Position2 = new Vector3(enemy.Position.X, num11 * 9f, num10 * 9f);
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot.X = -0.15f - (float)enemy.Coins * 0.015f - (float)i * 0.01f;
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot.Y = 0f;
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot.Z = 0f;
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Position = new Vector3(enemy.Position.X, num11 * 9f, num10 * 9f);
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity.X = -0.15f - (float)enemy.Coins * 0.015f - (float)i * 0.01f;
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity.Y = 0f;
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity.Z = 0f;
 					}
 				}
 			}
@@ -1387,9 +1387,9 @@ public sealed class BulletPool
 								// staggers each row's phase.
 								_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Rotation = -1f;
 								_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Spin = num13 * 3;
-								_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot.X = -0.24f - (float)enemy.Coins * 0.01f;
-								_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot.Y = 0f;
-								_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot.Z = 0f;
+								_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity.X = -0.24f - (float)enemy.Coins * 0.01f;
+								_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity.Y = 0f;
+								_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity.Z = 0f;
 							}
 						}
 						else if (enemy.Moves % 60 < 35)
@@ -1397,9 +1397,9 @@ public sealed class BulletPool
 							Spawn(1, 320, 13, 1, enemy.Position);
 							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Rotation = 1f;
 							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Spin = num13 * 3;
-							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot.X = -0.2f - (float)enemy.Coins * 0.01f;
-							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot.Y = 0f;
-							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot.Z = 0f;
+							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity.X = -0.2f - (float)enemy.Coins * 0.01f;
+							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity.Y = 0f;
+							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity.Z = 0f;
 						}
 					}
 				}
@@ -1415,22 +1415,22 @@ public sealed class BulletPool
 						Spawn(1, 320, 10, 1, enemy.Position);
 						// Kind 10 does no orbiting, so these bullets travel straight at ±9 in Y.
 						// The Rotation values set here are not read by that kind.
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Position2.Y = 9f;
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Position2.Z = 0f;
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Position.Y = 9f;
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Position.Z = 0f;
 						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Rotation = -1f;
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot.X = -0.7f;
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot.Y = 0f;
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot.Z = 0f;
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity.X = -0.7f;
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity.Y = 0f;
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity.Z = 0f;
 					}
 					else
 					{
 						Spawn(1, 320, 10, 1, enemy.Position);
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Position2.Y = -9f;
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Position2.Z = 0f;
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Position.Y = -9f;
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Position.Z = 0f;
 						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Rotation = 1f;
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot.X = -0.7f;
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot.Y = 0f;
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot.Z = 0f;
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity.X = -0.7f;
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity.Y = 0f;
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity.Z = 0f;
 					}
 				}
 			}
@@ -1443,8 +1443,8 @@ public sealed class BulletPool
 				Direction = enemy.Destination;
 				ForwardAxis = Vector3.Transform(Vector3.UnitZ, _3DSTG.MainGame.Camera.YawPitchRotation);
 				Direction = Vector3.Normalize(Direction);
-				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / (3.5f - (float)num * 0.1f);
-				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Vector3.Transform(_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot, Matrix.CreateFromYawPitchRoll(MathHelper.ToRadians(_3DSTG.MainGame.NextNoise() * 30f - 15f), 0f, MathHelper.ToRadians(_3DSTG.MainGame.NextNoise() * 30f - 15f)));
+				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (3.5f - (float)num * 0.1f);
+				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Vector3.Transform(_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity, Matrix.CreateFromYawPitchRoll(MathHelper.ToRadians(_3DSTG.MainGame.NextNoise() * 30f - 15f), 0f, MathHelper.ToRadians(_3DSTG.MainGame.NextNoise() * 30f - 15f)));
 			}
 			break;
 		case 32:
@@ -1454,14 +1454,14 @@ public sealed class BulletPool
 				Direction = enemy.Destination;
 				ForwardAxis = Vector3.Transform(Vector3.UnitZ, _3DSTG.MainGame.Camera.YawPitchRotation);
 				Direction = Vector3.Normalize(Direction);
-				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / (3.5f - (float)num * 0.1f);
-				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Vector3.Transform(_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot, Matrix.CreateFromYawPitchRoll(MathHelper.ToRadians(_3DSTG.MainGame.NextNoise() * 30f - 15f), 0f, MathHelper.ToRadians(_3DSTG.MainGame.NextNoise() * 30f - 15f)));
+				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (3.5f - (float)num * 0.1f);
+				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Vector3.Transform(_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity, Matrix.CreateFromYawPitchRoll(MathHelper.ToRadians(_3DSTG.MainGame.NextNoise() * 30f - 15f), 0f, MathHelper.ToRadians(_3DSTG.MainGame.NextNoise() * 30f - 15f)));
 				Spawn(1, 220, 0, 0, enemy.Position);
 				Direction = enemy.Destination;
 				ForwardAxis = Vector3.Transform(Vector3.UnitZ, _3DSTG.MainGame.Camera.YawPitchRotation);
 				Direction = Vector3.Normalize(Direction);
-				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / (4.5f - (float)enemy.Coins * 0.1f);
-				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Vector3.Transform(_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot, Matrix.CreateFromYawPitchRoll(MathHelper.ToRadians(_3DSTG.MainGame.NextNoise() * 30f - 15f), 0f, MathHelper.ToRadians(_3DSTG.MainGame.NextNoise() * 30f - 15f)));
+				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (4.5f - (float)enemy.Coins * 0.1f);
+				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Vector3.Transform(_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity, Matrix.CreateFromYawPitchRoll(MathHelper.ToRadians(_3DSTG.MainGame.NextNoise() * 30f - 15f), 0f, MathHelper.ToRadians(_3DSTG.MainGame.NextNoise() * 30f - 15f)));
 			}
 			break;
 		case 30:
@@ -1472,10 +1472,10 @@ public sealed class BulletPool
 				for (int num17 = 0; num17 < 3; num17++)
 				{
 					Spawn(1, 180, 10, 1, enemy.Position);
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Vector3.Transform(new Vector3(-0.3f, 0f, 0f), Matrix.CreateFromYawPitchRoll(0f, 0f, MathHelper.ToRadians(_3DSTG.MainGame.NextNoise() * 360f)));
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Vector3.Transform(_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot, _3DSTG.MainGame.Camera.YawPitchRotation);
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Vector3.Normalize(_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot);
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot /= 3.5f - (float)num * 0.1f;
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Vector3.Transform(new Vector3(-0.3f, 0f, 0f), Matrix.CreateFromYawPitchRoll(0f, 0f, MathHelper.ToRadians(_3DSTG.MainGame.NextNoise() * 360f)));
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Vector3.Transform(_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity, _3DSTG.MainGame.Camera.YawPitchRotation);
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Vector3.Normalize(_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity);
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity /= 3.5f - (float)num * 0.1f;
 				}
 			}
 			break;
@@ -1487,10 +1487,10 @@ public sealed class BulletPool
 					Spawn(1, 180, 10, 1, enemy.Position);
 					// Two streams 180 degrees apart, sweeping 5 degrees per frame with up to 30
 					// degrees of jitter.
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Vector3.Transform(new Vector3(-0.3f, 0f, 0f), Matrix.CreateFromYawPitchRoll(0f, 0f, MathHelper.ToRadians(_3DSTG.MainGame.NextNoise() * 30f + 15f - (float)(enemy.Moves * 5 - num18 * 180))));
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Vector3.Transform(_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot, _3DSTG.MainGame.Camera.YawPitchRotation);
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Vector3.Normalize(_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot);
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot /= 3.2f - (float)num * 0.1f;
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Vector3.Transform(new Vector3(-0.3f, 0f, 0f), Matrix.CreateFromYawPitchRoll(0f, 0f, MathHelper.ToRadians(_3DSTG.MainGame.NextNoise() * 30f + 15f - (float)(enemy.Moves * 5 - num18 * 180))));
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Vector3.Transform(_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity, _3DSTG.MainGame.Camera.YawPitchRotation);
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Vector3.Normalize(_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity);
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity /= 3.2f - (float)num * 0.1f;
 				}
 			}
 			break;
@@ -1500,10 +1500,10 @@ public sealed class BulletPool
 				for (int num20 = -1; num20 < 2; num20 += 2)
 				{
 					Spawn(1, 180, 10, 1, enemy.Position);
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Vector3.Transform(new Vector3(-0.3f, 0f, 0f), Matrix.CreateFromYawPitchRoll(0f, 0f, MathHelper.ToRadians(_3DSTG.MainGame.NextNoise() * 30f - 20f - (float)(enemy.Moves * 5 * num20))));
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Vector3.Transform(_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot, _3DSTG.MainGame.Camera.YawPitchRotation);
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Vector3.Normalize(_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot);
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot /= 3.2f - (float)num * 0.1f;
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Vector3.Transform(new Vector3(-0.3f, 0f, 0f), Matrix.CreateFromYawPitchRoll(0f, 0f, MathHelper.ToRadians(_3DSTG.MainGame.NextNoise() * 30f - 20f - (float)(enemy.Moves * 5 * num20))));
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Vector3.Transform(_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity, _3DSTG.MainGame.Camera.YawPitchRotation);
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Vector3.Normalize(_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity);
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity /= 3.2f - (float)num * 0.1f;
 				}
 			}
 			break;
@@ -1520,7 +1520,7 @@ public sealed class BulletPool
 					Rotation = Quaternion.CreateFromAxisAngle(ForwardAxis, MathHelper.ToRadians((float)num21 * 12f - 180f));
 					Direction = Vector3.Transform(Vector3.UnitX, Rotation);
 					Direction = Vector3.Normalize(Direction);
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / (4f - (float)enemy.Coins * 0.35f);
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (4f - (float)enemy.Coins * 0.35f);
 				}
 				for (int num22 = 0; num22 < 30; num22++)
 				{
@@ -1530,7 +1530,7 @@ public sealed class BulletPool
 					Rotation = Quaternion.CreateFromAxisAngle(ForwardAxis, MathHelper.ToRadians((float)num22 * 12f - 180f));
 					Direction = Vector3.Transform(Vector3.UnitX, Rotation);
 					Direction = Vector3.Normalize(Direction);
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / (4f - (float)enemy.Coins * 0.35f);
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (4f - (float)enemy.Coins * 0.35f);
 				}
 			}
 			break;
@@ -1545,7 +1545,7 @@ public sealed class BulletPool
 				ForwardAxis = Vector3.Transform(Vector3.UnitZ, _3DSTG.MainGame.Camera.YawPitchRotation);
 				Rotation = Quaternion.CreateFromAxisAngle(ForwardAxis, MathHelper.ToRadians(num16 * 45f));
 				Direction = Vector3.Normalize(Vector3.Transform(Direction, Rotation));
-				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = Direction / (4f - (float)num * 0.2f);
+				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (4f - (float)num * 0.2f);
 			}
 			break;
 		case 35:
@@ -1555,7 +1555,7 @@ public sealed class BulletPool
 				// Direction comes from a tilted base vector pitched by Kills, not from enemy.Destination.
 				ForwardAxis = Vector3.Transform(new Vector3(-1f, 0.7f, 0f), Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(enemy.Kills * (num / 2 + 3)), 0f));
 				ForwardAxis = Vector3.Normalize(ForwardAxis);
-				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Pivot = ForwardAxis / (4f - (float)num * 0.2f);
+				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = ForwardAxis / (4f - (float)num * 0.2f);
 			}
 			break;
 		default:

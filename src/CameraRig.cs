@@ -193,19 +193,19 @@ public sealed class CameraRig
     {
         if ((int)_3DSTG.MainGame.ScoreDisplayMode == 0)
         {
-            // Input2.Multiplier is 1-based here (1 selects Idle), so anim must be 1 to 5; 0 would index
+            // Stage.Multiplier is 1-based here (1 selects Idle), so anim must be 1 to 5; 0 would index
             // column -1 and throw.
-            PrimaryModels[(int)MainGame.ActivePreset].ReservedA = PrimaryFrameIndices[(int)MainGame.ActivePreset, MainGame.Input2.Multiplier - 1];
-            PrimaryModels[(int)MainGame.ActivePreset].AnimationContents[PrimaryFrameIndices[(int)MainGame.ActivePreset, MainGame.Input2.Multiplier - 1]].Reset();
+            PrimaryModels[(int)MainGame.ActivePreset].ReservedA = PrimaryFrameIndices[(int)MainGame.ActivePreset, MainGame.Stage.Multiplier - 1];
+            PrimaryModels[(int)MainGame.ActivePreset].AnimationContents[PrimaryFrameIndices[(int)MainGame.ActivePreset, MainGame.Stage.Multiplier - 1]].Reset();
         }
         else
         {
             // Picks a preset from the shuffled order by unit % 10, and the +1 means slot 0 is
             // never chosen on this path. For example, unit 23 reads ShuffledOrder[3].
-            MainGame.ActivePreset = (MainGame.MenuKind)(MainGame.ShuffledOrder[MainGame.Input2.StageNumber % 10] + 1);
+            MainGame.ActivePreset = (MainGame.MenuKind)(MainGame.ShuffledOrder[MainGame.Stage.StageNumber % 10] + 1);
             // Unlike the primary path, anim2 is used as a 0-based column and must stay in 0 to 4.
-            SecondaryModels[(int)MainGame.ActivePreset].ReservedA = SecondaryFrameIndices[(int)MainGame.ActivePreset, MainGame.Input2.LevelInBlock];
-            SecondaryModels[(int)MainGame.ActivePreset].AnimationContents[SecondaryFrameIndices[(int)MainGame.ActivePreset, MainGame.Input2.LevelInBlock]].Reset();
+            SecondaryModels[(int)MainGame.ActivePreset].ReservedA = SecondaryFrameIndices[(int)MainGame.ActivePreset, MainGame.Stage.LevelInBlock];
+            SecondaryModels[(int)MainGame.ActivePreset].AnimationContents[SecondaryFrameIndices[(int)MainGame.ActivePreset, MainGame.Stage.LevelInBlock]].Reset();
         }
     }
     /// <summary>

@@ -10,7 +10,7 @@ using Microsoft.VisualBasic;
 using System.Management;
 
 /// <summary>
-/// Gamepad debug overlay, drawn only while MainGame.IsPaused2 is set. It pages through nine
+/// Gamepad debug overlay, drawn only while MainGame.IsDebugMenuOpen is set. It pages through nine
 /// settings pages and edits the entry dbd[sceneIndex][variantIndex] live. Input handling is mixed
 /// into Draw, so each frame both renders and applies the edits.
 /// </summary>
@@ -125,7 +125,7 @@ public sealed class DebugMenuOverlay : DrawableGameComponent
         MainGame.Camera.YawAngle += MainGame.GamePadInput.ThumbSticks.Right.X * 2;
         MainGame.Camera.CameraPitch += MainGame.GamePadInput.ThumbSticks.Right.Y * 2;
         // Everything below, drawing and editing alike, happens only while this pause flag is set.
-        if (MainGame.IsPaused2)
+        if (MainGame.IsDebugMenuOpen)
         {
             if (noInput > 0)
                 noInput--;

@@ -146,9 +146,9 @@ public sealed class EnemyManager
             {
                 if (_3DSTG.MainGame.Bombs == 100)
                 {
-                    // The model is picked from Input2.Multiplier in the range 1 to 4. Any other value
+                    // The model is picked from Stage.Multiplier in the range 1 to 4. Any other value
                     // keeps the previous currentModel.
-                    switch (_3DSTG.MainGame.Input2.Multiplier)
+                    switch (_3DSTG.MainGame.Stage.Multiplier)
                     {
                         case 1:
                             currentModel = new AnimatedModel(StringTable.GetString(-1576634938), _3DSTG.MainGame.Content);
@@ -173,7 +173,7 @@ public sealed class EnemyManager
                     enemies[i].Health = 1;
                     // Health is row ahg, column 0 of WaveStats. SpawnWave reads row palleteno + 5
                     // instead, so the two spawn paths use different rows of the same table.
-                    enemies[i].Ammo = _3DSTG.MainGame.BannedWords.WaveStats[_3DSTG.MainGame.Input2.Multiplier, 0];
+                    enemies[i].Ammo = _3DSTG.MainGame.BannedWords.WaveStats[_3DSTG.MainGame.Stage.Multiplier, 0];
 
                     enemies[i].Kills = 0;
                     enemies[i].Combo = 0;
@@ -186,7 +186,7 @@ public sealed class EnemyManager
                     enemies[i].Offset.Y = 0.0f;
                     enemies[i].Offset.X = 0.0f;
 
-                    enemies[i].Coins = _3DSTG.MainGame.Input2.Multiplier;
+                    enemies[i].Coins = _3DSTG.MainGame.Stage.Multiplier;
                     // Clearing Moves and Hits makes the first UpdateEnemy
                     // call load row 0 of the pattern table straight away.
                     enemies[i].Moves = 0;
@@ -195,7 +195,7 @@ public sealed class EnemyManager
 
                     // ここから時間指定の行動パターン
 
-                    switch (_3DSTG.MainGame.Input2.Multiplier)
+                    switch (_3DSTG.MainGame.Stage.Multiplier)
                     {
                         case 1:
                             // Each row holds a duration in frames in column 0 and a pattern number
@@ -534,9 +534,9 @@ public sealed class EnemyManager
     public void UpdateEnemy(Enemy barrier)
     {
         // 追加エフェクト用カウント
-        if (_3DSTG.MainGame.IsPaused2 == false)
+        if (_3DSTG.MainGame.IsDebugMenuOpen == false)
         {
-            // Kills stops advancing while IsPaused2 is set. It drives the fade-in in DrawEnemy.
+            // Kills stops advancing while IsDebugMenuOpen is set. It drives the fade-in in DrawEnemy.
             barrier.Kills++;
         }
 
@@ -574,20 +574,20 @@ public sealed class EnemyManager
                 }
 
                 _3DSTG.MainGame.EffectPool.RespawnTimer = 5;
-                _3DSTG.MainGame.Input2.FlashTimer = 5;
+                _3DSTG.MainGame.Stage.FlashTimer = 5;
 
                 // Both values are floored at 0 after being reduced. For example, an ahh of 30
                 // becomes 0, not -20.
-                _3DSTG.MainGame.Input2.ComboGauge -= 50;
-                if (_3DSTG.MainGame.Input2.ComboGauge < 0)
+                _3DSTG.MainGame.Stage.ComboGauge -= 50;
+                if (_3DSTG.MainGame.Stage.ComboGauge < 0)
                 {
-                    _3DSTG.MainGame.Input2.ComboGauge = 0;
+                    _3DSTG.MainGame.Stage.ComboGauge = 0;
                 }
 
-                _3DSTG.MainGame.Input2.MissCount -= 20;
-                if (_3DSTG.MainGame.Input2.MissCount < 0)
+                _3DSTG.MainGame.Stage.MissCount -= 20;
+                if (_3DSTG.MainGame.Stage.MissCount < 0)
                 {
-                    _3DSTG.MainGame.Input2.MissCount = 0;
+                    _3DSTG.MainGame.Stage.MissCount = 0;
                 }
 
                 if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal)
@@ -597,16 +597,16 @@ public sealed class EnemyManager
 
                 // The 100 is taken only when ahu is below 10000, so values at or above 10000 are
                 // left untouched. The clamp below then keeps the result from going negative.
-                if (_3DSTG.MainGame.Input2.SecondGauge < 10000)
+                if (_3DSTG.MainGame.Stage.SecondGauge < 10000)
                 {
-                    _3DSTG.MainGame.Input2.SecondGauge -= 100;
+                    _3DSTG.MainGame.Stage.SecondGauge -= 100;
                 }
-                if (_3DSTG.MainGame.Input2.SecondGauge < 0)
+                if (_3DSTG.MainGame.Stage.SecondGauge < 0)
                 {
-                    _3DSTG.MainGame.Input2.SecondGauge = 0;
+                    _3DSTG.MainGame.Stage.SecondGauge = 0;
                 }
                 
-                _3DSTG.MainGame.Input2.ClearCount++;
+                _3DSTG.MainGame.Stage.ClearCount++;
 
                 _3DSTG.MainGame.soundManager.uu = true;
 
@@ -630,9 +630,9 @@ public sealed class EnemyManager
 
         if (barrier.Moves > 0)
         {
-            // Moves counts down only while IsPaused2 is false, so pausing freezes the attack
-            // schedule.
-            if (_3DSTG.MainGame.IsPaused2 == false)
+            // Moves counts down only while IsDebugMenuOpen is false, so the open debug menu freezes
+            // the attack schedule.
+            if (_3DSTG.MainGame.IsDebugMenuOpen == false)
             {
                 barrier.Moves--;
             }
@@ -669,8 +669,8 @@ public sealed class EnemyManager
         if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal)
         {
             // Scripted volleys fire only in standard mode while no death sequence is running
-            // (Input2.CueDelay is 0).
-            if (_3DSTG.MainGame.Input2.CueDelay == 0)
+            // (Stage.CueDelay is 0).
+            if (_3DSTG.MainGame.Stage.CueDelay == 0)
             {
                 if (barrier.Coins == 1)
                 {
@@ -843,7 +843,7 @@ public sealed class EnemyManager
             // The attack runs only while the boss has health and no death sequence is active.
             if (barrier.Combo == 0)
             {
-                if (_3DSTG.MainGame.IsPaused2 == false)
+                if (_3DSTG.MainGame.IsDebugMenuOpen == false)
                 {
                     _3DSTG.MainGame.Enemies.SpawnEnemyPattern(barrier);
                 }
@@ -859,7 +859,7 @@ public sealed class EnemyManager
                 if (_3DSTG.MainGame.Lives < 12920)
                 {
                     barrier.Combo = 290;
-                    _3DSTG.MainGame.Input2.CueDelay = 290;
+                    _3DSTG.MainGame.Stage.CueDelay = 290;
                 }
             }
         }
@@ -871,10 +871,10 @@ public sealed class EnemyManager
             {
                 if (barrier.Combo == 0)
                 {
-                    // The standard-mode death sequence lasts 290 frames. Input2.CueDelay is set to
+                    // The standard-mode death sequence lasts 290 frames. Stage.CueDelay is set to
                     // match, and that stops the scripted volleys above.
                     barrier.Combo = 290;
-                    _3DSTG.MainGame.Input2.CueDelay = 290;
+                    _3DSTG.MainGame.Stage.CueDelay = 290;
                     if (_3DSTG.MainGame.UseSavedSeed == false)
                     {
                         // 撃破フラグをtrueへ変更
@@ -920,15 +920,15 @@ public sealed class EnemyManager
                     // The solo-mode death sequence is shorter, at 190 frames, and the camera and
                     // light formulas below use 200 as their base.
                     barrier.Combo = 190;
-                    _3DSTG.MainGame.Input2.CueDelay = 190;
+                    _3DSTG.MainGame.Stage.CueDelay = 190;
 
                     if (_3DSTG.MainGame.UseSavedSeed == false)
                     {
-                        if (_3DSTG.MainGame.Input2.CanScore)
+                        if (_3DSTG.MainGame.Stage.CanScore)
                         {
                             // The solo record is set only if the boss falls before Bombs reaches
                             // 500 + ahk * 100. For example, with ahk 2 the limit is 700.
-                            if (_3DSTG.MainGame.Bombs < 500 + _3DSTG.MainGame.Input2.LevelInBlock * 100)
+                            if (_3DSTG.MainGame.Bombs < 500 + _3DSTG.MainGame.Stage.LevelInBlock * 100)
                             {
                                 // trueへ時間内に変更
                                 _3DSTG.MainGame.Save.bossbeatflaginfinite[barrier.Coins - 1] = true;
@@ -969,7 +969,7 @@ public sealed class EnemyManager
         {
             // The timed exit starts at Bombs 1000 + ahk * 200, but only if the boss is still
             // alive, not already dying, and no exit is running.
-            if (_3DSTG.MainGame.Bombs >= 1000 + _3DSTG.MainGame.Input2.LevelInBlock * 200)
+            if (_3DSTG.MainGame.Bombs >= 1000 + _3DSTG.MainGame.Stage.LevelInBlock * 200)
             {
                 if (barrier.Combo == 0)
                 {
@@ -1166,23 +1166,23 @@ public sealed class EnemyManager
 
                     // Extra drops depend on ahj. Values of 30, 40, 80, 90, 130 and 140 add one, 50
                     // adds two, and 100 adds five different kinds.
-                    if (_3DSTG.MainGame.Input2.StageNumber % 50 == 30 && _3DSTG.MainGame.Input2.StageNumber < 150)
+                    if (_3DSTG.MainGame.Stage.StageNumber % 50 == 30 && _3DSTG.MainGame.Stage.StageNumber < 150)
                     {
                         _3DSTG.MainGame.Levels.FireProjectile(barrier.Velocity, 5);
                     }
 
-                    if (_3DSTG.MainGame.Input2.StageNumber % 50 == 40 && _3DSTG.MainGame.Input2.StageNumber < 150)
+                    if (_3DSTG.MainGame.Stage.StageNumber % 50 == 40 && _3DSTG.MainGame.Stage.StageNumber < 150)
                     {
                         _3DSTG.MainGame.Levels.FireProjectile(barrier.Velocity, 5);
                     }
 
-                    if (_3DSTG.MainGame.Input2.StageNumber == 50)
+                    if (_3DSTG.MainGame.Stage.StageNumber == 50)
                     {
                         _3DSTG.MainGame.Levels.FireProjectile(barrier.Velocity, 5);
                         _3DSTG.MainGame.Levels.FireProjectile(barrier.Velocity, 5);
                     }
 
-                    if (_3DSTG.MainGame.Input2.StageNumber == 100)
+                    if (_3DSTG.MainGame.Stage.StageNumber == 100)
                     {
                         _3DSTG.MainGame.Levels.FireProjectile(barrier.Velocity, 0);
                         _3DSTG.MainGame.Levels.FireProjectile(barrier.Velocity, 1);
@@ -1233,12 +1233,12 @@ public sealed class EnemyManager
                     }
 
                     _3DSTG.MainGame.audioPlayer.Segments[i].Index = 60;
-                    _3DSTG.MainGame.audioPlayer.Segments[i].Count = (int)_3DSTG.MainGame.Input2.Tempo;
+                    _3DSTG.MainGame.audioPlayer.Segments[i].Count = (int)_3DSTG.MainGame.Stage.Tempo;
                     // The text is scattered around the boss by noise scaled by ain, so a larger
                     // multiplier spreads wider. X is also shifted by -2.
-                    _3DSTG.MainGame.audioPlayer.Segments[i].Start.X = -2.0f + barrier.Position.X + (_3DSTG.MainGame.NextNoise() - 0.5f) * (int)_3DSTG.MainGame.Input2.Tempo * 0.3f;
-                    _3DSTG.MainGame.audioPlayer.Segments[i].Start.Y = barrier.Position.Y + (_3DSTG.MainGame.NextNoise() - 0.5f) * (int)_3DSTG.MainGame.Input2.Tempo * 0.7f;
-                    _3DSTG.MainGame.audioPlayer.Segments[i].Start.Z = barrier.Position.Z + (_3DSTG.MainGame.NextNoise() - 0.5f) * (int)_3DSTG.MainGame.Input2.Tempo * 0.7f;
+                    _3DSTG.MainGame.audioPlayer.Segments[i].Start.X = -2.0f + barrier.Position.X + (_3DSTG.MainGame.NextNoise() - 0.5f) * (int)_3DSTG.MainGame.Stage.Tempo * 0.3f;
+                    _3DSTG.MainGame.audioPlayer.Segments[i].Start.Y = barrier.Position.Y + (_3DSTG.MainGame.NextNoise() - 0.5f) * (int)_3DSTG.MainGame.Stage.Tempo * 0.7f;
+                    _3DSTG.MainGame.audioPlayer.Segments[i].Start.Z = barrier.Position.Z + (_3DSTG.MainGame.NextNoise() - 0.5f) * (int)_3DSTG.MainGame.Stage.Tempo * 0.7f;
                 }
 
                 barrier.Health = 0;

@@ -121,7 +121,7 @@ public sealed class EnemySpawner
 		// Contact counts only when both pause flags are clear, RespawnTimer has run down to 0 and the
 		// target still has hk left. The radius is per kind, from column 2 of WaveCounts. Setting RespawnTimer to 30
 		// below blocks further contacts for that many updates.
-		if (!MainGame.IsPaused2 && !MainGame.isStepMode && MainGame.EffectPool.RespawnTimer <= 0 && target.hk > 0 && Vector3.Distance(target.he, MainGame.EffectPool.ScreenPoint) < MainGame.BannedWords.WaveCounts[target.hn, 2])
+		if (!MainGame.IsDebugMenuOpen && !MainGame.isStepMode && MainGame.EffectPool.RespawnTimer <= 0 && target.hk > 0 && Vector3.Distance(target.he, MainGame.EffectPool.ScreenPoint) < MainGame.BannedWords.WaveCounts[target.hn, 2])
 		{
 			// If this drops hk to 0, DestroyTarget starts the hm countdown. Later steps in this
 			// update then skip movement and culling because hk is 0.
@@ -135,16 +135,16 @@ public sealed class EnemySpawner
 				MainGame.EffectPool.Health -= 5;
 			}
 			MainGame.EffectPool.RespawnTimer = 30;
-			MainGame.Input2.FlashTimer = 5;
-			MainGame.Input2.ComboGauge -= 100;
-			if (MainGame.Input2.ComboGauge < 0)
+			MainGame.Stage.FlashTimer = 5;
+			MainGame.Stage.ComboGauge -= 100;
+			if (MainGame.Stage.ComboGauge < 0)
 			{
-				MainGame.Input2.ComboGauge = 0;
+				MainGame.Stage.ComboGauge = 0;
 			}
-			MainGame.Input2.MissCount -= 100;
-			if (MainGame.Input2.MissCount < 0)
+			MainGame.Stage.MissCount -= 100;
+			if (MainGame.Stage.MissCount < 0)
 			{
-				MainGame.Input2.MissCount = 0;
+				MainGame.Stage.MissCount = 0;
 			}
 			if (MainGame.ScoreDisplayMode == MainGame.FillState.Normal)
 			{
@@ -152,18 +152,18 @@ public sealed class EnemySpawner
 			}
 			// ahu is reduced only while below 10000, and it is clamped at 0 afterwards. A value of
 			// 10000 or more is left untouched by a contact.
-			if (MainGame.Input2.SecondGauge < 10000)
+			if (MainGame.Stage.SecondGauge < 10000)
 			{
-				MainGame.Input2.SecondGauge -= 100;
+				MainGame.Stage.SecondGauge -= 100;
 			}
-			if (MainGame.Input2.SecondGauge < 0)
+			if (MainGame.Stage.SecondGauge < 0)
 			{
-				MainGame.Input2.SecondGauge = 0;
+				MainGame.Stage.SecondGauge = 0;
 			}
-			MainGame.Input2.ClearCount++;
+			MainGame.Stage.ClearCount++;
 			if (MainGame.ScoreDisplayMode == MainGame.FillState.Endless)
 			{
-				MainGame.Input2.CanScore = false;
+				MainGame.Stage.CanScore = false;
 			}
 			MainGame.soundManager.uu = true;
 			// audioPlayer.er is given the player point SpawnPosition, not the target position.
@@ -197,10 +197,10 @@ public sealed class EnemySpawner
 				{
 					target.hj = 0;
 					target.hk = 0;
-					MainGame.Input2.ComboGauge -= 50;
-					if (MainGame.Input2.ComboGauge < 0)
+					MainGame.Stage.ComboGauge -= 50;
+					if (MainGame.Stage.ComboGauge < 0)
 					{
-						MainGame.Input2.ComboGauge = 0;
+						MainGame.Stage.ComboGauge = 0;
 					}
 					// ResetFrame is incremented on every spawn and decremented on every removal,
 					// so it tracks live targets. The stage code refills the field when it reaches
@@ -239,7 +239,7 @@ public sealed class EnemySpawner
 					// exceeds 18; with hx 0 it starts once hm exceeds 26.
 					if (target.hm > 26 - target.hx)
 					{
-						if (MainGame.Input2.BonusTimer > 0 && target.hm % 2 == 1)
+						if (MainGame.Stage.BonusTimer > 0 && target.hm % 2 == 1)
 						{
 							MainGame.SpawnEffect(target.hd);
 						}
@@ -257,7 +257,7 @@ public sealed class EnemySpawner
 				{
 					if (target.hm > 22 - target.hx)
 					{
-						if (MainGame.Input2.BonusTimer > 0 && target.hm % 2 == 1)
+						if (MainGame.Stage.BonusTimer > 0 && target.hm % 2 == 1)
 						{
 							MainGame.SpawnEffect(target.hd);
 						}
@@ -278,7 +278,7 @@ public sealed class EnemySpawner
 				{
 					if (target.hm > 26 - target.hx)
 					{
-						if (MainGame.Input2.BonusTimer > 0 && target.hm % 2 == 1)
+						if (MainGame.Stage.BonusTimer > 0 && target.hm % 2 == 1)
 						{
 							MainGame.SpawnEffect(target.hd);
 						}
@@ -289,7 +289,7 @@ public sealed class EnemySpawner
 					}
 					// When ahj is above 50, the object spawns thin out from every 3rd to every 6th
 					// countdown frame.
-					if (MainGame.Input2.StageNumber > 50)
+					if (MainGame.Stage.StageNumber > 50)
 					{
 						if (target.hm > 20 && target.hm % 6 == 0)
 						{
@@ -305,7 +305,7 @@ public sealed class EnemySpawner
 				{
 					if (target.hm > 22 - target.hx)
 					{
-						if (MainGame.Input2.BonusTimer > 0 && target.hm % 2 == 1)
+						if (MainGame.Stage.BonusTimer > 0 && target.hm % 2 == 1)
 						{
 							MainGame.SpawnEffect(target.hd);
 						}
@@ -314,7 +314,7 @@ public sealed class EnemySpawner
 							MainGame.SpawnEffect(target.hd);
 						}
 					}
-					if (MainGame.Input2.StageNumber > 50)
+					if (MainGame.Stage.StageNumber > 50)
 					{
 						if (target.hm > 20 && target.hm % 5 == 0)
 						{
@@ -340,11 +340,11 @@ public sealed class EnemySpawner
 				{
 					num = -10;
 				}
-				MainGame.Input2.ComboGauge += num;
-				MainGame.Input2.ComboGauge += target.hx;
-				if (MainGame.Input2.ComboGauge < 0)
+				MainGame.Stage.ComboGauge += num;
+				MainGame.Stage.ComboGauge += target.hx;
+				if (MainGame.Stage.ComboGauge < 0)
 				{
-					MainGame.Input2.ComboGauge = 0;
+					MainGame.Stage.ComboGauge = 0;
 				}
 				// The slot is freed only here, after the countdown. Until then the slot stays
 				// taken and SpawnTarget skips it.
@@ -372,7 +372,7 @@ public sealed class EnemySpawner
 			MainGame.tempFloat15 = target.hx;
 		}
 		// Camera shake is skipped while aib is nonzero. Kinds 3 and up shake longer and harder.
-		if (MainGame.Input2.FlashCounter == 0)
+		if (MainGame.Stage.FlashCounter == 0)
 		{
 			if (target.hn < 3)
 			{
@@ -390,7 +390,7 @@ public sealed class EnemySpawner
 			MainGame.Camera.ZoomLevel = screenPosition.X / 1280f;
 			MainGame.Camera.FovBlend = screenPosition.Y / 720f;
 		}
-		MainGame.Input2.BonusCounter++;
+		MainGame.Stage.BonusCounter++;
 		if (target.hn >= 3)
 		{
 			int index;
@@ -458,7 +458,7 @@ public sealed class EnemySpawner
 		}
 		// In Endless with ahj above 50, the burst shrinks from 13 particles to 5 and the eq
 		// argument from 110 to 20.
-		if (MainGame.ScoreDisplayMode == MainGame.FillState.Endless && MainGame.Input2.StageNumber > 50)
+		if (MainGame.ScoreDisplayMode == MainGame.FillState.Endless && MainGame.Stage.StageNumber > 50)
 		{
 			for (int i = 0; i < 5; i++)
 			{
@@ -477,7 +477,7 @@ public sealed class EnemySpawner
 			MainGame.audioPlayer.eq(target.hd, 110);
 		}
 		// The extra SpawnShots call happens only in Endless once ahl passes 4.
-		if (MainGame.ScoreDisplayMode == MainGame.FillState.Endless && MainGame.Input2.BlockIndex > 4)
+		if (MainGame.ScoreDisplayMode == MainGame.FillState.Endless && MainGame.Stage.BlockIndex > 4)
 		{
 			MainGame.Enemies.SpawnShots(target);
 		}
@@ -510,7 +510,7 @@ public sealed class EnemySpawner
 		this.Targets[i].hf.Y = 0f;
 		this.Targets[i].hf.X = -0.02f;
 		MainGame.ResetFrame++;
-		MainGame.Input2.HitsThisBeat++;
+		MainGame.Stage.HitsThisBeat++;
 	}
 
 	/// <summary>
@@ -538,7 +538,7 @@ public sealed class EnemySpawner
 		this.Targets[i].hd = this.GetFormationPosition(formation, index);
 		this.Targets[i].hf = Vector3.Zero;
 		MainGame.ResetFrame++;
-		MainGame.Input2.HitsThisBeat++;
+		MainGame.Stage.HitsThisBeat++;
 	}
 
 	/// <summary>
@@ -595,11 +595,11 @@ public sealed class EnemySpawner
 		int num = 0;
 		if (MainGame.ScoreDisplayMode == MainGame.FillState.Normal)
 		{
-			num = MainGame.Input2.Multiplier;
+			num = MainGame.Stage.Multiplier;
 		}
 		if (MainGame.ScoreDisplayMode == MainGame.FillState.Endless)
 		{
-			num = MainGame.Input2.BlockIndex;
+			num = MainGame.Stage.BlockIndex;
 		}
 		if (num > 10)
 		{
@@ -743,8 +743,8 @@ public sealed class EnemySpawner
 	/// </summary>
 	public void UpdateSpawning()
 	{
-		int difficulty = MainGame.Input2.DisplayMultiplier;
-		int rank = MainGame.Input2.BlockIndex;
+		int difficulty = MainGame.Stage.DisplayMultiplier;
+		int rank = MainGame.Stage.BlockIndex;
 		// interval is taken from the raw ahl before rank is clamped. ahl 2 gives 18, clamped to
 		// 16. ahl 7 gives 13. ahl 15 gives 5, clamped to 8.
 		int interval = 20 - rank;
@@ -898,7 +898,7 @@ public sealed class EnemySpawner
 				{
 					this.ScheduleSpawnWithIndex(4 + difficulty, 0, this.RandomSmallType(), 9, 5, 1);
 				}
-				if (MainGame.Bombs > 800 && MainGame.Bombs < 1100 && MainGame.Bombs % (30 - MainGame.Input2.Multiplier * 5) == 0)
+				if (MainGame.Bombs > 800 && MainGame.Bombs < 1100 && MainGame.Bombs % (30 - MainGame.Stage.Multiplier * 5) == 0)
 				{
 					this.SpawnTarget(this.RandomSmallType(), 1, 5);
 				}
@@ -1106,7 +1106,7 @@ public sealed class EnemySpawner
 					}
 					if (MainGame.Bombs % (150 - difficulty * 8) == 10)
 					{
-						this.ScheduleSpawnWithIndex(4 + MainGame.Input2.Multiplier, 0, this.RandomSmallType(), 34, 0, 9);
+						this.ScheduleSpawnWithIndex(4 + MainGame.Stage.Multiplier, 0, this.RandomSmallType(), 34, 0, 9);
 					}
 				}
 				if (MainGame.Bombs > 500 && MainGame.Bombs < 900)
@@ -1121,7 +1121,7 @@ public sealed class EnemySpawner
 					}
 					if (MainGame.Bombs % (150 - difficulty * 8) == 10)
 					{
-						this.ScheduleSpawnWithIndex(4 + MainGame.Input2.Multiplier, 0, this.RandomSmallType(), 34, 0, 9);
+						this.ScheduleSpawnWithIndex(4 + MainGame.Stage.Multiplier, 0, this.RandomSmallType(), 34, 0, 9);
 					}
 				}
 				if (MainGame.Bombs == 950)
@@ -1169,11 +1169,11 @@ public sealed class EnemySpawner
 		if (MainGame.ScoreDisplayMode == MainGame.FillState.Endless && MainGame.imod)
 		{
 			// Kind 7 appears at Bombs 10 when ahj is in 81..119, otherwise only when ahj is odd.
-			if (MainGame.Input2.StageNumber > 80 && MainGame.Input2.StageNumber < 120 && MainGame.Bombs == 10)
+			if (MainGame.Stage.StageNumber > 80 && MainGame.Stage.StageNumber < 120 && MainGame.Bombs == 10)
 			{
 				this.SpawnTarget(7, 1, 0);
 			}
-			else if (MainGame.Input2.StageNumber % 2 == 1 && MainGame.Bombs == 10)
+			else if (MainGame.Stage.StageNumber % 2 == 1 && MainGame.Bombs == 10)
 			{
 				this.SpawnTarget(7, 1, 0);
 			}
@@ -1187,7 +1187,7 @@ public sealed class EnemySpawner
 				{
 					this.SpawnTarget(6, 12, 14);
 				}
-				if (MainGame.Input2.LevelInBlock == 0)
+				if (MainGame.Stage.LevelInBlock == 0)
 				{
 					if (MainGame.Bombs == 300)
 					{
@@ -1198,7 +1198,7 @@ public sealed class EnemySpawner
 						this.ScheduleSpawn(10 + rank, 7, this.RandomSmallType(), 17, 5);
 					}
 				}
-				if (MainGame.Input2.LevelInBlock == 1)
+				if (MainGame.Stage.LevelInBlock == 1)
 				{
 					if (MainGame.Bombs == 300)
 					{
@@ -1209,7 +1209,7 @@ public sealed class EnemySpawner
 						this.ScheduleSpawn(8 + rank, 10, this.RandomSmallType(), 7, 5);
 					}
 				}
-				if (MainGame.Input2.LevelInBlock == 2)
+				if (MainGame.Stage.LevelInBlock == 2)
 				{
 					if (MainGame.Bombs == 20)
 					{
@@ -1224,7 +1224,7 @@ public sealed class EnemySpawner
 						this.ScheduleSpawn(10 + rank, 7, this.RandomSmallType(), 17, 5);
 					}
 				}
-				if (MainGame.Input2.LevelInBlock == 3)
+				if (MainGame.Stage.LevelInBlock == 3)
 				{
 					if (MainGame.Bombs == 200)
 					{
@@ -1243,7 +1243,7 @@ public sealed class EnemySpawner
 						this.ScheduleSpawn(10 + rank, 7, this.RandomSmallType(), 17, 5);
 					}
 				}
-				if (MainGame.Input2.LevelInBlock == 4)
+				if (MainGame.Stage.LevelInBlock == 4)
 				{
 					if (MainGame.Bombs == 200)
 					{
@@ -1269,23 +1269,23 @@ public sealed class EnemySpawner
 			}
 			if (MainGame.ActivePreset == MainGame.MenuKind.Stage2)
 			{
-				if (MainGame.Input2.LevelInBlock == 0 && MainGame.Bombs % (interval * 3) == 0)
+				if (MainGame.Stage.LevelInBlock == 0 && MainGame.Bombs % (interval * 3) == 0)
 				{
 					this.SpawnTarget(this.RandomLargeType(), 4, 7);
 				}
-				if (MainGame.Input2.LevelInBlock == 1 && MainGame.Bombs % (interval * 2) == 0)
+				if (MainGame.Stage.LevelInBlock == 1 && MainGame.Bombs % (interval * 2) == 0)
 				{
 					this.SpawnTarget(this.RandomLargeType(), 4, 7);
 				}
 				// With interval 16 this fires at Bombs 80, 320, 560...; with interval 8 it fires
 				// at 80, 200, 320.
-				if (MainGame.Input2.LevelInBlock == 2 && MainGame.Bombs % (interval * 15) == 80)
+				if (MainGame.Stage.LevelInBlock == 2 && MainGame.Bombs % (interval * 15) == 80)
 				{
 					// These calls go through MainGame.Level, not this instance, so they only reach
 					// these schedules if Level refers to this spawner.
 					MainGame.Level.ScheduleSpawnWithIndex(5, 0, MainGame.Level.RandomLargeType(), 46, 20, 26);
 				}
-				if (MainGame.Input2.LevelInBlock == 3)
+				if (MainGame.Stage.LevelInBlock == 3)
 				{
 					if ((MainGame.Bombs > 0 && MainGame.Bombs < 230) || (MainGame.Bombs > 370 && MainGame.Bombs < 600))
 					{
@@ -1299,7 +1299,7 @@ public sealed class EnemySpawner
 						MainGame.Level.ScheduleSpawnWithIndex(5, 0, MainGame.Level.RandomLargeType(), 47, 20, 27);
 					}
 				}
-				if (MainGame.Input2.LevelInBlock == 4)
+				if (MainGame.Stage.LevelInBlock == 4)
 				{
 					if (MainGame.Bombs > 200 && MainGame.Bombs < 600 && MainGame.Bombs % (interval * 3) == 0)
 					{
@@ -1343,19 +1343,19 @@ public sealed class EnemySpawner
 						this.SpawnTarget(6, 12, 4);
 					}
 				}
-				if (MainGame.Input2.LevelInBlock == 0 && MainGame.Bombs == 300)
+				if (MainGame.Stage.LevelInBlock == 0 && MainGame.Bombs == 300)
 				{
 					this.SpawnTarget(6, 12, 9);
 				}
-				if (MainGame.Input2.LevelInBlock == 1 && MainGame.Bombs == 300)
+				if (MainGame.Stage.LevelInBlock == 1 && MainGame.Bombs == 300)
 				{
 					this.SpawnTarget(6, 12, 15);
 				}
-				if (MainGame.Input2.LevelInBlock == 2 && MainGame.Bombs == 300)
+				if (MainGame.Stage.LevelInBlock == 2 && MainGame.Bombs == 300)
 				{
 					this.ScheduleSpawnWithIndex(10, 0, this.RandomSmallType(), 9, 0, 25);
 				}
-				if (MainGame.Input2.LevelInBlock == 3 && MainGame.Bombs > 340 && MainGame.Bombs < 360)
+				if (MainGame.Stage.LevelInBlock == 3 && MainGame.Bombs > 340 && MainGame.Bombs < 360)
 				{
 					if (MainGame.Bombs % (15 - rank / 2) == 0)
 					{
@@ -1366,7 +1366,7 @@ public sealed class EnemySpawner
 						this.SpawnTarget(this.RandomSmallType(), 25, 15);
 					}
 				}
-				if (MainGame.Input2.LevelInBlock == 4 && MainGame.Bombs > 200 && MainGame.Bombs < 400)
+				if (MainGame.Stage.LevelInBlock == 4 && MainGame.Bombs > 200 && MainGame.Bombs < 400)
 				{
 					if (MainGame.Bombs % (interval * 2) == 0)
 					{
@@ -1380,7 +1380,7 @@ public sealed class EnemySpawner
 			}
 			if (MainGame.ActivePreset == MainGame.MenuKind.Stage4)
 			{
-				if (MainGame.Input2.LevelInBlock == 0 && MainGame.Bombs > 0 && MainGame.Bombs < 500)
+				if (MainGame.Stage.LevelInBlock == 0 && MainGame.Bombs > 0 && MainGame.Bombs < 500)
 				{
 					if (MainGame.Bombs % 200 == 150)
 					{
@@ -1393,7 +1393,7 @@ public sealed class EnemySpawner
 						MainGame.Level.ScheduleSpawnWithIndex(6, 0, MainGame.Level.RandomSmallType(), 38, 0, 22);
 					}
 				}
-				if (MainGame.Input2.LevelInBlock == 1 && MainGame.Bombs > 0 && MainGame.Bombs < 500)
+				if (MainGame.Stage.LevelInBlock == 1 && MainGame.Bombs > 0 && MainGame.Bombs < 500)
 				{
 					if (MainGame.Bombs % 260 == 50)
 					{
@@ -1406,7 +1406,7 @@ public sealed class EnemySpawner
 						MainGame.Level.ScheduleSpawnWithIndex(6, 0, MainGame.Level.RandomSmallType(), 38, 18, 22);
 					}
 				}
-				if (MainGame.Input2.LevelInBlock == 2 && MainGame.Bombs > 0 && MainGame.Bombs < 500)
+				if (MainGame.Stage.LevelInBlock == 2 && MainGame.Bombs > 0 && MainGame.Bombs < 500)
 				{
 					if (MainGame.Bombs % 350 == 50)
 					{
@@ -1417,14 +1417,14 @@ public sealed class EnemySpawner
 						MainGame.Level.ScheduleSpawnWithIndex(20, 0, MainGame.Level.RandomSmallType(), 43, 19, 23);
 					}
 				}
-				if (MainGame.Input2.LevelInBlock == 3 && MainGame.Bombs > 0 && MainGame.Bombs < 500 && MainGame.Bombs % 200 == 50)
+				if (MainGame.Stage.LevelInBlock == 3 && MainGame.Bombs > 0 && MainGame.Bombs < 500 && MainGame.Bombs % 200 == 50)
 				{
 					MainGame.Level.ScheduleSpawnWithIndex(9, 0, MainGame.Level.RandomSmallType(), 40, 18, 20);
 					MainGame.Level.ScheduleSpawnWithIndex(9, 0, MainGame.Level.RandomSmallType(), 41, 18, 8);
 					MainGame.Level.ScheduleSpawnWithIndex(6, 0, MainGame.Level.RandomSmallType(), 39, 18, 6);
 					MainGame.Level.ScheduleSpawnWithIndex(6, 0, MainGame.Level.RandomSmallType(), 38, 18, 22);
 				}
-				if (MainGame.Input2.LevelInBlock == 4 && MainGame.Bombs > 0 && MainGame.Bombs < 500)
+				if (MainGame.Stage.LevelInBlock == 4 && MainGame.Bombs > 0 && MainGame.Bombs < 500)
 				{
 					if (MainGame.Bombs % 200 == 20)
 					{
@@ -1446,7 +1446,7 @@ public sealed class EnemySpawner
 			}
 			if (MainGame.ActivePreset == MainGame.MenuKind.Stage5)
 			{
-				if (MainGame.Input2.LevelInBlock == 0 && MainGame.Bombs < 500)
+				if (MainGame.Stage.LevelInBlock == 0 && MainGame.Bombs < 500)
 				{
 					if (MainGame.Bombs % interval == 0)
 					{
@@ -1457,7 +1457,7 @@ public sealed class EnemySpawner
 						this.ScheduleSpawnWithIndex(4, 0, 6, 9, 0, 24);
 					}
 				}
-				if (MainGame.Input2.LevelInBlock == 1 && MainGame.Bombs < 500)
+				if (MainGame.Stage.LevelInBlock == 1 && MainGame.Bombs < 500)
 				{
 					if (MainGame.Bombs % interval == 0)
 					{
@@ -1468,7 +1468,7 @@ public sealed class EnemySpawner
 						this.ScheduleSpawnWithIndex(36, 0, this.RandomSmallType(), 10, 0, 12);
 					}
 				}
-				if (MainGame.Input2.LevelInBlock == 2 && MainGame.Bombs < 500)
+				if (MainGame.Stage.LevelInBlock == 2 && MainGame.Bombs < 500)
 				{
 					if (MainGame.Bombs > 200 && MainGame.Bombs < 500 && MainGame.Bombs % interval == 0)
 					{
@@ -1479,7 +1479,7 @@ public sealed class EnemySpawner
 						MainGame.Level.ScheduleSpawnWithIndex(20, 5, MainGame.Level.RandomSmallType(), 43, 19, 23);
 					}
 				}
-				if (MainGame.Input2.LevelInBlock == 3 && MainGame.Bombs < 500)
+				if (MainGame.Stage.LevelInBlock == 3 && MainGame.Bombs < 500)
 				{
 					if (MainGame.Bombs % interval == 0)
 					{
@@ -1490,7 +1490,7 @@ public sealed class EnemySpawner
 						this.SpawnTarget(this.RandomSmallType(), 1, 5);
 					}
 				}
-				if (MainGame.Input2.LevelInBlock == 4 && MainGame.Bombs < 500)
+				if (MainGame.Stage.LevelInBlock == 4 && MainGame.Bombs < 500)
 				{
 					if (MainGame.Bombs % interval == 0)
 					{
@@ -1508,7 +1508,7 @@ public sealed class EnemySpawner
 			}
 			if (MainGame.ActivePreset == MainGame.MenuKind.Stage6)
 			{
-				if (MainGame.Input2.LevelInBlock == 0)
+				if (MainGame.Stage.LevelInBlock == 0)
 				{
 					if (MainGame.Bombs % (interval * 3) == 0)
 					{
@@ -1523,7 +1523,7 @@ public sealed class EnemySpawner
 						this.ScheduleSpawnWithIndex(4 + rank / 3, 0, this.RandomSmallType(), 34, 0, 28);
 					}
 				}
-				if (MainGame.Input2.LevelInBlock == 1)
+				if (MainGame.Stage.LevelInBlock == 1)
 				{
 					if (MainGame.Bombs % (interval * 3) == 0)
 					{
@@ -1545,7 +1545,7 @@ public sealed class EnemySpawner
 						this.ScheduleSpawnWithIndex(4 + rank / 3, 0, this.RandomSmallType(), 34, 0, 28);
 					}
 				}
-				if (MainGame.Input2.LevelInBlock == 2)
+				if (MainGame.Stage.LevelInBlock == 2)
 				{
 					if (MainGame.Bombs % (interval * 3) == 0)
 					{
@@ -1568,11 +1568,11 @@ public sealed class EnemySpawner
 						this.SpawnTarget(this.RandomLargeType(), 18, 13);
 					}
 				}
-				if (MainGame.Input2.LevelInBlock == 3 && MainGame.Bombs % (interval * 5) == 10)
+				if (MainGame.Stage.LevelInBlock == 3 && MainGame.Bombs % (interval * 5) == 10)
 				{
 					this.ScheduleSpawnWithIndex(4 + rank / 3, 2, this.RandomSmallType(), 34, 0, 28);
 				}
-				if (MainGame.Input2.LevelInBlock == 4)
+				if (MainGame.Stage.LevelInBlock == 4)
 				{
 					if (MainGame.Bombs % (interval * 4) == 0)
 					{
@@ -1599,7 +1599,7 @@ public sealed class EnemySpawner
 			}
 			if (MainGame.ActivePreset == MainGame.MenuKind.Stage7)
 			{
-				if (MainGame.Input2.LevelInBlock == 0)
+				if (MainGame.Stage.LevelInBlock == 0)
 				{
 					if (MainGame.Bombs < 200 && MainGame.Bombs % (int)((float)interval * 1.5f) == 0)
 					{
@@ -1612,7 +1612,7 @@ public sealed class EnemySpawner
 						this.SpawnTarget(this.RandomSmallType(), 45, 5);
 					}
 				}
-				if (MainGame.Input2.LevelInBlock == 1)
+				if (MainGame.Stage.LevelInBlock == 1)
 				{
 					if (MainGame.Bombs < 300 && MainGame.Bombs % (int)((float)interval * 1.5f) == 0)
 					{
@@ -1623,11 +1623,11 @@ public sealed class EnemySpawner
 						this.SpawnTarget(this.RandomSmallType(), 45, 21);
 					}
 				}
-				if (MainGame.Input2.LevelInBlock == 2 && MainGame.Bombs < 500 && MainGame.Bombs % (interval / 2 + 3) == 0)
+				if (MainGame.Stage.LevelInBlock == 2 && MainGame.Bombs < 500 && MainGame.Bombs % (interval / 2 + 3) == 0)
 				{
 					this.SpawnTarget(this.RandomSmallType(), 45, 21);
 				}
-				if (MainGame.Input2.LevelInBlock == 3)
+				if (MainGame.Stage.LevelInBlock == 3)
 				{
 					if (MainGame.Bombs < 200 && MainGame.Bombs % (int)((float)interval * 1.5f) == 0)
 					{
@@ -1642,7 +1642,7 @@ public sealed class EnemySpawner
 						this.SpawnTarget(this.RandomSmallType(), 45, 21);
 					}
 				}
-				if (MainGame.Input2.LevelInBlock == 4)
+				if (MainGame.Stage.LevelInBlock == 4)
 				{
 					if (MainGame.Bombs < 400 && MainGame.Bombs % (int)((float)interval * 2f) == 0)
 					{
@@ -1679,11 +1679,11 @@ public sealed class EnemySpawner
 			}
 			if (MainGame.ActivePreset == MainGame.MenuKind.Stage9)
 			{
-				if (MainGame.Input2.LevelInBlock == 0 && MainGame.Bombs % 50 == 0)
+				if (MainGame.Stage.LevelInBlock == 0 && MainGame.Bombs % 50 == 0)
 				{
 					this.ScheduleSpawnWithIndex(6 + rank / 2, 0, this.RandomSmallType(), 27, 5, 3);
 				}
-				if (MainGame.Input2.LevelInBlock == 1)
+				if (MainGame.Stage.LevelInBlock == 1)
 				{
 					if (MainGame.Bombs % 100 == 0)
 					{
@@ -1694,7 +1694,7 @@ public sealed class EnemySpawner
 						this.ScheduleSpawnWithIndex(6 + rank / 2, 0, this.RandomSmallType(), 27, 4, 3);
 					}
 				}
-				if (MainGame.Input2.LevelInBlock == 2)
+				if (MainGame.Stage.LevelInBlock == 2)
 				{
 					if (MainGame.Bombs % (15 - rank / 2) == 0)
 					{
@@ -1709,7 +1709,7 @@ public sealed class EnemySpawner
 						this.ScheduleSpawnWithIndex(6 + rank / 2, 0, this.RandomSmallType(), 27, 5, 3);
 					}
 				}
-				if (MainGame.Input2.LevelInBlock == 3)
+				if (MainGame.Stage.LevelInBlock == 3)
 				{
 					if (MainGame.Bombs % 50 == 0)
 					{
@@ -1720,7 +1720,7 @@ public sealed class EnemySpawner
 						this.ScheduleSpawnWithIndex(6 + rank / 2, 0, this.RandomSmallType(), 27, 15, 3);
 					}
 				}
-				if (MainGame.Input2.LevelInBlock == 4)
+				if (MainGame.Stage.LevelInBlock == 4)
 				{
 					if (MainGame.Bombs % 120 == 10)
 					{
@@ -1738,11 +1738,11 @@ public sealed class EnemySpawner
 			}
 			if (MainGame.ActivePreset == MainGame.MenuKind.Stage10)
 			{
-				if (MainGame.Input2.LevelInBlock == 0 && MainGame.Bombs > 0 && MainGame.Bombs < 500 && MainGame.Bombs % interval == 0)
+				if (MainGame.Stage.LevelInBlock == 0 && MainGame.Bombs > 0 && MainGame.Bombs < 500 && MainGame.Bombs % interval == 0)
 				{
 					this.SpawnTarget(this.RandomSmallType(), 42, 21);
 				}
-				if (MainGame.Input2.LevelInBlock == 1 && MainGame.Bombs > 0 && MainGame.Bombs < 500)
+				if (MainGame.Stage.LevelInBlock == 1 && MainGame.Bombs > 0 && MainGame.Bombs < 500)
 				{
 					if (MainGame.Bombs % interval == 0)
 					{
@@ -1757,7 +1757,7 @@ public sealed class EnemySpawner
 						this.SpawnTarget(this.RandomLargeType(), 16, 13);
 					}
 				}
-				if (MainGame.Input2.LevelInBlock == 2 && MainGame.Bombs > 0 && MainGame.Bombs < 500)
+				if (MainGame.Stage.LevelInBlock == 2 && MainGame.Bombs > 0 && MainGame.Bombs < 500)
 				{
 					if (MainGame.Bombs % (interval * 2) == 0)
 					{
@@ -1768,7 +1768,7 @@ public sealed class EnemySpawner
 						this.ScheduleSpawnWithIndex(10, 0, this.RandomSmallType(), 28, 22, 29);
 					}
 				}
-				if (MainGame.Input2.LevelInBlock == 3 && MainGame.Bombs > 0 && MainGame.Bombs < 500)
+				if (MainGame.Stage.LevelInBlock == 3 && MainGame.Bombs > 0 && MainGame.Bombs < 500)
 				{
 					if (MainGame.Bombs % (interval * 2) == 0)
 					{
@@ -1779,7 +1779,7 @@ public sealed class EnemySpawner
 						this.ScheduleSpawnWithIndex(10, 0, this.RandomSmallType(), 28, 13, 29);
 					}
 				}
-				if (MainGame.Input2.LevelInBlock == 4 && MainGame.Bombs > 0 && MainGame.Bombs < 500)
+				if (MainGame.Stage.LevelInBlock == 4 && MainGame.Bombs > 0 && MainGame.Bombs < 500)
 				{
 					if (MainGame.Bombs % 260 == 2)
 					{
@@ -1818,11 +1818,11 @@ public sealed class EnemySpawner
 		int num = 0;
 		if (MainGame.ScoreDisplayMode == MainGame.FillState.Normal)
 		{
-			num = MainGame.Input2.Multiplier;
+			num = MainGame.Stage.Multiplier;
 		}
 		if (MainGame.ScoreDisplayMode == MainGame.FillState.Endless)
 		{
-			num = MainGame.Input2.BlockIndex;
+			num = MainGame.Stage.BlockIndex;
 		}
 		if (num > 10)
 		{
@@ -2284,7 +2284,7 @@ public sealed class EnemySpawner
 			if (target.hl == 80)
 			{
 				// The launch speed grows with ahg: 0.2 + ahg * 0.02. ahg 3 gives 0.26.
-				target.hf = Vector3.Normalize(target.hg) * (0.2f + (float)MainGame.Input2.Multiplier * 0.02f);
+				target.hf = Vector3.Normalize(target.hg) * (0.2f + (float)MainGame.Stage.Multiplier * 0.02f);
 				return;
 			}
 			break;
@@ -2299,7 +2299,7 @@ public sealed class EnemySpawner
 			}
 			if (target.hl == 80)
 			{
-				target.hf = Vector3.Normalize(target.hg) * (0.2f + (float)MainGame.Input2.Multiplier * 0.02f);
+				target.hf = Vector3.Normalize(target.hg) * (0.2f + (float)MainGame.Stage.Multiplier * 0.02f);
 				return;
 			}
 			break;
@@ -2318,7 +2318,7 @@ public sealed class EnemySpawner
 			}
 			if (target.hl == 80)
 			{
-				target.hf = Vector3.Normalize(target.hg) * (0.2f + (float)MainGame.Input2.Multiplier * 0.02f);
+				target.hf = Vector3.Normalize(target.hg) * (0.2f + (float)MainGame.Stage.Multiplier * 0.02f);
 				return;
 			}
 			break;
@@ -2337,7 +2337,7 @@ public sealed class EnemySpawner
 			}
 			if (target.hl == 80)
 			{
-				target.hf = Vector3.Normalize(target.hg) * (0.2f + (float)MainGame.Input2.Multiplier * 0.02f);
+				target.hf = Vector3.Normalize(target.hg) * (0.2f + (float)MainGame.Stage.Multiplier * 0.02f);
 				return;
 			}
 			break;

@@ -94,7 +94,7 @@ public sealed class GameEffectsManager
                     {
                         case 0:
                             {
-                                _3DSTG.MainGame.Input2.ComboTimer = 400;
+                                _3DSTG.MainGame.Stage.ComboTimer = 400;
 
                                 _3DSTG.MainGame.tempInt16++;
 
@@ -102,7 +102,7 @@ public sealed class GameEffectsManager
                             }
                         case 1:
                             {
-                                _3DSTG.MainGame.Input2.BonusHold = 400;
+                                _3DSTG.MainGame.Stage.BonusHold = 400;
 
                                 _3DSTG.MainGame.tempInt17++;
 
@@ -110,7 +110,7 @@ public sealed class GameEffectsManager
                             }
                         case 2:
                             {
-                                _3DSTG.MainGame.Input2.SecondGauge = 10000;
+                                _3DSTG.MainGame.Stage.SecondGauge = 10000;
 
 
                                 _3DSTG.MainGame.soundManager.SoundBank.PlayCue(StringTable.GetString(-1576644173), _3DSTG.MainGame.soundManager.Listener, _3DSTG.MainGame.soundManager.Emitter);
@@ -122,7 +122,7 @@ public sealed class GameEffectsManager
                             }
                         case 3:
                             {
-                                _3DSTG.MainGame.Input2.CooldownTimer = 400;
+                                _3DSTG.MainGame.Stage.CooldownTimer = 400;
 
                                 _3DSTG.MainGame.tempInt19++;
 
@@ -130,7 +130,7 @@ public sealed class GameEffectsManager
                             }
                         case 4:
                             {
-                                _3DSTG.MainGame.Input2.WarningTimer = 400;
+                                _3DSTG.MainGame.Stage.WarningTimer = 400;
 
                                 _3DSTG.MainGame.soundManager.uh = _3DSTG.MainGame.soundManager.SoundBank.GetCue(StringTable.GetString(-1576644155));
 
@@ -147,7 +147,7 @@ public sealed class GameEffectsManager
                                 // 100, before the refill.
                                 if (_3DSTG.MainGame.EffectPool.Health == 100)
                                 {
-                                    _3DSTG.MainGame.Input2.Difficulty += 3;
+                                    _3DSTG.MainGame.Stage.Difficulty += 3;
                                 }
 
 
@@ -174,7 +174,7 @@ public sealed class GameEffectsManager
                             }
                         case 6:
                             {
-                                _3DSTG.MainGame.Input2.SlowTimer = 400;
+                                _3DSTG.MainGame.Stage.SlowTimer = 400;
                                 _3DSTG.MainGame.tempInt22++;
                                 break;
                             }
@@ -340,62 +340,62 @@ public sealed class GameEffectsManager
         {
             case 0:
                 {
-                    _3DSTG.MainGame.Input2.Tempo += 5f;
-                    _3DSTG.MainGame.Input2.Difficulty += 5;
+                    _3DSTG.MainGame.Stage.Tempo += 5f;
+                    _3DSTG.MainGame.Stage.Difficulty += 5;
                     break;
                 }
             case 1:
                 {
-                    _3DSTG.MainGame.Input2.Tempo += 3f;
-                    _3DSTG.MainGame.Input2.Difficulty += 3;
+                    _3DSTG.MainGame.Stage.Tempo += 3f;
+                    _3DSTG.MainGame.Stage.Difficulty += 3;
                     break;
                 }
             case 2:
                 {
-                    _3DSTG.MainGame.Input2.Tempo += 5f;
-                    _3DSTG.MainGame.Input2.Difficulty += 5;
+                    _3DSTG.MainGame.Stage.Tempo += 5f;
+                    _3DSTG.MainGame.Stage.Difficulty += 5;
                     break;
                 }
             case 3:
                 {
-                    _3DSTG.MainGame.Input2.Tempo += 10f;
-                    _3DSTG.MainGame.Input2.Difficulty += 10;
+                    _3DSTG.MainGame.Stage.Tempo += 10f;
+                    _3DSTG.MainGame.Stage.Difficulty += 10;
                     break;
                 }
             case 4:
                 {
-                    _3DSTG.MainGame.Input2.Tempo += 16f;
-                    _3DSTG.MainGame.Input2.Difficulty += 20;
+                    _3DSTG.MainGame.Stage.Tempo += 16f;
+                    _3DSTG.MainGame.Stage.Difficulty += 20;
                     break;
                 }
             case 5:
                 {
-                    _3DSTG.MainGame.Input2.Tempo += 5f;
-                    _3DSTG.MainGame.Input2.Difficulty += 5;
+                    _3DSTG.MainGame.Stage.Tempo += 5f;
+                    _3DSTG.MainGame.Stage.Difficulty += 5;
                     break;
                 }
             case 6:
                 {
-                    _3DSTG.MainGame.Input2.Tempo += 10f;
-                    _3DSTG.MainGame.Input2.Difficulty += 15;
+                    _3DSTG.MainGame.Stage.Tempo += 10f;
+                    _3DSTG.MainGame.Stage.Difficulty += 15;
                     break;
                 }
             case 7:
                 {
-                    _3DSTG.MainGame.Input2.Tempo += 16f;
-                    _3DSTG.MainGame.Input2.Difficulty += 10;
+                    _3DSTG.MainGame.Stage.Tempo += 16f;
+                    _3DSTG.MainGame.Stage.Difficulty += 10;
                     break;
                 }
             case 8:
                 {
-                    _3DSTG.MainGame.Input2.Tempo += 5f;
-                    _3DSTG.MainGame.Input2.Difficulty++;
+                    _3DSTG.MainGame.Stage.Tempo += 5f;
+                    _3DSTG.MainGame.Stage.Difficulty++;
                     break;
                 }
             case 9:
                 {
-                    _3DSTG.MainGame.Input2.Tempo += 5f;
-                    _3DSTG.MainGame.Input2.Difficulty += 8;
+                    _3DSTG.MainGame.Stage.Tempo += 5f;
+                    _3DSTG.MainGame.Stage.Difficulty += 8;
                     break;
                 }
         }
@@ -425,9 +425,9 @@ public sealed class GameEffectsManager
 
 
         // The cap is applied after adding, so the value never stays above 16.
-        if (_3DSTG.MainGame.Input2.Tempo > 16f)
+        if (_3DSTG.MainGame.Stage.Tempo > 16f)
         {
-            _3DSTG.MainGame.Input2.Tempo = 16f;
+            _3DSTG.MainGame.Stage.Tempo = 16f;
         }
     }
 

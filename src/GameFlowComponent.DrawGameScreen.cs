@@ -581,18 +581,18 @@ public void DrawGameScreen()
 				}
 			}
 			// While IsTrial is set, the score PeakChain is reset to 0 before it is drawn.
-			if (_3DSTG.MainGame.Input2.IsTrial)
+			if (_3DSTG.MainGame.Stage.IsTrial)
 			{
-				_3DSTG.MainGame.Input2.PeakChain = 0;
+				_3DSTG.MainGame.Stage.PeakChain = 0;
 			}
 			if (_3DSTG.MainGame.Save.showscore)
 			{
 				DrawGlyphRun(0, creditFooter, new Microsoft.Xna.Framework.Vector2(800f + TextPosition.X, 100f + TextPosition.Y), 20, new Microsoft.Xna.Framework.Vector2(1f, 1f), GoodColor, 1, false);
 				// The score is split into three groups of four digits. For example, PeakChain
 				// 1,234,567,890 gives high 12, mid 3456 and low 7890.
-				scoreHigh = _3DSTG.MainGame.Input2.PeakChain / 100000000;
-				scoreMid = (_3DSTG.MainGame.Input2.PeakChain - scoreHigh * 100000000) / 10000;
-				int scoreLow = _3DSTG.MainGame.Input2.PeakChain % 10000;
+				scoreHigh = _3DSTG.MainGame.Stage.PeakChain / 100000000;
+				scoreMid = (_3DSTG.MainGame.Stage.PeakChain - scoreHigh * 100000000) / 10000;
+				int scoreLow = _3DSTG.MainGame.Stage.PeakChain % 10000;
 				// A group uses textLinesB only when it leads the number and is under 1000. Any
 				// group after a non-zero higher group, or worth 1000 or more, uses textLinesA.
 				if (scoreHigh < 1000)
@@ -603,7 +603,7 @@ public void DrawGameScreen()
 				{
 					scoreDigitHigh = _3DSTG.MainGame.textLinesA[scoreHigh];
 				}
-				if (scoreMid < 1000 && _3DSTG.MainGame.Input2.PeakChain < 100000000)
+				if (scoreMid < 1000 && _3DSTG.MainGame.Stage.PeakChain < 100000000)
 				{
 					scoreDigitMid = _3DSTG.MainGame.textLinesB[scoreMid];
 				}
@@ -611,7 +611,7 @@ public void DrawGameScreen()
 				{
 					scoreDigitMid = _3DSTG.MainGame.textLinesA[scoreMid];
 				}
-				if (scoreLow < 1000 && _3DSTG.MainGame.Input2.PeakChain < 10000)
+				if (scoreLow < 1000 && _3DSTG.MainGame.Stage.PeakChain < 10000)
 				{
 					scoreDigitLow = _3DSTG.MainGame.textLinesB[scoreLow];
 				}
@@ -626,7 +626,7 @@ public void DrawGameScreen()
 				{
 					DrawGlyphRun(0, scoreDigitMid, scoreOrigin + TextPosition, 20, new Microsoft.Xna.Framework.Vector2(1f, 1f), GoodColor, -1, false);
 				}
-				else if (_3DSTG.MainGame.Input2.PeakChain >= 100000000)
+				else if (_3DSTG.MainGame.Stage.PeakChain >= 100000000)
 				{
 					DrawGlyphRun(0, _3DSTG.MainGame.textLinesA[0], scoreOrigin + TextPosition, 20, new Microsoft.Xna.Framework.Vector2(1f, 1f), GoodColor, -1, false);
 				}
@@ -640,8 +640,8 @@ public void DrawGameScreen()
 				DrawGlyphRun(0, textBuffer57, new Microsoft.Xna.Framework.Vector2(130f + TextPosition.X, 100f + TextPosition.Y), 20, new Microsoft.Xna.Framework.Vector2(1f, 1f), GoodColor, 1, false);
 				// The multiplier MissCount is split the same way into two four-digit groups. The high
 				// group is drawn only when it is non-zero.
-				multiplierHigh = _3DSTG.MainGame.Input2.MissCount / 10000;
-				multiplierLow = _3DSTG.MainGame.Input2.MissCount % 10000;
+				multiplierHigh = _3DSTG.MainGame.Stage.MissCount / 10000;
+				multiplierLow = _3DSTG.MainGame.Stage.MissCount % 10000;
 				if (multiplierHigh < 1000)
 				{
 					scoreDigitMid = _3DSTG.MainGame.textLinesB[multiplierHigh];
@@ -650,7 +650,7 @@ public void DrawGameScreen()
 				{
 					scoreDigitMid = _3DSTG.MainGame.textLinesA[multiplierHigh];
 				}
-				if (multiplierLow < 1000 && _3DSTG.MainGame.Input2.MissCount < 10000)
+				if (multiplierLow < 1000 && _3DSTG.MainGame.Stage.MissCount < 10000)
 				{
 					scoreDigitLow = _3DSTG.MainGame.textLinesB[multiplierLow];
 				}
@@ -679,23 +679,23 @@ public void DrawGameScreen()
 			{
 				// Each of the five ability labels shows only while its own counter is positive.
 				// Each label has its own position and spacing.
-				if (_3DSTG.MainGame.Input2.ComboTimer > 0)
+				if (_3DSTG.MainGame.Stage.ComboTimer > 0)
 				{
 					DrawGlyphRun(0, textBuffer103, new Microsoft.Xna.Framework.Vector2(92f + TextPosition.X, 638f + TextPosition.Y), 16, new Microsoft.Xna.Framework.Vector2(0.9f, 1.2f), GoodColor, 1, false);
 				}
-				if (_3DSTG.MainGame.Input2.BonusHold > 0)
+				if (_3DSTG.MainGame.Stage.BonusHold > 0)
 				{
 					DrawGlyphRun(0, textBuffer104, new Microsoft.Xna.Framework.Vector2(195f + TextPosition.X, 638f + TextPosition.Y), 15, new Microsoft.Xna.Framework.Vector2(0.9f, 1.2f), GoodColor, 1, false);
 				}
-				if (_3DSTG.MainGame.Input2.CooldownTimer > 0)
+				if (_3DSTG.MainGame.Stage.CooldownTimer > 0)
 				{
 					DrawGlyphRun(0, textBuffer109, new Microsoft.Xna.Framework.Vector2(303f + TextPosition.X, 638f + TextPosition.Y), 14, new Microsoft.Xna.Framework.Vector2(0.8f, 1.2f), GoodColor, 1, false);
 				}
-				if (_3DSTG.MainGame.Input2.WarningTimer > 0)
+				if (_3DSTG.MainGame.Stage.WarningTimer > 0)
 				{
 					DrawGlyphRun(0, textBuffer110, new Microsoft.Xna.Framework.Vector2(410f + TextPosition.X, 638f + TextPosition.Y), 13, new Microsoft.Xna.Framework.Vector2(0.7f, 1.2f), GoodColor, 1, false);
 				}
-				if (_3DSTG.MainGame.Input2.SlowTimer > 0)
+				if (_3DSTG.MainGame.Stage.SlowTimer > 0)
 				{
 					DrawGlyphRun(0, textBuffer111, new Microsoft.Xna.Framework.Vector2(531f + TextPosition.X, 638f + TextPosition.Y), 16, new Microsoft.Xna.Framework.Vector2(0.9f, 1.2f), GoodColor, 1, false);
 				}
@@ -703,11 +703,11 @@ public void DrawGameScreen()
 			if (_3DSTG.MainGame.Save.showrank && (int)_3DSTG.MainGame.ScoreDisplayMode == 0)
 			{
 				// The rank number Multiplier is used directly as a textLinesB index.
-				DrawGlyphRun(2, _3DSTG.MainGame.textLinesB[_3DSTG.MainGame.Input2.Multiplier], new Microsoft.Xna.Framework.Vector2(1050f + TextPosition.X, 650f + TextPosition.Y), 20, new Microsoft.Xna.Framework.Vector2(3f, 3f), OkColor, 1, false);
+				DrawGlyphRun(2, _3DSTG.MainGame.textLinesB[_3DSTG.MainGame.Stage.Multiplier], new Microsoft.Xna.Framework.Vector2(1050f + TextPosition.X, 650f + TextPosition.Y), 20, new Microsoft.Xna.Framework.Vector2(3f, 3f), OkColor, 1, false);
 				// ComboGauge is held at 4999 or below while the rank is shown.
-				if (_3DSTG.MainGame.Input2.ComboGauge >= 5000)
+				if (_3DSTG.MainGame.Stage.ComboGauge >= 5000)
 				{
-					_3DSTG.MainGame.Input2.ComboGauge = 4999;
+					_3DSTG.MainGame.Stage.ComboGauge = 4999;
 				}
 			}
 			if (_3DSTG.MainGame.Save.showmultiplier && (int)_3DSTG.MainGame.ScoreDisplayMode == 1)
@@ -715,7 +715,7 @@ public void DrawGameScreen()
 				rate = 0;
 				// The rate Tempo becomes a whole percent. For example, 1.25 gives 125, and values of
 				// 1000 or more switch to textLinesA.
-				rate = (int)(_3DSTG.MainGame.Input2.Tempo * 100f);
+				rate = (int)(_3DSTG.MainGame.Stage.Tempo * 100f);
 				if (rate < 1000)
 				{
 					// The shadow is drawn first, 2 px down and right. The XNA float Color
@@ -731,15 +731,15 @@ public void DrawGameScreen()
 				DrawGlyphRun(2, textBuffer145, new Microsoft.Xna.Framework.Vector2(1025f + TextPosition.X, 655f + TextPosition.Y), 50, new Microsoft.Xna.Framework.Vector2(2.5f, 3f), OkColor, -1, false);
 				DrawGlyphRun(2, textBuffer126, new Microsoft.Xna.Framework.Vector2(1036f + TextPosition.X, 651f + TextPosition.Y), 16, new Microsoft.Xna.Framework.Vector2(0.8f, 0.8f), new Microsoft.Xna.Framework.Graphics.Color(-30f, -30f, -30f, 100f), -1, false);
 				DrawGlyphRun(2, textBuffer126, new Microsoft.Xna.Framework.Vector2(1035f + TextPosition.X, 650f + TextPosition.Y), 16, new Microsoft.Xna.Framework.Vector2(0.8f, 0.8f), OkColor, -1, false);
-				DrawGlyphRun(1, _3DSTG.MainGame.textLinesB[_3DSTG.MainGame.Input2.Difficulty], new Microsoft.Xna.Framework.Vector2(1045f + TextPosition.X, 667f + TextPosition.Y), 20, new Microsoft.Xna.Framework.Vector2(1f, 0.8f), new Microsoft.Xna.Framework.Graphics.Color(-30f, -30f, -30f, 100f), -1, false);
-				DrawGlyphRun(1, _3DSTG.MainGame.textLinesB[_3DSTG.MainGame.Input2.Difficulty], new Microsoft.Xna.Framework.Vector2(1044f + TextPosition.X, 666f + TextPosition.Y), 20, new Microsoft.Xna.Framework.Vector2(1f, 0.8f), OkColor, -1, false);
+				DrawGlyphRun(1, _3DSTG.MainGame.textLinesB[_3DSTG.MainGame.Stage.Difficulty], new Microsoft.Xna.Framework.Vector2(1045f + TextPosition.X, 667f + TextPosition.Y), 20, new Microsoft.Xna.Framework.Vector2(1f, 0.8f), new Microsoft.Xna.Framework.Graphics.Color(-30f, -30f, -30f, 100f), -1, false);
+				DrawGlyphRun(1, _3DSTG.MainGame.textLinesB[_3DSTG.MainGame.Stage.Difficulty], new Microsoft.Xna.Framework.Vector2(1044f + TextPosition.X, 666f + TextPosition.Y), 20, new Microsoft.Xna.Framework.Vector2(1f, 0.8f), OkColor, -1, false);
 			}
-			if ((int)_3DSTG.MainGame.ScoreDisplayMode == 1 && _3DSTG.MainGame.Input2.FinishDelay > 0)
+			if ((int)_3DSTG.MainGame.ScoreDisplayMode == 1 && _3DSTG.MainGame.Stage.FinishDelay > 0)
 			{
 				// Alpha rises as FinishDelay falls: FinishDelay 180 gives 0 and FinishDelay 1 gives about 0.98. The line
 				// is drawn twice to thicken it.
-				DrawGlyphRun(0, textBuffer125, new Microsoft.Xna.Framework.Vector2(500f, 360f), 30, new Microsoft.Xna.Framework.Vector2(1.5f, 1.5f), new Microsoft.Xna.Framework.Graphics.Color(1f, 1f, 1f, (180 - _3DSTG.MainGame.Input2.FinishDelay) * 0.0055f), 1, false);
-				DrawGlyphRun(0, textBuffer125, new Microsoft.Xna.Framework.Vector2(500f, 360f), 30, new Microsoft.Xna.Framework.Vector2(1.5f, 1.5f), new Microsoft.Xna.Framework.Graphics.Color(1f, 1f, 1f, (180 - _3DSTG.MainGame.Input2.FinishDelay) * 0.0055f), 1, false);
+				DrawGlyphRun(0, textBuffer125, new Microsoft.Xna.Framework.Vector2(500f, 360f), 30, new Microsoft.Xna.Framework.Vector2(1.5f, 1.5f), new Microsoft.Xna.Framework.Graphics.Color(1f, 1f, 1f, (180 - _3DSTG.MainGame.Stage.FinishDelay) * 0.0055f), 1, false);
+				DrawGlyphRun(0, textBuffer125, new Microsoft.Xna.Framework.Vector2(500f, 360f), 30, new Microsoft.Xna.Framework.Vector2(1.5f, 1.5f), new Microsoft.Xna.Framework.Graphics.Color(1f, 1f, 1f, (180 - _3DSTG.MainGame.Stage.FinishDelay) * 0.0055f), 1, false);
 			}
 			bonusLine = 0;
 			// There are ten bonus slots, live while Timer > 0. bonusLine counts only the live ones,
@@ -868,7 +868,7 @@ public void DrawGameScreen()
 			else
 			{
 				DrawGlyphRun(0, textBuffer124, new Microsoft.Xna.Framework.Vector2(575f + TextPosition.X, 720f + TextPosition.Y), 18, new Microsoft.Xna.Framework.Vector2(0.9f, 0.9f), GoodColor, 1, false);
-				DrawGlyphRun(0, _3DSTG.MainGame.textLinesB[_3DSTG.MainGame.Input2.StageNumber], new Microsoft.Xna.Framework.Vector2(665f + TextPosition.X, 720f + TextPosition.Y), 18, new Microsoft.Xna.Framework.Vector2(0.9f, 0.9f), GoodColor, 1, false);
+				DrawGlyphRun(0, _3DSTG.MainGame.textLinesB[_3DSTG.MainGame.Stage.StageNumber], new Microsoft.Xna.Framework.Vector2(665f + TextPosition.X, 720f + TextPosition.Y), 18, new Microsoft.Xna.Framework.Vector2(0.9f, 0.9f), GoodColor, 1, false);
 				if (_3DSTG.MainGame.Combo < 70 && _3DSTG.MainGame.Combo > 10)
 				{
 					// Mode 1 uses a black overlay at up to 0.5 alpha in place of the white flash.
@@ -887,14 +887,14 @@ public void DrawGameScreen()
 						bannerX = 500;
 						// The banner shows the next level, StageNumber + 1, only while the clock is 50 or
 						// more and Lives is not under 100.
-						bannerLevel = _3DSTG.MainGame.Input2.StageNumber + 1;
+						bannerLevel = _3DSTG.MainGame.Stage.StageNumber + 1;
 						if (_3DSTG.MainGame.Lives < 100)
 						{
-							bannerLevel = _3DSTG.MainGame.Input2.StageNumber;
+							bannerLevel = _3DSTG.MainGame.Stage.StageNumber;
 						}
 						if (bannerTime < 50)
 						{
-							bannerLevel = _3DSTG.MainGame.Input2.StageNumber;
+							bannerLevel = _3DSTG.MainGame.Stage.StageNumber;
 						}
 						// The banner slides 40 px per frame. Below 20 it enters from the right:
 						// time 10 gives x 900. Above 80 it leaves to the left: time 90 gives x

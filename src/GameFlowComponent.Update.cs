@@ -209,7 +209,7 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
         }
         // While the player is being hit and the game is not paused, text jitters by up to ±30 on
         // each axis. Otherwise it is centred and the rating colours are restored.
-        if (MainGame.Input2.FlashTimer > 0 && !MainGame.IsPaused)
+        if (MainGame.Stage.FlashTimer > 0 && !MainGame.IsPaused)
         {
             this.TextPosition.X = MainGame.NextSignedRandom() * 30;
             this.TextPosition.Y = MainGame.NextSignedRandom() * 30;
@@ -266,7 +266,7 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
                         MainGame.Camera.ZoomLevel = 0.5f;
                         MainGame.Camera.FovBlend = 0.5f;
                         MainGame.ScoreDisplayMode = FillState.Endless;
-                        MainGame.Input2.StageNumber = 1;
+                        MainGame.Stage.StageNumber = 1;
                         // Starting levels beyond 1 need the trigger to be pressed on this frame
                         // plus enough endless play time. The thresholds are 216000, 432000 and
                         // 648000, where the lower time also needs achievement counter 13 above a
@@ -274,27 +274,27 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
                         // so LT is checked before RT.
                         if (MainGame.inputState.LeftTrigger == 1 && MainGame.Save.playtime_endless > 216000 && MainGame.Save.jisseki[13] >40)
                         {
-                            MainGame.Input2.StageNumber = 50;
-                            MainGame.Input2.IsTrial = true;
+                            MainGame.Stage.StageNumber = 50;
+                            MainGame.Stage.IsTrial = true;
                         }
                         else if (MainGame.inputState.LeftTrigger == 1 && MainGame.Save.playtime_endless > 432000)
                         {
-                            MainGame.Input2.StageNumber = 50;
-                            MainGame.Input2.IsTrial = true;
+                            MainGame.Stage.StageNumber = 50;
+                            MainGame.Stage.IsTrial = true;
                         }
                         else if (MainGame.inputState.RightTrigger == 1 && MainGame.Save.playtime_endless > 432000 && MainGame.Save.jisseki[13] > 80)
                         {
-                            MainGame.Input2.StageNumber = 100;
-                            MainGame.Input2.IsTrial = true;
+                            MainGame.Stage.StageNumber = 100;
+                            MainGame.Stage.IsTrial = true;
                         }
                         else if (MainGame.inputState.RightTrigger == 1 && MainGame.Save.playtime_endless > 648000)
                         {
-                            MainGame.Input2.StageNumber = 100;
-                            MainGame.Input2.IsTrial = true;
+                            MainGame.Stage.StageNumber = 100;
+                            MainGame.Stage.IsTrial = true;
                         }
                         else
                         {
-                            MainGame.Input2.IsTrial = false;
+                            MainGame.Stage.IsTrial = false;
                         }
                         MainGame.Save.playcount_endless++;
                         MainGame.soundManager.StartCue = MainGame.soundManager.SoundBank.GetCue(StringTable.GetString(-1576636090));
@@ -446,9 +446,9 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
                 }
             }
             // In infinite mode the laser multiplier is capped at 16.
-            if (MainGame.ScoreDisplayMode == FillState.Endless && !MainGame.IsPaused && MainGame.Input2.Tempo > 16)
+            if (MainGame.ScoreDisplayMode == FillState.Endless && !MainGame.IsPaused && MainGame.Stage.Tempo > 16)
             {
-                MainGame.Input2.Tempo = 16;
+                MainGame.Stage.Tempo = 16;
             }
             //残りカウント
             if (this.FadeOutTimer > 0)
@@ -1444,7 +1444,7 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
                 // is not submitted, and the cursor is moved to the new local entry.
                 if (!MainGame.UseSavedSeed)
                 {
-                    if (MainGame.Input2.PeakChain > 0)
+                    if (MainGame.Stage.PeakChain > 0)
                     {
                         if (MainGame.ScoreDisplayMode == FillState.Normal)
                         {
@@ -1648,7 +1648,7 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
                             if (BoardKind == 1)
                             {
                                 MainGame.ScoreDisplayMode = FillState.Endless;
-                                MainGame.Input2.StageNumber = 1;
+                                MainGame.Stage.StageNumber = 1;
                             }
                             MainGame.UseSavedSeed = true;
                             this.CurtainTimer = 100;

@@ -133,18 +133,18 @@ public sealed class GameRenderer : DrawableGameComponent
 		{
 			for (int k = 0; k < 2048; k++)
 			{
-				if (MainGame.Enemies.Bullets[k].Index > 0 && MainGame.Enemies.Bullets[k].Generation > 0 && MainGame.Enemies.Bullets[k].Age2 == 1)
+				if (MainGame.Enemies.Bullets[k].Life > 0 && MainGame.Enemies.Bullets[k].Age > 0 && MainGame.Enemies.Bullets[k].Kind == 1)
 				{
 					// Large shots are opaque until their last 20 frames, then fade linearly. For
-					// example Generation = Variant-10 gives alpha 10/20 = 0.5.
-					if (MainGame.Enemies.Bullets[k].Generation < MainGame.Enemies.Bullets[k].Variant - 20)
+					// example Age = Lifetime-10 gives alpha 10/20 = 0.5.
+					if (MainGame.Enemies.Bullets[k].Age < MainGame.Enemies.Bullets[k].Lifetime - 20)
 					{
-						this.spriteBatch.Draw(this.LargeShotTexture, new Vector2(MainGame.Enemies.Bullets[k].Velocity2.X - 64f, MainGame.Enemies.Bullets[k].Velocity2.Y - 64f), Color.White);
+						this.spriteBatch.Draw(this.LargeShotTexture, new Vector2(MainGame.Enemies.Bullets[k].ScreenPosition.X - 64f, MainGame.Enemies.Bullets[k].ScreenPosition.Y - 64f), Color.White);
 					}
 					else
 					{
-						float alpha = (float)(MainGame.Enemies.Bullets[k].Variant - (float)MainGame.Enemies.Bullets[k].Generation) / 20f;
-						this.spriteBatch.Draw(this.LargeShotTexture, new Vector2(MainGame.Enemies.Bullets[k].Velocity2.X - 64f, MainGame.Enemies.Bullets[k].Velocity2.Y - 64f), new Color(new Vector4(1f, 1f, 1f, alpha)));
+						float alpha = (float)(MainGame.Enemies.Bullets[k].Lifetime - (float)MainGame.Enemies.Bullets[k].Age) / 20f;
+						this.spriteBatch.Draw(this.LargeShotTexture, new Vector2(MainGame.Enemies.Bullets[k].ScreenPosition.X - 64f, MainGame.Enemies.Bullets[k].ScreenPosition.Y - 64f), new Color(new Vector4(1f, 1f, 1f, alpha)));
 					}
 				}
 			}
@@ -152,22 +152,22 @@ public sealed class GameRenderer : DrawableGameComponent
 		// Back to additive for the bomb, lasers, explosions and shockwaves below.
 		this.spriteBatch.End();
 		this.spriteBatch.Begin(SpriteBlendMode.Additive);
-		if (MainGame.Input2.ShakeTimer > 0)
+		if (MainGame.Stage.ShakeTimer > 0)
 		{
 			// Bomb glows next to the player fade with BombTimer/25 (25 -> 1.0, 5 -> 0.2). When
 			// GaugeB > 0 the single right-hand glow becomes two glows, 30 px above and below.
-			if (MainGame.Input2.CooldownTimer > 0)
+			if (MainGame.Stage.CooldownTimer > 0)
 			{
-				this.spriteBatch.Draw(this.GlowTexture, new Vector2((float)((int)MainGame.EffectPool.ScreenPoint.X - 30), (float)((int)MainGame.EffectPool.ScreenPoint.Y)), new Rectangle?(new Rectangle(0, 0, 128, 128)), new Color(1f, 1f, 1f, (float)MainGame.Input2.ShakeTimer / 25f), 0f, new Vector2(64f, 64f), 1f, SpriteEffects.None, 1f);
+				this.spriteBatch.Draw(this.GlowTexture, new Vector2((float)((int)MainGame.EffectPool.ScreenPoint.X - 30), (float)((int)MainGame.EffectPool.ScreenPoint.Y)), new Rectangle?(new Rectangle(0, 0, 128, 128)), new Color(1f, 1f, 1f, (float)MainGame.Stage.ShakeTimer / 25f), 0f, new Vector2(64f, 64f), 1f, SpriteEffects.None, 1f);
 			}
-			if (MainGame.Input2.BonusHold > 0)
+			if (MainGame.Stage.BonusHold > 0)
 			{
-				this.spriteBatch.Draw(this.GlowTexture, new Vector2((float)((int)MainGame.EffectPool.ScreenPoint.X + 30), (float)((int)MainGame.EffectPool.ScreenPoint.Y + 30)), new Rectangle?(new Rectangle(0, 0, 128, 128)), new Color(1f, 1f, 1f, (float)MainGame.Input2.ShakeTimer / 25f), 0f, new Vector2(64f, 64f), 1f, SpriteEffects.None, 1f);
-				this.spriteBatch.Draw(this.GlowTexture, new Vector2((float)((int)MainGame.EffectPool.ScreenPoint.X + 30), (float)((int)MainGame.EffectPool.ScreenPoint.Y - 30)), new Rectangle?(new Rectangle(0, 0, 128, 128)), new Color(1f, 1f, 1f, (float)MainGame.Input2.ShakeTimer / 25f), 0f, new Vector2(64f, 64f), 1f, SpriteEffects.None, 1f);
+				this.spriteBatch.Draw(this.GlowTexture, new Vector2((float)((int)MainGame.EffectPool.ScreenPoint.X + 30), (float)((int)MainGame.EffectPool.ScreenPoint.Y + 30)), new Rectangle?(new Rectangle(0, 0, 128, 128)), new Color(1f, 1f, 1f, (float)MainGame.Stage.ShakeTimer / 25f), 0f, new Vector2(64f, 64f), 1f, SpriteEffects.None, 1f);
+				this.spriteBatch.Draw(this.GlowTexture, new Vector2((float)((int)MainGame.EffectPool.ScreenPoint.X + 30), (float)((int)MainGame.EffectPool.ScreenPoint.Y - 30)), new Rectangle?(new Rectangle(0, 0, 128, 128)), new Color(1f, 1f, 1f, (float)MainGame.Stage.ShakeTimer / 25f), 0f, new Vector2(64f, 64f), 1f, SpriteEffects.None, 1f);
 			}
 			else
 			{
-				this.spriteBatch.Draw(this.GlowTexture, new Vector2((float)((int)MainGame.EffectPool.ScreenPoint.X + 30), (float)((int)MainGame.EffectPool.ScreenPoint.Y)), new Rectangle?(new Rectangle(0, 0, 128, 128)), new Color(1f, 1f, 1f, (float)MainGame.Input2.ShakeTimer / 25f), 0f, new Vector2(64f, 64f), 1f, SpriteEffects.None, 1f);
+				this.spriteBatch.Draw(this.GlowTexture, new Vector2((float)((int)MainGame.EffectPool.ScreenPoint.X + 30), (float)((int)MainGame.EffectPool.ScreenPoint.Y)), new Rectangle?(new Rectangle(0, 0, 128, 128)), new Color(1f, 1f, 1f, (float)MainGame.Stage.ShakeTimer / 25f), 0f, new Vector2(64f, 64f), 1f, SpriteEffects.None, 1f);
 			}
 		}
 		for (int l = 0; l < 150; l++)
@@ -194,7 +194,7 @@ public sealed class GameRenderer : DrawableGameComponent
 					// Beam height is 32 + (1 - cos(BombTimer*4.5°))*150, e.g. BombTimer 20 -> 182
 					// px and 40 -> 332 px. Half the height is subtracted from Y so the beam grows
 					// evenly about its centre.
-					this.spriteBatch.Draw(this.BeamTexture, new Rectangle((int)MainGame.Scoring.Particles[l].Velocity.X - 128, (int)MainGame.Scoring.Particles[l].Velocity.Y - (32 + (int)((1.0 - Math.Cos(MathHelper.ToRadians(MainGame.Input2.ShakeTimer * 4.5f))) * 150.0)) / 2, 256, 32 + (int)((1.0 - Math.Cos(MathHelper.ToRadians(MainGame.Input2.ShakeTimer * 4.5f))) * 150.0)), Color.White);
+					this.spriteBatch.Draw(this.BeamTexture, new Rectangle((int)MainGame.Scoring.Particles[l].Velocity.X - 128, (int)MainGame.Scoring.Particles[l].Velocity.Y - (32 + (int)((1.0 - Math.Cos(MathHelper.ToRadians(MainGame.Stage.ShakeTimer * 4.5f))) * 150.0)) / 2, 256, 32 + (int)((1.0 - Math.Cos(MathHelper.ToRadians(MainGame.Stage.ShakeTimer * 4.5f))) * 150.0)), Color.White);
 				}
 				if (MainGame.Scoring.Particles[l].Kind == 2)
 				{
@@ -248,12 +248,12 @@ public sealed class GameRenderer : DrawableGameComponent
 		{
 			this.spriteBatch.Draw(this.ShockwaveTexture, new Rectangle((int)MainGame.Hud.enemies[0].Velocity.X, (int)MainGame.Hud.enemies[0].Velocity.Y, (111 - MainGame.Hud.enemies[0].Combo) * 50, (111 - MainGame.Hud.enemies[0].Combo) * 50), new Rectangle?(new Rectangle(0, 0, 512, 512)), new Color(byte.MaxValue, byte.MaxValue, byte.MaxValue, (byte)(MainGame.Hud.enemies[0].Combo * 2)), 0f, new Vector2(256f, 256f), SpriteEffects.None, 0f);
 		}
-		if (MainGame.Input2.ShakeTimer > 0)
+		if (MainGame.Stage.ShakeTimer > 0)
 		{
 			// Player bomb: a tinted ring and blast of the same form as the blasts above. The blast
 			// shrinks from 520 px at BombTimer 0 to 20 px at BombTimer 55.
-			this.spriteBatch.Draw(this.RingTexture, new Rectangle((int)MainGame.EffectPool.ScreenPoint.X, (int)MainGame.EffectPool.ScreenPoint.Y, (int)(Math.Cos(MathHelper.ToRadians(MainGame.Input2.ShakeTimer * 3)) * 360.0), (int)(Math.Cos(MathHelper.ToRadians(MainGame.Input2.ShakeTimer * 3)) * 360.0)), new Rectangle?(new Rectangle(0, 0, 128, 128)), new Color(85, 145, byte.MaxValue, (byte)(MainGame.Input2.ShakeTimer * 4)), 0f, new Vector2(64f, 64f), SpriteEffects.None, 0f);
-			this.spriteBatch.Draw(this.BlastTexture, new Rectangle((int)MainGame.EffectPool.ScreenPoint.X, (int)MainGame.EffectPool.ScreenPoint.Y, (260 - MainGame.Input2.ShakeTimer * MainGame.Input2.ShakeTimer / 5) * 2, (260 - MainGame.Input2.ShakeTimer * MainGame.Input2.ShakeTimer / 5) * 2), new Rectangle?(new Rectangle(0, 0, 256, 256)), new Color(85, 145, byte.MaxValue, (byte)(MainGame.Input2.ShakeTimer * 2)), 0f, new Vector2(128f, 128f), SpriteEffects.None, 0f);
+			this.spriteBatch.Draw(this.RingTexture, new Rectangle((int)MainGame.EffectPool.ScreenPoint.X, (int)MainGame.EffectPool.ScreenPoint.Y, (int)(Math.Cos(MathHelper.ToRadians(MainGame.Stage.ShakeTimer * 3)) * 360.0), (int)(Math.Cos(MathHelper.ToRadians(MainGame.Stage.ShakeTimer * 3)) * 360.0)), new Rectangle?(new Rectangle(0, 0, 128, 128)), new Color(85, 145, byte.MaxValue, (byte)(MainGame.Stage.ShakeTimer * 4)), 0f, new Vector2(64f, 64f), SpriteEffects.None, 0f);
+			this.spriteBatch.Draw(this.BlastTexture, new Rectangle((int)MainGame.EffectPool.ScreenPoint.X, (int)MainGame.EffectPool.ScreenPoint.Y, (260 - MainGame.Stage.ShakeTimer * MainGame.Stage.ShakeTimer / 5) * 2, (260 - MainGame.Stage.ShakeTimer * MainGame.Stage.ShakeTimer / 5) * 2), new Rectangle?(new Rectangle(0, 0, 256, 256)), new Color(85, 145, byte.MaxValue, (byte)(MainGame.Stage.ShakeTimer * 2)), 0f, new Vector2(128f, 128f), SpriteEffects.None, 0f);
 		}
 		// Boss wave blast size is 900 - Kills²/9, e.g. Kills 0 -> 900 px and 60 -> 500 px.
 		if (MainGame.Hud.enemies[0].Health > 0 && MainGame.Hud.enemies[0].Kills < 90)
@@ -292,7 +292,7 @@ public sealed class GameRenderer : DrawableGameComponent
 				}
 			}
 		}
-		if (MainGame.CurrentMode == MainGame.GameMode.Playing && MainGame.Input2.BonusTimer > 0 && MainGame.EffectPool.Health > 0)
+		if (MainGame.CurrentMode == MainGame.GameMode.Playing && MainGame.Stage.BonusTimer > 0 && MainGame.EffectPool.Health > 0)
 		{
 			this.spriteBatch.Draw(this.OrbTexture, new Vector2(MainGame.EffectPool.ScreenPoint.X, MainGame.EffectPool.ScreenPoint.Y), new Rectangle?(new Rectangle(0, 0, 64, 64)), new Color(155, 105, 50), 0f, new Vector2(32f, 32f), 3f, SpriteEffects.None, 1f);
 		}
@@ -303,24 +303,24 @@ public sealed class GameRenderer : DrawableGameComponent
 				Color color = Color.White;
 				// Each energy segment is 208 units at 7.5°, so 10000 energy gives 48 segments, a
 				// full 360° ring. Below 5000 the ring is dim grey.
-				if (MainGame.Input2.ScoreGauge < 5000)
+				if (MainGame.Stage.ScoreGauge < 5000)
 				{
-					for (int segment = 0; segment < MainGame.Input2.ScoreGauge / 208; segment++)
+					for (int segment = 0; segment < MainGame.Stage.ScoreGauge / 208; segment++)
 					{
 						this.spriteBatch.Draw(this.EnergyBarTexture, new Vector2(MainGame.EffectPool.ScreenPoint.X, MainGame.EffectPool.ScreenPoint.Y), new Rectangle?(new Rectangle(0, 0, 80, 8)), new Color(80, 80, 80), MathHelper.ToRadians(segment * 7.5f), Vector2.Zero, 1f, SpriteEffects.None, 1f);
 					}
 				}
-				else if (MainGame.Input2.ScoreGauge == 10000)
+				else if (MainGame.Stage.ScoreGauge == 10000)
 				{
 					color = MainGame.SineGrayColor(MainGame.Lives * 10);
-					for (int segment = 0; segment < MainGame.Input2.ScoreGauge / 208; segment++)
+					for (int segment = 0; segment < MainGame.Stage.ScoreGauge / 208; segment++)
 					{
 						this.spriteBatch.Draw(this.EnergyBarTexture, new Vector2(MainGame.EffectPool.ScreenPoint.X, MainGame.EffectPool.ScreenPoint.Y), new Rectangle?(new Rectangle(0, 0, 80, 8)), color, MathHelper.ToRadians(segment * 7.5f), Vector2.Zero, 1f, SpriteEffects.None, 1f);
 					}
 				}
 				else
 				{
-					for (int segment = 0; segment < MainGame.Input2.ScoreGauge / 208; segment++)
+					for (int segment = 0; segment < MainGame.Stage.ScoreGauge / 208; segment++)
 					{
 						// Between 5000 and 9999 the first 25 segments (5200 energy) pulse and the
 						// rest stay grey.
@@ -335,9 +335,9 @@ public sealed class GameRenderer : DrawableGameComponent
 						this.spriteBatch.Draw(this.EnergyBarTexture, new Vector2(MainGame.EffectPool.ScreenPoint.X, MainGame.EffectPool.ScreenPoint.Y), new Rectangle?(new Rectangle(0, 0, 80, 8)), color, MathHelper.ToRadians(segment * 7.5f), Vector2.Zero, 1f, SpriteEffects.None, 1f);
 					}
 				}
-				if (MainGame.Input2.BonusTimer == 0)
+				if (MainGame.Stage.BonusTimer == 0)
 				{
-					if (MainGame.Input2.SecondGauge >= 10000)
+					if (MainGame.Stage.SecondGauge >= 10000)
 					{
 						color = MainGame.SineGrayColor(MainGame.Lives * 32);
 					}
@@ -347,12 +347,12 @@ public sealed class GameRenderer : DrawableGameComponent
 					}
 					// Each charge segment is 83 units at 3°, so 10000 charge gives 120 segments,
 					// one full ring. The ring pulses only when charge is full.
-					for (int segment = 0; segment < MainGame.Input2.SecondGauge / 83; segment++)
+					for (int segment = 0; segment < MainGame.Stage.SecondGauge / 83; segment++)
 					{
 						this.spriteBatch.Draw(this.ChargeBarTexture, new Vector2(MainGame.EffectPool.ScreenPoint.X, MainGame.EffectPool.ScreenPoint.Y), new Rectangle?(new Rectangle(0, 0, 80, 8)), color, MathHelper.ToRadians((float)segment * 3), Vector2.Zero, 1f, SpriteEffects.None, 1f);
 					}
 				}
-				if (MainGame.Input2.BonusTimer > 0)
+				if (MainGame.Stage.BonusTimer > 0)
 				{
 					float barScale = 1.7f;
 					if (MainGame.ScoreDisplayMode == MainGame.FillState.Normal)
@@ -360,21 +360,21 @@ public sealed class GameRenderer : DrawableGameComponent
 						// While charging, the bar keeps scale 1.7 until ChargeTimer passes 90 +
 						// MissCount*60. It then grows 0.63 per frame, e.g. 10 frames past the
 						// threshold -> 6.3.
-						if ((float)MainGame.Input2.BonusTimer > 90f + (float)MainGame.MissCount * 60f)
+						if ((float)MainGame.Stage.BonusTimer > 90f + (float)MainGame.MissCount * 60f)
 						{
-							barScale = 0.63f * (float)(MainGame.Input2.BonusTimer - (90 + MainGame.MissCount * 60));
+							barScale = 0.63f * (float)(MainGame.Stage.BonusTimer - (90 + MainGame.MissCount * 60));
 						}
 					}
-					else if (MainGame.Input2.BonusTimer > 150)
+					else if (MainGame.Stage.BonusTimer > 150)
 					{
-						barScale = 0.63f * (float)(MainGame.Input2.BonusTimer - 150);
+						barScale = 0.63f * (float)(MainGame.Stage.BonusTimer - 150);
 					}
 					for (int segment = 0; segment < 120; segment++)
 					{
 						// Segment s shows once ChargeTimer/(120 + MissCount*60) > s/120. With
 						// MissCount 0 all 120 segments show after 120 frames, and each miss adds
 						// 60 frames.
-						if ((float)MainGame.Input2.BonusTimer / ((float)(180 + MainGame.MissCount * 60 - 60)) > (float)segment / 120f)
+						if ((float)MainGame.Stage.BonusTimer / ((float)(180 + MainGame.MissCount * 60 - 60)) > (float)segment / 120f)
 						{
 							this.spriteBatch.Draw(this.ChargeBarTexture, new Vector2(MainGame.EffectPool.ScreenPoint.X, MainGame.EffectPool.ScreenPoint.Y), new Rectangle?(new Rectangle(0, 0, 80, 8)), color, MathHelper.ToRadians((float)segment * 3), Vector2.Zero, barScale, SpriteEffects.None, 1f);
 						}
@@ -386,11 +386,11 @@ public sealed class GameRenderer : DrawableGameComponent
 				// Rank is capped at 4999 here, and this writes back to the game state. The gauge
 				// shows only Rank%1000, at 33 per 12° segment: 2450 -> 450/33 = 13 segments, and
 				// at most 30 segments (360°).
-				if (MainGame.Input2.ComboGauge >= 5000)
+				if (MainGame.Stage.ComboGauge >= 5000)
 				{
-					MainGame.Input2.ComboGauge = 4999;
+					MainGame.Stage.ComboGauge = 4999;
 				}
-				for (int segment = 0; segment < MainGame.Input2.ComboGauge % 1000 / 33; segment++)
+				for (int segment = 0; segment < MainGame.Stage.ComboGauge % 1000 / 33; segment++)
 				{
 					this.spriteBatch.Draw(this.RankBarTexture, new Vector2(1100f, 600f) + MainGame.Input.TextPosition, new Rectangle?(new Rectangle(0, 0, 80, 16)), MainGame.Input.BadColor, MathHelper.ToRadians(segment * 12f - 90f), new Vector2(0f, 8f), 1f, SpriteEffects.None, 1f);
 				}
@@ -399,61 +399,61 @@ public sealed class GameRenderer : DrawableGameComponent
 			{
 				// Multiplier is capped at 16 in the game state. That gives at most 32 segments at
 				// 9.6°, about 307°.
-				if (MainGame.Input2.Tempo > 16f)
+				if (MainGame.Stage.Tempo > 16f)
 				{
-					MainGame.Input2.Tempo = 16f;
+					MainGame.Stage.Tempo = 16f;
 				}
-				for (int segment = 0; segment < MainGame.Input2.Tempo * 2f; segment++)
+				for (int segment = 0; segment < MainGame.Stage.Tempo * 2f; segment++)
 				{
 					this.spriteBatch.Draw(this.RankBarTexture, new Vector2(1110f, 600f) + MainGame.Input.TextPosition, new Rectangle?(new Rectangle(0, 0, 80, 16)), MainGame.Input.BadColor, MathHelper.ToRadians(segment * 9.6f - 150f), new Vector2(0f, 8f), new Vector2(1f, 0.7f), SpriteEffects.None, 1f);
 				}
 				// The two thin rings show the first and second-and-third decimal places of the
 				// multiplier. For 2.37 the first loop runs while segment < 18.5 (19 segments) and
 				// the second while segment < 35 (35 segments).
-				for (int segment = 0; segment < MainGame.Input2.Tempo * 100f % 100f / 2f; segment++)
+				for (int segment = 0; segment < MainGame.Stage.Tempo * 100f % 100f / 2f; segment++)
 				{
 					this.spriteBatch.Draw(this.ThinBarTexture, new Vector2(1110f, 600f) + MainGame.Input.TextPosition, new Rectangle?(new Rectangle(0, 0, 64, 16)), MainGame.Input.BadColor, MathHelper.ToRadians(segment * 6f - 150f), new Vector2(0f, 8f), new Vector2(1f, 0.4f), SpriteEffects.None, 1f);
 				}
-				for (int segment = 0; segment < MainGame.Input2.Tempo * 1000f % 100f / 2f; segment++)
+				for (int segment = 0; segment < MainGame.Stage.Tempo * 1000f % 100f / 2f; segment++)
 				{
 					this.spriteBatch.Draw(this.ThinBarTexture, new Vector2(1110f, 600f) + MainGame.Input.TextPosition, new Rectangle?(new Rectangle(0, 0, 64, 16)), MainGame.Input.BadColor, MathHelper.ToRadians(segment * 6f - 150f), new Vector2(0f, 8f), new Vector2(0.85f, 0.3f), SpriteEffects.None, 1f);
 				}
 			}
 			if (MainGame.Save.showscore && MainGame.ScoreDisplayMode == MainGame.FillState.Endless)
 			{
-				if (MainGame.Input2.ComboTimer > 0)
+				if (MainGame.Stage.ComboTimer > 0)
 				{
 					// Each score gauge uses 8 units per 7.2° segment, so 400 fills the 50-segment
 					// ring. Values below 8 draw nothing.
-					for (int segment = 0; segment < MainGame.Input2.ComboTimer / 8; segment++)
+					for (int segment = 0; segment < MainGame.Stage.ComboTimer / 8; segment++)
 					{
 						this.spriteBatch.Draw(this.ThinBarTexture, new Vector2(130f, 620f) + MainGame.Input.TextPosition, new Rectangle?(new Rectangle(0, 0, 64, 16)), MainGame.Input.BadColor, MathHelper.ToRadians(segment * 7.2f - 90f), new Vector2(0f, 8f), new Vector2(0.9f, 0.5f), SpriteEffects.None, 1f);
 					}
 				}
-				if (MainGame.Input2.BonusHold > 0)
+				if (MainGame.Stage.BonusHold > 0)
 				{
-					for (int segment = 0; segment < MainGame.Input2.BonusHold / 8; segment++)
+					for (int segment = 0; segment < MainGame.Stage.BonusHold / 8; segment++)
 					{
 						this.spriteBatch.Draw(this.ThinBarTexture, new Vector2(240f, 620f) + MainGame.Input.TextPosition, new Rectangle?(new Rectangle(0, 0, 64, 16)), MainGame.Input.BadColor, MathHelper.ToRadians(segment * 7.2f - 90f), new Vector2(0f, 8f), new Vector2(0.9f, 0.5f), SpriteEffects.None, 1f);
 					}
 				}
-				if (MainGame.Input2.CooldownTimer > 0)
+				if (MainGame.Stage.CooldownTimer > 0)
 				{
-					for (int segment = 0; segment < MainGame.Input2.CooldownTimer / 8; segment++)
+					for (int segment = 0; segment < MainGame.Stage.CooldownTimer / 8; segment++)
 					{
 						this.spriteBatch.Draw(this.ThinBarTexture, new Vector2(350f, 620f) + MainGame.Input.TextPosition, new Rectangle?(new Rectangle(0, 0, 64, 16)), MainGame.Input.BadColor, MathHelper.ToRadians(segment * 7.2f - 90f), new Vector2(0f, 8f), new Vector2(0.9f, 0.5f), SpriteEffects.None, 1f);
 					}
 				}
-				if (MainGame.Input2.WarningTimer > 0)
+				if (MainGame.Stage.WarningTimer > 0)
 				{
-					for (int segment = 0; segment < MainGame.Input2.WarningTimer / 8; segment++)
+					for (int segment = 0; segment < MainGame.Stage.WarningTimer / 8; segment++)
 					{
 						this.spriteBatch.Draw(this.ThinBarTexture, new Vector2(460f, 620f) + MainGame.Input.TextPosition, new Rectangle?(new Rectangle(0, 0, 64, 16)), MainGame.Input.BadColor, MathHelper.ToRadians(segment * 7.2f - 90f), new Vector2(0f, 8f), new Vector2(0.9f, 0.5f), SpriteEffects.None, 1f);
 					}
 				}
-				if (MainGame.Input2.SlowTimer > 0)
+				if (MainGame.Stage.SlowTimer > 0)
 				{
-					for (int segment = 0; segment < MainGame.Input2.SlowTimer / 8; segment++)
+					for (int segment = 0; segment < MainGame.Stage.SlowTimer / 8; segment++)
 					{
 						this.spriteBatch.Draw(this.ThinBarTexture, new Vector2(570f, 620f) + MainGame.Input.TextPosition, new Rectangle?(new Rectangle(0, 0, 64, 16)), MainGame.Input.BadColor, MathHelper.ToRadians(segment * 7.2f - 90f), new Vector2(0f, 8f), new Vector2(0.9f, 0.5f), SpriteEffects.None, 1f);
 					}
@@ -472,7 +472,7 @@ public sealed class GameRenderer : DrawableGameComponent
 		if (MainGame.CurrentMode == MainGame.GameMode.Playing && MainGame.EffectPool.Health > 0)
 		{
 			this.spriteBatch.Draw(this.OrbTexture, new Vector2(MainGame.EffectPool.ScreenPoint.X - 32f, MainGame.EffectPool.ScreenPoint.Y - 32f), Color.White);
-			if (MainGame.Input2.WarningTimer > 10)
+			if (MainGame.Stage.WarningTimer > 10)
 			{
 				this.spriteBatch.Draw(this.AuraTexture, new Vector2(MainGame.EffectPool.ScreenPoint.X, MainGame.EffectPool.ScreenPoint.Y), new Rectangle?(new Rectangle(0, 0, 128, 128)), Color.White, 0f, new Vector2(64f, 64f), 1.7f + MainGame.SinDegreesInt(MainGame.Lives * 70) * 0.03f, SpriteEffects.None, 1f);
 			}
@@ -489,42 +489,42 @@ public sealed class GameRenderer : DrawableGameComponent
 			{
 				// Kind 1 large shots are drawn again here in the additive pass, on top of their
 				// earlier alpha-blended copy. Kind 4 uses the alternate large sprite.
-				if (MainGame.Enemies.Bullets[shot].Index > 0 && MainGame.Enemies.Bullets[shot].Generation > 0)
+				if (MainGame.Enemies.Bullets[shot].Life > 0 && MainGame.Enemies.Bullets[shot].Age > 0)
 				{
-					if (MainGame.Enemies.Bullets[shot].Age2 == 1)
+					if (MainGame.Enemies.Bullets[shot].Kind == 1)
 					{
-						if (MainGame.Enemies.Bullets[shot].Generation < MainGame.Enemies.Bullets[shot].Variant - 20)
+						if (MainGame.Enemies.Bullets[shot].Age < MainGame.Enemies.Bullets[shot].Lifetime - 20)
 						{
-							this.spriteBatch.Draw(this.LargeShotTexture, new Vector2(MainGame.Enemies.Bullets[shot].Velocity2.X - 64f, MainGame.Enemies.Bullets[shot].Velocity2.Y - 64f), Color.White);
+							this.spriteBatch.Draw(this.LargeShotTexture, new Vector2(MainGame.Enemies.Bullets[shot].ScreenPosition.X - 64f, MainGame.Enemies.Bullets[shot].ScreenPosition.Y - 64f), Color.White);
 						}
 						else
 						{
-							float alpha = (float)(MainGame.Enemies.Bullets[shot].Variant - (float)MainGame.Enemies.Bullets[shot].Generation) / 20f;
-							this.spriteBatch.Draw(this.LargeShotTexture, new Vector2(MainGame.Enemies.Bullets[shot].Velocity2.X - 64f, MainGame.Enemies.Bullets[shot].Velocity2.Y - 64f), new Color(new Vector4(1f, 1f, 1f, alpha)));
+							float alpha = (float)(MainGame.Enemies.Bullets[shot].Lifetime - (float)MainGame.Enemies.Bullets[shot].Age) / 20f;
+							this.spriteBatch.Draw(this.LargeShotTexture, new Vector2(MainGame.Enemies.Bullets[shot].ScreenPosition.X - 64f, MainGame.Enemies.Bullets[shot].ScreenPosition.Y - 64f), new Color(new Vector4(1f, 1f, 1f, alpha)));
 						}
 					}
-					else if (MainGame.Enemies.Bullets[shot].Age2 == 4)
+					else if (MainGame.Enemies.Bullets[shot].Kind == 4)
 					{
-						if (MainGame.Enemies.Bullets[shot].Generation < MainGame.Enemies.Bullets[shot].Variant - 20)
+						if (MainGame.Enemies.Bullets[shot].Age < MainGame.Enemies.Bullets[shot].Lifetime - 20)
 						{
-							this.spriteBatch.Draw(this.LargeShotAltTexture, new Vector2(MainGame.Enemies.Bullets[shot].Velocity2.X - 64f, MainGame.Enemies.Bullets[shot].Velocity2.Y - 64f), Color.White);
+							this.spriteBatch.Draw(this.LargeShotAltTexture, new Vector2(MainGame.Enemies.Bullets[shot].ScreenPosition.X - 64f, MainGame.Enemies.Bullets[shot].ScreenPosition.Y - 64f), Color.White);
 						}
 						else
 						{
-							float alpha = (float)(MainGame.Enemies.Bullets[shot].Variant - (float)MainGame.Enemies.Bullets[shot].Generation) / 20f;
-							this.spriteBatch.Draw(this.LargeShotAltTexture, new Vector2(MainGame.Enemies.Bullets[shot].Velocity2.X - 64f, MainGame.Enemies.Bullets[shot].Velocity2.Y - 64f), new Color(new Vector4(1f, 1f, 1f, alpha)));
+							float alpha = (float)(MainGame.Enemies.Bullets[shot].Lifetime - (float)MainGame.Enemies.Bullets[shot].Age) / 20f;
+							this.spriteBatch.Draw(this.LargeShotAltTexture, new Vector2(MainGame.Enemies.Bullets[shot].ScreenPosition.X - 64f, MainGame.Enemies.Bullets[shot].ScreenPosition.Y - 64f), new Color(new Vector4(1f, 1f, 1f, alpha)));
 						}
 					}
-					else if (MainGame.ScoreDisplayMode == MainGame.FillState.Normal || MainGame.Enemies.Bullets[shot].Age2 == 2)
+					else if (MainGame.ScoreDisplayMode == MainGame.FillState.Normal || MainGame.Enemies.Bullets[shot].Kind == 2)
 					{
-						if (MainGame.Enemies.Bullets[shot].Generation < MainGame.Enemies.Bullets[shot].Variant - 20)
+						if (MainGame.Enemies.Bullets[shot].Age < MainGame.Enemies.Bullets[shot].Lifetime - 20)
 						{
-							this.spriteBatch.Draw(this.SmallShotTexture, new Vector2(MainGame.Enemies.Bullets[shot].Velocity2.X - 12f, MainGame.Enemies.Bullets[shot].Velocity2.Y - 12f), Color.White);
+							this.spriteBatch.Draw(this.SmallShotTexture, new Vector2(MainGame.Enemies.Bullets[shot].ScreenPosition.X - 12f, MainGame.Enemies.Bullets[shot].ScreenPosition.Y - 12f), Color.White);
 						}
 						else
 						{
-							float alpha = (float)(MainGame.Enemies.Bullets[shot].Variant - (float)MainGame.Enemies.Bullets[shot].Generation) / 20f;
-							this.spriteBatch.Draw(this.SmallShotTexture, new Vector2(MainGame.Enemies.Bullets[shot].Velocity2.X - 12f, MainGame.Enemies.Bullets[shot].Velocity2.Y - 12f), new Color(new Vector4(1f, 1f, 1f, alpha)));
+							float alpha = (float)(MainGame.Enemies.Bullets[shot].Lifetime - (float)MainGame.Enemies.Bullets[shot].Age) / 20f;
+							this.spriteBatch.Draw(this.SmallShotTexture, new Vector2(MainGame.Enemies.Bullets[shot].ScreenPosition.X - 12f, MainGame.Enemies.Bullets[shot].ScreenPosition.Y - 12f), new Color(new Vector4(1f, 1f, 1f, alpha)));
 						}
 					}
 				}
@@ -554,30 +554,30 @@ public sealed class GameRenderer : DrawableGameComponent
 		{
 			for (int shot = 0; shot < 2048; shot++)
 			{
-				if (MainGame.Enemies.Bullets[shot].Index > 0 && MainGame.Enemies.Bullets[shot].Generation > 0 && MainGame.Enemies.Bullets[shot].Age2 != 1)
+				if (MainGame.Enemies.Bullets[shot].Life > 0 && MainGame.Enemies.Bullets[shot].Age > 0 && MainGame.Enemies.Bullets[shot].Kind != 1)
 				{
-					if (MainGame.Enemies.Bullets[shot].Age2 == 3)
+					if (MainGame.Enemies.Bullets[shot].Kind == 3)
 					{
-						if (MainGame.Enemies.Bullets[shot].Generation < MainGame.Enemies.Bullets[shot].Variant - 20)
+						if (MainGame.Enemies.Bullets[shot].Age < MainGame.Enemies.Bullets[shot].Lifetime - 20)
 						{
-							this.spriteBatch.Draw(this.SmallShotAltTexture, new Vector2(MainGame.Enemies.Bullets[shot].Velocity2.X - 12f, MainGame.Enemies.Bullets[shot].Velocity2.Y - 12f), Color.White);
+							this.spriteBatch.Draw(this.SmallShotAltTexture, new Vector2(MainGame.Enemies.Bullets[shot].ScreenPosition.X - 12f, MainGame.Enemies.Bullets[shot].ScreenPosition.Y - 12f), Color.White);
 						}
 						else
 						{
-							float alpha = (float)(MainGame.Enemies.Bullets[shot].Variant - (float)MainGame.Enemies.Bullets[shot].Generation) / 20f;
-							this.spriteBatch.Draw(this.SmallShotAltTexture, new Vector2(MainGame.Enemies.Bullets[shot].Velocity2.X - 12f, MainGame.Enemies.Bullets[shot].Velocity2.Y - 12f), new Color(new Vector4(1f, 1f, 1f, alpha)));
+							float alpha = (float)(MainGame.Enemies.Bullets[shot].Lifetime - (float)MainGame.Enemies.Bullets[shot].Age) / 20f;
+							this.spriteBatch.Draw(this.SmallShotAltTexture, new Vector2(MainGame.Enemies.Bullets[shot].ScreenPosition.X - 12f, MainGame.Enemies.Bullets[shot].ScreenPosition.Y - 12f), new Color(new Vector4(1f, 1f, 1f, alpha)));
 						}
 					}
-					else if (MainGame.Enemies.Bullets[shot].Age2 != 2 && MainGame.Enemies.Bullets[shot].Age2 != 4)
+					else if (MainGame.Enemies.Bullets[shot].Kind != 2 && MainGame.Enemies.Bullets[shot].Kind != 4)
 					{
-						if (MainGame.Enemies.Bullets[shot].Generation < MainGame.Enemies.Bullets[shot].Variant - 20)
+						if (MainGame.Enemies.Bullets[shot].Age < MainGame.Enemies.Bullets[shot].Lifetime - 20)
 						{
-							this.spriteBatch.Draw(this.SmallShotExtraTexture, new Vector2(MainGame.Enemies.Bullets[shot].Velocity2.X - 12f, MainGame.Enemies.Bullets[shot].Velocity2.Y - 12f), Color.White);
+							this.spriteBatch.Draw(this.SmallShotExtraTexture, new Vector2(MainGame.Enemies.Bullets[shot].ScreenPosition.X - 12f, MainGame.Enemies.Bullets[shot].ScreenPosition.Y - 12f), Color.White);
 						}
 						else
 						{
-							float alpha = (float)(MainGame.Enemies.Bullets[shot].Variant - (float)MainGame.Enemies.Bullets[shot].Generation) / 20f;
-							this.spriteBatch.Draw(this.SmallShotExtraTexture, new Vector2(MainGame.Enemies.Bullets[shot].Velocity2.X - 12f, MainGame.Enemies.Bullets[shot].Velocity2.Y - 12f), new Color(new Vector4(1f, 1f, 1f, alpha)));
+							float alpha = (float)(MainGame.Enemies.Bullets[shot].Lifetime - (float)MainGame.Enemies.Bullets[shot].Age) / 20f;
+							this.spriteBatch.Draw(this.SmallShotExtraTexture, new Vector2(MainGame.Enemies.Bullets[shot].ScreenPosition.X - 12f, MainGame.Enemies.Bullets[shot].ScreenPosition.Y - 12f), new Color(new Vector4(1f, 1f, 1f, alpha)));
 						}
 					}
 				}

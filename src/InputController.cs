@@ -133,7 +133,7 @@ public sealed class InputController
 		// PauseFrames == 1 opens pause only on the first frame of the press, so holding the button
 		// does not retrigger it. Pausing is refused while dying, while hit, or when the pool has
 		// nothing active.
-		if (_3DSTG.MainGame.CurrentMode == _3DSTG.MainGame.GameMode.Playing && _3DSTG.MainGame.PauseFrames == 1 && !_3DSTG.MainGame.IsPaused && _3DSTG.MainGame.Input2.FinishDelay <= 0 && _3DSTG.MainGame.Input2.CueDelay == 0 && _3DSTG.MainGame.EffectPool.Health > 0)
+		if (_3DSTG.MainGame.CurrentMode == _3DSTG.MainGame.GameMode.Playing && _3DSTG.MainGame.PauseFrames == 1 && !_3DSTG.MainGame.IsPaused && _3DSTG.MainGame.Stage.FinishDelay <= 0 && _3DSTG.MainGame.Stage.CueDelay == 0 && _3DSTG.MainGame.EffectPool.Health > 0)
 		{
 			// During replay, pause starts a 120-frame fade-out instead of opening the menu. The
 			// fade only starts if one is not already running.
@@ -230,7 +230,7 @@ public sealed class InputController
 			{
 				if (_3DSTG.MainGame.CurrentMode == _3DSTG.MainGame.GameMode.Playing && !_3DSTG.MainGame.InputLocked && _3DSTG.MainGame.IsPaused)
 				{
-					if (!_3DSTG.MainGame.IsPaused2)
+					if (!_3DSTG.MainGame.IsDebugMenuOpen)
 					{
 						// While paused, stick tilt past 0.5 adds to the direction counters, so
 						// NavigateRowMenu can treat a first frame of tilt (==1) like a key press.
@@ -485,7 +485,7 @@ public sealed class InputController
 		}
 		// Outside play, stick tilt past 0.5 adds to the same direction counters as the D-pad and
 		// keys, so menus accept every input alike.
-		if (!_3DSTG.MainGame.IsPaused2 && !_3DSTG.MainGame.UseSavedSeed && _3DSTG.MainGame.CurrentMode != _3DSTG.MainGame.GameMode.Playing)
+		if (!_3DSTG.MainGame.IsDebugMenuOpen && !_3DSTG.MainGame.UseSavedSeed && _3DSTG.MainGame.CurrentMode != _3DSTG.MainGame.GameMode.Playing)
 		{
 			if (_3DSTG.MainGame.inputState.LeftStick.X > 0.5f)
 			{
@@ -886,17 +886,17 @@ public sealed class InputController
 	/// </summary>
 	public void UpdateGameplay(Microsoft.Xna.Framework.Input.GamePadState gamePad, Microsoft.Xna.Framework.Input.KeyboardState keyboard)
 	{
-		if (!_3DSTG.MainGame.IsPaused2 && !_3DSTG.MainGame.IsFrozen && _3DSTG.MainGame.EffectPool.Health > 0)
+		if (!_3DSTG.MainGame.IsDebugMenuOpen && !_3DSTG.MainGame.IsFrozen && _3DSTG.MainGame.EffectPool.Health > 0)
 		{
 			// The cooldown only counts down while shot is held, so releasing it keeps the
 			// remaining wait.
-			if (_3DSTG.MainGame.ShotFrames > 0 && _3DSTG.MainGame.Input2.ShotCooldown > 0)
+			if (_3DSTG.MainGame.ShotFrames > 0 && _3DSTG.MainGame.Stage.ShotCooldown > 0)
 			{
-				_3DSTG.MainGame.Input2.ShotCooldown--;
+				_3DSTG.MainGame.Stage.ShotCooldown--;
 			}
-			if (_3DSTG.MainGame.ShotFrames > 0 && _3DSTG.MainGame.Input2.ShotCooldown == 0 && _3DSTG.MainGame.Input2.ShakeTimer == 0)
+			if (_3DSTG.MainGame.ShotFrames > 0 && _3DSTG.MainGame.Stage.ShotCooldown == 0 && _3DSTG.MainGame.Stage.ShakeTimer == 0)
 			{
-				if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal && _3DSTG.MainGame.Input2.CueDelay == 0)
+				if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal && _3DSTG.MainGame.Stage.CueDelay == 0)
 				{
 					_3DSTG.MainGame.EffectPool.SpawnBullets();
 					_3DSTG.MainGame.RecoilFrames = 4;
@@ -910,29 +910,29 @@ public sealed class InputController
 				}
 				// Shots are 3 frames apart, or 2 with any rapid-fire level. The cooldown is reset
 				// even when neither fill state allowed a shot.
-				_3DSTG.MainGame.Input2.ShotCooldown = 3;
-				if (_3DSTG.MainGame.Input2.ComboTimer > 0)
+				_3DSTG.MainGame.Stage.ShotCooldown = 3;
+				if (_3DSTG.MainGame.Stage.ComboTimer > 0)
 				{
-					_3DSTG.MainGame.Input2.ShotCooldown = 2;
+					_3DSTG.MainGame.Stage.ShotCooldown = 2;
 				}
 			}
 			// The laser costs 5000 of the gauge and runs for 25 frames. No new shot starts until
 			// LaserTimer is 0.
-			if (_3DSTG.MainGame.LaserFrames == 1 && _3DSTG.MainGame.Input2.ScoreGauge >= 5000 && _3DSTG.MainGame.Input2.ShakeTimer == 0)
+			if (_3DSTG.MainGame.LaserFrames == 1 && _3DSTG.MainGame.Stage.ScoreGauge >= 5000 && _3DSTG.MainGame.Stage.ShakeTimer == 0)
 			{
-				if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal && _3DSTG.MainGame.Input2.CueDelay == 0)
+				if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal && _3DSTG.MainGame.Stage.CueDelay == 0)
 				{
-					_3DSTG.MainGame.Input2.ScoreGauge -= 5000;
-					_3DSTG.MainGame.Input2.ShakeTimer = 25;
-					_3DSTG.MainGame.Input2.ShakeAmount = 0;
+					_3DSTG.MainGame.Stage.ScoreGauge -= 5000;
+					_3DSTG.MainGame.Stage.ShakeTimer = 25;
+					_3DSTG.MainGame.Stage.ShakeAmount = 0;
 					_3DSTG.MainGame.MainEffects.AnimationContents[1].Reset();
 					_3DSTG.MainGame.MainEffects.ReservedA = 1;
 				}
 				if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Endless)
 				{
-					_3DSTG.MainGame.Input2.ScoreGauge -= 5000;
-					_3DSTG.MainGame.Input2.ShakeTimer = 25;
-					_3DSTG.MainGame.Input2.ShakeAmount = 0;
+					_3DSTG.MainGame.Stage.ScoreGauge -= 5000;
+					_3DSTG.MainGame.Stage.ShakeTimer = 25;
+					_3DSTG.MainGame.Stage.ShakeAmount = 0;
 					_3DSTG.MainGame.MainEffects.AnimationContents[1].Reset();
 					_3DSTG.MainGame.MainEffects.ReservedA = 1;
 				}
@@ -957,11 +957,11 @@ public sealed class InputController
 			}
 			// Overdrive needs a full 10000 gauge and empties it. The timer is 180 frames plus 60
 			// per MissCount, so a count of 2 gives 300 frames.
-			if (_3DSTG.MainGame.OverdriveFrames == 1 && _3DSTG.MainGame.Input2.SecondGauge >= 10000 && _3DSTG.MainGame.Input2.BonusTimer == 0 && _3DSTG.MainGame.Input2.CueDelay == 0)
+			if (_3DSTG.MainGame.OverdriveFrames == 1 && _3DSTG.MainGame.Stage.SecondGauge >= 10000 && _3DSTG.MainGame.Stage.BonusTimer == 0 && _3DSTG.MainGame.Stage.CueDelay == 0)
 			{
-				_3DSTG.MainGame.Input2.SecondGauge = 0;
-				_3DSTG.MainGame.Input2.FlashCounter = 60;
-				_3DSTG.MainGame.Input2.BonusTimer = 180 + _3DSTG.MainGame.MissCount * 60;
+				_3DSTG.MainGame.Stage.SecondGauge = 0;
+				_3DSTG.MainGame.Stage.FlashCounter = 60;
+				_3DSTG.MainGame.Stage.BonusTimer = 180 + _3DSTG.MainGame.MissCount * 60;
 				_3DSTG.MainGame.EffectPool.FlashFrames = 30;
 				_3DSTG.MainGame.Camera.ShakeFrames = 60;
 				_3DSTG.MainGame.Camera.CameraScale = 0.2f;
@@ -979,18 +979,18 @@ public sealed class InputController
 				{
 					_3DSTG.MainGame.MissCount++;
 				}
-				else if (!_3DSTG.MainGame.Input2.OverdriveToggle)
+				else if (!_3DSTG.MainGame.Stage.OverdriveToggle)
 				{
-					_3DSTG.MainGame.Input2.OverdriveToggle = true;
+					_3DSTG.MainGame.Stage.OverdriveToggle = true;
 				}
 				else
 				{
 					_3DSTG.MainGame.Levels.RegisterScore(9);
-					_3DSTG.MainGame.Input2.OverdriveToggle = false;
+					_3DSTG.MainGame.Stage.OverdriveToggle = false;
 				}
 			}
 		}
-		if (!_3DSTG.MainGame.IsPaused2 && _3DSTG.MainGame.EffectPool.Health > 0)
+		if (!_3DSTG.MainGame.IsDebugMenuOpen && _3DSTG.MainGame.EffectPool.Health > 0)
 		{
 			// Revolve acts only when one side is held. Both or neither stop the cue and clear
 			// IsRevolving.
@@ -999,7 +999,7 @@ public sealed class InputController
 				// Left adds to ShakeAmount and right subtracts from it, scaled by trigger travel,
 				// so full travel changes it by 3 per frame.
 				_3DSTG.MainGame.ShakeAmount += _3DSTG.MainGame.RevolveLeft * 3f;
-				_3DSTG.MainGame.Input2.IsRevolving = true;
+				_3DSTG.MainGame.Stage.IsRevolving = true;
 				// The cue is only restarted when it has stopped, so holding revolve does not stack
 				// copies.
 				if (!_3DSTG.MainGame.soundManager.RevolveCue.IsPlaying)
@@ -1011,7 +1011,7 @@ public sealed class InputController
 			else if (_3DSTG.MainGame.RevolveRight > 0f && _3DSTG.MainGame.RevolveLeft == 0f)
 			{
 				_3DSTG.MainGame.ShakeAmount -= _3DSTG.MainGame.RevolveRight * 3f;
-				_3DSTG.MainGame.Input2.IsRevolving = true;
+				_3DSTG.MainGame.Stage.IsRevolving = true;
 				if (!_3DSTG.MainGame.soundManager.RevolveCue.IsPlaying)
 				{
 					_3DSTG.MainGame.soundManager.RevolveCue = _3DSTG.MainGame.soundManager.SoundBank.GetCue(StringTable.GetString(-1576636063));
@@ -1020,7 +1020,7 @@ public sealed class InputController
 			}
 			else if (_3DSTG.MainGame.soundManager.RevolveCue.IsPlaying)
 			{
-				_3DSTG.MainGame.Input2.IsRevolving = false;
+				_3DSTG.MainGame.Stage.IsRevolving = false;
 				_3DSTG.MainGame.soundManager.RevolveCue.Stop(Microsoft.Xna.Framework.Audio.AudioStopOptions.Immediate);
 			}
 		}

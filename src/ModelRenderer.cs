@@ -766,14 +766,14 @@ public sealed class ModelRenderer
             // ahj also speeds playback and widens the sway. For example, at 166667 ticks per frame
             // with 4 meshes, ahj > 100 gives 166667/4*4 = 166664 ticks. Integer division truncates
             // first.
-            if (MainGame.Input2.StageNumber > 100)
+            if (MainGame.Stage.StageNumber > 100)
             {
                 var frameTime = MainGame.CurrentTime.ElapsedGameTime;
                 elapsed = TimeSpan.FromTicks(frameTime.Ticks / model.Meshes.Count * 4);
                 yawScale = 0.15f;
                 rollScale = 0.03f;
             }
-            else if (MainGame.Input2.StageNumber > 50)
+            else if (MainGame.Stage.StageNumber > 50)
             {
                 var frameTime = MainGame.CurrentTime.ElapsedGameTime;
                 elapsed = TimeSpan.FromTicks(frameTime.Ticks / model.Meshes.Count * 2);

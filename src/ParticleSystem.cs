@@ -103,7 +103,7 @@ public sealed class ParticleSystem {
 							MainGame.Level.Targets[e].hk -= 5;
 							if (kind == 1) {
 								MainGame.Level.Targets[e].hk -= 5;
-							}else if (MainGame.Input2.ComboTimer > 0) {
+							}else if (MainGame.Stage.ComboTimer > 0) {
 								MainGame.Level.Targets[e].hk -= 7;
 							}
 							for (var spark = 0; spark < 2; spark++) {
@@ -127,10 +127,10 @@ public sealed class ParticleSystem {
 							if (MainGame.Level.Targets[e].hk <= 0) {
 								MainGame.Level.DestroyTarget(MainGame.Level.Targets[e], target);
 								if (MainGame.ScoreDisplayMode == MainGame.FillState.Endless) {
-									MainGame.Input2.HitTarget++;
+									MainGame.Stage.HitTarget++;
 								}
 								if (kind == 1) {
-									MainGame.Input2.ShakeAmount++;
+									MainGame.Stage.ShakeAmount++;
 									if (MainGame.Save.showlasermultiplier && MainGame.ScoreDisplayMode == MainGame.FillState.Normal) {
 										var slot = 0;
 										// Takes the first free popup slot. There is no bound here,
@@ -139,10 +139,10 @@ public sealed class ParticleSystem {
 											slot++;
 										}
 										MainGame.audioPlayer.Segments[slot].Index = 60;
-										MainGame.audioPlayer.Segments[slot].Count = MainGame.Input2.ShakeAmount;
-										MainGame.audioPlayer.Segments[slot].Start.X = -5 + MainGame.Level.Targets[e].hd.X + (MainGame.NextFloat() - 0.5f) * MainGame.Input2.ShakeAmount * 0.3f;
-										MainGame.audioPlayer.Segments[slot].Start.Y = MainGame.Level.Targets[e].hd.Y + (MainGame.NextFloat() - 0.5f) * MainGame.Input2.ShakeAmount * 0.7f;
-										MainGame.audioPlayer.Segments[slot].Start.Z = MainGame.Level.Targets[e].hd.Z + (MainGame.NextFloat() - 0.5f) * MainGame.Input2.ShakeAmount * 0.7f;
+										MainGame.audioPlayer.Segments[slot].Count = MainGame.Stage.ShakeAmount;
+										MainGame.audioPlayer.Segments[slot].Start.X = -5 + MainGame.Level.Targets[e].hd.X + (MainGame.NextFloat() - 0.5f) * MainGame.Stage.ShakeAmount * 0.3f;
+										MainGame.audioPlayer.Segments[slot].Start.Y = MainGame.Level.Targets[e].hd.Y + (MainGame.NextFloat() - 0.5f) * MainGame.Stage.ShakeAmount * 0.7f;
+										MainGame.audioPlayer.Segments[slot].Start.Z = MainGame.Level.Targets[e].hd.Z + (MainGame.NextFloat() - 0.5f) * MainGame.Stage.ShakeAmount * 0.7f;
 									}
 									if (MainGame.Save.showlasermultiplier && MainGame.ScoreDisplayMode == MainGame.FillState.Endless) {
 										var slot = 0;
@@ -150,27 +150,27 @@ public sealed class ParticleSystem {
 											slot++;
 										}
 										MainGame.audioPlayer.Segments[slot].Index = 60;
-										MainGame.audioPlayer.Segments[slot].Count = (int)MainGame.Input2.Tempo;
-										MainGame.audioPlayer.Segments[slot].Start.X = -5 + MainGame.Level.Targets[e].hd.X + (MainGame.NextFloat() - 0.5f) * (int)MainGame.Input2.Tempo * 0.3f;
-										MainGame.audioPlayer.Segments[slot].Start.Y = MainGame.Level.Targets[e].hd.Y + (MainGame.NextFloat() - 0.5f) * (int)MainGame.Input2.Tempo * 0.7f;
-										MainGame.audioPlayer.Segments[slot].Start.Z = MainGame.Level.Targets[e].hd.Z + (MainGame.NextFloat() - 0.5f) * (int)MainGame.Input2.Tempo * 0.7f;
+										MainGame.audioPlayer.Segments[slot].Count = (int)MainGame.Stage.Tempo;
+										MainGame.audioPlayer.Segments[slot].Start.X = -5 + MainGame.Level.Targets[e].hd.X + (MainGame.NextFloat() - 0.5f) * (int)MainGame.Stage.Tempo * 0.3f;
+										MainGame.audioPlayer.Segments[slot].Start.Y = MainGame.Level.Targets[e].hd.Y + (MainGame.NextFloat() - 0.5f) * (int)MainGame.Stage.Tempo * 0.7f;
+										MainGame.audioPlayer.Segments[slot].Start.Z = MainGame.Level.Targets[e].hd.Z + (MainGame.NextFloat() - 0.5f) * (int)MainGame.Stage.Tempo * 0.7f;
 									}
 									if (MainGame.ScoreDisplayMode == MainGame.FillState.Normal) {
 										// In Normal mode the kill is worth aia times aho times the
 										// enemy's WaveCounts score. For example, aia 3, aho 2 and score 50
 										// gives 300.
-										MainGame.Input2.PeakChain += MainGame.Input2.ShakeAmount * MainGame.Input2.MissCount * MainGame.BannedWords.WaveCounts[MainGame.Level.Targets[e].hn, 1];
+										MainGame.Stage.PeakChain += MainGame.Stage.ShakeAmount * MainGame.Stage.MissCount * MainGame.BannedWords.WaveCounts[MainGame.Level.Targets[e].hn, 1];
 									}else {
-										MainGame.Input2.PeakChain += (int)(200 * MainGame.Input2.Tempo * MainGame.BannedWords.WaveCounts[MainGame.Level.Targets[e].hn, 1]);
+										MainGame.Stage.PeakChain += (int)(200 * MainGame.Stage.Tempo * MainGame.BannedWords.WaveCounts[MainGame.Level.Targets[e].hn, 1]);
 										// The multiplier ain only decays while ahv is 0 or less,
 										// and it never drops below 1.
-										if (MainGame.Input2.BonusTimer <= 0) {
-											MainGame.Input2.Tempo -= MainGame.Input2.DecaySpeed;
-											if (MainGame.Input2.Tempo < 1)
-												MainGame.Input2.Tempo = 1;
+										if (MainGame.Stage.BonusTimer <= 0) {
+											MainGame.Stage.Tempo -= MainGame.Stage.DecaySpeed;
+											if (MainGame.Stage.Tempo < 1)
+												MainGame.Stage.Tempo = 1;
 										}
 									}
-									MainGame.Input2.ComboGauge += MainGame.Input2.ShakeAmount;
+									MainGame.Stage.ComboGauge += MainGame.Stage.ShakeAmount;
 								}else {
 									if (MainGame.Save.showlasermultiplier && MainGame.ScoreDisplayMode == MainGame.FillState.Endless) {
 										var slot = 0;
@@ -184,15 +184,15 @@ public sealed class ParticleSystem {
 										MainGame.audioPlayer.Segments[slot].Start.Z = MainGame.Level.Targets[e].hd.Z + (MainGame.NextFloat() - 0.5f) * 0.7f;
 									}
 									if (MainGame.ScoreDisplayMode == MainGame.FillState.Normal) {
-										MainGame.Input2.PeakChain += MainGame.Input2.MissCount * MainGame.BannedWords.WaveCounts[MainGame.Level.Targets[e].hn, 1];
+										MainGame.Stage.PeakChain += MainGame.Stage.MissCount * MainGame.BannedWords.WaveCounts[MainGame.Level.Targets[e].hn, 1];
 									}else {
-										MainGame.Input2.PeakChain += 200 * MainGame.BannedWords.WaveCounts[MainGame.Level.Targets[e].hn, 1];
+										MainGame.Stage.PeakChain += 200 * MainGame.BannedWords.WaveCounts[MainGame.Level.Targets[e].hn, 1];
 										// Non-Kind-1 kills raise ain by 0.3 for types 0 to 3 and
 										// by 1.5 for higher types.
 										if (MainGame.Level.Targets[e].hn <= 3) {
-											MainGame.Input2.Tempo += 0.3f;
+											MainGame.Stage.Tempo += 0.3f;
 										}else {
-											MainGame.Input2.Tempo += 1.5f;
+											MainGame.Stage.Tempo += 1.5f;
 										}
 									}
 								}
@@ -222,14 +222,14 @@ public sealed class ParticleSystem {
 						if (Vector3.Distance(MainGame.Hud.enemies[boss].Velocity, Particles[p].Velocity) < MainGame.BannedWords.WaveStats[MainGame.Hud.enemies[boss].Coins, 2]) {
 							MainGame.Hud.enemies[boss].Ammo -= 5;
 							if (MainGame.ScoreDisplayMode == MainGame.FillState.Endless) {
-								MainGame.Input2.Tempo += 0.005f;
+								MainGame.Stage.Tempo += 0.005f;
 								if (Particles[p].Kind == 1) {
-									MainGame.Input2.Tempo += 0.01f;
+									MainGame.Stage.Tempo += 0.01f;
 								}
 							}
 							if (Particles[p].Kind == 1) {
 								MainGame.Hud.enemies[boss].Ammo -= 5;
-							}else if (MainGame.Input2.ComboTimer > 0) {
+							}else if (MainGame.Stage.ComboTimer > 0) {
 								MainGame.Hud.enemies[boss].Ammo -= 7;
 							}
 							for (var spark = 0; spark < 2; spark++) {
@@ -254,11 +254,11 @@ public sealed class ParticleSystem {
 								MainGame.Camera.ZoomLevel = bossPosition.X / 1280f;
 								MainGame.Camera.FovBlend = bossPosition.Y / 720f;
 								if (MainGame.ScoreDisplayMode == MainGame.FillState.Normal) {
-									MainGame.Input2.PeakChain += MainGame.BannedWords.WaveStats[MainGame.Hud.enemies[boss].Coins, 1] * MainGame.Input2.MissCount;
+									MainGame.Stage.PeakChain += MainGame.BannedWords.WaveStats[MainGame.Hud.enemies[boss].Coins, 1] * MainGame.Stage.MissCount;
 								}else {
 									// In this mode the boss reward is read from row Coins+5, so WaveStats
 									// needs at least five rows beyond any boss Coins used.
-									MainGame.Input2.PeakChain += (int)(MainGame.BannedWords.WaveStats[MainGame.Hud.enemies[boss].Coins + 5, 1] * MainGame.Input2.Tempo);
+									MainGame.Stage.PeakChain += (int)(MainGame.BannedWords.WaveStats[MainGame.Hud.enemies[boss].Coins + 5, 1] * MainGame.Stage.Tempo);
 								}
 							}
 							Particles[p].State = 0;

@@ -122,7 +122,7 @@ public sealed class SceneLighting
     /// </summary>
     public void UpdateScene()
     {
-        if (MainGame.LoopCount < 20 || MainGame.Bombs < 20 || MainGame.IsPaused2 == true)
+        if (MainGame.LoopCount < 20 || MainGame.Bombs < 20 || MainGame.IsDebugMenuOpen == true)
         {
             RefreshCountdown = 20;
         }

@@ -25,12 +25,12 @@ public sealed partial class GameFlowComponent : Microsoft.Xna.Framework.Drawable
         {
             MainGame.StateFrame++;
             FrameCount++;
-            if (!MainGame.IsPaused2 && MainGame.StateFrame > 10)
+            if (!MainGame.IsDebugMenuOpen && MainGame.StateFrame > 10)
             {
                 // The pause button (second held frame) or Cancel forces a resume, whatever menu
                 // slot is selected.
-                if (MainGame.PauseFrames == 2) { MainGame.Input2.ResumeRequested = true; MainGame.soundManager.PlayPauseSound(); }
-                if (MainGame.CancelFrames == 1) { MainGame.Input2.ResumeRequested = true; MainGame.soundManager.PlayPauseSound(); }
+                if (MainGame.PauseFrames == 2) { MainGame.Stage.ResumeRequested = true; MainGame.soundManager.PlayPauseSound(); }
+                if (MainGame.CancelFrames == 1) { MainGame.Stage.ResumeRequested = true; MainGame.soundManager.PlayPauseSound(); }
 
 
                 // A menu choice is acted on only on the second held frame of OK; otherwise the
@@ -39,7 +39,7 @@ public sealed partial class GameFlowComponent : Microsoft.Xna.Framework.Drawable
                 {
                     if (CurrentView == MenuSlot.Continue)
                     {
-                        MainGame.Input2.ResumeRequested = true;
+                        MainGame.Stage.ResumeRequested = true;
                         MainGame.soundManager.PlayPauseSound();
                     }
                     if (CurrentView == MenuSlot.Quit)
@@ -88,13 +88,13 @@ public sealed partial class GameFlowComponent : Microsoft.Xna.Framework.Drawable
                 }
                 // Sets ActiveFrames to 30, which UpdateTimers counts down by one per frame. The
                 // request flag is cleared last, so this block runs once per resume.
-                if (MainGame.Input2.ResumeRequested)
+                if (MainGame.Stage.ResumeRequested)
                 {
                     MainGame.pauseRequested = false;
-                    MainGame.Input2.ActiveFrames = 30;
+                    MainGame.Stage.ActiveFrames = 30;
                     MainGame.soundManager.MusicCue.Resume();
                     MainGame.soundManager.resume_all();
-                    MainGame.Input2.ResumeRequested = false;
+                    MainGame.Stage.ResumeRequested = false;
                     MainGame.LoadActivePreset();
                 }
             }
@@ -244,12 +244,12 @@ public sealed class StageController
     }
 
     /// <summary>
-    /// Runs once per frame. The Input2 ActiveFrames countdown keeps running while paused;
+    /// Runs once per frame. The Stage ActiveFrames countdown keeps running while paused;
     /// everything under !IsPaused stops during pause.
     /// </summary>
     public void UpdateTimers()
     {
-        if (MainGame.Input2.ActiveFrames > 0) { MainGame.Input2.ActiveFrames--; }
+        if (MainGame.Stage.ActiveFrames > 0) { MainGame.Stage.ActiveFrames--; }
         if (!MainGame.IsPaused)
         {
             // In arcade mode, CueDelay counts down from above 289. At 289 a cue plays, at 280 the
@@ -583,9 +583,9 @@ public sealed class StageController
         if (MainGame.Lives == MainGame.slotIndices[(int)MainGame.ActivePreset])
         {
             MainGame.Bombs = 0;
-            MainGame.Input2.DisplayMultiplier = MainGame.Input2.Multiplier;
+            MainGame.Stage.DisplayMultiplier = MainGame.Stage.Multiplier;
             MainGame.Camera.ResetActiveClip();
-            MainGame.Camera.ShakeFrames = 55+MainGame.Input2.Multiplier*7;
+            MainGame.Camera.ShakeFrames = 55+MainGame.Stage.Multiplier*7;
         }
         // In the last 10 frames before a boundary, the current preset blends into the next. The
         // weight runs from 0 at boundary − 10 to 0.45. Stage6 blends presets 6 and 1 instead.
@@ -617,7 +617,7 @@ public sealed class StageController
         // than 100 frames before its end.
         if (MainGame.Lives > MainGame.slotIndices[(int)MainGame.ActivePreset]+20 && MainGame.Lives < MainGame.slotIndices[(int)MainGame.ActivePreset + 1] -100)
         {
-            if (MainGame.IsPaused2) { MainGame.ApplyPreset((int)MainGame.ActivePreset, 0); }
+            if (MainGame.IsDebugMenuOpen) { MainGame.ApplyPreset((int)MainGame.ActivePreset, 0); }
             MainGame.imod = true;
         }
         else { MainGame.imod = false; }
@@ -637,7 +637,7 @@ public sealed class StageController
             MainGame.ApplyPreset((int)MainGame.ActivePreset, 0);
             MainGame.FadeTimer = 1;
             MainGame.Camera.ResetActiveClip();
-            MainGame.Camera.ShakeFrames = 65 + MainGame.Input2.LevelInBlock * 4;
+            MainGame.Camera.ShakeFrames = 65 + MainGame.Stage.LevelInBlock * 4;
         }
         if (!WasLowHealth && MainGame.EffectPool.Health < 10) 
         { 
@@ -680,7 +680,7 @@ public sealed class StageController
         }
         else
         {
-            if (MainGame.Bombs >= 1000+LevelInBlock*200 && MainGame.Combo == 0 && MainGame.Input2.CueDelay == 0 && MainGame.Hud.knockbackTimer <= 1)
+            if (MainGame.Bombs >= 1000+LevelInBlock*200 && MainGame.Combo == 0 && MainGame.Stage.CueDelay == 0 && MainGame.Hud.knockbackTimer <= 1)
             {
                 MainGame.Combo = 100;
             }
@@ -745,7 +745,7 @@ public sealed class StageController
         if (MainGame.Combo == 50 && MainGame.EffectPool.Health > 0)
         {
             MainGame.Bombs = 0;
-            MainGame.Input2.DisplayMultiplier = MainGame.Input2.Multiplier;
+            MainGame.Stage.DisplayMultiplier = MainGame.Stage.Multiplier;
             StageNumber++;
             LevelInBlock = (StageNumber-1 )/ 10%5;
             BlockIndex = (StageNumber - 1) / 10;
@@ -760,7 +760,7 @@ public sealed class StageController
             }
 
             MainGame.Camera.ResetActiveClip();
-            MainGame.Camera.ShakeFrames = 65 + MainGame.Input2.LevelInBlock * 4;
+            MainGame.Camera.ShakeFrames = 65 + MainGame.Stage.LevelInBlock * 4;
 
             if (MainGame.EffectPool.Health > 0)
             {

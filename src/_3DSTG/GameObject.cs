@@ -128,15 +128,15 @@ namespace _3DSTG
                     // 40.
                     Velocity = Vector3.Normalize(MainGame.EffectPool.SpawnPosition - Position) * 40f;
                 }
-                if (MainGame.Input2.FlashCounter > 30)
+                if (MainGame.Stage.FlashCounter > 30)
                 {
                     // Above 30 the factor is negative, so the velocity reverses; for example aib =
                     // 50 gives -0.7.
-                    Velocity *= -(float)MainGame.Input2.FlashCounter * 0.014f;
+                    Velocity *= -(float)MainGame.Stage.FlashCounter * 0.014f;
                 }
-                else if (MainGame.Input2.FlashCounter > 0)
+                else if (MainGame.Stage.FlashCounter > 0)
                 {
-                    Velocity *= (30 - MainGame.Input2.FlashCounter) * 0.033f;
+                    Velocity *= (30 - MainGame.Stage.FlashCounter) * 0.033f;
                 }
             }
             Position.X += Velocity.X * dt;
@@ -164,17 +164,17 @@ namespace _3DSTG
                     LifeTime -= 250f;
                     if (MainGame.ScoreDisplayMode == 0)
                     {
-                        MainGame.Input2.PeakChain += 100;
-                        MainGame.Input2.SecondGauge += 5;
-                        MainGame.Input2.ComboGauge++;
+                        MainGame.Stage.PeakChain += 100;
+                        MainGame.Stage.SecondGauge += 5;
+                        MainGame.Stage.ComboGauge++;
                     }
                     else
                     {
-                        MainGame.Input2.PeakChain += 200;
-                        MainGame.Input2.SecondGauge += 3;
-                        MainGame.Input2.Tempo += 0.003f;
+                        MainGame.Stage.PeakChain += 200;
+                        MainGame.Stage.SecondGauge += 3;
+                        MainGame.Stage.Tempo += 0.003f;
                     }
-                    MainGame.Input2.MissCount++;
+                    MainGame.Stage.MissCount++;
                     if (!MainGame.UseSavedSeed)
                     {
                         MainGame.Save.jisseki[6]++;

@@ -70,7 +70,7 @@ namespace _3DSTG
                 {
                     if (!IsPaused)
                     {
-                        if (Input2.ShakeTimer > 0 && Input2.ShakeTimer % 10 == 0)
+                        if (Stage.ShakeTimer > 0 && Stage.ShakeTimer % 10 == 0)
                         {
                             int slot;
                             for (slot = 0; audioPlayer.Markers[slot].Level != 0; slot++) ;    //空き番号取得
@@ -81,7 +81,7 @@ namespace _3DSTG
                             audioPlayer.Markers[slot].Score = 2;
                         }
 
-                        if (Input2.ShakeTimer == 24)
+                        if (Stage.ShakeTimer == 24)
                         {
                             int slot;
                             for (slot = 0; audioPlayer.Markers[slot].Level != 0; slot++) ;    //空き番号取得
@@ -92,7 +92,7 @@ namespace _3DSTG
                             audioPlayer.Markers[slot].Score = 3;
                         }
 
-                        if (Input2.FlashCounter > 0 && Input2.FlashCounter % 10 == 1)
+                        if (Stage.FlashCounter > 0 && Stage.FlashCounter % 10 == 1)
                         {
                             int slot;
                             for (slot = 0; audioPlayer.Markers[slot].Level != 0; slot++) ;    //空き番号取得
@@ -103,7 +103,7 @@ namespace _3DSTG
                             audioPlayer.Markers[slot].Score = 3;
                         }
 
-                        if (Input2.FlashCounter > 0 && Input2.FlashCounter % 30 == 0)
+                        if (Stage.FlashCounter > 0 && Stage.FlashCounter % 30 == 0)
                         {
                             int slot;
                             for (slot = 0; audioPlayer.Markers[slot].Level != 0; slot++) ;    //空き番号取得
@@ -183,7 +183,7 @@ namespace _3DSTG
 
                 if (CurrentMode == GameMode.Playing)
                 {
-                    if (Input2.FlashCounter > 0)
+                    if (Stage.FlashCounter > 0)
                     {
 
                         SpriteBatcher.Draw(
@@ -191,10 +191,10 @@ namespace _3DSTG
                             new Vector2(EffectPool.ScreenPoint.X,
                                         EffectPool.ScreenPoint.Y),
                             new Rectangle?(new Rectangle(0, 0, 512, 512)),
-                            new Color(255f, 255f, 255f, (float)(Input2.FlashCounter * 4)),
+                            new Color(255f, 255f, 255f, (float)(Stage.FlashCounter * 4)),
                             0f,
                             new Vector2(256f, 256f),
-                            ((60f - Input2.FlashCounter)) * 0.2f,
+                            ((60f - Stage.FlashCounter)) * 0.2f,
                             SpriteEffects.None,
                             0f
                             );
@@ -271,7 +271,7 @@ namespace _3DSTG
 
                     }
 
-                    if (Input2.ShakeTimer > 0)
+                    if (Stage.ShakeTimer > 0)
                     {
                         SpriteBatcher.Draw(
                             glowTexture,
@@ -279,7 +279,7 @@ namespace _3DSTG
                                         EffectPool.ScreenPoint.Y),
                             new Rectangle?(new Rectangle(0, 0, 256, 256)),
                             new Color(1f,1f,1f,
-                                        1f - (25f - Input2.ShakeTimer) * 0.04f),
+                                        1f - (25f - Stage.ShakeTimer) * 0.04f),
                             0f,
                             new Vector2(128f, 128f),
                             new Vector2(4f ,4f),
@@ -347,7 +347,7 @@ namespace _3DSTG
 
 
 
-                if (!IsPaused2)
+                if (!IsDebugMenuOpen)
                 {
                     DrawMode = 0;
                 }

@@ -187,11 +187,11 @@ namespace _3DSTG
             // Inserts a separator every three digits, counting from the right, each insert
             // shifting the next position by one more character: 1234567 becomes 1,234,567 when the
             // separator is a comma. Negative values are not grouped.
-            string score_under_coma = Input2.PeakChain.ToString();
-            if (Input2.PeakChain >= 1000) score_under_coma = score_under_coma.Insert(score_under_coma.Length - 3, StringTable.GetString(-1576633533));
+            string score_under_coma = Stage.PeakChain.ToString();
+            if (Stage.PeakChain >= 1000) score_under_coma = score_under_coma.Insert(score_under_coma.Length - 3, StringTable.GetString(-1576633533));
             // Length - 7 is three digits plus the first separator back from the end.
-            if (Input2.PeakChain >= 1000000) score_under_coma = score_under_coma.Insert(score_under_coma.Length - 7, StringTable.GetString(-1576633533));
-            if (Input2.PeakChain >= 1000000000) score_under_coma = score_under_coma.Insert(score_under_coma.Length - 11, StringTable.GetString(-1576633533));
+            if (Stage.PeakChain >= 1000000) score_under_coma = score_under_coma.Insert(score_under_coma.Length - 7, StringTable.GetString(-1576633533));
+            if (Stage.PeakChain >= 1000000000) score_under_coma = score_under_coma.Insert(score_under_coma.Length - 11, StringTable.GetString(-1576633533));
             try
             {
                 if (kind == TweetEvent.Result && Config.TWEETRESULT == true)
@@ -206,7 +206,7 @@ namespace _3DSTG
                     else
                     {
                         parameter = StringTable.GetString(-1576633525) + score_under_coma +
-                                    StringTable.GetString(-1576633424) + Input2.StageNumber +
+                                    StringTable.GetString(-1576633424) + Stage.StageNumber +
                                     StringTable.GetString(-1576633401);
                     }
 
@@ -231,7 +231,7 @@ namespace _3DSTG
 
             // Divides by Lives as a float, so zero lives gives Infinity or NaN rather than
             // throwing.
-            float ssgssg = (float)Input2.ScoreTicks / (float)Lives;
+            float ssgssg = (float)Stage.ScoreTicks / (float)Lives;
             string gametime_display = ssgssg.ToString();
             // A one-character value gets a suffix, then it is padded up to at least four
             // characters and cut to exactly four, so 2.5 becomes a four-character text and 12.345
@@ -252,7 +252,7 @@ namespace _3DSTG
             // Global scores are loaded before the local list changes so the best-score check below
             // compares against fresh global data.
             LoadGlobalScores(0);
-            Save.scorelist_short_local.Add(new Scoredata(Input2.PeakChain, Save.name, score_data_all_short, Save.ID, PlayerSlot));
+            Save.scorelist_short_local.Add(new Scoredata(Stage.PeakChain, Save.name, score_data_all_short, Save.ID, PlayerSlot));
             // The check below reads index 0 as the best entry, so it depends on Sort ordering
             // Scoredata best first.
             Save.scorelist_short_local.Sort();
@@ -260,12 +260,12 @@ namespace _3DSTG
 
 
             //tweet if score is the BEST
-            if (Input2.PeakChain >= Save.scorelist_short_local[0].score)
+            if (Stage.PeakChain >= Save.scorelist_short_local[0].score)
             {
                 for (int temp_i = 0; temp_i < Save.scorelist_short_global.Count; temp_i++)
                 {
                     if (Save.ID == Save.scorelist_short_global[temp_i].ID &&
-                        Save.scorelist_short_global[temp_i].score > Input2.PeakChain)
+                        Save.scorelist_short_global[temp_i].score > Stage.PeakChain)
                     {
                         //not switch over the global best score.
                         return;
@@ -275,7 +275,7 @@ namespace _3DSTG
                 Input.IsWon = true;
                 Input.AnimationFrame = 0;
                 Input.StatusText = score_data_all_short;
-                Input.Multiplier = Input2.PeakChain;
+                Input.Multiplier = Stage.PeakChain;
                 Input.HintText = Save.name;
             }
             else if (Config.TWEETONLYHISCORE == false)
@@ -287,7 +287,7 @@ namespace _3DSTG
             // lowest-ranked of them.
             for (int temp_i = 0; temp_i < Save.scorelist_short_local.Count; temp_i++)
             {
-                if (Save.scorelist_short_local[temp_i].score == Input2.PeakChain)
+                if (Save.scorelist_short_local[temp_i].score == Stage.PeakChain)
                     ShortLocalIndex = temp_i;
             }
         }
@@ -304,24 +304,24 @@ namespace _3DSTG
             currenttime = currenttime.Replace(StringTable.GetString(-1576639433), string.Empty);
             currenttime = currenttime.Replace(StringTable.GetString(-1576639427), string.Empty);
 
-            string score_data_all_linfi = StringTable.GetString(-1576639413) + Input2.StageNumber.ToString() +
+            string score_data_all_linfi = StringTable.GetString(-1576639413) + Stage.StageNumber.ToString() +
                                           StringTable.GetString(-1576639450) + currenttime +
                                           StringTable.GetString(-1576639450) + GetLocaleName(LocaleId) +
                                           StringTable.GetString(-1576639442);
 
             LoadGlobalScores(1);
-            Save.scorelist_infinite_local.Add(new Scoredata(Input2.PeakChain, Save.name, score_data_all_linfi, Save.ID, PlayerSlot));
+            Save.scorelist_infinite_local.Add(new Scoredata(Stage.PeakChain, Save.name, score_data_all_linfi, Save.ID, PlayerSlot));
             Save.scorelist_infinite_local.Sort();
             Menu.SaveRecords(CleanTweetText(currenttime));
 
 
             //tweet if score is the BEST
-            if (Input2.PeakChain >= Save.scorelist_infinite_local[0].score)
+            if (Stage.PeakChain >= Save.scorelist_infinite_local[0].score)
             {
                 for (int temp_i = 0; temp_i < Save.scorelist_infinite_global.Count; temp_i++)
                 {
                     if (Save.ID == Save.scorelist_infinite_global[temp_i].ID &&
-                        Save.scorelist_infinite_global[temp_i].score > Input2.PeakChain)
+                        Save.scorelist_infinite_global[temp_i].score > Stage.PeakChain)
                     {
                         //make me not switch over the best score.
                         return;
@@ -331,7 +331,7 @@ namespace _3DSTG
                 Input.IsWon = true;
                 Input.AnimationFrame = 0;
                 Input.StatusText = score_data_all_linfi;
-                Input.Multiplier = Input2.PeakChain;
+                Input.Multiplier = Stage.PeakChain;
                 Input.HintText = Save.name;
             }
             else if (Config.TWEETONLYHISCORE == false)
@@ -341,7 +341,7 @@ namespace _3DSTG
 
             for (int temp_i = 0; temp_i < Save.scorelist_infinite_local.Count; temp_i++)
             {
-                if (Save.scorelist_infinite_local[temp_i].score == Input2.PeakChain)
+                if (Save.scorelist_infinite_local[temp_i].score == Stage.PeakChain)
                     InfiniteLocalIndex = temp_i;
             }
         }
@@ -857,7 +857,7 @@ namespace _3DSTG
         public static void AdjustGameSpeed(int ay)
         {
             // Each unit changes Tempo by 0.01, with no limit either way.
-            Input2.Tempo += ay * 0.01f;
+            Stage.Tempo += ay * 0.01f;
         }
 
         public static int PickRandomBucket()

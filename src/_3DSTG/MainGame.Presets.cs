@@ -184,14 +184,14 @@ namespace _3DSTG
 		}
 		/// <summary>
 		/// LoadActivePreset copies only the six bloom and blur values from the active preset. Tone
-		/// curves, lights and fog are left untouched. The item index comes from Input2.LevelInBlock
+		/// curves, lights and fog are left untouched. The item index comes from Stage.LevelInBlock
 		/// and must be below ItemCount.
 		/// </summary>
 		public static void LoadActivePreset()
 		{
 			// ActiveIndex is stored before it is read on the next lines, so the reads below use
 			// the new level.
-			MainGame.ActiveIndex = MainGame.Input2.LevelInBlock;
+			MainGame.ActiveIndex = MainGame.Stage.LevelInBlock;
 			MainGame.CurrentBloomThreshold = MainGame.DebugMenu.dbd[(int)MainGame.ActivePreset][MainGame.ActiveIndex].gBloomThreshold;
 			MainGame.CurrentBlurAmount = MainGame.DebugMenu.dbd[(int)MainGame.ActivePreset][MainGame.ActiveIndex].gBlurAmount;
 			MainGame.CurrentBloomIntensity = MainGame.DebugMenu.dbd[(int)MainGame.ActivePreset][MainGame.ActiveIndex].gBloomIntensity;

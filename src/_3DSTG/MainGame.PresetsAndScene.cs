@@ -447,7 +447,7 @@ namespace _3DSTG
             EffectRenderer.SetReflected(false);
             // The effect pool draws only while playing, with health above zero and no finish delay
             // running.
-            if (CurrentMode == MainGame.GameMode.Playing && EffectPool.Health > 0 && Input2.FinishDelay == 0) { EffectPool.Draw(base.GraphicsDevice, elapsed); }
+            if (CurrentMode == MainGame.GameMode.Playing && EffectPool.Health > 0 && Stage.FinishDelay == 0) { EffectPool.Draw(base.GraphicsDevice, elapsed); }
             if (CurrentMode == MainGame.GameMode.Playing) { EffectRenderer.DrawAnimatedMeshes(Level.HitSprite.Model, StringTable.GetString(-1576634558), ViewMatrix, LightViewMatrix, base.GraphicsDevice, elapsed); }
             if (CurrentMode == MainGame.GameMode.Playing) { Hud.DrawAll(elapsed, base.GraphicsDevice); }
 

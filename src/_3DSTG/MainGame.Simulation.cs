@@ -34,7 +34,7 @@ namespace _3DSTG
 
         public static void ResetGame()
         {
-            Input2.ResetState();
+            Stage.ResetState();
             ElapsedFrames = 0;
             LoopCount = 0;
             Lives = 0;
@@ -580,7 +580,7 @@ namespace _3DSTG
         private void DrawPalette()
         {
             // The palette is redrawn only while fading, paused, or during the first 20 loops.
-            if (FadeTimer > 0 || IsPaused2 == true || LoopCount < 20)
+            if (FadeTimer > 0 || IsDebugMenuOpen == true || LoopCount < 20)
             {
                 GraphicsDevice.SetRenderTarget(0, ScreenTarget);
                 GraphicsDevice.Clear(Color.White);
@@ -601,7 +601,7 @@ namespace _3DSTG
             // Elapsed time is in milliseconds. A full stick tilt for a 16.7 ms frame adds about
             // 16.7 × 0.25 ≈ 4.2 to pitch or yaw.
             float elapsed = (float)gameTime.ElapsedGameTime.TotalMilliseconds;
-            if (IsPaused2 != true)
+            if (IsDebugMenuOpen != true)
             {
                 // Holding X, either shoulder or L blocks the digital pitch keys. The right
                 // shoulder blocks pitch only, not yaw or zoom.

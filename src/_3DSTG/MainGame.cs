@@ -262,7 +262,7 @@ namespace _3DSTG {
             // Per-frame counter, cleared before any system can add to it.
             frameEventCount = 0;
             CurrentTime = g;
-            Input2.UpdateTimers();
+            Stage.UpdateTimers();
             // A reset tears down and reloads every gameplay system in one frame, then clears the
             // request. Lives and Bombs go back to 0 because they are used below as frame counters
             // since the reset.
@@ -282,29 +282,29 @@ namespace _3DSTG {
             }
             // Arcade moves by segment and Endless by stage. Neither advances while paused.
             if (CurrentMode == GameMode.Playing && ScoreDisplayMode == FillState.Normal && !IsPaused) {
-                Input2.UpdateSegment();
+                Stage.UpdateSegment();
             }
             if (CurrentMode == GameMode.Playing && ScoreDisplayMode == FillState.Endless && !IsPaused) {
-                Input2.UpdateStage();
+                Stage.UpdateStage();
             }
             // Menu-type screens force preset 0 every frame.
             if (CurrentMode == GameMode.Menu || CurrentMode == GameMode.Title || CurrentMode == GameMode.Ranking) {
                 ApplyPreset(0, 0);
             }
             Assets.UpdateScene();
-            if (IsPaused2 && IsPaused) {
+            if (IsDebugMenuOpen && IsPaused) {
                 BuildColorLookup();
             }
             // The gameplay simulation runs only while playing, unpaused and with no reset pending.
             if (CurrentMode == GameMode.Playing && !resetRequested && !IsPaused) {
-                if (!IsPaused2 && !isStepMode) {
+                if (!IsDebugMenuOpen && !isStepMode) {
                     // Lives and Bombs advance once per simulated frame, not in step mode and not
-                    // while IsPaused2 is set. The catch-up loop in Update watches Bombs for 0, the
+                    // while IsDebugMenuOpen is set. The catch-up loop in Update watches Bombs for 0, the
                     // first frame after a reset.
                     Lives++;
                     Bombs++;
                 }
-                Input2.UpdateScoring();
+                Stage.UpdateScoring();
                 // Play time is counted in frames, one per simulated frame, and never while
                 // UseSavedSeed is set. This keeps fast-forwarded frames out of the saved totals.
                 if (!IsPaused && !UseSavedSeed) {
@@ -323,7 +323,7 @@ namespace _3DSTG {
                 if (Combo > 0 && EffectPool.Health > 0 && !isStepMode) {
                     Combo--;
                 }
-                if (Combo > 0 && EffectPool.Health > 0 && ScoreDisplayMode == FillState.Endless && Input2.StageNumber > 100 && !isStepMode) {
+                if (Combo > 0 && EffectPool.Health > 0 && ScoreDisplayMode == FillState.Endless && Stage.StageNumber > 100 && !isStepMode) {
                     Combo--;
                 }
                 // The camera is solved before the matrices are copied out of it.
@@ -350,9 +350,9 @@ namespace _3DSTG {
                 // scene updates.
                 Assets.Position2D = ComputePerspectiveRatio(Assets.ShadowNear, Assets.ShadowFar);
                 Assets.Scale2D = ComputePerspectiveRatio(Assets.Margin, Assets.Elevation);
-                // New spawns stop in step mode and while IsPaused2 is set, but objects that
+                // New spawns stop in step mode and while IsDebugMenuOpen is set, but objects that
                 // already exist keep moving below.
-                if (!IsPaused2 && !isStepMode) {
+                if (!IsDebugMenuOpen && !isStepMode) {
                     Level.UpdateSpawning();
                 }
                 Hud.SpawnScheduled();
@@ -361,7 +361,7 @@ namespace _3DSTG {
                 Scene.SpawnEnvironment();
                 Hud.UpdateAll();
                 // Shots spawn only while ShakeTimer is running.
-                if (Input2.ShakeTimer > 0) {
+                if (Stage.ShakeTimer > 0) {
                     EffectPool.SpawnShots();
                 }
                 Scoring.ApplyCollisions();
@@ -398,8 +398,8 @@ namespace _3DSTG {
                     UpdateScripts(g);
                 }
                 // The colour lookup is rebuilt during the first 10 frames, during a fade and
-                // during IsPaused2, while the picture is settling.
-                if (LoopCount < 10 || FadeTimer > 0 || IsPaused2) {
+                // during IsDebugMenuOpen, while the picture is settling.
+                if (LoopCount < 10 || FadeTimer > 0 || IsDebugMenuOpen) {
                     BuildColorLookup();
                 }
                 MainEffects.AnimationContents[1].Loop = false;
@@ -745,7 +745,7 @@ namespace _3DSTG {
         public static float[] LutD = new float[256];
         public static int FadeTimer = 0;
         public static float tempFloat5 = 0f;
-        public static bool IsPaused2 = false;
+        public static bool IsDebugMenuOpen = false;
         public static bool isStepMode = false;
         public Vector3 lookOffset = new Vector3(0f, 0f, 0f);
         public Vector2 screenOffset = new Vector2(0f, 0f);
@@ -796,7 +796,7 @@ namespace _3DSTG {
         public static ParticlePool audioPlayer = new ParticlePool();
         public static InputController inputController = new InputController();
         public static SoundManager soundManager = new SoundManager();
-        public static StageController Input2 = new StageController();
+        public static StageController Stage = new StageController();
         public static EmptyGame emptyGame = new EmptyGame();
         public static SaveGame Menu = new SaveGame();
         public static AchievementTracker achievements = new AchievementTracker();

@@ -180,9 +180,9 @@ namespace _3DSTG
         {
             // The base speed is 1.0, raised to 1.5 when there is no speed penalty.
             float speed = 1.0f;
-            if ((MainGame.IsPaused == false) && (MainGame.IsPaused2 == false))
+            if ((MainGame.IsPaused == false) && (MainGame.IsDebugMenuOpen == false))
             {
-                if (MainGame.Input2.ShakeTimer == 0)
+                if (MainGame.Stage.ShakeTimer == 0)
                 {
                     speed = 1.5f;
                 }
@@ -269,9 +269,9 @@ namespace _3DSTG
 
                 // A speed penalty also drags the ship left by 0.005 per penalty point each frame.
                 // A penalty of 10 gives -0.05 per frame, whatever the input.
-                if (MainGame.Input2.ShakeTimer > 0)
+                if (MainGame.Stage.ShakeTimer > 0)
                 {
-                    MainGame.EffectPool.Position.X = MainGame.EffectPool.Position.X - (MainGame.Input2.ShakeTimer*0.005f);
+                    MainGame.EffectPool.Position.X = MainGame.EffectPool.Position.X - (MainGame.Stage.ShakeTimer*0.005f);
                 }
             }
             
@@ -299,7 +299,7 @@ namespace _3DSTG
             // The forward pair fires when there are no missiles, or when ShotFrames is past 45.
             // With missiles at 45 or below, the spinning Kind 2 pattern fires instead of this
             // pair.
-            if ((MainGame.Input2.CooldownTimer <= 0) || (MainGame.ShotFrames > 45))
+            if ((MainGame.Stage.CooldownTimer <= 0) || (MainGame.ShotFrames > 45))
             {
                 while (MainGame.Scoring.Particles[slot].State != 0)
                 {
@@ -315,7 +315,7 @@ namespace _3DSTG
                 // opposite sides.
                 MainGame.Scoring.Particles[slot].Position = MainGame.GetTiltedOffset(MainGame.Lives * 12);
                 
-                if (MainGame.Input2.ComboTimer > 0)
+                if (MainGame.Stage.ComboTimer > 0)
                 {
                     // With a turret, the offset uses half the angle rate (Lives × 6) and is scaled
                     // by 3, which spreads the pair wider.
@@ -337,7 +337,7 @@ namespace _3DSTG
                 MainGame.Scoring.Particles[slot].VelocityY = 0f;
                 MainGame.Scoring.Particles[slot].Position = MainGame.GetTiltedOffset((MainGame.Lives * 12) - 180);
                
-                if (MainGame.Input2.ComboTimer > 0)
+                if (MainGame.Stage.ComboTimer > 0)
                 {
                     MainGame.Scoring.Particles[slot].Position = MainGame.GetTiltedOffset((MainGame.Lives * 6) - 120) * 3f;
                 }
@@ -350,7 +350,7 @@ namespace _3DSTG
             // The turret adds a third forward shot. Inside it, the turret branch always applies
             // and uses the angle minus 240, so with the other two it spaces three shots around the
             // ship.
-            if (MainGame.Input2.ComboTimer > 0)
+            if (MainGame.Stage.ComboTimer > 0)
             {
                 while (MainGame.Scoring.Particles[slot].State != 0)
                 {
@@ -363,7 +363,7 @@ namespace _3DSTG
                 MainGame.Scoring.Particles[slot].VelocityY = 0f;
                 MainGame.Scoring.Particles[slot].Position = MainGame.GetTiltedOffset((MainGame.Lives * 12) - 180);
                 
-                if (MainGame.Input2.ComboTimer > 0)
+                if (MainGame.Stage.ComboTimer > 0)
                 {
                     MainGame.Scoring.Particles[slot].Position = MainGame.GetTiltedOffset((MainGame.Lives * 6) - 240) * 3f;
                 }
@@ -375,7 +375,7 @@ namespace _3DSTG
 
             // Missile pickups add rear fire. Past a ShotFrames of 45 it is a pair moving at -2
             // from three units behind. Otherwise it is four Kind 2 shots.
-            if (MainGame.Input2.CooldownTimer > 0)
+            if (MainGame.Stage.CooldownTimer > 0)
             {
                 if (MainGame.ShotFrames > 45)
                 {
@@ -390,7 +390,7 @@ namespace _3DSTG
                     MainGame.Scoring.Particles[slot].VelocityY = 0f;
                     MainGame.Scoring.Particles[slot].Position = MainGame.GetTiltedOffset(MainGame.Lives * 12);
                     
-                    if (MainGame.Input2.ComboTimer > 0)
+                    if (MainGame.Stage.ComboTimer > 0)
                     {
                         MainGame.Scoring.Particles[slot].Position = MainGame.GetTiltedOffset(MainGame.Lives * 18) * 2f;
                     }
@@ -410,7 +410,7 @@ namespace _3DSTG
                     MainGame.Scoring.Particles[slot].VelocityY = 0f;
                     MainGame.Scoring.Particles[slot].Position = MainGame.GetTiltedOffset((MainGame.Lives * 12) - 180);
                     
-                    if (MainGame.Input2.ComboTimer > 0)
+                    if (MainGame.Stage.ComboTimer > 0)
                     {
                         MainGame.Scoring.Particles[slot].Position = MainGame.GetTiltedOffset((MainGame.Lives * 18) - 180) * 2f;
                     }
@@ -439,7 +439,7 @@ namespace _3DSTG
                     dirY = (float)Math.Sin(MathHelper.ToRadians(-MainGame.ShotFrames*4));
                     MainGame.Scoring.Particles[slot].VelocityX = dirX * 1f;
                     MainGame.Scoring.Particles[slot].VelocityY = dirY * 1f;
-                    if (MainGame.Input2.ComboTimer > 0)
+                    if (MainGame.Stage.ComboTimer > 0)
                     {
                         MainGame.Scoring.Particles[slot].Position = MainGame.GetTiltedOffset(MainGame.Lives * 18) * 2f;
                     }
@@ -459,7 +459,7 @@ namespace _3DSTG
                     dirY = (float)Math.Sin(MathHelper.ToRadians((-MainGame.ShotFrames*4) - 90));
                     MainGame.Scoring.Particles[slot].VelocityX = dirX * 1f;
                     MainGame.Scoring.Particles[slot].VelocityY = dirY * 1f;
-                    if (MainGame.Input2.ComboTimer > 0)
+                    if (MainGame.Stage.ComboTimer > 0)
                     {
                         MainGame.Scoring.Particles[slot].Position = MainGame.GetTiltedOffset((MainGame.Lives * 18) - 180) * 2f;
                     }
@@ -480,7 +480,7 @@ namespace _3DSTG
                     MainGame.Scoring.Particles[slot].VelocityX = dirX * 1f;
                     MainGame.Scoring.Particles[slot].VelocityY = dirY * 1f;
 
-                    if (MainGame.Input2.ComboTimer > 0)
+                    if (MainGame.Stage.ComboTimer > 0)
                     {
                         MainGame.Scoring.Particles[slot].Position = MainGame.GetTiltedOffset(MainGame.Lives * 18) * 2f;
                     }
@@ -500,7 +500,7 @@ namespace _3DSTG
                     dirY = (float)Math.Sin(MathHelper.ToRadians((-MainGame.ShotFrames * 4) + 90));
                     MainGame.Scoring.Particles[slot].VelocityX = dirX * 1;
                     MainGame.Scoring.Particles[slot].VelocityY = dirY * 1;
-                    if (MainGame.Input2.ComboTimer > 0)
+                    if (MainGame.Stage.ComboTimer > 0)
                     {
                         MainGame.Scoring.Particles[slot].Position = MainGame.GetTiltedOffset((MainGame.Lives * 18) - 180) * 2f;
                     }
@@ -519,7 +519,7 @@ namespace _3DSTG
         public void SpawnShots()
         {
             // This cue is tied to a speed penalty of exactly 19, Mode 0 and the first two frames.
-            if (MainGame.Input2.ShakeTimer == 19)
+            if (MainGame.Stage.ShakeTimer == 19)
             {
                 if (MainGame.Input.Mode == 0)
                 {
@@ -549,7 +549,7 @@ namespace _3DSTG
             // Wide shot splits into an upper and a lower shot with Y velocity +1 and -1. Each is
             // pushed one unit along the camera's rotated up or down axis, so the split lines up
             // with the current view.
-            if (MainGame.Input2.BonusHold > 0)
+            if (MainGame.Stage.BonusHold > 0)
             {
                 MainGame.Scoring.Particles[slot].VelocityY = 1f;
                 Vector3 up = new Vector3(0f, 1f, 0f);  // This will be our up vector     
@@ -576,7 +576,7 @@ namespace _3DSTG
             }
 
             // With missiles, one more Kind 1 shot goes backward at -4 from four units behind.
-            if (MainGame.Input2.CooldownTimer > 0)
+            if (MainGame.Stage.CooldownTimer > 0)
             {
                 while (MainGame.Scoring.Particles[slot].State != 0)
                 {
