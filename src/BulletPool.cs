@@ -86,7 +86,7 @@ public sealed class BulletPool
 	public void UpdateBullet(Bullet bullet)
 	{
 		// The age counter Age advances every frame normally, but only on even LoopCount frames
-		// while aim > 0. Movement below is also halved then, unless the bullet is reflected.
+		// while SlowTimer > 0. Movement below is also halved then, unless the bullet is reflected.
 		if (_3DSTG.MainGame.Stage.SlowTimer == 0)
 		{
 			bullet.Age++;
@@ -109,7 +109,7 @@ public sealed class BulletPool
 			bullet.Position.X = bullet.Position.X + bullet.Velocity.X;
 		}
 		// Kind 2 does no straight-line Y/Z movement. It rotates its position each frame by Velocity.Y *
-		// 10 degrees instead (5 degrees while aim > 0).
+		// 10 degrees instead (5 degrees while SlowTimer > 0).
 		if (bullet.Kind != 2)
 		{
 			if (_3DSTG.MainGame.Stage.SlowTimer > 0 && !bullet.IsAlive)
@@ -178,7 +178,7 @@ public sealed class BulletPool
 			}
 			bullet.Position = Vector3.Transform(bullet.Position, Transform);
 		}
-		// Kind 12 turns its velocity by -6 degrees per frame (-3 while aim > 0), so it curls
+		// Kind 12 turns its velocity by -6 degrees per frame (-3 while SlowTimer > 0), so it curls
 		// instead of moving straight.
 		if (bullet.Kind == 12)
 		{
@@ -192,7 +192,7 @@ public sealed class BulletPool
 			}
 		}
 		// Kind 13 uses radius 9 * Rotation, where Rotation = +1 or -1 picks the side. Its angle is (Lives -
-		// Spin) * (3.8 + ahi * 0.2) degrees, so it depends on game state rather than on the bullet's
+		// Spin) * (3.8 + DisplayMultiplier * 0.2) degrees, so it depends on game state rather than on the bullet's
 		// age.
 		if (bullet.Kind == 13)
 		{
@@ -208,7 +208,7 @@ public sealed class BulletPool
 			}
 			bullet.Position = Vector3.Transform(bullet.Position, Transform);
 		}
-		// Kind 5 rotates both position and velocity 3 degrees per frame regardless of aim.
+		// Kind 5 rotates both position and velocity 3 degrees per frame regardless of SlowTimer.
 		if (bullet.Kind == 5)
 		{
 			bullet.Position = Vector3.Transform(bullet.Position, Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(3f), 0f));
@@ -217,14 +217,14 @@ public sealed class BulletPool
 		// ScreenPosition is the screen-space position. All hit, clear and bounds tests below use it, not the
 		// world position Position.
 		bullet.ScreenPosition = _3DSTG.MainGame.Camera.ScreenViewport.Project(bullet.Position, _3DSTG.MainGame.LightViewMatrix, _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.Camera.BaseView);
-		// Reflection: with aik > 0 and Health > 0, a bullet within 85 screen units of ScreenPoint reverses to
+		// Reflection: with WarningTimer > 0 and Health > 0, a bullet within 85 screen units of ScreenPoint reverses to
 		// speed 0.7. It is flagged IsAlive, so from then on it moves at full rate, skips the player
 		// test and hits enemies instead.
 		if (_3DSTG.MainGame.Stage.WarningTimer > 0 && !bullet.IsAlive && _3DSTG.MainGame.EffectPool.Health > 0 && Vector3.Distance(bullet.ScreenPosition, _3DSTG.MainGame.EffectPool.ScreenPoint) < 85f)
 		{
-			if (_3DSTG.MainGame.soundManager.ur == 0)
+			if (_3DSTG.MainGame.soundManager.ReflectCueTimer == 0)
 			{
-				_3DSTG.MainGame.soundManager.ur = 2;
+				_3DSTG.MainGame.soundManager.ReflectCueTimer = 2;
 			}
 			_3DSTG.MainGame.vibrationLeft = 0.7f;
 			bullet.Velocity = Vector3.Normalize(bullet.Velocity);
@@ -272,20 +272,20 @@ public sealed class BulletPool
 		{
 			for (int j = 0; j < 200; j++)
 			{
-				if (!_3DSTG.MainGame.Level.Targets[j].ht || _3DSTG.MainGame.Level.Targets[j].hk <= 0 || bullet.Life <= 0)
+				if (!_3DSTG.MainGame.Level.Targets[j].HasBeenOnScreen || _3DSTG.MainGame.Level.Targets[j].HitPoints <= 0 || bullet.Life <= 0)
 				{
 					continue;
 				}
-				Vector3 he = _3DSTG.MainGame.Level.Targets[j].he;
+				Vector3 he = _3DSTG.MainGame.Level.Targets[j].ScreenPosition;
 				// The enemy hit area is an axis-aligned square centred on the enemy, with
-				// half-width WaveCounts[hn, 2].
-				if (he.X + (float)_3DSTG.MainGame.BannedWords.WaveCounts[_3DSTG.MainGame.Level.Targets[j].hn, 2] > bullet.ScreenPosition.X && he.X - (float)_3DSTG.MainGame.BannedWords.WaveCounts[_3DSTG.MainGame.Level.Targets[j].hn, 2] < bullet.ScreenPosition.X && he.Y + (float)_3DSTG.MainGame.BannedWords.WaveCounts[_3DSTG.MainGame.Level.Targets[j].hn, 2] > bullet.ScreenPosition.Y && he.Y - (float)_3DSTG.MainGame.BannedWords.WaveCounts[_3DSTG.MainGame.Level.Targets[j].hn, 2] < bullet.ScreenPosition.Y)
+				// half-width WaveCounts[Kind, 2].
+				if (he.X + (float)_3DSTG.MainGame.BannedWords.WaveCounts[_3DSTG.MainGame.Level.Targets[j].Kind, 2] > bullet.ScreenPosition.X && he.X - (float)_3DSTG.MainGame.BannedWords.WaveCounts[_3DSTG.MainGame.Level.Targets[j].Kind, 2] < bullet.ScreenPosition.X && he.Y + (float)_3DSTG.MainGame.BannedWords.WaveCounts[_3DSTG.MainGame.Level.Targets[j].Kind, 2] > bullet.ScreenPosition.Y && he.Y - (float)_3DSTG.MainGame.BannedWords.WaveCounts[_3DSTG.MainGame.Level.Targets[j].Kind, 2] < bullet.ScreenPosition.Y)
 				{
 					// Each hit does 5 damage, or 10 for kind 10.
-					_3DSTG.MainGame.Level.Targets[j].hk -= 5;
+					_3DSTG.MainGame.Level.Targets[j].HitPoints -= 5;
 					if (bullet.Kind == 10)
 					{
-						_3DSTG.MainGame.Level.Targets[j].hk -= 5;
+						_3DSTG.MainGame.Level.Targets[j].HitPoints -= 5;
 					}
 					for (int k = 0; k < 1; k++)
 					{
@@ -310,9 +310,9 @@ public sealed class BulletPool
 						_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Acceleration.Z = _3DSTG.MainGame.NextSignedRandom() * 0.5f;
 						_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Age = 0;
 					}
-					_3DSTG.MainGame.Level.Targets[j].hu = 4;
-					_3DSTG.MainGame.Level.Targets[j].hd.X = _3DSTG.MainGame.Level.Targets[j].hd.X + 0.1f;
-					if (_3DSTG.MainGame.Level.Targets[j].hk <= 0)
+					_3DSTG.MainGame.Level.Targets[j].HitShake = 4;
+					_3DSTG.MainGame.Level.Targets[j].Position.X = _3DSTG.MainGame.Level.Targets[j].Position.X + 0.1f;
+					if (_3DSTG.MainGame.Level.Targets[j].HitPoints <= 0)
 					{
 						_3DSTG.MainGame.Level.DestroyTarget(_3DSTG.MainGame.Level.Targets[j], he);
 						if (_3DSTG.MainGame.Save.showlasermultiplier && _3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Endless)
@@ -326,27 +326,27 @@ public sealed class BulletPool
 							}
 							_3DSTG.MainGame.audioPlayer.Segments[num].Index = 60;
 							_3DSTG.MainGame.audioPlayer.Segments[num].Count = (int)_3DSTG.MainGame.Stage.Tempo;
-							_3DSTG.MainGame.audioPlayer.Segments[num].Start.X = -5f + _3DSTG.MainGame.Level.Targets[j].hd.X + (_3DSTG.MainGame.NextNoise() - 0.5f) * (int)_3DSTG.MainGame.Stage.Tempo * 0.3f;
-							_3DSTG.MainGame.audioPlayer.Segments[num].Start.Y = _3DSTG.MainGame.Level.Targets[j].hd.Y + (_3DSTG.MainGame.NextNoise() - 0.5f) * (int)_3DSTG.MainGame.Stage.Tempo * 0.7f;
-							_3DSTG.MainGame.audioPlayer.Segments[num].Start.Z = _3DSTG.MainGame.Level.Targets[j].hd.Z + (_3DSTG.MainGame.NextNoise() - 0.5f) * (int)_3DSTG.MainGame.Stage.Tempo * 0.7f;
+							_3DSTG.MainGame.audioPlayer.Segments[num].Start.X = -5f + _3DSTG.MainGame.Level.Targets[j].Position.X + (_3DSTG.MainGame.NextNoise() - 0.5f) * (int)_3DSTG.MainGame.Stage.Tempo * 0.3f;
+							_3DSTG.MainGame.audioPlayer.Segments[num].Start.Y = _3DSTG.MainGame.Level.Targets[j].Position.Y + (_3DSTG.MainGame.NextNoise() - 0.5f) * (int)_3DSTG.MainGame.Stage.Tempo * 0.7f;
+							_3DSTG.MainGame.audioPlayer.Segments[num].Start.Z = _3DSTG.MainGame.Level.Targets[j].Position.Z + (_3DSTG.MainGame.NextNoise() - 0.5f) * (int)_3DSTG.MainGame.Stage.Tempo * 0.7f;
 						}
 						if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Endless)
 						{
 							_3DSTG.MainGame.Stage.HitTarget++;
 						}
-						// Kill score is 200 * ain * WaveCounts[hn, 1], truncated. For example, ain 1.5 and
-						// a table value of 3 give 900. The multiplier ain is read before it is
+						// Kill score is 200 * Tempo * WaveCounts[Kind, 1], truncated. For example, Tempo 1.5 and
+						// a table value of 3 give 900. The multiplier Tempo is read before it is
 						// raised below, so this kill uses the old value.
-						_3DSTG.MainGame.Stage.PeakChain += (int)(200f * _3DSTG.MainGame.Stage.Tempo * (float)_3DSTG.MainGame.BannedWords.WaveCounts[_3DSTG.MainGame.Level.Targets[j].hn, 1]);
-						if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Endless && _3DSTG.MainGame.Level.Targets[j].hn == 7)
+						_3DSTG.MainGame.Stage.PeakChain += (int)(200f * _3DSTG.MainGame.Stage.Tempo * (float)_3DSTG.MainGame.BannedWords.WaveCounts[_3DSTG.MainGame.Level.Targets[j].Kind, 1]);
+						if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Endless && _3DSTG.MainGame.Level.Targets[j].Kind == 7)
 						{
-							_3DSTG.MainGame.Levels.FireProjectile(_3DSTG.MainGame.Level.Targets[j].he, _3DSTG.MainGame.PickRandomBucket());
+							_3DSTG.MainGame.Levels.FireProjectile(_3DSTG.MainGame.Level.Targets[j].ScreenPosition, _3DSTG.MainGame.PickRandomBucket());
 						}
 						if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Endless)
 						{
 							// The multiplier rises 0.5 for enemy types 0 to 3 and 2 for the rest,
 							// and only in Endless mode.
-							if (_3DSTG.MainGame.Level.Targets[j].hn <= 3)
+							if (_3DSTG.MainGame.Level.Targets[j].Kind <= 3)
 							{
 								_3DSTG.MainGame.Stage.Tempo += 0.5f;
 							}
@@ -367,11 +367,11 @@ public sealed class BulletPool
 					_3DSTG.MainGame.StartFrame--;
 					if (bullet.Kind == 0)
 					{
-						_3DSTG.MainGame.audioPlayer.et(_3DSTG.MainGame.Level.Targets[j].hd, 10);
+						_3DSTG.MainGame.audioPlayer.SpawnSmallSparks(_3DSTG.MainGame.Level.Targets[j].Position, 10);
 					}
 					if (bullet.Kind == 10)
 					{
-						_3DSTG.MainGame.audioPlayer.eu(_3DSTG.MainGame.Level.Targets[j].hd, 20);
+						_3DSTG.MainGame.audioPlayer.SpawnLargeSparks(_3DSTG.MainGame.Level.Targets[j].Position, 20);
 					}
 				}
 			}
@@ -424,8 +424,8 @@ public sealed class BulletPool
 						_3DSTG.MainGame.Camera.FovBlend = dt.Y / 720f;
 						if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal)
 						{
-							// Ammo is already 0 or below here, so the bonus is at least 4000 * aho.
-							// For example, Ammo = -5 gives (int)(20005 * 0.2) = 4001, times aho.
+							// Ammo is already 0 or below here, so the bonus is at least 4000 * MissCount.
+							// For example, Ammo = -5 gives (int)(20005 * 0.2) = 4001, times MissCount.
 							_3DSTG.MainGame.Stage.PeakChain += (int)((float)(20000 - _3DSTG.MainGame.Hud.enemies[l].Ammo) * 0.2f) * _3DSTG.MainGame.Stage.MissCount;
 						}
 						else
@@ -438,11 +438,11 @@ public sealed class BulletPool
 					_3DSTG.MainGame.StartFrame--;
 					if (bullet.Kind == 0)
 					{
-						_3DSTG.MainGame.audioPlayer.et(bullet.Position, 15);
+						_3DSTG.MainGame.audioPlayer.SpawnSmallSparks(bullet.Position, 15);
 					}
 					if (bullet.Kind == 10)
 					{
-						_3DSTG.MainGame.audioPlayer.eu(bullet.Position, 25);
+						_3DSTG.MainGame.audioPlayer.SpawnLargeSparks(bullet.Position, 25);
 					}
 				}
 			}
@@ -472,7 +472,7 @@ public sealed class BulletPool
 					_3DSTG.MainGame.Stage.CanScore = false;
 				}
 				_3DSTG.MainGame.Stage.FlashTimer = 5;
-				// ahh loses 50 per hit and is clamped at 0.
+				// ComboGauge loses 50 per hit and is clamped at 0.
 				_3DSTG.MainGame.Stage.ComboGauge -= 50;
 				if (_3DSTG.MainGame.Stage.ComboGauge < 0)
 				{
@@ -495,7 +495,7 @@ public sealed class BulletPool
 				{
 					_3DSTG.MainGame.Stage.MissCount = 0;
 				}
-				// ahu loses 100 only while it is under 10000, then is clamped at 0. Values of
+				// SecondGauge loses 100 only while it is under 10000, then is clamped at 0. Values of
 				// 10000 or more are left unchanged.
 				if (_3DSTG.MainGame.Stage.SecondGauge < 10000)
 				{
@@ -508,7 +508,7 @@ public sealed class BulletPool
 				bullet.Life = 0;
 				_3DSTG.MainGame.StartFrame--;
 				_3DSTG.MainGame.Stage.ClearCount++;
-				_3DSTG.MainGame.soundManager.uu = true;
+				_3DSTG.MainGame.soundManager.HitPending = true;
 				if (bullet.Frame == 1)
 				{
 					for (int n = 0; n < 5; n++)
@@ -534,7 +534,7 @@ public sealed class BulletPool
 						_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Age = 1;
 					}
 				}
-				_3DSTG.MainGame.audioPlayer.er(_3DSTG.MainGame.EffectPool.SpawnPosition, 50);
+				_3DSTG.MainGame.audioPlayer.SpawnHitBurst(_3DSTG.MainGame.EffectPool.SpawnPosition, 50);
 				// Stats and save counters are skipped while UseSavedSeed is set, here and in the
 				// clear branches below.
 				if (!_3DSTG.MainGame.UseSavedSeed)
@@ -563,7 +563,7 @@ public sealed class BulletPool
 		}
 		else if (_3DSTG.MainGame.Stage.ShakeTimer > 0)
 		{
-			// On exactly frame 23 of ahz, non-reflected bullets of kinds below 10 within 250
+			// On exactly frame 23 of ShakeTimer, non-reflected bullets of kinds below 10 within 250
 			// screen units of ScreenPoint are cleared.
 			if (_3DSTG.MainGame.Stage.ShakeTimer == 23 && bullet.Kind < 10 && Vector3.Distance(bullet.ScreenPosition, _3DSTG.MainGame.EffectPool.ScreenPoint) < 250f)
 			{
@@ -597,7 +597,7 @@ public sealed class BulletPool
 				bullet.Life = 0;
 				_3DSTG.MainGame.StartFrame--;
 				_3DSTG.MainGame.SpawnEffect(bullet.Position);
-				// A drop is spawned only while ahj is under 80, but the counters below still rise.
+				// A drop is spawned only while StageNumber is under 80, but the counters below still rise.
 				if ((float)_3DSTG.MainGame.Stage.StageNumber < 80f)
 				{
 					_3DSTG.MainGame.SpawnObject(bullet.Position, 0);
@@ -670,7 +670,7 @@ public sealed class BulletPool
 		_3DSTG.MainGame.StartFrame++;
 	}
 	/// <summary>
-	/// Fan shots fired by a Shooter. num comes from ahl, capped at 10, and adds more and faster
+	/// Fan shots fired by a Shooter. num comes from BlockIndex, capped at 10, and adds more and faster
 	/// bullets.
 	/// </summary>
 	public void SpawnShots(Shooter shooter)
@@ -680,12 +680,12 @@ public sealed class BulletPool
 		{
 			num = 10;
 		}
-		if (shooter.hn < 3)
+		if (shooter.Kind < 3)
 		{
 			for (int i = 0; i < 3 + num; i++)
 			{
-				Spawn(1, 320, 0, 3, shooter.hd);
-				Direction = shooter.hg;
+				Spawn(1, 320, 0, 3, shooter.Position);
+				Direction = shooter.PlayerOffset;
 				ForwardAxis = Vector3.Transform(Vector3.UnitZ, _3DSTG.MainGame.Camera.YawPitchRotation);
 				// Spread in 2 degree steps. For num 0 and 3 bullets, the angles are -3, -1 and 1
 				// degrees.
@@ -695,7 +695,7 @@ public sealed class BulletPool
 				// The divisor shrinks as num grows: 7 at num 0, 3 at num 10, so bullets get
 				// faster.
 				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (7f - (float)num * 0.4f);
-				// While ahv > 0, every new bullet's velocity is also scaled by ahw. Each pattern
+				// While BonusTimer > 0, every new bullet's velocity is also scaled by SpeedScale. Each pattern
 				// below repeats this.
 				if (_3DSTG.MainGame.Stage.BonusTimer > 0)
 				{
@@ -704,12 +704,12 @@ public sealed class BulletPool
 			}
 			return;
 		}
-		if (shooter.hn == 6)
+		if (shooter.Kind == 6)
 		{
 			for (int j = 0; j < 2 + num; j++)
 			{
-				Spawn(1, 220, 10, 1, shooter.hd);
-				Direction = shooter.hg;
+				Spawn(1, 220, 10, 1, shooter.Position);
+				Direction = shooter.PlayerOffset;
 				ForwardAxis = Vector3.Transform(Vector3.UnitZ, _3DSTG.MainGame.Camera.YawPitchRotation);
 				Rotation = Quaternion.CreateFromAxisAngle(ForwardAxis, MathHelper.ToRadians(j * 6 - (2 + num) * 3));
 				Direction = Vector3.Transform(Direction, Rotation);
@@ -726,8 +726,8 @@ public sealed class BulletPool
 		}
 		for (int k = 0; k < 10 + num * 4; k++)
 		{
-			Spawn(1, 320, 0, 3, shooter.hd);
-			Direction = shooter.hg;
+			Spawn(1, 320, 0, 3, shooter.Position);
+			Direction = shooter.PlayerOffset;
 			ForwardAxis = Vector3.Transform(Vector3.UnitZ, _3DSTG.MainGame.Camera.YawPitchRotation);
 			Rotation = Quaternion.CreateFromAxisAngle(ForwardAxis, MathHelper.ToRadians(k * 2 - (10 + num * 4)));
 			Direction = Vector3.Transform(Direction, Rotation);
@@ -740,8 +740,8 @@ public sealed class BulletPool
 		}
 	}
 	/// <summary>
-	/// Per-type firing schedule for Shooters, keyed on hp and timed on the counter hl. num comes
-	/// from ahg in Normal mode and from ahl in Endless mode, is 0 otherwise, and is capped at 10.
+	/// Per-type firing schedule for Shooters, keyed on FirePattern and timed on the counter Age. num comes
+	/// from Multiplier in Normal mode and from BlockIndex in Endless mode, is 0 otherwise, and is capped at 10.
 	/// </summary>
 	public void FireShots(Shooter shooter)
 	{
@@ -758,17 +758,17 @@ public sealed class BulletPool
 		{
 			num = 10;
 		}
-		switch (shooter.hp)
+		switch (shooter.FirePattern)
 		{
 		case 6:
-			// This test is (hl % 30) / ahx == 0, so it fires whenever the remainder is below ahx.
-			// The other cases instead test hl % (N / ahx).
-			if (shooter.hl > 100 && shooter.hl < 300 && shooter.hl % 30 / _3DSTG.MainGame.Stage.SpeedLevel == 0)
+			// This test is (Age % 30) / SpeedLevel == 0, so it fires whenever the remainder is below SpeedLevel.
+			// The other cases instead test Age % (N / SpeedLevel).
+			if (shooter.Age > 100 && shooter.Age < 300 && shooter.Age % 30 / _3DSTG.MainGame.Stage.SpeedLevel == 0)
 			{
 				for (int j = 0; j < 20; j++)
 				{
-					Spawn(1, 320, 0, 0, shooter.hd);
-					Direction = shooter.hg;
+					Spawn(1, 320, 0, 0, shooter.Position);
+					Direction = shooter.PlayerOffset;
 					ForwardAxis = Vector3.Transform(Vector3.UnitZ, _3DSTG.MainGame.Camera.YawPitchRotation);
 					Rotation = Quaternion.CreateFromAxisAngle(ForwardAxis, MathHelper.ToRadians(j * 2 - 20));
 					Direction = Vector3.Transform(Direction, Rotation);
@@ -782,12 +782,12 @@ public sealed class BulletPool
 			}
 			return;
 		case 1:
-			// N / ahx is integer division. ahx must be between 1 and N, or the modulo divides by
+			// N / SpeedLevel is integer division. SpeedLevel must be between 1 and N, or the modulo divides by
 			// zero.
-			if (shooter.hl < 200 && shooter.hl % (40 / _3DSTG.MainGame.Stage.SpeedLevel) == 0)
+			if (shooter.Age < 200 && shooter.Age % (40 / _3DSTG.MainGame.Stage.SpeedLevel) == 0)
 			{
-				Spawn(1, 320, 0, 0, shooter.hd);
-				Direction = shooter.hg;
+				Spawn(1, 320, 0, 0, shooter.Position);
+				Direction = shooter.PlayerOffset;
 				Direction = Vector3.Normalize(Direction);
 				if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal)
 				{
@@ -804,10 +804,10 @@ public sealed class BulletPool
 			}
 			return;
 		case 2:
-			if (shooter.hl < 200 && shooter.hl % (40 / _3DSTG.MainGame.Stage.SpeedLevel) == 0)
+			if (shooter.Age < 200 && shooter.Age % (40 / _3DSTG.MainGame.Stage.SpeedLevel) == 0)
 			{
-				Spawn(1, 320, 0, 0, shooter.hd);
-				Direction = shooter.hg;
+				Spawn(1, 320, 0, 0, shooter.Position);
+				Direction = shooter.PlayerOffset;
 				Direction = Vector3.Normalize(Direction);
 				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / 7f;
 				if (_3DSTG.MainGame.Stage.BonusTimer > 0)
@@ -817,10 +817,10 @@ public sealed class BulletPool
 			}
 			return;
 		case 3:
-			if (shooter.hl < 100 && shooter.hl % (40 / _3DSTG.MainGame.Stage.SpeedLevel) == 0)
+			if (shooter.Age < 100 && shooter.Age % (40 / _3DSTG.MainGame.Stage.SpeedLevel) == 0)
 			{
-				Spawn(1, 320, 0, 0, shooter.hd);
-				Direction = shooter.hg;
+				Spawn(1, 320, 0, 0, shooter.Position);
+				Direction = shooter.PlayerOffset;
 				Direction = Vector3.Normalize(Direction);
 				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / 3f;
 				if (_3DSTG.MainGame.Stage.BonusTimer > 0)
@@ -832,10 +832,10 @@ public sealed class BulletPool
 		case 4:
 			// Fires at remainder 20 rather than 0, which offsets this type's shots from the
 			// others.
-			if (shooter.hl < 120 && shooter.hl % (60 / _3DSTG.MainGame.Stage.SpeedLevel) == 20)
+			if (shooter.Age < 120 && shooter.Age % (60 / _3DSTG.MainGame.Stage.SpeedLevel) == 20)
 			{
-				Spawn(1, 220, 10, 1, shooter.hd);
-				Direction = shooter.hg;
+				Spawn(1, 220, 10, 1, shooter.Position);
+				Direction = shooter.PlayerOffset;
 				Direction = Vector3.Normalize(Direction);
 				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (4f - (float)num * 0.2f);
 				if (_3DSTG.MainGame.Stage.BonusTimer > 0)
@@ -845,18 +845,18 @@ public sealed class BulletPool
 			}
 			return;
 		case 5:
-			// Burst: the first shot (hi == 0) picks the velocity and stores it in hh, later shots
-			// reuse it, and only shots with hi up to 1 + ahg fire. hi wraps to 0 after 20.
-			if (shooter.ht && shooter.hl > 50 && shooter.hl < 90 && shooter.hl % (2 / _3DSTG.MainGame.Stage.SpeedLevel) == 0)
+			// Burst: the first shot (BurstIndex == 0) picks the velocity and stores it in BurstVelocity, later shots
+			// reuse it, and only shots with BurstIndex up to 1 + Multiplier fire. BurstIndex wraps to 0 after 20.
+			if (shooter.HasBeenOnScreen && shooter.Age > 50 && shooter.Age < 90 && shooter.Age % (2 / _3DSTG.MainGame.Stage.SpeedLevel) == 0)
 			{
-				if (shooter.hi <= 1 + _3DSTG.MainGame.Stage.Multiplier)
+				if (shooter.BurstIndex <= 1 + _3DSTG.MainGame.Stage.Multiplier)
 				{
-					Spawn(1, 320, 0, 0, shooter.hd);
-					if (shooter.hi == 0)
+					Spawn(1, 320, 0, 0, shooter.Position);
+					if (shooter.BurstIndex == 0)
 					{
-						// Because hh already includes the ahw scaling, the reuse below scales it a
-						// second time when ahv > 0.
-						Direction = shooter.hg;
+						// Because BurstVelocity already includes the SpeedScale scaling, the reuse below scales it a
+						// second time when BonusTimer > 0.
+						Direction = shooter.PlayerOffset;
 						Direction = Vector3.Normalize(Direction);
 						if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal)
 						{
@@ -870,30 +870,30 @@ public sealed class BulletPool
 						{
 							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
 						}
-						shooter.hh = _3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity;
+						shooter.BurstVelocity = _3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity;
 					}
 					else
 					{
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = shooter.hh;
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = shooter.BurstVelocity;
 						if (_3DSTG.MainGame.Stage.BonusTimer > 0)
 						{
 							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
 						}
 					}
 				}
-				shooter.hi++;
-				if (shooter.hi > 20)
+				shooter.BurstIndex++;
+				if (shooter.BurstIndex > 20)
 				{
-					shooter.hi = 0;
+					shooter.BurstIndex = 0;
 				}
 			}
 			return;
 		case 19:
-			if (shooter.hl == 60)
+			if (shooter.Age == 60)
 			{
-				Spawn(1, 120, 10, 1, shooter.hd);
-				// Aimed at the world origin rather than along hg.
-				Direction = Vector3.Zero - shooter.hd;
+				Spawn(1, 120, 10, 1, shooter.Position);
+				// Aimed at the world origin rather than along PlayerOffset.
+				Direction = Vector3.Zero - shooter.Position;
 				Direction = Vector3.Normalize(Direction);
 				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (4f - (float)num * 0.1f);
 				if (_3DSTG.MainGame.Stage.BonusTimer > 0)
@@ -903,10 +903,10 @@ public sealed class BulletPool
 			}
 			return;
 		case 18:
-			if (shooter.hl == 40)
+			if (shooter.Age == 40)
 			{
-				Spawn(1, 120, 10, 1, shooter.hd);
-				Direction = shooter.hg;
+				Spawn(1, 120, 10, 1, shooter.Position);
+				Direction = shooter.PlayerOffset;
 				Direction = Vector3.Normalize(Direction);
 				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (4f - (float)num * 0.1f);
 				if (_3DSTG.MainGame.Stage.BonusTimer > 0)
@@ -916,10 +916,10 @@ public sealed class BulletPool
 			}
 			return;
 		case 20:
-			if (shooter.hl > 120 && shooter.hl % ((40 - num) / _3DSTG.MainGame.Stage.SpeedLevel) == 0)
+			if (shooter.Age > 120 && shooter.Age % ((40 - num) / _3DSTG.MainGame.Stage.SpeedLevel) == 0)
 			{
-				Spawn(1, 120, 10, 1, shooter.hd);
-				Direction = shooter.hg;
+				Spawn(1, 120, 10, 1, shooter.Position);
+				Direction = shooter.PlayerOffset;
 				Direction = Vector3.Normalize(Direction);
 				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (3f - (float)num * 0.1f);
 				if (_3DSTG.MainGame.Stage.BonusTimer > 0)
@@ -929,14 +929,14 @@ public sealed class BulletPool
 			}
 			return;
 		case 21:
-			if (shooter.ht && shooter.hl > 10 && shooter.hl < 20 && shooter.hl % (2 / _3DSTG.MainGame.Stage.SpeedLevel) == 0)
+			if (shooter.HasBeenOnScreen && shooter.Age > 10 && shooter.Age < 20 && shooter.Age % (2 / _3DSTG.MainGame.Stage.SpeedLevel) == 0)
 			{
-				if (shooter.hi <= 1 + num)
+				if (shooter.BurstIndex <= 1 + num)
 				{
-					Spawn(1, 320, 0, 0, shooter.hd);
-					if (shooter.hi == 0)
+					Spawn(1, 320, 0, 0, shooter.Position);
+					if (shooter.BurstIndex == 0)
 					{
-						Direction = shooter.hg;
+						Direction = shooter.PlayerOffset;
 						Direction = Vector3.Normalize(Direction);
 						if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal)
 						{
@@ -950,33 +950,33 @@ public sealed class BulletPool
 						{
 							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
 						}
-						shooter.hh = _3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity;
+						shooter.BurstVelocity = _3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity;
 					}
 					else
 					{
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = shooter.hh;
+						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = shooter.BurstVelocity;
 						if (_3DSTG.MainGame.Stage.BonusTimer > 0)
 						{
 							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
 						}
 					}
 				}
-				shooter.hi++;
-				if (shooter.hi > 20)
+				shooter.BurstIndex++;
+				if (shooter.BurstIndex > 20)
 				{
-					shooter.hi = 0;
+					shooter.BurstIndex = 0;
 				}
 			}
 			return;
 		case 22:
-			if (shooter.ht && shooter.hl > 10 && shooter.hl < 80 && shooter.hl % (2 / _3DSTG.MainGame.Stage.SpeedLevel) == 0)
+			if (shooter.HasBeenOnScreen && shooter.Age > 10 && shooter.Age < 80 && shooter.Age % (2 / _3DSTG.MainGame.Stage.SpeedLevel) == 0)
 			{
-				// Unlike types 5 and 21, hi is neither limited nor advanced here, so every
-				// qualifying frame fires and reuses hh unless hi is 0.
-				Spawn(1, 320, 5, 0, shooter.hd);
-				if (shooter.hi == 0)
+				// Unlike types 5 and 21, BurstIndex is neither limited nor advanced here, so every
+				// qualifying frame fires and reuses BurstVelocity unless BurstIndex is 0.
+				Spawn(1, 320, 5, 0, shooter.Position);
+				if (shooter.BurstIndex == 0)
 				{
-					Direction = shooter.hg;
+					Direction = shooter.PlayerOffset;
 					Direction = Vector3.Normalize(Direction);
 					if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal)
 					{
@@ -990,11 +990,11 @@ public sealed class BulletPool
 					{
 						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
 					}
-					shooter.hh = _3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity;
+					shooter.BurstVelocity = _3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity;
 				}
 				else
 				{
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = shooter.hh;
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = shooter.BurstVelocity;
 					if (_3DSTG.MainGame.Stage.BonusTimer > 0)
 					{
 						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
@@ -1003,10 +1003,10 @@ public sealed class BulletPool
 			}
 			return;
 		case 17:
-			if (shooter.ht && shooter.hl > 10 && shooter.hl < 40 && shooter.hl % (2 / _3DSTG.MainGame.Stage.SpeedLevel) == 0)
+			if (shooter.HasBeenOnScreen && shooter.Age > 10 && shooter.Age < 40 && shooter.Age % (2 / _3DSTG.MainGame.Stage.SpeedLevel) == 0)
 			{
-				Spawn(1, 220, 10, 1, shooter.hd);
-				if (shooter.hi == 0)
+				Spawn(1, 220, 10, 1, shooter.Position);
+				if (shooter.BurstIndex == 0)
 				{
 					// Fires straight along -X regardless of the shooter's heading.
 					Direction = new Vector3(-1f, 0f, 0f);
@@ -1022,11 +1022,11 @@ public sealed class BulletPool
 					{
 						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
 					}
-					shooter.hh = _3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity;
+					shooter.BurstVelocity = _3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity;
 				}
 				else
 				{
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = shooter.hh;
+					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = shooter.BurstVelocity;
 					if (_3DSTG.MainGame.Stage.BonusTimer > 0)
 					{
 						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
@@ -1035,12 +1035,12 @@ public sealed class BulletPool
 			}
 			return;
 		case 7:
-			if (shooter.ht && shooter.hl % ((60 - _3DSTG.MainGame.Stage.Multiplier * 4) / _3DSTG.MainGame.Stage.SpeedLevel) == 0 && shooter.hl < 200)
+			if (shooter.HasBeenOnScreen && shooter.Age % ((60 - _3DSTG.MainGame.Stage.Multiplier * 4) / _3DSTG.MainGame.Stage.SpeedLevel) == 0 && shooter.Age < 200)
 			{
 				for (int k = 0; k < 10 + _3DSTG.MainGame.Stage.Multiplier; k++)
 				{
-					Spawn(1, 320, 0, 0, shooter.hd);
-					Direction = shooter.hg;
+					Spawn(1, 320, 0, 0, shooter.Position);
+					Direction = shooter.PlayerOffset;
 					ForwardAxis = Vector3.Transform(Vector3.UnitZ, _3DSTG.MainGame.Camera.YawPitchRotation);
 					Rotation = Quaternion.CreateFromAxisAngle(ForwardAxis, MathHelper.ToRadians((float)k * 2f - 10f - (float)_3DSTG.MainGame.Stage.Multiplier * 0.5f));
 					Direction = Vector3.Transform(Direction, Rotation);
@@ -1054,13 +1054,13 @@ public sealed class BulletPool
 			}
 			return;
 		case 8:
-			if (shooter.ht && shooter.hl % ((80 - _3DSTG.MainGame.Stage.Multiplier * 4) / _3DSTG.MainGame.Stage.SpeedLevel) == 0 && shooter.hl < 200)
+			if (shooter.HasBeenOnScreen && shooter.Age % ((80 - _3DSTG.MainGame.Stage.Multiplier * 4) / _3DSTG.MainGame.Stage.SpeedLevel) == 0 && shooter.Age < 200)
 			{
 				int num2 = _3DSTG.MainGame.Stage.Multiplier;
 				for (int l = 0; l < 20 + num2 * 2; l++)
 				{
-					Spawn(1, 320, 0, 0, shooter.hd);
-					Direction = shooter.hg;
+					Spawn(1, 320, 0, 0, shooter.Position);
+					Direction = shooter.PlayerOffset;
 					ForwardAxis = Vector3.Transform(Vector3.UnitZ, _3DSTG.MainGame.Camera.YawPitchRotation);
 					Rotation = Quaternion.CreateFromAxisAngle(ForwardAxis, MathHelper.ToRadians((float)l * 2f - 20f - (float)num2 * 2f));
 					Direction = Vector3.Transform(Direction, Rotation);
@@ -1074,12 +1074,12 @@ public sealed class BulletPool
 			}
 			return;
 		case 9:
-			if (shooter.ht && shooter.hl % ((40 - _3DSTG.MainGame.Stage.Multiplier * 4) / _3DSTG.MainGame.Stage.SpeedLevel) == 0 && shooter.hl < 300)
+			if (shooter.HasBeenOnScreen && shooter.Age % ((40 - _3DSTG.MainGame.Stage.Multiplier * 4) / _3DSTG.MainGame.Stage.SpeedLevel) == 0 && shooter.Age < 300)
 			{
 				for (int m = 0; m < 30; m++)
 				{
-					Spawn(1, 320, 0, 0, shooter.hd);
-					Direction = shooter.hg;
+					Spawn(1, 320, 0, 0, shooter.Position);
+					Direction = shooter.PlayerOffset;
 					ForwardAxis = Vector3.Transform(Vector3.UnitZ, _3DSTG.MainGame.Camera.YawPitchRotation);
 					Rotation = Quaternion.CreateFromAxisAngle(ForwardAxis, MathHelper.ToRadians((float)m * 2f - 30f));
 					Direction = Vector3.Transform(Direction, Rotation);
@@ -1093,14 +1093,14 @@ public sealed class BulletPool
 			}
 			return;
 		case 10:
-			if (shooter.ht && shooter.hl % (20 / _3DSTG.MainGame.Stage.SpeedLevel) == 0 && shooter.hl < 240)
+			if (shooter.HasBeenOnScreen && shooter.Age % (20 / _3DSTG.MainGame.Stage.SpeedLevel) == 0 && shooter.Age < 240)
 			{
 				for (int n = 0; n < 30; n++)
 				{
-					Spawn(1, 320, 0, 0, shooter.hd);
-					Direction = shooter.hg;
-					// The spread axis pitches with hl, so the fan rotates over time.
-					ForwardAxis = Vector3.Transform(Vector3.UnitZ, Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(shooter.hl), 0f));
+					Spawn(1, 320, 0, 0, shooter.Position);
+					Direction = shooter.PlayerOffset;
+					// The spread axis pitches with Age, so the fan rotates over time.
+					ForwardAxis = Vector3.Transform(Vector3.UnitZ, Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(shooter.Age), 0f));
 					Rotation = Quaternion.CreateFromAxisAngle(ForwardAxis, MathHelper.ToRadians((float)n * 2f - 30f));
 					Direction = Vector3.Transform(Direction, Rotation);
 					Direction = Vector3.Normalize(Direction);
@@ -1113,12 +1113,12 @@ public sealed class BulletPool
 			}
 			return;
 		case 11:
-			if (shooter.hl > 20 && shooter.hl < 300 && shooter.hl % (30 / _3DSTG.MainGame.Stage.SpeedLevel) == 0)
+			if (shooter.Age > 20 && shooter.Age < 300 && shooter.Age % (30 / _3DSTG.MainGame.Stage.SpeedLevel) == 0)
 			{
 				for (int num3 = 0; num3 < 20; num3++)
 				{
-					Spawn(1, 320, 0, 0, shooter.hd);
-					Direction = shooter.hg;
+					Spawn(1, 320, 0, 0, shooter.Position);
+					Direction = shooter.PlayerOffset;
 					ForwardAxis = Vector3.Transform(Vector3.UnitZ, _3DSTG.MainGame.Camera.YawPitchRotation);
 					Rotation = Quaternion.CreateFromAxisAngle(ForwardAxis, MathHelper.ToRadians(num3 * 2 - 20));
 					Direction = Vector3.Transform(Direction, Rotation);
@@ -1132,12 +1132,12 @@ public sealed class BulletPool
 			}
 			return;
 		case 14:
-			if (shooter.hl > 20 && shooter.hl < 300 && shooter.hl % ((14 - num / 2) / _3DSTG.MainGame.Stage.SpeedLevel) == 0)
+			if (shooter.Age > 20 && shooter.Age < 300 && shooter.Age % ((14 - num / 2) / _3DSTG.MainGame.Stage.SpeedLevel) == 0)
 			{
 				for (int num4 = 0; num4 < 20; num4++)
 				{
-					Spawn(1, 320, 0, 0, shooter.hd);
-					Direction = shooter.hg;
+					Spawn(1, 320, 0, 0, shooter.Position);
+					Direction = shooter.PlayerOffset;
 					ForwardAxis = Vector3.Transform(Vector3.UnitZ, _3DSTG.MainGame.Camera.YawPitchRotation);
 					Rotation = Quaternion.CreateFromAxisAngle(ForwardAxis, MathHelper.ToRadians(num4 * 2 - 20));
 					Direction = Vector3.Transform(Direction, Rotation);
@@ -1151,12 +1151,12 @@ public sealed class BulletPool
 			}
 			return;
 		case 12:
-			if (shooter.ht && shooter.hl < 30 && shooter.hl % 10 == 0)
+			if (shooter.HasBeenOnScreen && shooter.Age < 30 && shooter.Age % 10 == 0)
 			{
 				for (int num5 = 0; num5 < 5; num5++)
 				{
-					Spawn(1, 320, 0, 0, shooter.hd);
-					Direction = shooter.hg;
+					Spawn(1, 320, 0, 0, shooter.Position);
+					Direction = shooter.PlayerOffset;
 					ForwardAxis = Vector3.Transform(Vector3.UnitZ, _3DSTG.MainGame.Camera.YawPitchRotation);
 					Rotation = Quaternion.CreateFromAxisAngle(ForwardAxis, MathHelper.ToRadians(num5 * 2 - 5));
 					Direction = Vector3.Transform(Direction, Rotation);
@@ -1170,12 +1170,12 @@ public sealed class BulletPool
 			}
 			return;
 		case 13:
-			if (shooter.ht && shooter.hl == 60)
+			if (shooter.HasBeenOnScreen && shooter.Age == 60)
 			{
 				for (int num6 = 0; num6 < 6; num6++)
 				{
-					Spawn(1, 220, 10, 1, shooter.hd);
-					Direction = shooter.hg;
+					Spawn(1, 220, 10, 1, shooter.Position);
+					Direction = shooter.PlayerOffset;
 					ForwardAxis = Vector3.Transform(Vector3.UnitZ, _3DSTG.MainGame.Camera.YawPitchRotation);
 					Rotation = Quaternion.CreateFromAxisAngle(ForwardAxis, MathHelper.ToRadians((float)num6 * 10f - 25f));
 					Direction = Vector3.Transform(Direction, Rotation);
@@ -1189,12 +1189,12 @@ public sealed class BulletPool
 			}
 			return;
 		case 15:
-			if (shooter.ht && shooter.hl % (100 / _3DSTG.MainGame.Stage.SpeedLevel) == 30 && shooter.hl < 80)
+			if (shooter.HasBeenOnScreen && shooter.Age % (100 / _3DSTG.MainGame.Stage.SpeedLevel) == 30 && shooter.Age < 80)
 			{
 				for (int num7 = 0; num7 < 60; num7++)
 				{
-					Spawn(1, 120, 10, 1, shooter.hd);
-					Direction = shooter.hg;
+					Spawn(1, 120, 10, 1, shooter.Position);
+					Direction = shooter.PlayerOffset;
 					ForwardAxis = Vector3.Transform(Vector3.UnitZ, _3DSTG.MainGame.Camera.YawPitchRotation);
 					// 60 bullets 6 degrees apart make a full 360 degree ring.
 					Rotation = Quaternion.CreateFromAxisAngle(ForwardAxis, MathHelper.ToRadians((float)num7 * 6f - 180f));
@@ -1214,15 +1214,15 @@ public sealed class BulletPool
 		default:
 			return;
 		}
-		if (shooter.ht && shooter.hl < 150 && shooter.hl % (5 / _3DSTG.MainGame.Stage.SpeedLevel) == 0)
+		if (shooter.HasBeenOnScreen && shooter.Age < 150 && shooter.Age % (5 / _3DSTG.MainGame.Stage.SpeedLevel) == 0)
 		{
-			Spawn(1, 320, 1, 0, shooter.hd);
-			Spawn(1, 320, 2, 0, shooter.hd);
+			Spawn(1, 320, 1, 0, shooter.Position);
+			Spawn(1, 320, 2, 0, shooter.Position);
 		}
 	}
 	/// <summary>
 	/// Per-type firing schedule for Enemies, keyed on Stage and timed on Moves. num comes from enemy.Coins
-	/// in Normal mode and from ahl in Endless mode, capped at 10.
+	/// in Normal mode and from BlockIndex in Endless mode, capped at 10.
 	/// </summary>
 	public void SpawnEnemyPattern(Enemy enemy)
 	{

@@ -171,7 +171,7 @@ public sealed class EnemyManager
                         i++;
                     }
                     enemies[i].Health = 1;
-                    // Health is row ahg, column 0 of WaveStats. SpawnWave reads row palleteno + 5
+                    // Health is row Multiplier, column 0 of WaveStats. SpawnWave reads row palleteno + 5
                     // instead, so the two spawn paths use different rows of the same table.
                     enemies[i].Ammo = _3DSTG.MainGame.BannedWords.WaveStats[_3DSTG.MainGame.Stage.Multiplier, 0];
 
@@ -348,7 +348,7 @@ public sealed class EnemyManager
             i++;
         }
         enemies[i].Health = 1;
-        // Health comes from row palleteno + 5 of WaveStats, whereas SpawnScheduled uses row ahg.
+        // Health comes from row palleteno + 5 of WaveStats, whereas SpawnScheduled uses row Multiplier.
         enemies[i].Ammo = _3DSTG.MainGame.BannedWords.WaveStats[palleteno + 5, 0];
 
         enemies[i].Kills = 0;
@@ -576,7 +576,7 @@ public sealed class EnemyManager
                 _3DSTG.MainGame.EffectPool.RespawnTimer = 5;
                 _3DSTG.MainGame.Stage.FlashTimer = 5;
 
-                // Both values are floored at 0 after being reduced. For example, an ahh of 30
+                // Both values are floored at 0 after being reduced. For example, an ComboGauge of 30
                 // becomes 0, not -20.
                 _3DSTG.MainGame.Stage.ComboGauge -= 50;
                 if (_3DSTG.MainGame.Stage.ComboGauge < 0)
@@ -595,7 +595,7 @@ public sealed class EnemyManager
                     _3DSTG.MainGame.Levels.SpawnBurst(0);
                 }
 
-                // The 100 is taken only when ahu is below 10000, so values at or above 10000 are
+                // The 100 is taken only when SecondGauge is below 10000, so values at or above 10000 are
                 // left untouched. The clamp below then keeps the result from going negative.
                 if (_3DSTG.MainGame.Stage.SecondGauge < 10000)
                 {
@@ -608,10 +608,10 @@ public sealed class EnemyManager
                 
                 _3DSTG.MainGame.Stage.ClearCount++;
 
-                _3DSTG.MainGame.soundManager.uu = true;
+                _3DSTG.MainGame.soundManager.HitPending = true;
 
                 // ダメージ煙、爆発エフェクト
-                _3DSTG.MainGame.audioPlayer.er(_3DSTG.MainGame.EffectPool.SpawnPosition, 10);
+                _3DSTG.MainGame.audioPlayer.SpawnHitBurst(_3DSTG.MainGame.EffectPool.SpawnPosition, 10);
                 
                 // 被弾回数を記録
                 if (_3DSTG.MainGame.UseSavedSeed == false)
@@ -927,7 +927,7 @@ public sealed class EnemyManager
                         if (_3DSTG.MainGame.Stage.CanScore)
                         {
                             // The solo record is set only if the boss falls before Bombs reaches
-                            // 500 + ahk * 100. For example, with ahk 2 the limit is 700.
+                            // 500 + LevelInBlock * 100. For example, with LevelInBlock 2 the limit is 700.
                             if (_3DSTG.MainGame.Bombs < 500 + _3DSTG.MainGame.Stage.LevelInBlock * 100)
                             {
                                 // trueへ時間内に変更
@@ -967,7 +967,7 @@ public sealed class EnemyManager
         // ライトボス制限時間
         if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Endless)
         {
-            // The timed exit starts at Bombs 1000 + ahk * 200, but only if the boss is still
+            // The timed exit starts at Bombs 1000 + LevelInBlock * 200, but only if the boss is still
             // alive, not already dying, and no exit is running.
             if (_3DSTG.MainGame.Bombs >= 1000 + _3DSTG.MainGame.Stage.LevelInBlock * 200)
             {
@@ -1006,7 +1006,7 @@ public sealed class EnemyManager
             // シーンによって、減速処理を変える
             if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal)
             {
-                // These values rise as the sequence runs. In standard mode, anm goes from (int)(10
+                // These values rise as the sequence runs. In standard mode, ShakeFrames goes from (int)(10
                 // * 0.02) = 0 at 290 to 6 at 0. Because of the int cast, the value steps instead
                 // of changing smoothly.
                 _3DSTG.MainGame.Camera.ShakeFrames = (int)((300 - barrier.Combo) * 0.02f);
@@ -1036,7 +1036,7 @@ public sealed class EnemyManager
                 _3DSTG.MainGame.CurrentBloomSaturation += 0.002f;
             }
 
-            // ayc is set differently at Combo % 20 == 0 and at % 20 == 10, giving it a 0.2
+            // vibrationLeft is set differently at Combo % 20 == 0 and at % 20 == 10, giving it a 0.2
             // step that flips every 10 frames.
             if (barrier.Combo % 20 == 0)
             {
@@ -1071,16 +1071,16 @@ public sealed class EnemyManager
             // 爆発エフェクト
             if (_3DSTG.MainGame.Lives % ((int)(barrier.Combo * 0.1f) + 5) == 0)
             {
-                _3DSTG.MainGame.audioPlayer.eq(barrier.Position, 100);
+                _3DSTG.MainGame.audioPlayer.SpawnExplosion(barrier.Position, 100);
             }
 
             if (_3DSTG.MainGame.Lives % ((int)(barrier.Combo * 0.1f) + 5) == 3)
             {
-                _3DSTG.MainGame.audioPlayer.es(barrier.Position, 100);
+                _3DSTG.MainGame.audioPlayer.SpawnShockwave(barrier.Position, 100);
             }
 
             // This is called every frame of the death sequence with the boss's world position.
-            _3DSTG.MainGame.soundManager.uv(barrier.Position);
+            _3DSTG.MainGame.soundManager.SetEmitterPosition(barrier.Position);
 
             // 断末魔ですー
             if (barrier.Combo < 200 && barrier.Combo > 30 && barrier.Combo % (barrier.Combo / 20 + 3) == 0)
@@ -1164,7 +1164,7 @@ public sealed class EnemyManager
                 {
                     _3DSTG.MainGame.Levels.FireProjectile(barrier.Velocity, 5);
 
-                    // Extra drops depend on ahj. Values of 30, 40, 80, 90, 130 and 140 add one, 50
+                    // Extra drops depend on StageNumber. Values of 30, 40, 80, 90, 130 and 140 add one, 50
                     // adds two, and 100 adds five different kinds.
                     if (_3DSTG.MainGame.Stage.StageNumber % 50 == 30 && _3DSTG.MainGame.Stage.StageNumber < 150)
                     {
@@ -1234,7 +1234,7 @@ public sealed class EnemyManager
 
                     _3DSTG.MainGame.audioPlayer.Segments[i].Index = 60;
                     _3DSTG.MainGame.audioPlayer.Segments[i].Count = (int)_3DSTG.MainGame.Stage.Tempo;
-                    // The text is scattered around the boss by noise scaled by ain, so a larger
+                    // The text is scattered around the boss by noise scaled by Tempo, so a larger
                     // multiplier spreads wider. X is also shifted by -2.
                     _3DSTG.MainGame.audioPlayer.Segments[i].Start.X = -2.0f + barrier.Position.X + (_3DSTG.MainGame.NextNoise() - 0.5f) * (int)_3DSTG.MainGame.Stage.Tempo * 0.3f;
                     _3DSTG.MainGame.audioPlayer.Segments[i].Start.Y = barrier.Position.Y + (_3DSTG.MainGame.NextNoise() - 0.5f) * (int)_3DSTG.MainGame.Stage.Tempo * 0.7f;

@@ -7,7 +7,7 @@ using Microsoft.Xna.Framework.Content;
 /// Pool-based manager for targets and spawn schedules. It owns 200 Shooter slots and 20
 /// SpawnSchedule slots. It spawns targets into free slots, advances them each frame, resolves
 /// contact with the player, runs their destruction countdown and drives the per-stage spawn
-/// timelines. A slot counts as free while its hj is 0.
+/// timelines. A slot counts as free while its InUse is 0.
 /// </summary>
 public sealed class EnemySpawner
 {
@@ -42,46 +42,46 @@ public sealed class EnemySpawner
 	}
 
 	/// <summary>
-	/// Returns every slot to its idle state and frees all schedules. hr is parsed from the string
+	/// Returns every slot to its idle state and frees all schedules. AnimationTime is parsed from the string
 	/// table again for each slot.
 	/// </summary>
 	public void ResetAll()
 	{
 		for (int i = 0; i < 200; i++)
 		{
-			this.Targets[i].hk = 0;
-			this.Targets[i].hj = 0;
-			this.Targets[i].hk = 0;
-			this.Targets[i].hl = 0;
-			this.Targets[i].hm = 0;
-			this.Targets[i].hn = 0;
-			this.Targets[i].hv = 0f;
-			this.Targets[i].hs = 0;
-			this.Targets[i].hr = TimeSpan.Parse(StringTable.GetString(-1576634946));
-			this.Targets[i].ht = false;
-			this.Targets[i].hg = new Vector3(0f, 0f, 0f);
-			this.Targets[i].hd = Vector3.Zero;
-			this.Targets[i].he = Vector3.Zero;
-			this.Targets[i].hf = Vector3.Zero;
-			this.Targets[i].hh = Vector3.Zero;
-			this.Targets[i].hi = 0;
-			this.Targets[i].ho = 0;
-			this.Targets[i].hp = 0;
+			this.Targets[i].HitPoints = 0;
+			this.Targets[i].InUse = 0;
+			this.Targets[i].HitPoints = 0;
+			this.Targets[i].Age = 0;
+			this.Targets[i].DeathTimer = 0;
+			this.Targets[i].Kind = 0;
+			this.Targets[i].MemberIndex = 0f;
+			this.Targets[i].ClipIndex = 0;
+			this.Targets[i].AnimationTime = TimeSpan.Parse(StringTable.GetString(-1576634946));
+			this.Targets[i].HasBeenOnScreen = false;
+			this.Targets[i].PlayerOffset = new Vector3(0f, 0f, 0f);
+			this.Targets[i].Position = Vector3.Zero;
+			this.Targets[i].ScreenPosition = Vector3.Zero;
+			this.Targets[i].Velocity = Vector3.Zero;
+			this.Targets[i].BurstVelocity = Vector3.Zero;
+			this.Targets[i].BurstIndex = 0;
+			this.Targets[i].MovePattern = 0;
+			this.Targets[i].FirePattern = 0;
 			this.Targets[i].hq = 0f;
-			this.Targets[i].hu = 0;
-			this.Targets[i].hw = 0f;
-			this.Targets[i].hx = 0;
+			this.Targets[i].HitShake = 0;
+			this.Targets[i].KillDistance = 0f;
+			this.Targets[i].CloseKillBonus = 0;
 		}
 		for (int j = 0; j < 20; j++)
 		{
-			this.SpawnSchedules[j].hy = 0;
-			this.SpawnSchedules[j].ic = 0;
-			this.SpawnSchedules[j].ie = 0;
-			this.SpawnSchedules[j].hz = 0;
-			this.SpawnSchedules[j].ia = 0;
-			this.SpawnSchedules[j].ib = 0;
-			this.SpawnSchedules[j].ig = 0;
-			this.SpawnSchedules[j].ih = 0;
+			this.SpawnSchedules[j].Remaining = 0;
+			this.SpawnSchedules[j].Frame = 0;
+			this.SpawnSchedules[j].MemberIndex = 0;
+			this.SpawnSchedules[j].Kind = 0;
+			this.SpawnSchedules[j].MovePattern = 0;
+			this.SpawnSchedules[j].FirePattern = 0;
+			this.SpawnSchedules[j].Interval = 0;
+			this.SpawnSchedules[j].Formation = 0;
 		}
 	}
 
@@ -89,7 +89,7 @@ public sealed class EnemySpawner
 	{
 		for (int i = 0; i < 200; i++)
 		{
-			if (this.Targets[i].hj > 0)
+			if (this.Targets[i].InUse > 0)
 			{
 				this.UpdateTarget(this.Targets[i]);
 			}
@@ -98,37 +98,37 @@ public sealed class EnemySpawner
 
 	public void UpdateTarget(Shooter target)
 	{
-		target.hl++;
-		if (target.hk > 0)
+		target.Age++;
+		if (target.HitPoints > 0)
 		{
-			// Position advances only while hk > 0. A destroyed target stays at its final point
-			// during the hm countdown.
-			target.hd.X += target.hf.X;
-			target.hd.Y += target.hf.Y;
-			target.hd.Z += target.hf.Z;
+			// Position advances only while HitPoints > 0. A destroyed target stays at its final point
+			// during the DeathTimer countdown.
+			target.Position.X += target.Velocity.X;
+			target.Position.Y += target.Velocity.Y;
+			target.Position.Z += target.Velocity.Z;
 		}
-		// The hu countdown only runs while the game is not paused.
-		if (target.hu > 0 && !MainGame.IsPaused)
+		// The HitShake countdown only runs while the game is not paused.
+		if (target.HitShake > 0 && !MainGame.IsPaused)
 		{
-			target.hu--;
+			target.HitShake--;
 		}
-		// he is the screen-space projection of hd. It feeds both the contact test below and the
-		// on-screen check that sets ht.
-		target.he = MainGame.Camera.ScreenViewport.Project(target.hd, MainGame.LightViewMatrix, MainGame.ViewMatrix, MainGame.Camera.BaseView);
-		// hg is refreshed before UpdateMovementPattern runs, so the homing patterns steer toward
-		// the current offset SpawnPosition - hd and not last frame's.
-		target.hg = MainGame.EffectPool.SpawnPosition - target.hd;
+		// ScreenPosition is the screen-space projection of Position. It feeds both the contact test below and the
+		// on-screen check that sets HasBeenOnScreen.
+		target.ScreenPosition = MainGame.Camera.ScreenViewport.Project(target.Position, MainGame.LightViewMatrix, MainGame.ViewMatrix, MainGame.Camera.BaseView);
+		// PlayerOffset is refreshed before UpdateMovementPattern runs, so the homing patterns steer toward
+		// the current offset SpawnPosition - Position and not last frame's.
+		target.PlayerOffset = MainGame.EffectPool.SpawnPosition - target.Position;
 		// Contact counts only when both pause flags are clear, RespawnTimer has run down to 0 and the
-		// target still has hk left. The radius is per kind, from column 2 of WaveCounts. Setting RespawnTimer to 30
+		// target still has HitPoints left. The radius is per kind, from column 2 of WaveCounts. Setting RespawnTimer to 30
 		// below blocks further contacts for that many updates.
-		if (!MainGame.IsDebugMenuOpen && !MainGame.isStepMode && MainGame.EffectPool.RespawnTimer <= 0 && target.hk > 0 && Vector3.Distance(target.he, MainGame.EffectPool.ScreenPoint) < MainGame.BannedWords.WaveCounts[target.hn, 2])
+		if (!MainGame.IsDebugMenuOpen && !MainGame.isStepMode && MainGame.EffectPool.RespawnTimer <= 0 && target.HitPoints > 0 && Vector3.Distance(target.ScreenPosition, MainGame.EffectPool.ScreenPoint) < MainGame.BannedWords.WaveCounts[target.Kind, 2])
 		{
-			// If this drops hk to 0, DestroyTarget starts the hm countdown. Later steps in this
-			// update then skip movement and culling because hk is 0.
-			target.hk--;
-			if (target.hk <= 0)
+			// If this drops HitPoints to 0, DestroyTarget starts the DeathTimer countdown. Later steps in this
+			// update then skip movement and culling because HitPoints is 0.
+			target.HitPoints--;
+			if (target.HitPoints <= 0)
 			{
-				this.DestroyTarget(target, target.he);
+				this.DestroyTarget(target, target.ScreenPosition);
 			}
 			if (MainGame.ScoreDisplayMode == MainGame.FillState.Endless)
 			{
@@ -150,7 +150,7 @@ public sealed class EnemySpawner
 			{
 				MainGame.Levels.SpawnBurst(1);
 			}
-			// ahu is reduced only while below 10000, and it is clamped at 0 afterwards. A value of
+			// SecondGauge is reduced only while below 10000, and it is clamped at 0 afterwards. A value of
 			// 10000 or more is left untouched by a contact.
 			if (MainGame.Stage.SecondGauge < 10000)
 			{
@@ -165,9 +165,9 @@ public sealed class EnemySpawner
 			{
 				MainGame.Stage.CanScore = false;
 			}
-			MainGame.soundManager.uu = true;
-			// audioPlayer.er is given the player point SpawnPosition, not the target position.
-			MainGame.audioPlayer.er(MainGame.EffectPool.SpawnPosition, 150);
+			MainGame.soundManager.HitPending = true;
+			// audioPlayer.SpawnHitBurst is given the player point SpawnPosition, not the target position.
+			MainGame.audioPlayer.SpawnHitBurst(MainGame.EffectPool.SpawnPosition, 150);
 			// Saved counters are left alone when UseSavedSeed is set.
 			if (!MainGame.UseSavedSeed)
 			{
@@ -177,26 +177,26 @@ public sealed class EnemySpawner
 			MainGame.Camera.ShakeFrames = 5;
 			MainGame.Camera.CameraScale = 0.5f;
 		}
-		if (target.hk > 0)
+		if (target.HitPoints > 0)
 		{
 			this.UpdateMovementPattern(target);
 		}
-		if (target.hk > 0)
+		if (target.HitPoints > 0)
 		{
 			MainGame.Enemies.FireShots(target);
 		}
-		// The 10-frame grace lets hl == 1 pattern setup place the target before bounds are tested.
+		// The 10-frame grace lets Age == 1 pattern setup place the target before bounds are tested.
 		// Spawns start at (25, 0, 0), which is already outside the X range.
-		if (target.hk > 0 && target.hl > 10)
+		if (target.HitPoints > 0 && target.Age > 10)
 		{
-			if (target.ht)
+			if (target.HasBeenOnScreen)
 			{
 				// After the target has been on screen once, leaving the box of |X| <= 35 and |Y|
-				// <= 50 removes it with a 50-point cut to ahh, clamped at 0.
-				if (target.hd.X < -35f || target.hd.X > 35f || target.hd.Y > 50f || target.hd.Y < -50f)
+				// <= 50 removes it with a 50-point cut to ComboGauge, clamped at 0.
+				if (target.Position.X < -35f || target.Position.X > 35f || target.Position.Y > 50f || target.Position.Y < -50f)
 				{
-					target.hj = 0;
-					target.hk = 0;
+					target.InUse = 0;
+					target.HitPoints = 0;
 					MainGame.Stage.ComboGauge -= 50;
 					if (MainGame.Stage.ComboGauge < 0)
 					{
@@ -212,143 +212,143 @@ public sealed class EnemySpawner
 			{
 				// The target becomes "seen" once its projection falls inside a 1280x720 screen
 				// with a 10-pixel margin.
-				if (target.he.X > -10f && target.he.X < 1290f && target.he.Y < 730f && target.he.Y > -10f)
+				if (target.ScreenPosition.X > -10f && target.ScreenPosition.X < 1290f && target.ScreenPosition.Y < 730f && target.ScreenPosition.Y > -10f)
 				{
-					target.ht = true;
+					target.HasBeenOnScreen = true;
 				}
-				// Before it has been seen, only passing X < -35 removes it, and without the ahh
+				// Before it has been seen, only passing X < -35 removes it, and without the ComboGauge
 				// cut.
-				if (target.hd.X < -35f)
+				if (target.Position.X < -35f)
 				{
-					target.hj = 0;
-					target.hk = 0;
+					target.InUse = 0;
+					target.HitPoints = 0;
 					MainGame.ResetFrame--;
 				}
 			}
 		}
-		// hm is the destruction countdown that DestroyTarget starts at 30. The effect cadence
-		// depends on mode, on whether the kind is below 3 and on hx. In Endless it runs only while
+		// DeathTimer is the destruction countdown that DestroyTarget starts at 30. The effect cadence
+		// depends on mode, on whether the kind is below 3 and on CloseKillBonus. In Endless it runs only while
 		// Combo is 0.
-		if (target.hm > 0)
+		if (target.DeathTimer > 0)
 		{
 			if (MainGame.ScoreDisplayMode == MainGame.FillState.Normal)
 			{
-				if (target.hn < 3)
+				if (target.Kind < 3)
 				{
-					// A larger hx opens the effect window earlier. With hx 8 it starts once hm
-					// exceeds 18; with hx 0 it starts once hm exceeds 26.
-					if (target.hm > 26 - target.hx)
+					// A larger CloseKillBonus opens the effect window earlier. With CloseKillBonus 8 it starts once DeathTimer
+					// exceeds 18; with CloseKillBonus 0 it starts once DeathTimer exceeds 26.
+					if (target.DeathTimer > 26 - target.CloseKillBonus)
 					{
-						if (MainGame.Stage.BonusTimer > 0 && target.hm % 2 == 1)
+						if (MainGame.Stage.BonusTimer > 0 && target.DeathTimer % 2 == 1)
 						{
-							MainGame.SpawnEffect(target.hd);
+							MainGame.SpawnEffect(target.Position);
 						}
-						if (target.hm % 2 == 0)
+						if (target.DeathTimer % 2 == 0)
 						{
-							MainGame.SpawnEffect(target.hd);
+							MainGame.SpawnEffect(target.Position);
 						}
 					}
-					if (target.hm > 20 && target.hm % 3 == 0)
+					if (target.DeathTimer > 20 && target.DeathTimer % 3 == 0)
 					{
-						MainGame.SpawnObject(target.hd, 0);
+						MainGame.SpawnObject(target.Position, 0);
 					}
 				}
 				else
 				{
-					if (target.hm > 22 - target.hx)
+					if (target.DeathTimer > 22 - target.CloseKillBonus)
 					{
-						if (MainGame.Stage.BonusTimer > 0 && target.hm % 2 == 1)
+						if (MainGame.Stage.BonusTimer > 0 && target.DeathTimer % 2 == 1)
 						{
-							MainGame.SpawnEffect(target.hd);
+							MainGame.SpawnEffect(target.Position);
 						}
-						if (target.hm % 2 == 0)
+						if (target.DeathTimer % 2 == 0)
 						{
-							MainGame.SpawnEffect(target.hd);
+							MainGame.SpawnEffect(target.Position);
 						}
 					}
-					if (target.hm > 20 && target.hm % 2 == 0)
+					if (target.DeathTimer > 20 && target.DeathTimer % 2 == 0)
 					{
-						MainGame.SpawnObject(target.hd, 0);
+						MainGame.SpawnObject(target.Position, 0);
 					}
 				}
 			}
 			else if (MainGame.Combo == 0)
 			{
-				if (target.hn < 3)
+				if (target.Kind < 3)
 				{
-					if (target.hm > 26 - target.hx)
+					if (target.DeathTimer > 26 - target.CloseKillBonus)
 					{
-						if (MainGame.Stage.BonusTimer > 0 && target.hm % 2 == 1)
+						if (MainGame.Stage.BonusTimer > 0 && target.DeathTimer % 2 == 1)
 						{
-							MainGame.SpawnEffect(target.hd);
+							MainGame.SpawnEffect(target.Position);
 						}
-						if (target.hm % 2 == 0)
+						if (target.DeathTimer % 2 == 0)
 						{
-							MainGame.SpawnEffect(target.hd);
+							MainGame.SpawnEffect(target.Position);
 						}
 					}
-					// When ahj is above 50, the object spawns thin out from every 3rd to every 6th
+					// When StageNumber is above 50, the object spawns thin out from every 3rd to every 6th
 					// countdown frame.
 					if (MainGame.Stage.StageNumber > 50)
 					{
-						if (target.hm > 20 && target.hm % 6 == 0)
+						if (target.DeathTimer > 20 && target.DeathTimer % 6 == 0)
 						{
-							MainGame.SpawnObject(target.hd, 0);
+							MainGame.SpawnObject(target.Position, 0);
 						}
 					}
-					else if (target.hm > 20 && target.hm % 3 == 0)
+					else if (target.DeathTimer > 20 && target.DeathTimer % 3 == 0)
 					{
-						MainGame.SpawnObject(target.hd, 0);
+						MainGame.SpawnObject(target.Position, 0);
 					}
 				}
 				else
 				{
-					if (target.hm > 22 - target.hx)
+					if (target.DeathTimer > 22 - target.CloseKillBonus)
 					{
-						if (MainGame.Stage.BonusTimer > 0 && target.hm % 2 == 1)
+						if (MainGame.Stage.BonusTimer > 0 && target.DeathTimer % 2 == 1)
 						{
-							MainGame.SpawnEffect(target.hd);
+							MainGame.SpawnEffect(target.Position);
 						}
-						if (target.hm % 2 == 0)
+						if (target.DeathTimer % 2 == 0)
 						{
-							MainGame.SpawnEffect(target.hd);
+							MainGame.SpawnEffect(target.Position);
 						}
 					}
 					if (MainGame.Stage.StageNumber > 50)
 					{
-						if (target.hm > 20 && target.hm % 5 == 0)
+						if (target.DeathTimer > 20 && target.DeathTimer % 5 == 0)
 						{
-							MainGame.SpawnObject(target.hd, 0);
+							MainGame.SpawnObject(target.Position, 0);
 						}
 					}
-					else if (target.hm > 20 && target.hm % 3 == 0)
+					else if (target.DeathTimer > 20 && target.DeathTimer % 3 == 0)
 					{
-						MainGame.SpawnObject(target.hd, 0);
+						MainGame.SpawnObject(target.Position, 0);
 					}
 				}
 			}
-			// The countdown runs even while hk is 0. Position no longer advances then, so effects
+			// The countdown runs even while HitPoints is 0. Position no longer advances then, so effects
 			// pile up at the last point.
-			target.hm--;
-			if (target.hm == 0)
+			target.DeathTimer--;
+			if (target.DeathTimer == 0)
 			{
 				// The reward shrinks the longer the target lived, with a floor of -10. For
-				// example, hl 50 gives (150 - 50) * 0.3 = 30, and hl 400 gives -75, clamped to
-				// -10. hx is then added and ahh is clamped at 0.
-				int num = (int)((float)(150 - target.hl) * 0.3f);
+				// example, Age 50 gives (150 - 50) * 0.3 = 30, and Age 400 gives -75, clamped to
+				// -10. CloseKillBonus is then added and ComboGauge is clamped at 0.
+				int num = (int)((float)(150 - target.Age) * 0.3f);
 				if (num < -10)
 				{
 					num = -10;
 				}
 				MainGame.Stage.ComboGauge += num;
-				MainGame.Stage.ComboGauge += target.hx;
+				MainGame.Stage.ComboGauge += target.CloseKillBonus;
 				if (MainGame.Stage.ComboGauge < 0)
 				{
 					MainGame.Stage.ComboGauge = 0;
 				}
 				// The slot is freed only here, after the countdown. Until then the slot stays
 				// taken and SpawnTarget skips it.
-				target.hj = 0;
+				target.InUse = 0;
 				MainGame.ResetFrame--;
 				if (!MainGame.UseSavedSeed)
 				{
@@ -360,21 +360,21 @@ public sealed class EnemySpawner
 
 	public void DestroyTarget(Shooter target, Vector3 screenPosition)
 	{
-		target.hm = 30;
-		target.hw = Vector3.Distance(target.he, MainGame.EffectPool.ScreenPoint);
-		// hx falls off with screen distance at 1 point per 100 pixels. For example, a distance of
-		// 200 gives (1000 - 200) * 0.01 = 8, and a distance of 1500 gives -5. A negative hx
+		target.DeathTimer = 30;
+		target.KillDistance = Vector3.Distance(target.ScreenPosition, MainGame.EffectPool.ScreenPoint);
+		// CloseKillBonus falls off with screen distance at 1 point per 100 pixels. For example, a distance of
+		// 200 gives (1000 - 200) * 0.01 = 8, and a distance of 1500 gives -5. A negative CloseKillBonus
 		// shortens the effect window in UpdateTarget.
-		target.hx = (int)((float)(1000 - (int)target.hw) * 0.01f);
-		// tempFloat15 keeps the largest hx reached so far. It is only raised, never lowered here.
-		if (target.hx > MainGame.tempFloat15)
+		target.CloseKillBonus = (int)((float)(1000 - (int)target.KillDistance) * 0.01f);
+		// tempFloat15 keeps the largest CloseKillBonus reached so far. It is only raised, never lowered here.
+		if (target.CloseKillBonus > MainGame.tempFloat15)
 		{
-			MainGame.tempFloat15 = target.hx;
+			MainGame.tempFloat15 = target.CloseKillBonus;
 		}
-		// Camera shake is skipped while aib is nonzero. Kinds 3 and up shake longer and harder.
+		// Camera shake is skipped while FlashCounter is nonzero. Kinds 3 and up shake longer and harder.
 		if (MainGame.Stage.FlashCounter == 0)
 		{
-			if (target.hn < 3)
+			if (target.Kind < 3)
 			{
 				MainGame.Camera.ShakeFrames = 6;
 				MainGame.Camera.CameraScale = 0.5f;
@@ -391,7 +391,7 @@ public sealed class EnemySpawner
 			MainGame.Camera.FovBlend = screenPosition.Y / 720f;
 		}
 		MainGame.Stage.BonusCounter++;
-		if (target.hn >= 3)
+		if (target.Kind >= 3)
 		{
 			int index;
 			// This scan takes the first Markers entry whose Level is 0. The loop has no upper bound, so at
@@ -399,17 +399,17 @@ public sealed class EnemySpawner
 			for (index = 0; MainGame.audioPlayer.Markers[index].Level != 0; index++)
 			{
 			}
-			MainGame.audioPlayer.Markers[index].Center = target.he;
+			MainGame.audioPlayer.Markers[index].Center = target.ScreenPosition;
 			MainGame.audioPlayer.Markers[index].Scale = 0f;
 			MainGame.audioPlayer.Markers[index].Level = 85;
 			MainGame.audioPlayer.Markers[index].Score = 1;
 		}
-		MainGame.soundManager.uv(target.hd);
+		MainGame.soundManager.SetEmitterPosition(target.Position);
 		// A cue plays only when ElapsedFrames is below 2 and Input.Mode is 0. Kinds 7, 8 and 9 reuse the
 		// cues of kinds 0, 2 and 1. Kinds above 10 play no cue.
 		if (MainGame.ElapsedFrames < 2 && MainGame.Input.Mode == 0)
 		{
-			switch (target.hn)
+			switch (target.Kind)
 			{
 			case 0:
 				MainGame.soundManager.SoundBank.PlayCue(StringTable.GetString(-1576634774), MainGame.soundManager.Listener, MainGame.soundManager.Emitter);
@@ -446,7 +446,7 @@ public sealed class EnemySpawner
 				break;
 			}
 		}
-		if (target.hn < 3)
+		if (target.Kind < 3)
 		{
 			MainGame.vibrationRight = 0.5f;
 			MainGame.vibrationLeft = 0.5f;
@@ -456,27 +456,27 @@ public sealed class EnemySpawner
 			MainGame.vibrationRight = 0.5f;
 			MainGame.vibrationLeft = 0.8f;
 		}
-		// In Endless with ahj above 50, the burst shrinks from 13 particles to 5 and the eq
+		// In Endless with StageNumber above 50, the burst shrinks from 13 particles to 5 and the SpawnExplosion
 		// argument from 110 to 20.
 		if (MainGame.ScoreDisplayMode == MainGame.FillState.Endless && MainGame.Stage.StageNumber > 50)
 		{
 			for (int i = 0; i < 5; i++)
 			{
-				MainGame.SkyLayer.AddParticle(target.hd, Vector3.Zero);
+				MainGame.SkyLayer.AddParticle(target.Position, Vector3.Zero);
 				MainGame.SpawnCount++;
 			}
-			MainGame.audioPlayer.eq(target.hd, 20);
+			MainGame.audioPlayer.SpawnExplosion(target.Position, 20);
 		}
 		else
 		{
 			for (int j = 0; j < 13; j++)
 			{
-				MainGame.SkyLayer.AddParticle(target.hd, Vector3.Zero);
+				MainGame.SkyLayer.AddParticle(target.Position, Vector3.Zero);
 				MainGame.SpawnCount++;
 			}
-			MainGame.audioPlayer.eq(target.hd, 110);
+			MainGame.audioPlayer.SpawnExplosion(target.Position, 110);
 		}
-		// The extra SpawnShots call happens only in Endless once ahl passes 4.
+		// The extra SpawnShots call happens only in Endless once BlockIndex passes 4.
 		if (MainGame.ScoreDisplayMode == MainGame.FillState.Endless && MainGame.Stage.BlockIndex > 4)
 		{
 			MainGame.Enemies.SpawnShots(target);
@@ -485,30 +485,30 @@ public sealed class EnemySpawner
 
 	/// <summary>
 	/// Places a target in the first free slot. The loop has no bound, so at least one of the 200
-	/// slots must have hj at 0. Movement pattern setup at hl == 1 normally overrides the default
+	/// slots must have InUse at 0. Movement pattern setup at Age == 1 normally overrides the default
 	/// start point and the X drift of -0.02.
 	/// </summary>
 	public void SpawnTarget(int kind, int movePattern, int option)
 	{
 		int i = 0;
-		while (this.Targets[i].hj != 0)
+		while (this.Targets[i].InUse != 0)
 		{
 			i++;
 		}
-		this.Targets[i].hj = 1;
-		// The starting hk comes from column 0 of WaveCounts for the kind. kind must be a valid row index.
-		this.Targets[i].hk = MainGame.BannedWords.WaveCounts[kind, 0];
-		this.Targets[i].hn = kind;
-		this.Targets[i].ho = movePattern;
-		this.Targets[i].hp = option;
-		this.Targets[i].ht = false;
-		this.Targets[i].hl = 0;
-		this.Targets[i].hm = 0;
-		this.Targets[i].hi = 0;
-		this.Targets[i].hv = 0f;
-		this.Targets[i].hd = new Vector3(25f, 0f, 0f);
-		this.Targets[i].hf.Y = 0f;
-		this.Targets[i].hf.X = -0.02f;
+		this.Targets[i].InUse = 1;
+		// The starting HitPoints comes from column 0 of WaveCounts for the kind. kind must be a valid row index.
+		this.Targets[i].HitPoints = MainGame.BannedWords.WaveCounts[kind, 0];
+		this.Targets[i].Kind = kind;
+		this.Targets[i].MovePattern = movePattern;
+		this.Targets[i].FirePattern = option;
+		this.Targets[i].HasBeenOnScreen = false;
+		this.Targets[i].Age = 0;
+		this.Targets[i].DeathTimer = 0;
+		this.Targets[i].BurstIndex = 0;
+		this.Targets[i].MemberIndex = 0f;
+		this.Targets[i].Position = new Vector3(25f, 0f, 0f);
+		this.Targets[i].Velocity.Y = 0f;
+		this.Targets[i].Velocity.X = -0.02f;
 		MainGame.ResetFrame++;
 		MainGame.Stage.HitsThisBeat++;
 	}
@@ -520,73 +520,73 @@ public sealed class EnemySpawner
 	public void SpawnPatternTarget(int kind, int movePattern, int option, int formation, int index)
 	{
 		int i = 0;
-		while (this.Targets[i].hj != 0)
+		while (this.Targets[i].InUse != 0)
 		{
 			i++;
 		}
-		this.Targets[i].hj = 1;
-		this.Targets[i].hk = MainGame.BannedWords.WaveCounts[kind, 0];
-		this.Targets[i].hn = kind;
-		this.Targets[i].ho = movePattern;
-		this.Targets[i].hp = option;
-		this.Targets[i].ht = false;
-		this.Targets[i].hl = 0;
-		this.Targets[i].hm = 0;
-		this.Targets[i].hi = 0;
-		// Schedules increment ie before spawning, so member indices start at 1 and hv starts at 0.
-		this.Targets[i].hv = (float)index - 1f;
-		this.Targets[i].hd = this.GetFormationPosition(formation, index);
-		this.Targets[i].hf = Vector3.Zero;
+		this.Targets[i].InUse = 1;
+		this.Targets[i].HitPoints = MainGame.BannedWords.WaveCounts[kind, 0];
+		this.Targets[i].Kind = kind;
+		this.Targets[i].MovePattern = movePattern;
+		this.Targets[i].FirePattern = option;
+		this.Targets[i].HasBeenOnScreen = false;
+		this.Targets[i].Age = 0;
+		this.Targets[i].DeathTimer = 0;
+		this.Targets[i].BurstIndex = 0;
+		// Schedules increment MemberIndex before spawning, so member indices start at 1 and MemberIndex starts at 0.
+		this.Targets[i].MemberIndex = (float)index - 1f;
+		this.Targets[i].Position = this.GetFormationPosition(formation, index);
+		this.Targets[i].Velocity = Vector3.Zero;
 		MainGame.ResetFrame++;
 		MainGame.Stage.HitsThisBeat++;
 	}
 
 	/// <summary>
-	/// Claims the first schedule whose hy is 0. ActiveEffectIndex is reset on every call and left
+	/// Claims the first schedule whose Remaining is 0. ActiveEffectIndex is reset on every call and left
 	/// pointing at the claimed slot. At least one of the 20 slots must be free, because the scan
 	/// has no bound.
 	/// </summary>
 	public void ScheduleSpawn(int count, int interval, int kind, int movePattern, int option)
 	{
 		this.ActiveEffectIndex = 0;
-		while (this.SpawnSchedules[this.ActiveEffectIndex].hy != 0)
+		while (this.SpawnSchedules[this.ActiveEffectIndex].Remaining != 0)
 		{
 			this.ActiveEffectIndex++;
 		}
-		this.SpawnSchedules[this.ActiveEffectIndex].hy = count;
-		this.SpawnSchedules[this.ActiveEffectIndex].ig = interval;
-		this.SpawnSchedules[this.ActiveEffectIndex].ic = 0;
-		this.SpawnSchedules[this.ActiveEffectIndex].ie = 0;
-		this.SpawnSchedules[this.ActiveEffectIndex].hz = kind;
-		this.SpawnSchedules[this.ActiveEffectIndex].ia = movePattern;
-		this.SpawnSchedules[this.ActiveEffectIndex].ib = option;
-		// ih 0 makes UpdateSpawning use SpawnTarget and ignore formations.
-		this.SpawnSchedules[this.ActiveEffectIndex].ih = 0;
+		this.SpawnSchedules[this.ActiveEffectIndex].Remaining = count;
+		this.SpawnSchedules[this.ActiveEffectIndex].Interval = interval;
+		this.SpawnSchedules[this.ActiveEffectIndex].Frame = 0;
+		this.SpawnSchedules[this.ActiveEffectIndex].MemberIndex = 0;
+		this.SpawnSchedules[this.ActiveEffectIndex].Kind = kind;
+		this.SpawnSchedules[this.ActiveEffectIndex].MovePattern = movePattern;
+		this.SpawnSchedules[this.ActiveEffectIndex].FirePattern = option;
+		// Formation 0 makes UpdateSpawning use SpawnTarget and ignore formations.
+		this.SpawnSchedules[this.ActiveEffectIndex].Formation = 0;
 	}
 
 	/// <summary>
 	/// Same as ScheduleSpawn but with a formation, which routes spawns through SpawnPatternTarget.
-	/// A nonzero formation with ig 0 spawns the whole group on one frame.
+	/// A nonzero formation with Interval 0 spawns the whole group on one frame.
 	/// </summary>
 	public void ScheduleSpawnWithIndex(int count, int interval, int kind, int movePattern, int option, int formation)
 	{
 		this.ActiveEffectIndex = 0;
-		while (this.SpawnSchedules[this.ActiveEffectIndex].hy != 0)
+		while (this.SpawnSchedules[this.ActiveEffectIndex].Remaining != 0)
 		{
 			this.ActiveEffectIndex++;
 		}
-		this.SpawnSchedules[this.ActiveEffectIndex].hy = count;
-		this.SpawnSchedules[this.ActiveEffectIndex].ig = interval;
-		this.SpawnSchedules[this.ActiveEffectIndex].ic = 0;
-		this.SpawnSchedules[this.ActiveEffectIndex].ie = 0;
-		this.SpawnSchedules[this.ActiveEffectIndex].hz = kind;
-		this.SpawnSchedules[this.ActiveEffectIndex].ia = movePattern;
-		this.SpawnSchedules[this.ActiveEffectIndex].ib = option;
-		this.SpawnSchedules[this.ActiveEffectIndex].ih = formation;
+		this.SpawnSchedules[this.ActiveEffectIndex].Remaining = count;
+		this.SpawnSchedules[this.ActiveEffectIndex].Interval = interval;
+		this.SpawnSchedules[this.ActiveEffectIndex].Frame = 0;
+		this.SpawnSchedules[this.ActiveEffectIndex].MemberIndex = 0;
+		this.SpawnSchedules[this.ActiveEffectIndex].Kind = kind;
+		this.SpawnSchedules[this.ActiveEffectIndex].MovePattern = movePattern;
+		this.SpawnSchedules[this.ActiveEffectIndex].FirePattern = option;
+		this.SpawnSchedules[this.ActiveEffectIndex].Formation = formation;
 	}
 
 	/// <summary>
-	/// num is the level from ahg in Normal mode or ahl in Endless mode. It is capped at 10 and a 0
+	/// num is the level from Multiplier in Normal mode or BlockIndex in Endless mode. It is capped at 10 and a 0
 	/// becomes 1. Formations not listed return the origin.
 	/// </summary>
 	private Vector3 GetFormationPosition(int formation, int index)
@@ -738,15 +738,15 @@ public sealed class EnemySpawner
 
 	/// <summary>
 	/// Runs once per frame. It first advances the active schedules, then fires the timeline of the
-	/// current stage and mode. The timeline is keyed on MainGame.Bombs values and on ahk in
+	/// current stage and mode. The timeline is keyed on MainGame.Bombs values and on LevelInBlock in
 	/// Endless.
 	/// </summary>
 	public void UpdateSpawning()
 	{
 		int difficulty = MainGame.Stage.DisplayMultiplier;
 		int rank = MainGame.Stage.BlockIndex;
-		// interval is taken from the raw ahl before rank is clamped. ahl 2 gives 18, clamped to
-		// 16. ahl 7 gives 13. ahl 15 gives 5, clamped to 8.
+		// interval is taken from the raw BlockIndex before rank is clamped. BlockIndex 2 gives 18, clamped to
+		// 16. BlockIndex 7 gives 13. BlockIndex 15 gives 5, clamped to 8.
 		int interval = 20 - rank;
 		if (interval > 16)
 		{
@@ -768,43 +768,43 @@ public sealed class EnemySpawner
 		}
 		for (int j = 0; j < 20; j++)
 		{
-			if (this.SpawnSchedules[j].hy > 0)
+			if (this.SpawnSchedules[j].Remaining > 0)
 			{
-				// With ig 0 the whole count spawns on this frame, with member indices running
+				// With Interval 0 the whole count spawns on this frame, with member indices running
 				// 1..count, and the schedule is then released.
-				if (this.SpawnSchedules[j].ig == 0)
+				if (this.SpawnSchedules[j].Interval == 0)
 				{
-					for (int k = 0; k < this.SpawnSchedules[j].hy; k++)
+					for (int k = 0; k < this.SpawnSchedules[j].Remaining; k++)
 					{
-						this.SpawnSchedules[j].ie++;
-						if (this.SpawnSchedules[j].ih == 0)
+						this.SpawnSchedules[j].MemberIndex++;
+						if (this.SpawnSchedules[j].Formation == 0)
 						{
-							this.SpawnTarget(this.SpawnSchedules[j].hz, this.SpawnSchedules[j].ia, this.SpawnSchedules[j].ib);
+							this.SpawnTarget(this.SpawnSchedules[j].Kind, this.SpawnSchedules[j].MovePattern, this.SpawnSchedules[j].FirePattern);
 						}
 						else
 						{
-							this.SpawnPatternTarget(this.SpawnSchedules[j].hz, this.SpawnSchedules[j].ia, this.SpawnSchedules[j].ib, this.SpawnSchedules[j].ih, this.SpawnSchedules[j].ie);
+							this.SpawnPatternTarget(this.SpawnSchedules[j].Kind, this.SpawnSchedules[j].MovePattern, this.SpawnSchedules[j].FirePattern, this.SpawnSchedules[j].Formation, this.SpawnSchedules[j].MemberIndex);
 						}
 					}
-					this.SpawnSchedules[j].hy = 0;
+					this.SpawnSchedules[j].Remaining = 0;
 				}
 				else
 				{
-					this.SpawnSchedules[j].ic++;
-					// ic is pre-incremented, so the first spawn comes ig frames after scheduling.
-					// For example, count 10 with ig 7 spawns on frames 7, 14, ..., 70 and frees
-					// the slot when hy reaches 0.
-					if (this.SpawnSchedules[j].ic % this.SpawnSchedules[j].ig == 0)
+					this.SpawnSchedules[j].Frame++;
+					// Frame is pre-incremented, so the first spawn comes Interval frames after scheduling.
+					// For example, count 10 with Interval 7 spawns on frames 7, 14, ..., 70 and frees
+					// the slot when Remaining reaches 0.
+					if (this.SpawnSchedules[j].Frame % this.SpawnSchedules[j].Interval == 0)
 					{
-						this.SpawnSchedules[j].hy--;
-						this.SpawnSchedules[j].ie++;
-						if (this.SpawnSchedules[j].ih == 0)
+						this.SpawnSchedules[j].Remaining--;
+						this.SpawnSchedules[j].MemberIndex++;
+						if (this.SpawnSchedules[j].Formation == 0)
 						{
-							this.SpawnTarget(this.SpawnSchedules[j].hz, this.SpawnSchedules[j].ia, this.SpawnSchedules[j].ib);
+							this.SpawnTarget(this.SpawnSchedules[j].Kind, this.SpawnSchedules[j].MovePattern, this.SpawnSchedules[j].FirePattern);
 						}
 						else
 						{
-							this.SpawnPatternTarget(this.SpawnSchedules[j].hz, this.SpawnSchedules[j].ia, this.SpawnSchedules[j].ib, this.SpawnSchedules[j].ih, this.SpawnSchedules[j].ie);
+							this.SpawnPatternTarget(this.SpawnSchedules[j].Kind, this.SpawnSchedules[j].MovePattern, this.SpawnSchedules[j].FirePattern, this.SpawnSchedules[j].Formation, this.SpawnSchedules[j].MemberIndex);
 						}
 					}
 				}
@@ -1168,7 +1168,7 @@ public sealed class EnemySpawner
 		}
 		if (MainGame.ScoreDisplayMode == MainGame.FillState.Endless && MainGame.imod)
 		{
-			// Kind 7 appears at Bombs 10 when ahj is in 81..119, otherwise only when ahj is odd.
+			// Kind 7 appears at Bombs 10 when StageNumber is in 81..119, otherwise only when StageNumber is odd.
 			if (MainGame.Stage.StageNumber > 80 && MainGame.Stage.StageNumber < 120 && MainGame.Bombs == 10)
 			{
 				this.SpawnTarget(7, 1, 0);
@@ -1828,713 +1828,713 @@ public sealed class EnemySpawner
 		{
 			num = 10;
 		}
-		switch (target.ho)
+		switch (target.MovePattern)
 		{
 		case 0:
-			target.hf = new Vector3(0f, 0f, 0f);
+			target.Velocity = new Vector3(0f, 0f, 0f);
 			return;
 		case 1:
-			// UpdateTarget increments hl before calling here, so hl == 1 is the first update after
+			// UpdateTarget increments Age before calling here, so Age == 1 is the first update after
 			// spawn. That is where every pattern sets its start state.
-			if (target.hl == 1)
+			if (target.Age == 1)
 			{
-				target.hd = MainGame.GetRandomOrbitPoint();
-				target.hf = new Vector3(-0.1f + MainGame.NextNoise() * 0.05f, 0f, 0f);
+				target.Position = MainGame.GetRandomOrbitPoint();
+				target.Velocity = new Vector3(-0.1f + MainGame.NextNoise() * 0.05f, 0f, 0f);
 			}
 			// After 4000 frames the X drift stops, so a target still inside the bounds then stays
 			// in place.
-			if (target.hl > 4000)
+			if (target.Age > 4000)
 			{
-				target.hf.X = 0f;
+				target.Velocity.X = 0f;
 				return;
 			}
 			break;
 		case 2:
-			if (target.hl == 1)
+			if (target.Age == 1)
 			{
-				target.hd = MainGame.GetRandomOrbitPoint();
-				target.hf = new Vector3(-0.15f, 0f, 0f);
+				target.Position = MainGame.GetRandomOrbitPoint();
+				target.Velocity = new Vector3(-0.15f, 0f, 0f);
 			}
-			if (target.hl > 4000)
+			if (target.Age > 4000)
 			{
-				target.hf.X = 0f;
+				target.Velocity.X = 0f;
 				return;
 			}
 			break;
 		case 3:
-			if (target.hl == 1)
+			if (target.Age == 1)
 			{
-				target.hd = MainGame.GetRandomOrbitPoint();
-				target.hf = new Vector3(-0.45f, 0f, 0f);
+				target.Position = MainGame.GetRandomOrbitPoint();
+				target.Velocity = new Vector3(-0.45f, 0f, 0f);
 			}
 			// Starts fast toward -X and gains 0.01 per frame. After about 45 frames it passes zero
-			// and then stops accelerating, until hl passes 120. After that it keeps speeding up
+			// and then stops accelerating, until Age passes 120. After that it keeps speeding up
 			// toward +X and leaves the area.
-			if (target.hf.X < 0f || target.hl > 120)
+			if (target.Velocity.X < 0f || target.Age > 120)
 			{
-				target.hf.X += 0.01f;
+				target.Velocity.X += 0.01f;
 				return;
 			}
 			break;
 		case 4:
-			if (target.hl == 1)
+			if (target.Age == 1)
 			{
-				target.hd = MainGame.GetRandomOrbitPoint();
-				target.hf = new Vector3(-0.45f, 0f, 0f);
+				target.Position = MainGame.GetRandomOrbitPoint();
+				target.Velocity = new Vector3(-0.45f, 0f, 0f);
 			}
-			// Same as pattern 3, but the dwell lasts until hl passes 240.
-			if (target.hf.X < 0f || target.hl > 240)
+			// Same as pattern 3, but the dwell lasts until Age passes 240.
+			if (target.Velocity.X < 0f || target.Age > 240)
 			{
-				target.hf.X += 0.01f;
+				target.Velocity.X += 0.01f;
 				return;
 			}
 			break;
 		case 5:
-			if (target.hl == 1)
+			if (target.Age == 1)
 			{
-				target.hd = Vector3.Transform(new Vector3(20f, 9f, 0f), MainGame.Camera.YawPitchRotation);
-				target.hf = new Vector3(-0.2f, 0f, 0f);
+				target.Position = Vector3.Transform(new Vector3(20f, 9f, 0f), MainGame.Camera.YawPitchRotation);
+				target.Velocity = new Vector3(-0.2f, 0f, 0f);
 				return;
 			}
 			break;
 		case 6:
-			if (target.hl == 1)
+			if (target.Age == 1)
 			{
-				target.hd = Vector3.Transform(new Vector3(20f, 9f, 0f), MainGame.Camera.YawPitchRotation);
-				target.hf = new Vector3(-0.3f, 0f, 0f);
+				target.Position = Vector3.Transform(new Vector3(20f, 9f, 0f), MainGame.Camera.YawPitchRotation);
+				target.Velocity = new Vector3(-0.3f, 0f, 0f);
 				return;
 			}
 			break;
 		case 7:
-			if (target.hl == 1)
+			if (target.Age == 1)
 			{
-				target.hd = Vector3.Transform(new Vector3(20f, -9f, 0f), MainGame.Camera.YawPitchRotation);
-				target.hf = new Vector3(-0.2f, 0f, 0f);
+				target.Position = Vector3.Transform(new Vector3(20f, -9f, 0f), MainGame.Camera.YawPitchRotation);
+				target.Velocity = new Vector3(-0.2f, 0f, 0f);
 				return;
 			}
 			break;
 		case 8:
-			if (target.hl == 1)
+			if (target.Age == 1)
 			{
-				target.hd = Vector3.Transform(new Vector3(20f, -9f, 0f), MainGame.Camera.YawPitchRotation);
-				target.hf = new Vector3(-0.3f, 0f, 0f);
+				target.Position = Vector3.Transform(new Vector3(20f, -9f, 0f), MainGame.Camera.YawPitchRotation);
+				target.Velocity = new Vector3(-0.3f, 0f, 0f);
 				return;
 			}
 			break;
 		case 9:
-			if (target.hl == 1)
+			if (target.Age == 1)
 			{
 				// Patterns 9 to 11 keep the formation position set at spawn and only add X drift.
-				target.hf = new Vector3(-0.1f, 0f, 0f);
+				target.Velocity = new Vector3(-0.1f, 0f, 0f);
 			}
-			if (target.hl > 4000)
+			if (target.Age > 4000)
 			{
-				target.hf.X = 0f;
+				target.Velocity.X = 0f;
 				return;
 			}
 			break;
 		case 10:
-			if (target.hl == 1)
+			if (target.Age == 1)
 			{
-				target.hf = new Vector3(-0.15f, 0f, 0f);
+				target.Velocity = new Vector3(-0.15f, 0f, 0f);
 			}
-			if (target.hl > 4000)
+			if (target.Age > 4000)
 			{
-				target.hf.X = 0f;
+				target.Velocity.X = 0f;
 				return;
 			}
 			break;
 		case 11:
-			if (target.hl == 1)
+			if (target.Age == 1)
 			{
-				target.hf = new Vector3(-0.2f, 0f, 0f);
+				target.Velocity = new Vector3(-0.2f, 0f, 0f);
 			}
-			if (target.hl > 4000)
+			if (target.Age > 4000)
 			{
-				target.hf.X = 0f;
+				target.Velocity.X = 0f;
 				return;
 			}
 			break;
 		case 12:
-			if (target.hl == 1)
+			if (target.Age == 1)
 			{
-				target.hd = new Vector3(20f, 0f, 0f);
-				target.hf = new Vector3(-0.45f, 0f, 0f);
+				target.Position = new Vector3(20f, 0f, 0f);
+				target.Velocity = new Vector3(-0.45f, 0f, 0f);
 			}
-			// Same reversal as pattern 3, starting from (20, 0, 0) with a dwell until hl passes
+			// Same reversal as pattern 3, starting from (20, 0, 0) with a dwell until Age passes
 			// 360.
-			if (target.hf.X < 0f || target.hl > 360)
+			if (target.Velocity.X < 0f || target.Age > 360)
 			{
-				target.hf.X += 0.01f;
+				target.Velocity.X += 0.01f;
 				return;
 			}
 			break;
 		case 13:
-			if (target.hl == 1)
+			if (target.Age == 1)
 			{
-				target.hd = Vector3.Transform(new Vector3(14f, 16f, 0f), MainGame.Camera.YawPitchRotation);
-				target.hf = Vector3.Transform(Vector3.Down * 0.1f, MainGame.Camera.YawPitchRotation);
+				target.Position = Vector3.Transform(new Vector3(14f, 16f, 0f), MainGame.Camera.YawPitchRotation);
+				target.Velocity = Vector3.Transform(Vector3.Down * 0.1f, MainGame.Camera.YawPitchRotation);
 			}
-			if (target.hl > 90 && target.hl < 180)
+			if (target.Age > 90 && target.Age < 180)
 			{
-				// Steering toward hg is applied only for frames 91..179.
-				target.hf += Vector3.Normalize(target.hg) * 0.004f;
+				// Steering toward PlayerOffset is applied only for frames 91..179.
+				target.Velocity += Vector3.Normalize(target.PlayerOffset) * 0.004f;
 			}
 			// Renormalizing every frame means steering changes only the direction. The speed stays
 			// at 0.15.
-			target.hf = Vector3.Normalize(target.hf) * 0.15f;
+			target.Velocity = Vector3.Normalize(target.Velocity) * 0.15f;
 			return;
 		case 14:
-			if (target.hl == 1)
+			if (target.Age == 1)
 			{
-				target.hd = Vector3.Transform(new Vector3(14f, 16f, 0f), MainGame.Camera.YawPitchRotation);
-				target.hf = Vector3.Transform(Vector3.Down * 0.1f, MainGame.Camera.YawPitchRotation);
+				target.Position = Vector3.Transform(new Vector3(14f, 16f, 0f), MainGame.Camera.YawPitchRotation);
+				target.Velocity = Vector3.Transform(Vector3.Down * 0.1f, MainGame.Camera.YawPitchRotation);
 			}
-			if (target.hl > 40 && target.hl < 100)
+			if (target.Age > 40 && target.Age < 100)
 			{
-				target.hf += Vector3.Normalize(target.hg) * 0.006f;
+				target.Velocity += Vector3.Normalize(target.PlayerOffset) * 0.006f;
 			}
 			// Faster variant: it steers in frames 41..99 at 0.006 per frame and moves at 0.3.
-			target.hf = Vector3.Normalize(target.hf) * 0.3f;
+			target.Velocity = Vector3.Normalize(target.Velocity) * 0.3f;
 			return;
 		case 15:
-			if (target.hl == 1)
+			if (target.Age == 1)
 			{
-				target.hd = Vector3.Transform(new Vector3(-14f, 16f, 0f), MainGame.Camera.YawPitchRotation);
-				target.hf = Vector3.Transform(Vector3.Down * 0.1f, MainGame.Camera.YawPitchRotation);
+				target.Position = Vector3.Transform(new Vector3(-14f, 16f, 0f), MainGame.Camera.YawPitchRotation);
+				target.Velocity = Vector3.Transform(Vector3.Down * 0.1f, MainGame.Camera.YawPitchRotation);
 			}
-			if (target.hl > 90 && target.hl < 180)
+			if (target.Age > 90 && target.Age < 180)
 			{
-				target.hf += Vector3.Normalize(target.hg) * 0.004f;
+				target.Velocity += Vector3.Normalize(target.PlayerOffset) * 0.004f;
 			}
-			target.hf = Vector3.Normalize(target.hf) * 0.15f;
+			target.Velocity = Vector3.Normalize(target.Velocity) * 0.15f;
 			return;
 		case 16:
-			if (target.hl == 1)
+			if (target.Age == 1)
 			{
-				target.hd = Vector3.Transform(new Vector3(14f, -16f, 0f), MainGame.Camera.YawPitchRotation);
-				target.hf = Vector3.Transform(Vector3.Up * 0.1f, MainGame.Camera.YawPitchRotation);
+				target.Position = Vector3.Transform(new Vector3(14f, -16f, 0f), MainGame.Camera.YawPitchRotation);
+				target.Velocity = Vector3.Transform(Vector3.Up * 0.1f, MainGame.Camera.YawPitchRotation);
 			}
-			if (target.hl > 90 && target.hl < 180)
+			if (target.Age > 90 && target.Age < 180)
 			{
-				target.hf += Vector3.Normalize(target.hg) * 0.004f;
+				target.Velocity += Vector3.Normalize(target.PlayerOffset) * 0.004f;
 			}
-			target.hf = Vector3.Normalize(target.hf) * 0.15f;
+			target.Velocity = Vector3.Normalize(target.Velocity) * 0.15f;
 			return;
 		case 17:
-			if (target.hl == 1)
+			if (target.Age == 1)
 			{
-				target.hd = Vector3.Transform(new Vector3(14f, -16f, 0f), MainGame.Camera.YawPitchRotation);
-				target.hf = Vector3.Transform(Vector3.Up * 0.1f, MainGame.Camera.YawPitchRotation);
+				target.Position = Vector3.Transform(new Vector3(14f, -16f, 0f), MainGame.Camera.YawPitchRotation);
+				target.Velocity = Vector3.Transform(Vector3.Up * 0.1f, MainGame.Camera.YawPitchRotation);
 			}
-			if (target.hl > 40 && target.hl < 100)
+			if (target.Age > 40 && target.Age < 100)
 			{
-				target.hf += Vector3.Normalize(target.hg) * 0.006f;
+				target.Velocity += Vector3.Normalize(target.PlayerOffset) * 0.006f;
 			}
-			target.hf = Vector3.Normalize(target.hf) * 0.3f;
+			target.Velocity = Vector3.Normalize(target.Velocity) * 0.3f;
 			return;
 		case 18:
-			if (target.hl == 1)
+			if (target.Age == 1)
 			{
-				target.hd = Vector3.Transform(new Vector3(-14f, -16f, 0f), MainGame.Camera.YawPitchRotation);
-				target.hf = Vector3.Transform(Vector3.Up * 0.1f, MainGame.Camera.YawPitchRotation);
+				target.Position = Vector3.Transform(new Vector3(-14f, -16f, 0f), MainGame.Camera.YawPitchRotation);
+				target.Velocity = Vector3.Transform(Vector3.Up * 0.1f, MainGame.Camera.YawPitchRotation);
 			}
-			if (target.hl > 90 && target.hl < 180)
+			if (target.Age > 90 && target.Age < 180)
 			{
-				target.hf += Vector3.Normalize(target.hg) * 0.004f;
+				target.Velocity += Vector3.Normalize(target.PlayerOffset) * 0.004f;
 			}
-			target.hf = Vector3.Normalize(target.hf) * 0.15f;
+			target.Velocity = Vector3.Normalize(target.Velocity) * 0.15f;
 			return;
 		case 19:
-			if (target.hl == 1)
+			if (target.Age == 1)
 			{
-				target.hd.X = 20f;
-				target.hf = new Vector3(-0.05f, 0f, 0f);
+				target.Position.X = 20f;
+				target.Velocity = new Vector3(-0.05f, 0f, 0f);
 			}
-			// X is kept from the previous frame, after UpdateTarget has added hf.X to it. Y and Z
+			// X is kept from the previous frame, after UpdateTarget has added Velocity.X to it. Y and Z
 			// are overwritten every frame. A pitch rotation turns about the X axis, so the target
 			// traces a radius-8 circle in the YZ plane while drifting along X. Here the angle
-			// equals hl degrees, so one turn takes 360 frames.
-			target.hd.Y = 8f;
-			target.hd.Z = 0f;
+			// equals Age degrees, so one turn takes 360 frames.
+			target.Position.Y = 8f;
+			target.Position.Z = 0f;
 			// RotationMatrix is a shared field and is overwritten by every orbiting target in
 			// turn, so it only holds the matrix of the last target processed.
-			this.RotationMatrix = Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(target.hl), 0f);
-			target.hd = Vector3.Transform(target.hd, this.RotationMatrix);
+			this.RotationMatrix = Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(target.Age), 0f);
+			target.Position = Vector3.Transform(target.Position, this.RotationMatrix);
 			return;
 		case 20:
-			if (target.hl == 1)
+			if (target.Age == 1)
 			{
-				target.hd.X = 20f;
-				target.hf = new Vector3(-0.1f, 0f, 0f);
+				target.Position.X = 20f;
+				target.Velocity = new Vector3(-0.1f, 0f, 0f);
 			}
-			target.hd.Y = 8f;
-			target.hd.Z = 0f;
-			// The angle is hl * 2 + 180 degrees, so a turn takes 180 frames and starts on the
-			// opposite side of the circle (182 degrees at hl 1).
-			this.RotationMatrix = Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(target.hl * 2 + 180), 0f);
-			target.hd = Vector3.Transform(target.hd, this.RotationMatrix);
+			target.Position.Y = 8f;
+			target.Position.Z = 0f;
+			// The angle is Age * 2 + 180 degrees, so a turn takes 180 frames and starts on the
+			// opposite side of the circle (182 degrees at Age 1).
+			this.RotationMatrix = Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(target.Age * 2 + 180), 0f);
+			target.Position = Vector3.Transform(target.Position, this.RotationMatrix);
 			return;
 		case 21:
-			if (target.hl == 1)
+			if (target.Age == 1)
 			{
-				target.hd.X = 20f;
-				target.hf = new Vector3(-0.1f, 0f, 0f);
+				target.Position.X = 20f;
+				target.Velocity = new Vector3(-0.1f, 0f, 0f);
 			}
-			target.hd.Y = 0f;
-			target.hd.Z = 8f;
-			this.RotationMatrix = Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(target.hl * 2 + 180), 0f);
-			target.hd = Vector3.Transform(target.hd, this.RotationMatrix);
+			target.Position.Y = 0f;
+			target.Position.Z = 8f;
+			this.RotationMatrix = Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(target.Age * 2 + 180), 0f);
+			target.Position = Vector3.Transform(target.Position, this.RotationMatrix);
 			return;
 		case 22:
-			if (target.hl == 1)
+			if (target.Age == 1)
 			{
-				target.hd.X = 20f;
-				target.hf = new Vector3(-0.1f, 0f, 0f);
+				target.Position.X = 20f;
+				target.Velocity = new Vector3(-0.1f, 0f, 0f);
 			}
-			target.hd.Y = -8f;
-			target.hd.Z = 0f;
-			this.RotationMatrix = Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(target.hl * 2 + 180), 0f);
-			target.hd = Vector3.Transform(target.hd, this.RotationMatrix);
+			target.Position.Y = -8f;
+			target.Position.Z = 0f;
+			this.RotationMatrix = Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(target.Age * 2 + 180), 0f);
+			target.Position = Vector3.Transform(target.Position, this.RotationMatrix);
 			return;
 		case 23:
-			if (target.hl == 1)
+			if (target.Age == 1)
 			{
-				target.hd.X = 20f;
-				target.hf = new Vector3(-0.1f, 0f, 0f);
+				target.Position.X = 20f;
+				target.Velocity = new Vector3(-0.1f, 0f, 0f);
 			}
-			target.hd.Y = 0f;
-			target.hd.Z = -8f;
-			this.RotationMatrix = Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(target.hl * 2 + 180), 0f);
-			target.hd = Vector3.Transform(target.hd, this.RotationMatrix);
+			target.Position.Y = 0f;
+			target.Position.Z = -8f;
+			this.RotationMatrix = Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(target.Age * 2 + 180), 0f);
+			target.Position = Vector3.Transform(target.Position, this.RotationMatrix);
 			return;
 		case 24:
-			if (target.hl == 1)
+			if (target.Age == 1)
 			{
-				target.hd.X = 20f;
-				target.hf = new Vector3(-0.3f, 0f, 0f);
+				target.Position.X = 20f;
+				target.Velocity = new Vector3(-0.3f, 0f, 0f);
 			}
-			target.hd.Y = 8f;
-			target.hd.Z = 0f;
-			// The angle is hl * 4 + 180 degrees, so a turn takes 90 frames.
-			this.RotationMatrix = Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(target.hl * 4 + 180), 0f);
-			target.hd = Vector3.Transform(target.hd, this.RotationMatrix);
+			target.Position.Y = 8f;
+			target.Position.Z = 0f;
+			// The angle is Age * 4 + 180 degrees, so a turn takes 90 frames.
+			this.RotationMatrix = Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(target.Age * 4 + 180), 0f);
+			target.Position = Vector3.Transform(target.Position, this.RotationMatrix);
 			return;
 		case 25:
-			if (target.hl == 1)
+			if (target.Age == 1)
 			{
-				target.hd.X = 20f;
-				target.hf = new Vector3(-0.3f, 0f, 0f);
+				target.Position.X = 20f;
+				target.Velocity = new Vector3(-0.3f, 0f, 0f);
 			}
-			target.hd.Y = -8f;
-			target.hd.Z = 0f;
-			this.RotationMatrix = Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(target.hl * 4 + 180), 0f);
-			target.hd = Vector3.Transform(target.hd, this.RotationMatrix);
+			target.Position.Y = -8f;
+			target.Position.Z = 0f;
+			this.RotationMatrix = Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(target.Age * 4 + 180), 0f);
+			target.Position = Vector3.Transform(target.Position, this.RotationMatrix);
 			return;
 		case 26:
-			if (target.hl == 1)
+			if (target.Age == 1)
 			{
-				target.hd.X = 20f;
-				target.hf = new Vector3(-0.05f, 0f, 0f);
+				target.Position.X = 20f;
+				target.Velocity = new Vector3(-0.05f, 0f, 0f);
 			}
-			// hv holds index - 1 from SpawnPatternTarget. Even values place the target at Y = hv
-			// and odd values at Y = -(hv + 1), so the members fan out to alternate sides. For
-			// example, indices 1..5 give hv 0, 1, 2, 3, 4 and Y = 0, -2, 2, -4, 4.
-			if (target.hv % 2f == 0f)
+			// MemberIndex holds index - 1 from SpawnPatternTarget. Even values place the target at Y = MemberIndex
+			// and odd values at Y = -(MemberIndex + 1), so the members fan out to alternate sides. For
+			// example, indices 1..5 give MemberIndex 0, 1, 2, 3, 4 and Y = 0, -2, 2, -4, 4.
+			if (target.MemberIndex % 2f == 0f)
 			{
-				target.hd.Y = target.hv;
+				target.Position.Y = target.MemberIndex;
 			}
 			else
 			{
-				target.hd.Y = -(target.hv + 1f);
+				target.Position.Y = -(target.MemberIndex + 1f);
 			}
-			target.hd.Z = 0f;
+			target.Position.Z = 0f;
 			// The angle uses the shared MainGame.Bombs, so every member of a group turns in step
-			// whatever frame it spawned on. The hl * 0.1 term adds only a small per-target lag,
+			// whatever frame it spawned on. The Age * 0.1 term adds only a small per-target lag,
 			// and the whole sum is scaled by 5 degrees.
-			this.RotationMatrix = Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(((float)MainGame.Bombs + (float)target.hl * 0.1f) * 5f + 180f), 0f);
-			target.hd = Vector3.Transform(target.hd, this.RotationMatrix);
+			this.RotationMatrix = Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(((float)MainGame.Bombs + (float)target.Age * 0.1f) * 5f + 180f), 0f);
+			target.Position = Vector3.Transform(target.Position, this.RotationMatrix);
 			return;
 		case 27:
-			if (target.hl == 1)
+			if (target.Age == 1)
 			{
-				target.hd.X = 20f;
-				target.hf = new Vector3(-0.2f, 0f, 0f);
+				target.Position.X = 20f;
+				target.Velocity = new Vector3(-0.2f, 0f, 0f);
 			}
-			// Same alternating fan as pattern 26: even hv gives Y = hv, odd hv gives Y = -(hv +
+			// Same alternating fan as pattern 26: even MemberIndex gives Y = MemberIndex, odd MemberIndex gives Y = -(MemberIndex +
 			// 1). Only the drift speed differs.
-			if (target.hv % 2f == 0f)
+			if (target.MemberIndex % 2f == 0f)
 			{
-				target.hd.Y = target.hv;
+				target.Position.Y = target.MemberIndex;
 			}
 			else
 			{
-				target.hd.Y = -(target.hv + 1f);
+				target.Position.Y = -(target.MemberIndex + 1f);
 			}
-			target.hd.Z = 0f;
-			this.RotationMatrix = Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(((float)MainGame.Bombs + (float)target.hl * 0.1f) * 5f + 180f), 0f);
-			target.hd = Vector3.Transform(target.hd, this.RotationMatrix);
+			target.Position.Z = 0f;
+			this.RotationMatrix = Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(((float)MainGame.Bombs + (float)target.Age * 0.1f) * 5f + 180f), 0f);
+			target.Position = Vector3.Transform(target.Position, this.RotationMatrix);
 			return;
 		case 28:
-			if (target.hl == 1)
+			if (target.Age == 1)
 			{
-				target.hd = new Vector3(20f, 0f, 0f);
-				target.hf = new Vector3(-0.1f - (float)num * 0.005f, 0f, 0f);
+				target.Position = new Vector3(20f, 0f, 0f);
+				target.Velocity = new Vector3(-0.1f - (float)num * 0.005f, 0f, 0f);
 			}
-			target.hd.Y = 9f;
-			target.hd.Z = 0f;
-			// Members are spaced 36 degrees apart by hv, so 10 members close the ring. The ring
+			target.Position.Y = 9f;
+			target.Position.Z = 0f;
+			// Members are spaced 36 degrees apart by MemberIndex, so 10 members close the ring. The ring
 			// turns 3.6 degrees per frame, one turn per 100 frames, while X drifts at -0.1 - num *
 			// 0.005 per frame.
-			target.hd = Vector3.Transform(target.hd, Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(target.hv * 36f - (float)target.hl * 3.6f), 0f));
+			target.Position = Vector3.Transform(target.Position, Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(target.MemberIndex * 36f - (float)target.Age * 3.6f), 0f));
 			return;
 		case 29:
-			if (target.hl == 1)
+			if (target.Age == 1)
 			{
-				target.hd = new Vector3(20f, 0f, 0f);
-				target.hf = new Vector3(-0.1f - (float)num * 0.005f, 0f, 0f);
+				target.Position = new Vector3(20f, 0f, 0f);
+				target.Velocity = new Vector3(-0.1f - (float)num * 0.005f, 0f, 0f);
 			}
-			target.hd.Y = 9f;
-			target.hd.Z = 0f;
+			target.Position.Y = 9f;
+			target.Position.Z = 0f;
 			// The 18-degree spacing needs 20 members to close the ring. The turn rate is 3.6
 			// degrees per frame, as in pattern 28.
-			target.hd = Vector3.Transform(target.hd, Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(target.hv * 18f - (float)target.hl * 3.6f), 0f));
+			target.Position = Vector3.Transform(target.Position, Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(target.MemberIndex * 18f - (float)target.Age * 3.6f), 0f));
 			return;
 		case 30:
-			if (target.hl == 1)
+			if (target.Age == 1)
 			{
-				target.hf = new Vector3(-0.35f, 0f, 0f);
+				target.Velocity = new Vector3(-0.35f, 0f, 0f);
 			}
 			// Decelerates from -0.35 by 0.01 per frame, reaching about zero near frame 35. At
-			// frame 120 it turns toward hg at speed 0.2.
-			if (target.hf.X < 0f && target.hl < 120)
+			// frame 120 it turns toward PlayerOffset at speed 0.2.
+			if (target.Velocity.X < 0f && target.Age < 120)
 			{
-				target.hf.X += 0.01f;
+				target.Velocity.X += 0.01f;
 			}
-			if (target.hl == 120)
+			if (target.Age == 120)
 			{
-				target.hf = Vector3.Normalize(target.hg) * 0.2f;
+				target.Velocity = Vector3.Normalize(target.PlayerOffset) * 0.2f;
 				return;
 			}
 			break;
 		case 31:
-			if (target.hl == 1)
+			if (target.Age == 1)
 			{
-				target.hf = Vector3.Transform(new Vector3(0f, 0.35f, 0f), MainGame.Camera.YawPitchRotation);
+				target.Velocity = Vector3.Transform(new Vector3(0f, 0.35f, 0f), MainGame.Camera.YawPitchRotation);
 			}
-			if (target.hl < 40)
+			if (target.Age < 40)
 			{
 				// The speed decays by 5% per frame. After 39 frames 0.35 has dropped to about
 				// 0.047, then it is zeroed at 40 and stays still until the launch at 120.
-				target.hf *= 0.95f;
+				target.Velocity *= 0.95f;
 			}
-			if (target.hl == 40)
+			if (target.Age == 40)
 			{
-				target.hf = Vector3.Zero;
+				target.Velocity = Vector3.Zero;
 			}
-			if (target.hl == 120)
+			if (target.Age == 120)
 			{
-				target.hf = Vector3.Normalize(target.hg) * 0.2f;
+				target.Velocity = Vector3.Normalize(target.PlayerOffset) * 0.2f;
 				return;
 			}
 			break;
 		case 32:
-			if (target.hl == 1)
+			if (target.Age == 1)
 			{
-				target.hf = Vector3.Transform(new Vector3(0f, -0.35f, 0f), MainGame.Camera.YawPitchRotation);
+				target.Velocity = Vector3.Transform(new Vector3(0f, -0.35f, 0f), MainGame.Camera.YawPitchRotation);
 			}
-			if (target.hl < 40)
+			if (target.Age < 40)
 			{
-				target.hf *= 0.95f;
+				target.Velocity *= 0.95f;
 			}
-			if (target.hl == 40)
+			if (target.Age == 40)
 			{
-				target.hf = Vector3.Zero;
+				target.Velocity = Vector3.Zero;
 			}
-			if (target.hl == 120)
+			if (target.Age == 120)
 			{
-				target.hf = Vector3.Normalize(target.hg) * 0.2f;
+				target.Velocity = Vector3.Normalize(target.PlayerOffset) * 0.2f;
 				return;
 			}
 			break;
 		case 33:
-			if (target.hl == 1)
+			if (target.Age == 1)
 			{
-				target.hf = new Vector3(0.35f, 0f, 0f);
+				target.Velocity = new Vector3(0.35f, 0f, 0f);
 			}
-			if (target.hf.X > 0f && target.hl < 120)
+			if (target.Velocity.X > 0f && target.Age < 120)
 			{
-				target.hf.X -= 0.01f;
+				target.Velocity.X -= 0.01f;
 			}
-			if (target.hl == 120)
+			if (target.Age == 120)
 			{
-				target.hf = Vector3.Normalize(target.hg) * 0.2f;
+				target.Velocity = Vector3.Normalize(target.PlayerOffset) * 0.2f;
 				return;
 			}
 			break;
 		case 34:
-			if (target.hl == 1)
+			if (target.Age == 1)
 			{
-				target.hf = new Vector3(0.35f, 0f, 0f);
+				target.Velocity = new Vector3(0.35f, 0f, 0f);
 			}
-			if (target.hf.X > 0f && target.hl < 50)
+			if (target.Velocity.X > 0f && target.Age < 50)
 			{
-				target.hf.X -= 0.01f;
+				target.Velocity.X -= 0.01f;
 			}
-			if (target.hl == 80)
+			if (target.Age == 80)
 			{
-				// The launch speed grows with ahg: 0.2 + ahg * 0.02. ahg 3 gives 0.26.
-				target.hf = Vector3.Normalize(target.hg) * (0.2f + (float)MainGame.Stage.Multiplier * 0.02f);
+				// The launch speed grows with Multiplier: 0.2 + Multiplier * 0.02. Multiplier 3 gives 0.26.
+				target.Velocity = Vector3.Normalize(target.PlayerOffset) * (0.2f + (float)MainGame.Stage.Multiplier * 0.02f);
 				return;
 			}
 			break;
 		case 35:
-			if (target.hl == 1)
+			if (target.Age == 1)
 			{
-				target.hf = new Vector3(-0.35f, 0f, 0f);
+				target.Velocity = new Vector3(-0.35f, 0f, 0f);
 			}
-			if (target.hf.X < 0f && target.hl < 50)
+			if (target.Velocity.X < 0f && target.Age < 50)
 			{
-				target.hf.X += 0.01f;
+				target.Velocity.X += 0.01f;
 			}
-			if (target.hl == 80)
+			if (target.Age == 80)
 			{
-				target.hf = Vector3.Normalize(target.hg) * (0.2f + (float)MainGame.Stage.Multiplier * 0.02f);
+				target.Velocity = Vector3.Normalize(target.PlayerOffset) * (0.2f + (float)MainGame.Stage.Multiplier * 0.02f);
 				return;
 			}
 			break;
 		case 36:
-			if (target.hl == 1)
+			if (target.Age == 1)
 			{
-				target.hf = Vector3.Transform(new Vector3(0f, 0.35f, 0f), MainGame.Camera.YawPitchRotation);
+				target.Velocity = Vector3.Transform(new Vector3(0f, 0.35f, 0f), MainGame.Camera.YawPitchRotation);
 			}
-			if (target.hl < 40)
+			if (target.Age < 40)
 			{
-				target.hf *= 0.95f;
+				target.Velocity *= 0.95f;
 			}
-			if (target.hl == 40)
+			if (target.Age == 40)
 			{
-				target.hf = Vector3.Zero;
+				target.Velocity = Vector3.Zero;
 			}
-			if (target.hl == 80)
+			if (target.Age == 80)
 			{
-				target.hf = Vector3.Normalize(target.hg) * (0.2f + (float)MainGame.Stage.Multiplier * 0.02f);
+				target.Velocity = Vector3.Normalize(target.PlayerOffset) * (0.2f + (float)MainGame.Stage.Multiplier * 0.02f);
 				return;
 			}
 			break;
 		case 37:
-			if (target.hl == 1)
+			if (target.Age == 1)
 			{
-				target.hf = Vector3.Transform(new Vector3(0f, -0.35f, 0f), MainGame.Camera.YawPitchRotation);
+				target.Velocity = Vector3.Transform(new Vector3(0f, -0.35f, 0f), MainGame.Camera.YawPitchRotation);
 			}
-			if (target.hl < 40)
+			if (target.Age < 40)
 			{
-				target.hf *= 0.95f;
+				target.Velocity *= 0.95f;
 			}
-			if (target.hl == 40)
+			if (target.Age == 40)
 			{
-				target.hf = Vector3.Zero;
+				target.Velocity = Vector3.Zero;
 			}
-			if (target.hl == 80)
+			if (target.Age == 80)
 			{
-				target.hf = Vector3.Normalize(target.hg) * (0.2f + (float)MainGame.Stage.Multiplier * 0.02f);
+				target.Velocity = Vector3.Normalize(target.PlayerOffset) * (0.2f + (float)MainGame.Stage.Multiplier * 0.02f);
 				return;
 			}
 			break;
 		case 38:
-			if (target.hl == 1)
+			if (target.Age == 1)
 			{
-				target.hf = new Vector3(0.7f, 0f, 0f);
+				target.Velocity = new Vector3(0.7f, 0f, 0f);
 			}
-			if (target.hf.X > 0f && target.hl < 20)
+			if (target.Velocity.X > 0f && target.Age < 20)
 			{
 				// The speed decays by 10% per frame from 0.7, to about 0.095 by frame 19, and is
 				// then zeroed. It launches at frame 40 with speed 0.2 + num * 0.02.
-				target.hf *= 0.9f;
+				target.Velocity *= 0.9f;
 			}
-			if (target.hl == 20)
+			if (target.Age == 20)
 			{
-				target.hf = Vector3.Zero;
+				target.Velocity = Vector3.Zero;
 			}
-			if (target.hl == 40)
+			if (target.Age == 40)
 			{
-				target.hf = Vector3.Normalize(target.hg) * (0.2f + (float)num * 0.02f);
+				target.Velocity = Vector3.Normalize(target.PlayerOffset) * (0.2f + (float)num * 0.02f);
 				return;
 			}
 			break;
 		case 39:
-			if (target.hl == 1)
+			if (target.Age == 1)
 			{
-				target.hf = new Vector3(-0.7f, 0f, 0f);
+				target.Velocity = new Vector3(-0.7f, 0f, 0f);
 			}
-			if (target.hf.X < 0f && target.hl < 20)
+			if (target.Velocity.X < 0f && target.Age < 20)
 			{
-				target.hf *= 0.9f;
+				target.Velocity *= 0.9f;
 			}
-			if (target.hl == 20)
+			if (target.Age == 20)
 			{
-				target.hf = Vector3.Zero;
+				target.Velocity = Vector3.Zero;
 			}
-			if (target.hl == 40)
+			if (target.Age == 40)
 			{
-				target.hf = Vector3.Normalize(target.hg) * (0.2f + (float)num * 0.02f);
+				target.Velocity = Vector3.Normalize(target.PlayerOffset) * (0.2f + (float)num * 0.02f);
 				return;
 			}
 			break;
 		case 40:
-			if (target.hl == 1)
+			if (target.Age == 1)
 			{
-				target.hf = Vector3.Transform(new Vector3(0f, 0.7f, 0f), MainGame.Camera.YawPitchRotation);
+				target.Velocity = Vector3.Transform(new Vector3(0f, 0.7f, 0f), MainGame.Camera.YawPitchRotation);
 			}
-			if (target.hl < 20)
+			if (target.Age < 20)
 			{
-				target.hf *= 0.9f;
+				target.Velocity *= 0.9f;
 			}
-			if (target.hl == 20)
+			if (target.Age == 20)
 			{
-				target.hf = Vector3.Zero;
+				target.Velocity = Vector3.Zero;
 			}
-			if (target.hl == 40)
+			if (target.Age == 40)
 			{
-				target.hf = Vector3.Normalize(target.hg) * (0.2f + (float)num * 0.02f);
+				target.Velocity = Vector3.Normalize(target.PlayerOffset) * (0.2f + (float)num * 0.02f);
 				return;
 			}
 			break;
 		case 41:
-			if (target.hl == 1)
+			if (target.Age == 1)
 			{
-				target.hf = Vector3.Transform(new Vector3(0f, -0.7f, 0f), MainGame.Camera.YawPitchRotation);
+				target.Velocity = Vector3.Transform(new Vector3(0f, -0.7f, 0f), MainGame.Camera.YawPitchRotation);
 			}
-			if (target.hl < 20)
+			if (target.Age < 20)
 			{
-				target.hf *= 0.9f;
+				target.Velocity *= 0.9f;
 			}
-			if (target.hl == 20)
+			if (target.Age == 20)
 			{
-				target.hf = Vector3.Zero;
+				target.Velocity = Vector3.Zero;
 			}
-			if (target.hl == 40)
+			if (target.Age == 40)
 			{
-				target.hf = Vector3.Normalize(target.hg) * (0.2f + (float)num * 0.02f);
+				target.Velocity = Vector3.Normalize(target.PlayerOffset) * (0.2f + (float)num * 0.02f);
 				return;
 			}
 			break;
 		case 42:
-			if (target.hl == 1)
+			if (target.Age == 1)
 			{
-				target.hd = MainGame.GetRandomOrbitPoint();
-				target.hf = new Vector3(-0.1f - MainGame.NextNoise() * 0.4f, 0f, 0f);
+				target.Position = MainGame.GetRandomOrbitPoint();
+				target.Velocity = new Vector3(-0.1f - MainGame.NextNoise() * 0.4f, 0f, 0f);
 			}
-			if (target.hl > 4000)
+			if (target.Age > 4000)
 			{
-				target.hf.X = 0f;
+				target.Velocity.X = 0f;
 				return;
 			}
 			break;
 		case 43:
-			if (target.hl == 1)
+			if (target.Age == 1)
 			{
 				// Dashes toward the origin at 1.3 and decays 10% per frame. It stops at frame 30
 				// and then heads for the origin again at frame 60 with speed 0.15 + num * 0.01.
-				target.hf = Vector3.Normalize(Vector3.Zero - target.hd) * 1.3f;
+				target.Velocity = Vector3.Normalize(Vector3.Zero - target.Position) * 1.3f;
 			}
-			if (target.hl < 30)
+			if (target.Age < 30)
 			{
-				target.hf *= 0.9f;
+				target.Velocity *= 0.9f;
 			}
-			if (target.hl == 30)
+			if (target.Age == 30)
 			{
-				target.hf = Vector3.Zero;
+				target.Velocity = Vector3.Zero;
 			}
-			if (target.hl == 60)
+			if (target.Age == 60)
 			{
-				target.hf = Vector3.Normalize(Vector3.Zero - target.hd) * (0.15f + (float)num * 0.01f);
+				target.Velocity = Vector3.Normalize(Vector3.Zero - target.Position) * (0.15f + (float)num * 0.01f);
 				return;
 			}
 			break;
 		case 44:
-			if (target.hl == 1)
+			if (target.Age == 1)
 			{
 				// Redraws the start point until its X is at least -10, so the target never starts
 				// far on the exit side.
 				do
 				{
-					target.hd = Vector3.Transform(MainGame.GetRandomPointOnCircle(), MainGame.Camera.YawPitchRotation);
+					target.Position = Vector3.Transform(MainGame.GetRandomPointOnCircle(), MainGame.Camera.YawPitchRotation);
 				}
-				while (target.hd.X < -10f);
+				while (target.Position.X < -10f);
 			}
-			if (target.hl <= 20)
+			if (target.Age <= 20)
 			{
-				// For the first 20 frames the heading is re-aimed at hg every frame. After that it
+				// For the first 20 frames the heading is re-aimed at PlayerOffset every frame. After that it
 				// keeps the last heading.
-				target.hf = Vector3.Normalize(target.hg) * (0.3f + (float)num * 0.002f);
+				target.Velocity = Vector3.Normalize(target.PlayerOffset) * (0.3f + (float)num * 0.002f);
 				return;
 			}
 			break;
 		case 45:
-			if (target.hl == 1)
+			if (target.Age == 1)
 			{
 				do
 				{
 					// Same rejection loop as pattern 44, with X at least -8 and a faster re-aimed
 					// speed of 0.5 + num * 0.007.
-					target.hd = MainGame.GetRandomOrbitPoint();
+					target.Position = MainGame.GetRandomOrbitPoint();
 				}
-				while (target.hd.X < -8f);
+				while (target.Position.X < -8f);
 			}
-			if (target.hl <= 20)
+			if (target.Age <= 20)
 			{
-				target.hf = Vector3.Normalize(target.hg) * (0.5f + (float)num * 0.007f);
+				target.Velocity = Vector3.Normalize(target.PlayerOffset) * (0.5f + (float)num * 0.007f);
 				return;
 			}
 			break;
 		case 46:
-			if (target.hl == 1)
+			if (target.Age == 1)
 			{
-				target.hf = new Vector3(0.6f, 0f, 0f);
+				target.Velocity = new Vector3(0.6f, 0f, 0f);
 			}
 			// Slows from 0.6 over frames 41..99, holds still until frame 340, then departs. From
 			// there the speed grows 5% per frame, so 0.1 becomes about 1.87 after 60 more frames.
-			if (target.hl > 40 && target.hl < 100)
+			if (target.Age > 40 && target.Age < 100)
 			{
-				target.hf *= 0.96f;
+				target.Velocity *= 0.96f;
 			}
-			if (target.hl == 100)
+			if (target.Age == 100)
 			{
-				target.hf = Vector3.Zero;
+				target.Velocity = Vector3.Zero;
 			}
-			if (target.hl == 340)
+			if (target.Age == 340)
 			{
-				target.hf = new Vector3(0.1f, 0f, 0f);
+				target.Velocity = new Vector3(0.1f, 0f, 0f);
 			}
-			if (target.hl > 340)
+			if (target.Age > 340)
 			{
-				target.hf *= 1.05f;
+				target.Velocity *= 1.05f;
 				return;
 			}
 			break;
 		case 47:
-			if (target.hl == 1)
+			if (target.Age == 1)
 			{
-				target.hf = new Vector3(-0.6f, 0f, 0f);
+				target.Velocity = new Vector3(-0.6f, 0f, 0f);
 			}
 			// Mirror of pattern 46 with a shorter hold. It departs at frame 200 and the speed
 			// grows only 1% per frame.
-			if (target.hl > 40 && target.hl < 80)
+			if (target.Age > 40 && target.Age < 80)
 			{
-				target.hf *= 0.95f;
+				target.Velocity *= 0.95f;
 			}
-			if (target.hl == 80)
+			if (target.Age == 80)
 			{
-				target.hf = Vector3.Zero;
+				target.Velocity = Vector3.Zero;
 			}
-			if (target.hl == 200)
+			if (target.Age == 200)
 			{
-				target.hf = new Vector3(0.1f, 0f, 0f);
+				target.Velocity = new Vector3(0.1f, 0f, 0f);
 			}
-			if (target.hl > 200)
+			if (target.Age > 200)
 			{
-				target.hf *= 1.01f;
+				target.Velocity *= 1.01f;
 				return;
 			}
 			break;

@@ -136,7 +136,7 @@ public sealed class FpsOverlay : DrawableGameComponent
             this.text.Length = 0;
             this.text.Append(StringTable.GetString(-1576644294));
 
-            TextFormatter.akw(this.text, this.Fps());
+            TextFormatter.AppendTwoDecimals(this.text, this.Fps());
         }
     }
 
@@ -186,7 +186,7 @@ public static class TextFormatter
     /// <summary>
     /// Appends the number with two decimals and a '.' separator, so 56.9 gives "56.90".
     /// </summary>
-    public static void akw(System.Text.StringBuilder builder, float number)
+    public static void AppendTwoDecimals(System.Text.StringBuilder builder, float number)
     {
         builder.Append(number.ToString("F2", System.Globalization.CultureInfo.InvariantCulture));
     }

@@ -82,9 +82,9 @@ public sealed class GameEffectsManager
                     // only once.
                     this.Projectiles[i].Life = 0;
 
-                    _3DSTG.MainGame.soundManager.to = _3DSTG.MainGame.soundManager.SoundBank.GetCue(StringTable.GetString(-1576644188));
+                    _3DSTG.MainGame.soundManager.PowerUpCue = _3DSTG.MainGame.soundManager.SoundBank.GetCue(StringTable.GetString(-1576644188));
 
-                    _3DSTG.MainGame.soundManager.to.Play();
+                    _3DSTG.MainGame.soundManager.PowerUpCue.Play();
 
 
 
@@ -132,10 +132,10 @@ public sealed class GameEffectsManager
                             {
                                 _3DSTG.MainGame.Stage.WarningTimer = 400;
 
-                                _3DSTG.MainGame.soundManager.uh = _3DSTG.MainGame.soundManager.SoundBank.GetCue(StringTable.GetString(-1576644155));
+                                _3DSTG.MainGame.soundManager.ReflectPowerUpCue = _3DSTG.MainGame.soundManager.SoundBank.GetCue(StringTable.GetString(-1576644155));
 
 
-                                _3DSTG.MainGame.soundManager.uh.Play();
+                                _3DSTG.MainGame.soundManager.ReflectPowerUpCue.Play();
 
                                 _3DSTG.MainGame.tempInt20++;
 

@@ -218,17 +218,17 @@ public sealed class GameRenderer : DrawableGameComponent
 		int blastCount = 0;
 		for (int m = 0; m < 200; m++)
 		{
-			if (MainGame.Level.Targets[m].hj > 0 && MainGame.Level.Targets[m].hm > 0)
+			if (MainGame.Level.Targets[m].InUse > 0 && MainGame.Level.Targets[m].DeathTimer > 0)
 			{
-				// Ring size is cos(hm*3°)*360, so it reaches 0 at hm 30. The alpha byte
-				// hm*3 wraps once hm passes 85.
-				this.spriteBatch.Draw(this.RingTexture, new Rectangle((int)MainGame.Level.Targets[m].he.X, (int)MainGame.Level.Targets[m].he.Y, (int)(Math.Cos(MathHelper.ToRadians(MainGame.Level.Targets[m].hm * 3)) * 360.0), (int)(Math.Cos(MathHelper.ToRadians(MainGame.Level.Targets[m].hm * 3)) * 360.0)), new Rectangle?(new Rectangle(0, 0, 128, 128)), new Color(byte.MaxValue, byte.MaxValue, byte.MaxValue, (byte)(MainGame.Level.Targets[m].hm * 3)), 0f, new Vector2(64f, 64f), SpriteEffects.None, 0f);
+				// Ring size is cos(DeathTimer*3°)*360, so it reaches 0 at DeathTimer 30. The alpha byte
+				// DeathTimer*3 wraps once DeathTimer passes 85.
+				this.spriteBatch.Draw(this.RingTexture, new Rectangle((int)MainGame.Level.Targets[m].ScreenPosition.X, (int)MainGame.Level.Targets[m].ScreenPosition.Y, (int)(Math.Cos(MathHelper.ToRadians(MainGame.Level.Targets[m].DeathTimer * 3)) * 360.0), (int)(Math.Cos(MathHelper.ToRadians(MainGame.Level.Targets[m].DeathTimer * 3)) * 360.0)), new Rectangle?(new Rectangle(0, 0, 128, 128)), new Color(byte.MaxValue, byte.MaxValue, byte.MaxValue, (byte)(MainGame.Level.Targets[m].DeathTimer * 3)), 0f, new Vector2(64f, 64f), SpriteEffects.None, 0f);
 				float blastAlpha = 0f;
-				blastAlpha = (float)(MainGame.Level.Targets[m].hm * 2 - blastCount * 3);
+				blastAlpha = (float)(MainGame.Level.Targets[m].DeathTimer * 2 - blastCount * 3);
 				blastAlpha = MathHelper.Clamp(blastAlpha, 0f, 255f);
-				// Blast size is (360 - hm²/5)*2, e.g. hm 0 -> 720 px and hm 40 -> 80 px,
-				// so the blast shrinks as hm counts down.
-				this.spriteBatch.Draw(this.BlastTexture, new Rectangle((int)MainGame.Level.Targets[m].he.X, (int)MainGame.Level.Targets[m].he.Y, (360 - MainGame.Level.Targets[m].hm * MainGame.Level.Targets[m].hm / 5) * 2, (360 - MainGame.Level.Targets[m].hm * MainGame.Level.Targets[m].hm / 5) * 2), new Rectangle?(new Rectangle(0, 0, 256, 256)), new Color(byte.MaxValue, byte.MaxValue, byte.MaxValue, (byte)blastAlpha), 0f, new Vector2(128f, 128f), SpriteEffects.None, 0f);
+				// Blast size is (360 - hm²/5)*2, e.g. DeathTimer 0 -> 720 px and DeathTimer 40 -> 80 px,
+				// so the blast shrinks as DeathTimer counts down.
+				this.spriteBatch.Draw(this.BlastTexture, new Rectangle((int)MainGame.Level.Targets[m].ScreenPosition.X, (int)MainGame.Level.Targets[m].ScreenPosition.Y, (360 - MainGame.Level.Targets[m].DeathTimer * MainGame.Level.Targets[m].DeathTimer / 5) * 2, (360 - MainGame.Level.Targets[m].DeathTimer * MainGame.Level.Targets[m].DeathTimer / 5) * 2), new Rectangle?(new Rectangle(0, 0, 256, 256)), new Color(byte.MaxValue, byte.MaxValue, byte.MaxValue, (byte)blastAlpha), 0f, new Vector2(128f, 128f), SpriteEffects.None, 0f);
 				blastCount++;
 			}
 		}

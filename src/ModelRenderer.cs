@@ -673,7 +673,7 @@ public sealed class ModelRenderer
     /// <param name="projection">射影変換行列</param>
     public void DrawAnimatedMeshes(Model model, string technique, Matrix view, Matrix projection, GraphicsDevice device, TimeSpan elapsed)
     {
-        // Draws the eight level models ji to jp in turn. The model argument is overwritten, so the
+        // Draws the eight level models HitSprite to BossExplosionSprite in turn. The model argument is overwritten, so the
         // value passed in is never drawn.
         for (int modelIndex = 0; modelIndex <= 7; modelIndex++)
         {
@@ -720,7 +720,7 @@ public sealed class ModelRenderer
                         break;
                     }
             }
-            // Defaults to ji, which is also the entry for index 0. Both switches must stay in step
+            // Defaults to HitSprite, which is also the entry for index 0. Both switches must stay in step
             // so model and animation belong to the same object.
             AnimatedModel animatedModel = MainGame.Level.HitSprite;
             switch (modelIndex)
@@ -763,8 +763,8 @@ public sealed class ModelRenderer
             }
 
             // Time is split by mesh count because PlayBack runs once per instance per part. Higher
-            // ahj also speeds playback and widens the sway. For example, at 166667 ticks per frame
-            // with 4 meshes, ahj > 100 gives 166667/4*4 = 166664 ticks. Integer division truncates
+            // StageNumber also speeds playback and widens the sway. For example, at 166667 ticks per frame
+            // with 4 meshes, StageNumber > 100 gives 166667/4*4 = 166664 ticks. Integer division truncates
             // first.
             if (MainGame.Stage.StageNumber > 100)
             {
@@ -863,53 +863,53 @@ public sealed class ModelRenderer
                             effect.Parameters[StringTable.GetString(-1576633990)].SetValue(MainGame.paramFloat4);
                         }
                     }
-                    // Scans a fixed 200 slots, so jh must hold at least 200 entries. A slot is
-                    // drawn only if hk > 0 and its hn selects this model.
+                    // Scans a fixed 200 slots, so Targets must hold at least 200 entries. A slot is
+                    // drawn only if HitPoints > 0 and its Kind selects this model.
                     for (int index = 0; index < 200; index++)
                     {
-                        if (MainGame.Level.Targets[index].hk > 0 && MainGame.Level.Targets[index].hn == modelIndex)
+                        if (MainGame.Level.Targets[index].HitPoints > 0 && MainGame.Level.Targets[index].Kind == modelIndex)
                         {
                             if (!MainGame.IsRenderingReflection)
                             {
-                                if (MainGame.Level.Targets[index].hu == 0 || MainGame.IsPaused == true)
+                                if (MainGame.Level.Targets[index].HitShake == 0 || MainGame.IsPaused == true)
                                 {
-                                    // Yaw and roll both follow hl. For example, hl=10 with
+                                    // Yaw and roll both follow Age. For example, Age=10 with
                                     // yawScale 0.05 and rollScale 0.01 gives yaw -0.5 and roll 0.1
                                     // radians.
-                                    instanceTransform = Matrix.CreateFromYawPitchRoll(MainGame.Level.Targets[index].hl * -yawScale, 0f, MainGame.Level.Targets[index].hl * rollScale) * Matrix.CreateTranslation(MainGame.Level.Targets[index].hd) * MainGame.Camera.BaseView;
+                                    instanceTransform = Matrix.CreateFromYawPitchRoll(MainGame.Level.Targets[index].Age * -yawScale, 0f, MainGame.Level.Targets[index].Age * rollScale) * Matrix.CreateTranslation(MainGame.Level.Targets[index].Position) * MainGame.Camera.BaseView;
                                 }
                                 else
                                 {
-                                    // A hit (hu non-zero, not paused) adds a random offset of
-                                    // hu*(r-0.5)*0.1 per axis. If NextFloat returns 0 to 1, hu=20
+                                    // A hit (HitShake non-zero, not paused) adds a random offset of
+                                    // HitShake*(r-0.5)*0.1 per axis. If NextFloat returns 0 to 1, HitShake=20
                                     // shakes by up to plus or minus 1. The bone transform left by
                                     // the previous mesh is also prefixed.
-                                    instanceTransform = MainGame.ModelTransform.Model * Matrix.CreateFromYawPitchRoll(MainGame.Level.Targets[index].hl * -yawScale, 0f, MainGame.Level.Targets[index].hl * rollScale) * Matrix.CreateTranslation(new Vector3(MainGame.Level.Targets[index].hu * (float)(MainGame.NextFloat() - 0.5) * 0.1f, MainGame.Level.Targets[index].hu * (float)(MainGame.NextFloat() - 0.5) * 0.1f, MainGame.Level.Targets[index].hu * (float)(MainGame.NextFloat() - 0.5) * 0.1f)) * Matrix.CreateTranslation(MainGame.Level.Targets[index].hd) * MainGame.Camera.BaseView;
+                                    instanceTransform = MainGame.ModelTransform.Model * Matrix.CreateFromYawPitchRoll(MainGame.Level.Targets[index].Age * -yawScale, 0f, MainGame.Level.Targets[index].Age * rollScale) * Matrix.CreateTranslation(new Vector3(MainGame.Level.Targets[index].HitShake * (float)(MainGame.NextFloat() - 0.5) * 0.1f, MainGame.Level.Targets[index].HitShake * (float)(MainGame.NextFloat() - 0.5) * 0.1f, MainGame.Level.Targets[index].HitShake * (float)(MainGame.NextFloat() - 0.5) * 0.1f)) * Matrix.CreateTranslation(MainGame.Level.Targets[index].Position) * MainGame.Camera.BaseView;
                                 }
                             }
-                            else if (MainGame.Level.Targets[index].hu == 0 || MainGame.IsPaused == true)
+                            else if (MainGame.Level.Targets[index].HitShake == 0 || MainGame.IsPaused == true)
                             {
                                 // The reflected copy is mirrored by ReflectionPlane and placed at
                                 // the negated height, so it appears below the surface.
-                                instanceTransform = Matrix.CreateFromYawPitchRoll(MainGame.Level.Targets[index].hl * -yawScale, 0f, MainGame.Level.Targets[index].hl * rollScale) * Matrix.CreateReflection(MainGame.ReflectionPlane) * Matrix.CreateTranslation(MainGame.Level.Targets[index].hd.X, -MainGame.Level.Targets[index].hd.Y, MainGame.Level.Targets[index].hd.Z) * MainGame.Camera.BaseView;
+                                instanceTransform = Matrix.CreateFromYawPitchRoll(MainGame.Level.Targets[index].Age * -yawScale, 0f, MainGame.Level.Targets[index].Age * rollScale) * Matrix.CreateReflection(MainGame.ReflectionPlane) * Matrix.CreateTranslation(MainGame.Level.Targets[index].Position.X, -MainGame.Level.Targets[index].Position.Y, MainGame.Level.Targets[index].Position.Z) * MainGame.Camera.BaseView;
                             }
                             else
                             {
-                                instanceTransform = MainGame.ModelTransform.Model * Matrix.CreateFromYawPitchRoll(MainGame.Level.Targets[index].hl * -yawScale, 0f, MainGame.Level.Targets[index].hl * rollScale) * Matrix.CreateTranslation(new Vector3(MainGame.Level.Targets[index].hu * (float)(MainGame.NextFloat() - 0.5) * 0.1f, MainGame.Level.Targets[index].hu * (float)(MainGame.NextFloat() - 0.5) * 0.1f, MainGame.Level.Targets[index].hu * (float)(MainGame.NextFloat() - 0.5) * 0.1f)) * Matrix.CreateReflection(MainGame.ReflectionPlane) * Matrix.CreateTranslation(MainGame.Level.Targets[index].hd.X, -MainGame.Level.Targets[index].hd.Y, MainGame.Level.Targets[index].hd.Z) * MainGame.Camera.BaseView;
+                                instanceTransform = MainGame.ModelTransform.Model * Matrix.CreateFromYawPitchRoll(MainGame.Level.Targets[index].Age * -yawScale, 0f, MainGame.Level.Targets[index].Age * rollScale) * Matrix.CreateTranslation(new Vector3(MainGame.Level.Targets[index].HitShake * (float)(MainGame.NextFloat() - 0.5) * 0.1f, MainGame.Level.Targets[index].HitShake * (float)(MainGame.NextFloat() - 0.5) * 0.1f, MainGame.Level.Targets[index].HitShake * (float)(MainGame.NextFloat() - 0.5) * 0.1f)) * Matrix.CreateReflection(MainGame.ReflectionPlane) * Matrix.CreateTranslation(MainGame.Level.Targets[index].Position.X, -MainGame.Level.Targets[index].Position.Y, MainGame.Level.Targets[index].Position.Z) * MainGame.Camera.BaseView;
                             }
                             // One AnimatedModel serves many instances. Each instance's clip time
-                            // is restored from hr, advanced, and stored back.
-                            animatedModel.AnimationContents[MainGame.Level.Targets[index].hs].CurrentTime = MainGame.Level.Targets[index].hr;
+                            // is restored from AnimationTime, advanced, and stored back.
+                            animatedModel.AnimationContents[MainGame.Level.Targets[index].ClipIndex].CurrentTime = MainGame.Level.Targets[index].AnimationTime;
                             if (technique != StringTable.GetString(-1576633786))
                             {
-                                animatedModel.AnimationContents[MainGame.Level.Targets[index].hs].PlayBack(elapsed, 1f);
-                                // Past the end, the instance switches to clip 0. hr then takes
+                                animatedModel.AnimationContents[MainGame.Level.Targets[index].ClipIndex].PlayBack(elapsed, 1f);
+                                // Past the end, the instance switches to clip 0. AnimationTime then takes
                                 // clip 0's current time, not the finished clip's.
-                                if (animatedModel.AnimationContents[MainGame.Level.Targets[index].hs].CurrentTime > animatedModel.AnimationContents[MainGame.Level.Targets[index].hs].Duration)
+                                if (animatedModel.AnimationContents[MainGame.Level.Targets[index].ClipIndex].CurrentTime > animatedModel.AnimationContents[MainGame.Level.Targets[index].ClipIndex].Duration)
                                 {
-                                    MainGame.Level.Targets[index].hs = 0;
+                                    MainGame.Level.Targets[index].ClipIndex = 0;
                                 }
-                                MainGame.Level.Targets[index].hr = animatedModel.AnimationContents[MainGame.Level.Targets[index].hs].CurrentTime;
+                                MainGame.Level.Targets[index].AnimationTime = animatedModel.AnimationContents[MainGame.Level.Targets[index].ClipIndex].CurrentTime;
                             }
                             // Bones are recomputed only for the first part. Other parts reuse that
                             // result, even though animation time changed per instance.
@@ -1121,7 +1121,7 @@ public sealed class ModelRenderer
             foreach (ModelMeshPart part in mesh.MeshParts)
             {
                 // partCount is 1-based and runs across all meshes. It selects the first part for
-                // shared setup and indexes gu below.
+                // shared setup and indexes Inventory below.
                 partCount++;
                 Effect effect = part.Effect;
                 if (partCount == 1)
@@ -1197,7 +1197,7 @@ public sealed class ModelRenderer
                         // Stage1.
                         if (MainGame.Hud.enemies[0].Misses > 0 && !MainGame.IsPaused)
                         {
-                            // Random offset of gq*(r-0.5)*0.05 per axis, half the spread used for
+                            // Random offset of Misses*(r-0.5)*0.05 per axis, half the spread used for
                             // level models.
                             instanceTransform = Matrix.CreateRotationY(MathHelper.ToRadians(180f)) * Matrix.CreateTranslation(MainGame.Hud.enemies[index].Position) * Matrix.CreateTranslation(new Vector3(MainGame.Hud.enemies[0].Misses * (float)(MainGame.NextFloat() - 0.5) * 0.05f, MainGame.Hud.enemies[0].Misses * (float)(MainGame.NextFloat() - 0.5) * 0.05f, MainGame.Hud.enemies[0].Misses * (float)(MainGame.NextFloat() - 0.5) * 0.05f)) * MainGame.Camera.BaseView;
                         }

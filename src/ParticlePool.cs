@@ -107,7 +107,7 @@ public sealed class ParticlePool
     /// <summary>
     /// Explosion: count large particles flying out in every direction.
     /// </summary>
-    public void eq(Vector3 position, int count)
+    public void SpawnExplosion(Vector3 position, int count)
     {
         this.Spawn(position, count, 1, 1f, false);
     }
@@ -115,7 +115,7 @@ public sealed class ParticlePool
     /// <summary>
     /// Player hit: count small particles flying out in every direction.
     /// </summary>
-    public void er(Vector3 position, int count)
+    public void SpawnHitBurst(Vector3 position, int count)
     {
         this.Spawn(position, count, 0, 1f, false);
     }
@@ -123,7 +123,7 @@ public sealed class ParticlePool
     /// <summary>
     /// Shockwave: count large particles spreading as a ring in the screen plane.
     /// </summary>
-    public void es(Vector3 position, int count)
+    public void SpawnShockwave(Vector3 position, int count)
     {
         this.Spawn(position, count, 1, 1f, true);
     }
@@ -131,7 +131,7 @@ public sealed class ParticlePool
     /// <summary>
     /// Small sparks: count small, slow particles.
     /// </summary>
-    public void et(Vector3 position, int count)
+    public void SpawnSmallSparks(Vector3 position, int count)
     {
         this.Spawn(position, count, 0, 0.5f, false);
     }
@@ -139,7 +139,7 @@ public sealed class ParticlePool
     /// <summary>
     /// Large sparks: count large, slow particles.
     /// </summary>
-    public void eu(Vector3 position, int count)
+    public void SpawnLargeSparks(Vector3 position, int count)
     {
         this.Spawn(position, count, 1, 0.5f, false);
     }

@@ -92,19 +92,19 @@ public sealed class ParticleSystem {
 				for (var e = 0; e < 200; e++) {
 					// State is checked again inside the loop because a hit frees the shot, so it
 					// cannot strike a second enemy.
-					if (MainGame.Level.Targets[e].ht && MainGame.Level.Targets[e].hk > 0 && Particles[p].State > 0) {
-						var target = MainGame.Level.Targets[e].he;
+					if (MainGame.Level.Targets[e].HasBeenOnScreen && MainGame.Level.Targets[e].HitPoints > 0 && Particles[p].State > 0) {
+						var target = MainGame.Level.Targets[e].ScreenPosition;
 						// The box is offset by 50 in X and by another 50 on the left edge. With a
 						// size of 20 and no margin it spans X from target.X-120 to target.X-30 and
 						// Y within 20 of target.Y.
-						if (target.X - 50 + MainGame.BannedWords.WaveCounts[MainGame.Level.Targets[e].hn, 2] + margin > Particles[p].Velocity.X - margin && target.X - 50 - MainGame.BannedWords.WaveCounts[MainGame.Level.Targets[e].hn, 2] - 50 + margin < Particles[p].Velocity.X + margin && target.Y + MainGame.BannedWords.WaveCounts[MainGame.Level.Targets[e].hn, 2] > Particles[p].Velocity.Y - margin && target.Y - MainGame.BannedWords.WaveCounts[MainGame.Level.Targets[e].hn, 2] < Particles[p].Velocity.Y + margin) {
+						if (target.X - 50 + MainGame.BannedWords.WaveCounts[MainGame.Level.Targets[e].Kind, 2] + margin > Particles[p].Velocity.X - margin && target.X - 50 - MainGame.BannedWords.WaveCounts[MainGame.Level.Targets[e].Kind, 2] - 50 + margin < Particles[p].Velocity.X + margin && target.Y + MainGame.BannedWords.WaveCounts[MainGame.Level.Targets[e].Kind, 2] > Particles[p].Velocity.Y - margin && target.Y - MainGame.BannedWords.WaveCounts[MainGame.Level.Targets[e].Kind, 2] < Particles[p].Velocity.Y + margin) {
 							// The base hit is 5 damage. Kind 1 does 10 in total, and other kinds
-							// do 12 while aii is above 0.
-							MainGame.Level.Targets[e].hk -= 5;
+							// do 12 while ComboTimer is above 0.
+							MainGame.Level.Targets[e].HitPoints -= 5;
 							if (kind == 1) {
-								MainGame.Level.Targets[e].hk -= 5;
+								MainGame.Level.Targets[e].HitPoints -= 5;
 							}else if (MainGame.Stage.ComboTimer > 0) {
-								MainGame.Level.Targets[e].hk -= 7;
+								MainGame.Level.Targets[e].HitPoints -= 7;
 							}
 							for (var spark = 0; spark < 2; spark++) {
 								// Looks for a free spark slot in the 1024-entry ring, wrapping to
@@ -122,9 +122,9 @@ public sealed class ParticleSystem {
 								MainGame.audioPlayer.Particles[MainGame.audioPlayer.ParticleCount].Acceleration.Z = MainGame.NextSignedRandom() * 0.5f;
 								MainGame.audioPlayer.Particles[MainGame.audioPlayer.ParticleCount].Age = kind;
 							}
-							MainGame.Level.Targets[e].hu = kind + 4;
-							MainGame.Level.Targets[e].hd.X += (kind + 3) * 0.03f;
-							if (MainGame.Level.Targets[e].hk <= 0) {
+							MainGame.Level.Targets[e].HitShake = kind + 4;
+							MainGame.Level.Targets[e].Position.X += (kind + 3) * 0.03f;
+							if (MainGame.Level.Targets[e].HitPoints <= 0) {
 								MainGame.Level.DestroyTarget(MainGame.Level.Targets[e], target);
 								if (MainGame.ScoreDisplayMode == MainGame.FillState.Endless) {
 									MainGame.Stage.HitTarget++;
@@ -140,9 +140,9 @@ public sealed class ParticleSystem {
 										}
 										MainGame.audioPlayer.Segments[slot].Index = 60;
 										MainGame.audioPlayer.Segments[slot].Count = MainGame.Stage.ShakeAmount;
-										MainGame.audioPlayer.Segments[slot].Start.X = -5 + MainGame.Level.Targets[e].hd.X + (MainGame.NextFloat() - 0.5f) * MainGame.Stage.ShakeAmount * 0.3f;
-										MainGame.audioPlayer.Segments[slot].Start.Y = MainGame.Level.Targets[e].hd.Y + (MainGame.NextFloat() - 0.5f) * MainGame.Stage.ShakeAmount * 0.7f;
-										MainGame.audioPlayer.Segments[slot].Start.Z = MainGame.Level.Targets[e].hd.Z + (MainGame.NextFloat() - 0.5f) * MainGame.Stage.ShakeAmount * 0.7f;
+										MainGame.audioPlayer.Segments[slot].Start.X = -5 + MainGame.Level.Targets[e].Position.X + (MainGame.NextFloat() - 0.5f) * MainGame.Stage.ShakeAmount * 0.3f;
+										MainGame.audioPlayer.Segments[slot].Start.Y = MainGame.Level.Targets[e].Position.Y + (MainGame.NextFloat() - 0.5f) * MainGame.Stage.ShakeAmount * 0.7f;
+										MainGame.audioPlayer.Segments[slot].Start.Z = MainGame.Level.Targets[e].Position.Z + (MainGame.NextFloat() - 0.5f) * MainGame.Stage.ShakeAmount * 0.7f;
 									}
 									if (MainGame.Save.showlasermultiplier && MainGame.ScoreDisplayMode == MainGame.FillState.Endless) {
 										var slot = 0;
@@ -151,18 +151,18 @@ public sealed class ParticleSystem {
 										}
 										MainGame.audioPlayer.Segments[slot].Index = 60;
 										MainGame.audioPlayer.Segments[slot].Count = (int)MainGame.Stage.Tempo;
-										MainGame.audioPlayer.Segments[slot].Start.X = -5 + MainGame.Level.Targets[e].hd.X + (MainGame.NextFloat() - 0.5f) * (int)MainGame.Stage.Tempo * 0.3f;
-										MainGame.audioPlayer.Segments[slot].Start.Y = MainGame.Level.Targets[e].hd.Y + (MainGame.NextFloat() - 0.5f) * (int)MainGame.Stage.Tempo * 0.7f;
-										MainGame.audioPlayer.Segments[slot].Start.Z = MainGame.Level.Targets[e].hd.Z + (MainGame.NextFloat() - 0.5f) * (int)MainGame.Stage.Tempo * 0.7f;
+										MainGame.audioPlayer.Segments[slot].Start.X = -5 + MainGame.Level.Targets[e].Position.X + (MainGame.NextFloat() - 0.5f) * (int)MainGame.Stage.Tempo * 0.3f;
+										MainGame.audioPlayer.Segments[slot].Start.Y = MainGame.Level.Targets[e].Position.Y + (MainGame.NextFloat() - 0.5f) * (int)MainGame.Stage.Tempo * 0.7f;
+										MainGame.audioPlayer.Segments[slot].Start.Z = MainGame.Level.Targets[e].Position.Z + (MainGame.NextFloat() - 0.5f) * (int)MainGame.Stage.Tempo * 0.7f;
 									}
 									if (MainGame.ScoreDisplayMode == MainGame.FillState.Normal) {
-										// In Normal mode the kill is worth aia times aho times the
-										// enemy's WaveCounts score. For example, aia 3, aho 2 and score 50
+										// In Normal mode the kill is worth ShakeAmount times MissCount times the
+										// enemy's WaveCounts score. For example, ShakeAmount 3, MissCount 2 and score 50
 										// gives 300.
-										MainGame.Stage.PeakChain += MainGame.Stage.ShakeAmount * MainGame.Stage.MissCount * MainGame.BannedWords.WaveCounts[MainGame.Level.Targets[e].hn, 1];
+										MainGame.Stage.PeakChain += MainGame.Stage.ShakeAmount * MainGame.Stage.MissCount * MainGame.BannedWords.WaveCounts[MainGame.Level.Targets[e].Kind, 1];
 									}else {
-										MainGame.Stage.PeakChain += (int)(200 * MainGame.Stage.Tempo * MainGame.BannedWords.WaveCounts[MainGame.Level.Targets[e].hn, 1]);
-										// The multiplier ain only decays while ahv is 0 or less,
+										MainGame.Stage.PeakChain += (int)(200 * MainGame.Stage.Tempo * MainGame.BannedWords.WaveCounts[MainGame.Level.Targets[e].Kind, 1]);
+										// The multiplier Tempo only decays while BonusTimer is 0 or less,
 										// and it never drops below 1.
 										if (MainGame.Stage.BonusTimer <= 0) {
 											MainGame.Stage.Tempo -= MainGame.Stage.DecaySpeed;
@@ -179,36 +179,36 @@ public sealed class ParticleSystem {
 										}
 										MainGame.audioPlayer.Segments[slot].Index = 60;
 										MainGame.audioPlayer.Segments[slot].Count = 1;
-										MainGame.audioPlayer.Segments[slot].Start.X = -5 + MainGame.Level.Targets[e].hd.X + (MainGame.NextFloat() - 0.5f) * 0.3f;
-										MainGame.audioPlayer.Segments[slot].Start.Y = MainGame.Level.Targets[e].hd.Y + (MainGame.NextFloat() - 0.5f) * 0.7f;
-										MainGame.audioPlayer.Segments[slot].Start.Z = MainGame.Level.Targets[e].hd.Z + (MainGame.NextFloat() - 0.5f) * 0.7f;
+										MainGame.audioPlayer.Segments[slot].Start.X = -5 + MainGame.Level.Targets[e].Position.X + (MainGame.NextFloat() - 0.5f) * 0.3f;
+										MainGame.audioPlayer.Segments[slot].Start.Y = MainGame.Level.Targets[e].Position.Y + (MainGame.NextFloat() - 0.5f) * 0.7f;
+										MainGame.audioPlayer.Segments[slot].Start.Z = MainGame.Level.Targets[e].Position.Z + (MainGame.NextFloat() - 0.5f) * 0.7f;
 									}
 									if (MainGame.ScoreDisplayMode == MainGame.FillState.Normal) {
-										MainGame.Stage.PeakChain += MainGame.Stage.MissCount * MainGame.BannedWords.WaveCounts[MainGame.Level.Targets[e].hn, 1];
+										MainGame.Stage.PeakChain += MainGame.Stage.MissCount * MainGame.BannedWords.WaveCounts[MainGame.Level.Targets[e].Kind, 1];
 									}else {
-										MainGame.Stage.PeakChain += 200 * MainGame.BannedWords.WaveCounts[MainGame.Level.Targets[e].hn, 1];
-										// Non-Kind-1 kills raise ain by 0.3 for types 0 to 3 and
+										MainGame.Stage.PeakChain += 200 * MainGame.BannedWords.WaveCounts[MainGame.Level.Targets[e].Kind, 1];
+										// Non-Kind-1 kills raise Tempo by 0.3 for types 0 to 3 and
 										// by 1.5 for higher types.
-										if (MainGame.Level.Targets[e].hn <= 3) {
+										if (MainGame.Level.Targets[e].Kind <= 3) {
 											MainGame.Stage.Tempo += 0.3f;
 										}else {
 											MainGame.Stage.Tempo += 1.5f;
 										}
 									}
 								}
-								if (MainGame.ScoreDisplayMode == MainGame.FillState.Endless && MainGame.Level.Targets[e].hn == 7) {
-									MainGame.Levels.FireProjectile(MainGame.Level.Targets[e].he, MainGame.PickRandomBucket());
+								if (MainGame.ScoreDisplayMode == MainGame.FillState.Endless && MainGame.Level.Targets[e].Kind == 7) {
+									MainGame.Levels.FireProjectile(MainGame.Level.Targets[e].ScreenPosition, MainGame.PickRandomBucket());
 								}
 							}
-							if (MainGame.Level.Targets[e].hn == 7) {
-								MainGame.SpawnEffect(MainGame.Level.Targets[e].hd);
+							if (MainGame.Level.Targets[e].Kind == 7) {
+								MainGame.SpawnEffect(MainGame.Level.Targets[e].Position);
 							}
 							Particles[p].State = 0;
 							if (kind == 0) {
-								MainGame.audioPlayer.et(MainGame.Level.Targets[e].hd, 15);
+								MainGame.audioPlayer.SpawnSmallSparks(MainGame.Level.Targets[e].Position, 15);
 							}
 							if (kind == 1) {
-								MainGame.audioPlayer.eu(MainGame.Level.Targets[e].hd, 25);
+								MainGame.audioPlayer.SpawnLargeSparks(MainGame.Level.Targets[e].Position, 25);
 							}
 						}
 					}
@@ -263,10 +263,10 @@ public sealed class ParticleSystem {
 							}
 							Particles[p].State = 0;
 							if (kind == 0) {
-								MainGame.audioPlayer.et(Particles[p].Position, 15);
+								MainGame.audioPlayer.SpawnSmallSparks(Particles[p].Position, 15);
 							}
 							if (kind == 1) {
-								MainGame.audioPlayer.eu(Particles[p].Position, 25);
+								MainGame.audioPlayer.SpawnLargeSparks(Particles[p].Position, 25);
 							}
 						}
 					}

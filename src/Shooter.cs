@@ -2,50 +2,50 @@ using System;
 using Microsoft.Xna.Framework;
 
 /// <summary>
-/// One of EnemySpawner's 200 enemy slots. A slot is free while hj is 0; EnemySpawner.ResetAll
+/// One of EnemySpawner's 200 enemy slots. A slot is free while InUse is 0; EnemySpawner.ResetAll
 /// sets every field.
 /// </summary>
 public sealed class Shooter
 {
     /// <summary>World position.</summary>
-    public Vector3 hd;
-    /// <summary>Screen position (projection of hd).</summary>
-    public Vector3 he;
+    public Vector3 Position;
+    /// <summary>Screen position (projection of Position).</summary>
+    public Vector3 ScreenPosition;
     /// <summary>Velocity per frame.</summary>
-    public Vector3 hf;
+    public Vector3 Velocity;
     /// <summary>Offset from this enemy to the player.</summary>
-    public Vector3 hg;
+    public Vector3 PlayerOffset;
     /// <summary>Saved velocity.</summary>
-    public Vector3 hh;
+    public Vector3 BurstVelocity;
     /// <summary>Burst counter of the fire pattern.</summary>
-    public int hi;
+    public int BurstIndex;
     /// <summary>Slot in use (0 = free).</summary>
-    public int hj;
+    public int InUse;
     /// <summary>Hit points.</summary>
-    public int hk;
+    public int HitPoints;
     /// <summary>Age in frames.</summary>
-    public int hl;
+    public int Age;
     /// <summary>Death countdown.</summary>
-    public int hm;
+    public int DeathTimer;
     /// <summary>Kind, a row of BannedWordList.WaveCounts.</summary>
-    public int hn;
+    public int Kind;
     /// <summary>Move pattern.</summary>
-    public int ho;
+    public int MovePattern;
     /// <summary>Fire pattern.</summary>
-    public int hp;
+    public int FirePattern;
     public float hq;
     /// <summary>Animation time.</summary>
-    public TimeSpan hr;
+    public TimeSpan AnimationTime;
     /// <summary>Animation clip.</summary>
-    public int hs;
+    public int ClipIndex;
     /// <summary>Has been on screen.</summary>
-    public bool ht;
+    public bool HasBeenOnScreen;
     /// <summary>Hit shake countdown.</summary>
-    public int hu;
+    public int HitShake;
     /// <summary>Formation member index.</summary>
-    public float hv;
+    public float MemberIndex;
     /// <summary>Screen distance to the player when destroyed.</summary>
-    public float hw;
+    public float KillDistance;
     /// <summary>Bonus for a close kill.</summary>
-    public int hx;
+    public int CloseKillBonus;
 }

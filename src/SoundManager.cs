@@ -41,20 +41,20 @@ public sealed class SoundManager
     public Cue ValueCue;
     public Cue OverdriveCue;
     public Cue RevolveCue;
-    public Cue to;
-    public Cue uh;
-    public Cue kai;
-    public Cue g4;
+    public Cue PowerUpCue;
+    public Cue ReflectPowerUpCue;
+    public Cue KaiPlusCue;
+    public Cue IntenseMovementCue;
 
     /// <summary>Set when the player is hit; Update plays the hit cue and clears it.</summary>
-    public bool uu;
+    public bool HitPending;
     /// <summary>Set when a pickup is collected; Update plays the pickup cue and clears it.</summary>
-    public bool uq;
+    public bool PickupPending;
     /// <summary>
     /// Set to 2 (only from 0) when a bullet is reflected. Update plays the reflect cue at 2 and
     /// counts down to 0, so the cue plays at most once every two frames.
     /// </summary>
-    public int ur;
+    public int ReflectCueTimer;
 
     /// <summary>
     /// Creates the engine and the listener and emitter, so the engine can be updated from the
@@ -87,29 +87,29 @@ public sealed class SoundManager
     /// </summary>
     public void Update()
     {
-        if (this.uu)
+        if (this.HitPending)
         {
             this.SoundBank.PlayCue(StringTable.GetString(HitCueId));
-            this.uu = false;
+            this.HitPending = false;
         }
-        if (this.ur > 0)
+        if (this.ReflectCueTimer > 0)
         {
-            if (this.ur == 2)
+            if (this.ReflectCueTimer == 2)
             {
                 this.SoundBank.PlayCue(StringTable.GetString(ReflectCueId));
             }
-            this.ur--;
+            this.ReflectCueTimer--;
         }
-        if (this.uq)
+        if (this.PickupPending)
         {
             this.SoundBank.PlayCue(StringTable.GetString(PickupCueId));
-            this.uq = false;
+            this.PickupPending = false;
         }
         this.AudioEngine.Update();
     }
 
     /// <summary>Places the emitter, so the positional cues that follow sound from there.</summary>
-    public void uv(Vector3 position)
+    public void SetEmitterPosition(Vector3 position)
     {
         this.Emitter.Position = position;
     }
@@ -196,6 +196,6 @@ public sealed class SoundManager
 
     private Cue[] EffectCues()
     {
-        return new Cue[] { this.StartCue, this.VoiceCue, this.CursorCue, this.ValueCue, this.OverdriveCue, this.RevolveCue, this.to, this.uh, this.kai, this.g4 };
+        return new Cue[] { this.StartCue, this.VoiceCue, this.CursorCue, this.ValueCue, this.OverdriveCue, this.RevolveCue, this.PowerUpCue, this.ReflectPowerUpCue, this.KaiPlusCue, this.IntenseMovementCue };
     }
 }

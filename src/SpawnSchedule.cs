@@ -1,22 +1,22 @@
 /// <summary>
-/// One of EnemySpawner's 20 spawn timelines. A schedule is free while hy is 0.
+/// One of EnemySpawner's 20 spawn timelines. A schedule is free while Remaining is 0.
 /// </summary>
 public sealed class SpawnSchedule
 {
     /// <summary>Enemies left to spawn.</summary>
-    public int hy;
+    public int Remaining;
     /// <summary>Kind.</summary>
-    public int hz;
+    public int Kind;
     /// <summary>Move pattern.</summary>
-    public int ia;
+    public int MovePattern;
     /// <summary>Fire pattern (option).</summary>
-    public int ib;
+    public int FirePattern;
     /// <summary>Frame counter.</summary>
-    public int ic;
+    public int Frame;
     /// <summary>Index of the member spawned last.</summary>
-    public int ie;
+    public int MemberIndex;
     /// <summary>Frames between spawns.</summary>
-    public int ig;
+    public int Interval;
     /// <summary>Formation (0 = none).</summary>
-    public int ih;
+    public int Formation;
 }

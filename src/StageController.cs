@@ -456,8 +456,8 @@ public sealed class StageController
             if(WarningTimer == 10)
             {
                 MainGame.audioPlayer.FlashTimer =15;
-                MainGame.soundManager.kai = MainGame.soundManager.SoundBank.GetCue("kai_plus");
-                MainGame.soundManager.kai.Play();
+                MainGame.soundManager.KaiPlusCue = MainGame.soundManager.SoundBank.GetCue("kai_plus");
+                MainGame.soundManager.KaiPlusCue.Play();
             }
             if (SlowTimer <= 0)
             {
@@ -625,8 +625,8 @@ public sealed class StageController
         if (MainGame.Lives == MainGame.slotIndices[(int)MainGame.ActivePreset + 1] - 10)
         {
             MainGame.FadeTimer = 22;
-            MainGame.soundManager.g4 = MainGame.soundManager.SoundBank.GetCue("intense_movement");
-            MainGame.soundManager.g4.Play();
+            MainGame.soundManager.IntenseMovementCue = MainGame.soundManager.SoundBank.GetCue("intense_movement");
+            MainGame.soundManager.IntenseMovementCue.Play();
         }
     }
 
@@ -826,8 +826,8 @@ public sealed class StageController
         if (MainGame.Combo == 60)
         {
             MainGame.FadeTimer = 22;
-            MainGame.soundManager.g4 = MainGame.soundManager.SoundBank.GetCue("intense_movement");
-            MainGame.soundManager.g4.Play();
+            MainGame.soundManager.IntenseMovementCue = MainGame.soundManager.SoundBank.GetCue("intense_movement");
+            MainGame.soundManager.IntenseMovementCue.Play();
         }
 
 
@@ -838,10 +838,10 @@ public sealed class StageController
         {
             for (int i = 0; i < 200; i++)
             {
-                if (MainGame.Level.Targets[i].hk > 0 && MainGame.Level.Targets[i].he.X > 1180-(100-MainGame.Combo)*26)
+                if (MainGame.Level.Targets[i].HitPoints > 0 && MainGame.Level.Targets[i].ScreenPosition.X > 1180-(100-MainGame.Combo)*26)
                 {
-                    MainGame.Level.Targets[i].hk = 0;
-                    MainGame.Level.DestroyTarget(MainGame.Level.Targets[i], MainGame.Level.Targets[i].he);
+                    MainGame.Level.Targets[i].HitPoints = 0;
+                    MainGame.Level.DestroyTarget(MainGame.Level.Targets[i], MainGame.Level.Targets[i].ScreenPosition);
                 }
             }
         }

@@ -8,7 +8,7 @@ public class ParticlePoolTests
     {
         ParticlePool pool = new ParticlePool();
         Vector3 at = new Vector3(1f, 2f, 3f);
-        pool.es(at, 4);
+        pool.SpawnShockwave(at, 4);
         for (int i = 0; i < 4; i++)
         {
             Particle p = pool.Particles[i];
@@ -30,7 +30,7 @@ public class ParticlePoolTests
         pool.ParticleCount = 1023;
         pool.Particles[1023].Frame = 5;
         pool.Particles[0].Frame = 5;
-        pool.es(Vector3.Zero, 1);
+        pool.SpawnShockwave(Vector3.Zero, 1);
         Assert.Equal(1, pool.ParticleCount);
         Assert.Equal(30, pool.Particles[1].Frame);
         Assert.Equal(5, pool.Particles[1023].Frame);
@@ -40,14 +40,14 @@ public class ParticlePoolTests
     public void AFullRingDropsNewParticlesUntilResetFreesThem()
     {
         ParticlePool pool = new ParticlePool();
-        pool.es(Vector3.Zero, 1024);
+        pool.SpawnShockwave(Vector3.Zero, 1024);
         Vector3 late = new Vector3(9f, 9f, 9f);
-        pool.es(late, 1);
+        pool.SpawnShockwave(late, 1);
         Assert.DoesNotContain(pool.Particles, p => p.Position.Equals(late));
 
         pool.Reset();
         Assert.Equal(0, pool.ParticleCount);
-        pool.es(late, 1);
+        pool.SpawnShockwave(late, 1);
         Assert.Equal(late, pool.Particles[0].Position);
         Assert.Equal(0, pool.Particles[1].Frame);
     }

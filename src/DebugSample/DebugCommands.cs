@@ -62,7 +62,7 @@ public interface ICommandExecutioner
 /// <summary>
 /// The kind of a debug console message: Echo, EchoError and EchoWarning.
 /// </summary>
-public enum ah
+public enum DebugMessageType
 {
     Standard = 1,
     Error = 2,
@@ -71,5 +71,5 @@ public enum ah
 
 public interface IEchoListener
 {
-    void Receive(ah messageType, string text);
+    void Receive(DebugMessageType messageType, string text);
 }

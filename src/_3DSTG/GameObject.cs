@@ -130,7 +130,7 @@ namespace _3DSTG
                 }
                 if (MainGame.Stage.FlashCounter > 30)
                 {
-                    // Above 30 the factor is negative, so the velocity reverses; for example aib =
+                    // Above 30 the factor is negative, so the velocity reverses; for example FlashCounter =
                     // 50 gives -0.7.
                     Velocity *= -(float)MainGame.Stage.FlashCounter * 0.014f;
                 }
@@ -179,9 +179,9 @@ namespace _3DSTG
                     {
                         MainGame.Save.jisseki[6]++;
                     }
-                    if (!MainGame.soundManager.uq)
+                    if (!MainGame.soundManager.PickupPending)
                     {
-                        MainGame.soundManager.uq = true;
+                        MainGame.soundManager.PickupPending = true;
                     }
                 }
             }

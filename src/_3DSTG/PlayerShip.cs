@@ -79,8 +79,8 @@ namespace _3DSTG
                 MainGame.SkyLayer.AddParticle(this.SpawnPosition, Vector3.Zero);
                 MainGame.SpawnCount++;
             }
-            MainGame.audioPlayer.eq(this.SpawnPosition, 250);
-            MainGame.audioPlayer.es(this.SpawnPosition, 250);
+            MainGame.audioPlayer.SpawnExplosion(this.SpawnPosition, 250);
+            MainGame.audioPlayer.SpawnShockwave(this.SpawnPosition, 250);
 
             MainGame.soundManager.SoundBank.PlayCue("Death", MainGame.soundManager.Listener, MainGame.soundManager.Emitter);
             MainGame.soundManager.SoundBank.PlayCue("RHMBoom", MainGame.soundManager.Listener, MainGame.soundManager.Emitter);
