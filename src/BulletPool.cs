@@ -220,7 +220,7 @@ public sealed class BulletPool
 		// Reflection: with WarningTimer > 0 and Health > 0, a bullet within 85 screen units of ScreenPoint reverses to
 		// speed 0.7. It is flagged IsAlive, so from then on it moves at full rate, skips the player
 		// test and hits enemies instead.
-		if (_3DSTG.MainGame.Stage.WarningTimer > 0 && !bullet.IsAlive && _3DSTG.MainGame.EffectPool.Health > 0 && Vector3.Distance(bullet.ScreenPosition, _3DSTG.MainGame.EffectPool.ScreenPoint) < 85f)
+		if (_3DSTG.MainGame.Stage.WarningTimer > 0 && !bullet.IsAlive && _3DSTG.MainGame.Player.Health > 0 && Vector3.Distance(bullet.ScreenPosition, _3DSTG.MainGame.Player.ScreenPoint) < 85f)
 		{
 			if (_3DSTG.MainGame.soundManager.ReflectCueTimer == 0)
 			{
@@ -243,27 +243,27 @@ public sealed class BulletPool
 			bullet.Life = 180;
 			for (int i = 0; i < 1; i++)
 			{
-				// Ring search over audioPlayer.Particles's 1024 slots for one with Frame == 0. If all 1024 are busy,
+				// Ring search over ParticleEffects.Particles's 1024 slots for one with Frame == 0. If all 1024 are busy,
 				// this loop never ends. The same search recurs below.
-				_3DSTG.MainGame.audioPlayer.ParticleCount++;
-				if (_3DSTG.MainGame.audioPlayer.ParticleCount >= 1024)
+				_3DSTG.MainGame.ParticleEffects.ParticleCount++;
+				if (_3DSTG.MainGame.ParticleEffects.ParticleCount >= 1024)
 				{
-					_3DSTG.MainGame.audioPlayer.ParticleCount = 0;
+					_3DSTG.MainGame.ParticleEffects.ParticleCount = 0;
 				}
-				while (_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Frame != 0)
+				while (_3DSTG.MainGame.ParticleEffects.Particles[_3DSTG.MainGame.ParticleEffects.ParticleCount].Frame != 0)
 				{
-					_3DSTG.MainGame.audioPlayer.ParticleCount++;
-					if (_3DSTG.MainGame.audioPlayer.ParticleCount >= 1024)
+					_3DSTG.MainGame.ParticleEffects.ParticleCount++;
+					if (_3DSTG.MainGame.ParticleEffects.ParticleCount >= 1024)
 					{
-						_3DSTG.MainGame.audioPlayer.ParticleCount = 0;
+						_3DSTG.MainGame.ParticleEffects.ParticleCount = 0;
 					}
 				}
-				_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Position = bullet.Position;
-				_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Frame = 25;
-				_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Acceleration.X = 0.3f + _3DSTG.MainGame.NextSignedRandom() * 0.2f;
-				_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Acceleration.Y = _3DSTG.MainGame.NextSignedRandom() * 0.2f;
-				_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Acceleration.Z = _3DSTG.MainGame.NextSignedRandom() * 0.2f;
-				_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Age = 1;
+				_3DSTG.MainGame.ParticleEffects.Particles[_3DSTG.MainGame.ParticleEffects.ParticleCount].Position = bullet.Position;
+				_3DSTG.MainGame.ParticleEffects.Particles[_3DSTG.MainGame.ParticleEffects.ParticleCount].Frame = 25;
+				_3DSTG.MainGame.ParticleEffects.Particles[_3DSTG.MainGame.ParticleEffects.ParticleCount].Acceleration.X = 0.3f + _3DSTG.MainGame.NextSignedRandom() * 0.2f;
+				_3DSTG.MainGame.ParticleEffects.Particles[_3DSTG.MainGame.ParticleEffects.ParticleCount].Acceleration.Y = _3DSTG.MainGame.NextSignedRandom() * 0.2f;
+				_3DSTG.MainGame.ParticleEffects.Particles[_3DSTG.MainGame.ParticleEffects.ParticleCount].Acceleration.Z = _3DSTG.MainGame.NextSignedRandom() * 0.2f;
+				_3DSTG.MainGame.ParticleEffects.Particles[_3DSTG.MainGame.ParticleEffects.ParticleCount].Age = 1;
 			}
 		}
 		// Reflected bullets test up to 200 enemies and 3 bosses. The Life <= 0 guard in each loop
@@ -272,63 +272,63 @@ public sealed class BulletPool
 		{
 			for (int j = 0; j < 200; j++)
 			{
-				if (!_3DSTG.MainGame.Level.Targets[j].HasBeenOnScreen || _3DSTG.MainGame.Level.Targets[j].HitPoints <= 0 || bullet.Life <= 0)
+				if (!_3DSTG.MainGame.Spawner.Targets[j].HasBeenOnScreen || _3DSTG.MainGame.Spawner.Targets[j].HitPoints <= 0 || bullet.Life <= 0)
 				{
 					continue;
 				}
-				Vector3 he = _3DSTG.MainGame.Level.Targets[j].ScreenPosition;
+				Vector3 he = _3DSTG.MainGame.Spawner.Targets[j].ScreenPosition;
 				// The enemy hit area is an axis-aligned square centred on the enemy, with
 				// half-width WaveCounts[Kind, 2].
-				if (he.X + (float)_3DSTG.MainGame.BannedWords.WaveCounts[_3DSTG.MainGame.Level.Targets[j].Kind, 2] > bullet.ScreenPosition.X && he.X - (float)_3DSTG.MainGame.BannedWords.WaveCounts[_3DSTG.MainGame.Level.Targets[j].Kind, 2] < bullet.ScreenPosition.X && he.Y + (float)_3DSTG.MainGame.BannedWords.WaveCounts[_3DSTG.MainGame.Level.Targets[j].Kind, 2] > bullet.ScreenPosition.Y && he.Y - (float)_3DSTG.MainGame.BannedWords.WaveCounts[_3DSTG.MainGame.Level.Targets[j].Kind, 2] < bullet.ScreenPosition.Y)
+				if (he.X + (float)_3DSTG.MainGame.BannedWords.WaveCounts[_3DSTG.MainGame.Spawner.Targets[j].Kind, 2] > bullet.ScreenPosition.X && he.X - (float)_3DSTG.MainGame.BannedWords.WaveCounts[_3DSTG.MainGame.Spawner.Targets[j].Kind, 2] < bullet.ScreenPosition.X && he.Y + (float)_3DSTG.MainGame.BannedWords.WaveCounts[_3DSTG.MainGame.Spawner.Targets[j].Kind, 2] > bullet.ScreenPosition.Y && he.Y - (float)_3DSTG.MainGame.BannedWords.WaveCounts[_3DSTG.MainGame.Spawner.Targets[j].Kind, 2] < bullet.ScreenPosition.Y)
 				{
 					// Each hit does 5 damage, or 10 for kind 10.
-					_3DSTG.MainGame.Level.Targets[j].HitPoints -= 5;
+					_3DSTG.MainGame.Spawner.Targets[j].HitPoints -= 5;
 					if (bullet.Kind == 10)
 					{
-						_3DSTG.MainGame.Level.Targets[j].HitPoints -= 5;
+						_3DSTG.MainGame.Spawner.Targets[j].HitPoints -= 5;
 					}
 					for (int k = 0; k < 1; k++)
 					{
-						_3DSTG.MainGame.audioPlayer.ParticleCount++;
-						if (_3DSTG.MainGame.audioPlayer.ParticleCount >= 1024)
+						_3DSTG.MainGame.ParticleEffects.ParticleCount++;
+						if (_3DSTG.MainGame.ParticleEffects.ParticleCount >= 1024)
 						{
-							_3DSTG.MainGame.audioPlayer.ParticleCount = 0;
+							_3DSTG.MainGame.ParticleEffects.ParticleCount = 0;
 						}
-						while (_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Frame != 0)
+						while (_3DSTG.MainGame.ParticleEffects.Particles[_3DSTG.MainGame.ParticleEffects.ParticleCount].Frame != 0)
 						{
-							_3DSTG.MainGame.audioPlayer.ParticleCount++;
-							if (_3DSTG.MainGame.audioPlayer.ParticleCount >= 1024)
+							_3DSTG.MainGame.ParticleEffects.ParticleCount++;
+							if (_3DSTG.MainGame.ParticleEffects.ParticleCount >= 1024)
 							{
-								_3DSTG.MainGame.audioPlayer.ParticleCount = 0;
+								_3DSTG.MainGame.ParticleEffects.ParticleCount = 0;
 							}
 						}
-						_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Position = bullet.Position;
-						_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Position.X = _3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Position.X + 4f;
-						_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Frame = 30;
-						_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Acceleration.X = -1f + _3DSTG.MainGame.NextSignedRandom() * 0.5f;
-						_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Acceleration.Y = _3DSTG.MainGame.NextSignedRandom() * 0.5f;
-						_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Acceleration.Z = _3DSTG.MainGame.NextSignedRandom() * 0.5f;
-						_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Age = 0;
+						_3DSTG.MainGame.ParticleEffects.Particles[_3DSTG.MainGame.ParticleEffects.ParticleCount].Position = bullet.Position;
+						_3DSTG.MainGame.ParticleEffects.Particles[_3DSTG.MainGame.ParticleEffects.ParticleCount].Position.X = _3DSTG.MainGame.ParticleEffects.Particles[_3DSTG.MainGame.ParticleEffects.ParticleCount].Position.X + 4f;
+						_3DSTG.MainGame.ParticleEffects.Particles[_3DSTG.MainGame.ParticleEffects.ParticleCount].Frame = 30;
+						_3DSTG.MainGame.ParticleEffects.Particles[_3DSTG.MainGame.ParticleEffects.ParticleCount].Acceleration.X = -1f + _3DSTG.MainGame.NextSignedRandom() * 0.5f;
+						_3DSTG.MainGame.ParticleEffects.Particles[_3DSTG.MainGame.ParticleEffects.ParticleCount].Acceleration.Y = _3DSTG.MainGame.NextSignedRandom() * 0.5f;
+						_3DSTG.MainGame.ParticleEffects.Particles[_3DSTG.MainGame.ParticleEffects.ParticleCount].Acceleration.Z = _3DSTG.MainGame.NextSignedRandom() * 0.5f;
+						_3DSTG.MainGame.ParticleEffects.Particles[_3DSTG.MainGame.ParticleEffects.ParticleCount].Age = 0;
 					}
-					_3DSTG.MainGame.Level.Targets[j].HitShake = 4;
-					_3DSTG.MainGame.Level.Targets[j].Position.X = _3DSTG.MainGame.Level.Targets[j].Position.X + 0.1f;
-					if (_3DSTG.MainGame.Level.Targets[j].HitPoints <= 0)
+					_3DSTG.MainGame.Spawner.Targets[j].HitShake = 4;
+					_3DSTG.MainGame.Spawner.Targets[j].Position.X = _3DSTG.MainGame.Spawner.Targets[j].Position.X + 0.1f;
+					if (_3DSTG.MainGame.Spawner.Targets[j].HitPoints <= 0)
 					{
-						_3DSTG.MainGame.Level.DestroyTarget(_3DSTG.MainGame.Level.Targets[j], he);
+						_3DSTG.MainGame.Spawner.DestroyTarget(_3DSTG.MainGame.Spawner.Targets[j], he);
 						if (_3DSTG.MainGame.Save.showlasermultiplier && _3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Endless)
 						{
 							// Linear search for a free Segments slot (Index == 0), with no upper bound. A
 							// free slot must exist.
 							int num = 0;
-							while (_3DSTG.MainGame.audioPlayer.Segments[num].Index != 0)
+							while (_3DSTG.MainGame.ParticleEffects.Segments[num].Index != 0)
 							{
 								num++;
 							}
-							_3DSTG.MainGame.audioPlayer.Segments[num].Index = 60;
-							_3DSTG.MainGame.audioPlayer.Segments[num].Count = (int)_3DSTG.MainGame.Stage.Tempo;
-							_3DSTG.MainGame.audioPlayer.Segments[num].Start.X = -5f + _3DSTG.MainGame.Level.Targets[j].Position.X + (_3DSTG.MainGame.NextNoise() - 0.5f) * (int)_3DSTG.MainGame.Stage.Tempo * 0.3f;
-							_3DSTG.MainGame.audioPlayer.Segments[num].Start.Y = _3DSTG.MainGame.Level.Targets[j].Position.Y + (_3DSTG.MainGame.NextNoise() - 0.5f) * (int)_3DSTG.MainGame.Stage.Tempo * 0.7f;
-							_3DSTG.MainGame.audioPlayer.Segments[num].Start.Z = _3DSTG.MainGame.Level.Targets[j].Position.Z + (_3DSTG.MainGame.NextNoise() - 0.5f) * (int)_3DSTG.MainGame.Stage.Tempo * 0.7f;
+							_3DSTG.MainGame.ParticleEffects.Segments[num].Index = 60;
+							_3DSTG.MainGame.ParticleEffects.Segments[num].Count = (int)_3DSTG.MainGame.Stage.Tempo;
+							_3DSTG.MainGame.ParticleEffects.Segments[num].Start.X = -5f + _3DSTG.MainGame.Spawner.Targets[j].Position.X + (_3DSTG.MainGame.NextNoise() - 0.5f) * (int)_3DSTG.MainGame.Stage.Tempo * 0.3f;
+							_3DSTG.MainGame.ParticleEffects.Segments[num].Start.Y = _3DSTG.MainGame.Spawner.Targets[j].Position.Y + (_3DSTG.MainGame.NextNoise() - 0.5f) * (int)_3DSTG.MainGame.Stage.Tempo * 0.7f;
+							_3DSTG.MainGame.ParticleEffects.Segments[num].Start.Z = _3DSTG.MainGame.Spawner.Targets[j].Position.Z + (_3DSTG.MainGame.NextNoise() - 0.5f) * (int)_3DSTG.MainGame.Stage.Tempo * 0.7f;
 						}
 						if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Endless)
 						{
@@ -337,16 +337,16 @@ public sealed class BulletPool
 						// Kill score is 200 * Tempo * WaveCounts[Kind, 1], truncated. For example, Tempo 1.5 and
 						// a table value of 3 give 900. The multiplier Tempo is read before it is
 						// raised below, so this kill uses the old value.
-						_3DSTG.MainGame.Stage.PeakChain += (int)(200f * _3DSTG.MainGame.Stage.Tempo * (float)_3DSTG.MainGame.BannedWords.WaveCounts[_3DSTG.MainGame.Level.Targets[j].Kind, 1]);
-						if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Endless && _3DSTG.MainGame.Level.Targets[j].Kind == 7)
+						_3DSTG.MainGame.Stage.PeakChain += (int)(200f * _3DSTG.MainGame.Stage.Tempo * (float)_3DSTG.MainGame.BannedWords.WaveCounts[_3DSTG.MainGame.Spawner.Targets[j].Kind, 1]);
+						if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Endless && _3DSTG.MainGame.Spawner.Targets[j].Kind == 7)
 						{
-							_3DSTG.MainGame.Levels.FireProjectile(_3DSTG.MainGame.Level.Targets[j].ScreenPosition, _3DSTG.MainGame.PickRandomBucket());
+							_3DSTG.MainGame.GameEffects.FireProjectile(_3DSTG.MainGame.Spawner.Targets[j].ScreenPosition, _3DSTG.MainGame.PickRandomBucket());
 						}
 						if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Endless)
 						{
 							// The multiplier rises 0.5 for enemy types 0 to 3 and 2 for the rest,
 							// and only in Endless mode.
-							if (_3DSTG.MainGame.Level.Targets[j].Kind <= 3)
+							if (_3DSTG.MainGame.Spawner.Targets[j].Kind <= 3)
 							{
 								_3DSTG.MainGame.Stage.Tempo += 0.5f;
 							}
@@ -359,7 +359,7 @@ public sealed class BulletPool
 						// Every 31st kill calls RegisterScore(5) and restarts the count.
 						if (_3DSTG.MainGame.Stage.PendingCount > 30)
 						{
-							_3DSTG.MainGame.Levels.RegisterScore(5);
+							_3DSTG.MainGame.GameEffects.RegisterScore(5);
 							_3DSTG.MainGame.Stage.PendingCount = 0;
 						}
 					}
@@ -367,55 +367,55 @@ public sealed class BulletPool
 					_3DSTG.MainGame.StartFrame--;
 					if (bullet.Kind == 0)
 					{
-						_3DSTG.MainGame.audioPlayer.SpawnSmallSparks(_3DSTG.MainGame.Level.Targets[j].Position, 10);
+						_3DSTG.MainGame.ParticleEffects.SpawnSmallSparks(_3DSTG.MainGame.Spawner.Targets[j].Position, 10);
 					}
 					if (bullet.Kind == 10)
 					{
-						_3DSTG.MainGame.audioPlayer.SpawnLargeSparks(_3DSTG.MainGame.Level.Targets[j].Position, 20);
+						_3DSTG.MainGame.ParticleEffects.SpawnLargeSparks(_3DSTG.MainGame.Spawner.Targets[j].Position, 20);
 					}
 				}
 			}
 			for (int l = 0; l < 3; l++)
 			{
-				// Bosses can only be hit while Hud.knockbackTimer is 0. The test is a circle of radius WaveStats[Coins,
+				// Bosses can only be hit while Bosses.knockbackTimer is 0. The test is a circle of radius WaveStats[Coins,
 				// 2], unlike the square used for enemies.
-				if (_3DSTG.MainGame.Hud.enemies[l].Ammo <= 0 || bullet.Life <= 0 || _3DSTG.MainGame.Hud.knockbackTimer != 0)
+				if (_3DSTG.MainGame.Bosses.enemies[l].Ammo <= 0 || bullet.Life <= 0 || _3DSTG.MainGame.Bosses.knockbackTimer != 0)
 				{
 					continue;
 				}
-				Vector3 dt = _3DSTG.MainGame.Hud.enemies[l].Velocity;
-				if (Vector3.Distance(_3DSTG.MainGame.Hud.enemies[l].Velocity, bullet.ScreenPosition) < (float)_3DSTG.MainGame.BannedWords.WaveStats[_3DSTG.MainGame.Hud.enemies[l].Coins, 2])
+				Vector3 dt = _3DSTG.MainGame.Bosses.enemies[l].Velocity;
+				if (Vector3.Distance(_3DSTG.MainGame.Bosses.enemies[l].Velocity, bullet.ScreenPosition) < (float)_3DSTG.MainGame.BannedWords.WaveStats[_3DSTG.MainGame.Bosses.enemies[l].Coins, 2])
 				{
-					_3DSTG.MainGame.Hud.enemies[l].Ammo -= 5;
+					_3DSTG.MainGame.Bosses.enemies[l].Ammo -= 5;
 					if (bullet.Kind == 10)
 					{
-						_3DSTG.MainGame.Hud.enemies[l].Ammo -= 5;
+						_3DSTG.MainGame.Bosses.enemies[l].Ammo -= 5;
 					}
 					for (int m = 0; m < 1; m++)
 					{
-						_3DSTG.MainGame.audioPlayer.ParticleCount++;
-						if (_3DSTG.MainGame.audioPlayer.ParticleCount >= 1024)
+						_3DSTG.MainGame.ParticleEffects.ParticleCount++;
+						if (_3DSTG.MainGame.ParticleEffects.ParticleCount >= 1024)
 						{
-							_3DSTG.MainGame.audioPlayer.ParticleCount = 0;
+							_3DSTG.MainGame.ParticleEffects.ParticleCount = 0;
 						}
-						while (_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Frame != 0)
+						while (_3DSTG.MainGame.ParticleEffects.Particles[_3DSTG.MainGame.ParticleEffects.ParticleCount].Frame != 0)
 						{
-							_3DSTG.MainGame.audioPlayer.ParticleCount++;
-							if (_3DSTG.MainGame.audioPlayer.ParticleCount >= 1024)
+							_3DSTG.MainGame.ParticleEffects.ParticleCount++;
+							if (_3DSTG.MainGame.ParticleEffects.ParticleCount >= 1024)
 							{
-								_3DSTG.MainGame.audioPlayer.ParticleCount = 0;
+								_3DSTG.MainGame.ParticleEffects.ParticleCount = 0;
 							}
 						}
-						_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Position = bullet.Position;
-						_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Position.X = _3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Position.X + 1f;
-						_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Frame = 30;
-						_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Acceleration.X = -1f + _3DSTG.MainGame.NextSignedRandom() * 0.5f;
-						_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Acceleration.Y = _3DSTG.MainGame.NextSignedRandom() * 0.5f;
-						_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Acceleration.Z = _3DSTG.MainGame.NextSignedRandom() * 0.5f;
-						_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Age = 0;
+						_3DSTG.MainGame.ParticleEffects.Particles[_3DSTG.MainGame.ParticleEffects.ParticleCount].Position = bullet.Position;
+						_3DSTG.MainGame.ParticleEffects.Particles[_3DSTG.MainGame.ParticleEffects.ParticleCount].Position.X = _3DSTG.MainGame.ParticleEffects.Particles[_3DSTG.MainGame.ParticleEffects.ParticleCount].Position.X + 1f;
+						_3DSTG.MainGame.ParticleEffects.Particles[_3DSTG.MainGame.ParticleEffects.ParticleCount].Frame = 30;
+						_3DSTG.MainGame.ParticleEffects.Particles[_3DSTG.MainGame.ParticleEffects.ParticleCount].Acceleration.X = -1f + _3DSTG.MainGame.NextSignedRandom() * 0.5f;
+						_3DSTG.MainGame.ParticleEffects.Particles[_3DSTG.MainGame.ParticleEffects.ParticleCount].Acceleration.Y = _3DSTG.MainGame.NextSignedRandom() * 0.5f;
+						_3DSTG.MainGame.ParticleEffects.Particles[_3DSTG.MainGame.ParticleEffects.ParticleCount].Acceleration.Z = _3DSTG.MainGame.NextSignedRandom() * 0.5f;
+						_3DSTG.MainGame.ParticleEffects.Particles[_3DSTG.MainGame.ParticleEffects.ParticleCount].Age = 0;
 					}
-					_3DSTG.MainGame.Hud.enemies[l].Misses = 4;
-					if (_3DSTG.MainGame.Hud.enemies[l].Ammo <= 0)
+					_3DSTG.MainGame.Bosses.enemies[l].Misses = 4;
+					if (_3DSTG.MainGame.Bosses.enemies[l].Ammo <= 0)
 					{
 						_3DSTG.MainGame.Camera.ShakeFrames = 10;
 						// Shake origin is the boss's screen position scaled to 0..1 over a 1280 x
@@ -426,45 +426,45 @@ public sealed class BulletPool
 						{
 							// Ammo is already 0 or below here, so the bonus is at least 4000 * MissCount.
 							// For example, Ammo = -5 gives (int)(20005 * 0.2) = 4001, times MissCount.
-							_3DSTG.MainGame.Stage.PeakChain += (int)((float)(20000 - _3DSTG.MainGame.Hud.enemies[l].Ammo) * 0.2f) * _3DSTG.MainGame.Stage.MissCount;
+							_3DSTG.MainGame.Stage.PeakChain += (int)((float)(20000 - _3DSTG.MainGame.Bosses.enemies[l].Ammo) * 0.2f) * _3DSTG.MainGame.Stage.MissCount;
 						}
 						else
 						{
 							// The score column for bosses is read from row Coins + 5 of WaveStats.
-							_3DSTG.MainGame.Stage.PeakChain += (int)((float)_3DSTG.MainGame.BannedWords.WaveStats[_3DSTG.MainGame.Hud.enemies[l].Coins + 5, 1] * _3DSTG.MainGame.Stage.Tempo);
+							_3DSTG.MainGame.Stage.PeakChain += (int)((float)_3DSTG.MainGame.BannedWords.WaveStats[_3DSTG.MainGame.Bosses.enemies[l].Coins + 5, 1] * _3DSTG.MainGame.Stage.Tempo);
 						}
 					}
 					bullet.Life = 0;
 					_3DSTG.MainGame.StartFrame--;
 					if (bullet.Kind == 0)
 					{
-						_3DSTG.MainGame.audioPlayer.SpawnSmallSparks(bullet.Position, 15);
+						_3DSTG.MainGame.ParticleEffects.SpawnSmallSparks(bullet.Position, 15);
 					}
 					if (bullet.Kind == 10)
 					{
-						_3DSTG.MainGame.audioPlayer.SpawnLargeSparks(bullet.Position, 25);
+						_3DSTG.MainGame.ParticleEffects.SpawnLargeSparks(bullet.Position, 25);
 					}
 				}
 			}
 		}
-		else if (_3DSTG.MainGame.EffectPool.ScreenPoint.X > bullet.ScreenPosition.X - (float)HitRadii[bullet.Kind] && _3DSTG.MainGame.EffectPool.ScreenPoint.X < bullet.ScreenPosition.X + (float)HitRadii[bullet.Kind] && _3DSTG.MainGame.EffectPool.ScreenPoint.Y > bullet.ScreenPosition.Y - (float)HitRadii[bullet.Kind] && _3DSTG.MainGame.EffectPool.ScreenPoint.Y < bullet.ScreenPosition.Y + (float)HitRadii[bullet.Kind])
+		else if (_3DSTG.MainGame.Player.ScreenPoint.X > bullet.ScreenPosition.X - (float)HitRadii[bullet.Kind] && _3DSTG.MainGame.Player.ScreenPoint.X < bullet.ScreenPosition.X + (float)HitRadii[bullet.Kind] && _3DSTG.MainGame.Player.ScreenPoint.Y > bullet.ScreenPosition.Y - (float)HitRadii[bullet.Kind] && _3DSTG.MainGame.Player.ScreenPoint.Y < bullet.ScreenPosition.Y + (float)HitRadii[bullet.Kind])
 		{
 			// When Health is 0 or below, an overlapping bullet does nothing and keeps flying.
-			if (_3DSTG.MainGame.EffectPool.Health > 0)
+			if (_3DSTG.MainGame.Player.Health > 0)
 			{
 				// Damage applies only while the RespawnTimer cooldown has run out. Type 1 costs 5 and sets
 				// 10 frames of cooldown; other types cost 1 and set 4 frames.
-				if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Endless && _3DSTG.MainGame.EffectPool.RespawnTimer <= 0)
+				if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Endless && _3DSTG.MainGame.Player.RespawnTimer <= 0)
 				{
 					if (bullet.Frame == 1)
 					{
-						_3DSTG.MainGame.EffectPool.Health -= 5;
-						_3DSTG.MainGame.EffectPool.RespawnTimer = 10;
+						_3DSTG.MainGame.Player.Health -= 5;
+						_3DSTG.MainGame.Player.RespawnTimer = 10;
 					}
 					else
 					{
-						_3DSTG.MainGame.EffectPool.Health--;
-						_3DSTG.MainGame.EffectPool.RespawnTimer = 4;
+						_3DSTG.MainGame.Player.Health--;
+						_3DSTG.MainGame.Player.RespawnTimer = 4;
 					}
 				}
 				if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Endless)
@@ -483,12 +483,12 @@ public sealed class BulletPool
 					if (bullet.Frame == 1)
 					{
 						_3DSTG.MainGame.Stage.MissCount -= 50;
-						_3DSTG.MainGame.Levels.SpawnBurst(2);
+						_3DSTG.MainGame.GameEffects.SpawnBurst(2);
 					}
 					else
 					{
 						_3DSTG.MainGame.Stage.MissCount -= 20;
-						_3DSTG.MainGame.Levels.SpawnBurst(0);
+						_3DSTG.MainGame.GameEffects.SpawnBurst(0);
 					}
 				}
 				if (_3DSTG.MainGame.Stage.MissCount < 0)
@@ -513,28 +513,28 @@ public sealed class BulletPool
 				{
 					for (int n = 0; n < 5; n++)
 					{
-						_3DSTG.MainGame.audioPlayer.ParticleCount++;
-						if (_3DSTG.MainGame.audioPlayer.ParticleCount >= 1024)
+						_3DSTG.MainGame.ParticleEffects.ParticleCount++;
+						if (_3DSTG.MainGame.ParticleEffects.ParticleCount >= 1024)
 						{
-							_3DSTG.MainGame.audioPlayer.ParticleCount = 0;
+							_3DSTG.MainGame.ParticleEffects.ParticleCount = 0;
 						}
-						while (_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Frame != 0)
+						while (_3DSTG.MainGame.ParticleEffects.Particles[_3DSTG.MainGame.ParticleEffects.ParticleCount].Frame != 0)
 						{
-							_3DSTG.MainGame.audioPlayer.ParticleCount++;
-							if (_3DSTG.MainGame.audioPlayer.ParticleCount >= 1024)
+							_3DSTG.MainGame.ParticleEffects.ParticleCount++;
+							if (_3DSTG.MainGame.ParticleEffects.ParticleCount >= 1024)
 							{
-								_3DSTG.MainGame.audioPlayer.ParticleCount = 0;
+								_3DSTG.MainGame.ParticleEffects.ParticleCount = 0;
 							}
 						}
-						_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Position = bullet.Position;
-						_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Frame = 30;
-						_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Acceleration.X = bullet.Velocity.X * 2f + _3DSTG.MainGame.NextSignedRandom() * 0.5f;
-						_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Acceleration.Y = bullet.Velocity.Y * 2f + _3DSTG.MainGame.NextSignedRandom() * 0.5f;
-						_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Acceleration.Z = bullet.Velocity.Z * 2f + _3DSTG.MainGame.NextSignedRandom() * 0.5f;
-						_3DSTG.MainGame.audioPlayer.Particles[_3DSTG.MainGame.audioPlayer.ParticleCount].Age = 1;
+						_3DSTG.MainGame.ParticleEffects.Particles[_3DSTG.MainGame.ParticleEffects.ParticleCount].Position = bullet.Position;
+						_3DSTG.MainGame.ParticleEffects.Particles[_3DSTG.MainGame.ParticleEffects.ParticleCount].Frame = 30;
+						_3DSTG.MainGame.ParticleEffects.Particles[_3DSTG.MainGame.ParticleEffects.ParticleCount].Acceleration.X = bullet.Velocity.X * 2f + _3DSTG.MainGame.NextSignedRandom() * 0.5f;
+						_3DSTG.MainGame.ParticleEffects.Particles[_3DSTG.MainGame.ParticleEffects.ParticleCount].Acceleration.Y = bullet.Velocity.Y * 2f + _3DSTG.MainGame.NextSignedRandom() * 0.5f;
+						_3DSTG.MainGame.ParticleEffects.Particles[_3DSTG.MainGame.ParticleEffects.ParticleCount].Acceleration.Z = bullet.Velocity.Z * 2f + _3DSTG.MainGame.NextSignedRandom() * 0.5f;
+						_3DSTG.MainGame.ParticleEffects.Particles[_3DSTG.MainGame.ParticleEffects.ParticleCount].Age = 1;
 					}
 				}
-				_3DSTG.MainGame.audioPlayer.SpawnHitBurst(_3DSTG.MainGame.EffectPool.SpawnPosition, 50);
+				_3DSTG.MainGame.ParticleEffects.SpawnHitBurst(_3DSTG.MainGame.Player.SpawnPosition, 50);
 				// Stats and save counters are skipped while UseSavedSeed is set, here and in the
 				// clear branches below.
 				if (!_3DSTG.MainGame.UseSavedSeed)
@@ -565,7 +565,7 @@ public sealed class BulletPool
 		{
 			// On exactly frame 23 of ShakeTimer, non-reflected bullets of kinds below 10 within 250
 			// screen units of ScreenPoint are cleared.
-			if (_3DSTG.MainGame.Stage.ShakeTimer == 23 && bullet.Kind < 10 && Vector3.Distance(bullet.ScreenPosition, _3DSTG.MainGame.EffectPool.ScreenPoint) < 250f)
+			if (_3DSTG.MainGame.Stage.ShakeTimer == 23 && bullet.Kind < 10 && Vector3.Distance(bullet.ScreenPosition, _3DSTG.MainGame.Player.ScreenPoint) < 250f)
 			{
 				bullet.Life = 0;
 				_3DSTG.MainGame.StartFrame--;
@@ -590,7 +590,7 @@ public sealed class BulletPool
 			{
 				// Clears a bullet of kind below 10 inside a box around Particles entries with Kind == 1.
 				// The box reaches 168 units left, 128 units right and 45 units up and down.
-				if (_3DSTG.MainGame.Scoring.Particles[num2].State <= 0 || bullet.Life <= 0 || _3DSTG.MainGame.Scoring.Particles[num2].Kind != 1 || bullet.Kind >= 10 || !((float)_3DSTG.MainGame.Scoring.Particles[num2].Velocity.X > bullet.ScreenPosition.X - 168f) || !((float)_3DSTG.MainGame.Scoring.Particles[num2].Velocity.X < bullet.ScreenPosition.X + 128f) || !((float)_3DSTG.MainGame.Scoring.Particles[num2].Velocity.Y > bullet.ScreenPosition.Y - 45f) || !((float)_3DSTG.MainGame.Scoring.Particles[num2].Velocity.Y < bullet.ScreenPosition.Y + 45f))
+				if (_3DSTG.MainGame.PlayerShots.Particles[num2].State <= 0 || bullet.Life <= 0 || _3DSTG.MainGame.PlayerShots.Particles[num2].Kind != 1 || bullet.Kind >= 10 || !((float)_3DSTG.MainGame.PlayerShots.Particles[num2].Velocity.X > bullet.ScreenPosition.X - 168f) || !((float)_3DSTG.MainGame.PlayerShots.Particles[num2].Velocity.X < bullet.ScreenPosition.X + 128f) || !((float)_3DSTG.MainGame.PlayerShots.Particles[num2].Velocity.Y > bullet.ScreenPosition.Y - 45f) || !((float)_3DSTG.MainGame.PlayerShots.Particles[num2].Velocity.Y < bullet.ScreenPosition.Y + 45f))
 				{
 					continue;
 				}
@@ -639,13 +639,13 @@ public sealed class BulletPool
 	}
 	/// <summary>
 	/// Claims the next free slot, searching from MainGame.Score and wrapping at 2048, then leaves
-	/// MainGame.Score on it so callers can finish setting it up via Enemies.Bullets[Score]. If all
+	/// MainGame.Score on it so callers can finish setting it up via EnemyBullets.Bullets[Score]. If all
 	/// 2048 slots are live, the search never ends.
 	/// </summary>
 	public void Spawn(int life, int lifetime, int kind, int damageType, Vector3 position)
 	{
-		// The search reads this pool while the writes go to MainGame.Enemies, so this only holds
-		// together when this pool is MainGame.Enemies.
+		// The search reads this pool while the writes go to MainGame.EnemyBullets, so this only holds
+		// together when this pool is MainGame.EnemyBullets.
 		while (Bullets[_3DSTG.MainGame.Score].Life != 0)
 		{
 			_3DSTG.MainGame.Score++;
@@ -654,19 +654,19 @@ public sealed class BulletPool
 				_3DSTG.MainGame.Score = 0;
 			}
 		}
-		_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Life = life;
-		_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Lifetime = lifetime;
-		_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Kind = kind;
-		_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Frame = damageType;
-		_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Age = 0;
-		_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Scale = 1f;
-		_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Position.X = position.X;
-		_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Position.Y = position.Y;
-		_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Position.Z = position.Z;
-		_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Rotation = 0f;
-		_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Spin = 0f;
-		_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].ScreenPosition = _3DSTG.MainGame.Camera.ScreenViewport.Project(_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Position, _3DSTG.MainGame.LightViewMatrix, _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.Camera.BaseView);
-		_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].IsAlive = false;
+		_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Life = life;
+		_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Lifetime = lifetime;
+		_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Kind = kind;
+		_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Frame = damageType;
+		_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Age = 0;
+		_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Scale = 1f;
+		_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Position.X = position.X;
+		_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Position.Y = position.Y;
+		_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Position.Z = position.Z;
+		_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Rotation = 0f;
+		_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Spin = 0f;
+		_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].ScreenPosition = _3DSTG.MainGame.Camera.ScreenViewport.Project(_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Position, _3DSTG.MainGame.LightViewMatrix, _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.Camera.BaseView);
+		_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].IsAlive = false;
 		_3DSTG.MainGame.StartFrame++;
 	}
 	/// <summary>
@@ -694,12 +694,12 @@ public sealed class BulletPool
 				Direction = Vector3.Normalize(Direction);
 				// The divisor shrinks as num grows: 7 at num 0, 3 at num 10, so bullets get
 				// faster.
-				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (7f - (float)num * 0.4f);
+				_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (7f - (float)num * 0.4f);
 				// While BonusTimer > 0, every new bullet's velocity is also scaled by SpeedScale. Each pattern
 				// below repeats this.
 				if (_3DSTG.MainGame.Stage.BonusTimer > 0)
 				{
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
+					_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
 				}
 			}
 			return;
@@ -716,10 +716,10 @@ public sealed class BulletPool
 				Direction = Vector3.Normalize(Direction);
 				// Bullets further from the middle index are 1% faster per step, which bends the
 				// fan's front.
-				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (8f - (float)num * 0.4f) * (1f + Math.Abs((float)j - ((float)(2 + num) + 0f) * 0.5f) * 0.01f);
+				_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (8f - (float)num * 0.4f) * (1f + Math.Abs((float)j - ((float)(2 + num) + 0f) * 0.5f) * 0.01f);
 				if (_3DSTG.MainGame.Stage.BonusTimer > 0)
 				{
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
+					_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
 				}
 			}
 			return;
@@ -732,10 +732,10 @@ public sealed class BulletPool
 			Rotation = Quaternion.CreateFromAxisAngle(ForwardAxis, MathHelper.ToRadians(k * 2 - (10 + num * 4)));
 			Direction = Vector3.Transform(Direction, Rotation);
 			Direction = Vector3.Normalize(Direction);
-			_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (10f - (float)num * 0.7f);
+			_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (10f - (float)num * 0.7f);
 			if (_3DSTG.MainGame.Stage.BonusTimer > 0)
 			{
-				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
+				_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
 			}
 		}
 	}
@@ -773,10 +773,10 @@ public sealed class BulletPool
 					Rotation = Quaternion.CreateFromAxisAngle(ForwardAxis, MathHelper.ToRadians(j * 2 - 20));
 					Direction = Vector3.Transform(Direction, Rotation);
 					Direction = Vector3.Normalize(Direction);
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / 8f;
+					_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / 8f;
 					if (_3DSTG.MainGame.Stage.BonusTimer > 0)
 					{
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
+						_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
 					}
 				}
 			}
@@ -791,15 +791,15 @@ public sealed class BulletPool
 				Direction = Vector3.Normalize(Direction);
 				if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal)
 				{
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / 10f;
+					_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / 10f;
 				}
 				else
 				{
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (8f - (float)num * 0.5f);
+					_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (8f - (float)num * 0.5f);
 				}
 				if (_3DSTG.MainGame.Stage.BonusTimer > 0)
 				{
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
+					_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
 				}
 			}
 			return;
@@ -809,10 +809,10 @@ public sealed class BulletPool
 				Spawn(1, 320, 0, 0, shooter.Position);
 				Direction = shooter.PlayerOffset;
 				Direction = Vector3.Normalize(Direction);
-				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / 7f;
+				_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / 7f;
 				if (_3DSTG.MainGame.Stage.BonusTimer > 0)
 				{
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
+					_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
 				}
 			}
 			return;
@@ -822,10 +822,10 @@ public sealed class BulletPool
 				Spawn(1, 320, 0, 0, shooter.Position);
 				Direction = shooter.PlayerOffset;
 				Direction = Vector3.Normalize(Direction);
-				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / 3f;
+				_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / 3f;
 				if (_3DSTG.MainGame.Stage.BonusTimer > 0)
 				{
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
+					_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
 				}
 			}
 			return;
@@ -837,10 +837,10 @@ public sealed class BulletPool
 				Spawn(1, 220, 10, 1, shooter.Position);
 				Direction = shooter.PlayerOffset;
 				Direction = Vector3.Normalize(Direction);
-				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (4f - (float)num * 0.2f);
+				_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (4f - (float)num * 0.2f);
 				if (_3DSTG.MainGame.Stage.BonusTimer > 0)
 				{
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
+					_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
 				}
 			}
 			return;
@@ -860,24 +860,24 @@ public sealed class BulletPool
 						Direction = Vector3.Normalize(Direction);
 						if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal)
 						{
-							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / 5f;
+							_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / 5f;
 						}
 						else
 						{
-							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (4f - (float)num * 0.1f);
+							_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (4f - (float)num * 0.1f);
 						}
 						if (_3DSTG.MainGame.Stage.BonusTimer > 0)
 						{
-							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
+							_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
 						}
-						shooter.BurstVelocity = _3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity;
+						shooter.BurstVelocity = _3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity;
 					}
 					else
 					{
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = shooter.BurstVelocity;
+						_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = shooter.BurstVelocity;
 						if (_3DSTG.MainGame.Stage.BonusTimer > 0)
 						{
-							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
+							_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
 						}
 					}
 				}
@@ -895,10 +895,10 @@ public sealed class BulletPool
 				// Aimed at the world origin rather than along PlayerOffset.
 				Direction = Vector3.Zero - shooter.Position;
 				Direction = Vector3.Normalize(Direction);
-				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (4f - (float)num * 0.1f);
+				_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (4f - (float)num * 0.1f);
 				if (_3DSTG.MainGame.Stage.BonusTimer > 0)
 				{
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
+					_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
 				}
 			}
 			return;
@@ -908,10 +908,10 @@ public sealed class BulletPool
 				Spawn(1, 120, 10, 1, shooter.Position);
 				Direction = shooter.PlayerOffset;
 				Direction = Vector3.Normalize(Direction);
-				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (4f - (float)num * 0.1f);
+				_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (4f - (float)num * 0.1f);
 				if (_3DSTG.MainGame.Stage.BonusTimer > 0)
 				{
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
+					_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
 				}
 			}
 			return;
@@ -921,10 +921,10 @@ public sealed class BulletPool
 				Spawn(1, 120, 10, 1, shooter.Position);
 				Direction = shooter.PlayerOffset;
 				Direction = Vector3.Normalize(Direction);
-				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (3f - (float)num * 0.1f);
+				_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (3f - (float)num * 0.1f);
 				if (_3DSTG.MainGame.Stage.BonusTimer > 0)
 				{
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
+					_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
 				}
 			}
 			return;
@@ -940,24 +940,24 @@ public sealed class BulletPool
 						Direction = Vector3.Normalize(Direction);
 						if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal)
 						{
-							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / 6f;
+							_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / 6f;
 						}
 						else
 						{
-							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (5f - (float)num * 0.2f);
+							_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (5f - (float)num * 0.2f);
 						}
 						if (_3DSTG.MainGame.Stage.BonusTimer > 0)
 						{
-							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
+							_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
 						}
-						shooter.BurstVelocity = _3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity;
+						shooter.BurstVelocity = _3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity;
 					}
 					else
 					{
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = shooter.BurstVelocity;
+						_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = shooter.BurstVelocity;
 						if (_3DSTG.MainGame.Stage.BonusTimer > 0)
 						{
-							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
+							_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
 						}
 					}
 				}
@@ -980,24 +980,24 @@ public sealed class BulletPool
 					Direction = Vector3.Normalize(Direction);
 					if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal)
 					{
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / 6f;
+						_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / 6f;
 					}
 					else
 					{
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (3.5f - (float)num * 0.1f);
+						_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (3.5f - (float)num * 0.1f);
 					}
 					if (_3DSTG.MainGame.Stage.BonusTimer > 0)
 					{
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
+						_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
 					}
-					shooter.BurstVelocity = _3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity;
+					shooter.BurstVelocity = _3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity;
 				}
 				else
 				{
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = shooter.BurstVelocity;
+					_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = shooter.BurstVelocity;
 					if (_3DSTG.MainGame.Stage.BonusTimer > 0)
 					{
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
+						_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
 					}
 				}
 			}
@@ -1012,24 +1012,24 @@ public sealed class BulletPool
 					Direction = new Vector3(-1f, 0f, 0f);
 					if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal)
 					{
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / 6f;
+						_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / 6f;
 					}
 					else
 					{
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (3.5f - (float)num * 0.1f);
+						_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (3.5f - (float)num * 0.1f);
 					}
 					if (_3DSTG.MainGame.Stage.BonusTimer > 0)
 					{
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
+						_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
 					}
-					shooter.BurstVelocity = _3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity;
+					shooter.BurstVelocity = _3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity;
 				}
 				else
 				{
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = shooter.BurstVelocity;
+					_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = shooter.BurstVelocity;
 					if (_3DSTG.MainGame.Stage.BonusTimer > 0)
 					{
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
+						_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
 					}
 				}
 			}
@@ -1045,10 +1045,10 @@ public sealed class BulletPool
 					Rotation = Quaternion.CreateFromAxisAngle(ForwardAxis, MathHelper.ToRadians((float)k * 2f - 10f - (float)_3DSTG.MainGame.Stage.Multiplier * 0.5f));
 					Direction = Vector3.Transform(Direction, Rotation);
 					Direction = Vector3.Normalize(Direction);
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (8f - (float)num * 0.35f);
+					_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (8f - (float)num * 0.35f);
 					if (_3DSTG.MainGame.Stage.BonusTimer > 0)
 					{
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
+						_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
 					}
 				}
 			}
@@ -1065,10 +1065,10 @@ public sealed class BulletPool
 					Rotation = Quaternion.CreateFromAxisAngle(ForwardAxis, MathHelper.ToRadians((float)l * 2f - 20f - (float)num2 * 2f));
 					Direction = Vector3.Transform(Direction, Rotation);
 					Direction = Vector3.Normalize(Direction);
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / 8f;
+					_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / 8f;
 					if (_3DSTG.MainGame.Stage.BonusTimer > 0)
 					{
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
+						_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
 					}
 				}
 			}
@@ -1084,10 +1084,10 @@ public sealed class BulletPool
 					Rotation = Quaternion.CreateFromAxisAngle(ForwardAxis, MathHelper.ToRadians((float)m * 2f - 30f));
 					Direction = Vector3.Transform(Direction, Rotation);
 					Direction = Vector3.Normalize(Direction);
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / 10f;
+					_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / 10f;
 					if (_3DSTG.MainGame.Stage.BonusTimer > 0)
 					{
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
+						_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
 					}
 				}
 			}
@@ -1104,10 +1104,10 @@ public sealed class BulletPool
 					Rotation = Quaternion.CreateFromAxisAngle(ForwardAxis, MathHelper.ToRadians((float)n * 2f - 30f));
 					Direction = Vector3.Transform(Direction, Rotation);
 					Direction = Vector3.Normalize(Direction);
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / 10f;
+					_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / 10f;
 					if (_3DSTG.MainGame.Stage.BonusTimer > 0)
 					{
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
+						_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
 					}
 				}
 			}
@@ -1123,10 +1123,10 @@ public sealed class BulletPool
 					Rotation = Quaternion.CreateFromAxisAngle(ForwardAxis, MathHelper.ToRadians(num3 * 2 - 20));
 					Direction = Vector3.Transform(Direction, Rotation);
 					Direction = Vector3.Normalize(Direction);
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (8f - (float)num * 0.2f);
+					_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (8f - (float)num * 0.2f);
 					if (_3DSTG.MainGame.Stage.BonusTimer > 0)
 					{
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
+						_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
 					}
 				}
 			}
@@ -1142,10 +1142,10 @@ public sealed class BulletPool
 					Rotation = Quaternion.CreateFromAxisAngle(ForwardAxis, MathHelper.ToRadians(num4 * 2 - 20));
 					Direction = Vector3.Transform(Direction, Rotation);
 					Direction = Vector3.Normalize(Direction);
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (6f - (float)num * 0.2f);
+					_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (6f - (float)num * 0.2f);
 					if (_3DSTG.MainGame.Stage.BonusTimer > 0)
 					{
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
+						_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
 					}
 				}
 			}
@@ -1161,10 +1161,10 @@ public sealed class BulletPool
 					Rotation = Quaternion.CreateFromAxisAngle(ForwardAxis, MathHelper.ToRadians(num5 * 2 - 5));
 					Direction = Vector3.Transform(Direction, Rotation);
 					Direction = Vector3.Normalize(Direction);
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (5f - (float)num * 0.1f);
+					_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (5f - (float)num * 0.1f);
 					if (_3DSTG.MainGame.Stage.BonusTimer > 0)
 					{
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
+						_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
 					}
 				}
 			}
@@ -1180,10 +1180,10 @@ public sealed class BulletPool
 					Rotation = Quaternion.CreateFromAxisAngle(ForwardAxis, MathHelper.ToRadians((float)num6 * 10f - 25f));
 					Direction = Vector3.Transform(Direction, Rotation);
 					Direction = Vector3.Normalize(Direction);
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (5f - (float)num * 0.2f);
+					_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (5f - (float)num * 0.2f);
 					if (_3DSTG.MainGame.Stage.BonusTimer > 0)
 					{
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
+						_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
 					}
 				}
 			}
@@ -1200,10 +1200,10 @@ public sealed class BulletPool
 					Rotation = Quaternion.CreateFromAxisAngle(ForwardAxis, MathHelper.ToRadians((float)num7 * 6f - 180f));
 					Direction = Vector3.Transform(Direction, Rotation);
 					Direction = Vector3.Normalize(Direction);
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (4f - (float)_3DSTG.MainGame.Stage.Multiplier * 0.3f);
+					_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (4f - (float)_3DSTG.MainGame.Stage.Multiplier * 0.3f);
 					if (_3DSTG.MainGame.Stage.BonusTimer > 0)
 					{
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
+						_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity *= _3DSTG.MainGame.Stage.SpeedScale;
 					}
 				}
 			}
@@ -1256,11 +1256,11 @@ public sealed class BulletPool
 						Direction = Vector3.Normalize(Vector3.Transform(Direction, Rotation));
 						if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal)
 						{
-							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (4f - (float)enemy.Coins * 0.5f);
+							_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (4f - (float)enemy.Coins * 0.5f);
 						}
 						else
 						{
-							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (4f - (float)num * 0.2f - (float)i * 0.05f);
+							_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (4f - (float)num * 0.2f - (float)i * 0.05f);
 						}
 					}
 				}
@@ -1285,10 +1285,10 @@ public sealed class BulletPool
 					double num9 = MathHelper.ToRadians((float)(num8 * 12) + _3DSTG.MainGame.ShakeAmount);
 					float num10 = (float)Math.Cos(num9);
 					float num11 = (float)Math.Sin(num9);
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Position = new Vector3(enemy.Position.X, num11 * 9f, num10 * 9f);
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity.X = -0.13f - (float)enemy.Coins * 0.015f;
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity.Y = 0f;
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity.Z = 0f;
+					_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Position = new Vector3(enemy.Position.X, num11 * 9f, num10 * 9f);
+					_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity.X = -0.13f - (float)enemy.Coins * 0.015f;
+					_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity.Y = 0f;
+					_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity.Z = 0f;
 				}
 			}
 			break;
@@ -1303,14 +1303,14 @@ public sealed class BulletPool
 					{
 						Spawn(1, 320, 11, 1, enemy.Position);
 						// Rotation stores the start angle, which kind 11 reads every frame.
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Rotation = (float)(k * 12) + _3DSTG.MainGame.ShakeAmount;
+						_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Rotation = (float)(k * 12) + _3DSTG.MainGame.ShakeAmount;
 						double num12 = MathHelper.ToRadians((float)(k * 12) + _3DSTG.MainGame.ShakeAmount);
 						float num13 = (float)Math.Cos(num12);
 						float num14 = (float)Math.Sin(num12);
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Position = new Vector3(enemy.Position.X, num14 * 9f, num13 * 9f);
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity.X = -0.11f - (float)enemy.Coins * 0.015f;
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity.Y = 0f;
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity.Z = 0f;
+						_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Position = new Vector3(enemy.Position.X, num14 * 9f, num13 * 9f);
+						_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity.X = -0.11f - (float)enemy.Coins * 0.015f;
+						_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity.Y = 0f;
+						_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity.Z = 0f;
 					}
 				}
 			}
@@ -1332,14 +1332,14 @@ public sealed class BulletPool
 					double num3 = MathHelper.ToRadians(l * 12);
 					float num4 = (float)Math.Cos(num3);
 					float num5 = (float)Math.Sin(num3);
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Position = new Vector3(enemy.Position.X, num5 * 9f, num4 * 9f);
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity.X = -0.13f - (float)enemy.Coins * 0.015f;
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity.Y = 0f;
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity.Z = 1f;
+					_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Position = new Vector3(enemy.Position.X, num5 * 9f, num4 * 9f);
+					_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity.X = -0.13f - (float)enemy.Coins * 0.015f;
+					_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity.Y = 0f;
+					_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity.Z = 1f;
 					// Turns the velocity about X to follow the ring position, so each bullet
 					// starts off sideways.
 					Matrix matrix = Matrix.CreateFromAxisAngle(Vector3.UnitX, MathHelper.ToRadians(-l * 12 - 90));
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Vector3.Transform(_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity, matrix);
+					_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = Vector3.Transform(_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity, matrix);
 				}
 			}
 			break;
@@ -1362,10 +1362,10 @@ public sealed class BulletPool
 						double num9 = MathHelper.ToRadians(j * 12 + _3DSTG.MainGame.ShakeAmount);
 						float num10 = (float)Math.Cos(num9);
 						float num11 = (float)Math.Sin(num9);
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Position = new Vector3(enemy.Position.X, num11 * 9f, num10 * 9f);
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity.X = -0.15f - (float)enemy.Coins * 0.015f - (float)i * 0.01f;
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity.Y = 0f;
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity.Z = 0f;
+						_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Position = new Vector3(enemy.Position.X, num11 * 9f, num10 * 9f);
+						_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity.X = -0.15f - (float)enemy.Coins * 0.015f - (float)i * 0.01f;
+						_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity.Y = 0f;
+						_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity.Z = 0f;
 					}
 				}
 			}
@@ -1385,21 +1385,21 @@ public sealed class BulletPool
 								Spawn(1, 320, 13, 1, enemy.Position);
 								// Rotation = -1 or 1 picks the side for kind 13, and Spin = row * 3
 								// staggers each row's phase.
-								_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Rotation = -1f;
-								_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Spin = num13 * 3;
-								_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity.X = -0.24f - (float)enemy.Coins * 0.01f;
-								_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity.Y = 0f;
-								_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity.Z = 0f;
+								_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Rotation = -1f;
+								_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Spin = num13 * 3;
+								_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity.X = -0.24f - (float)enemy.Coins * 0.01f;
+								_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity.Y = 0f;
+								_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity.Z = 0f;
 							}
 						}
 						else if (enemy.Moves % 60 < 35)
 						{
 							Spawn(1, 320, 13, 1, enemy.Position);
-							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Rotation = 1f;
-							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Spin = num13 * 3;
-							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity.X = -0.2f - (float)enemy.Coins * 0.01f;
-							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity.Y = 0f;
-							_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity.Z = 0f;
+							_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Rotation = 1f;
+							_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Spin = num13 * 3;
+							_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity.X = -0.2f - (float)enemy.Coins * 0.01f;
+							_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity.Y = 0f;
+							_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity.Z = 0f;
 						}
 					}
 				}
@@ -1415,22 +1415,22 @@ public sealed class BulletPool
 						Spawn(1, 320, 10, 1, enemy.Position);
 						// Kind 10 does no orbiting, so these bullets travel straight at ±9 in Y.
 						// The Rotation values set here are not read by that kind.
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Position.Y = 9f;
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Position.Z = 0f;
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Rotation = -1f;
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity.X = -0.7f;
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity.Y = 0f;
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity.Z = 0f;
+						_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Position.Y = 9f;
+						_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Position.Z = 0f;
+						_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Rotation = -1f;
+						_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity.X = -0.7f;
+						_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity.Y = 0f;
+						_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity.Z = 0f;
 					}
 					else
 					{
 						Spawn(1, 320, 10, 1, enemy.Position);
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Position.Y = -9f;
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Position.Z = 0f;
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Rotation = 1f;
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity.X = -0.7f;
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity.Y = 0f;
-						_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity.Z = 0f;
+						_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Position.Y = -9f;
+						_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Position.Z = 0f;
+						_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Rotation = 1f;
+						_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity.X = -0.7f;
+						_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity.Y = 0f;
+						_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity.Z = 0f;
 					}
 				}
 			}
@@ -1443,8 +1443,8 @@ public sealed class BulletPool
 				Direction = enemy.Destination;
 				ForwardAxis = Vector3.Transform(Vector3.UnitZ, _3DSTG.MainGame.Camera.YawPitchRotation);
 				Direction = Vector3.Normalize(Direction);
-				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (3.5f - (float)num * 0.1f);
-				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Vector3.Transform(_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity, Matrix.CreateFromYawPitchRoll(MathHelper.ToRadians(_3DSTG.MainGame.NextNoise() * 30f - 15f), 0f, MathHelper.ToRadians(_3DSTG.MainGame.NextNoise() * 30f - 15f)));
+				_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (3.5f - (float)num * 0.1f);
+				_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = Vector3.Transform(_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity, Matrix.CreateFromYawPitchRoll(MathHelper.ToRadians(_3DSTG.MainGame.NextNoise() * 30f - 15f), 0f, MathHelper.ToRadians(_3DSTG.MainGame.NextNoise() * 30f - 15f)));
 			}
 			break;
 		case 32:
@@ -1454,14 +1454,14 @@ public sealed class BulletPool
 				Direction = enemy.Destination;
 				ForwardAxis = Vector3.Transform(Vector3.UnitZ, _3DSTG.MainGame.Camera.YawPitchRotation);
 				Direction = Vector3.Normalize(Direction);
-				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (3.5f - (float)num * 0.1f);
-				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Vector3.Transform(_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity, Matrix.CreateFromYawPitchRoll(MathHelper.ToRadians(_3DSTG.MainGame.NextNoise() * 30f - 15f), 0f, MathHelper.ToRadians(_3DSTG.MainGame.NextNoise() * 30f - 15f)));
+				_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (3.5f - (float)num * 0.1f);
+				_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = Vector3.Transform(_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity, Matrix.CreateFromYawPitchRoll(MathHelper.ToRadians(_3DSTG.MainGame.NextNoise() * 30f - 15f), 0f, MathHelper.ToRadians(_3DSTG.MainGame.NextNoise() * 30f - 15f)));
 				Spawn(1, 220, 0, 0, enemy.Position);
 				Direction = enemy.Destination;
 				ForwardAxis = Vector3.Transform(Vector3.UnitZ, _3DSTG.MainGame.Camera.YawPitchRotation);
 				Direction = Vector3.Normalize(Direction);
-				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (4.5f - (float)enemy.Coins * 0.1f);
-				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Vector3.Transform(_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity, Matrix.CreateFromYawPitchRoll(MathHelper.ToRadians(_3DSTG.MainGame.NextNoise() * 30f - 15f), 0f, MathHelper.ToRadians(_3DSTG.MainGame.NextNoise() * 30f - 15f)));
+				_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (4.5f - (float)enemy.Coins * 0.1f);
+				_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = Vector3.Transform(_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity, Matrix.CreateFromYawPitchRoll(MathHelper.ToRadians(_3DSTG.MainGame.NextNoise() * 30f - 15f), 0f, MathHelper.ToRadians(_3DSTG.MainGame.NextNoise() * 30f - 15f)));
 			}
 			break;
 		case 30:
@@ -1472,10 +1472,10 @@ public sealed class BulletPool
 				for (int num17 = 0; num17 < 3; num17++)
 				{
 					Spawn(1, 180, 10, 1, enemy.Position);
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Vector3.Transform(new Vector3(-0.3f, 0f, 0f), Matrix.CreateFromYawPitchRoll(0f, 0f, MathHelper.ToRadians(_3DSTG.MainGame.NextNoise() * 360f)));
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Vector3.Transform(_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity, _3DSTG.MainGame.Camera.YawPitchRotation);
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Vector3.Normalize(_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity);
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity /= 3.5f - (float)num * 0.1f;
+					_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = Vector3.Transform(new Vector3(-0.3f, 0f, 0f), Matrix.CreateFromYawPitchRoll(0f, 0f, MathHelper.ToRadians(_3DSTG.MainGame.NextNoise() * 360f)));
+					_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = Vector3.Transform(_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity, _3DSTG.MainGame.Camera.YawPitchRotation);
+					_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = Vector3.Normalize(_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity);
+					_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity /= 3.5f - (float)num * 0.1f;
 				}
 			}
 			break;
@@ -1487,10 +1487,10 @@ public sealed class BulletPool
 					Spawn(1, 180, 10, 1, enemy.Position);
 					// Two streams 180 degrees apart, sweeping 5 degrees per frame with up to 30
 					// degrees of jitter.
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Vector3.Transform(new Vector3(-0.3f, 0f, 0f), Matrix.CreateFromYawPitchRoll(0f, 0f, MathHelper.ToRadians(_3DSTG.MainGame.NextNoise() * 30f + 15f - (float)(enemy.Moves * 5 - num18 * 180))));
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Vector3.Transform(_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity, _3DSTG.MainGame.Camera.YawPitchRotation);
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Vector3.Normalize(_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity);
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity /= 3.2f - (float)num * 0.1f;
+					_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = Vector3.Transform(new Vector3(-0.3f, 0f, 0f), Matrix.CreateFromYawPitchRoll(0f, 0f, MathHelper.ToRadians(_3DSTG.MainGame.NextNoise() * 30f + 15f - (float)(enemy.Moves * 5 - num18 * 180))));
+					_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = Vector3.Transform(_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity, _3DSTG.MainGame.Camera.YawPitchRotation);
+					_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = Vector3.Normalize(_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity);
+					_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity /= 3.2f - (float)num * 0.1f;
 				}
 			}
 			break;
@@ -1500,10 +1500,10 @@ public sealed class BulletPool
 				for (int num20 = -1; num20 < 2; num20 += 2)
 				{
 					Spawn(1, 180, 10, 1, enemy.Position);
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Vector3.Transform(new Vector3(-0.3f, 0f, 0f), Matrix.CreateFromYawPitchRoll(0f, 0f, MathHelper.ToRadians(_3DSTG.MainGame.NextNoise() * 30f - 20f - (float)(enemy.Moves * 5 * num20))));
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Vector3.Transform(_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity, _3DSTG.MainGame.Camera.YawPitchRotation);
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Vector3.Normalize(_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity);
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity /= 3.2f - (float)num * 0.1f;
+					_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = Vector3.Transform(new Vector3(-0.3f, 0f, 0f), Matrix.CreateFromYawPitchRoll(0f, 0f, MathHelper.ToRadians(_3DSTG.MainGame.NextNoise() * 30f - 20f - (float)(enemy.Moves * 5 * num20))));
+					_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = Vector3.Transform(_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity, _3DSTG.MainGame.Camera.YawPitchRotation);
+					_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = Vector3.Normalize(_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity);
+					_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity /= 3.2f - (float)num * 0.1f;
 				}
 			}
 			break;
@@ -1520,7 +1520,7 @@ public sealed class BulletPool
 					Rotation = Quaternion.CreateFromAxisAngle(ForwardAxis, MathHelper.ToRadians((float)num21 * 12f - 180f));
 					Direction = Vector3.Transform(Vector3.UnitX, Rotation);
 					Direction = Vector3.Normalize(Direction);
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (4f - (float)enemy.Coins * 0.35f);
+					_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (4f - (float)enemy.Coins * 0.35f);
 				}
 				for (int num22 = 0; num22 < 30; num22++)
 				{
@@ -1530,7 +1530,7 @@ public sealed class BulletPool
 					Rotation = Quaternion.CreateFromAxisAngle(ForwardAxis, MathHelper.ToRadians((float)num22 * 12f - 180f));
 					Direction = Vector3.Transform(Vector3.UnitX, Rotation);
 					Direction = Vector3.Normalize(Direction);
-					_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (4f - (float)enemy.Coins * 0.35f);
+					_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (4f - (float)enemy.Coins * 0.35f);
 				}
 			}
 			break;
@@ -1545,7 +1545,7 @@ public sealed class BulletPool
 				ForwardAxis = Vector3.Transform(Vector3.UnitZ, _3DSTG.MainGame.Camera.YawPitchRotation);
 				Rotation = Quaternion.CreateFromAxisAngle(ForwardAxis, MathHelper.ToRadians(num16 * 45f));
 				Direction = Vector3.Normalize(Vector3.Transform(Direction, Rotation));
-				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (4f - (float)num * 0.2f);
+				_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (4f - (float)num * 0.2f);
 			}
 			break;
 		case 35:
@@ -1555,7 +1555,7 @@ public sealed class BulletPool
 				// Direction comes from a tilted base vector pitched by Kills, not from enemy.Destination.
 				ForwardAxis = Vector3.Transform(new Vector3(-1f, 0.7f, 0f), Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(enemy.Kills * (num / 2 + 3)), 0f));
 				ForwardAxis = Vector3.Normalize(ForwardAxis);
-				_3DSTG.MainGame.Enemies.Bullets[_3DSTG.MainGame.Score].Velocity = ForwardAxis / (4f - (float)num * 0.2f);
+				_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = ForwardAxis / (4f - (float)num * 0.2f);
 			}
 			break;
 		default:

@@ -246,7 +246,7 @@ public sealed class CameraRig
             _3DSTG.MainGame.DrawModel(SecondaryModels[(int)MainGame.ActivePreset].Model);
         }
         YawPitchRotation = Matrix.CreateFromYawPitchRoll(0, MathHelper.ToRadians(_3DSTG.MainGame.ShakeAmount), 0);
-        Vector3 tousac = Vector3.Transform(new Vector3(0, -(_3DSTG.MainGame.EffectPool.ScreenPoint.Y - 360) / 12, 0), YawPitchRotation);
+        Vector3 tousac = Vector3.Transform(new Vector3(0, -(_3DSTG.MainGame.Player.ScreenPoint.Y - 360) / 12, 0), YawPitchRotation);
         // Translation is multiplied into AnchorTransform, so it builds up every call instead of
         // being replaced.
         AnchorTransform *= Matrix.CreateTranslation(tousac);
@@ -267,7 +267,7 @@ public sealed class CameraRig
         }
         ChaseEye = Vector3.Transform(ChaseEye, AnchorTransform);
         // Dividing by 0.2962963 scales the offset by about 3.375 before it is rotated.
-        _3DSTG.MainGame.EffectPool.SpawnPosition = Vector3.Transform(_3DSTG.MainGame.EffectPool.Position / 0.2962963f, YawPitchRotation);
+        _3DSTG.MainGame.Player.SpawnPosition = Vector3.Transform(_3DSTG.MainGame.Player.Position / 0.2962963f, YawPitchRotation);
         PreviousLookTarget = LookTarget;
         LookTarget = Vector3.Transform(Vector3.Zero, AnchorTransform);
         SmoothedLook = LookTarget;

@@ -83,7 +83,7 @@ public sealed class DebugMenuOverlay : DrawableGameComponent
         // The ring is tinted with the pure hue at full saturation and value, so the tint ignores
         // the S and V being edited.
         Vector4 temp = new Vector4(col.X, 1.0f, 1.0f, alpha);
-        temp = MainGame.Assets.HsvToRgb(temp);
+        temp = MainGame.Lighting.HsvToRgb(temp);
         debugmenusb.Draw(MainGame.rgtriColor, new Vector2(300, 250), new Color(temp));
         debugmenusb.Draw(MainGame.rgtriColor, new Vector2(300, 250), new Color(temp));
         // Hue thumb angle in degrees is hue*360-150. Hue 0 points at -150 degrees, and hue 0.5
@@ -309,7 +309,7 @@ public sealed class DebugMenuOverlay : DrawableGameComponent
                     debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647799), new Vector2(x, y + (size * size2)), Color.White);
                     // 30x15 swatch filled with the HSV value converted to RGB. It appears on the
                     // same row as the HSV colour it belongs to.
-                    debugmenusb.Draw(MainGame.whiteTexture, new Rectangle(x + 80, y + (size * size2) + 5, 30, 15), new Color(MainGame.Assets.HsvToRgb(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[0].hsv)));
+                    debugmenusb.Draw(MainGame.whiteTexture, new Rectangle(x + 80, y + (size * size2) + 5, 30, 15), new Color(MainGame.Lighting.HsvToRgb(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[0].hsv)));
                     size2++;
                     debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647783), new Vector2(x, y + (size * size2)), Color.White);
                     size2++;
@@ -319,7 +319,7 @@ public sealed class DebugMenuOverlay : DrawableGameComponent
                         debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647822) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[1].rot + StringTable.GetString(-1576647810) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[1].arc, new Vector2(x + 120, y + (size * size2)), Color.White);
                     size2++;
                     debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647799), new Vector2(x, y + (size * size2)), Color.White);
-                    debugmenusb.Draw(MainGame.whiteTexture, new Rectangle(x + 80, y + (size * size2) + 5, 30, 15), new Color(MainGame.Assets.HsvToRgb(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[1].hsv)));
+                    debugmenusb.Draw(MainGame.whiteTexture, new Rectangle(x + 80, y + (size * size2) + 5, 30, 15), new Color(MainGame.Lighting.HsvToRgb(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[1].hsv)));
                     size2++;
                     debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647768), new Vector2(x, y + (size * size2)), Color.White);
                     size2++;
@@ -329,18 +329,18 @@ public sealed class DebugMenuOverlay : DrawableGameComponent
                         debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647822) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[2].rot + StringTable.GetString(-1576647810) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[2].arc, new Vector2(x + 120, y + (size * size2)), Color.White);
                     size2++;
                     debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647799), new Vector2(x, y + (size * size2)), Color.White);
-                    debugmenusb.Draw(MainGame.whiteTexture, new Rectangle(x + 80, y + (size * size2) + 5, 30, 15), new Color(MainGame.Assets.HsvToRgb(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[2].hsv)));
+                    debugmenusb.Draw(MainGame.whiteTexture, new Rectangle(x + 80, y + (size * size2) + 5, 30, 15), new Color(MainGame.Lighting.HsvToRgb(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[2].hsv)));
                     size2++;
 
                     debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647749), new Vector2(x, y + (size * size2)), Color.White);
                     size2++;
                     debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647799), new Vector2(x, y + (size * size2)), Color.White);
-                    debugmenusb.Draw(MainGame.whiteTexture, new Rectangle(x + 80, y + (size * size2) + 5, 30, 15), new Color(MainGame.Assets.HsvToRgb(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chhemi_skycolor.hsv)));
+                    debugmenusb.Draw(MainGame.whiteTexture, new Rectangle(x + 80, y + (size * size2) + 5, 30, 15), new Color(MainGame.Lighting.HsvToRgb(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chhemi_skycolor.hsv)));
                     size2++;
                     debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647726), new Vector2(x, y + (size * size2)), Color.White);
                     size2++;
                     debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647799), new Vector2(x, y + (size * size2)), Color.White);
-                    debugmenusb.Draw(MainGame.whiteTexture, new Rectangle(x + 80, y + (size * size2) + 5, 30, 15), new Color(MainGame.Assets.HsvToRgb(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chhemi_groundcolor.hsv)));
+                    debugmenusb.Draw(MainGame.whiteTexture, new Rectangle(x + 80, y + (size * size2) + 5, 30, 15), new Color(MainGame.Lighting.HsvToRgb(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chhemi_groundcolor.hsv)));
                     size2++;
                     break;
                 case 1:
@@ -354,7 +354,7 @@ public sealed class DebugMenuOverlay : DrawableGameComponent
                         debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647822) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[0].rot + StringTable.GetString(-1576647810) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[0].arc, new Vector2(x + 120, y + (size * size2)), Color.White);
                     size2++;
                     debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647799), new Vector2(x, y + (size * size2)), Color.White);
-                    debugmenusb.Draw(MainGame.whiteTexture, new Rectangle(x + 80, y + (size * size2) + 5, 30, 15), new Color(MainGame.Assets.HsvToRgb(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[0].hsv)));
+                    debugmenusb.Draw(MainGame.whiteTexture, new Rectangle(x + 80, y + (size * size2) + 5, 30, 15), new Color(MainGame.Lighting.HsvToRgb(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[0].hsv)));
                     size2++;
                     debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647783), new Vector2(x, y + (size * size2)), Color.White);
                     size2++;
@@ -364,7 +364,7 @@ public sealed class DebugMenuOverlay : DrawableGameComponent
                         debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647822) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[1].rot + StringTable.GetString(-1576647810) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[1].arc, new Vector2(x + 120, y + (size * size2)), Color.White);
                     size2++;
                     debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647799), new Vector2(x, y + (size * size2)), Color.White);
-                    debugmenusb.Draw(MainGame.whiteTexture, new Rectangle(x + 80, y + (size * size2) + 5, 30, 15), new Color(MainGame.Assets.HsvToRgb(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[1].hsv)));
+                    debugmenusb.Draw(MainGame.whiteTexture, new Rectangle(x + 80, y + (size * size2) + 5, 30, 15), new Color(MainGame.Lighting.HsvToRgb(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[1].hsv)));
                     size2++;
                     debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647768), new Vector2(x, y + (size * size2)), Color.White);
                     size2++;
@@ -374,18 +374,18 @@ public sealed class DebugMenuOverlay : DrawableGameComponent
                         debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647822) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[2].rot + StringTable.GetString(-1576647810) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[2].arc, new Vector2(x + 120, y + (size * size2)), Color.White);
                     size2++;
                     debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647799), new Vector2(x, y + (size * size2)), Color.White);
-                    debugmenusb.Draw(MainGame.whiteTexture, new Rectangle(x + 80, y + (size * size2) + 5, 30, 15), new Color(MainGame.Assets.HsvToRgb(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[2].hsv)));
+                    debugmenusb.Draw(MainGame.whiteTexture, new Rectangle(x + 80, y + (size * size2) + 5, 30, 15), new Color(MainGame.Lighting.HsvToRgb(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[2].hsv)));
                     size2++;
 
                     debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647749), new Vector2(x, y + (size * size2)), Color.White);
                     size2++;
                     debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647799), new Vector2(x, y + (size * size2)), Color.White);
-                    debugmenusb.Draw(MainGame.whiteTexture, new Rectangle(x + 80, y + (size * size2) + 5, 30, 15), new Color(MainGame.Assets.HsvToRgb(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bghemi_skycolor.hsv)));
+                    debugmenusb.Draw(MainGame.whiteTexture, new Rectangle(x + 80, y + (size * size2) + 5, 30, 15), new Color(MainGame.Lighting.HsvToRgb(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bghemi_skycolor.hsv)));
                     size2++;
                     debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647726), new Vector2(x, y + (size * size2)), Color.White);
                     size2++;
                     debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647799), new Vector2(x, y + (size * size2)), Color.White);
-                    debugmenusb.Draw(MainGame.whiteTexture, new Rectangle(x + 80, y + (size * size2) + 5, 30, 15), new Color(MainGame.Assets.HsvToRgb(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bghemi_groundcolor.hsv)));
+                    debugmenusb.Draw(MainGame.whiteTexture, new Rectangle(x + 80, y + (size * size2) + 5, 30, 15), new Color(MainGame.Lighting.HsvToRgb(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bghemi_groundcolor.hsv)));
                     size2++;
                     break;
                 case 2:
@@ -401,7 +401,7 @@ public sealed class DebugMenuOverlay : DrawableGameComponent
                     debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576645575) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].dfog_far, new Vector2(x, y + (size * size2)), Color.White);
                     size2++;
                     debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647799), new Vector2(x, y + (size * size2)), Color.White);
-                    debugmenusb.Draw(MainGame.whiteTexture, new Rectangle(x + 80, y + (size * size2) + 5, 30, 15), new Color(MainGame.Assets.HsvToRgb(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].dfoghsv)));
+                    debugmenusb.Draw(MainGame.whiteTexture, new Rectangle(x + 80, y + (size * size2) + 5, 30, 15), new Color(MainGame.Lighting.HsvToRgb(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].dfoghsv)));
                     size2++;
                     debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576645550), new Vector2(x, y + (size * size2)), Color.White);
                     size2++;
@@ -410,7 +410,7 @@ public sealed class DebugMenuOverlay : DrawableGameComponent
                     debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576645575) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].hfog_far, new Vector2(x, y + (size * size2)), Color.White);
                     size2++;
                     debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647799), new Vector2(x, y + (size * size2)), Color.White);
-                    debugmenusb.Draw(MainGame.whiteTexture, new Rectangle(x + 80, y + (size * size2) + 5, 30, 15), new Color(MainGame.Assets.HsvToRgb(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].hfoghsv)));
+                    debugmenusb.Draw(MainGame.whiteTexture, new Rectangle(x + 80, y + (size * size2) + 5, 30, 15), new Color(MainGame.Lighting.HsvToRgb(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].hfoghsv)));
                     size2++;
                     break;
                 case 3:
@@ -464,9 +464,9 @@ public sealed class DebugMenuOverlay : DrawableGameComponent
                     size2++;
                     break;
                 case 7:
-                    // Rewritten every frame while this page is open, so Enemies.ActiveScene always
+                    // Rewritten every frame while this page is open, so EnemyBullets.ActiveScene always
                     // follows ModeNumber here.
-                    MainGame.Enemies.ActiveScene = (DisplayMode)MainGame.ModeNumber;
+                    MainGame.EnemyBullets.ActiveScene = (DisplayMode)MainGame.ModeNumber;
                     debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576645120), new Vector2(x, y + (size * size2)), Color.White);
                     size2++;
                     size2++;
@@ -476,7 +476,7 @@ public sealed class DebugMenuOverlay : DrawableGameComponent
                     size2++;
                     debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576645044) + MainGame.ModeNumber.ToString(), new Vector2(x, y + (size * size2)), Color.White);
                     size2++;
-                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576645014) + MainGame.Enemies.ActiveScene.ToString(), new Vector2(x, y + (size * size2)), Color.White);
+                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576645014) + MainGame.EnemyBullets.ActiveScene.ToString(), new Vector2(x, y + (size * size2)), Color.White);
                     size2++;
                     break;
                 case 8:
@@ -1116,16 +1116,16 @@ public sealed class DebugMenuOverlay : DrawableGameComponent
                 {
                     if (selectmax == 3)
                     {
-                        MainGame.Menu.SaveDebugMenu();
+                        MainGame.SaveFiles.SaveDebugMenu();
                     }
                 }
                 if (selectshadowcolor == 7)
                 {
                     // Enemy bullets and targets are cleared, then one test target is spawned with
                     // the chosen stage, area and mode as its kind, move pattern and fire pattern.
-                    MainGame.Enemies.Reset();
-                    MainGame.Level.ResetAll();
-                    MainGame.Level.SpawnTarget(MainGame.StageNumber, MainGame.AreaNumber, MainGame.ModeNumber);
+                    MainGame.EnemyBullets.Reset();
+                    MainGame.Spawner.ResetAll();
+                    MainGame.Spawner.SpawnTarget(MainGame.StageNumber, MainGame.AreaNumber, MainGame.ModeNumber);
                 }
             }
 

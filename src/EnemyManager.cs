@@ -127,14 +127,14 @@ public sealed class EnemyManager
                                 int i = 0;
                                 // The first entry whose Level is 0 is free. Setting Level to a nonzero
                                 // value below claims that entry.
-                                while (_3DSTG.MainGame.audioPlayer.Markers[i].Level != 0)
+                                while (_3DSTG.MainGame.ParticleEffects.Markers[i].Level != 0)
                                 {
                                     i++;
                                 }
-                                _3DSTG.MainGame.audioPlayer.Markers[i].Center = new Vector3(980, 360, 0);
-                                _3DSTG.MainGame.audioPlayer.Markers[i].Scale = 0;
-                                _3DSTG.MainGame.audioPlayer.Markers[i].Level = 85;
-                                _3DSTG.MainGame.audioPlayer.Markers[i].Score = 1;
+                                _3DSTG.MainGame.ParticleEffects.Markers[i].Center = new Vector3(980, 360, 0);
+                                _3DSTG.MainGame.ParticleEffects.Markers[i].Scale = 0;
+                                _3DSTG.MainGame.ParticleEffects.Markers[i].Level = 85;
+                                _3DSTG.MainGame.ParticleEffects.Markers[i].Score = 1;
                             }
                         }
                     }
@@ -293,26 +293,26 @@ public sealed class EnemyManager
                     int k = 0;
                     // Two entries are claimed in turn. Each search restarts at 0 and skips the
                     // entry just marked nonzero, so the two never share an entry.
-                    while (_3DSTG.MainGame.audioPlayer.Markers[k].Level != 0)
+                    while (_3DSTG.MainGame.ParticleEffects.Markers[k].Level != 0)
                     {
                         k++;
                     }
-                    _3DSTG.MainGame.audioPlayer.Markers[k].Center = enemies[i].Velocity;
-                    _3DSTG.MainGame.audioPlayer.Markers[k].Scale = 0.0f;
-                    _3DSTG.MainGame.audioPlayer.Markers[k].Level = 85;
-                    _3DSTG.MainGame.audioPlayer.Markers[k].Score = 1;
+                    _3DSTG.MainGame.ParticleEffects.Markers[k].Center = enemies[i].Velocity;
+                    _3DSTG.MainGame.ParticleEffects.Markers[k].Scale = 0.0f;
+                    _3DSTG.MainGame.ParticleEffects.Markers[k].Level = 85;
+                    _3DSTG.MainGame.ParticleEffects.Markers[k].Score = 1;
 
                     // 敵名
                     k = 0;
-                    while (_3DSTG.MainGame.audioPlayer.Markers[k].Level != 0)
+                    while (_3DSTG.MainGame.ParticleEffects.Markers[k].Level != 0)
                     {
                         k++;
                     }
-                    _3DSTG.MainGame.audioPlayer.Markers[k].Center = enemies[i].Velocity;
-                    _3DSTG.MainGame.audioPlayer.Markers[k].Scale = 0.0f;
+                    _3DSTG.MainGame.ParticleEffects.Markers[k].Center = enemies[i].Velocity;
+                    _3DSTG.MainGame.ParticleEffects.Markers[k].Scale = 0.0f;
                     // This entry uses Level 90 and Score 10, while the one above uses Level 85 and Score 1.
-                    _3DSTG.MainGame.audioPlayer.Markers[k].Level = 90;
-                    _3DSTG.MainGame.audioPlayer.Markers[k].Score = 10;
+                    _3DSTG.MainGame.ParticleEffects.Markers[k].Level = 90;
+                    _3DSTG.MainGame.ParticleEffects.Markers[k].Score = 10;
                 }
             }
         }
@@ -474,25 +474,25 @@ public sealed class EnemyManager
 
         // 撃破文字
         int k = 0;
-        while (_3DSTG.MainGame.audioPlayer.Markers[k].Level != 0)
+        while (_3DSTG.MainGame.ParticleEffects.Markers[k].Level != 0)
         {
             k++;
         }
-        _3DSTG.MainGame.audioPlayer.Markers[k].Center = enemies[i].Velocity;
-        _3DSTG.MainGame.audioPlayer.Markers[k].Scale = 0.0f;
-        _3DSTG.MainGame.audioPlayer.Markers[k].Level = 85;
-        _3DSTG.MainGame.audioPlayer.Markers[k].Score = 1;
+        _3DSTG.MainGame.ParticleEffects.Markers[k].Center = enemies[i].Velocity;
+        _3DSTG.MainGame.ParticleEffects.Markers[k].Scale = 0.0f;
+        _3DSTG.MainGame.ParticleEffects.Markers[k].Level = 85;
+        _3DSTG.MainGame.ParticleEffects.Markers[k].Score = 1;
 
         // 敵名
         k = 0;
-        while (_3DSTG.MainGame.audioPlayer.Markers[k].Level != 0)
+        while (_3DSTG.MainGame.ParticleEffects.Markers[k].Level != 0)
         {
             k++;
         }
-        _3DSTG.MainGame.audioPlayer.Markers[k].Center = enemies[i].Velocity;
-        _3DSTG.MainGame.audioPlayer.Markers[k].Scale = 0.0f;
-        _3DSTG.MainGame.audioPlayer.Markers[k].Level = 90;
-        _3DSTG.MainGame.audioPlayer.Markers[k].Score = 10;
+        _3DSTG.MainGame.ParticleEffects.Markers[k].Center = enemies[i].Velocity;
+        _3DSTG.MainGame.ParticleEffects.Markers[k].Scale = 0.0f;
+        _3DSTG.MainGame.ParticleEffects.Markers[k].Level = 90;
+        _3DSTG.MainGame.ParticleEffects.Markers[k].Score = 10;
     }
 
     /// <summary>
@@ -560,20 +560,20 @@ public sealed class EnemyManager
             = _3DSTG.MainGame.Camera.ScreenViewport.Project(barrier.Position, _3DSTG.MainGame.LightViewMatrix, _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.Camera.BaseView);
 
 
-        // Contact is checked only while EffectPool.RespawnTimer is 0. A hit sets RespawnTimer to 5, which blocks
+        // Contact is checked only while Player.RespawnTimer is 0. A hit sets RespawnTimer to 5, which blocks
         // further hits until something else clears it.
-        if (_3DSTG.MainGame.EffectPool.RespawnTimer == 0)
+        if (_3DSTG.MainGame.Player.RespawnTimer == 0)
         {
             // 敵と自機の当たり判定
-            if (Vector3.Distance(barrier.Velocity, _3DSTG.MainGame.EffectPool.ScreenPoint) < _3DSTG.MainGame.BannedWords.WaveStats[barrier.Coins, 2] && barrier.Ammo > 0)
+            if (Vector3.Distance(barrier.Velocity, _3DSTG.MainGame.Player.ScreenPoint) < _3DSTG.MainGame.BannedWords.WaveStats[barrier.Coins, 2] && barrier.Ammo > 0)
             {
                 // ソロモード時エネミゲージ減算処理
                 if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Endless)
                 {
-                    _3DSTG.MainGame.EffectPool.Health--;
+                    _3DSTG.MainGame.Player.Health--;
                 }
 
-                _3DSTG.MainGame.EffectPool.RespawnTimer = 5;
+                _3DSTG.MainGame.Player.RespawnTimer = 5;
                 _3DSTG.MainGame.Stage.FlashTimer = 5;
 
                 // Both values are floored at 0 after being reduced. For example, an ComboGauge of 30
@@ -592,7 +592,7 @@ public sealed class EnemyManager
 
                 if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal)
                 {
-                    _3DSTG.MainGame.Levels.SpawnBurst(0);
+                    _3DSTG.MainGame.GameEffects.SpawnBurst(0);
                 }
 
                 // The 100 is taken only when SecondGauge is below 10000, so values at or above 10000 are
@@ -611,7 +611,7 @@ public sealed class EnemyManager
                 _3DSTG.MainGame.soundManager.HitPending = true;
 
                 // ダメージ煙、爆発エフェクト
-                _3DSTG.MainGame.audioPlayer.SpawnHitBurst(_3DSTG.MainGame.EffectPool.SpawnPosition, 10);
+                _3DSTG.MainGame.ParticleEffects.SpawnHitBurst(_3DSTG.MainGame.Player.SpawnPosition, 10);
                 
                 // 被弾回数を記録
                 if (_3DSTG.MainGame.UseSavedSeed == false)
@@ -625,8 +625,8 @@ public sealed class EnemyManager
             }
         }
 
-        // Destination is placed 10 units along -X from EffectPool.SpawnPosition.
-        barrier.Destination = _3DSTG.MainGame.EffectPool.SpawnPosition - new Vector3(10f, 0f, 0f);
+        // Destination is placed 10 units along -X from Player.SpawnPosition.
+        barrier.Destination = _3DSTG.MainGame.Player.SpawnPosition - new Vector3(10f, 0f, 0f);
 
         if (barrier.Moves > 0)
         {
@@ -681,8 +681,8 @@ public sealed class EnemyManager
                         // the frame it ends.
                         if (barrier.Moves % 50 == 0)
                         {
-                            _3DSTG.MainGame.Level.ScheduleSpawn(1, 10, _3DSTG.MainGame.Level.RandomSmallType(), 5, 0);
-                            _3DSTG.MainGame.Level.ScheduleSpawn(1, 10, _3DSTG.MainGame.Level.RandomSmallType(), 7, 0);
+                            _3DSTG.MainGame.Spawner.ScheduleSpawn(1, 10, _3DSTG.MainGame.Spawner.RandomSmallType(), 5, 0);
+                            _3DSTG.MainGame.Spawner.ScheduleSpawn(1, 10, _3DSTG.MainGame.Spawner.RandomSmallType(), 7, 0);
                         }
                     }
                 }
@@ -692,15 +692,15 @@ public sealed class EnemyManager
                     {
                         if (barrier.Moves % 50 == 0)
                         {
-                            _3DSTG.MainGame.Level.ScheduleSpawn(2, 10, _3DSTG.MainGame.Level.RandomSmallType(), 5, 0);
-                            _3DSTG.MainGame.Level.ScheduleSpawn(2, 10, _3DSTG.MainGame.Level.RandomSmallType(), 7, 0);
+                            _3DSTG.MainGame.Spawner.ScheduleSpawn(2, 10, _3DSTG.MainGame.Spawner.RandomSmallType(), 5, 0);
+                            _3DSTG.MainGame.Spawner.ScheduleSpawn(2, 10, _3DSTG.MainGame.Spawner.RandomSmallType(), 7, 0);
                         }
                     }
                     if (barrier.Hits == 3)
                     {
                         if (barrier.Moves % 100 == 0)
                         {
-                            _3DSTG.MainGame.Level.ScheduleSpawnWithIndex(2, 0, _3DSTG.MainGame.Level.RandomSmallType(), 34, 0, 9);
+                            _3DSTG.MainGame.Spawner.ScheduleSpawnWithIndex(2, 0, _3DSTG.MainGame.Spawner.RandomSmallType(), 34, 0, 9);
                         }
                     }
                 }
@@ -710,8 +710,8 @@ public sealed class EnemyManager
                     {
                         if (barrier.Moves % 50 == 0)
                         {
-                            _3DSTG.MainGame.Level.ScheduleSpawn(2, 10, _3DSTG.MainGame.Level.RandomSmallType(), 5, 0);
-                            _3DSTG.MainGame.Level.ScheduleSpawn(2, 10, _3DSTG.MainGame.Level.RandomSmallType(), 7, 0);
+                            _3DSTG.MainGame.Spawner.ScheduleSpawn(2, 10, _3DSTG.MainGame.Spawner.RandomSmallType(), 5, 0);
+                            _3DSTG.MainGame.Spawner.ScheduleSpawn(2, 10, _3DSTG.MainGame.Spawner.RandomSmallType(), 7, 0);
                         }
                     }
                     if (barrier.Hits == 5)
@@ -720,24 +720,24 @@ public sealed class EnemyManager
                         // during row 4.
                         if (barrier.Moves % 260 == 0)
                         {
-                            _3DSTG.MainGame.Level.ScheduleSpawnWithIndex(7, 0, _3DSTG.MainGame.Level.RandomSmallType(), 35, 0, 6);
-                            _3DSTG.MainGame.Level.ScheduleSpawnWithIndex(7, 0, _3DSTG.MainGame.Level.RandomSmallType(), 34, 0, 9);
+                            _3DSTG.MainGame.Spawner.ScheduleSpawnWithIndex(7, 0, _3DSTG.MainGame.Spawner.RandomSmallType(), 35, 0, 6);
+                            _3DSTG.MainGame.Spawner.ScheduleSpawnWithIndex(7, 0, _3DSTG.MainGame.Spawner.RandomSmallType(), 34, 0, 9);
                         }
                     }
                     if (barrier.Hits == 5)
                     {
                         if (barrier.Moves % 260 == 130)
                         {
-                            _3DSTG.MainGame.Level.ScheduleSpawnWithIndex(11, 0, _3DSTG.MainGame.Level.RandomSmallType(), 36, 0, 7);
-                            _3DSTG.MainGame.Level.ScheduleSpawnWithIndex(11, 0, _3DSTG.MainGame.Level.RandomSmallType(), 37, 0, 8);
+                            _3DSTG.MainGame.Spawner.ScheduleSpawnWithIndex(11, 0, _3DSTG.MainGame.Spawner.RandomSmallType(), 36, 0, 7);
+                            _3DSTG.MainGame.Spawner.ScheduleSpawnWithIndex(11, 0, _3DSTG.MainGame.Spawner.RandomSmallType(), 37, 0, 8);
                         }
                     }
                     if (barrier.Hits == 2)
                     {
                         if (barrier.Moves % 80 == 10)
                         {
-                            _3DSTG.MainGame.Level.ScheduleSpawnWithIndex(1, 0, _3DSTG.MainGame.Level.RandomSmallType(), 36, 0, 20);
-                            _3DSTG.MainGame.Level.ScheduleSpawnWithIndex(1, 0, _3DSTG.MainGame.Level.RandomSmallType(), 37, 0, 21);
+                            _3DSTG.MainGame.Spawner.ScheduleSpawnWithIndex(1, 0, _3DSTG.MainGame.Spawner.RandomSmallType(), 36, 0, 20);
+                            _3DSTG.MainGame.Spawner.ScheduleSpawnWithIndex(1, 0, _3DSTG.MainGame.Spawner.RandomSmallType(), 37, 0, 21);
                         }
                     }
                 }
@@ -747,32 +747,32 @@ public sealed class EnemyManager
                     {
                         if (barrier.Moves % 50 == 0)
                         {
-                            _3DSTG.MainGame.Level.ScheduleSpawn(3, 10, _3DSTG.MainGame.Level.RandomSmallType(), 5, 0);
-                            _3DSTG.MainGame.Level.ScheduleSpawn(3, 10, _3DSTG.MainGame.Level.RandomSmallType(), 7, 0);
+                            _3DSTG.MainGame.Spawner.ScheduleSpawn(3, 10, _3DSTG.MainGame.Spawner.RandomSmallType(), 5, 0);
+                            _3DSTG.MainGame.Spawner.ScheduleSpawn(3, 10, _3DSTG.MainGame.Spawner.RandomSmallType(), 7, 0);
                         }
                     }
                     if (barrier.Hits == 5)
                     {
                         if (barrier.Moves % 200 == 0)
                         {
-                            _3DSTG.MainGame.Level.ScheduleSpawnWithIndex(7, 0, _3DSTG.MainGame.Level.RandomSmallType(), 35, 0, 6);
-                            _3DSTG.MainGame.Level.ScheduleSpawnWithIndex(7, 0, _3DSTG.MainGame.Level.RandomSmallType(), 34, 0, 9);
+                            _3DSTG.MainGame.Spawner.ScheduleSpawnWithIndex(7, 0, _3DSTG.MainGame.Spawner.RandomSmallType(), 35, 0, 6);
+                            _3DSTG.MainGame.Spawner.ScheduleSpawnWithIndex(7, 0, _3DSTG.MainGame.Spawner.RandomSmallType(), 34, 0, 9);
                         }
                     }
                     if (barrier.Hits == 5)
                     {
                         if (barrier.Moves % 200 == 100)
                         {
-                            _3DSTG.MainGame.Level.ScheduleSpawnWithIndex(11, 0, _3DSTG.MainGame.Level.RandomSmallType(), 36, 0, 7);
-                            _3DSTG.MainGame.Level.ScheduleSpawnWithIndex(11, 0, _3DSTG.MainGame.Level.RandomSmallType(), 37, 0, 8);
+                            _3DSTG.MainGame.Spawner.ScheduleSpawnWithIndex(11, 0, _3DSTG.MainGame.Spawner.RandomSmallType(), 36, 0, 7);
+                            _3DSTG.MainGame.Spawner.ScheduleSpawnWithIndex(11, 0, _3DSTG.MainGame.Spawner.RandomSmallType(), 37, 0, 8);
                         }
                     }
                     if (barrier.Hits == 2)
                     {
                         if (barrier.Moves % 80 == 10)
                         {
-                            _3DSTG.MainGame.Level.ScheduleSpawnWithIndex(2, 0, _3DSTG.MainGame.Level.RandomSmallType(), 36, 0, 20);
-                            _3DSTG.MainGame.Level.ScheduleSpawnWithIndex(2, 0, _3DSTG.MainGame.Level.RandomSmallType(), 37, 0, 21);
+                            _3DSTG.MainGame.Spawner.ScheduleSpawnWithIndex(2, 0, _3DSTG.MainGame.Spawner.RandomSmallType(), 36, 0, 20);
+                            _3DSTG.MainGame.Spawner.ScheduleSpawnWithIndex(2, 0, _3DSTG.MainGame.Spawner.RandomSmallType(), 37, 0, 21);
                         }
                     }
                     if (barrier.Hits == 6)
@@ -782,7 +782,7 @@ public sealed class EnemyManager
                             // This volley fires only while Lives is below 11070.
                             if (_3DSTG.MainGame.Lives < 11070)
                             {
-                                _3DSTG.MainGame.Level.SpawnTarget(_3DSTG.MainGame.Level.RandomSmallType(), 42, 0);
+                                _3DSTG.MainGame.Spawner.SpawnTarget(_3DSTG.MainGame.Spawner.RandomSmallType(), 42, 0);
                             }
                         }
                     }
@@ -793,32 +793,32 @@ public sealed class EnemyManager
                     {
                         if (barrier.Moves % 50 == 0)
                         {
-                            _3DSTG.MainGame.Level.ScheduleSpawn(4, 10, _3DSTG.MainGame.Level.RandomSmallType(), 5, 0);
-                            _3DSTG.MainGame.Level.ScheduleSpawn(4, 10, _3DSTG.MainGame.Level.RandomSmallType(), 7, 0);
+                            _3DSTG.MainGame.Spawner.ScheduleSpawn(4, 10, _3DSTG.MainGame.Spawner.RandomSmallType(), 5, 0);
+                            _3DSTG.MainGame.Spawner.ScheduleSpawn(4, 10, _3DSTG.MainGame.Spawner.RandomSmallType(), 7, 0);
                         }
                     }
                     if (barrier.Hits == 5)
                     {
                         if (barrier.Moves % 180 == 0)
                         {
-                            _3DSTG.MainGame.Level.ScheduleSpawnWithIndex(7, 5, _3DSTG.MainGame.Level.RandomSmallType(), 35, 0, 6);
-                            _3DSTG.MainGame.Level.ScheduleSpawnWithIndex(7, 5, _3DSTG.MainGame.Level.RandomSmallType(), 34, 0, 22);
+                            _3DSTG.MainGame.Spawner.ScheduleSpawnWithIndex(7, 5, _3DSTG.MainGame.Spawner.RandomSmallType(), 35, 0, 6);
+                            _3DSTG.MainGame.Spawner.ScheduleSpawnWithIndex(7, 5, _3DSTG.MainGame.Spawner.RandomSmallType(), 34, 0, 22);
                         }
                     }
                     if (barrier.Hits == 5)
                     {
                         if (barrier.Moves % 180 == 90)
                         {
-                            _3DSTG.MainGame.Level.ScheduleSpawnWithIndex(11, 5, _3DSTG.MainGame.Level.RandomSmallType(), 36, 0, 20);
-                            _3DSTG.MainGame.Level.ScheduleSpawnWithIndex(11, 5, _3DSTG.MainGame.Level.RandomSmallType(), 37, 0, 8);
+                            _3DSTG.MainGame.Spawner.ScheduleSpawnWithIndex(11, 5, _3DSTG.MainGame.Spawner.RandomSmallType(), 36, 0, 20);
+                            _3DSTG.MainGame.Spawner.ScheduleSpawnWithIndex(11, 5, _3DSTG.MainGame.Spawner.RandomSmallType(), 37, 0, 8);
                         }
                     }
                     if (barrier.Hits == 2)
                     {
                         if (barrier.Moves % 80 == 10)
                         {
-                            _3DSTG.MainGame.Level.ScheduleSpawnWithIndex(3, 0, _3DSTG.MainGame.Level.RandomSmallType(), 36, 0, 20);
-                            _3DSTG.MainGame.Level.ScheduleSpawnWithIndex(3, 0, _3DSTG.MainGame.Level.RandomSmallType(), 37, 0, 21);
+                            _3DSTG.MainGame.Spawner.ScheduleSpawnWithIndex(3, 0, _3DSTG.MainGame.Spawner.RandomSmallType(), 36, 0, 20);
+                            _3DSTG.MainGame.Spawner.ScheduleSpawnWithIndex(3, 0, _3DSTG.MainGame.Spawner.RandomSmallType(), 37, 0, 21);
                         }
                     }
                     if (barrier.Hits == 6)
@@ -829,7 +829,7 @@ public sealed class EnemyManager
                         {
                             if (_3DSTG.MainGame.Lives < 11070)
                             {
-                                _3DSTG.MainGame.Level.SpawnTarget(_3DSTG.MainGame.Level.RandomSmallType(), 42, 0);
+                                _3DSTG.MainGame.Spawner.SpawnTarget(_3DSTG.MainGame.Spawner.RandomSmallType(), 42, 0);
                             }
                         }
                     }
@@ -845,7 +845,7 @@ public sealed class EnemyManager
             {
                 if (_3DSTG.MainGame.IsDebugMenuOpen == false)
                 {
-                    _3DSTG.MainGame.Enemies.SpawnEnemyPattern(barrier);
+                    _3DSTG.MainGame.EnemyBullets.SpawnEnemyPattern(barrier);
                 }
             }
         }
@@ -1071,12 +1071,12 @@ public sealed class EnemyManager
             // 爆発エフェクト
             if (_3DSTG.MainGame.Lives % ((int)(barrier.Combo * 0.1f) + 5) == 0)
             {
-                _3DSTG.MainGame.audioPlayer.SpawnExplosion(barrier.Position, 100);
+                _3DSTG.MainGame.ParticleEffects.SpawnExplosion(barrier.Position, 100);
             }
 
             if (_3DSTG.MainGame.Lives % ((int)(barrier.Combo * 0.1f) + 5) == 3)
             {
-                _3DSTG.MainGame.audioPlayer.SpawnShockwave(barrier.Position, 100);
+                _3DSTG.MainGame.ParticleEffects.SpawnShockwave(barrier.Position, 100);
             }
 
             // This is called every frame of the death sequence with the boss's world position.
@@ -1162,33 +1162,33 @@ public sealed class EnemyManager
                 // ソロモードなら、回収アイテム追加
                 if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Endless)
                 {
-                    _3DSTG.MainGame.Levels.FireProjectile(barrier.Velocity, 5);
+                    _3DSTG.MainGame.GameEffects.FireProjectile(barrier.Velocity, 5);
 
                     // Extra drops depend on StageNumber. Values of 30, 40, 80, 90, 130 and 140 add one, 50
                     // adds two, and 100 adds five different kinds.
                     if (_3DSTG.MainGame.Stage.StageNumber % 50 == 30 && _3DSTG.MainGame.Stage.StageNumber < 150)
                     {
-                        _3DSTG.MainGame.Levels.FireProjectile(barrier.Velocity, 5);
+                        _3DSTG.MainGame.GameEffects.FireProjectile(barrier.Velocity, 5);
                     }
 
                     if (_3DSTG.MainGame.Stage.StageNumber % 50 == 40 && _3DSTG.MainGame.Stage.StageNumber < 150)
                     {
-                        _3DSTG.MainGame.Levels.FireProjectile(barrier.Velocity, 5);
+                        _3DSTG.MainGame.GameEffects.FireProjectile(barrier.Velocity, 5);
                     }
 
                     if (_3DSTG.MainGame.Stage.StageNumber == 50)
                     {
-                        _3DSTG.MainGame.Levels.FireProjectile(barrier.Velocity, 5);
-                        _3DSTG.MainGame.Levels.FireProjectile(barrier.Velocity, 5);
+                        _3DSTG.MainGame.GameEffects.FireProjectile(barrier.Velocity, 5);
+                        _3DSTG.MainGame.GameEffects.FireProjectile(barrier.Velocity, 5);
                     }
 
                     if (_3DSTG.MainGame.Stage.StageNumber == 100)
                     {
-                        _3DSTG.MainGame.Levels.FireProjectile(barrier.Velocity, 0);
-                        _3DSTG.MainGame.Levels.FireProjectile(barrier.Velocity, 1);
-                        _3DSTG.MainGame.Levels.FireProjectile(barrier.Velocity, 3);
-                        _3DSTG.MainGame.Levels.FireProjectile(barrier.Velocity, 4);
-                        _3DSTG.MainGame.Levels.FireProjectile(barrier.Velocity, 6);
+                        _3DSTG.MainGame.GameEffects.FireProjectile(barrier.Velocity, 0);
+                        _3DSTG.MainGame.GameEffects.FireProjectile(barrier.Velocity, 1);
+                        _3DSTG.MainGame.GameEffects.FireProjectile(barrier.Velocity, 3);
+                        _3DSTG.MainGame.GameEffects.FireProjectile(barrier.Velocity, 4);
+                        _3DSTG.MainGame.GameEffects.FireProjectile(barrier.Velocity, 6);
                     }
                 }
             }
@@ -1227,18 +1227,18 @@ public sealed class EnemyManager
                 if (_3DSTG.MainGame.Save.showlasermultiplier && _3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Endless)
                 {
                     int i = 0;
-                    while (_3DSTG.MainGame.audioPlayer.Segments[i].Index != 0)
+                    while (_3DSTG.MainGame.ParticleEffects.Segments[i].Index != 0)
                     {
                         i++;
                     }
 
-                    _3DSTG.MainGame.audioPlayer.Segments[i].Index = 60;
-                    _3DSTG.MainGame.audioPlayer.Segments[i].Count = (int)_3DSTG.MainGame.Stage.Tempo;
+                    _3DSTG.MainGame.ParticleEffects.Segments[i].Index = 60;
+                    _3DSTG.MainGame.ParticleEffects.Segments[i].Count = (int)_3DSTG.MainGame.Stage.Tempo;
                     // The text is scattered around the boss by noise scaled by Tempo, so a larger
                     // multiplier spreads wider. X is also shifted by -2.
-                    _3DSTG.MainGame.audioPlayer.Segments[i].Start.X = -2.0f + barrier.Position.X + (_3DSTG.MainGame.NextNoise() - 0.5f) * (int)_3DSTG.MainGame.Stage.Tempo * 0.3f;
-                    _3DSTG.MainGame.audioPlayer.Segments[i].Start.Y = barrier.Position.Y + (_3DSTG.MainGame.NextNoise() - 0.5f) * (int)_3DSTG.MainGame.Stage.Tempo * 0.7f;
-                    _3DSTG.MainGame.audioPlayer.Segments[i].Start.Z = barrier.Position.Z + (_3DSTG.MainGame.NextNoise() - 0.5f) * (int)_3DSTG.MainGame.Stage.Tempo * 0.7f;
+                    _3DSTG.MainGame.ParticleEffects.Segments[i].Start.X = -2.0f + barrier.Position.X + (_3DSTG.MainGame.NextNoise() - 0.5f) * (int)_3DSTG.MainGame.Stage.Tempo * 0.3f;
+                    _3DSTG.MainGame.ParticleEffects.Segments[i].Start.Y = barrier.Position.Y + (_3DSTG.MainGame.NextNoise() - 0.5f) * (int)_3DSTG.MainGame.Stage.Tempo * 0.7f;
+                    _3DSTG.MainGame.ParticleEffects.Segments[i].Start.Z = barrier.Position.Z + (_3DSTG.MainGame.NextNoise() - 0.5f) * (int)_3DSTG.MainGame.Stage.Tempo * 0.7f;
                 }
 
                 barrier.Health = 0;

@@ -117,11 +117,11 @@ public sealed class EnemySpawner
 		target.ScreenPosition = MainGame.Camera.ScreenViewport.Project(target.Position, MainGame.LightViewMatrix, MainGame.ViewMatrix, MainGame.Camera.BaseView);
 		// PlayerOffset is refreshed before UpdateMovementPattern runs, so the homing patterns steer toward
 		// the current offset SpawnPosition - Position and not last frame's.
-		target.PlayerOffset = MainGame.EffectPool.SpawnPosition - target.Position;
+		target.PlayerOffset = MainGame.Player.SpawnPosition - target.Position;
 		// Contact counts only when both pause flags are clear, RespawnTimer has run down to 0 and the
 		// target still has HitPoints left. The radius is per kind, from column 2 of WaveCounts. Setting RespawnTimer to 30
 		// below blocks further contacts for that many updates.
-		if (!MainGame.IsDebugMenuOpen && !MainGame.isStepMode && MainGame.EffectPool.RespawnTimer <= 0 && target.HitPoints > 0 && Vector3.Distance(target.ScreenPosition, MainGame.EffectPool.ScreenPoint) < MainGame.BannedWords.WaveCounts[target.Kind, 2])
+		if (!MainGame.IsDebugMenuOpen && !MainGame.isStepMode && MainGame.Player.RespawnTimer <= 0 && target.HitPoints > 0 && Vector3.Distance(target.ScreenPosition, MainGame.Player.ScreenPoint) < MainGame.BannedWords.WaveCounts[target.Kind, 2])
 		{
 			// If this drops HitPoints to 0, DestroyTarget starts the DeathTimer countdown. Later steps in this
 			// update then skip movement and culling because HitPoints is 0.
@@ -132,9 +132,9 @@ public sealed class EnemySpawner
 			}
 			if (MainGame.ScoreDisplayMode == MainGame.FillState.Endless)
 			{
-				MainGame.EffectPool.Health -= 5;
+				MainGame.Player.Health -= 5;
 			}
-			MainGame.EffectPool.RespawnTimer = 30;
+			MainGame.Player.RespawnTimer = 30;
 			MainGame.Stage.FlashTimer = 5;
 			MainGame.Stage.ComboGauge -= 100;
 			if (MainGame.Stage.ComboGauge < 0)
@@ -148,7 +148,7 @@ public sealed class EnemySpawner
 			}
 			if (MainGame.ScoreDisplayMode == MainGame.FillState.Normal)
 			{
-				MainGame.Levels.SpawnBurst(1);
+				MainGame.GameEffects.SpawnBurst(1);
 			}
 			// SecondGauge is reduced only while below 10000, and it is clamped at 0 afterwards. A value of
 			// 10000 or more is left untouched by a contact.
@@ -166,8 +166,8 @@ public sealed class EnemySpawner
 				MainGame.Stage.CanScore = false;
 			}
 			MainGame.soundManager.HitPending = true;
-			// audioPlayer.SpawnHitBurst is given the player point SpawnPosition, not the target position.
-			MainGame.audioPlayer.SpawnHitBurst(MainGame.EffectPool.SpawnPosition, 150);
+			// ParticleEffects.SpawnHitBurst is given the player point SpawnPosition, not the target position.
+			MainGame.ParticleEffects.SpawnHitBurst(MainGame.Player.SpawnPosition, 150);
 			// Saved counters are left alone when UseSavedSeed is set.
 			if (!MainGame.UseSavedSeed)
 			{
@@ -183,7 +183,7 @@ public sealed class EnemySpawner
 		}
 		if (target.HitPoints > 0)
 		{
-			MainGame.Enemies.FireShots(target);
+			MainGame.EnemyBullets.FireShots(target);
 		}
 		// The 10-frame grace lets Age == 1 pattern setup place the target before bounds are tested.
 		// Spawns start at (25, 0, 0), which is already outside the X range.
@@ -361,7 +361,7 @@ public sealed class EnemySpawner
 	public void DestroyTarget(Shooter target, Vector3 screenPosition)
 	{
 		target.DeathTimer = 30;
-		target.KillDistance = Vector3.Distance(target.ScreenPosition, MainGame.EffectPool.ScreenPoint);
+		target.KillDistance = Vector3.Distance(target.ScreenPosition, MainGame.Player.ScreenPoint);
 		// CloseKillBonus falls off with screen distance at 1 point per 100 pixels. For example, a distance of
 		// 200 gives (1000 - 200) * 0.01 = 8, and a distance of 1500 gives -5. A negative CloseKillBonus
 		// shortens the effect window in UpdateTarget.
@@ -396,18 +396,18 @@ public sealed class EnemySpawner
 			int index;
 			// This scan takes the first Markers entry whose Level is 0. The loop has no upper bound, so at
 			// least one entry must have Level at 0.
-			for (index = 0; MainGame.audioPlayer.Markers[index].Level != 0; index++)
+			for (index = 0; MainGame.ParticleEffects.Markers[index].Level != 0; index++)
 			{
 			}
-			MainGame.audioPlayer.Markers[index].Center = target.ScreenPosition;
-			MainGame.audioPlayer.Markers[index].Scale = 0f;
-			MainGame.audioPlayer.Markers[index].Level = 85;
-			MainGame.audioPlayer.Markers[index].Score = 1;
+			MainGame.ParticleEffects.Markers[index].Center = target.ScreenPosition;
+			MainGame.ParticleEffects.Markers[index].Scale = 0f;
+			MainGame.ParticleEffects.Markers[index].Level = 85;
+			MainGame.ParticleEffects.Markers[index].Score = 1;
 		}
 		MainGame.soundManager.SetEmitterPosition(target.Position);
-		// A cue plays only when ElapsedFrames is below 2 and Input.Mode is 0. Kinds 7, 8 and 9 reuse the
+		// A cue plays only when ElapsedFrames is below 2 and GameFlow.Mode is 0. Kinds 7, 8 and 9 reuse the
 		// cues of kinds 0, 2 and 1. Kinds above 10 play no cue.
-		if (MainGame.ElapsedFrames < 2 && MainGame.Input.Mode == 0)
+		if (MainGame.ElapsedFrames < 2 && MainGame.GameFlow.Mode == 0)
 		{
 			switch (target.Kind)
 			{
@@ -465,7 +465,7 @@ public sealed class EnemySpawner
 				MainGame.SkyLayer.AddParticle(target.Position, Vector3.Zero);
 				MainGame.SpawnCount++;
 			}
-			MainGame.audioPlayer.SpawnExplosion(target.Position, 20);
+			MainGame.ParticleEffects.SpawnExplosion(target.Position, 20);
 		}
 		else
 		{
@@ -474,12 +474,12 @@ public sealed class EnemySpawner
 				MainGame.SkyLayer.AddParticle(target.Position, Vector3.Zero);
 				MainGame.SpawnCount++;
 			}
-			MainGame.audioPlayer.SpawnExplosion(target.Position, 110);
+			MainGame.ParticleEffects.SpawnExplosion(target.Position, 110);
 		}
 		// The extra SpawnShots call happens only in Endless once BlockIndex passes 4.
 		if (MainGame.ScoreDisplayMode == MainGame.FillState.Endless && MainGame.Stage.BlockIndex > 4)
 		{
-			MainGame.Enemies.SpawnShots(target);
+			MainGame.EnemyBullets.SpawnShots(target);
 		}
 	}
 
@@ -1281,9 +1281,9 @@ public sealed class EnemySpawner
 				// at 80, 200, 320.
 				if (MainGame.Stage.LevelInBlock == 2 && MainGame.Bombs % (interval * 15) == 80)
 				{
-					// These calls go through MainGame.Level, not this instance, so they only reach
-					// these schedules if Level refers to this spawner.
-					MainGame.Level.ScheduleSpawnWithIndex(5, 0, MainGame.Level.RandomLargeType(), 46, 20, 26);
+					// These calls go through MainGame.Spawner, not this instance, so they only reach
+					// these schedules if Spawner refers to this spawner.
+					MainGame.Spawner.ScheduleSpawnWithIndex(5, 0, MainGame.Spawner.RandomLargeType(), 46, 20, 26);
 				}
 				if (MainGame.Stage.LevelInBlock == 3)
 				{
@@ -1296,7 +1296,7 @@ public sealed class EnemySpawner
 					}
 					if (MainGame.Bombs == 300)
 					{
-						MainGame.Level.ScheduleSpawnWithIndex(5, 0, MainGame.Level.RandomLargeType(), 47, 20, 27);
+						MainGame.Spawner.ScheduleSpawnWithIndex(5, 0, MainGame.Spawner.RandomLargeType(), 47, 20, 27);
 					}
 				}
 				if (MainGame.Stage.LevelInBlock == 4)
@@ -1384,63 +1384,63 @@ public sealed class EnemySpawner
 				{
 					if (MainGame.Bombs % 200 == 150)
 					{
-						MainGame.Level.ScheduleSpawnWithIndex(9, 0, MainGame.Level.RandomSmallType(), 40, 0, 20);
-						MainGame.Level.ScheduleSpawnWithIndex(9, 0, MainGame.Level.RandomSmallType(), 41, 0, 8);
+						MainGame.Spawner.ScheduleSpawnWithIndex(9, 0, MainGame.Spawner.RandomSmallType(), 40, 0, 20);
+						MainGame.Spawner.ScheduleSpawnWithIndex(9, 0, MainGame.Spawner.RandomSmallType(), 41, 0, 8);
 					}
 					if (MainGame.Bombs % 200 == 50)
 					{
-						MainGame.Level.ScheduleSpawnWithIndex(6, 0, MainGame.Level.RandomSmallType(), 39, 0, 6);
-						MainGame.Level.ScheduleSpawnWithIndex(6, 0, MainGame.Level.RandomSmallType(), 38, 0, 22);
+						MainGame.Spawner.ScheduleSpawnWithIndex(6, 0, MainGame.Spawner.RandomSmallType(), 39, 0, 6);
+						MainGame.Spawner.ScheduleSpawnWithIndex(6, 0, MainGame.Spawner.RandomSmallType(), 38, 0, 22);
 					}
 				}
 				if (MainGame.Stage.LevelInBlock == 1 && MainGame.Bombs > 0 && MainGame.Bombs < 500)
 				{
 					if (MainGame.Bombs % 260 == 50)
 					{
-						MainGame.Level.ScheduleSpawnWithIndex(9, 0, MainGame.Level.RandomSmallType(), 40, 18, 20);
-						MainGame.Level.ScheduleSpawnWithIndex(9, 0, MainGame.Level.RandomSmallType(), 41, 18, 8);
+						MainGame.Spawner.ScheduleSpawnWithIndex(9, 0, MainGame.Spawner.RandomSmallType(), 40, 18, 20);
+						MainGame.Spawner.ScheduleSpawnWithIndex(9, 0, MainGame.Spawner.RandomSmallType(), 41, 18, 8);
 					}
 					if (MainGame.Bombs % 260 == 180)
 					{
-						MainGame.Level.ScheduleSpawnWithIndex(6, 0, MainGame.Level.RandomSmallType(), 39, 18, 6);
-						MainGame.Level.ScheduleSpawnWithIndex(6, 0, MainGame.Level.RandomSmallType(), 38, 18, 22);
+						MainGame.Spawner.ScheduleSpawnWithIndex(6, 0, MainGame.Spawner.RandomSmallType(), 39, 18, 6);
+						MainGame.Spawner.ScheduleSpawnWithIndex(6, 0, MainGame.Spawner.RandomSmallType(), 38, 18, 22);
 					}
 				}
 				if (MainGame.Stage.LevelInBlock == 2 && MainGame.Bombs > 0 && MainGame.Bombs < 500)
 				{
 					if (MainGame.Bombs % 350 == 50)
 					{
-						MainGame.Level.ScheduleSpawnWithIndex(20, 0, MainGame.Level.RandomSmallType(), 43, 0, 23);
+						MainGame.Spawner.ScheduleSpawnWithIndex(20, 0, MainGame.Spawner.RandomSmallType(), 43, 0, 23);
 					}
 					if (MainGame.Bombs % 350 == 225)
 					{
-						MainGame.Level.ScheduleSpawnWithIndex(20, 0, MainGame.Level.RandomSmallType(), 43, 19, 23);
+						MainGame.Spawner.ScheduleSpawnWithIndex(20, 0, MainGame.Spawner.RandomSmallType(), 43, 19, 23);
 					}
 				}
 				if (MainGame.Stage.LevelInBlock == 3 && MainGame.Bombs > 0 && MainGame.Bombs < 500 && MainGame.Bombs % 200 == 50)
 				{
-					MainGame.Level.ScheduleSpawnWithIndex(9, 0, MainGame.Level.RandomSmallType(), 40, 18, 20);
-					MainGame.Level.ScheduleSpawnWithIndex(9, 0, MainGame.Level.RandomSmallType(), 41, 18, 8);
-					MainGame.Level.ScheduleSpawnWithIndex(6, 0, MainGame.Level.RandomSmallType(), 39, 18, 6);
-					MainGame.Level.ScheduleSpawnWithIndex(6, 0, MainGame.Level.RandomSmallType(), 38, 18, 22);
+					MainGame.Spawner.ScheduleSpawnWithIndex(9, 0, MainGame.Spawner.RandomSmallType(), 40, 18, 20);
+					MainGame.Spawner.ScheduleSpawnWithIndex(9, 0, MainGame.Spawner.RandomSmallType(), 41, 18, 8);
+					MainGame.Spawner.ScheduleSpawnWithIndex(6, 0, MainGame.Spawner.RandomSmallType(), 39, 18, 6);
+					MainGame.Spawner.ScheduleSpawnWithIndex(6, 0, MainGame.Spawner.RandomSmallType(), 38, 18, 22);
 				}
 				if (MainGame.Stage.LevelInBlock == 4 && MainGame.Bombs > 0 && MainGame.Bombs < 500)
 				{
 					if (MainGame.Bombs % 200 == 20)
 					{
-						MainGame.Level.ScheduleSpawnWithIndex(9, 5, MainGame.Level.RandomSmallType(), 37, 0, 21);
+						MainGame.Spawner.ScheduleSpawnWithIndex(9, 5, MainGame.Spawner.RandomSmallType(), 37, 0, 21);
 					}
 					if (MainGame.Bombs % 200 == 120)
 					{
-						MainGame.Level.ScheduleSpawnWithIndex(9, 5, MainGame.Level.RandomSmallType(), 36, 0, 7);
+						MainGame.Spawner.ScheduleSpawnWithIndex(9, 5, MainGame.Spawner.RandomSmallType(), 36, 0, 7);
 					}
 					if (MainGame.Bombs % 200 == 70)
 					{
-						MainGame.Level.ScheduleSpawnWithIndex(6, 5, MainGame.Level.RandomSmallType(), 35, 0, 6);
+						MainGame.Spawner.ScheduleSpawnWithIndex(6, 5, MainGame.Spawner.RandomSmallType(), 35, 0, 6);
 					}
 					if (MainGame.Bombs % 200 == 170)
 					{
-						MainGame.Level.ScheduleSpawnWithIndex(6, 5, MainGame.Level.RandomSmallType(), 34, 0, 22);
+						MainGame.Spawner.ScheduleSpawnWithIndex(6, 5, MainGame.Spawner.RandomSmallType(), 34, 0, 22);
 					}
 				}
 			}
@@ -1476,7 +1476,7 @@ public sealed class EnemySpawner
 					}
 					if (MainGame.Bombs == 50 || MainGame.Bombs == 150)
 					{
-						MainGame.Level.ScheduleSpawnWithIndex(20, 5, MainGame.Level.RandomSmallType(), 43, 19, 23);
+						MainGame.Spawner.ScheduleSpawnWithIndex(20, 5, MainGame.Spawner.RandomSmallType(), 43, 19, 23);
 					}
 				}
 				if (MainGame.Stage.LevelInBlock == 3 && MainGame.Bombs < 500)
@@ -1589,11 +1589,11 @@ public sealed class EnemySpawner
 					}
 					if (MainGame.Bombs == 200)
 					{
-						MainGame.Level.ScheduleSpawnWithIndex(5, 0, MainGame.Level.RandomLargeType(), 47, 0, 27);
+						MainGame.Spawner.ScheduleSpawnWithIndex(5, 0, MainGame.Spawner.RandomLargeType(), 47, 0, 27);
 					}
 					if (MainGame.Bombs == 400)
 					{
-						MainGame.Level.ScheduleSpawnWithIndex(5, 0, MainGame.Level.RandomLargeType(), 46, 20, 26);
+						MainGame.Spawner.ScheduleSpawnWithIndex(5, 0, MainGame.Spawner.RandomLargeType(), 46, 20, 26);
 					}
 				}
 			}
@@ -1603,7 +1603,7 @@ public sealed class EnemySpawner
 				{
 					if (MainGame.Bombs < 200 && MainGame.Bombs % (int)((float)interval * 1.5f) == 0)
 					{
-						this.SpawnTarget(MainGame.Level.RandomSmallType(), 44, 0);
+						this.SpawnTarget(MainGame.Spawner.RandomSmallType(), 44, 0);
 					}
 					// interval / 2 + 2 is integer math. interval 16 gives 10 and interval 13 gives
 					// 8.
@@ -1616,7 +1616,7 @@ public sealed class EnemySpawner
 				{
 					if (MainGame.Bombs < 300 && MainGame.Bombs % (int)((float)interval * 1.5f) == 0)
 					{
-						this.SpawnTarget(MainGame.Level.RandomSmallType(), 44, 5);
+						this.SpawnTarget(MainGame.Spawner.RandomSmallType(), 44, 5);
 					}
 					if (MainGame.Bombs > 200 && MainGame.Bombs % (interval / 2 + 5) == 0)
 					{
@@ -1631,11 +1631,11 @@ public sealed class EnemySpawner
 				{
 					if (MainGame.Bombs < 200 && MainGame.Bombs % (int)((float)interval * 1.5f) == 0)
 					{
-						this.SpawnTarget(MainGame.Level.RandomSmallType(), 44, 5);
+						this.SpawnTarget(MainGame.Spawner.RandomSmallType(), 44, 5);
 					}
 					if (MainGame.Bombs == 250)
 					{
-						MainGame.Level.ScheduleSpawnWithIndex(20, 0, MainGame.Level.RandomSmallType(), 43, 5, 23);
+						MainGame.Spawner.ScheduleSpawnWithIndex(20, 0, MainGame.Spawner.RandomSmallType(), 43, 5, 23);
 					}
 					if (MainGame.Bombs > 100 && MainGame.Bombs % (interval / 2 + 3) == 0)
 					{
@@ -1646,7 +1646,7 @@ public sealed class EnemySpawner
 				{
 					if (MainGame.Bombs < 400 && MainGame.Bombs % (int)((float)interval * 2f) == 0)
 					{
-						this.SpawnTarget(MainGame.Level.RandomSmallType(), 44, 5);
+						this.SpawnTarget(MainGame.Spawner.RandomSmallType(), 44, 5);
 					}
 					if (MainGame.Bombs > 200 && MainGame.Bombs < 600 && MainGame.Bombs % (interval / 2 + 2) == 0)
 					{

@@ -75,7 +75,7 @@ public sealed class GameEffectsManager
                 this.MoveProjectile(this.Projectiles[i]);
                 // Pickup happens when the player point lies strictly inside a 100 by 100 box
                 // centred on the pickup.
-                if (_3DSTG.MainGame.EffectPool.ScreenPoint.X > this.Projectiles[i].Position.X - 50f && _3DSTG.MainGame.EffectPool.ScreenPoint.X < this.Projectiles[i].Position.X + 50f && _3DSTG.MainGame.EffectPool.ScreenPoint.Y > this.Projectiles[i].Position.Y - 50f && _3DSTG.MainGame.EffectPool.ScreenPoint.Y < this.Projectiles[i].Position.Y + 50f)
+                if (_3DSTG.MainGame.Player.ScreenPoint.X > this.Projectiles[i].Position.X - 50f && _3DSTG.MainGame.Player.ScreenPoint.X < this.Projectiles[i].Position.X + 50f && _3DSTG.MainGame.Player.ScreenPoint.Y > this.Projectiles[i].Position.Y - 50f && _3DSTG.MainGame.Player.ScreenPoint.Y < this.Projectiles[i].Position.Y + 50f)
                 {
 
                     // Setting Life to zero frees the slot at once, so a pickup can be collected
@@ -145,7 +145,7 @@ public sealed class GameEffectsManager
                             {
                                 // The bonus of 3 is paid only when the value is already full at
                                 // 100, before the refill.
-                                if (_3DSTG.MainGame.EffectPool.Health == 100)
+                                if (_3DSTG.MainGame.Player.Health == 100)
                                 {
                                     _3DSTG.MainGame.Stage.Difficulty += 3;
                                 }
@@ -154,15 +154,15 @@ public sealed class GameEffectsManager
 
                                 // A value of zero is not refilled, and the refill of 10 is then
                                 // capped at 100.
-                                if (_3DSTG.MainGame.EffectPool.Health > 0)
+                                if (_3DSTG.MainGame.Player.Health > 0)
                                 {
-                                    _3DSTG.MainGame.EffectPool.Health += 10;
+                                    _3DSTG.MainGame.Player.Health += 10;
                                 }
 
 
-                                if (_3DSTG.MainGame.EffectPool.Health > 100)
+                                if (_3DSTG.MainGame.Player.Health > 100)
                                 {
-                                    _3DSTG.MainGame.EffectPool.Health = 100;
+                                    _3DSTG.MainGame.Player.Health = 100;
                                 }
 
 

@@ -508,17 +508,17 @@ public void DrawGameScreen()
 				// down from 60, so 60 - Index is the frames elapsed.
 				for (popupIndex = 0; popupIndex < 70; popupIndex++)
 				{
-					if (_3DSTG.MainGame.audioPlayer.Segments[popupIndex].Index > 0)
+					if (_3DSTG.MainGame.ParticleEffects.Segments[popupIndex].Index > 0)
 					{
 						popupValue = 1;
 						// In display mode 0 the number counts up one per frame and is capped at
 						// Count.
 						if ((int)_3DSTG.MainGame.ScoreDisplayMode == 0)
 						{
-							popupValue = 60 - _3DSTG.MainGame.audioPlayer.Segments[popupIndex].Index;
-							if (popupValue > _3DSTG.MainGame.audioPlayer.Segments[popupIndex].Count)
+							popupValue = 60 - _3DSTG.MainGame.ParticleEffects.Segments[popupIndex].Index;
+							if (popupValue > _3DSTG.MainGame.ParticleEffects.Segments[popupIndex].Count)
 							{
-								popupValue = _3DSTG.MainGame.audioPlayer.Segments[popupIndex].Count;
+								popupValue = _3DSTG.MainGame.ParticleEffects.Segments[popupIndex].Count;
 							}
 						}
 						else
@@ -526,19 +526,19 @@ public void DrawGameScreen()
 							// In mode 1 the number ramps linearly over the first 30 frames, then
 							// holds at Count. For example, Count 20 and Index 45 give 20*15/30 = 10. It
 							// never drops below 1.
-							if (_3DSTG.MainGame.audioPlayer.Segments[popupIndex].Index < 30)
+							if (_3DSTG.MainGame.ParticleEffects.Segments[popupIndex].Index < 30)
 							{
-								popupValue = _3DSTG.MainGame.audioPlayer.Segments[popupIndex].Count;
+								popupValue = _3DSTG.MainGame.ParticleEffects.Segments[popupIndex].Count;
 							}
 							else
 							{
 								// The ramp is cast to int, which truncates, so early frames can
 								// produce 0. The floor of 1 below catches that.
-								popupValue = (int)((float)_3DSTG.MainGame.audioPlayer.Segments[popupIndex].Count * ((float)(60 - _3DSTG.MainGame.audioPlayer.Segments[popupIndex].Index) / 30f));
+								popupValue = (int)((float)_3DSTG.MainGame.ParticleEffects.Segments[popupIndex].Count * ((float)(60 - _3DSTG.MainGame.ParticleEffects.Segments[popupIndex].Index) / 30f));
 							}
-							if (popupValue > _3DSTG.MainGame.audioPlayer.Segments[popupIndex].Count)
+							if (popupValue > _3DSTG.MainGame.ParticleEffects.Segments[popupIndex].Count)
 							{
-								popupValue = _3DSTG.MainGame.audioPlayer.Segments[popupIndex].Count;
+								popupValue = _3DSTG.MainGame.ParticleEffects.Segments[popupIndex].Count;
 							}
 							if (popupValue < 1)
 							{
@@ -548,13 +548,13 @@ public void DrawGameScreen()
 						// The position is changed through a ref, so the shift is written back into
 						// the slot; GameFlowComponent.Update sets it again from Start every frame, so the
 						// popup sits 60 - Index px right of and above its point.
-						ref Microsoft.Xna.Framework.Vector3 driftPosition = ref _3DSTG.MainGame.audioPlayer.Segments[popupIndex].End;
-						driftPosition.X += (float)(60 - _3DSTG.MainGame.audioPlayer.Segments[popupIndex].Index);
-						ref Microsoft.Xna.Framework.Vector3 risePosition = ref _3DSTG.MainGame.audioPlayer.Segments[popupIndex].End;
-						risePosition.Y -= (float)(60 - _3DSTG.MainGame.audioPlayer.Segments[popupIndex].Index);
+						ref Microsoft.Xna.Framework.Vector3 driftPosition = ref _3DSTG.MainGame.ParticleEffects.Segments[popupIndex].End;
+						driftPosition.X += (float)(60 - _3DSTG.MainGame.ParticleEffects.Segments[popupIndex].Index);
+						ref Microsoft.Xna.Framework.Vector3 risePosition = ref _3DSTG.MainGame.ParticleEffects.Segments[popupIndex].End;
+						risePosition.Y -= (float)(60 - _3DSTG.MainGame.ParticleEffects.Segments[popupIndex].Index);
 						// While Index is above 8 the popup is drawn at full height. In its last 8
 						// frames the y scale is multiplied by Index*0.1; for example, Index 5 halves it.
-						if (_3DSTG.MainGame.audioPlayer.Segments[popupIndex].Index > 8)
+						if (_3DSTG.MainGame.ParticleEffects.Segments[popupIndex].Index > 8)
 						{
 							// In mode 1, values of 16 or more get a colour that pulses with
 							// Lives*40 degrees. The others use a fixed pink-violet.
@@ -562,20 +562,20 @@ public void DrawGameScreen()
 							{
 								// Both size and line spacing grow with the value: value 10 gives
 								// scale 3.0 and spacing 50.
-								DrawGlyphRun(2, _3DSTG.MainGame.textLinesC[popupValue], new Microsoft.Xna.Framework.Vector2(_3DSTG.MainGame.audioPlayer.Segments[popupIndex].End.X, _3DSTG.MainGame.audioPlayer.Segments[popupIndex].End.Y), 30 + popupValue * 2, new Microsoft.Xna.Framework.Vector2(1.5f + (float)popupValue * 0.15f, 1.5f + (float)popupValue * 0.15f), new Microsoft.Xna.Framework.Graphics.Color((float)System.Math.Abs(System.Math.Sin(Microsoft.Xna.Framework.MathHelper.ToRadians((float)_3DSTG.MainGame.Lives * 40f))) * 0.3f + 0.7f, (float)System.Math.Abs(System.Math.Sin(Microsoft.Xna.Framework.MathHelper.ToRadians((float)_3DSTG.MainGame.Lives * 40f))) * 0.2f + 0.4f, (float)System.Math.Abs(System.Math.Sin(Microsoft.Xna.Framework.MathHelper.ToRadians((float)_3DSTG.MainGame.Lives * 40f))) * 0.3f + 0.7f, 1f), 1, false);
+								DrawGlyphRun(2, _3DSTG.MainGame.textLinesC[popupValue], new Microsoft.Xna.Framework.Vector2(_3DSTG.MainGame.ParticleEffects.Segments[popupIndex].End.X, _3DSTG.MainGame.ParticleEffects.Segments[popupIndex].End.Y), 30 + popupValue * 2, new Microsoft.Xna.Framework.Vector2(1.5f + (float)popupValue * 0.15f, 1.5f + (float)popupValue * 0.15f), new Microsoft.Xna.Framework.Graphics.Color((float)System.Math.Abs(System.Math.Sin(Microsoft.Xna.Framework.MathHelper.ToRadians((float)_3DSTG.MainGame.Lives * 40f))) * 0.3f + 0.7f, (float)System.Math.Abs(System.Math.Sin(Microsoft.Xna.Framework.MathHelper.ToRadians((float)_3DSTG.MainGame.Lives * 40f))) * 0.2f + 0.4f, (float)System.Math.Abs(System.Math.Sin(Microsoft.Xna.Framework.MathHelper.ToRadians((float)_3DSTG.MainGame.Lives * 40f))) * 0.3f + 0.7f, 1f), 1, false);
 							}
 							else
 							{
-								DrawGlyphRun(2, _3DSTG.MainGame.textLinesC[popupValue], new Microsoft.Xna.Framework.Vector2(_3DSTG.MainGame.audioPlayer.Segments[popupIndex].End.X, _3DSTG.MainGame.audioPlayer.Segments[popupIndex].End.Y), 30 + popupValue * 2, new Microsoft.Xna.Framework.Vector2(1.5f + (float)popupValue * 0.15f, 1.5f + (float)popupValue * 0.15f), new Microsoft.Xna.Framework.Graphics.Color(byte.MaxValue, 150, byte.MaxValue), 1, false);
+								DrawGlyphRun(2, _3DSTG.MainGame.textLinesC[popupValue], new Microsoft.Xna.Framework.Vector2(_3DSTG.MainGame.ParticleEffects.Segments[popupIndex].End.X, _3DSTG.MainGame.ParticleEffects.Segments[popupIndex].End.Y), 30 + popupValue * 2, new Microsoft.Xna.Framework.Vector2(1.5f + (float)popupValue * 0.15f, 1.5f + (float)popupValue * 0.15f), new Microsoft.Xna.Framework.Graphics.Color(byte.MaxValue, 150, byte.MaxValue), 1, false);
 							}
 						}
 						else if ((int)_3DSTG.MainGame.ScoreDisplayMode == 1 && popupValue >= 16)
 						{
-							DrawGlyphRun(2, _3DSTG.MainGame.textLinesC[popupValue], new Microsoft.Xna.Framework.Vector2(_3DSTG.MainGame.audioPlayer.Segments[popupIndex].End.X, _3DSTG.MainGame.audioPlayer.Segments[popupIndex].End.Y), 30 + popupValue * 2, new Microsoft.Xna.Framework.Vector2(1.5f + (float)popupValue * 0.1f, (1.5f + (float)popupValue * 0.1f) * (float)_3DSTG.MainGame.audioPlayer.Segments[popupIndex].Index * 0.1f), new Microsoft.Xna.Framework.Graphics.Color((float)System.Math.Abs(System.Math.Sin(Microsoft.Xna.Framework.MathHelper.ToRadians((float)_3DSTG.MainGame.Lives * 40f))) * 0.3f + 0.7f, (float)System.Math.Abs(System.Math.Sin(Microsoft.Xna.Framework.MathHelper.ToRadians((float)_3DSTG.MainGame.Lives * 40f))) * 0.2f + 0.4f, (float)System.Math.Abs(System.Math.Sin(Microsoft.Xna.Framework.MathHelper.ToRadians((float)_3DSTG.MainGame.Lives * 40f))) * 0.3f + 0.7f, 1f), 1, false);
+							DrawGlyphRun(2, _3DSTG.MainGame.textLinesC[popupValue], new Microsoft.Xna.Framework.Vector2(_3DSTG.MainGame.ParticleEffects.Segments[popupIndex].End.X, _3DSTG.MainGame.ParticleEffects.Segments[popupIndex].End.Y), 30 + popupValue * 2, new Microsoft.Xna.Framework.Vector2(1.5f + (float)popupValue * 0.1f, (1.5f + (float)popupValue * 0.1f) * (float)_3DSTG.MainGame.ParticleEffects.Segments[popupIndex].Index * 0.1f), new Microsoft.Xna.Framework.Graphics.Color((float)System.Math.Abs(System.Math.Sin(Microsoft.Xna.Framework.MathHelper.ToRadians((float)_3DSTG.MainGame.Lives * 40f))) * 0.3f + 0.7f, (float)System.Math.Abs(System.Math.Sin(Microsoft.Xna.Framework.MathHelper.ToRadians((float)_3DSTG.MainGame.Lives * 40f))) * 0.2f + 0.4f, (float)System.Math.Abs(System.Math.Sin(Microsoft.Xna.Framework.MathHelper.ToRadians((float)_3DSTG.MainGame.Lives * 40f))) * 0.3f + 0.7f, 1f), 1, false);
 						}
 						else
 						{
-							DrawGlyphRun(2, _3DSTG.MainGame.textLinesC[popupValue], new Microsoft.Xna.Framework.Vector2(_3DSTG.MainGame.audioPlayer.Segments[popupIndex].End.X, _3DSTG.MainGame.audioPlayer.Segments[popupIndex].End.Y), 30 + popupValue * 2, new Microsoft.Xna.Framework.Vector2(1.5f + (float)popupValue * 0.1f, (1.5f + (float)popupValue * 0.1f) * (float)_3DSTG.MainGame.audioPlayer.Segments[popupIndex].Index * 0.1f), new Microsoft.Xna.Framework.Graphics.Color(byte.MaxValue, 150, byte.MaxValue), 1, false);
+							DrawGlyphRun(2, _3DSTG.MainGame.textLinesC[popupValue], new Microsoft.Xna.Framework.Vector2(_3DSTG.MainGame.ParticleEffects.Segments[popupIndex].End.X, _3DSTG.MainGame.ParticleEffects.Segments[popupIndex].End.Y), 30 + popupValue * 2, new Microsoft.Xna.Framework.Vector2(1.5f + (float)popupValue * 0.1f, (1.5f + (float)popupValue * 0.1f) * (float)_3DSTG.MainGame.ParticleEffects.Segments[popupIndex].Index * 0.1f), new Microsoft.Xna.Framework.Graphics.Color(byte.MaxValue, 150, byte.MaxValue), 1, false);
 						}
 					}
 				}
@@ -668,12 +668,12 @@ public void DrawGameScreen()
 			{
 				// Health is clamped to 0 before it is used as an index, because a negative index
 				// would throw.
-				if (_3DSTG.MainGame.EffectPool.Health < 0)
+				if (_3DSTG.MainGame.Player.Health < 0)
 				{
-					_3DSTG.MainGame.EffectPool.Health = 0;
+					_3DSTG.MainGame.Player.Health = 0;
 				}
 				DrawGlyphRun(0, textBuffer91, new Microsoft.Xna.Framework.Vector2(90f + TextPosition.X, 100f + TextPosition.Y), 20, new Microsoft.Xna.Framework.Vector2(1f, 1f), GoodColor, 1, false);
-				DrawGlyphRun(0, _3DSTG.MainGame.textLinesB[_3DSTG.MainGame.EffectPool.Health], new Microsoft.Xna.Framework.Vector2(210f + TextPosition.X, 100f + TextPosition.Y), 20, new Microsoft.Xna.Framework.Vector2(1f, 1f), GoodColor, 1, false);
+				DrawGlyphRun(0, _3DSTG.MainGame.textLinesB[_3DSTG.MainGame.Player.Health], new Microsoft.Xna.Framework.Vector2(210f + TextPosition.X, 100f + TextPosition.Y), 20, new Microsoft.Xna.Framework.Vector2(1f, 1f), GoodColor, 1, false);
 			}
 			if (_3DSTG.MainGame.Save.showscore && (int)_3DSTG.MainGame.ScoreDisplayMode == 1)
 			{
@@ -746,18 +746,18 @@ public void DrawGameScreen()
 			// so the notices pack upward with no gaps.
 			for (bonusIndex = 0; bonusIndex < 10; bonusIndex++)
 			{
-				if (_3DSTG.MainGame.Levels.ScoreEvents[bonusIndex].Timer <= 0)
+				if (_3DSTG.MainGame.GameEffects.ScoreEvents[bonusIndex].Timer <= 0)
 				{
 					continue;
 				}
 				slideOffset = 0;
 				// While Timer is above 170 the notice sits off to the right by 20 px per unit. For
 				// example, Timer 175 gives +100 px, so it slides into place as Timer counts down.
-				if (_3DSTG.MainGame.Levels.ScoreEvents[bonusIndex].Timer > 170)
+				if (_3DSTG.MainGame.GameEffects.ScoreEvents[bonusIndex].Timer > 170)
 				{
-					slideOffset = (_3DSTG.MainGame.Levels.ScoreEvents[bonusIndex].Timer - 170) * 20;
+					slideOffset = (_3DSTG.MainGame.GameEffects.ScoreEvents[bonusIndex].Timer - 170) * 20;
 				}
-				bonusKind = _3DSTG.MainGame.Levels.ScoreEvents[bonusIndex].Kind;
+				bonusKind = _3DSTG.MainGame.GameEffects.ScoreEvents[bonusIndex].Kind;
 				switch (bonusKind)
 				{
 				case 0:
@@ -828,26 +828,26 @@ public void DrawGameScreen()
 				// falls from 20. For example, Timer 20 gives y 100 and Timer 5 gives y 160.
 				for (messageIndex = 0; messageIndex < 128; messageIndex++)
 				{
-					if (_3DSTG.MainGame.Levels.Bursts[messageIndex].Timer <= 0)
+					if (_3DSTG.MainGame.GameEffects.Bursts[messageIndex].Timer <= 0)
 					{
 						continue;
 					}
-					messageKind = _3DSTG.MainGame.Levels.Bursts[messageIndex].Value;
+					messageKind = _3DSTG.MainGame.GameEffects.Bursts[messageIndex].Value;
 					switch (messageKind)
 					{
 					case 0:
 						{
-							DrawGlyphRun(0, textBuffer36, new Microsoft.Xna.Framework.Vector2(210f, 100 + (20 - _3DSTG.MainGame.Levels.Bursts[messageIndex].Timer) * 4), 20, new Microsoft.Xna.Framework.Vector2(1f, 1f), new Microsoft.Xna.Framework.Graphics.Color((byte)byte.MaxValue, (byte)80, (byte)150), 1, false);
+							DrawGlyphRun(0, textBuffer36, new Microsoft.Xna.Framework.Vector2(210f, 100 + (20 - _3DSTG.MainGame.GameEffects.Bursts[messageIndex].Timer) * 4), 20, new Microsoft.Xna.Framework.Vector2(1f, 1f), new Microsoft.Xna.Framework.Graphics.Color((byte)byte.MaxValue, (byte)80, (byte)150), 1, false);
 							break;
 						}
 					case 1:
 						{
-							DrawGlyphRun(0, textBuffer37, new Microsoft.Xna.Framework.Vector2(190f, 100 + (20 - _3DSTG.MainGame.Levels.Bursts[messageIndex].Timer) * 4), 20, new Microsoft.Xna.Framework.Vector2(1f, 1f), new Microsoft.Xna.Framework.Graphics.Color((byte)byte.MaxValue, (byte)80, (byte)150), 1, false);
+							DrawGlyphRun(0, textBuffer37, new Microsoft.Xna.Framework.Vector2(190f, 100 + (20 - _3DSTG.MainGame.GameEffects.Bursts[messageIndex].Timer) * 4), 20, new Microsoft.Xna.Framework.Vector2(1f, 1f), new Microsoft.Xna.Framework.Graphics.Color((byte)byte.MaxValue, (byte)80, (byte)150), 1, false);
 							break;
 						}
 					case 2:
 						{
-							DrawGlyphRun(0, textBuffer38, new Microsoft.Xna.Framework.Vector2(210f, 100 + (20 - _3DSTG.MainGame.Levels.Bursts[messageIndex].Timer) * 4), 20, new Microsoft.Xna.Framework.Vector2(1f, 1f), new Microsoft.Xna.Framework.Graphics.Color((byte)byte.MaxValue, (byte)80, (byte)150), 1, false);
+							DrawGlyphRun(0, textBuffer38, new Microsoft.Xna.Framework.Vector2(210f, 100 + (20 - _3DSTG.MainGame.GameEffects.Bursts[messageIndex].Timer) * 4), 20, new Microsoft.Xna.Framework.Vector2(1f, 1f), new Microsoft.Xna.Framework.Graphics.Color((byte)byte.MaxValue, (byte)80, (byte)150), 1, false);
 							break;
 						}
 					}
@@ -876,7 +876,7 @@ public void DrawGameScreen()
 				}
 				if (_3DSTG.MainGame.Combo > 0 || _3DSTG.MainGame.Lives < 100)
 				{
-					if (_3DSTG.MainGame.EffectPool.Health > 0)
+					if (_3DSTG.MainGame.Player.Health > 0)
 					{
 						// The banner clock is Combo, or 100 - Lives while Lives is under 100.
 						bannerTime = _3DSTG.MainGame.Combo;
@@ -1058,7 +1058,7 @@ public void DrawGameScreen()
 						DrawGlyphText(0, StringTable.GetString(-1576641192), new Microsoft.Xna.Framework.Vector2((float)listOriginX + 170f, (float)(listHeight + optionRow * columnWidth) - 50f), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
 					}
 				}
-				inputTier = _3DSTG.MainGame.Input.Tier;
+				inputTier = _3DSTG.MainGame.GameFlow.Tier;
 				switch (inputTier)
 				{
 				case 0:

@@ -418,30 +418,30 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
                 // unpaused.
                 for (int i = 0; i < 70; i++)
                 {
-                    if (MainGame.audioPlayer.Segments[i].Index > 0)
+                    if (MainGame.ParticleEffects.Segments[i].Index > 0)
                     {
-                        MainGame.audioPlayer.Segments[i].End = MainGame.Camera.ScreenViewport.Project(MainGame.audioPlayer.Segments[i].Start, MainGame.LightViewMatrix, MainGame.ViewMatrix, MainGame.Camera.WorldMatrix);
+                        MainGame.ParticleEffects.Segments[i].End = MainGame.Camera.ScreenViewport.Project(MainGame.ParticleEffects.Segments[i].Start, MainGame.LightViewMatrix, MainGame.ViewMatrix, MainGame.Camera.WorldMatrix);
                         if (!MainGame.IsPaused)
                         {
-                            MainGame.audioPlayer.Segments[i].Index--;
+                            MainGame.ParticleEffects.Segments[i].Index--;
                         }
                     }
                 }
             }
             for (int i = 0; i < 10; i++)
             {
-                if (MainGame.Levels.ScoreEvents[i].Timer > 0 && !MainGame.IsPaused)
+                if (MainGame.GameEffects.ScoreEvents[i].Timer > 0 && !MainGame.IsPaused)
                 {
-                    MainGame.Levels.ScoreEvents[i].Timer--;
+                    MainGame.GameEffects.ScoreEvents[i].Timer--;
                 }
             }
             if (MainGame.ScoreDisplayMode == FillState.Normal)
             {
                 for (int i = 0; i < 128; i++)
                 {
-                    if (MainGame.Levels.Bursts[i].Timer > 0 && !MainGame.IsPaused)
+                    if (MainGame.GameEffects.Bursts[i].Timer > 0 && !MainGame.IsPaused)
                     {
-                        MainGame.Levels.Bursts[i].Timer--;
+                        MainGame.GameEffects.Bursts[i].Timer--;
                     }
                 }
             }
@@ -465,11 +465,11 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
                     // Ranking. The score board is what runs next.
                     MainGame.CurrentMode = GameMode.Menu;
                     MainGame.StateFrame = 0;
-                    MainGame.Input.FrameCount = 0;
+                    MainGame.GameFlow.FrameCount = 0;
                     MainGame.LoopCount = 0;
                     MainGame.IsPaused = false;
                     MainGame.pauseRequested = false;
-                    MainGame.Input.CurtainTimer = 0;
+                    MainGame.GameFlow.CurtainTimer = 0;
                     MainGame.ResetGame();
                     MainGame.ActivePreset = MenuKind.None;
                     MainGame.ApplyPreset(0, 0);
@@ -484,15 +484,15 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
                     //メニュー
                     MainGame.CurrentMode = GameMode.Ranking;
                     MainGame.ActivePreset = MenuKind.None;
-                    MainGame.Input.Gap = 2;
-                    MainGame.Input.BoardKind = 0;
+                    MainGame.GameFlow.Gap = 2;
+                    MainGame.GameFlow.BoardKind = 0;
                     // The board shown first matches the mode that was just played: kind 1 for
                     // infinite.
                     if (MainGame.ScoreDisplayMode == FillState.Endless)
                     {
-                        MainGame.Input.BoardKind = 1;
+                        MainGame.GameFlow.BoardKind = 1;
                     }
-                    MainGame.Input.HasStarted = false;
+                    MainGame.GameFlow.HasStarted = false;
                     MainGame.UseSavedSeed = false;
                     this.FadeTimer = 30;
                 }
@@ -846,8 +846,8 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
                     if (this.RankPanel == RankBoard.END)
                     {
                         // Leaving the screen saves and flushes the settings.
-                        MainGame.Menu.SaveProgress();
-                        MainGame.Menu.SaveConfig();
+                        MainGame.SaveFiles.SaveProgress();
+                        MainGame.SaveFiles.SaveConfig();
                         MainGame.CurrentMode = GameMode.Menu;
                         MainGame.StateFrame = 100;
                         this.ShopPanel = 0;
@@ -857,8 +857,8 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
                 }
                 if (MainGame.CancelFrames == 1 && !this.IsFlashing && !this.IsMuted && !this.IsBlinking & !this.IsDirty)
                 {
-                    MainGame.Menu.SaveProgress();
-                    MainGame.Menu.SaveConfig();
+                    MainGame.SaveFiles.SaveProgress();
+                    MainGame.SaveFiles.SaveConfig();
                     MainGame.CurrentMode = GameMode.Menu;
                     MainGame.StateFrame = 100;
                     this.ShopPanel = 0;
@@ -1201,8 +1201,8 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
                                 //ゲーム終了後の再入力
                                 MainGame.Save.ID = this.PendingId;
                                 MainGame.IsNameReentry = false;
-                                MainGame.Menu.SaveProgress();
-                                MainGame.Menu.SaveConfig();
+                                MainGame.SaveFiles.SaveProgress();
+                                MainGame.SaveFiles.SaveConfig();
                                 MainGame.CurrentMode = GameMode.Menu;
                                 MainGame.StateFrame = 100;
                                 this.ShopPanel = 0;
@@ -1460,7 +1460,7 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
                             this.LeftBound = (float)((MainGame.InfiniteLocalIndex - 13) * -70);
                         }
                     }
-                    MainGame.Menu.SaveProgress();
+                    MainGame.SaveFiles.SaveProgress();
                     this.Offset = 0;
                 }
                 else
@@ -1631,11 +1631,11 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
                         }
                         if (this.Offset == 0)
                         {
-                            MainGame.Menu.LoadRecords(this.SubtitleText, this.TitleText, this.FooterText,BoardKind, true);
+                            MainGame.SaveFiles.LoadRecords(this.SubtitleText, this.TitleText, this.FooterText,BoardKind, true);
                         }
                         if (this.Offset == 1)
                         {
-                            MainGame.Menu.LoadRecords(this.SubtitleText, this.TitleText, this.FooterText,BoardKind,false);
+                            MainGame.SaveFiles.LoadRecords(this.SubtitleText, this.TitleText, this.FooterText,BoardKind,false);
                         }
                         // Play starts only if loading succeeded; on failure the board stays as it
                         // is. An infinite replay always starts from level 1.
@@ -1686,7 +1686,7 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
                     // settings are saved.
                     MainGame.ShortLocalIndex = 10000;
                     MainGame.InfiniteLocalIndex = 10000;
-                    MainGame.Menu.SaveProgress();
+                    MainGame.SaveFiles.SaveProgress();
                 }
                 else if (MainGame.OkFrames == 1 && MainGame.StateFrame > 20 && (!this.IsGameOver && !this.IsSoundOn && !this.IsReady))
                 {

@@ -63,9 +63,9 @@ public sealed class GameRenderer : DrawableGameComponent
 		int i;
 		for (i = 0; i < 20; i++)
 		{
-			if (MainGame.Levels.Projectiles[i].Life > 0)
+			if (MainGame.GameEffects.Projectiles[i].Life > 0)
 			{
-				this.spriteBatch.Draw(this.GlowTexture, new Vector2((float)((int)MainGame.Levels.Projectiles[i].Position.X), (float)((int)MainGame.Levels.Projectiles[i].Position.Y)), new Rectangle?(new Rectangle(0, 0, 128, 128)), new Color(90, 90, 180), MathHelper.ToRadians(MainGame.Levels.Projectiles[i].Life * 3), new Vector2(64f, 64f), 0.8f, SpriteEffects.None, 1f);
+				this.spriteBatch.Draw(this.GlowTexture, new Vector2((float)((int)MainGame.GameEffects.Projectiles[i].Position.X), (float)((int)MainGame.GameEffects.Projectiles[i].Position.Y)), new Rectangle?(new Rectangle(0, 0, 128, 128)), new Color(90, 90, 180), MathHelper.ToRadians(MainGame.GameEffects.Projectiles[i].Life * 3), new Vector2(64f, 64f), 0.8f, SpriteEffects.None, 1f);
 			}
 		}
 		this.spriteBatch.End();
@@ -76,56 +76,56 @@ public sealed class GameRenderer : DrawableGameComponent
 		int j;
 		for (j = 0; j < 20; j++)
 		{
-			if (MainGame.Levels.Projectiles[j].Life > 0)
+			if (MainGame.GameEffects.Projectiles[j].Life > 0)
 			{
 				// Kinds 0-6 pick a 128x128 cell in a two-column sheet, e.g. Kind 3 -> (128,128),
 				// Kind 6 -> (0,384). Any other Kind reuses the rectangle left from the previous
 				// item.
-				if (MainGame.Levels.Projectiles[j].Kind == 0)
+				if (MainGame.GameEffects.Projectiles[j].Kind == 0)
 				{
 					rectangle = new Rectangle(0, 0, 128, 128);
 				}
-				if (MainGame.Levels.Projectiles[j].Kind == 1)
+				if (MainGame.GameEffects.Projectiles[j].Kind == 1)
 				{
 					rectangle = new Rectangle(128, 0, 128, 128);
 				}
-				if (MainGame.Levels.Projectiles[j].Kind == 2)
+				if (MainGame.GameEffects.Projectiles[j].Kind == 2)
 				{
 					rectangle = new Rectangle(0, 128, 128, 128);
 				}
-				if (MainGame.Levels.Projectiles[j].Kind == 3)
+				if (MainGame.GameEffects.Projectiles[j].Kind == 3)
 				{
 					rectangle = new Rectangle(128, 128, 128, 128);
 				}
-				if (MainGame.Levels.Projectiles[j].Kind == 4)
+				if (MainGame.GameEffects.Projectiles[j].Kind == 4)
 				{
 					rectangle = new Rectangle(0, 256, 128, 128);
 				}
-				if (MainGame.Levels.Projectiles[j].Kind == 5)
+				if (MainGame.GameEffects.Projectiles[j].Kind == 5)
 				{
 					rectangle = new Rectangle(128, 256, 128, 128);
 				}
-				if (MainGame.Levels.Projectiles[j].Kind == 6)
+				if (MainGame.GameEffects.Projectiles[j].Kind == 6)
 				{
 					rectangle = new Rectangle(0, 384, 128, 128);
 				}
 				// Above 300 Life the pickup is always shown. From 181 to 300 it is hidden when
 				// Lives%15 <= 4, and at 180 or less when Lives%7 <= 2, so it blinks faster as it
 				// runs out.
-				if (MainGame.Levels.Projectiles[j].Life > 300)
+				if (MainGame.GameEffects.Projectiles[j].Life > 300)
 				{
-					this.spriteBatch.Draw(MainGame.Input.LogoTexture, new Vector2((float)((int)MainGame.Levels.Projectiles[j].Position.X), (float)((int)MainGame.Levels.Projectiles[j].Position.Y)), new Rectangle?(rectangle), Color.White, 0f, new Vector2(64f, 64f), 0.7f + MainGame.SinDegreesInt(MainGame.Lives * 10) * 0.04f, SpriteEffects.None, 1f);
+					this.spriteBatch.Draw(MainGame.GameFlow.LogoTexture, new Vector2((float)((int)MainGame.GameEffects.Projectiles[j].Position.X), (float)((int)MainGame.GameEffects.Projectiles[j].Position.Y)), new Rectangle?(rectangle), Color.White, 0f, new Vector2(64f, 64f), 0.7f + MainGame.SinDegreesInt(MainGame.Lives * 10) * 0.04f, SpriteEffects.None, 1f);
 				}
-				else if (MainGame.Levels.Projectiles[j].Life > 180)
+				else if (MainGame.GameEffects.Projectiles[j].Life > 180)
 				{
 					if (MainGame.Lives % 15 > 4)
 					{
-						this.spriteBatch.Draw(MainGame.Input.LogoTexture, new Vector2((float)((int)MainGame.Levels.Projectiles[j].Position.X), (float)((int)MainGame.Levels.Projectiles[j].Position.Y)), new Rectangle?(rectangle), Color.White, 0f, new Vector2(64f, 64f), 0.7f + MainGame.SinDegreesInt(MainGame.Lives * 10) * 0.04f, SpriteEffects.None, 1f);
+						this.spriteBatch.Draw(MainGame.GameFlow.LogoTexture, new Vector2((float)((int)MainGame.GameEffects.Projectiles[j].Position.X), (float)((int)MainGame.GameEffects.Projectiles[j].Position.Y)), new Rectangle?(rectangle), Color.White, 0f, new Vector2(64f, 64f), 0.7f + MainGame.SinDegreesInt(MainGame.Lives * 10) * 0.04f, SpriteEffects.None, 1f);
 					}
 				}
 				else if (MainGame.Lives % 7 > 2)
 				{
-					this.spriteBatch.Draw(MainGame.Input.LogoTexture, new Vector2((float)((int)MainGame.Levels.Projectiles[j].Position.X), (float)((int)MainGame.Levels.Projectiles[j].Position.Y)), new Rectangle?(rectangle), Color.White, 0f, new Vector2(64f, 64f), 0.7f + MainGame.SinDegreesInt(MainGame.Lives * 10) * 0.04f, SpriteEffects.None, 1f);
+					this.spriteBatch.Draw(MainGame.GameFlow.LogoTexture, new Vector2((float)((int)MainGame.GameEffects.Projectiles[j].Position.X), (float)((int)MainGame.GameEffects.Projectiles[j].Position.Y)), new Rectangle?(rectangle), Color.White, 0f, new Vector2(64f, 64f), 0.7f + MainGame.SinDegreesInt(MainGame.Lives * 10) * 0.04f, SpriteEffects.None, 1f);
 				}
 			}
 		}
@@ -133,18 +133,18 @@ public sealed class GameRenderer : DrawableGameComponent
 		{
 			for (int k = 0; k < 2048; k++)
 			{
-				if (MainGame.Enemies.Bullets[k].Life > 0 && MainGame.Enemies.Bullets[k].Age > 0 && MainGame.Enemies.Bullets[k].Kind == 1)
+				if (MainGame.EnemyBullets.Bullets[k].Life > 0 && MainGame.EnemyBullets.Bullets[k].Age > 0 && MainGame.EnemyBullets.Bullets[k].Kind == 1)
 				{
 					// Large shots are opaque until their last 20 frames, then fade linearly. For
 					// example Age = Lifetime-10 gives alpha 10/20 = 0.5.
-					if (MainGame.Enemies.Bullets[k].Age < MainGame.Enemies.Bullets[k].Lifetime - 20)
+					if (MainGame.EnemyBullets.Bullets[k].Age < MainGame.EnemyBullets.Bullets[k].Lifetime - 20)
 					{
-						this.spriteBatch.Draw(this.LargeShotTexture, new Vector2(MainGame.Enemies.Bullets[k].ScreenPosition.X - 64f, MainGame.Enemies.Bullets[k].ScreenPosition.Y - 64f), Color.White);
+						this.spriteBatch.Draw(this.LargeShotTexture, new Vector2(MainGame.EnemyBullets.Bullets[k].ScreenPosition.X - 64f, MainGame.EnemyBullets.Bullets[k].ScreenPosition.Y - 64f), Color.White);
 					}
 					else
 					{
-						float alpha = (float)(MainGame.Enemies.Bullets[k].Lifetime - (float)MainGame.Enemies.Bullets[k].Age) / 20f;
-						this.spriteBatch.Draw(this.LargeShotTexture, new Vector2(MainGame.Enemies.Bullets[k].ScreenPosition.X - 64f, MainGame.Enemies.Bullets[k].ScreenPosition.Y - 64f), new Color(new Vector4(1f, 1f, 1f, alpha)));
+						float alpha = (float)(MainGame.EnemyBullets.Bullets[k].Lifetime - (float)MainGame.EnemyBullets.Bullets[k].Age) / 20f;
+						this.spriteBatch.Draw(this.LargeShotTexture, new Vector2(MainGame.EnemyBullets.Bullets[k].ScreenPosition.X - 64f, MainGame.EnemyBullets.Bullets[k].ScreenPosition.Y - 64f), new Color(new Vector4(1f, 1f, 1f, alpha)));
 					}
 				}
 			}
@@ -158,26 +158,26 @@ public sealed class GameRenderer : DrawableGameComponent
 			// GaugeB > 0 the single right-hand glow becomes two glows, 30 px above and below.
 			if (MainGame.Stage.CooldownTimer > 0)
 			{
-				this.spriteBatch.Draw(this.GlowTexture, new Vector2((float)((int)MainGame.EffectPool.ScreenPoint.X - 30), (float)((int)MainGame.EffectPool.ScreenPoint.Y)), new Rectangle?(new Rectangle(0, 0, 128, 128)), new Color(1f, 1f, 1f, (float)MainGame.Stage.ShakeTimer / 25f), 0f, new Vector2(64f, 64f), 1f, SpriteEffects.None, 1f);
+				this.spriteBatch.Draw(this.GlowTexture, new Vector2((float)((int)MainGame.Player.ScreenPoint.X - 30), (float)((int)MainGame.Player.ScreenPoint.Y)), new Rectangle?(new Rectangle(0, 0, 128, 128)), new Color(1f, 1f, 1f, (float)MainGame.Stage.ShakeTimer / 25f), 0f, new Vector2(64f, 64f), 1f, SpriteEffects.None, 1f);
 			}
 			if (MainGame.Stage.BonusHold > 0)
 			{
-				this.spriteBatch.Draw(this.GlowTexture, new Vector2((float)((int)MainGame.EffectPool.ScreenPoint.X + 30), (float)((int)MainGame.EffectPool.ScreenPoint.Y + 30)), new Rectangle?(new Rectangle(0, 0, 128, 128)), new Color(1f, 1f, 1f, (float)MainGame.Stage.ShakeTimer / 25f), 0f, new Vector2(64f, 64f), 1f, SpriteEffects.None, 1f);
-				this.spriteBatch.Draw(this.GlowTexture, new Vector2((float)((int)MainGame.EffectPool.ScreenPoint.X + 30), (float)((int)MainGame.EffectPool.ScreenPoint.Y - 30)), new Rectangle?(new Rectangle(0, 0, 128, 128)), new Color(1f, 1f, 1f, (float)MainGame.Stage.ShakeTimer / 25f), 0f, new Vector2(64f, 64f), 1f, SpriteEffects.None, 1f);
+				this.spriteBatch.Draw(this.GlowTexture, new Vector2((float)((int)MainGame.Player.ScreenPoint.X + 30), (float)((int)MainGame.Player.ScreenPoint.Y + 30)), new Rectangle?(new Rectangle(0, 0, 128, 128)), new Color(1f, 1f, 1f, (float)MainGame.Stage.ShakeTimer / 25f), 0f, new Vector2(64f, 64f), 1f, SpriteEffects.None, 1f);
+				this.spriteBatch.Draw(this.GlowTexture, new Vector2((float)((int)MainGame.Player.ScreenPoint.X + 30), (float)((int)MainGame.Player.ScreenPoint.Y - 30)), new Rectangle?(new Rectangle(0, 0, 128, 128)), new Color(1f, 1f, 1f, (float)MainGame.Stage.ShakeTimer / 25f), 0f, new Vector2(64f, 64f), 1f, SpriteEffects.None, 1f);
 			}
 			else
 			{
-				this.spriteBatch.Draw(this.GlowTexture, new Vector2((float)((int)MainGame.EffectPool.ScreenPoint.X + 30), (float)((int)MainGame.EffectPool.ScreenPoint.Y)), new Rectangle?(new Rectangle(0, 0, 128, 128)), new Color(1f, 1f, 1f, (float)MainGame.Stage.ShakeTimer / 25f), 0f, new Vector2(64f, 64f), 1f, SpriteEffects.None, 1f);
+				this.spriteBatch.Draw(this.GlowTexture, new Vector2((float)((int)MainGame.Player.ScreenPoint.X + 30), (float)((int)MainGame.Player.ScreenPoint.Y)), new Rectangle?(new Rectangle(0, 0, 128, 128)), new Color(1f, 1f, 1f, (float)MainGame.Stage.ShakeTimer / 25f), 0f, new Vector2(64f, 64f), 1f, SpriteEffects.None, 1f);
 			}
 		}
 		for (int l = 0; l < 150; l++)
 		{
-			if (MainGame.Scoring.Particles[l].State > 0)
+			if (MainGame.PlayerShots.Particles[l].State > 0)
 			{
-				if (MainGame.Scoring.Particles[l].Kind == 0)
+				if (MainGame.PlayerShots.Particles[l].Kind == 0)
 				{
-					this.spriteBatch.Draw(this.LaserTexture, new Vector2(MainGame.Scoring.Particles[l].Velocity.X - 32f, MainGame.Scoring.Particles[l].Velocity.Y - 8f), Color.White);
-					if (MainGame.Scoring.Particles[l].Frame == 1)
+					this.spriteBatch.Draw(this.LaserTexture, new Vector2(MainGame.PlayerShots.Particles[l].Velocity.X - 32f, MainGame.PlayerShots.Particles[l].Velocity.Y - 8f), Color.White);
+					if (MainGame.PlayerShots.Particles[l].Frame == 1)
 					{
 						int frame = 0;
 						// While paused the flicker stays on frame 0, so the frozen image does not
@@ -186,29 +186,29 @@ public sealed class GameRenderer : DrawableGameComponent
 						{
 							frame = MainGame.RandomSource.Next(6);
 						}
-						this.spriteBatch.Draw(MainGame.bulletEffectTextures[frame], new Rectangle((int)MainGame.Scoring.Particles[l].Velocity.X - 60, (int)MainGame.Scoring.Particles[l].Velocity.Y - 64, 200, 128), new Rectangle?(new Rectangle(0, 0, 256, 128)), Color.White);
+						this.spriteBatch.Draw(MainGame.bulletEffectTextures[frame], new Rectangle((int)MainGame.PlayerShots.Particles[l].Velocity.X - 60, (int)MainGame.PlayerShots.Particles[l].Velocity.Y - 64, 200, 128), new Rectangle?(new Rectangle(0, 0, 256, 128)), Color.White);
 					}
 				}
-				if (MainGame.Scoring.Particles[l].Kind == 1)
+				if (MainGame.PlayerShots.Particles[l].Kind == 1)
 				{
 					// Beam height is 32 + (1 - cos(BombTimer*4.5°))*150, e.g. BombTimer 20 -> 182
 					// px and 40 -> 332 px. Half the height is subtracted from Y so the beam grows
 					// evenly about its centre.
-					this.spriteBatch.Draw(this.BeamTexture, new Rectangle((int)MainGame.Scoring.Particles[l].Velocity.X - 128, (int)MainGame.Scoring.Particles[l].Velocity.Y - (32 + (int)((1.0 - Math.Cos(MathHelper.ToRadians(MainGame.Stage.ShakeTimer * 4.5f))) * 150.0)) / 2, 256, 32 + (int)((1.0 - Math.Cos(MathHelper.ToRadians(MainGame.Stage.ShakeTimer * 4.5f))) * 150.0)), Color.White);
+					this.spriteBatch.Draw(this.BeamTexture, new Rectangle((int)MainGame.PlayerShots.Particles[l].Velocity.X - 128, (int)MainGame.PlayerShots.Particles[l].Velocity.Y - (32 + (int)((1.0 - Math.Cos(MathHelper.ToRadians(MainGame.Stage.ShakeTimer * 4.5f))) * 150.0)) / 2, 256, 32 + (int)((1.0 - Math.Cos(MathHelper.ToRadians(MainGame.Stage.ShakeTimer * 4.5f))) * 150.0)), Color.White);
 				}
-				if (MainGame.Scoring.Particles[l].Kind == 2)
+				if (MainGame.PlayerShots.Particles[l].Kind == 2)
 				{
 					// The Y direction is negated in Atan2 because screen Y grows downward, while
 					// VelocityY appears to be taken with Y growing upward.
-					this.spriteBatch.Draw(this.LaserTexture, new Rectangle((int)MainGame.Scoring.Particles[l].Velocity.X, (int)MainGame.Scoring.Particles[l].Velocity.Y, 200, 128), new Rectangle?(new Rectangle(0, 0, 256, 128)), Color.White, (float)Math.Atan2((-MainGame.Scoring.Particles[l].VelocityY), MainGame.Scoring.Particles[l].VelocityX), Vector2.Zero, SpriteEffects.None, 1f);
-					if (MainGame.Scoring.Particles[l].Frame == 1)
+					this.spriteBatch.Draw(this.LaserTexture, new Rectangle((int)MainGame.PlayerShots.Particles[l].Velocity.X, (int)MainGame.PlayerShots.Particles[l].Velocity.Y, 200, 128), new Rectangle?(new Rectangle(0, 0, 256, 128)), Color.White, (float)Math.Atan2((-MainGame.PlayerShots.Particles[l].VelocityY), MainGame.PlayerShots.Particles[l].VelocityX), Vector2.Zero, SpriteEffects.None, 1f);
+					if (MainGame.PlayerShots.Particles[l].Frame == 1)
 					{
 						int frame = 0;
 						if (!MainGame.IsPaused)
 						{
 							frame = MainGame.RandomSource.Next(6);
 						}
-						this.spriteBatch.Draw(MainGame.bulletEffectTextures[frame], new Rectangle((int)MainGame.Scoring.Particles[l].Velocity.X, (int)MainGame.Scoring.Particles[l].Velocity.Y, 200, 128), new Rectangle?(new Rectangle(0, 0, 256, 128)), Color.White, (float)Math.Atan2((-MainGame.Scoring.Particles[l].VelocityY), MainGame.Scoring.Particles[l].VelocityX), new Vector2(128f, 64f), SpriteEffects.None, 1f);
+						this.spriteBatch.Draw(MainGame.bulletEffectTextures[frame], new Rectangle((int)MainGame.PlayerShots.Particles[l].Velocity.X, (int)MainGame.PlayerShots.Particles[l].Velocity.Y, 200, 128), new Rectangle?(new Rectangle(0, 0, 256, 128)), Color.White, (float)Math.Atan2((-MainGame.PlayerShots.Particles[l].VelocityY), MainGame.PlayerShots.Particles[l].VelocityX), new Vector2(128f, 64f), SpriteEffects.None, 1f);
 					}
 				}
 			}
@@ -218,48 +218,48 @@ public sealed class GameRenderer : DrawableGameComponent
 		int blastCount = 0;
 		for (int m = 0; m < 200; m++)
 		{
-			if (MainGame.Level.Targets[m].InUse > 0 && MainGame.Level.Targets[m].DeathTimer > 0)
+			if (MainGame.Spawner.Targets[m].InUse > 0 && MainGame.Spawner.Targets[m].DeathTimer > 0)
 			{
 				// Ring size is cos(DeathTimer*3°)*360, so it reaches 0 at DeathTimer 30. The alpha byte
 				// DeathTimer*3 wraps once DeathTimer passes 85.
-				this.spriteBatch.Draw(this.RingTexture, new Rectangle((int)MainGame.Level.Targets[m].ScreenPosition.X, (int)MainGame.Level.Targets[m].ScreenPosition.Y, (int)(Math.Cos(MathHelper.ToRadians(MainGame.Level.Targets[m].DeathTimer * 3)) * 360.0), (int)(Math.Cos(MathHelper.ToRadians(MainGame.Level.Targets[m].DeathTimer * 3)) * 360.0)), new Rectangle?(new Rectangle(0, 0, 128, 128)), new Color(byte.MaxValue, byte.MaxValue, byte.MaxValue, (byte)(MainGame.Level.Targets[m].DeathTimer * 3)), 0f, new Vector2(64f, 64f), SpriteEffects.None, 0f);
+				this.spriteBatch.Draw(this.RingTexture, new Rectangle((int)MainGame.Spawner.Targets[m].ScreenPosition.X, (int)MainGame.Spawner.Targets[m].ScreenPosition.Y, (int)(Math.Cos(MathHelper.ToRadians(MainGame.Spawner.Targets[m].DeathTimer * 3)) * 360.0), (int)(Math.Cos(MathHelper.ToRadians(MainGame.Spawner.Targets[m].DeathTimer * 3)) * 360.0)), new Rectangle?(new Rectangle(0, 0, 128, 128)), new Color(byte.MaxValue, byte.MaxValue, byte.MaxValue, (byte)(MainGame.Spawner.Targets[m].DeathTimer * 3)), 0f, new Vector2(64f, 64f), SpriteEffects.None, 0f);
 				float blastAlpha = 0f;
-				blastAlpha = (float)(MainGame.Level.Targets[m].DeathTimer * 2 - blastCount * 3);
+				blastAlpha = (float)(MainGame.Spawner.Targets[m].DeathTimer * 2 - blastCount * 3);
 				blastAlpha = MathHelper.Clamp(blastAlpha, 0f, 255f);
 				// Blast size is (360 - hm²/5)*2, e.g. DeathTimer 0 -> 720 px and DeathTimer 40 -> 80 px,
 				// so the blast shrinks as DeathTimer counts down.
-				this.spriteBatch.Draw(this.BlastTexture, new Rectangle((int)MainGame.Level.Targets[m].ScreenPosition.X, (int)MainGame.Level.Targets[m].ScreenPosition.Y, (360 - MainGame.Level.Targets[m].DeathTimer * MainGame.Level.Targets[m].DeathTimer / 5) * 2, (360 - MainGame.Level.Targets[m].DeathTimer * MainGame.Level.Targets[m].DeathTimer / 5) * 2), new Rectangle?(new Rectangle(0, 0, 256, 256)), new Color(byte.MaxValue, byte.MaxValue, byte.MaxValue, (byte)blastAlpha), 0f, new Vector2(128f, 128f), SpriteEffects.None, 0f);
+				this.spriteBatch.Draw(this.BlastTexture, new Rectangle((int)MainGame.Spawner.Targets[m].ScreenPosition.X, (int)MainGame.Spawner.Targets[m].ScreenPosition.Y, (360 - MainGame.Spawner.Targets[m].DeathTimer * MainGame.Spawner.Targets[m].DeathTimer / 5) * 2, (360 - MainGame.Spawner.Targets[m].DeathTimer * MainGame.Spawner.Targets[m].DeathTimer / 5) * 2), new Rectangle?(new Rectangle(0, 0, 256, 256)), new Color(byte.MaxValue, byte.MaxValue, byte.MaxValue, (byte)blastAlpha), 0f, new Vector2(128f, 128f), SpriteEffects.None, 0f);
 				blastCount++;
 			}
 		}
 		// The boss burst stacks three shockwaves with different windows (<90, <170, <110) and
 		// growth rates (15, 30, 50 px per frame). Each starts at its own time and they overlap.
 		// For example at Combo 80 the first ring is (91-80)*15 = 165 px.
-		if (MainGame.Hud.enemies[0].Combo > 0 && MainGame.Hud.enemies[0].Combo < 90)
+		if (MainGame.Bosses.enemies[0].Combo > 0 && MainGame.Bosses.enemies[0].Combo < 90)
 		{
-			this.spriteBatch.Draw(this.ShockwaveTexture, new Rectangle((int)MainGame.Hud.enemies[0].Velocity.X, (int)MainGame.Hud.enemies[0].Velocity.Y, (91 - MainGame.Hud.enemies[0].Combo) * 15, (91 - MainGame.Hud.enemies[0].Combo) * 15), new Rectangle?(new Rectangle(0, 0, 512, 512)), new Color(255f, 255f, 255f, (float)((byte)(MainGame.Hud.enemies[0].Combo * 2) + 128)), 0f, new Vector2(256f, 256f), SpriteEffects.None, 0f);
-			this.spriteBatch.Draw(this.BlastTexture, new Rectangle((int)MainGame.Hud.enemies[0].Velocity.X, (int)MainGame.Hud.enemies[0].Velocity.Y, 720 - MainGame.Hud.enemies[0].Combo * MainGame.Hud.enemies[0].Combo / 5, 720 - MainGame.Hud.enemies[0].Combo * MainGame.Hud.enemies[0].Combo / 5), new Rectangle?(new Rectangle(0, 0, 256, 256)), new Color(255f, 255f, 255f, (float)((byte)(MainGame.Hud.enemies[0].Combo * 2) + 128)), 0f, new Vector2(128f, 128f), SpriteEffects.None, 0f);
+			this.spriteBatch.Draw(this.ShockwaveTexture, new Rectangle((int)MainGame.Bosses.enemies[0].Velocity.X, (int)MainGame.Bosses.enemies[0].Velocity.Y, (91 - MainGame.Bosses.enemies[0].Combo) * 15, (91 - MainGame.Bosses.enemies[0].Combo) * 15), new Rectangle?(new Rectangle(0, 0, 512, 512)), new Color(255f, 255f, 255f, (float)((byte)(MainGame.Bosses.enemies[0].Combo * 2) + 128)), 0f, new Vector2(256f, 256f), SpriteEffects.None, 0f);
+			this.spriteBatch.Draw(this.BlastTexture, new Rectangle((int)MainGame.Bosses.enemies[0].Velocity.X, (int)MainGame.Bosses.enemies[0].Velocity.Y, 720 - MainGame.Bosses.enemies[0].Combo * MainGame.Bosses.enemies[0].Combo / 5, 720 - MainGame.Bosses.enemies[0].Combo * MainGame.Bosses.enemies[0].Combo / 5), new Rectangle?(new Rectangle(0, 0, 256, 256)), new Color(255f, 255f, 255f, (float)((byte)(MainGame.Bosses.enemies[0].Combo * 2) + 128)), 0f, new Vector2(128f, 128f), SpriteEffects.None, 0f);
 		}
-		if (MainGame.Hud.enemies[0].Combo > 0 && MainGame.Hud.enemies[0].Combo < 170)
+		if (MainGame.Bosses.enemies[0].Combo > 0 && MainGame.Bosses.enemies[0].Combo < 170)
 		{
-			this.spriteBatch.Draw(this.ShockwaveTexture, new Rectangle((int)MainGame.Hud.enemies[0].Velocity.X, (int)MainGame.Hud.enemies[0].Velocity.Y, (171 - MainGame.Hud.enemies[0].Combo) * 30, (171 - MainGame.Hud.enemies[0].Combo) * 30), new Rectangle?(new Rectangle(0, 0, 512, 512)), new Color(255f, 255f, 255f, (float)((byte)(MainGame.Hud.enemies[0].Combo * 2) + 64)), 0f, new Vector2(256f, 256f), SpriteEffects.None, 0f);
+			this.spriteBatch.Draw(this.ShockwaveTexture, new Rectangle((int)MainGame.Bosses.enemies[0].Velocity.X, (int)MainGame.Bosses.enemies[0].Velocity.Y, (171 - MainGame.Bosses.enemies[0].Combo) * 30, (171 - MainGame.Bosses.enemies[0].Combo) * 30), new Rectangle?(new Rectangle(0, 0, 512, 512)), new Color(255f, 255f, 255f, (float)((byte)(MainGame.Bosses.enemies[0].Combo * 2) + 64)), 0f, new Vector2(256f, 256f), SpriteEffects.None, 0f);
 		}
-		if (MainGame.Hud.enemies[0].Combo > 0 && MainGame.Hud.enemies[0].Combo < 110)
+		if (MainGame.Bosses.enemies[0].Combo > 0 && MainGame.Bosses.enemies[0].Combo < 110)
 		{
-			this.spriteBatch.Draw(this.ShockwaveTexture, new Rectangle((int)MainGame.Hud.enemies[0].Velocity.X, (int)MainGame.Hud.enemies[0].Velocity.Y, (111 - MainGame.Hud.enemies[0].Combo) * 50, (111 - MainGame.Hud.enemies[0].Combo) * 50), new Rectangle?(new Rectangle(0, 0, 512, 512)), new Color(byte.MaxValue, byte.MaxValue, byte.MaxValue, (byte)(MainGame.Hud.enemies[0].Combo * 2)), 0f, new Vector2(256f, 256f), SpriteEffects.None, 0f);
+			this.spriteBatch.Draw(this.ShockwaveTexture, new Rectangle((int)MainGame.Bosses.enemies[0].Velocity.X, (int)MainGame.Bosses.enemies[0].Velocity.Y, (111 - MainGame.Bosses.enemies[0].Combo) * 50, (111 - MainGame.Bosses.enemies[0].Combo) * 50), new Rectangle?(new Rectangle(0, 0, 512, 512)), new Color(byte.MaxValue, byte.MaxValue, byte.MaxValue, (byte)(MainGame.Bosses.enemies[0].Combo * 2)), 0f, new Vector2(256f, 256f), SpriteEffects.None, 0f);
 		}
 		if (MainGame.Stage.ShakeTimer > 0)
 		{
 			// Player bomb: a tinted ring and blast of the same form as the blasts above. The blast
 			// shrinks from 520 px at BombTimer 0 to 20 px at BombTimer 55.
-			this.spriteBatch.Draw(this.RingTexture, new Rectangle((int)MainGame.EffectPool.ScreenPoint.X, (int)MainGame.EffectPool.ScreenPoint.Y, (int)(Math.Cos(MathHelper.ToRadians(MainGame.Stage.ShakeTimer * 3)) * 360.0), (int)(Math.Cos(MathHelper.ToRadians(MainGame.Stage.ShakeTimer * 3)) * 360.0)), new Rectangle?(new Rectangle(0, 0, 128, 128)), new Color(85, 145, byte.MaxValue, (byte)(MainGame.Stage.ShakeTimer * 4)), 0f, new Vector2(64f, 64f), SpriteEffects.None, 0f);
-			this.spriteBatch.Draw(this.BlastTexture, new Rectangle((int)MainGame.EffectPool.ScreenPoint.X, (int)MainGame.EffectPool.ScreenPoint.Y, (260 - MainGame.Stage.ShakeTimer * MainGame.Stage.ShakeTimer / 5) * 2, (260 - MainGame.Stage.ShakeTimer * MainGame.Stage.ShakeTimer / 5) * 2), new Rectangle?(new Rectangle(0, 0, 256, 256)), new Color(85, 145, byte.MaxValue, (byte)(MainGame.Stage.ShakeTimer * 2)), 0f, new Vector2(128f, 128f), SpriteEffects.None, 0f);
+			this.spriteBatch.Draw(this.RingTexture, new Rectangle((int)MainGame.Player.ScreenPoint.X, (int)MainGame.Player.ScreenPoint.Y, (int)(Math.Cos(MathHelper.ToRadians(MainGame.Stage.ShakeTimer * 3)) * 360.0), (int)(Math.Cos(MathHelper.ToRadians(MainGame.Stage.ShakeTimer * 3)) * 360.0)), new Rectangle?(new Rectangle(0, 0, 128, 128)), new Color(85, 145, byte.MaxValue, (byte)(MainGame.Stage.ShakeTimer * 4)), 0f, new Vector2(64f, 64f), SpriteEffects.None, 0f);
+			this.spriteBatch.Draw(this.BlastTexture, new Rectangle((int)MainGame.Player.ScreenPoint.X, (int)MainGame.Player.ScreenPoint.Y, (260 - MainGame.Stage.ShakeTimer * MainGame.Stage.ShakeTimer / 5) * 2, (260 - MainGame.Stage.ShakeTimer * MainGame.Stage.ShakeTimer / 5) * 2), new Rectangle?(new Rectangle(0, 0, 256, 256)), new Color(85, 145, byte.MaxValue, (byte)(MainGame.Stage.ShakeTimer * 2)), 0f, new Vector2(128f, 128f), SpriteEffects.None, 0f);
 		}
 		// Boss wave blast size is 900 - Kills²/9, e.g. Kills 0 -> 900 px and 60 -> 500 px.
-		if (MainGame.Hud.enemies[0].Health > 0 && MainGame.Hud.enemies[0].Kills < 90)
+		if (MainGame.Bosses.enemies[0].Health > 0 && MainGame.Bosses.enemies[0].Kills < 90)
 		{
-			this.spriteBatch.Draw(this.ShockwaveTexture, new Rectangle((int)MainGame.Hud.enemies[0].Velocity.X, (int)MainGame.Hud.enemies[0].Velocity.Y, (91 - MainGame.Hud.enemies[0].Kills) * 20, (91 - MainGame.Hud.enemies[0].Kills) * 20), new Rectangle?(new Rectangle(0, 0, 512, 512)), new Color(byte.MaxValue, byte.MaxValue, byte.MaxValue, (byte)(MainGame.Hud.enemies[0].Kills * 2)), 0f, new Vector2(256f, 256f), SpriteEffects.None, 0f);
-			this.spriteBatch.Draw(this.BlastTexture, new Rectangle((int)MainGame.Hud.enemies[0].Velocity.X, (int)MainGame.Hud.enemies[0].Velocity.Y, 900 - MainGame.Hud.enemies[0].Kills * MainGame.Hud.enemies[0].Kills / 9, 900 - MainGame.Hud.enemies[0].Kills * MainGame.Hud.enemies[0].Kills / 9), new Rectangle?(new Rectangle(0, 0, 256, 256)), new Color(255f, 255f, 255f, (float)((byte)(MainGame.Hud.enemies[0].Kills * 2) + 128)), 0f, new Vector2(128f, 128f), SpriteEffects.None, 0f);
+			this.spriteBatch.Draw(this.ShockwaveTexture, new Rectangle((int)MainGame.Bosses.enemies[0].Velocity.X, (int)MainGame.Bosses.enemies[0].Velocity.Y, (91 - MainGame.Bosses.enemies[0].Kills) * 20, (91 - MainGame.Bosses.enemies[0].Kills) * 20), new Rectangle?(new Rectangle(0, 0, 512, 512)), new Color(byte.MaxValue, byte.MaxValue, byte.MaxValue, (byte)(MainGame.Bosses.enemies[0].Kills * 2)), 0f, new Vector2(256f, 256f), SpriteEffects.None, 0f);
+			this.spriteBatch.Draw(this.BlastTexture, new Rectangle((int)MainGame.Bosses.enemies[0].Velocity.X, (int)MainGame.Bosses.enemies[0].Velocity.Y, 900 - MainGame.Bosses.enemies[0].Kills * MainGame.Bosses.enemies[0].Kills / 9, 900 - MainGame.Bosses.enemies[0].Kills * MainGame.Bosses.enemies[0].Kills / 9), new Rectangle?(new Rectangle(0, 0, 256, 256)), new Color(255f, 255f, 255f, (float)((byte)(MainGame.Bosses.enemies[0].Kills * 2) + 128)), 0f, new Vector2(128f, 128f), SpriteEffects.None, 0f);
 		}
 		if (MainGame.CurrentMode == MainGame.GameMode.Playing)
 		{
@@ -292,13 +292,13 @@ public sealed class GameRenderer : DrawableGameComponent
 				}
 			}
 		}
-		if (MainGame.CurrentMode == MainGame.GameMode.Playing && MainGame.Stage.BonusTimer > 0 && MainGame.EffectPool.Health > 0)
+		if (MainGame.CurrentMode == MainGame.GameMode.Playing && MainGame.Stage.BonusTimer > 0 && MainGame.Player.Health > 0)
 		{
-			this.spriteBatch.Draw(this.OrbTexture, new Vector2(MainGame.EffectPool.ScreenPoint.X, MainGame.EffectPool.ScreenPoint.Y), new Rectangle?(new Rectangle(0, 0, 64, 64)), new Color(155, 105, 50), 0f, new Vector2(32f, 32f), 3f, SpriteEffects.None, 1f);
+			this.spriteBatch.Draw(this.OrbTexture, new Vector2(MainGame.Player.ScreenPoint.X, MainGame.Player.ScreenPoint.Y), new Rectangle?(new Rectangle(0, 0, 64, 64)), new Color(155, 105, 50), 0f, new Vector2(32f, 32f), 3f, SpriteEffects.None, 1f);
 		}
 		if (MainGame.CurrentMode == MainGame.GameMode.Playing)
 		{
-			if (MainGame.EffectPool.Health > 0)
+			if (MainGame.Player.Health > 0)
 			{
 				Color color = Color.White;
 				// Each energy segment is 208 units at 7.5°, so 10000 energy gives 48 segments, a
@@ -307,7 +307,7 @@ public sealed class GameRenderer : DrawableGameComponent
 				{
 					for (int segment = 0; segment < MainGame.Stage.ScoreGauge / 208; segment++)
 					{
-						this.spriteBatch.Draw(this.EnergyBarTexture, new Vector2(MainGame.EffectPool.ScreenPoint.X, MainGame.EffectPool.ScreenPoint.Y), new Rectangle?(new Rectangle(0, 0, 80, 8)), new Color(80, 80, 80), MathHelper.ToRadians(segment * 7.5f), Vector2.Zero, 1f, SpriteEffects.None, 1f);
+						this.spriteBatch.Draw(this.EnergyBarTexture, new Vector2(MainGame.Player.ScreenPoint.X, MainGame.Player.ScreenPoint.Y), new Rectangle?(new Rectangle(0, 0, 80, 8)), new Color(80, 80, 80), MathHelper.ToRadians(segment * 7.5f), Vector2.Zero, 1f, SpriteEffects.None, 1f);
 					}
 				}
 				else if (MainGame.Stage.ScoreGauge == 10000)
@@ -315,7 +315,7 @@ public sealed class GameRenderer : DrawableGameComponent
 					color = MainGame.SineGrayColor(MainGame.Lives * 10);
 					for (int segment = 0; segment < MainGame.Stage.ScoreGauge / 208; segment++)
 					{
-						this.spriteBatch.Draw(this.EnergyBarTexture, new Vector2(MainGame.EffectPool.ScreenPoint.X, MainGame.EffectPool.ScreenPoint.Y), new Rectangle?(new Rectangle(0, 0, 80, 8)), color, MathHelper.ToRadians(segment * 7.5f), Vector2.Zero, 1f, SpriteEffects.None, 1f);
+						this.spriteBatch.Draw(this.EnergyBarTexture, new Vector2(MainGame.Player.ScreenPoint.X, MainGame.Player.ScreenPoint.Y), new Rectangle?(new Rectangle(0, 0, 80, 8)), color, MathHelper.ToRadians(segment * 7.5f), Vector2.Zero, 1f, SpriteEffects.None, 1f);
 					}
 				}
 				else
@@ -332,7 +332,7 @@ public sealed class GameRenderer : DrawableGameComponent
 						{
 							color = new Color(80, 80, 80);
 						}
-						this.spriteBatch.Draw(this.EnergyBarTexture, new Vector2(MainGame.EffectPool.ScreenPoint.X, MainGame.EffectPool.ScreenPoint.Y), new Rectangle?(new Rectangle(0, 0, 80, 8)), color, MathHelper.ToRadians(segment * 7.5f), Vector2.Zero, 1f, SpriteEffects.None, 1f);
+						this.spriteBatch.Draw(this.EnergyBarTexture, new Vector2(MainGame.Player.ScreenPoint.X, MainGame.Player.ScreenPoint.Y), new Rectangle?(new Rectangle(0, 0, 80, 8)), color, MathHelper.ToRadians(segment * 7.5f), Vector2.Zero, 1f, SpriteEffects.None, 1f);
 					}
 				}
 				if (MainGame.Stage.BonusTimer == 0)
@@ -349,7 +349,7 @@ public sealed class GameRenderer : DrawableGameComponent
 					// one full ring. The ring pulses only when charge is full.
 					for (int segment = 0; segment < MainGame.Stage.SecondGauge / 83; segment++)
 					{
-						this.spriteBatch.Draw(this.ChargeBarTexture, new Vector2(MainGame.EffectPool.ScreenPoint.X, MainGame.EffectPool.ScreenPoint.Y), new Rectangle?(new Rectangle(0, 0, 80, 8)), color, MathHelper.ToRadians((float)segment * 3), Vector2.Zero, 1f, SpriteEffects.None, 1f);
+						this.spriteBatch.Draw(this.ChargeBarTexture, new Vector2(MainGame.Player.ScreenPoint.X, MainGame.Player.ScreenPoint.Y), new Rectangle?(new Rectangle(0, 0, 80, 8)), color, MathHelper.ToRadians((float)segment * 3), Vector2.Zero, 1f, SpriteEffects.None, 1f);
 					}
 				}
 				if (MainGame.Stage.BonusTimer > 0)
@@ -376,7 +376,7 @@ public sealed class GameRenderer : DrawableGameComponent
 						// 60 frames.
 						if ((float)MainGame.Stage.BonusTimer / ((float)(180 + MainGame.MissCount * 60 - 60)) > (float)segment / 120f)
 						{
-							this.spriteBatch.Draw(this.ChargeBarTexture, new Vector2(MainGame.EffectPool.ScreenPoint.X, MainGame.EffectPool.ScreenPoint.Y), new Rectangle?(new Rectangle(0, 0, 80, 8)), color, MathHelper.ToRadians((float)segment * 3), Vector2.Zero, barScale, SpriteEffects.None, 1f);
+							this.spriteBatch.Draw(this.ChargeBarTexture, new Vector2(MainGame.Player.ScreenPoint.X, MainGame.Player.ScreenPoint.Y), new Rectangle?(new Rectangle(0, 0, 80, 8)), color, MathHelper.ToRadians((float)segment * 3), Vector2.Zero, barScale, SpriteEffects.None, 1f);
 						}
 					}
 				}
@@ -392,7 +392,7 @@ public sealed class GameRenderer : DrawableGameComponent
 				}
 				for (int segment = 0; segment < MainGame.Stage.ComboGauge % 1000 / 33; segment++)
 				{
-					this.spriteBatch.Draw(this.RankBarTexture, new Vector2(1100f, 600f) + MainGame.Input.TextPosition, new Rectangle?(new Rectangle(0, 0, 80, 16)), MainGame.Input.BadColor, MathHelper.ToRadians(segment * 12f - 90f), new Vector2(0f, 8f), 1f, SpriteEffects.None, 1f);
+					this.spriteBatch.Draw(this.RankBarTexture, new Vector2(1100f, 600f) + MainGame.GameFlow.TextPosition, new Rectangle?(new Rectangle(0, 0, 80, 16)), MainGame.GameFlow.BadColor, MathHelper.ToRadians(segment * 12f - 90f), new Vector2(0f, 8f), 1f, SpriteEffects.None, 1f);
 				}
 			}
 			if (MainGame.Save.showrank && MainGame.ScoreDisplayMode == MainGame.FillState.Endless)
@@ -405,18 +405,18 @@ public sealed class GameRenderer : DrawableGameComponent
 				}
 				for (int segment = 0; segment < MainGame.Stage.Tempo * 2f; segment++)
 				{
-					this.spriteBatch.Draw(this.RankBarTexture, new Vector2(1110f, 600f) + MainGame.Input.TextPosition, new Rectangle?(new Rectangle(0, 0, 80, 16)), MainGame.Input.BadColor, MathHelper.ToRadians(segment * 9.6f - 150f), new Vector2(0f, 8f), new Vector2(1f, 0.7f), SpriteEffects.None, 1f);
+					this.spriteBatch.Draw(this.RankBarTexture, new Vector2(1110f, 600f) + MainGame.GameFlow.TextPosition, new Rectangle?(new Rectangle(0, 0, 80, 16)), MainGame.GameFlow.BadColor, MathHelper.ToRadians(segment * 9.6f - 150f), new Vector2(0f, 8f), new Vector2(1f, 0.7f), SpriteEffects.None, 1f);
 				}
 				// The two thin rings show the first and second-and-third decimal places of the
 				// multiplier. For 2.37 the first loop runs while segment < 18.5 (19 segments) and
 				// the second while segment < 35 (35 segments).
 				for (int segment = 0; segment < MainGame.Stage.Tempo * 100f % 100f / 2f; segment++)
 				{
-					this.spriteBatch.Draw(this.ThinBarTexture, new Vector2(1110f, 600f) + MainGame.Input.TextPosition, new Rectangle?(new Rectangle(0, 0, 64, 16)), MainGame.Input.BadColor, MathHelper.ToRadians(segment * 6f - 150f), new Vector2(0f, 8f), new Vector2(1f, 0.4f), SpriteEffects.None, 1f);
+					this.spriteBatch.Draw(this.ThinBarTexture, new Vector2(1110f, 600f) + MainGame.GameFlow.TextPosition, new Rectangle?(new Rectangle(0, 0, 64, 16)), MainGame.GameFlow.BadColor, MathHelper.ToRadians(segment * 6f - 150f), new Vector2(0f, 8f), new Vector2(1f, 0.4f), SpriteEffects.None, 1f);
 				}
 				for (int segment = 0; segment < MainGame.Stage.Tempo * 1000f % 100f / 2f; segment++)
 				{
-					this.spriteBatch.Draw(this.ThinBarTexture, new Vector2(1110f, 600f) + MainGame.Input.TextPosition, new Rectangle?(new Rectangle(0, 0, 64, 16)), MainGame.Input.BadColor, MathHelper.ToRadians(segment * 6f - 150f), new Vector2(0f, 8f), new Vector2(0.85f, 0.3f), SpriteEffects.None, 1f);
+					this.spriteBatch.Draw(this.ThinBarTexture, new Vector2(1110f, 600f) + MainGame.GameFlow.TextPosition, new Rectangle?(new Rectangle(0, 0, 64, 16)), MainGame.GameFlow.BadColor, MathHelper.ToRadians(segment * 6f - 150f), new Vector2(0f, 8f), new Vector2(0.85f, 0.3f), SpriteEffects.None, 1f);
 				}
 			}
 			if (MainGame.Save.showscore && MainGame.ScoreDisplayMode == MainGame.FillState.Endless)
@@ -427,60 +427,60 @@ public sealed class GameRenderer : DrawableGameComponent
 					// ring. Values below 8 draw nothing.
 					for (int segment = 0; segment < MainGame.Stage.ComboTimer / 8; segment++)
 					{
-						this.spriteBatch.Draw(this.ThinBarTexture, new Vector2(130f, 620f) + MainGame.Input.TextPosition, new Rectangle?(new Rectangle(0, 0, 64, 16)), MainGame.Input.BadColor, MathHelper.ToRadians(segment * 7.2f - 90f), new Vector2(0f, 8f), new Vector2(0.9f, 0.5f), SpriteEffects.None, 1f);
+						this.spriteBatch.Draw(this.ThinBarTexture, new Vector2(130f, 620f) + MainGame.GameFlow.TextPosition, new Rectangle?(new Rectangle(0, 0, 64, 16)), MainGame.GameFlow.BadColor, MathHelper.ToRadians(segment * 7.2f - 90f), new Vector2(0f, 8f), new Vector2(0.9f, 0.5f), SpriteEffects.None, 1f);
 					}
 				}
 				if (MainGame.Stage.BonusHold > 0)
 				{
 					for (int segment = 0; segment < MainGame.Stage.BonusHold / 8; segment++)
 					{
-						this.spriteBatch.Draw(this.ThinBarTexture, new Vector2(240f, 620f) + MainGame.Input.TextPosition, new Rectangle?(new Rectangle(0, 0, 64, 16)), MainGame.Input.BadColor, MathHelper.ToRadians(segment * 7.2f - 90f), new Vector2(0f, 8f), new Vector2(0.9f, 0.5f), SpriteEffects.None, 1f);
+						this.spriteBatch.Draw(this.ThinBarTexture, new Vector2(240f, 620f) + MainGame.GameFlow.TextPosition, new Rectangle?(new Rectangle(0, 0, 64, 16)), MainGame.GameFlow.BadColor, MathHelper.ToRadians(segment * 7.2f - 90f), new Vector2(0f, 8f), new Vector2(0.9f, 0.5f), SpriteEffects.None, 1f);
 					}
 				}
 				if (MainGame.Stage.CooldownTimer > 0)
 				{
 					for (int segment = 0; segment < MainGame.Stage.CooldownTimer / 8; segment++)
 					{
-						this.spriteBatch.Draw(this.ThinBarTexture, new Vector2(350f, 620f) + MainGame.Input.TextPosition, new Rectangle?(new Rectangle(0, 0, 64, 16)), MainGame.Input.BadColor, MathHelper.ToRadians(segment * 7.2f - 90f), new Vector2(0f, 8f), new Vector2(0.9f, 0.5f), SpriteEffects.None, 1f);
+						this.spriteBatch.Draw(this.ThinBarTexture, new Vector2(350f, 620f) + MainGame.GameFlow.TextPosition, new Rectangle?(new Rectangle(0, 0, 64, 16)), MainGame.GameFlow.BadColor, MathHelper.ToRadians(segment * 7.2f - 90f), new Vector2(0f, 8f), new Vector2(0.9f, 0.5f), SpriteEffects.None, 1f);
 					}
 				}
 				if (MainGame.Stage.WarningTimer > 0)
 				{
 					for (int segment = 0; segment < MainGame.Stage.WarningTimer / 8; segment++)
 					{
-						this.spriteBatch.Draw(this.ThinBarTexture, new Vector2(460f, 620f) + MainGame.Input.TextPosition, new Rectangle?(new Rectangle(0, 0, 64, 16)), MainGame.Input.BadColor, MathHelper.ToRadians(segment * 7.2f - 90f), new Vector2(0f, 8f), new Vector2(0.9f, 0.5f), SpriteEffects.None, 1f);
+						this.spriteBatch.Draw(this.ThinBarTexture, new Vector2(460f, 620f) + MainGame.GameFlow.TextPosition, new Rectangle?(new Rectangle(0, 0, 64, 16)), MainGame.GameFlow.BadColor, MathHelper.ToRadians(segment * 7.2f - 90f), new Vector2(0f, 8f), new Vector2(0.9f, 0.5f), SpriteEffects.None, 1f);
 					}
 				}
 				if (MainGame.Stage.SlowTimer > 0)
 				{
 					for (int segment = 0; segment < MainGame.Stage.SlowTimer / 8; segment++)
 					{
-						this.spriteBatch.Draw(this.ThinBarTexture, new Vector2(570f, 620f) + MainGame.Input.TextPosition, new Rectangle?(new Rectangle(0, 0, 64, 16)), MainGame.Input.BadColor, MathHelper.ToRadians(segment * 7.2f - 90f), new Vector2(0f, 8f), new Vector2(0.9f, 0.5f), SpriteEffects.None, 1f);
+						this.spriteBatch.Draw(this.ThinBarTexture, new Vector2(570f, 620f) + MainGame.GameFlow.TextPosition, new Rectangle?(new Rectangle(0, 0, 64, 16)), MainGame.GameFlow.BadColor, MathHelper.ToRadians(segment * 7.2f - 90f), new Vector2(0f, 8f), new Vector2(0.9f, 0.5f), SpriteEffects.None, 1f);
 					}
 				}
 				if (MainGame.Save.showscore && MainGame.ScoreDisplayMode == MainGame.FillState.Endless)
 				{
 					// Health bar width is Health*1.28 px of the texture, e.g. 100 health -> 128
 					// px.
-					this.spriteBatch.Draw(this.HealthBarTexture, new Vector2(215f, 84f) + MainGame.Input.TextPosition, new Rectangle?(new Rectangle(0, 0, (int)((float)MainGame.EffectPool.Health * 1.28f), 16)), Color.White, 0f, new Vector2(0f, 8f), new Vector2(1.2f, 0.2f), SpriteEffects.None, 1f);
+					this.spriteBatch.Draw(this.HealthBarTexture, new Vector2(215f, 84f) + MainGame.GameFlow.TextPosition, new Rectangle?(new Rectangle(0, 0, (int)((float)MainGame.Player.Health * 1.28f), 16)), Color.White, 0f, new Vector2(0f, 8f), new Vector2(1.2f, 0.2f), SpriteEffects.None, 1f);
 				}
 			}
 		}
 		this.spriteBatch.End();
 		// Additive pass for the player core, aura and hit flash, laid over the HUD rings.
 		this.spriteBatch.Begin(SpriteBlendMode.Additive);
-		if (MainGame.CurrentMode == MainGame.GameMode.Playing && MainGame.EffectPool.Health > 0)
+		if (MainGame.CurrentMode == MainGame.GameMode.Playing && MainGame.Player.Health > 0)
 		{
-			this.spriteBatch.Draw(this.OrbTexture, new Vector2(MainGame.EffectPool.ScreenPoint.X - 32f, MainGame.EffectPool.ScreenPoint.Y - 32f), Color.White);
+			this.spriteBatch.Draw(this.OrbTexture, new Vector2(MainGame.Player.ScreenPoint.X - 32f, MainGame.Player.ScreenPoint.Y - 32f), Color.White);
 			if (MainGame.Stage.WarningTimer > 10)
 			{
-				this.spriteBatch.Draw(this.AuraTexture, new Vector2(MainGame.EffectPool.ScreenPoint.X, MainGame.EffectPool.ScreenPoint.Y), new Rectangle?(new Rectangle(0, 0, 128, 128)), Color.White, 0f, new Vector2(64f, 64f), 1.7f + MainGame.SinDegreesInt(MainGame.Lives * 70) * 0.03f, SpriteEffects.None, 1f);
+				this.spriteBatch.Draw(this.AuraTexture, new Vector2(MainGame.Player.ScreenPoint.X, MainGame.Player.ScreenPoint.Y), new Rectangle?(new Rectangle(0, 0, 128, 128)), Color.White, 0f, new Vector2(64f, 64f), 1.7f + MainGame.SinDegreesInt(MainGame.Lives * 70) * 0.03f, SpriteEffects.None, 1f);
 			}
-			if (MainGame.audioPlayer.FlashTimer > 0)
+			if (MainGame.ParticleEffects.FlashTimer > 0)
 			{
 				// Flash alpha is FlashTimer*17, so 15 -> 255. The aura widens by 0.3 per frame as
 				// the timer falls, from 1.7 at 15 to 6.2 at 0.
-				this.spriteBatch.Draw(this.AuraTexture, new Vector2(MainGame.EffectPool.ScreenPoint.X, MainGame.EffectPool.ScreenPoint.Y), new Rectangle?(new Rectangle(0, 0, 128, 128)), new Color(byte.MaxValue, byte.MaxValue, byte.MaxValue, (byte)(MainGame.audioPlayer.FlashTimer * 17)), 0f, new Vector2(64f, 64f), 1.7f + (float)(15 - MainGame.audioPlayer.FlashTimer) * 0.3f, SpriteEffects.None, 1f);
+				this.spriteBatch.Draw(this.AuraTexture, new Vector2(MainGame.Player.ScreenPoint.X, MainGame.Player.ScreenPoint.Y), new Rectangle?(new Rectangle(0, 0, 128, 128)), new Color(byte.MaxValue, byte.MaxValue, byte.MaxValue, (byte)(MainGame.ParticleEffects.FlashTimer * 17)), 0f, new Vector2(64f, 64f), 1.7f + (float)(15 - MainGame.ParticleEffects.FlashTimer) * 0.3f, SpriteEffects.None, 1f);
 			}
 		}
 		if (MainGame.CurrentMode == MainGame.GameMode.Playing)
@@ -489,42 +489,42 @@ public sealed class GameRenderer : DrawableGameComponent
 			{
 				// Kind 1 large shots are drawn again here in the additive pass, on top of their
 				// earlier alpha-blended copy. Kind 4 uses the alternate large sprite.
-				if (MainGame.Enemies.Bullets[shot].Life > 0 && MainGame.Enemies.Bullets[shot].Age > 0)
+				if (MainGame.EnemyBullets.Bullets[shot].Life > 0 && MainGame.EnemyBullets.Bullets[shot].Age > 0)
 				{
-					if (MainGame.Enemies.Bullets[shot].Kind == 1)
+					if (MainGame.EnemyBullets.Bullets[shot].Kind == 1)
 					{
-						if (MainGame.Enemies.Bullets[shot].Age < MainGame.Enemies.Bullets[shot].Lifetime - 20)
+						if (MainGame.EnemyBullets.Bullets[shot].Age < MainGame.EnemyBullets.Bullets[shot].Lifetime - 20)
 						{
-							this.spriteBatch.Draw(this.LargeShotTexture, new Vector2(MainGame.Enemies.Bullets[shot].ScreenPosition.X - 64f, MainGame.Enemies.Bullets[shot].ScreenPosition.Y - 64f), Color.White);
+							this.spriteBatch.Draw(this.LargeShotTexture, new Vector2(MainGame.EnemyBullets.Bullets[shot].ScreenPosition.X - 64f, MainGame.EnemyBullets.Bullets[shot].ScreenPosition.Y - 64f), Color.White);
 						}
 						else
 						{
-							float alpha = (float)(MainGame.Enemies.Bullets[shot].Lifetime - (float)MainGame.Enemies.Bullets[shot].Age) / 20f;
-							this.spriteBatch.Draw(this.LargeShotTexture, new Vector2(MainGame.Enemies.Bullets[shot].ScreenPosition.X - 64f, MainGame.Enemies.Bullets[shot].ScreenPosition.Y - 64f), new Color(new Vector4(1f, 1f, 1f, alpha)));
+							float alpha = (float)(MainGame.EnemyBullets.Bullets[shot].Lifetime - (float)MainGame.EnemyBullets.Bullets[shot].Age) / 20f;
+							this.spriteBatch.Draw(this.LargeShotTexture, new Vector2(MainGame.EnemyBullets.Bullets[shot].ScreenPosition.X - 64f, MainGame.EnemyBullets.Bullets[shot].ScreenPosition.Y - 64f), new Color(new Vector4(1f, 1f, 1f, alpha)));
 						}
 					}
-					else if (MainGame.Enemies.Bullets[shot].Kind == 4)
+					else if (MainGame.EnemyBullets.Bullets[shot].Kind == 4)
 					{
-						if (MainGame.Enemies.Bullets[shot].Age < MainGame.Enemies.Bullets[shot].Lifetime - 20)
+						if (MainGame.EnemyBullets.Bullets[shot].Age < MainGame.EnemyBullets.Bullets[shot].Lifetime - 20)
 						{
-							this.spriteBatch.Draw(this.LargeShotAltTexture, new Vector2(MainGame.Enemies.Bullets[shot].ScreenPosition.X - 64f, MainGame.Enemies.Bullets[shot].ScreenPosition.Y - 64f), Color.White);
+							this.spriteBatch.Draw(this.LargeShotAltTexture, new Vector2(MainGame.EnemyBullets.Bullets[shot].ScreenPosition.X - 64f, MainGame.EnemyBullets.Bullets[shot].ScreenPosition.Y - 64f), Color.White);
 						}
 						else
 						{
-							float alpha = (float)(MainGame.Enemies.Bullets[shot].Lifetime - (float)MainGame.Enemies.Bullets[shot].Age) / 20f;
-							this.spriteBatch.Draw(this.LargeShotAltTexture, new Vector2(MainGame.Enemies.Bullets[shot].ScreenPosition.X - 64f, MainGame.Enemies.Bullets[shot].ScreenPosition.Y - 64f), new Color(new Vector4(1f, 1f, 1f, alpha)));
+							float alpha = (float)(MainGame.EnemyBullets.Bullets[shot].Lifetime - (float)MainGame.EnemyBullets.Bullets[shot].Age) / 20f;
+							this.spriteBatch.Draw(this.LargeShotAltTexture, new Vector2(MainGame.EnemyBullets.Bullets[shot].ScreenPosition.X - 64f, MainGame.EnemyBullets.Bullets[shot].ScreenPosition.Y - 64f), new Color(new Vector4(1f, 1f, 1f, alpha)));
 						}
 					}
-					else if (MainGame.ScoreDisplayMode == MainGame.FillState.Normal || MainGame.Enemies.Bullets[shot].Kind == 2)
+					else if (MainGame.ScoreDisplayMode == MainGame.FillState.Normal || MainGame.EnemyBullets.Bullets[shot].Kind == 2)
 					{
-						if (MainGame.Enemies.Bullets[shot].Age < MainGame.Enemies.Bullets[shot].Lifetime - 20)
+						if (MainGame.EnemyBullets.Bullets[shot].Age < MainGame.EnemyBullets.Bullets[shot].Lifetime - 20)
 						{
-							this.spriteBatch.Draw(this.SmallShotTexture, new Vector2(MainGame.Enemies.Bullets[shot].ScreenPosition.X - 12f, MainGame.Enemies.Bullets[shot].ScreenPosition.Y - 12f), Color.White);
+							this.spriteBatch.Draw(this.SmallShotTexture, new Vector2(MainGame.EnemyBullets.Bullets[shot].ScreenPosition.X - 12f, MainGame.EnemyBullets.Bullets[shot].ScreenPosition.Y - 12f), Color.White);
 						}
 						else
 						{
-							float alpha = (float)(MainGame.Enemies.Bullets[shot].Lifetime - (float)MainGame.Enemies.Bullets[shot].Age) / 20f;
-							this.spriteBatch.Draw(this.SmallShotTexture, new Vector2(MainGame.Enemies.Bullets[shot].ScreenPosition.X - 12f, MainGame.Enemies.Bullets[shot].ScreenPosition.Y - 12f), new Color(new Vector4(1f, 1f, 1f, alpha)));
+							float alpha = (float)(MainGame.EnemyBullets.Bullets[shot].Lifetime - (float)MainGame.EnemyBullets.Bullets[shot].Age) / 20f;
+							this.spriteBatch.Draw(this.SmallShotTexture, new Vector2(MainGame.EnemyBullets.Bullets[shot].ScreenPosition.X - 12f, MainGame.EnemyBullets.Bullets[shot].ScreenPosition.Y - 12f), new Color(new Vector4(1f, 1f, 1f, alpha)));
 						}
 					}
 				}
@@ -533,15 +533,15 @@ public sealed class GameRenderer : DrawableGameComponent
 			{
 				// Sparks are drawn only in their last 29 frames. Alpha is Frame*0.033 (about 0.96
 				// at 29), and scale is 1 - cos(Frame*3°), which shrinks toward 0 as Frame reaches 0.
-				if (MainGame.audioPlayer.Particles[burst].Frame > 0 && MainGame.audioPlayer.Particles[burst].Frame < 30)
+				if (MainGame.ParticleEffects.Particles[burst].Frame > 0 && MainGame.ParticleEffects.Particles[burst].Frame < 30)
 				{
-					if (MainGame.audioPlayer.Particles[burst].Age == 0)
+					if (MainGame.ParticleEffects.Particles[burst].Age == 0)
 					{
-						this.spriteBatch.Draw(this.SparkTexture, new Vector2(MainGame.audioPlayer.Particles[burst].Velocity.X, MainGame.audioPlayer.Particles[burst].Velocity.Y), new Rectangle?(new Rectangle(0, 0, 64, 64)), new Color(1f, 1f, 1f, (float)MainGame.audioPlayer.Particles[burst].Frame * 0.033f), 0f, new Vector2(32f, 32f), 1f - (float)MainGame.CosDegreesInt(MainGame.audioPlayer.Particles[burst].Frame * 3), SpriteEffects.None, 0f);
+						this.spriteBatch.Draw(this.SparkTexture, new Vector2(MainGame.ParticleEffects.Particles[burst].Velocity.X, MainGame.ParticleEffects.Particles[burst].Velocity.Y), new Rectangle?(new Rectangle(0, 0, 64, 64)), new Color(1f, 1f, 1f, (float)MainGame.ParticleEffects.Particles[burst].Frame * 0.033f), 0f, new Vector2(32f, 32f), 1f - (float)MainGame.CosDegreesInt(MainGame.ParticleEffects.Particles[burst].Frame * 3), SpriteEffects.None, 0f);
 					}
 					else
 					{
-						this.spriteBatch.Draw(this.LargeShotTexture, new Vector2(MainGame.audioPlayer.Particles[burst].Velocity.X, MainGame.audioPlayer.Particles[burst].Velocity.Y), new Rectangle?(new Rectangle(0, 0, 128, 128)), new Color(1f, 1f, 1f, (float)MainGame.audioPlayer.Particles[burst].Frame * 0.033f), 0f, new Vector2(64f, 64f), 1f - (float)MainGame.CosDegreesInt(MainGame.audioPlayer.Particles[burst].Frame * 3), SpriteEffects.None, 0f);
+						this.spriteBatch.Draw(this.LargeShotTexture, new Vector2(MainGame.ParticleEffects.Particles[burst].Velocity.X, MainGame.ParticleEffects.Particles[burst].Velocity.Y), new Rectangle?(new Rectangle(0, 0, 128, 128)), new Color(1f, 1f, 1f, (float)MainGame.ParticleEffects.Particles[burst].Frame * 0.033f), 0f, new Vector2(64f, 64f), 1f - (float)MainGame.CosDegreesInt(MainGame.ParticleEffects.Particles[burst].Frame * 3), SpriteEffects.None, 0f);
 					}
 				}
 			}
@@ -554,30 +554,30 @@ public sealed class GameRenderer : DrawableGameComponent
 		{
 			for (int shot = 0; shot < 2048; shot++)
 			{
-				if (MainGame.Enemies.Bullets[shot].Life > 0 && MainGame.Enemies.Bullets[shot].Age > 0 && MainGame.Enemies.Bullets[shot].Kind != 1)
+				if (MainGame.EnemyBullets.Bullets[shot].Life > 0 && MainGame.EnemyBullets.Bullets[shot].Age > 0 && MainGame.EnemyBullets.Bullets[shot].Kind != 1)
 				{
-					if (MainGame.Enemies.Bullets[shot].Kind == 3)
+					if (MainGame.EnemyBullets.Bullets[shot].Kind == 3)
 					{
-						if (MainGame.Enemies.Bullets[shot].Age < MainGame.Enemies.Bullets[shot].Lifetime - 20)
+						if (MainGame.EnemyBullets.Bullets[shot].Age < MainGame.EnemyBullets.Bullets[shot].Lifetime - 20)
 						{
-							this.spriteBatch.Draw(this.SmallShotAltTexture, new Vector2(MainGame.Enemies.Bullets[shot].ScreenPosition.X - 12f, MainGame.Enemies.Bullets[shot].ScreenPosition.Y - 12f), Color.White);
+							this.spriteBatch.Draw(this.SmallShotAltTexture, new Vector2(MainGame.EnemyBullets.Bullets[shot].ScreenPosition.X - 12f, MainGame.EnemyBullets.Bullets[shot].ScreenPosition.Y - 12f), Color.White);
 						}
 						else
 						{
-							float alpha = (float)(MainGame.Enemies.Bullets[shot].Lifetime - (float)MainGame.Enemies.Bullets[shot].Age) / 20f;
-							this.spriteBatch.Draw(this.SmallShotAltTexture, new Vector2(MainGame.Enemies.Bullets[shot].ScreenPosition.X - 12f, MainGame.Enemies.Bullets[shot].ScreenPosition.Y - 12f), new Color(new Vector4(1f, 1f, 1f, alpha)));
+							float alpha = (float)(MainGame.EnemyBullets.Bullets[shot].Lifetime - (float)MainGame.EnemyBullets.Bullets[shot].Age) / 20f;
+							this.spriteBatch.Draw(this.SmallShotAltTexture, new Vector2(MainGame.EnemyBullets.Bullets[shot].ScreenPosition.X - 12f, MainGame.EnemyBullets.Bullets[shot].ScreenPosition.Y - 12f), new Color(new Vector4(1f, 1f, 1f, alpha)));
 						}
 					}
-					else if (MainGame.Enemies.Bullets[shot].Kind != 2 && MainGame.Enemies.Bullets[shot].Kind != 4)
+					else if (MainGame.EnemyBullets.Bullets[shot].Kind != 2 && MainGame.EnemyBullets.Bullets[shot].Kind != 4)
 					{
-						if (MainGame.Enemies.Bullets[shot].Age < MainGame.Enemies.Bullets[shot].Lifetime - 20)
+						if (MainGame.EnemyBullets.Bullets[shot].Age < MainGame.EnemyBullets.Bullets[shot].Lifetime - 20)
 						{
-							this.spriteBatch.Draw(this.SmallShotExtraTexture, new Vector2(MainGame.Enemies.Bullets[shot].ScreenPosition.X - 12f, MainGame.Enemies.Bullets[shot].ScreenPosition.Y - 12f), Color.White);
+							this.spriteBatch.Draw(this.SmallShotExtraTexture, new Vector2(MainGame.EnemyBullets.Bullets[shot].ScreenPosition.X - 12f, MainGame.EnemyBullets.Bullets[shot].ScreenPosition.Y - 12f), Color.White);
 						}
 						else
 						{
-							float alpha = (float)(MainGame.Enemies.Bullets[shot].Lifetime - (float)MainGame.Enemies.Bullets[shot].Age) / 20f;
-							this.spriteBatch.Draw(this.SmallShotExtraTexture, new Vector2(MainGame.Enemies.Bullets[shot].ScreenPosition.X - 12f, MainGame.Enemies.Bullets[shot].ScreenPosition.Y - 12f), new Color(new Vector4(1f, 1f, 1f, alpha)));
+							float alpha = (float)(MainGame.EnemyBullets.Bullets[shot].Lifetime - (float)MainGame.EnemyBullets.Bullets[shot].Age) / 20f;
+							this.spriteBatch.Draw(this.SmallShotExtraTexture, new Vector2(MainGame.EnemyBullets.Bullets[shot].ScreenPosition.X - 12f, MainGame.EnemyBullets.Bullets[shot].ScreenPosition.Y - 12f), new Color(new Vector4(1f, 1f, 1f, alpha)));
 						}
 					}
 				}
@@ -586,7 +586,7 @@ public sealed class GameRenderer : DrawableGameComponent
 		this.spriteBatch.End();
 		// The overlay is drawn last, after the final batch has ended, so it lands above everything
 		// drawn here.
-		MainGame.Input.DrawGameScreen();
+		MainGame.GameFlow.DrawGameScreen();
 	}
 
 	private SpriteBatch spriteBatch;

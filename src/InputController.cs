@@ -133,26 +133,26 @@ public sealed class InputController
 		// PauseFrames == 1 opens pause only on the first frame of the press, so holding the button
 		// does not retrigger it. Pausing is refused while dying, while hit, or when the pool has
 		// nothing active.
-		if (_3DSTG.MainGame.CurrentMode == _3DSTG.MainGame.GameMode.Playing && _3DSTG.MainGame.PauseFrames == 1 && !_3DSTG.MainGame.IsPaused && _3DSTG.MainGame.Stage.FinishDelay <= 0 && _3DSTG.MainGame.Stage.CueDelay == 0 && _3DSTG.MainGame.EffectPool.Health > 0)
+		if (_3DSTG.MainGame.CurrentMode == _3DSTG.MainGame.GameMode.Playing && _3DSTG.MainGame.PauseFrames == 1 && !_3DSTG.MainGame.IsPaused && _3DSTG.MainGame.Stage.FinishDelay <= 0 && _3DSTG.MainGame.Stage.CueDelay == 0 && _3DSTG.MainGame.Player.Health > 0)
 		{
 			// During replay, pause starts a 120-frame fade-out instead of opening the menu. The
 			// fade only starts if one is not already running.
 			if (!_3DSTG.MainGame.UseSavedSeed)
 			{
 				_3DSTG.MainGame.pauseRequested = true;
-				_3DSTG.MainGame.Input.CurrentView = GameFlowComponent.MenuSlot.First;
+				_3DSTG.MainGame.GameFlow.CurrentView = GameFlowComponent.MenuSlot.First;
 				if (_3DSTG.MainGame.soundManager.MusicCue.IsPlaying)
 				{
 					_3DSTG.MainGame.soundManager.MusicCue.Pause();
 				}
 				_3DSTG.MainGame.soundManager.PlayPauseSound();
 			}
-			else if (_3DSTG.MainGame.Input.FadeOutTimer == 0)
+			else if (_3DSTG.MainGame.GameFlow.FadeOutTimer == 0)
 			{
-				_3DSTG.MainGame.Input.FadeOutTimer = 120;
+				_3DSTG.MainGame.GameFlow.FadeOutTimer = 120;
 			}
 		}
-		_3DSTG.MainGame.Input.UpdateResult();
+		_3DSTG.MainGame.GameFlow.UpdateResult();
 		if (!_3DSTG.MainGame.UseSavedSeed)
 		{
 			if (!_3DSTG.MainGame.IsPaused)
@@ -387,7 +387,7 @@ public sealed class InputController
 			{
 				// Replay reads the entry at index Lives. Once SeedHistory has no entry past Lives,
 				// or a fade-out is running, all play input is zeroed.
-				if (_3DSTG.MainGame.SeedHistory.Count > _3DSTG.MainGame.Lives && _3DSTG.MainGame.Input.FadeOutTimer == 0)
+				if (_3DSTG.MainGame.SeedHistory.Count > _3DSTG.MainGame.Lives && _3DSTG.MainGame.GameFlow.FadeOutTimer == 0)
 				{
 					// Direction counters are cleared so live key presses cannot steer a replay.
 					_3DSTG.MainGame.inputState.UpFrames = 0;
@@ -513,19 +513,19 @@ public sealed class InputController
 			if (_3DSTG.MainGame.CurrentMode == _3DSTG.MainGame.GameMode.Option)
 			{
 				// Only the first matching flag picks the Option submenu, in this order.
-				if (_3DSTG.MainGame.Input.IsFlashing)
+				if (_3DSTG.MainGame.GameFlow.IsFlashing)
 				{
 					NavigateSlotMenu(gamePad, keyboard);
 				}
-				else if (_3DSTG.MainGame.Input.IsMuted)
+				else if (_3DSTG.MainGame.GameFlow.IsMuted)
 				{
 					NavigateSoundMenu(gamePad, keyboard);
 				}
-				else if (_3DSTG.MainGame.Input.IsDirty)
+				else if (_3DSTG.MainGame.GameFlow.IsDirty)
 				{
 					NavigateValueMenu(gamePad, keyboard);
 				}
-				else if (_3DSTG.MainGame.Input.IsBlinking)
+				else if (_3DSTG.MainGame.GameFlow.IsBlinking)
 				{
 					Idle(gamePad, keyboard);
 				}
@@ -536,7 +536,7 @@ public sealed class InputController
 			}
 			if (_3DSTG.MainGame.CurrentMode == _3DSTG.MainGame.GameMode.Replay)
 			{
-				if (_3DSTG.MainGame.Input.IsLoaded)
+				if (_3DSTG.MainGame.GameFlow.IsLoaded)
 				{
 					NavigateDifficultyMenu(gamePad, keyboard);
 				}
@@ -571,8 +571,8 @@ public sealed class InputController
 		// IsActive every frame.
 		if (_3DSTG.MainGame.CurrentMode == _3DSTG.MainGame.GameMode.Menu && _3DSTG.MainGame.KeyboardInput.IsKeyDown(Microsoft.Xna.Framework.Input.Keys.F1) && _3DSTG.MainGame.previousKeyboard.IsKeyUp(Microsoft.Xna.Framework.Input.Keys.F1))
 		{
-			_3DSTG.MainGame.Input.IsActive = !_3DSTG.MainGame.Input.IsActive;
-			_3DSTG.MainGame.Input.AnimationFrame = 0;
+			_3DSTG.MainGame.GameFlow.IsActive = !_3DSTG.MainGame.GameFlow.IsActive;
+			_3DSTG.MainGame.GameFlow.AnimationFrame = 0;
 		}
 	}
 
@@ -589,13 +589,13 @@ public sealed class InputController
 		if (!_3DSTG.MainGame.IsNameReentry)
 		{
 			_3DSTG.MainGame.CurrentMode = _3DSTG.MainGame.GameMode.Menu;
-			_3DSTG.MainGame.Input.FrameCount = 0;
+			_3DSTG.MainGame.GameFlow.FrameCount = 0;
 			_3DSTG.MainGame.soundManager.StartCue = _3DSTG.MainGame.soundManager.SoundBank.GetCue(StringTable.GetString(-1576636090));
 			_3DSTG.MainGame.soundManager.StartCue.Play();
 			return;
 		}
 		_3DSTG.MainGame.CurrentMode = _3DSTG.MainGame.GameMode.Option;
-		_3DSTG.MainGame.Input.IsMuted = true;
+		_3DSTG.MainGame.GameFlow.IsMuted = true;
 		_3DSTG.MainGame.SetErrorWithTimer(Dialog.StartupWarning, 180);
 	}
 
@@ -606,35 +606,35 @@ public sealed class InputController
 	public void NavigateMainMenu(Microsoft.Xna.Framework.Input.GamePadState gamePad, Microsoft.Xna.Framework.Input.KeyboardState keyboard)
 	{
 		// Only while the curtain timer is zero.
-		if (_3DSTG.MainGame.Input.CurtainTimer != 0)
+		if (_3DSTG.MainGame.GameFlow.CurtainTimer != 0)
 		{
 			return;
 		}
-		if (_3DSTG.MainGame.Input.ItemCount == 1)
+		if (_3DSTG.MainGame.GameFlow.ItemCount == 1)
 		{
-			_3DSTG.MainGame.Input.BonusPanel++;
+			_3DSTG.MainGame.GameFlow.BonusPanel++;
 			// The cursor sound is held back while help is showing, but the panel still moves.
-			if (!_3DSTG.MainGame.Input.IsShowingHelp)
+			if (!_3DSTG.MainGame.GameFlow.IsShowingHelp)
 			{
 				_3DSTG.MainGame.soundManager.PlayCursorSound();
 			}
 		}
-		if (_3DSTG.MainGame.Input.CursorY == 1)
+		if (_3DSTG.MainGame.GameFlow.CursorY == 1)
 		{
-			_3DSTG.MainGame.Input.BonusPanel--;
-			if (!_3DSTG.MainGame.Input.IsShowingHelp)
+			_3DSTG.MainGame.GameFlow.BonusPanel--;
+			if (!_3DSTG.MainGame.GameFlow.IsShowingHelp)
 			{
 				_3DSTG.MainGame.soundManager.PlayCursorSound();
 			}
 		}
 		// Wrap checks come after both steps, so one frame with both inputs nets to no move.
-		if (_3DSTG.MainGame.Input.BonusPanel == GameFlowComponent.BonusTracker.Count)
+		if (_3DSTG.MainGame.GameFlow.BonusPanel == GameFlowComponent.BonusTracker.Count)
 		{
-			_3DSTG.MainGame.Input.BonusPanel = GameFlowComponent.BonusTracker.First;
+			_3DSTG.MainGame.GameFlow.BonusPanel = GameFlowComponent.BonusTracker.First;
 		}
-		if ((int)_3DSTG.MainGame.Input.BonusPanel < 0)
+		if ((int)_3DSTG.MainGame.GameFlow.BonusPanel < 0)
 		{
-			_3DSTG.MainGame.Input.BonusPanel = GameFlowComponent.BonusTracker.Last;
+			_3DSTG.MainGame.GameFlow.BonusPanel = GameFlowComponent.BonusTracker.Last;
 		}
 	}
 
@@ -643,23 +643,23 @@ public sealed class InputController
 	/// </summary>
 	public void NavigateSlotMenu(Microsoft.Xna.Framework.Input.GamePadState gamePad, Microsoft.Xna.Framework.Input.KeyboardState keyboard)
 	{
-		if (_3DSTG.MainGame.Input.ItemCount == 1)
+		if (_3DSTG.MainGame.GameFlow.ItemCount == 1)
 		{
-			_3DSTG.MainGame.Input.ShopPanel++;
+			_3DSTG.MainGame.GameFlow.ShopPanel++;
 			_3DSTG.MainGame.soundManager.PlayCursorSound();
 		}
-		if (_3DSTG.MainGame.Input.CursorY == 1)
+		if (_3DSTG.MainGame.GameFlow.CursorY == 1)
 		{
-			_3DSTG.MainGame.Input.ShopPanel--;
+			_3DSTG.MainGame.GameFlow.ShopPanel--;
 			_3DSTG.MainGame.soundManager.PlayCursorSound();
 		}
-		if (_3DSTG.MainGame.Input.ShopPanel == GameFlowComponent.MenuRow.Count)
+		if (_3DSTG.MainGame.GameFlow.ShopPanel == GameFlowComponent.MenuRow.Count)
 		{
-			_3DSTG.MainGame.Input.ShopPanel = GameFlowComponent.MenuRow.First;
+			_3DSTG.MainGame.GameFlow.ShopPanel = GameFlowComponent.MenuRow.First;
 		}
-		if ((int)_3DSTG.MainGame.Input.ShopPanel < 0)
+		if ((int)_3DSTG.MainGame.GameFlow.ShopPanel < 0)
 		{
-			_3DSTG.MainGame.Input.ShopPanel = GameFlowComponent.MenuRow.Last;
+			_3DSTG.MainGame.GameFlow.ShopPanel = GameFlowComponent.MenuRow.Last;
 		}
 	}
 
@@ -668,23 +668,23 @@ public sealed class InputController
 	/// </summary>
 	public void NavigateOptionMenu(Microsoft.Xna.Framework.Input.GamePadState gamePad, Microsoft.Xna.Framework.Input.KeyboardState keyboard)
 	{
-		if (_3DSTG.MainGame.Input.ItemCount == 1)
+		if (_3DSTG.MainGame.GameFlow.ItemCount == 1)
 		{
-			_3DSTG.MainGame.Input.RankPanel++;
+			_3DSTG.MainGame.GameFlow.RankPanel++;
 			_3DSTG.MainGame.soundManager.PlayCursorSound();
 		}
-		if (_3DSTG.MainGame.Input.CursorY == 1)
+		if (_3DSTG.MainGame.GameFlow.CursorY == 1)
 		{
-			_3DSTG.MainGame.Input.RankPanel--;
+			_3DSTG.MainGame.GameFlow.RankPanel--;
 			_3DSTG.MainGame.soundManager.PlayCursorSound();
 		}
-		if (_3DSTG.MainGame.Input.RankPanel == GameFlowComponent.RankBoard.Count)
+		if (_3DSTG.MainGame.GameFlow.RankPanel == GameFlowComponent.RankBoard.Count)
 		{
-			_3DSTG.MainGame.Input.RankPanel = GameFlowComponent.RankBoard.First;
+			_3DSTG.MainGame.GameFlow.RankPanel = GameFlowComponent.RankBoard.First;
 		}
-		if ((int)_3DSTG.MainGame.Input.RankPanel < 0)
+		if ((int)_3DSTG.MainGame.GameFlow.RankPanel < 0)
 		{
-			_3DSTG.MainGame.Input.RankPanel = GameFlowComponent.RankBoard.Last;
+			_3DSTG.MainGame.GameFlow.RankPanel = GameFlowComponent.RankBoard.Last;
 		}
 	}
 
@@ -693,23 +693,23 @@ public sealed class InputController
 	/// </summary>
 	public void NavigateSoundMenu(Microsoft.Xna.Framework.Input.GamePadState gamePad, Microsoft.Xna.Framework.Input.KeyboardState keyboard)
 	{
-		if (_3DSTG.MainGame.Input.ItemCount == 1)
+		if (_3DSTG.MainGame.GameFlow.ItemCount == 1)
 		{
-			_3DSTG.MainGame.Input.TimerPanel++;
+			_3DSTG.MainGame.GameFlow.TimerPanel++;
 			_3DSTG.MainGame.soundManager.PlayCursorSound();
 		}
-		if (_3DSTG.MainGame.Input.CursorY == 1)
+		if (_3DSTG.MainGame.GameFlow.CursorY == 1)
 		{
-			_3DSTG.MainGame.Input.TimerPanel--;
+			_3DSTG.MainGame.GameFlow.TimerPanel--;
 			_3DSTG.MainGame.soundManager.PlayCursorSound();
 		}
-		if (_3DSTG.MainGame.Input.TimerPanel == GameFlowComponent.ButtonSlot.Count)
+		if (_3DSTG.MainGame.GameFlow.TimerPanel == GameFlowComponent.ButtonSlot.Count)
 		{
-			_3DSTG.MainGame.Input.TimerPanel = GameFlowComponent.ButtonSlot.First;
+			_3DSTG.MainGame.GameFlow.TimerPanel = GameFlowComponent.ButtonSlot.First;
 		}
-		if ((int)_3DSTG.MainGame.Input.TimerPanel < 0)
+		if ((int)_3DSTG.MainGame.GameFlow.TimerPanel < 0)
 		{
-			_3DSTG.MainGame.Input.TimerPanel = GameFlowComponent.ButtonSlot.Last;
+			_3DSTG.MainGame.GameFlow.TimerPanel = GameFlowComponent.ButtonSlot.Last;
 		}
 	}
 
@@ -719,51 +719,51 @@ public sealed class InputController
 	/// </summary>
 	public void NavigateValueMenu(Microsoft.Xna.Framework.Input.GamePadState gamePad, Microsoft.Xna.Framework.Input.KeyboardState keyboard)
 	{
-		if (_3DSTG.MainGame.Input.ItemCount == 1)
+		if (_3DSTG.MainGame.GameFlow.ItemCount == 1)
 		{
 			// A row step of 15 keeps the column.
-			_3DSTG.MainGame.Input.RowCount += 15;
+			_3DSTG.MainGame.GameFlow.RowCount += 15;
 			_3DSTG.MainGame.soundManager.PlayCursorSound();
 		}
-		if (_3DSTG.MainGame.Input.CursorY == 1)
+		if (_3DSTG.MainGame.GameFlow.CursorY == 1)
 		{
-			_3DSTG.MainGame.Input.RowCount -= 15;
+			_3DSTG.MainGame.GameFlow.RowCount -= 15;
 			_3DSTG.MainGame.soundManager.PlayCursorSound();
 		}
-		if (_3DSTG.MainGame.Input.PageCount == 1)
+		if (_3DSTG.MainGame.GameFlow.PageCount == 1)
 		{
-			_3DSTG.MainGame.Input.RowCount++;
+			_3DSTG.MainGame.GameFlow.RowCount++;
 			// Stepping right off the end of a row comes back to its start. For example, 14 + 1 =
 			// 15, and 15 % 15 == 0, so the value becomes 0.
-			if (_3DSTG.MainGame.Input.RowCount % 15 == 0)
+			if (_3DSTG.MainGame.GameFlow.RowCount % 15 == 0)
 			{
-				_3DSTG.MainGame.Input.RowCount -= 15;
+				_3DSTG.MainGame.GameFlow.RowCount -= 15;
 			}
 			_3DSTG.MainGame.soundManager.PlayCursorSound();
 		}
-		if (_3DSTG.MainGame.Input.PageIndex == 1)
+		if (_3DSTG.MainGame.GameFlow.PageIndex == 1)
 		{
-			_3DSTG.MainGame.Input.RowCount--;
+			_3DSTG.MainGame.GameFlow.RowCount--;
 			// Stepping left off the start of a row goes to its end. For example, 15 - 1 = 14
 			// becomes 29; 0 - 1 = -1 becomes 14.
-			if (_3DSTG.MainGame.Input.RowCount == -1)
+			if (_3DSTG.MainGame.GameFlow.RowCount == -1)
 			{
-				_3DSTG.MainGame.Input.RowCount = 14;
+				_3DSTG.MainGame.GameFlow.RowCount = 14;
 			}
-			else if (_3DSTG.MainGame.Input.RowCount % 15 == 14)
+			else if (_3DSTG.MainGame.GameFlow.RowCount % 15 == 14)
 			{
-				_3DSTG.MainGame.Input.RowCount += 15;
+				_3DSTG.MainGame.GameFlow.RowCount += 15;
 			}
 			_3DSTG.MainGame.soundManager.PlayCursorSound();
 		}
 		// Rows wrap top to bottom. For example, 70 + 15 = 85 becomes 10.
-		if (_3DSTG.MainGame.Input.RowCount >= 75)
+		if (_3DSTG.MainGame.GameFlow.RowCount >= 75)
 		{
-			_3DSTG.MainGame.Input.RowCount -= 75;
+			_3DSTG.MainGame.GameFlow.RowCount -= 75;
 		}
-		if (_3DSTG.MainGame.Input.RowCount < 0)
+		if (_3DSTG.MainGame.GameFlow.RowCount < 0)
 		{
-			_3DSTG.MainGame.Input.RowCount += 75;
+			_3DSTG.MainGame.GameFlow.RowCount += 75;
 		}
 	}
 
@@ -776,27 +776,27 @@ public sealed class InputController
 	/// </summary>
 	public void NavigateConfigMenu(Microsoft.Xna.Framework.Input.GamePadState gamePad, Microsoft.Xna.Framework.Input.KeyboardState keyboard)
 	{
-		if (_3DSTG.MainGame.Input.IsShowingHelp || _3DSTG.MainGame.Input.HasSlide)
+		if (_3DSTG.MainGame.GameFlow.IsShowingHelp || _3DSTG.MainGame.GameFlow.HasSlide)
 		{
 			return;
 		}
-		if (_3DSTG.MainGame.Input.ItemCount == 1)
+		if (_3DSTG.MainGame.GameFlow.ItemCount == 1)
 		{
-			_3DSTG.MainGame.Input.ActivePanel++;
+			_3DSTG.MainGame.GameFlow.ActivePanel++;
 			_3DSTG.MainGame.soundManager.PlayCursorSound();
 		}
-		if (_3DSTG.MainGame.Input.CursorY == 1)
+		if (_3DSTG.MainGame.GameFlow.CursorY == 1)
 		{
-			_3DSTG.MainGame.Input.ActivePanel--;
+			_3DSTG.MainGame.GameFlow.ActivePanel--;
 			_3DSTG.MainGame.soundManager.PlayCursorSound();
 		}
-		if (_3DSTG.MainGame.Input.ActivePanel == GameFlowComponent.MenuOption.Count)
+		if (_3DSTG.MainGame.GameFlow.ActivePanel == GameFlowComponent.MenuOption.Count)
 		{
-			_3DSTG.MainGame.Input.ActivePanel = GameFlowComponent.MenuOption.First;
+			_3DSTG.MainGame.GameFlow.ActivePanel = GameFlowComponent.MenuOption.First;
 		}
-		if ((int)_3DSTG.MainGame.Input.ActivePanel < 0)
+		if ((int)_3DSTG.MainGame.GameFlow.ActivePanel < 0)
 		{
-			_3DSTG.MainGame.Input.ActivePanel = GameFlowComponent.MenuOption.Last;
+			_3DSTG.MainGame.GameFlow.ActivePanel = GameFlowComponent.MenuOption.Last;
 		}
 	}
 
@@ -805,41 +805,41 @@ public sealed class InputController
 	/// </summary>
 	public void NavigateDifficultyMenu(Microsoft.Xna.Framework.Input.GamePadState gamePad, Microsoft.Xna.Framework.Input.KeyboardState keyboard)
 	{
-		if (_3DSTG.MainGame.Input.ItemCount == 1)
+		if (_3DSTG.MainGame.GameFlow.ItemCount == 1)
 		{
-			_3DSTG.MainGame.Input.PlayerPanel++;
+			_3DSTG.MainGame.GameFlow.PlayerPanel++;
 			_3DSTG.MainGame.soundManager.PlayCursorSound();
 		}
-		if (_3DSTG.MainGame.Input.CursorY == 1)
+		if (_3DSTG.MainGame.GameFlow.CursorY == 1)
 		{
-			_3DSTG.MainGame.Input.PlayerPanel--;
+			_3DSTG.MainGame.GameFlow.PlayerPanel--;
 			_3DSTG.MainGame.soundManager.PlayCursorSound();
 		}
-		if (_3DSTG.MainGame.Input.PlayerPanel == GameFlowComponent.PauseChoice.Count)
+		if (_3DSTG.MainGame.GameFlow.PlayerPanel == GameFlowComponent.PauseChoice.Count)
 		{
-			_3DSTG.MainGame.Input.PlayerPanel = GameFlowComponent.PauseChoice.First;
+			_3DSTG.MainGame.GameFlow.PlayerPanel = GameFlowComponent.PauseChoice.First;
 		}
-		if ((int)_3DSTG.MainGame.Input.PlayerPanel < 0)
+		if ((int)_3DSTG.MainGame.GameFlow.PlayerPanel < 0)
 		{
-			_3DSTG.MainGame.Input.PlayerPanel = GameFlowComponent.PauseChoice.Last;
+			_3DSTG.MainGame.GameFlow.PlayerPanel = GameFlowComponent.PauseChoice.Last;
 		}
-		if (_3DSTG.MainGame.Input.PageIndex == 1)
+		if (_3DSTG.MainGame.GameFlow.PageIndex == 1)
 		{
-			_3DSTG.MainGame.Input.Tier--;
+			_3DSTG.MainGame.GameFlow.Tier--;
 			_3DSTG.MainGame.soundManager.PlayCursorSound();
 		}
-		if (_3DSTG.MainGame.Input.PageCount == 1)
+		if (_3DSTG.MainGame.GameFlow.PageCount == 1)
 		{
-			_3DSTG.MainGame.Input.Tier++;
+			_3DSTG.MainGame.GameFlow.Tier++;
 			_3DSTG.MainGame.soundManager.PlayCursorSound();
 		}
-		if (_3DSTG.MainGame.Input.Tier < 0)
+		if (_3DSTG.MainGame.GameFlow.Tier < 0)
 		{
-			_3DSTG.MainGame.Input.Tier = 4;
+			_3DSTG.MainGame.GameFlow.Tier = 4;
 		}
-		if (_3DSTG.MainGame.Input.Tier > 4)
+		if (_3DSTG.MainGame.GameFlow.Tier > 4)
 		{
-			_3DSTG.MainGame.Input.Tier = 0;
+			_3DSTG.MainGame.GameFlow.Tier = 0;
 		}
 	}
 
@@ -859,23 +859,23 @@ public sealed class InputController
 			// when the live path zeroes them.
 			if (_3DSTG.MainGame.inputState.DownFrames == 1 || (keyboard.IsKeyDown(Microsoft.Xna.Framework.Input.Keys.Down) && _3DSTG.MainGame.previousKeyboard.IsKeyUp(Microsoft.Xna.Framework.Input.Keys.Down)))
 			{
-				_3DSTG.MainGame.Input.CurrentView++;
+				_3DSTG.MainGame.GameFlow.CurrentView++;
 				_3DSTG.MainGame.soundManager.PlayCursorSound();
 				RepeatDelay = 10;
 			}
 			if (_3DSTG.MainGame.inputState.UpFrames == 1 || (keyboard.IsKeyDown(Microsoft.Xna.Framework.Input.Keys.Up) && _3DSTG.MainGame.previousKeyboard.IsKeyUp(Microsoft.Xna.Framework.Input.Keys.Up)))
 			{
-				_3DSTG.MainGame.Input.CurrentView--;
+				_3DSTG.MainGame.GameFlow.CurrentView--;
 				_3DSTG.MainGame.soundManager.PlayCursorSound();
 				RepeatDelay = 10;
 			}
-			if (_3DSTG.MainGame.Input.CurrentView == GameFlowComponent.MenuSlot.Count)
+			if (_3DSTG.MainGame.GameFlow.CurrentView == GameFlowComponent.MenuSlot.Count)
 			{
-				_3DSTG.MainGame.Input.CurrentView = GameFlowComponent.MenuSlot.First;
+				_3DSTG.MainGame.GameFlow.CurrentView = GameFlowComponent.MenuSlot.First;
 			}
-			if ((int)_3DSTG.MainGame.Input.CurrentView < 0)
+			if ((int)_3DSTG.MainGame.GameFlow.CurrentView < 0)
 			{
-				_3DSTG.MainGame.Input.CurrentView = GameFlowComponent.MenuSlot.Last;
+				_3DSTG.MainGame.GameFlow.CurrentView = GameFlowComponent.MenuSlot.Last;
 			}
 		}
 	}
@@ -886,7 +886,7 @@ public sealed class InputController
 	/// </summary>
 	public void UpdateGameplay(Microsoft.Xna.Framework.Input.GamePadState gamePad, Microsoft.Xna.Framework.Input.KeyboardState keyboard)
 	{
-		if (!_3DSTG.MainGame.IsDebugMenuOpen && !_3DSTG.MainGame.IsFrozen && _3DSTG.MainGame.EffectPool.Health > 0)
+		if (!_3DSTG.MainGame.IsDebugMenuOpen && !_3DSTG.MainGame.IsFrozen && _3DSTG.MainGame.Player.Health > 0)
 		{
 			// The cooldown only counts down while shot is held, so releasing it keeps the
 			// remaining wait.
@@ -898,13 +898,13 @@ public sealed class InputController
 			{
 				if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal && _3DSTG.MainGame.Stage.CueDelay == 0)
 				{
-					_3DSTG.MainGame.EffectPool.SpawnBullets();
+					_3DSTG.MainGame.Player.SpawnBullets();
 					_3DSTG.MainGame.RecoilFrames = 4;
 					_3DSTG.MainGame.RecoilAmount = 0.3f;
 				}
 				if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Endless)
 				{
-					_3DSTG.MainGame.EffectPool.SpawnBullets();
+					_3DSTG.MainGame.Player.SpawnBullets();
 					_3DSTG.MainGame.RecoilFrames = 4;
 					_3DSTG.MainGame.RecoilAmount = 0.3f;
 				}
@@ -962,19 +962,19 @@ public sealed class InputController
 				_3DSTG.MainGame.Stage.SecondGauge = 0;
 				_3DSTG.MainGame.Stage.FlashCounter = 60;
 				_3DSTG.MainGame.Stage.BonusTimer = 180 + _3DSTG.MainGame.MissCount * 60;
-				_3DSTG.MainGame.EffectPool.FlashFrames = 30;
+				_3DSTG.MainGame.Player.FlashFrames = 30;
 				_3DSTG.MainGame.Camera.ShakeFrames = 60;
 				_3DSTG.MainGame.Camera.CameraScale = 0.2f;
 				_3DSTG.MainGame.Camera.SmoothFactor = 1f;
 				// The blur centre is normalised against a 1280×720 screen.
-				_3DSTG.MainGame.Camera.ZoomLevel = _3DSTG.MainGame.EffectPool.ScreenPoint.X / 1280f;
-				_3DSTG.MainGame.Camera.FovBlend = _3DSTG.MainGame.EffectPool.ScreenPoint.Y / 720f;
+				_3DSTG.MainGame.Camera.ZoomLevel = _3DSTG.MainGame.Player.ScreenPoint.X / 1280f;
+				_3DSTG.MainGame.Camera.FovBlend = _3DSTG.MainGame.Player.ScreenPoint.Y / 720f;
 				_3DSTG.MainGame.MainEffects.AnimationContents[2].Reset();
 				_3DSTG.MainGame.MainEffects.ReservedA = 2;
 				_3DSTG.MainGame.soundManager.OverdriveCue = _3DSTG.MainGame.soundManager.SoundBank.GetCue(StringTable.GetString(-1576636079));
 				_3DSTG.MainGame.soundManager.OverdriveCue.Play();
 				// In Normal fill this overdrive adds to MissCount. In other fill modes every
-				// second use calls Levels.RegisterScore(9).
+				// second use calls GameEffects.RegisterScore(9).
 				if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal)
 				{
 					_3DSTG.MainGame.MissCount++;
@@ -985,12 +985,12 @@ public sealed class InputController
 				}
 				else
 				{
-					_3DSTG.MainGame.Levels.RegisterScore(9);
+					_3DSTG.MainGame.GameEffects.RegisterScore(9);
 					_3DSTG.MainGame.Stage.OverdriveToggle = false;
 				}
 			}
 		}
-		if (!_3DSTG.MainGame.IsDebugMenuOpen && _3DSTG.MainGame.EffectPool.Health > 0)
+		if (!_3DSTG.MainGame.IsDebugMenuOpen && _3DSTG.MainGame.Player.Health > 0)
 		{
 			// Revolve acts only when one side is held. Both or neither stop the cue and clear
 			// IsRevolving.

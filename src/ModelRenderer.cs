@@ -77,11 +77,11 @@ public sealed class ModelRenderer
     }
 
     /// <summary>
-    /// Built once, when the object is constructed, from MainGame.Assets.BackLight.pos. MainGame.Assets
+    /// Built once, when the object is constructed, from MainGame.Lighting.BackLight.pos. MainGame.Lighting
     /// must be loaded before a ModelRenderer is created, and later moves of that light do not reach
     /// this matrix.
     /// </summary>
-    private Matrix lightView = Matrix.CreateLookAt(MainGame.Assets.BackLight.pos, Vector3.Zero, Vector3.Up);
+    private Matrix lightView = Matrix.CreateLookAt(MainGame.Lighting.BackLight.pos, Vector3.Zero, Vector3.Up);
 
     /// <summary>
     /// 45 degree field of view, square aspect (1), near plane 50, far plane 250. Anything closer
@@ -318,20 +318,20 @@ public sealed class ModelRenderer
                 // one below also skips lights, colours and preset effects.
                 if (technique != StringTable.GetString(-1576632357))
                 {
-                    effect.Parameters[StringTable.GetString(-1576632339)].SetValue(MainGame.Assets.Position2D);
-                    effect.Parameters[StringTable.GetString(-1576632323)].SetValue(MainGame.Assets.Scale2D);
-                    effect.Parameters[StringTable.GetString(-1576634355)].SetValue(MainGame.Assets.ColorA);
-                    effect.Parameters[StringTable.GetString(-1576634339)].SetValue(MainGame.Assets.ColorB);
+                    effect.Parameters[StringTable.GetString(-1576632339)].SetValue(MainGame.Lighting.Position2D);
+                    effect.Parameters[StringTable.GetString(-1576632323)].SetValue(MainGame.Lighting.Scale2D);
+                    effect.Parameters[StringTable.GetString(-1576634355)].SetValue(MainGame.Lighting.ColorA);
+                    effect.Parameters[StringTable.GetString(-1576634339)].SetValue(MainGame.Lighting.ColorB);
                     if (technique != StringTable.GetString(-1576634323))
                     {
                         //光源の座標、色を渡す
                         //光源での位置情報であるため、ビュー変換は必要ない。
-                        effect.Parameters[StringTable.GetString(-1576634311)].SetValue(MainGame.Assets.FillLights[0].pos);
-                        effect.Parameters[StringTable.GetString(-1576634286)].SetValue(MainGame.Assets.FillLights[1].pos);
-                        effect.Parameters[StringTable.GetString(-1576634265)].SetValue(MainGame.Assets.FillLights[0].color);
-                        effect.Parameters[StringTable.GetString(-1576634251)].SetValue(MainGame.Assets.FillLights[1].color);
-                        effect.Parameters[StringTable.GetString(-1576634229)].SetValue(MainGame.Assets.GridColor.color);
-                        effect.Parameters[StringTable.GetString(-1576634214)].SetValue(MainGame.Assets.AxisColor.color);
+                        effect.Parameters[StringTable.GetString(-1576634311)].SetValue(MainGame.Lighting.FillLights[0].pos);
+                        effect.Parameters[StringTable.GetString(-1576634286)].SetValue(MainGame.Lighting.FillLights[1].pos);
+                        effect.Parameters[StringTable.GetString(-1576634265)].SetValue(MainGame.Lighting.FillLights[0].color);
+                        effect.Parameters[StringTable.GetString(-1576634251)].SetValue(MainGame.Lighting.FillLights[1].color);
+                        effect.Parameters[StringTable.GetString(-1576634229)].SetValue(MainGame.Lighting.GridColor.color);
+                        effect.Parameters[StringTable.GetString(-1576634214)].SetValue(MainGame.Lighting.AxisColor.color);
                         // The Stage6-only extras depend on both the technique and the mesh name. A
                         // mesh can match more than one check.
                         if (MainGame.ActivePreset == MainGame.MenuKind.Stage6)
@@ -495,10 +495,10 @@ public sealed class ModelRenderer
                         effect.Parameters[StringTable.GetString(-1576634150)].SetValue(0);
                     }
                 }
-                effect.Parameters[StringTable.GetString(-1576632339)].SetValue(MainGame.Assets.Position2D);
-                effect.Parameters[StringTable.GetString(-1576632323)].SetValue(MainGame.Assets.Scale2D);
-                effect.Parameters[StringTable.GetString(-1576634355)].SetValue(MainGame.Assets.ColorA);
-                effect.Parameters[StringTable.GetString(-1576634339)].SetValue(MainGame.Assets.ColorB);
+                effect.Parameters[StringTable.GetString(-1576632339)].SetValue(MainGame.Lighting.Position2D);
+                effect.Parameters[StringTable.GetString(-1576632323)].SetValue(MainGame.Lighting.Scale2D);
+                effect.Parameters[StringTable.GetString(-1576634355)].SetValue(MainGame.Lighting.ColorA);
+                effect.Parameters[StringTable.GetString(-1576634339)].SetValue(MainGame.Lighting.ColorB);
                 effect.Parameters[StringTable.GetString(-1576632374)].SetValue(MainGame.Save.bgbright);
             }
             // Draws with whatever technique and parameters were just set on each of the mesh's
@@ -532,7 +532,7 @@ public sealed class ModelRenderer
                 {
                     // Rigid path: scale by 6.5, then move to (Round*2+0.5, -1+Phase*1.5, 4000), then
                     // apply world. For example, Round=1 and Phase=0 give (2.5, -1, 4000).
-                    effect.Parameters[StringTable.GetString(-1576634528)].SetValue(MainGame.ModelTransform.Model * Matrix.CreateScale(6.5f, 6.5f, 6.5f) * Matrix.CreateTranslation(MainGame.Input.Round * 2 + 0.5f, -1 + MainGame.Input.Phase * 1.5f, 4000) * world);
+                    effect.Parameters[StringTable.GetString(-1576634528)].SetValue(MainGame.ModelTransform.Model * Matrix.CreateScale(6.5f, 6.5f, 6.5f) * Matrix.CreateTranslation(MainGame.GameFlow.Round * 2 + 0.5f, -1 + MainGame.GameFlow.Phase * 1.5f, 4000) * world);
                 }
                 else
                 {
@@ -541,8 +541,8 @@ public sealed class ModelRenderer
                 }
                 effect.Parameters[StringTable.GetString(-1576634516)].SetValue(view);
                 effect.Parameters[StringTable.GetString(-1576634501)].SetValue(projection);
-                // Negative scale of Input.FrameCount. For example, FrameCount=200 gives -0.1.
-                effect.Parameters[StringTable.GetString(-1576634150)].SetValue(MainGame.Input.FrameCount * -0.0005f);
+                // Negative scale of GameFlow.FrameCount. For example, FrameCount=200 gives -0.1.
+                effect.Parameters[StringTable.GetString(-1576634150)].SetValue(MainGame.GameFlow.FrameCount * -0.0005f);
                 // Reads the depth target's texture. That target must already have been rendered
                 // this frame.
                 effect.Parameters[StringTable.GetString(-1576633931)].SetValue(MainGame.sceneTargetDepthA.GetTexture());
@@ -600,19 +600,19 @@ public sealed class ModelRenderer
                 effect.Parameters[StringTable.GetString(-1576634528)].SetValue(world);
                 effect.Parameters[StringTable.GetString(-1576634516)].SetValue(view);
                 effect.Parameters[StringTable.GetString(-1576634501)].SetValue(projection);
-                effect.Parameters[StringTable.GetString(-1576634311)].SetValue(MainGame.Assets.FillLights[0].pos);
-                effect.Parameters[StringTable.GetString(-1576634286)].SetValue(MainGame.Assets.FillLights[1].pos);
-                effect.Parameters[StringTable.GetString(-1576634265)].SetValue(MainGame.Assets.FillLights[0].color);
-                effect.Parameters[StringTable.GetString(-1576634251)].SetValue(MainGame.Assets.FillLights[1].color);
+                effect.Parameters[StringTable.GetString(-1576634311)].SetValue(MainGame.Lighting.FillLights[0].pos);
+                effect.Parameters[StringTable.GetString(-1576634286)].SetValue(MainGame.Lighting.FillLights[1].pos);
+                effect.Parameters[StringTable.GetString(-1576634265)].SetValue(MainGame.Lighting.FillLights[0].color);
+                effect.Parameters[StringTable.GetString(-1576634251)].SetValue(MainGame.Lighting.FillLights[1].color);
                 // Samples the reflection target. The reflection pass must have run before this
                 // draw.
                 effect.Parameters[StringTable.GetString(-1576634181)].SetValue(MainGame.ReflectionTarget.GetTexture());
-                effect.Parameters[StringTable.GetString(-1576632339)].SetValue(MainGame.Assets.Position2D);
-                effect.Parameters[StringTable.GetString(-1576632323)].SetValue(MainGame.Assets.Scale2D);
-                effect.Parameters[StringTable.GetString(-1576634355)].SetValue(MainGame.Assets.ColorA);
-                effect.Parameters[StringTable.GetString(-1576634339)].SetValue(MainGame.Assets.ColorB);
-                effect.Parameters[StringTable.GetString(-1576634229)].SetValue(MainGame.Assets.GridColor.color);
-                effect.Parameters[StringTable.GetString(-1576634214)].SetValue(MainGame.Assets.AxisColor.color);
+                effect.Parameters[StringTable.GetString(-1576632339)].SetValue(MainGame.Lighting.Position2D);
+                effect.Parameters[StringTable.GetString(-1576632323)].SetValue(MainGame.Lighting.Scale2D);
+                effect.Parameters[StringTable.GetString(-1576634355)].SetValue(MainGame.Lighting.ColorA);
+                effect.Parameters[StringTable.GetString(-1576634339)].SetValue(MainGame.Lighting.ColorB);
+                effect.Parameters[StringTable.GetString(-1576634229)].SetValue(MainGame.Lighting.GridColor.color);
+                effect.Parameters[StringTable.GetString(-1576634214)].SetValue(MainGame.Lighting.AxisColor.color);
                 // Two fixed parameter sets, one for a large boss (Stage3) and one for a mid-size boss
                 // (Stage10). Other presets leave these parameters untouched.
                 if (MainGame.ActivePreset == MainGame.MenuKind.Stage3) // ボスを海面から上げる
@@ -681,83 +681,83 @@ public sealed class ModelRenderer
             {
                 case 0:
                     {
-                        model = MainGame.Level.HitSprite.Model;
+                        model = MainGame.Spawner.HitSprite.Model;
                         break;
                     }
                 case 1:
                     {
-                        model = MainGame.Level.MissSprite.Model;
+                        model = MainGame.Spawner.MissSprite.Model;
                         break;
                     }
                 case 2:
                     {
-                        model = MainGame.Level.ExplosionSprite.Model;
+                        model = MainGame.Spawner.ExplosionSprite.Model;
                         break;
                     }
                 case 3:
                     {
-                        model = MainGame.Level.ShockwaveSprite.Model;
+                        model = MainGame.Spawner.ShockwaveSprite.Model;
                         break;
                     }
                 case 4:
                     {
-                        model = MainGame.Level.SmokeSprite.Model;
+                        model = MainGame.Spawner.SmokeSprite.Model;
                         break;
                     }
                 case 5:
                     {
-                        model = MainGame.Level.BossSprite.Model;
+                        model = MainGame.Spawner.BossSprite.Model;
                         break;
                     }
                 case 6:
                     {
-                        model = MainGame.Level.BossShieldSprite.Model;
+                        model = MainGame.Spawner.BossShieldSprite.Model;
                         break;
                     }
                 case 7:
                     {
-                        model = MainGame.Level.BossExplosionSprite.Model;
+                        model = MainGame.Spawner.BossExplosionSprite.Model;
                         break;
                     }
             }
             // Defaults to HitSprite, which is also the entry for index 0. Both switches must stay in step
             // so model and animation belong to the same object.
-            AnimatedModel animatedModel = MainGame.Level.HitSprite;
+            AnimatedModel animatedModel = MainGame.Spawner.HitSprite;
             switch (modelIndex)
             {
                 case 1:
                     {
-                        animatedModel = MainGame.Level.MissSprite;
+                        animatedModel = MainGame.Spawner.MissSprite;
                         break;
                     }
                 case 2:
                     {
-                        animatedModel = MainGame.Level.ExplosionSprite;
+                        animatedModel = MainGame.Spawner.ExplosionSprite;
                         break;
                     }
                 case 3:
                     {
-                        animatedModel = MainGame.Level.ShockwaveSprite;
+                        animatedModel = MainGame.Spawner.ShockwaveSprite;
                         break;
                     }
                 case 4:
                     {
-                        animatedModel = MainGame.Level.SmokeSprite;
+                        animatedModel = MainGame.Spawner.SmokeSprite;
                         break;
                     }
                 case 5:
                     {
-                        animatedModel = MainGame.Level.BossSprite;
+                        animatedModel = MainGame.Spawner.BossSprite;
                         break;
                     }
                 case 6:
                     {
-                        animatedModel = MainGame.Level.BossShieldSprite;
+                        animatedModel = MainGame.Spawner.BossShieldSprite;
                         break;
                     }
                 case 7:
                     {
-                        animatedModel = MainGame.Level.BossExplosionSprite;
+                        animatedModel = MainGame.Spawner.BossExplosionSprite;
                         break;
                     }
             }
@@ -836,25 +836,25 @@ public sealed class ModelRenderer
                         effect.Parameters[StringTable.GetString(-1576634501)].SetValue(projection);
                         //光源の座標、色を渡す
                         //光源での位置情報であるため、ビュー変換は必要ない。
-                        effect.Parameters[StringTable.GetString(-1576634311)].SetValue(MainGame.Assets.KeyLights[0].pos);
+                        effect.Parameters[StringTable.GetString(-1576634311)].SetValue(MainGame.Lighting.KeyLights[0].pos);
                         if (technique != StringTable.GetString(-1576633786))
                         {
-                            effect.Parameters[StringTable.GetString(-1576634286)].SetValue(MainGame.Assets.KeyLights[1].pos);
+                            effect.Parameters[StringTable.GetString(-1576634286)].SetValue(MainGame.Lighting.KeyLights[1].pos);
                             effect.Parameters[StringTable.GetString(-1576633978)].SetValue(MainGame.vectorB);
                         }
-                        effect.Parameters[StringTable.GetString(-1576634265)].SetValue(MainGame.Assets.KeyLights[0].color);
+                        effect.Parameters[StringTable.GetString(-1576634265)].SetValue(MainGame.Lighting.KeyLights[0].color);
                         if (technique != StringTable.GetString(-1576633786))
                         {
-                            effect.Parameters[StringTable.GetString(-1576634251)].SetValue(MainGame.Assets.KeyLights[1].color);
+                            effect.Parameters[StringTable.GetString(-1576634251)].SetValue(MainGame.Lighting.KeyLights[1].color);
                             effect.Parameters[StringTable.GetString(-1576633957)].SetValue(MainGame.vectorA);
                         }
                         effect.Parameters[StringTable.GetString(-1576634181)].SetValue(MainGame.textureFrames[(int)MainGame.ActivePreset]);
-                        effect.Parameters[StringTable.GetString(-1576632339)].SetValue(MainGame.Assets.Position2D);
-                        effect.Parameters[StringTable.GetString(-1576632323)].SetValue(MainGame.Assets.Scale2D);
-                        effect.Parameters[StringTable.GetString(-1576634355)].SetValue(MainGame.Assets.ColorA);
-                        effect.Parameters[StringTable.GetString(-1576634339)].SetValue(MainGame.Assets.ColorB);
-                        effect.Parameters[StringTable.GetString(-1576634229)].SetValue(MainGame.Assets.FogColor.color);
-                        effect.Parameters[StringTable.GetString(-1576634214)].SetValue(MainGame.Assets.ShadowColor.color);
+                        effect.Parameters[StringTable.GetString(-1576632339)].SetValue(MainGame.Lighting.Position2D);
+                        effect.Parameters[StringTable.GetString(-1576632323)].SetValue(MainGame.Lighting.Scale2D);
+                        effect.Parameters[StringTable.GetString(-1576634355)].SetValue(MainGame.Lighting.ColorA);
+                        effect.Parameters[StringTable.GetString(-1576634339)].SetValue(MainGame.Lighting.ColorB);
+                        effect.Parameters[StringTable.GetString(-1576634229)].SetValue(MainGame.Lighting.FogColor.color);
+                        effect.Parameters[StringTable.GetString(-1576634214)].SetValue(MainGame.Lighting.ShadowColor.color);
                         if (MainGame.flag10 == true)
                         {
                             effect.Parameters[StringTable.GetString(-1576634039)].SetValue(MainGame.paramFloat1);
@@ -867,16 +867,16 @@ public sealed class ModelRenderer
                     // drawn only if HitPoints > 0 and its Kind selects this model.
                     for (int index = 0; index < 200; index++)
                     {
-                        if (MainGame.Level.Targets[index].HitPoints > 0 && MainGame.Level.Targets[index].Kind == modelIndex)
+                        if (MainGame.Spawner.Targets[index].HitPoints > 0 && MainGame.Spawner.Targets[index].Kind == modelIndex)
                         {
                             if (!MainGame.IsRenderingReflection)
                             {
-                                if (MainGame.Level.Targets[index].HitShake == 0 || MainGame.IsPaused == true)
+                                if (MainGame.Spawner.Targets[index].HitShake == 0 || MainGame.IsPaused == true)
                                 {
                                     // Yaw and roll both follow Age. For example, Age=10 with
                                     // yawScale 0.05 and rollScale 0.01 gives yaw -0.5 and roll 0.1
                                     // radians.
-                                    instanceTransform = Matrix.CreateFromYawPitchRoll(MainGame.Level.Targets[index].Age * -yawScale, 0f, MainGame.Level.Targets[index].Age * rollScale) * Matrix.CreateTranslation(MainGame.Level.Targets[index].Position) * MainGame.Camera.BaseView;
+                                    instanceTransform = Matrix.CreateFromYawPitchRoll(MainGame.Spawner.Targets[index].Age * -yawScale, 0f, MainGame.Spawner.Targets[index].Age * rollScale) * Matrix.CreateTranslation(MainGame.Spawner.Targets[index].Position) * MainGame.Camera.BaseView;
                                 }
                                 else
                                 {
@@ -884,32 +884,32 @@ public sealed class ModelRenderer
                                     // HitShake*(r-0.5)*0.1 per axis. If NextFloat returns 0 to 1, HitShake=20
                                     // shakes by up to plus or minus 1. The bone transform left by
                                     // the previous mesh is also prefixed.
-                                    instanceTransform = MainGame.ModelTransform.Model * Matrix.CreateFromYawPitchRoll(MainGame.Level.Targets[index].Age * -yawScale, 0f, MainGame.Level.Targets[index].Age * rollScale) * Matrix.CreateTranslation(new Vector3(MainGame.Level.Targets[index].HitShake * (float)(MainGame.NextFloat() - 0.5) * 0.1f, MainGame.Level.Targets[index].HitShake * (float)(MainGame.NextFloat() - 0.5) * 0.1f, MainGame.Level.Targets[index].HitShake * (float)(MainGame.NextFloat() - 0.5) * 0.1f)) * Matrix.CreateTranslation(MainGame.Level.Targets[index].Position) * MainGame.Camera.BaseView;
+                                    instanceTransform = MainGame.ModelTransform.Model * Matrix.CreateFromYawPitchRoll(MainGame.Spawner.Targets[index].Age * -yawScale, 0f, MainGame.Spawner.Targets[index].Age * rollScale) * Matrix.CreateTranslation(new Vector3(MainGame.Spawner.Targets[index].HitShake * (float)(MainGame.NextFloat() - 0.5) * 0.1f, MainGame.Spawner.Targets[index].HitShake * (float)(MainGame.NextFloat() - 0.5) * 0.1f, MainGame.Spawner.Targets[index].HitShake * (float)(MainGame.NextFloat() - 0.5) * 0.1f)) * Matrix.CreateTranslation(MainGame.Spawner.Targets[index].Position) * MainGame.Camera.BaseView;
                                 }
                             }
-                            else if (MainGame.Level.Targets[index].HitShake == 0 || MainGame.IsPaused == true)
+                            else if (MainGame.Spawner.Targets[index].HitShake == 0 || MainGame.IsPaused == true)
                             {
                                 // The reflected copy is mirrored by ReflectionPlane and placed at
                                 // the negated height, so it appears below the surface.
-                                instanceTransform = Matrix.CreateFromYawPitchRoll(MainGame.Level.Targets[index].Age * -yawScale, 0f, MainGame.Level.Targets[index].Age * rollScale) * Matrix.CreateReflection(MainGame.ReflectionPlane) * Matrix.CreateTranslation(MainGame.Level.Targets[index].Position.X, -MainGame.Level.Targets[index].Position.Y, MainGame.Level.Targets[index].Position.Z) * MainGame.Camera.BaseView;
+                                instanceTransform = Matrix.CreateFromYawPitchRoll(MainGame.Spawner.Targets[index].Age * -yawScale, 0f, MainGame.Spawner.Targets[index].Age * rollScale) * Matrix.CreateReflection(MainGame.ReflectionPlane) * Matrix.CreateTranslation(MainGame.Spawner.Targets[index].Position.X, -MainGame.Spawner.Targets[index].Position.Y, MainGame.Spawner.Targets[index].Position.Z) * MainGame.Camera.BaseView;
                             }
                             else
                             {
-                                instanceTransform = MainGame.ModelTransform.Model * Matrix.CreateFromYawPitchRoll(MainGame.Level.Targets[index].Age * -yawScale, 0f, MainGame.Level.Targets[index].Age * rollScale) * Matrix.CreateTranslation(new Vector3(MainGame.Level.Targets[index].HitShake * (float)(MainGame.NextFloat() - 0.5) * 0.1f, MainGame.Level.Targets[index].HitShake * (float)(MainGame.NextFloat() - 0.5) * 0.1f, MainGame.Level.Targets[index].HitShake * (float)(MainGame.NextFloat() - 0.5) * 0.1f)) * Matrix.CreateReflection(MainGame.ReflectionPlane) * Matrix.CreateTranslation(MainGame.Level.Targets[index].Position.X, -MainGame.Level.Targets[index].Position.Y, MainGame.Level.Targets[index].Position.Z) * MainGame.Camera.BaseView;
+                                instanceTransform = MainGame.ModelTransform.Model * Matrix.CreateFromYawPitchRoll(MainGame.Spawner.Targets[index].Age * -yawScale, 0f, MainGame.Spawner.Targets[index].Age * rollScale) * Matrix.CreateTranslation(new Vector3(MainGame.Spawner.Targets[index].HitShake * (float)(MainGame.NextFloat() - 0.5) * 0.1f, MainGame.Spawner.Targets[index].HitShake * (float)(MainGame.NextFloat() - 0.5) * 0.1f, MainGame.Spawner.Targets[index].HitShake * (float)(MainGame.NextFloat() - 0.5) * 0.1f)) * Matrix.CreateReflection(MainGame.ReflectionPlane) * Matrix.CreateTranslation(MainGame.Spawner.Targets[index].Position.X, -MainGame.Spawner.Targets[index].Position.Y, MainGame.Spawner.Targets[index].Position.Z) * MainGame.Camera.BaseView;
                             }
                             // One AnimatedModel serves many instances. Each instance's clip time
                             // is restored from AnimationTime, advanced, and stored back.
-                            animatedModel.AnimationContents[MainGame.Level.Targets[index].ClipIndex].CurrentTime = MainGame.Level.Targets[index].AnimationTime;
+                            animatedModel.AnimationContents[MainGame.Spawner.Targets[index].ClipIndex].CurrentTime = MainGame.Spawner.Targets[index].AnimationTime;
                             if (technique != StringTable.GetString(-1576633786))
                             {
-                                animatedModel.AnimationContents[MainGame.Level.Targets[index].ClipIndex].PlayBack(elapsed, 1f);
+                                animatedModel.AnimationContents[MainGame.Spawner.Targets[index].ClipIndex].PlayBack(elapsed, 1f);
                                 // Past the end, the instance switches to clip 0. AnimationTime then takes
                                 // clip 0's current time, not the finished clip's.
-                                if (animatedModel.AnimationContents[MainGame.Level.Targets[index].ClipIndex].CurrentTime > animatedModel.AnimationContents[MainGame.Level.Targets[index].ClipIndex].Duration)
+                                if (animatedModel.AnimationContents[MainGame.Spawner.Targets[index].ClipIndex].CurrentTime > animatedModel.AnimationContents[MainGame.Spawner.Targets[index].ClipIndex].Duration)
                                 {
-                                    MainGame.Level.Targets[index].ClipIndex = 0;
+                                    MainGame.Spawner.Targets[index].ClipIndex = 0;
                                 }
-                                MainGame.Level.Targets[index].AnimationTime = animatedModel.AnimationContents[MainGame.Level.Targets[index].ClipIndex].CurrentTime;
+                                MainGame.Spawner.Targets[index].AnimationTime = animatedModel.AnimationContents[MainGame.Spawner.Targets[index].ClipIndex].CurrentTime;
                             }
                             // Bones are recomputed only for the first part. Other parts reuse that
                             // result, even though animation time changed per instance.
@@ -1004,19 +1004,19 @@ public sealed class ModelRenderer
                     effect.Parameters[StringTable.GetString(-1576634501)].SetValue(projection);
                     //光源の座標、色を渡す
                     //光源での位置情報であるため、ビュー変換は必要ない。
-                    effect.Parameters[StringTable.GetString(-1576634311)].SetValue(MainGame.Assets.KeyLights[0].pos);
-                    effect.Parameters[StringTable.GetString(-1576634286)].SetValue(MainGame.Assets.KeyLights[1].pos);
+                    effect.Parameters[StringTable.GetString(-1576634311)].SetValue(MainGame.Lighting.KeyLights[0].pos);
+                    effect.Parameters[StringTable.GetString(-1576634286)].SetValue(MainGame.Lighting.KeyLights[1].pos);
                     effect.Parameters[StringTable.GetString(-1576633978)].SetValue(MainGame.vectorC);
-                    effect.Parameters[StringTable.GetString(-1576634265)].SetValue(MainGame.Assets.KeyLights[0].color);
-                    effect.Parameters[StringTable.GetString(-1576634251)].SetValue(MainGame.Assets.KeyLights[1].color);
+                    effect.Parameters[StringTable.GetString(-1576634265)].SetValue(MainGame.Lighting.KeyLights[0].color);
+                    effect.Parameters[StringTable.GetString(-1576634251)].SetValue(MainGame.Lighting.KeyLights[1].color);
                     effect.Parameters[StringTable.GetString(-1576633957)].SetValue(MainGame.vectorA);
                     effect.Parameters[StringTable.GetString(-1576634181)].SetValue(MainGame.textureFrames[(int)MainGame.ActivePreset]);
-                    effect.Parameters[StringTable.GetString(-1576632339)].SetValue(MainGame.Assets.Position2D);
-                    effect.Parameters[StringTable.GetString(-1576632323)].SetValue(MainGame.Assets.Scale2D);
-                    effect.Parameters[StringTable.GetString(-1576634355)].SetValue(MainGame.Assets.ColorA);
-                    effect.Parameters[StringTable.GetString(-1576634339)].SetValue(MainGame.Assets.ColorB);
-                    effect.Parameters[StringTable.GetString(-1576634229)].SetValue(MainGame.Assets.FogColor.color);
-                    effect.Parameters[StringTable.GetString(-1576634214)].SetValue(MainGame.Assets.ShadowColor.color);
+                    effect.Parameters[StringTable.GetString(-1576632339)].SetValue(MainGame.Lighting.Position2D);
+                    effect.Parameters[StringTable.GetString(-1576632323)].SetValue(MainGame.Lighting.Scale2D);
+                    effect.Parameters[StringTable.GetString(-1576634355)].SetValue(MainGame.Lighting.ColorA);
+                    effect.Parameters[StringTable.GetString(-1576634339)].SetValue(MainGame.Lighting.ColorB);
+                    effect.Parameters[StringTable.GetString(-1576634229)].SetValue(MainGame.Lighting.FogColor.color);
+                    effect.Parameters[StringTable.GetString(-1576634214)].SetValue(MainGame.Lighting.ShadowColor.color);
                     if (MainGame.flag10 == true)
                     {
                         effect.Parameters[StringTable.GetString(-1576634039)].SetValue(MainGame.paramFloat1);
@@ -1024,9 +1024,9 @@ public sealed class ModelRenderer
                         effect.Parameters[StringTable.GetString(-1576634003)].SetValue(MainGame.paramFloat3);
                         effect.Parameters[StringTable.GetString(-1576633990)].SetValue(MainGame.paramFloat4);
                     }
-                    // Turned 180 degrees around Y and placed at EffectPool.Position. The world matrices
+                    // Turned 180 degrees around Y and placed at Player.Position. The world matrices
                     // below use SpawnPosition instead, so this value is not what they draw with.
-                    instanceTransform = Matrix.CreateRotationY(MathHelper.ToRadians(180f)) * Matrix.CreateTranslation(MainGame.EffectPool.Position) * MainGame.Camera.BaseView;
+                    instanceTransform = Matrix.CreateRotationY(MathHelper.ToRadians(180f)) * Matrix.CreateTranslation(MainGame.Player.Position) * MainGame.Camera.BaseView;
                     if (technique != StringTable.GetString(-1576633786))
                     {
                         // Advances clip ReservedA. Past its duration the index drops to 0, and the
@@ -1053,11 +1053,11 @@ public sealed class ModelRenderer
                 {
                     // Scale 0.2, rotate about X by Tilt degrees, then move to SpawnPosition. The reflected
                     // branch mirrors the model and negates SpawnPosition's Y.
-                    effect.Parameters[StringTable.GetString(-1576634528)].SetValue(MainGame.ModelTransform.Model * Matrix.CreateScale(0.2f) * Matrix.CreateRotationX(MathHelper.ToRadians(MainGame.EffectPool.Tilt)) * Matrix.CreateTranslation(MainGame.EffectPool.SpawnPosition) * MainGame.Camera.BaseView);
+                    effect.Parameters[StringTable.GetString(-1576634528)].SetValue(MainGame.ModelTransform.Model * Matrix.CreateScale(0.2f) * Matrix.CreateRotationX(MathHelper.ToRadians(MainGame.Player.Tilt)) * Matrix.CreateTranslation(MainGame.Player.SpawnPosition) * MainGame.Camera.BaseView);
                 }
                 else
                 {
-                    effect.Parameters[StringTable.GetString(-1576634528)].SetValue(MainGame.ModelTransform.Model * Matrix.CreateScale(0.2f) * Matrix.CreateRotationX(MathHelper.ToRadians(MainGame.EffectPool.Tilt)) * Matrix.CreateReflection(MainGame.ReflectionPlane) * Matrix.CreateTranslation(new Vector3(MainGame.EffectPool.SpawnPosition.X, -MainGame.EffectPool.SpawnPosition.Y, MainGame.EffectPool.SpawnPosition.Z)) * MainGame.Camera.BaseView);
+                    effect.Parameters[StringTable.GetString(-1576634528)].SetValue(MainGame.ModelTransform.Model * Matrix.CreateScale(0.2f) * Matrix.CreateRotationX(MathHelper.ToRadians(MainGame.Player.Tilt)) * Matrix.CreateReflection(MainGame.ReflectionPlane) * Matrix.CreateTranslation(new Vector3(MainGame.Player.SpawnPosition.X, -MainGame.Player.SpawnPosition.Y, MainGame.Player.SpawnPosition.Z)) * MainGame.Camera.BaseView);
                 }
 
                 effect.CommitChanges();
@@ -1092,14 +1092,14 @@ public sealed class ModelRenderer
         MainGame.tempInt30 = 0;
         // The clip index and time live in enemies[0]. They are restored, advanced, reset to clip 0 past
         // the end, and saved, as in the per-instance loop above.
-        AnimatedModel animatedModel = MainGame.Hud.currentModel;
-        animatedModel.AnimationContents[MainGame.Hud.enemies[0].Checkpoint].CurrentTime = MainGame.Hud.enemies[0].Elapsed;
-        animatedModel.AnimationContents[MainGame.Hud.enemies[0].Checkpoint].PlayBack(elapsed, 1f);
-        if (animatedModel.AnimationContents[MainGame.Hud.enemies[0].Checkpoint].CurrentTime > animatedModel.AnimationContents[MainGame.Hud.enemies[0].Checkpoint].Duration)
+        AnimatedModel animatedModel = MainGame.Bosses.currentModel;
+        animatedModel.AnimationContents[MainGame.Bosses.enemies[0].Checkpoint].CurrentTime = MainGame.Bosses.enemies[0].Elapsed;
+        animatedModel.AnimationContents[MainGame.Bosses.enemies[0].Checkpoint].PlayBack(elapsed, 1f);
+        if (animatedModel.AnimationContents[MainGame.Bosses.enemies[0].Checkpoint].CurrentTime > animatedModel.AnimationContents[MainGame.Bosses.enemies[0].Checkpoint].Duration)
         {
-            MainGame.Hud.enemies[0].Checkpoint = 0;
+            MainGame.Bosses.enemies[0].Checkpoint = 0;
         }
-        MainGame.Hud.enemies[0].Elapsed = animatedModel.AnimationContents[MainGame.Hud.enemies[0].Checkpoint].CurrentTime;
+        MainGame.Bosses.enemies[0].Elapsed = animatedModel.AnimationContents[MainGame.Bosses.enemies[0].Checkpoint].CurrentTime;
         model.CopyAbsoluteBoneTransformsTo(absoluteBoneTransforms);
         var animationData = model.Tag as XSIAnimationData;
         bool hasBones = false;
@@ -1158,11 +1158,11 @@ public sealed class ModelRenderer
                     effect.Parameters[StringTable.GetString(-1576634501)].SetValue(projection);
                     // 光源の座標、色を渡す
                     // 光源での位置情報であるため、ビュー変換は必要ない。
-                    effect.Parameters[StringTable.GetString(-1576634311)].SetValue(MainGame.Assets.KeyLights[0].pos);
-                    effect.Parameters[StringTable.GetString(-1576634286)].SetValue(MainGame.Assets.KeyLights[1].pos);
+                    effect.Parameters[StringTable.GetString(-1576634311)].SetValue(MainGame.Lighting.KeyLights[0].pos);
+                    effect.Parameters[StringTable.GetString(-1576634286)].SetValue(MainGame.Lighting.KeyLights[1].pos);
                     effect.Parameters[StringTable.GetString(-1576633978)].SetValue(MainGame.vectorC);
-                    effect.Parameters[StringTable.GetString(-1576634265)].SetValue(MainGame.Assets.KeyLights[0].color);
-                    effect.Parameters[StringTable.GetString(-1576634251)].SetValue(MainGame.Assets.KeyLights[1].color);
+                    effect.Parameters[StringTable.GetString(-1576634265)].SetValue(MainGame.Lighting.KeyLights[0].color);
+                    effect.Parameters[StringTable.GetString(-1576634251)].SetValue(MainGame.Lighting.KeyLights[1].color);
                     effect.Parameters[StringTable.GetString(-1576633957)].SetValue(MainGame.vectorA);
                     // In preset Stage7 with ScoreDisplayMode 0, the texture frame belongs to Stage1, not
                     // the active preset.
@@ -1174,12 +1174,12 @@ public sealed class ModelRenderer
                     {
                         effect.Parameters[StringTable.GetString(-1576634181)].SetValue(MainGame.textureFrames[(int)MainGame.ActivePreset]);
                     }
-                    effect.Parameters[StringTable.GetString(-1576632339)].SetValue(MainGame.Assets.Position2D);
-                    effect.Parameters[StringTable.GetString(-1576632323)].SetValue(MainGame.Assets.Scale2D);
-                    effect.Parameters[StringTable.GetString(-1576634355)].SetValue(MainGame.Assets.ColorA);
-                    effect.Parameters[StringTable.GetString(-1576634339)].SetValue(MainGame.Assets.ColorB);
-                    effect.Parameters[StringTable.GetString(-1576634229)].SetValue(MainGame.Assets.FogColor.color);
-                    effect.Parameters[StringTable.GetString(-1576634214)].SetValue(MainGame.Assets.ShadowColor.color);
+                    effect.Parameters[StringTable.GetString(-1576632339)].SetValue(MainGame.Lighting.Position2D);
+                    effect.Parameters[StringTable.GetString(-1576632323)].SetValue(MainGame.Lighting.Scale2D);
+                    effect.Parameters[StringTable.GetString(-1576634355)].SetValue(MainGame.Lighting.ColorA);
+                    effect.Parameters[StringTable.GetString(-1576634339)].SetValue(MainGame.Lighting.ColorB);
+                    effect.Parameters[StringTable.GetString(-1576634229)].SetValue(MainGame.Lighting.FogColor.color);
+                    effect.Parameters[StringTable.GetString(-1576634214)].SetValue(MainGame.Lighting.ShadowColor.color);
                     if (MainGame.flag10 == true)
                     {
                         effect.Parameters[StringTable.GetString(-1576634039)].SetValue(MainGame.paramFloat1);
@@ -1191,19 +1191,19 @@ public sealed class ModelRenderer
                 // Runs for index 0 only. The body also reads enemies[0] directly.
                 for (int index = 0; index <= 0; index++)
                 {
-                    if (MainGame.Hud.enemies[index].Health > 0)
+                    if (MainGame.Bosses.enemies[index].Health > 0)
                     {
                         // The shake is skipped while paused, so a paused hit model holds still at
                         // Stage1.
-                        if (MainGame.Hud.enemies[0].Misses > 0 && !MainGame.IsPaused)
+                        if (MainGame.Bosses.enemies[0].Misses > 0 && !MainGame.IsPaused)
                         {
                             // Random offset of Misses*(r-0.5)*0.05 per axis, half the spread used for
                             // level models.
-                            instanceTransform = Matrix.CreateRotationY(MathHelper.ToRadians(180f)) * Matrix.CreateTranslation(MainGame.Hud.enemies[index].Position) * Matrix.CreateTranslation(new Vector3(MainGame.Hud.enemies[0].Misses * (float)(MainGame.NextFloat() - 0.5) * 0.05f, MainGame.Hud.enemies[0].Misses * (float)(MainGame.NextFloat() - 0.5) * 0.05f, MainGame.Hud.enemies[0].Misses * (float)(MainGame.NextFloat() - 0.5) * 0.05f)) * MainGame.Camera.BaseView;
+                            instanceTransform = Matrix.CreateRotationY(MathHelper.ToRadians(180f)) * Matrix.CreateTranslation(MainGame.Bosses.enemies[index].Position) * Matrix.CreateTranslation(new Vector3(MainGame.Bosses.enemies[0].Misses * (float)(MainGame.NextFloat() - 0.5) * 0.05f, MainGame.Bosses.enemies[0].Misses * (float)(MainGame.NextFloat() - 0.5) * 0.05f, MainGame.Bosses.enemies[0].Misses * (float)(MainGame.NextFloat() - 0.5) * 0.05f)) * MainGame.Camera.BaseView;
                         }
                         else
                         {
-                            instanceTransform = Matrix.CreateRotationY(MathHelper.ToRadians(180f)) * Matrix.CreateTranslation(MainGame.Hud.enemies[index].Position) * MainGame.Camera.BaseView;
+                            instanceTransform = Matrix.CreateRotationY(MathHelper.ToRadians(180f)) * Matrix.CreateTranslation(MainGame.Bosses.enemies[index].Position) * MainGame.Camera.BaseView;
                         }
                         MainGame.ModelTransform.Model = absoluteBoneTransforms[mesh.ParentBone.Index];
                         if (!hasBones)
@@ -1226,7 +1226,7 @@ public sealed class ModelRenderer
 
                         effect.CommitChanges();
                         // 指定したVertexBufferを使ってプリミティブを描画する
-                        if (MainGame.Hud.enemies[index].Inventory[partCount - 1] > 0)
+                        if (MainGame.Bosses.enemies[index].Inventory[partCount - 1] > 0)
                         {
                             device.DrawIndexedPrimitives(PrimitiveType.TriangleList, part.BaseVertex, part.BaseVertex, part.NumVertices, part.StartIndex, part.PrimitiveCount);
                         }

@@ -37,7 +37,7 @@ public sealed class ParticleSystem {
 	public void UpdateParticle(Bullet2 particle) {
 		particle.Frame++;
 		if (particle.Frame > 1) {
-			// Kind 0 moves along X only, Kind 1 follows the SpawnPosition position of EffectPool in Y and Z
+			// Kind 0 moves along X only, Kind 1 follows the SpawnPosition position of Player in Y and Z
 			// with a camera-rotated offset, and Kind 2 steps along its X/Y velocity rotated by the
 			// same matrix.
 			if (particle.Kind == 0) {
@@ -47,8 +47,8 @@ public sealed class ParticleSystem {
 				var offset = new Vector3(0f, particle.VelocityY, 0f);
 				offset = Vector3.Transform(offset, MainGame.Camera.YawPitchRotation);
 				particle.Position.X += particle.VelocityX;
-				particle.Position.Y = MainGame.EffectPool.SpawnPosition.Y;
-				particle.Position.Z = MainGame.EffectPool.SpawnPosition.Z;
+				particle.Position.Y = MainGame.Player.SpawnPosition.Y;
+				particle.Position.Z = MainGame.Player.SpawnPosition.Z;
 				particle.Position += offset;
 			}
 			if (particle.Kind == 2) {
@@ -92,40 +92,40 @@ public sealed class ParticleSystem {
 				for (var e = 0; e < 200; e++) {
 					// State is checked again inside the loop because a hit frees the shot, so it
 					// cannot strike a second enemy.
-					if (MainGame.Level.Targets[e].HasBeenOnScreen && MainGame.Level.Targets[e].HitPoints > 0 && Particles[p].State > 0) {
-						var target = MainGame.Level.Targets[e].ScreenPosition;
+					if (MainGame.Spawner.Targets[e].HasBeenOnScreen && MainGame.Spawner.Targets[e].HitPoints > 0 && Particles[p].State > 0) {
+						var target = MainGame.Spawner.Targets[e].ScreenPosition;
 						// The box is offset by 50 in X and by another 50 on the left edge. With a
 						// size of 20 and no margin it spans X from target.X-120 to target.X-30 and
 						// Y within 20 of target.Y.
-						if (target.X - 50 + MainGame.BannedWords.WaveCounts[MainGame.Level.Targets[e].Kind, 2] + margin > Particles[p].Velocity.X - margin && target.X - 50 - MainGame.BannedWords.WaveCounts[MainGame.Level.Targets[e].Kind, 2] - 50 + margin < Particles[p].Velocity.X + margin && target.Y + MainGame.BannedWords.WaveCounts[MainGame.Level.Targets[e].Kind, 2] > Particles[p].Velocity.Y - margin && target.Y - MainGame.BannedWords.WaveCounts[MainGame.Level.Targets[e].Kind, 2] < Particles[p].Velocity.Y + margin) {
+						if (target.X - 50 + MainGame.BannedWords.WaveCounts[MainGame.Spawner.Targets[e].Kind, 2] + margin > Particles[p].Velocity.X - margin && target.X - 50 - MainGame.BannedWords.WaveCounts[MainGame.Spawner.Targets[e].Kind, 2] - 50 + margin < Particles[p].Velocity.X + margin && target.Y + MainGame.BannedWords.WaveCounts[MainGame.Spawner.Targets[e].Kind, 2] > Particles[p].Velocity.Y - margin && target.Y - MainGame.BannedWords.WaveCounts[MainGame.Spawner.Targets[e].Kind, 2] < Particles[p].Velocity.Y + margin) {
 							// The base hit is 5 damage. Kind 1 does 10 in total, and other kinds
 							// do 12 while ComboTimer is above 0.
-							MainGame.Level.Targets[e].HitPoints -= 5;
+							MainGame.Spawner.Targets[e].HitPoints -= 5;
 							if (kind == 1) {
-								MainGame.Level.Targets[e].HitPoints -= 5;
+								MainGame.Spawner.Targets[e].HitPoints -= 5;
 							}else if (MainGame.Stage.ComboTimer > 0) {
-								MainGame.Level.Targets[e].HitPoints -= 7;
+								MainGame.Spawner.Targets[e].HitPoints -= 7;
 							}
 							for (var spark = 0; spark < 2; spark++) {
 								// Looks for a free spark slot in the 1024-entry ring, wrapping to
 								// 0. This never ends if all 1024 slots are busy.
-								while (MainGame.audioPlayer.Particles[MainGame.audioPlayer.ParticleCount].Frame != 0) {
-									MainGame.audioPlayer.ParticleCount++;
-									if (MainGame.audioPlayer.ParticleCount >= 1024)
-										MainGame.audioPlayer.ParticleCount = 0;
+								while (MainGame.ParticleEffects.Particles[MainGame.ParticleEffects.ParticleCount].Frame != 0) {
+									MainGame.ParticleEffects.ParticleCount++;
+									if (MainGame.ParticleEffects.ParticleCount >= 1024)
+										MainGame.ParticleEffects.ParticleCount = 0;
 								}
-								MainGame.audioPlayer.Particles[MainGame.audioPlayer.ParticleCount].Position = Particles[p].Position;
-								MainGame.audioPlayer.Particles[MainGame.audioPlayer.ParticleCount].Position.X += 4;
-								MainGame.audioPlayer.Particles[MainGame.audioPlayer.ParticleCount].Frame = 30;
-								MainGame.audioPlayer.Particles[MainGame.audioPlayer.ParticleCount].Acceleration.X = -1 + MainGame.NextSignedRandom() * 0.5f;
-								MainGame.audioPlayer.Particles[MainGame.audioPlayer.ParticleCount].Acceleration.Y = MainGame.NextSignedRandom() * 0.5f;
-								MainGame.audioPlayer.Particles[MainGame.audioPlayer.ParticleCount].Acceleration.Z = MainGame.NextSignedRandom() * 0.5f;
-								MainGame.audioPlayer.Particles[MainGame.audioPlayer.ParticleCount].Age = kind;
+								MainGame.ParticleEffects.Particles[MainGame.ParticleEffects.ParticleCount].Position = Particles[p].Position;
+								MainGame.ParticleEffects.Particles[MainGame.ParticleEffects.ParticleCount].Position.X += 4;
+								MainGame.ParticleEffects.Particles[MainGame.ParticleEffects.ParticleCount].Frame = 30;
+								MainGame.ParticleEffects.Particles[MainGame.ParticleEffects.ParticleCount].Acceleration.X = -1 + MainGame.NextSignedRandom() * 0.5f;
+								MainGame.ParticleEffects.Particles[MainGame.ParticleEffects.ParticleCount].Acceleration.Y = MainGame.NextSignedRandom() * 0.5f;
+								MainGame.ParticleEffects.Particles[MainGame.ParticleEffects.ParticleCount].Acceleration.Z = MainGame.NextSignedRandom() * 0.5f;
+								MainGame.ParticleEffects.Particles[MainGame.ParticleEffects.ParticleCount].Age = kind;
 							}
-							MainGame.Level.Targets[e].HitShake = kind + 4;
-							MainGame.Level.Targets[e].Position.X += (kind + 3) * 0.03f;
-							if (MainGame.Level.Targets[e].HitPoints <= 0) {
-								MainGame.Level.DestroyTarget(MainGame.Level.Targets[e], target);
+							MainGame.Spawner.Targets[e].HitShake = kind + 4;
+							MainGame.Spawner.Targets[e].Position.X += (kind + 3) * 0.03f;
+							if (MainGame.Spawner.Targets[e].HitPoints <= 0) {
+								MainGame.Spawner.DestroyTarget(MainGame.Spawner.Targets[e], target);
 								if (MainGame.ScoreDisplayMode == MainGame.FillState.Endless) {
 									MainGame.Stage.HitTarget++;
 								}
@@ -135,33 +135,33 @@ public sealed class ParticleSystem {
 										var slot = 0;
 										// Takes the first free popup slot. There is no bound here,
 										// so this runs off the array if every slot is busy.
-										while (MainGame.audioPlayer.Segments[slot].Index != 0) {
+										while (MainGame.ParticleEffects.Segments[slot].Index != 0) {
 											slot++;
 										}
-										MainGame.audioPlayer.Segments[slot].Index = 60;
-										MainGame.audioPlayer.Segments[slot].Count = MainGame.Stage.ShakeAmount;
-										MainGame.audioPlayer.Segments[slot].Start.X = -5 + MainGame.Level.Targets[e].Position.X + (MainGame.NextFloat() - 0.5f) * MainGame.Stage.ShakeAmount * 0.3f;
-										MainGame.audioPlayer.Segments[slot].Start.Y = MainGame.Level.Targets[e].Position.Y + (MainGame.NextFloat() - 0.5f) * MainGame.Stage.ShakeAmount * 0.7f;
-										MainGame.audioPlayer.Segments[slot].Start.Z = MainGame.Level.Targets[e].Position.Z + (MainGame.NextFloat() - 0.5f) * MainGame.Stage.ShakeAmount * 0.7f;
+										MainGame.ParticleEffects.Segments[slot].Index = 60;
+										MainGame.ParticleEffects.Segments[slot].Count = MainGame.Stage.ShakeAmount;
+										MainGame.ParticleEffects.Segments[slot].Start.X = -5 + MainGame.Spawner.Targets[e].Position.X + (MainGame.NextFloat() - 0.5f) * MainGame.Stage.ShakeAmount * 0.3f;
+										MainGame.ParticleEffects.Segments[slot].Start.Y = MainGame.Spawner.Targets[e].Position.Y + (MainGame.NextFloat() - 0.5f) * MainGame.Stage.ShakeAmount * 0.7f;
+										MainGame.ParticleEffects.Segments[slot].Start.Z = MainGame.Spawner.Targets[e].Position.Z + (MainGame.NextFloat() - 0.5f) * MainGame.Stage.ShakeAmount * 0.7f;
 									}
 									if (MainGame.Save.showlasermultiplier && MainGame.ScoreDisplayMode == MainGame.FillState.Endless) {
 										var slot = 0;
-										while (MainGame.audioPlayer.Segments[slot].Index != 0) {
+										while (MainGame.ParticleEffects.Segments[slot].Index != 0) {
 											slot++;
 										}
-										MainGame.audioPlayer.Segments[slot].Index = 60;
-										MainGame.audioPlayer.Segments[slot].Count = (int)MainGame.Stage.Tempo;
-										MainGame.audioPlayer.Segments[slot].Start.X = -5 + MainGame.Level.Targets[e].Position.X + (MainGame.NextFloat() - 0.5f) * (int)MainGame.Stage.Tempo * 0.3f;
-										MainGame.audioPlayer.Segments[slot].Start.Y = MainGame.Level.Targets[e].Position.Y + (MainGame.NextFloat() - 0.5f) * (int)MainGame.Stage.Tempo * 0.7f;
-										MainGame.audioPlayer.Segments[slot].Start.Z = MainGame.Level.Targets[e].Position.Z + (MainGame.NextFloat() - 0.5f) * (int)MainGame.Stage.Tempo * 0.7f;
+										MainGame.ParticleEffects.Segments[slot].Index = 60;
+										MainGame.ParticleEffects.Segments[slot].Count = (int)MainGame.Stage.Tempo;
+										MainGame.ParticleEffects.Segments[slot].Start.X = -5 + MainGame.Spawner.Targets[e].Position.X + (MainGame.NextFloat() - 0.5f) * (int)MainGame.Stage.Tempo * 0.3f;
+										MainGame.ParticleEffects.Segments[slot].Start.Y = MainGame.Spawner.Targets[e].Position.Y + (MainGame.NextFloat() - 0.5f) * (int)MainGame.Stage.Tempo * 0.7f;
+										MainGame.ParticleEffects.Segments[slot].Start.Z = MainGame.Spawner.Targets[e].Position.Z + (MainGame.NextFloat() - 0.5f) * (int)MainGame.Stage.Tempo * 0.7f;
 									}
 									if (MainGame.ScoreDisplayMode == MainGame.FillState.Normal) {
 										// In Normal mode the kill is worth ShakeAmount times MissCount times the
 										// enemy's WaveCounts score. For example, ShakeAmount 3, MissCount 2 and score 50
 										// gives 300.
-										MainGame.Stage.PeakChain += MainGame.Stage.ShakeAmount * MainGame.Stage.MissCount * MainGame.BannedWords.WaveCounts[MainGame.Level.Targets[e].Kind, 1];
+										MainGame.Stage.PeakChain += MainGame.Stage.ShakeAmount * MainGame.Stage.MissCount * MainGame.BannedWords.WaveCounts[MainGame.Spawner.Targets[e].Kind, 1];
 									}else {
-										MainGame.Stage.PeakChain += (int)(200 * MainGame.Stage.Tempo * MainGame.BannedWords.WaveCounts[MainGame.Level.Targets[e].Kind, 1]);
+										MainGame.Stage.PeakChain += (int)(200 * MainGame.Stage.Tempo * MainGame.BannedWords.WaveCounts[MainGame.Spawner.Targets[e].Kind, 1]);
 										// The multiplier Tempo only decays while BonusTimer is 0 or less,
 										// and it never drops below 1.
 										if (MainGame.Stage.BonusTimer <= 0) {
@@ -174,53 +174,53 @@ public sealed class ParticleSystem {
 								}else {
 									if (MainGame.Save.showlasermultiplier && MainGame.ScoreDisplayMode == MainGame.FillState.Endless) {
 										var slot = 0;
-										while (MainGame.audioPlayer.Segments[slot].Index != 0) {
+										while (MainGame.ParticleEffects.Segments[slot].Index != 0) {
 											slot++;
 										}
-										MainGame.audioPlayer.Segments[slot].Index = 60;
-										MainGame.audioPlayer.Segments[slot].Count = 1;
-										MainGame.audioPlayer.Segments[slot].Start.X = -5 + MainGame.Level.Targets[e].Position.X + (MainGame.NextFloat() - 0.5f) * 0.3f;
-										MainGame.audioPlayer.Segments[slot].Start.Y = MainGame.Level.Targets[e].Position.Y + (MainGame.NextFloat() - 0.5f) * 0.7f;
-										MainGame.audioPlayer.Segments[slot].Start.Z = MainGame.Level.Targets[e].Position.Z + (MainGame.NextFloat() - 0.5f) * 0.7f;
+										MainGame.ParticleEffects.Segments[slot].Index = 60;
+										MainGame.ParticleEffects.Segments[slot].Count = 1;
+										MainGame.ParticleEffects.Segments[slot].Start.X = -5 + MainGame.Spawner.Targets[e].Position.X + (MainGame.NextFloat() - 0.5f) * 0.3f;
+										MainGame.ParticleEffects.Segments[slot].Start.Y = MainGame.Spawner.Targets[e].Position.Y + (MainGame.NextFloat() - 0.5f) * 0.7f;
+										MainGame.ParticleEffects.Segments[slot].Start.Z = MainGame.Spawner.Targets[e].Position.Z + (MainGame.NextFloat() - 0.5f) * 0.7f;
 									}
 									if (MainGame.ScoreDisplayMode == MainGame.FillState.Normal) {
-										MainGame.Stage.PeakChain += MainGame.Stage.MissCount * MainGame.BannedWords.WaveCounts[MainGame.Level.Targets[e].Kind, 1];
+										MainGame.Stage.PeakChain += MainGame.Stage.MissCount * MainGame.BannedWords.WaveCounts[MainGame.Spawner.Targets[e].Kind, 1];
 									}else {
-										MainGame.Stage.PeakChain += 200 * MainGame.BannedWords.WaveCounts[MainGame.Level.Targets[e].Kind, 1];
+										MainGame.Stage.PeakChain += 200 * MainGame.BannedWords.WaveCounts[MainGame.Spawner.Targets[e].Kind, 1];
 										// Non-Kind-1 kills raise Tempo by 0.3 for types 0 to 3 and
 										// by 1.5 for higher types.
-										if (MainGame.Level.Targets[e].Kind <= 3) {
+										if (MainGame.Spawner.Targets[e].Kind <= 3) {
 											MainGame.Stage.Tempo += 0.3f;
 										}else {
 											MainGame.Stage.Tempo += 1.5f;
 										}
 									}
 								}
-								if (MainGame.ScoreDisplayMode == MainGame.FillState.Endless && MainGame.Level.Targets[e].Kind == 7) {
-									MainGame.Levels.FireProjectile(MainGame.Level.Targets[e].ScreenPosition, MainGame.PickRandomBucket());
+								if (MainGame.ScoreDisplayMode == MainGame.FillState.Endless && MainGame.Spawner.Targets[e].Kind == 7) {
+									MainGame.GameEffects.FireProjectile(MainGame.Spawner.Targets[e].ScreenPosition, MainGame.PickRandomBucket());
 								}
 							}
-							if (MainGame.Level.Targets[e].Kind == 7) {
-								MainGame.SpawnEffect(MainGame.Level.Targets[e].Position);
+							if (MainGame.Spawner.Targets[e].Kind == 7) {
+								MainGame.SpawnEffect(MainGame.Spawner.Targets[e].Position);
 							}
 							Particles[p].State = 0;
 							if (kind == 0) {
-								MainGame.audioPlayer.SpawnSmallSparks(MainGame.Level.Targets[e].Position, 15);
+								MainGame.ParticleEffects.SpawnSmallSparks(MainGame.Spawner.Targets[e].Position, 15);
 							}
 							if (kind == 1) {
-								MainGame.audioPlayer.SpawnLargeSparks(MainGame.Level.Targets[e].Position, 25);
+								MainGame.ParticleEffects.SpawnLargeSparks(MainGame.Spawner.Targets[e].Position, 25);
 							}
 						}
 					}
 				}
 				for (var boss = 0; boss < 3; boss++) {
 					// Bosses only take hits while knockbackTimer is 0.
-					if (MainGame.Hud.enemies[boss].Ammo > 0 && Particles[p].State > 0 && MainGame.Hud.knockbackTimer == 0) {
-						var bossPosition = MainGame.Hud.enemies[boss].Velocity;
+					if (MainGame.Bosses.enemies[boss].Ammo > 0 && Particles[p].State > 0 && MainGame.Bosses.knockbackTimer == 0) {
+						var bossPosition = MainGame.Bosses.enemies[boss].Velocity;
 						// The boss position is tested against the shot's projected screen
 						// position, using the radius from column 2 of WaveStats.
-						if (Vector3.Distance(MainGame.Hud.enemies[boss].Velocity, Particles[p].Velocity) < MainGame.BannedWords.WaveStats[MainGame.Hud.enemies[boss].Coins, 2]) {
-							MainGame.Hud.enemies[boss].Ammo -= 5;
+						if (Vector3.Distance(MainGame.Bosses.enemies[boss].Velocity, Particles[p].Velocity) < MainGame.BannedWords.WaveStats[MainGame.Bosses.enemies[boss].Coins, 2]) {
+							MainGame.Bosses.enemies[boss].Ammo -= 5;
 							if (MainGame.ScoreDisplayMode == MainGame.FillState.Endless) {
 								MainGame.Stage.Tempo += 0.005f;
 								if (Particles[p].Kind == 1) {
@@ -228,45 +228,45 @@ public sealed class ParticleSystem {
 								}
 							}
 							if (Particles[p].Kind == 1) {
-								MainGame.Hud.enemies[boss].Ammo -= 5;
+								MainGame.Bosses.enemies[boss].Ammo -= 5;
 							}else if (MainGame.Stage.ComboTimer > 0) {
-								MainGame.Hud.enemies[boss].Ammo -= 7;
+								MainGame.Bosses.enemies[boss].Ammo -= 7;
 							}
 							for (var spark = 0; spark < 2; spark++) {
-								while (MainGame.audioPlayer.Particles[MainGame.audioPlayer.ParticleCount].Frame != 0) {
-									MainGame.audioPlayer.ParticleCount++;
-									if (MainGame.audioPlayer.ParticleCount >= 1024)
-										MainGame.audioPlayer.ParticleCount = 0;
+								while (MainGame.ParticleEffects.Particles[MainGame.ParticleEffects.ParticleCount].Frame != 0) {
+									MainGame.ParticleEffects.ParticleCount++;
+									if (MainGame.ParticleEffects.ParticleCount >= 1024)
+										MainGame.ParticleEffects.ParticleCount = 0;
 								}
-								MainGame.audioPlayer.Particles[MainGame.audioPlayer.ParticleCount].Position = Particles[p].Position;
-								MainGame.audioPlayer.Particles[MainGame.audioPlayer.ParticleCount].Position.X += 1;
-								MainGame.audioPlayer.Particles[MainGame.audioPlayer.ParticleCount].Frame = 30;
-								MainGame.audioPlayer.Particles[MainGame.audioPlayer.ParticleCount].Acceleration.X = -1 + MainGame.NextSignedRandom() * 0.5f;
-								MainGame.audioPlayer.Particles[MainGame.audioPlayer.ParticleCount].Acceleration.Y = MainGame.NextSignedRandom() * 0.5f;
-								MainGame.audioPlayer.Particles[MainGame.audioPlayer.ParticleCount].Acceleration.Z = MainGame.NextSignedRandom() * 0.5f;
-								MainGame.audioPlayer.Particles[MainGame.audioPlayer.ParticleCount].Age = kind;
+								MainGame.ParticleEffects.Particles[MainGame.ParticleEffects.ParticleCount].Position = Particles[p].Position;
+								MainGame.ParticleEffects.Particles[MainGame.ParticleEffects.ParticleCount].Position.X += 1;
+								MainGame.ParticleEffects.Particles[MainGame.ParticleEffects.ParticleCount].Frame = 30;
+								MainGame.ParticleEffects.Particles[MainGame.ParticleEffects.ParticleCount].Acceleration.X = -1 + MainGame.NextSignedRandom() * 0.5f;
+								MainGame.ParticleEffects.Particles[MainGame.ParticleEffects.ParticleCount].Acceleration.Y = MainGame.NextSignedRandom() * 0.5f;
+								MainGame.ParticleEffects.Particles[MainGame.ParticleEffects.ParticleCount].Acceleration.Z = MainGame.NextSignedRandom() * 0.5f;
+								MainGame.ParticleEffects.Particles[MainGame.ParticleEffects.ParticleCount].Age = kind;
 							}
-							MainGame.Hud.enemies[boss].Misses = kind + 4;
-							if (MainGame.Hud.enemies[boss].Ammo <= 0) {
+							MainGame.Bosses.enemies[boss].Misses = kind + 4;
+							if (MainGame.Bosses.enemies[boss].Ammo <= 0) {
 								MainGame.Camera.ShakeFrames = 10;
 								// The kill point is scaled to a 0–1 screen fraction against 1280
 								// by 720.
 								MainGame.Camera.ZoomLevel = bossPosition.X / 1280f;
 								MainGame.Camera.FovBlend = bossPosition.Y / 720f;
 								if (MainGame.ScoreDisplayMode == MainGame.FillState.Normal) {
-									MainGame.Stage.PeakChain += MainGame.BannedWords.WaveStats[MainGame.Hud.enemies[boss].Coins, 1] * MainGame.Stage.MissCount;
+									MainGame.Stage.PeakChain += MainGame.BannedWords.WaveStats[MainGame.Bosses.enemies[boss].Coins, 1] * MainGame.Stage.MissCount;
 								}else {
 									// In this mode the boss reward is read from row Coins+5, so WaveStats
 									// needs at least five rows beyond any boss Coins used.
-									MainGame.Stage.PeakChain += (int)(MainGame.BannedWords.WaveStats[MainGame.Hud.enemies[boss].Coins + 5, 1] * MainGame.Stage.Tempo);
+									MainGame.Stage.PeakChain += (int)(MainGame.BannedWords.WaveStats[MainGame.Bosses.enemies[boss].Coins + 5, 1] * MainGame.Stage.Tempo);
 								}
 							}
 							Particles[p].State = 0;
 							if (kind == 0) {
-								MainGame.audioPlayer.SpawnSmallSparks(Particles[p].Position, 15);
+								MainGame.ParticleEffects.SpawnSmallSparks(Particles[p].Position, 15);
 							}
 							if (kind == 1) {
-								MainGame.audioPlayer.SpawnLargeSparks(Particles[p].Position, 25);
+								MainGame.ParticleEffects.SpawnLargeSparks(Particles[p].Position, 25);
 							}
 						}
 					}

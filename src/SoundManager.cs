@@ -135,10 +135,10 @@ public sealed class SoundManager
         this.MusicCue.Play();
     }
 
-    /// <summary>Plays the music player's track, chosen by Input.Tier (0 to 4).</summary>
+    /// <summary>Plays the music player's track, chosen by GameFlow.Tier (0 to 4).</summary>
     public void PlayTrack()
     {
-        this.MusicCue = this.SoundBank.GetCue(StringTable.GetString(TrackCueIds[_3DSTG.MainGame.Input.Tier]));
+        this.MusicCue = this.SoundBank.GetCue(StringTable.GetString(TrackCueIds[_3DSTG.MainGame.GameFlow.Tier]));
         this.MusicCue.Play();
     }
 

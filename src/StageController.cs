@@ -82,7 +82,7 @@ public sealed partial class GameFlowComponent : Microsoft.Xna.Framework.Drawable
                         }
                         else
                         {
-                            MainGame.Menu.SaveDebugMenu();
+                            MainGame.SaveFiles.SaveDebugMenu();
                         }
                     }
                 }
@@ -278,15 +278,15 @@ public sealed class StageController
                 // + 100 × LevelInBlock. For example, at LevelInBlock 2 the limit is 700.
                 if (MainGame.ScoreDisplayMode == MainGame.FillState.Endless && CueDelay == 189 && MainGame.Bombs < 500 + LevelInBlock * 100)
                 {
-                    MainGame.Levels.RegisterScore(7);
+                    MainGame.GameEffects.RegisterScore(7);
                 }
             }
             // When the endless-mode phase reaches 0, the game ends: an explosion plays and a
             // 210-frame finish countdown starts. Because FinishDelay is then nonzero, this runs
             // only once.
-            if (MainGame.ScoreDisplayMode == MainGame.FillState.Endless && MainGame.CurrentMode == MainGame.GameMode.Playing && MainGame.EffectPool.Health <= 0 && FinishDelay == 0)
+            if (MainGame.ScoreDisplayMode == MainGame.FillState.Endless && MainGame.CurrentMode == MainGame.GameMode.Playing && MainGame.Player.Health <= 0 && FinishDelay == 0)
             {
-                MainGame.EffectPool.PlayExplosion();
+                MainGame.Player.PlayExplosion();
                 FinishDelay = 210;
             }
 
@@ -344,8 +344,8 @@ public sealed class StageController
         // only on even LoopCount, so it falls at half rate.
         if (MainGame.Combo == 0)
         {
-            if (MainGame.EffectPool.ScreenPoint.X > 700) { ComboGauge++; }
-            if (MainGame.EffectPool.ScreenPoint.X < 150 && MainGame.LoopCount % 2 == 0) { ComboGauge--; }
+            if (MainGame.Player.ScreenPoint.X > 700) { ComboGauge++; }
+            if (MainGame.Player.ScreenPoint.X < 150 && MainGame.LoopCount % 2 == 0) { ComboGauge--; }
         }
         if (ComboGauge < 0) { ComboGauge = 0; }
         // Each 1000 gauge points add one multiplier step, capped at 5. For example, a gauge of
@@ -353,7 +353,7 @@ public sealed class StageController
         Multiplier = (int)(ComboGauge * 0.001f) + 1; if (Multiplier > 5) { Multiplier = 5; }
         ScoreTicks += Multiplier;
 
-        if (MainGame.Levels.BurstCooldown > 0) { MainGame.Levels.BurstCooldown--; }
+        if (MainGame.GameEffects.BurstCooldown > 0) { MainGame.GameEffects.BurstCooldown--; }
 
 
         // Gauges fill up to 10000, and the cue plays only on the frame one crosses that value. The
@@ -395,8 +395,8 @@ public sealed class StageController
         if (explosionquake > 0) { gamepos = new Vector3(explosionquake *0.5f, explosionquake * 0.2f, 0); }
         else { gamepos = Vector3.Zero; }
 
-        layer0pos = MainGame.EffectPool.SpawnPosition;
-        layer1pos = MainGame.EffectPool.SpawnPosition;
+        layer0pos = MainGame.Player.SpawnPosition;
+        layer1pos = MainGame.Player.SpawnPosition;
         layer0pos.X += 2;
         layer1pos.X += 2;
 
@@ -413,7 +413,7 @@ public sealed class StageController
             // When the shake ends, the credit count is checked against record 3 and then cleared.
             // In endless mode, a count over 500 also fires event 2.
             if (!MainGame.UseSavedSeed && MainGame.creditCount > MainGame.Save.jisseki[3]) { MainGame.Save.jisseki[3] = MainGame.creditCount; }
-            if (MainGame.ScoreDisplayMode == MainGame.FillState.Endless && MainGame.creditCount > 500) { MainGame.Levels.RegisterScore(2); }
+            if (MainGame.ScoreDisplayMode == MainGame.FillState.Endless && MainGame.creditCount > 500) { MainGame.GameEffects.RegisterScore(2); }
             MainGame.creditCount = 0;
         }
 
@@ -449,13 +449,13 @@ public sealed class StageController
 
 
         
-        if (MainGame.audioPlayer.FlashTimer > 0) { MainGame.audioPlayer.FlashTimer--; }
+        if (MainGame.ParticleEffects.FlashTimer > 0) { MainGame.ParticleEffects.FlashTimer--; }
 
         if (MainGame.ScoreDisplayMode == MainGame.FillState.Endless && MainGame.Combo <= 0 && CueDelay<=0)
         {
             if(WarningTimer == 10)
             {
-                MainGame.audioPlayer.FlashTimer =15;
+                MainGame.ParticleEffects.FlashTimer =15;
                 MainGame.soundManager.KaiPlusCue = MainGame.soundManager.SoundBank.GetCue("kai_plus");
                 MainGame.soundManager.KaiPlusCue.Play();
             }
@@ -639,13 +639,13 @@ public sealed class StageController
             MainGame.Camera.ResetActiveClip();
             MainGame.Camera.ShakeFrames = 65 + MainGame.Stage.LevelInBlock * 4;
         }
-        if (!WasLowHealth && MainGame.EffectPool.Health < 10) 
+        if (!WasLowHealth && MainGame.Player.Health < 10) 
         { 
             WasLowHealth = true;
         }
-        if (WasLowHealth && MainGame.EffectPool.Health > 29) 
+        if (WasLowHealth && MainGame.Player.Health > 29) 
         { 
-            MainGame.Levels.RegisterScore(6); 
+            MainGame.GameEffects.RegisterScore(6); 
             WasLowHealth = false; 
         }
         
@@ -654,7 +654,7 @@ public sealed class StageController
         // On stage 21, the phase is forced to 0 once Bombs reaches 40.
         if (StageNumber == 21 && MainGame.Bombs >= 40)
         {
-            MainGame.EffectPool.Health = 0;
+            MainGame.Player.Health = 0;
         }
 
         // Stage numbers that are not multiples of 10 end by bomb count. Every tenth stage is a
@@ -680,7 +680,7 @@ public sealed class StageController
         }
         else
         {
-            if (MainGame.Bombs >= 1000+LevelInBlock*200 && MainGame.Combo == 0 && MainGame.Stage.CueDelay == 0 && MainGame.Hud.knockbackTimer <= 1)
+            if (MainGame.Bombs >= 1000+LevelInBlock*200 && MainGame.Combo == 0 && MainGame.Stage.CueDelay == 0 && MainGame.Bosses.knockbackTimer <= 1)
             {
                 MainGame.Combo = 100;
             }
@@ -689,44 +689,44 @@ public sealed class StageController
             {
                 int temp3 = 0;
                 // Takes the first label slot whose data is 0. The loop assumes a free slot exists.
-                while (MainGame.audioPlayer.Markers[temp3].Level != 0) { temp3++; }
-                MainGame.audioPlayer.Markers[temp3].Level = 85;
-                MainGame.audioPlayer.Markers[temp3].Score = 1;
-                MainGame.audioPlayer.Markers[temp3].Center = new Vector3(980, 360, 0);
-                MainGame.audioPlayer.Markers[temp3].Scale =(0);
+                while (MainGame.ParticleEffects.Markers[temp3].Level != 0) { temp3++; }
+                MainGame.ParticleEffects.Markers[temp3].Level = 85;
+                MainGame.ParticleEffects.Markers[temp3].Score = 1;
+                MainGame.ParticleEffects.Markers[temp3].Center = new Vector3(980, 360, 0);
+                MainGame.ParticleEffects.Markers[temp3].Scale =(0);
                 if (MainGame.ActivePreset == MainGame.MenuKind.Stage3|| MainGame.ActivePreset == MainGame.MenuKind.Stage10)
                 {
                     temp3=0;
-                    while (MainGame.audioPlayer.Markers[temp3].Level != 0) { temp3++; }
-                    MainGame.audioPlayer.Markers[temp3].Center = new Vector3(800, 360, 0);
-                    MainGame.audioPlayer.Markers[temp3].Scale = (0);
-                    MainGame.audioPlayer.Markers[temp3].Level = 64;
-                    MainGame.audioPlayer.Markers[temp3].Score = 3;
+                    while (MainGame.ParticleEffects.Markers[temp3].Level != 0) { temp3++; }
+                    MainGame.ParticleEffects.Markers[temp3].Center = new Vector3(800, 360, 0);
+                    MainGame.ParticleEffects.Markers[temp3].Scale = (0);
+                    MainGame.ParticleEffects.Markers[temp3].Level = 64;
+                    MainGame.ParticleEffects.Markers[temp3].Score = 3;
                 }
             }
             // The boss banner appears when Bombs reaches 100, at level LevelInBlock + 1.
             if (MainGame.Bombs == 100)
             {
-                MainGame.Hud.SpawnWave(LevelInBlock + 1);
+                MainGame.Bosses.SpawnWave(LevelInBlock + 1);
             }
         }
 
         // Runs when a stage ends with the phase still above 0. A streak grows only while CanScore
         // is set, and per-stage hit state is cleared for the next stage.
-        if (MainGame.Combo == 100 && (MainGame.EffectPool.Health > 0) && !MainGame.isPaused)
+        if (MainGame.Combo == 100 && (MainGame.Player.Health > 0) && !MainGame.isPaused)
         {
             if (HitsThisBeat <= HitTarget && StageNumber % 10 != 0)
             {
-                MainGame.Levels.RegisterScore(0);
+                MainGame.GameEffects.RegisterScore(0);
             }
 
             if (CanScore)
             {
                 StreakCount++;
-                MainGame.Levels.RegisterScore(1);
-                if (StreakCount == 5) { MainGame.Levels.RegisterScore(3); }
-                if (StreakCount == 10) { MainGame.Levels.RegisterScore(4); }
-                if (HitTarget == 0 && StageNumber % 10 != 0) { MainGame.Levels.RegisterScore(8);}
+                MainGame.GameEffects.RegisterScore(1);
+                if (StreakCount == 5) { MainGame.GameEffects.RegisterScore(3); }
+                if (StreakCount == 10) { MainGame.GameEffects.RegisterScore(4); }
+                if (HitTarget == 0 && StageNumber % 10 != 0) { MainGame.GameEffects.RegisterScore(8);}
             }
             else
             {
@@ -742,7 +742,7 @@ public sealed class StageController
         }
         // Combo value 50 advances the stage. The block index changes every 10 stages, and
         // LevelInBlock cycles 0..4; for example, stage 23 gives block 2, level 2.
-        if (MainGame.Combo == 50 && MainGame.EffectPool.Health > 0)
+        if (MainGame.Combo == 50 && MainGame.Player.Health > 0)
         {
             MainGame.Bombs = 0;
             MainGame.Stage.DisplayMultiplier = MainGame.Stage.Multiplier;
@@ -762,7 +762,7 @@ public sealed class StageController
             MainGame.Camera.ResetActiveClip();
             MainGame.Camera.ShakeFrames = 65 + MainGame.Stage.LevelInBlock * 4;
 
-            if (MainGame.EffectPool.Health > 0)
+            if (MainGame.Player.Health > 0)
             {
                 if (StageNumber == 51 || StageNumber == 101)
                 {
@@ -790,18 +790,18 @@ public sealed class StageController
         {
             if (StageNumber > 100)
             {
-                if (MainGame.Lives % 300 == 0 && MainGame.EffectPool.Health > 0) { MainGame.EffectPool.Health += 1; }
+                if (MainGame.Lives % 300 == 0 && MainGame.Player.Health > 0) { MainGame.Player.Health += 1; }
             }
             else if (StageNumber > 50)
             {
-                if (MainGame.Lives % 240 == 0 && MainGame.EffectPool.Health > 0) { MainGame.EffectPool.Health += 1; }
+                if (MainGame.Lives % 240 == 0 && MainGame.Player.Health > 0) { MainGame.Player.Health += 1; }
             }
             else
             {
-                if (MainGame.Lives % 240 == 0 && MainGame.EffectPool.Health > 0) { MainGame.EffectPool.Health += 1; }
+                if (MainGame.Lives % 240 == 0 && MainGame.Player.Health > 0) { MainGame.Player.Health += 1; }
             }
         }
-        if (MainGame.EffectPool.Health > 100) { MainGame.EffectPool.Health = 100; }
+        if (MainGame.Player.Health > 100) { MainGame.Player.Health = 100; }
 
 
         // The preset for this frame comes from the shuffled order indexed by StageNumber % 10.
@@ -819,7 +819,7 @@ public sealed class StageController
             if (StageNumber == 50 || StageNumber == 100 ) { MainGame.soundManager.FadeMusic((MainGame.Combo - 50) * 2);}
 
         }
-        if (MainGame.EffectPool.Health<=0)
+        if (MainGame.Player.Health<=0)
         {
             MainGame.imod = false;
         }
@@ -838,10 +838,10 @@ public sealed class StageController
         {
             for (int i = 0; i < 200; i++)
             {
-                if (MainGame.Level.Targets[i].HitPoints > 0 && MainGame.Level.Targets[i].ScreenPosition.X > 1180-(100-MainGame.Combo)*26)
+                if (MainGame.Spawner.Targets[i].HitPoints > 0 && MainGame.Spawner.Targets[i].ScreenPosition.X > 1180-(100-MainGame.Combo)*26)
                 {
-                    MainGame.Level.Targets[i].HitPoints = 0;
-                    MainGame.Level.DestroyTarget(MainGame.Level.Targets[i], MainGame.Level.Targets[i].ScreenPosition);
+                    MainGame.Spawner.Targets[i].HitPoints = 0;
+                    MainGame.Spawner.DestroyTarget(MainGame.Spawner.Targets[i], MainGame.Spawner.Targets[i].ScreenPosition);
                 }
             }
         }

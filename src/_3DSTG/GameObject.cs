@@ -122,11 +122,11 @@ namespace _3DSTG
             }
             if (type == 1)
             {
-                if (MainGame.EffectPool.Health > 0)
+                if (MainGame.Player.Health > 0)
                 {
                     // While the ship has health, the pickup homes toward the ship at speed
                     // 40.
-                    Velocity = Vector3.Normalize(MainGame.EffectPool.SpawnPosition - Position) * 40f;
+                    Velocity = Vector3.Normalize(MainGame.Player.SpawnPosition - Position) * 40f;
                 }
                 if (MainGame.Stage.FlashCounter > 30)
                 {
@@ -157,7 +157,7 @@ namespace _3DSTG
             {
                 spos = MainGame.Camera.ScreenViewport.Project(Position, MainGame.LightViewMatrix, MainGame.ViewMatrix, MainGame.Camera.BaseView);
                 // The hit test is a 40-pixel square around the projected screen position.
-                if (MainGame.EffectPool.ScreenPoint.X > spos.X - 20f && MainGame.EffectPool.ScreenPoint.X < spos.X + 20f && MainGame.EffectPool.ScreenPoint.Y > spos.Y - 20f && MainGame.EffectPool.ScreenPoint.Y < spos.Y + 20f)
+                if (MainGame.Player.ScreenPoint.X > spos.X - 20f && MainGame.Player.ScreenPoint.X < spos.X + 20f && MainGame.Player.ScreenPoint.Y > spos.Y - 20f && MainGame.Player.ScreenPoint.Y < spos.Y + 20f)
                 {
                     // Subtracting 250 puts every pickup (life at most 200) below zero, so it is
                     // removed this update.

@@ -73,45 +73,45 @@ namespace _3DSTG
                         if (Stage.ShakeTimer > 0 && Stage.ShakeTimer % 10 == 0)
                         {
                             int slot;
-                            for (slot = 0; audioPlayer.Markers[slot].Level != 0; slot++) ;    //空き番号取得
+                            for (slot = 0; ParticleEffects.Markers[slot].Level != 0; slot++) ;    //空き番号取得
 
-                            audioPlayer.Markers[slot].Center = new Vector3(64 * 10, 36 * 10, 0f);
-                            audioPlayer.Markers[slot].Scale = 0f;
-                            audioPlayer.Markers[slot].Level = 128;
-                            audioPlayer.Markers[slot].Score = 2;
+                            ParticleEffects.Markers[slot].Center = new Vector3(64 * 10, 36 * 10, 0f);
+                            ParticleEffects.Markers[slot].Scale = 0f;
+                            ParticleEffects.Markers[slot].Level = 128;
+                            ParticleEffects.Markers[slot].Score = 2;
                         }
 
                         if (Stage.ShakeTimer == 24)
                         {
                             int slot;
-                            for (slot = 0; audioPlayer.Markers[slot].Level != 0; slot++) ;    //空き番号取得
+                            for (slot = 0; ParticleEffects.Markers[slot].Level != 0; slot++) ;    //空き番号取得
 
-                            audioPlayer.Markers[slot].Center = new Vector3(64 * 10, 36 * 10, 0f);
-                            audioPlayer.Markers[slot].Scale = 0.1f;
-                            audioPlayer.Markers[slot].Level = 64;
-                            audioPlayer.Markers[slot].Score = 3;
+                            ParticleEffects.Markers[slot].Center = new Vector3(64 * 10, 36 * 10, 0f);
+                            ParticleEffects.Markers[slot].Scale = 0.1f;
+                            ParticleEffects.Markers[slot].Level = 64;
+                            ParticleEffects.Markers[slot].Score = 3;
                         }
 
                         if (Stage.FlashCounter > 0 && Stage.FlashCounter % 10 == 1)
                         {
                             int slot;
-                            for (slot = 0; audioPlayer.Markers[slot].Level != 0; slot++) ;    //空き番号取得
+                            for (slot = 0; ParticleEffects.Markers[slot].Level != 0; slot++) ;    //空き番号取得
 
-                            audioPlayer.Markers[slot].Center = new Vector3(64 * 10, 36 * 10, 0f);
-                            audioPlayer.Markers[slot].Scale = 0f;
-                            audioPlayer.Markers[slot].Level = 64;
-                            audioPlayer.Markers[slot].Score = 3;
+                            ParticleEffects.Markers[slot].Center = new Vector3(64 * 10, 36 * 10, 0f);
+                            ParticleEffects.Markers[slot].Scale = 0f;
+                            ParticleEffects.Markers[slot].Level = 64;
+                            ParticleEffects.Markers[slot].Score = 3;
                         }
 
                         if (Stage.FlashCounter > 0 && Stage.FlashCounter % 30 == 0)
                         {
                             int slot;
-                            for (slot = 0; audioPlayer.Markers[slot].Level != 0; slot++) ;    //空き番号取得
+                            for (slot = 0; ParticleEffects.Markers[slot].Level != 0; slot++) ;    //空き番号取得
 
-                            audioPlayer.Markers[slot].Center = new Vector3(64 * 10, 36 * 10, 0f);
-                            audioPlayer.Markers[slot].Scale = 0f;
-                            audioPlayer.Markers[slot].Level = 64;
-                            audioPlayer.Markers[slot].Score = 3;
+                            ParticleEffects.Markers[slot].Center = new Vector3(64 * 10, 36 * 10, 0f);
+                            ParticleEffects.Markers[slot].Scale = 0f;
+                            ParticleEffects.Markers[slot].Level = 64;
+                            ParticleEffects.Markers[slot].Score = 3;
                         }
                     }
                 }
@@ -126,16 +126,16 @@ namespace _3DSTG
 
                     for (int i = 0; i < 100; i++)
                     {
-                        if (audioPlayer.Markers[i].Level > 0)
+                        if (ParticleEffects.Markers[i].Level > 0)
                         {
-                            if (audioPlayer.Markers[i].Score == 2)
+                            if (ParticleEffects.Markers[i].Score == 2)
                             {
                                 //上
                                 SpriteBatcher.Draw(
                                 stripeTexture,
-                                new Vector2(audioPlayer.Markers[i].Center.X, audioPlayer.Markers[i].Center.Y + (256f - audioPlayer.Markers[i].Level * 2f)),
+                                new Vector2(ParticleEffects.Markers[i].Center.X, ParticleEffects.Markers[i].Center.Y + (256f - ParticleEffects.Markers[i].Level * 2f)),
                                 new Rectangle?(new Rectangle(0, 0, 512, 32)),
-                                new Color((byte)255, (byte)255, (byte)255, (byte)(audioPlayer.Markers[i].Level * 2)),
+                                new Color((byte)255, (byte)255, (byte)255, (byte)(ParticleEffects.Markers[i].Level * 2)),
                                 0f,
                                 new Vector2(256, 16),
                                 2,
@@ -146,9 +146,9 @@ namespace _3DSTG
                                 //下
                                 SpriteBatcher.Draw(
                                 stripeTexture,
-                                new Vector2(audioPlayer.Markers[i].Center.X, audioPlayer.Markers[i].Center.Y - (256f - audioPlayer.Markers[i].Level * 2f)),
+                                new Vector2(ParticleEffects.Markers[i].Center.X, ParticleEffects.Markers[i].Center.Y - (256f - ParticleEffects.Markers[i].Level * 2f)),
                                 new Rectangle?(new Rectangle(0, 0, 512, 32)),
-                                new Color((byte)255, (byte)255, (byte)255, (byte)(audioPlayer.Markers[i].Level * 2)),
+                                new Color((byte)255, (byte)255, (byte)255, (byte)(ParticleEffects.Markers[i].Level * 2)),
                                 0f,
                                 new Vector2(256, 16),
                                 2,
@@ -157,16 +157,16 @@ namespace _3DSTG
                                 );
                             }
 
-                            if (audioPlayer.Markers[i].Score == 3)
+                            if (ParticleEffects.Markers[i].Score == 3)
                             {
                                 SpriteBatcher.Draw(
                                 ringTexture,
-                                new Vector2(audioPlayer.Markers[i].Center.X, audioPlayer.Markers[i].Center.Y),
+                                new Vector2(ParticleEffects.Markers[i].Center.X, ParticleEffects.Markers[i].Center.Y),
                                 new Rectangle?(new Rectangle(0, 0, 512, 512)),
-                                new Color((byte)255, (byte)255, (byte)255, (byte)(audioPlayer.Markers[i].Level * 4)),
+                                new Color((byte)255, (byte)255, (byte)255, (byte)(ParticleEffects.Markers[i].Level * 4)),
                                 0f,
                                 new Vector2(256f, 256f),
-                                audioPlayer.Markers[i].Scale,
+                                ParticleEffects.Markers[i].Scale,
                                 SpriteEffects.None,
                                 0f
                                 );
@@ -188,8 +188,8 @@ namespace _3DSTG
 
                         SpriteBatcher.Draw(
                             ringTexture,
-                            new Vector2(EffectPool.ScreenPoint.X,
-                                        EffectPool.ScreenPoint.Y),
+                            new Vector2(Player.ScreenPoint.X,
+                                        Player.ScreenPoint.Y),
                             new Rectangle?(new Rectangle(0, 0, 512, 512)),
                             new Color(255f, 255f, 255f, (float)(Stage.FlashCounter * 4)),
                             0f,
@@ -204,46 +204,46 @@ namespace _3DSTG
 
                     for (int i = 0; i < 100; i++)
                     {
-                        if (audioPlayer.Markers[i].Level > 0)
+                        if (ParticleEffects.Markers[i].Level > 0)
                         {
                             if (!IsPaused)
                             {
-                                audioPlayer.Markers[i].Level--;
-                                if ((audioPlayer.Markers[i].Score == 0) || (audioPlayer.Markers[i].Score == 1))
+                                ParticleEffects.Markers[i].Level--;
+                                if ((ParticleEffects.Markers[i].Score == 0) || (ParticleEffects.Markers[i].Score == 1))
                                 {
-                                    audioPlayer.Markers[i].Scale += 0.02f;        //1フレームごとの回転スピードを遅く設定
+                                    ParticleEffects.Markers[i].Scale += 0.02f;        //1フレームごとの回転スピードを遅く設定
                                 }
-                                else if (audioPlayer.Markers[i].Score != 3)
+                                else if (ParticleEffects.Markers[i].Score != 3)
                                 {
-                                    audioPlayer.Markers[i].Scale += 0.05f;        //1フレームごとの回転スピードを速く設定
+                                    ParticleEffects.Markers[i].Scale += 0.05f;        //1フレームごとの回転スピードを速く設定
                                 }
                                 else
                                 {
-                                    audioPlayer.Markers[i].Scale += 0.02f;
+                                    ParticleEffects.Markers[i].Scale += 0.02f;
                                 }
 
                             }
-                            if (audioPlayer.Markers[i].Score == 0)
+                            if (ParticleEffects.Markers[i].Score == 0)
                             {
                                 SpriteBatcher.Draw(
                                     ringTexture,
-                                    new Vector2(audioPlayer.Markers[i].Center.X, audioPlayer.Markers[i].Center.Y),
+                                    new Vector2(ParticleEffects.Markers[i].Center.X, ParticleEffects.Markers[i].Center.Y),
                                     new Rectangle?(new Rectangle(0, 0, 512, 512)),
-                                    new Color((byte)255, (byte)255, (byte)255, (byte)(audioPlayer.Markers[i].Level * 4)),
+                                    new Color((byte)255, (byte)255, (byte)255, (byte)(ParticleEffects.Markers[i].Level * 4)),
                                     0f,
                                     new Vector2(256f, 256f),
-                                    audioPlayer.Markers[i].Scale,
+                                    ParticleEffects.Markers[i].Scale,
                                     SpriteEffects.None,
                                     0f
                                 );
                             }
-                            else if (audioPlayer.Markers[i].Score == 10)
+                            else if (ParticleEffects.Markers[i].Score == 10)
                             {
                                 SpriteBatcher.Draw(
                                     glowTexture,
-                                    new Vector2(audioPlayer.Markers[i].Center.X, audioPlayer.Markers[i].Center.Y),
+                                    new Vector2(ParticleEffects.Markers[i].Center.X, ParticleEffects.Markers[i].Center.Y),
                                     new Rectangle?(new Rectangle(0, 0, 256, 256)),
-                                    new Color(1f, 1f, 1f, (float)SinDegrees(audioPlayer.Markers[i].Level * 2f)),
+                                    new Color(1f, 1f, 1f, (float)SinDegrees(ParticleEffects.Markers[i].Level * 2f)),
                                     0f,
                                     new Vector2(128f, 128f),
                                     new Vector2(4f, 4f),
@@ -252,16 +252,16 @@ namespace _3DSTG
                                 );
 
                             }
-                            else if (audioPlayer.Markers[i].Score == 1)
+                            else if (ParticleEffects.Markers[i].Score == 1)
                             {
                                 SpriteBatcher.Draw(
                                     ringTexture,
-                                    new Vector2(audioPlayer.Markers[i].Center.X, audioPlayer.Markers[i].Center.Y),
+                                    new Vector2(ParticleEffects.Markers[i].Center.X, ParticleEffects.Markers[i].Center.Y),
                                     new Rectangle?(new Rectangle(0, 0, 512, 512)),
-                                    new Color((byte)255, (byte)255, (byte)255, (byte)(audioPlayer.Markers[i].Level * 3)),
+                                    new Color((byte)255, (byte)255, (byte)255, (byte)(ParticleEffects.Markers[i].Level * 3)),
                                     0f,
                                     new Vector2(256f, 256f),
-                                    audioPlayer.Markers[i].Scale,
+                                    ParticleEffects.Markers[i].Scale,
                                     SpriteEffects.None,
                                     0f
                                 );
@@ -275,8 +275,8 @@ namespace _3DSTG
                     {
                         SpriteBatcher.Draw(
                             glowTexture,
-                            new Vector2(EffectPool.ScreenPoint.X,
-                                        EffectPool.ScreenPoint.Y),
+                            new Vector2(Player.ScreenPoint.X,
+                                        Player.ScreenPoint.Y),
                             new Rectangle?(new Rectangle(0, 0, 256, 256)),
                             new Color(1f,1f,1f,
                                         1f - (25f - Stage.ShakeTimer) * 0.04f),
@@ -293,7 +293,7 @@ namespace _3DSTG
                 SpriteBatcher.End();
 
 
-                Input.RenderScoreboard();
+                GameFlow.RenderScoreboard();
                 base.GraphicsDevice.RenderState.AlphaBlendEnable = false;
                 base.GraphicsDevice.RenderState.DepthBufferEnable = true;
                 base.GraphicsDevice.SetRenderTarget(0, (RenderTarget2D)null);
@@ -364,7 +364,7 @@ namespace _3DSTG
                 graphics.GraphicsDevice.RenderState.DestinationBlend = Blend.One;
 
 
-                if (audioPlayer.SpriteCount > 0)
+                if (ParticleEffects.SpriteCount > 0)
                 {
                     base.GraphicsDevice.VertexDeclaration = vertexDeclaration;
                     base.GraphicsDevice.Vertices[0].SetSource(VertexData, 0, VertexPositionColor.SizeInBytes);
@@ -685,7 +685,7 @@ namespace _3DSTG
                     add = keyNameC + "cv.php";
                 }
 
-                string scoreText = Input.Multiplier.ToString();
+                string scoreText = GameFlow.Multiplier.ToString();
 
                 if (scoreText.Length < 10)
                 {
@@ -701,7 +701,7 @@ namespace _3DSTG
                 System.Net.WebClient uploader = new System.Net.WebClient();
                 NameValueCollection nvc = new NameValueCollection();
                 nvc.Add("score", scoreText);
-                nvc.Add("Area", Input.HintText);
+                nvc.Add("Area", GameFlow.HintText);
                 nvc.Add("Name", sNameImput);
                 nvc.Add("ID", Save.ID);
                 nvc.Add("Version", PlayerSlot.ToString());
@@ -776,7 +776,7 @@ namespace _3DSTG
 
                 }
                 tu.Close();
-                Input.Gap = 2;
+                GameFlow.Gap = 2;
             }
 
         }

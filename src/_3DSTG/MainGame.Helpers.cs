@@ -29,8 +29,8 @@ namespace _3DSTG
                 CameraTarget.Z = 0f;
                 FieldOfView = 45f;
                 aspectRatio = 1.7777778f;
-                Navigation.Visible = true;
-                Assets.InitializeScene();
+                PostProcess.Visible = true;
+                Lighting.InitializeScene();
                 CurrentMode = GameMode.Title;
 
                 InputDevices = new Device[8];
@@ -256,7 +256,7 @@ namespace _3DSTG
             // The check below reads index 0 as the best entry, so it depends on Sort ordering
             // Scoredata best first.
             Save.scorelist_short_local.Sort();
-            Menu.SaveRecords(CleanTweetText(currenttime));
+            SaveFiles.SaveRecords(CleanTweetText(currenttime));
 
 
             //tweet if score is the BEST
@@ -272,11 +272,11 @@ namespace _3DSTG
                     }
                 }
                 PostScoreTweet(TweetEvent.Result, gametime_display); //result-Tweet
-                Input.IsWon = true;
-                Input.AnimationFrame = 0;
-                Input.StatusText = score_data_all_short;
-                Input.Multiplier = Stage.PeakChain;
-                Input.HintText = Save.name;
+                GameFlow.IsWon = true;
+                GameFlow.AnimationFrame = 0;
+                GameFlow.StatusText = score_data_all_short;
+                GameFlow.Multiplier = Stage.PeakChain;
+                GameFlow.HintText = Save.name;
             }
             else if (Config.TWEETONLYHISCORE == false)
             {
@@ -312,7 +312,7 @@ namespace _3DSTG
             LoadGlobalScores(1);
             Save.scorelist_infinite_local.Add(new Scoredata(Stage.PeakChain, Save.name, score_data_all_linfi, Save.ID, PlayerSlot));
             Save.scorelist_infinite_local.Sort();
-            Menu.SaveRecords(CleanTweetText(currenttime));
+            SaveFiles.SaveRecords(CleanTweetText(currenttime));
 
 
             //tweet if score is the BEST
@@ -328,11 +328,11 @@ namespace _3DSTG
                     }
                 }
                 PostScoreTweet(TweetEvent.Result, string.Empty); //result-Tweet
-                Input.IsWon = true;
-                Input.AnimationFrame = 0;
-                Input.StatusText = score_data_all_linfi;
-                Input.Multiplier = Stage.PeakChain;
-                Input.HintText = Save.name;
+                GameFlow.IsWon = true;
+                GameFlow.AnimationFrame = 0;
+                GameFlow.StatusText = score_data_all_linfi;
+                GameFlow.Multiplier = Stage.PeakChain;
+                GameFlow.HintText = Save.name;
             }
             else if (Config.TWEETONLYHISCORE == false)
             {
@@ -375,9 +375,9 @@ namespace _3DSTG
                     }
                 }
             }
-            // Zero stands for "not found", so row 13 also falls back to Input.RightBound because
+            // Zero stands for "not found", so row 13 also falls back to GameFlow.RightBound because
             // its real offset is zero.
-            if (aa_return == 0) aa_return = Input.RightBound;
+            if (aa_return == 0) aa_return = GameFlow.RightBound;
 
             return aa_return;
         }
@@ -448,17 +448,17 @@ namespace _3DSTG
         /// </summary>
         public static void SetErrorWithTimer(Dialog message, int timer)
         {
-            Input.SelectedIndex = timer;
-            Input.MenuIndex = (int)message;
-            Input.AnimationFrame = 0;
+            GameFlow.SelectedIndex = timer;
+            GameFlow.MenuIndex = (int)message;
+            GameFlow.AnimationFrame = 0;
         }
 
         public static void SetError(Dialog message)
         {
             // The fixed display time for error dialogs.
-            Input.SelectedIndex = 90;    //error mess
-            Input.MenuIndex = (int)message;
-            Input.AnimationFrame = 0;
+            GameFlow.SelectedIndex = 90;    //error mess
+            GameFlow.MenuIndex = (int)message;
+            GameFlow.AnimationFrame = 0;
         }
 
         /// <summary>
@@ -488,7 +488,7 @@ namespace _3DSTG
                     if (check.IndexOf(BannedWords.LookupKeys[temp_i], StringComparison.OrdinalIgnoreCase) >= 0)
                     {
                         // Sets a 60-frame timer for the rejection feedback.
-                        Input.ComboCount = 60;
+                        GameFlow.ComboCount = 60;
                         return false;
                     }    //if contain
                 }
@@ -603,18 +603,18 @@ namespace _3DSTG
 
         public static void ShiftScene(int step)
         {
-            Navigation.Visible = true;
-            SceneSelector selector = Navigation;
+            PostProcess.Visible = true;
+            SceneSelector selector = PostProcess;
             // Scenes wrap inside 0..4: stepping below 0 goes to 4 and above 4 goes to 0. A step
             // larger than one still lands only on an end.
             selector.SetPass((SceneSelector.BloomPass)((int)selector.GetPass() + step));
-            if ((int)Navigation.GetPass() < 0)
+            if ((int)PostProcess.GetPass() < 0)
             {
-                Navigation.SetPass((SceneSelector.BloomPass)4);
+                PostProcess.SetPass((SceneSelector.BloomPass)4);
             }
-            if ((int)Navigation.GetPass() > 4)
+            if ((int)PostProcess.GetPass() > 4)
             {
-                Navigation.SetPass((SceneSelector.BloomPass)0);
+                PostProcess.SetPass((SceneSelector.BloomPass)0);
             }
         }
 

@@ -357,17 +357,17 @@ namespace _3DSTG
                 {
                     MainGame.soundManager.LoadContent(MainGame.Content);
                 }
-                // EffectPool is assigned before the scene, camera, level and HUD load their
+                // Player is assigned before the scene, camera, level and HUD load their
                 // content.
-                MainGame.EffectPool = new PlayerShip();
+                MainGame.Player = new PlayerShip();
                 MainGame.Scene.LoadSecondaryModels(MainGame.Content);
                 if (MainGame.isContentLoaded)
                 {
                     MainGame.Scene.LoadModels(MainGame.Content);
                 }
                 MainGame.Camera.LoadModels(MainGame.Content);
-                MainGame.Level.LoadContent(MainGame.Content);
-                MainGame.Hud.LoadModels(MainGame.Content);
+                MainGame.Spawner.LoadContent(MainGame.Content);
+                MainGame.Bosses.LoadModels(MainGame.Content);
                 // A fixed table of 1000 values, indices 0 to 999, all strictly between 0 and 1.
                 // Because it is constant, the same index gives the same value on every run. Any
                 // index outside 0 to 999 throws.
@@ -529,10 +529,10 @@ namespace _3DSTG
                 MainGame.blendFunctions[4] = BlendFunction.Subtract;
                 // The menu is initialized first, then preset 0, 0 is applied and the active preset
                 // is loaded. The menu applies its state last.
-                MainGame.Menu.LoadDebugMenu();
+                MainGame.SaveFiles.LoadDebugMenu();
                 MainGame.ApplyPreset(0, 0);
                 MainGame.LoadActivePreset();
-                MainGame.Menu.LoadProgress();
+                MainGame.SaveFiles.LoadProgress();
                 // The launch post is made before the record's launch day and count are updated in
                 // the next two lines.
                 MainGame.PostTweet(TweetEvent.Launch);

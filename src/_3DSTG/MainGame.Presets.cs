@@ -151,18 +151,18 @@ namespace _3DSTG
 					// HSV is recomputed from the RGB colours only after every colour is set. This
 					// keeps the two forms matching, which ApplyPreset relies on when it rebuilds
 					// RGB from HSV.
-					DebugMenu.dbd[group][item].chlight[0].hsv = Assets.RgbToHsv(DebugMenu.dbd[group][item].chlight[0].color);
-					DebugMenu.dbd[group][item].chlight[1].hsv = Assets.RgbToHsv(DebugMenu.dbd[group][item].chlight[1].color);
-					DebugMenu.dbd[group][item].chlight[2].hsv = Assets.RgbToHsv(DebugMenu.dbd[group][item].chlight[2].color);
-					DebugMenu.dbd[group][item].bglight[0].hsv = Assets.RgbToHsv(DebugMenu.dbd[group][item].bglight[0].color);
-					DebugMenu.dbd[group][item].bglight[1].hsv = Assets.RgbToHsv(DebugMenu.dbd[group][item].bglight[1].color);
-					DebugMenu.dbd[group][item].bglight[2].hsv = Assets.RgbToHsv(DebugMenu.dbd[group][item].bglight[2].color);
-					DebugMenu.dbd[group][item].chhemi_skycolor.hsv = Assets.RgbToHsv(DebugMenu.dbd[group][item].chhemi_skycolor.color);
-					DebugMenu.dbd[group][item].chhemi_groundcolor.hsv = Assets.RgbToHsv(DebugMenu.dbd[group][item].chhemi_groundcolor.color);
-					DebugMenu.dbd[group][item].bghemi_skycolor.hsv = Assets.RgbToHsv(DebugMenu.dbd[group][item].bghemi_skycolor.color);
-					DebugMenu.dbd[group][item].bghemi_groundcolor.hsv = Assets.RgbToHsv(DebugMenu.dbd[group][item].bghemi_groundcolor.color);
-					DebugMenu.dbd[group][item].dfoghsv = Assets.RgbToHsv(DebugMenu.dbd[group][item].dfogcolor);
-					DebugMenu.dbd[group][item].hfoghsv = Assets.RgbToHsv(DebugMenu.dbd[group][item].hfogcolor);
+					DebugMenu.dbd[group][item].chlight[0].hsv = Lighting.RgbToHsv(DebugMenu.dbd[group][item].chlight[0].color);
+					DebugMenu.dbd[group][item].chlight[1].hsv = Lighting.RgbToHsv(DebugMenu.dbd[group][item].chlight[1].color);
+					DebugMenu.dbd[group][item].chlight[2].hsv = Lighting.RgbToHsv(DebugMenu.dbd[group][item].chlight[2].color);
+					DebugMenu.dbd[group][item].bglight[0].hsv = Lighting.RgbToHsv(DebugMenu.dbd[group][item].bglight[0].color);
+					DebugMenu.dbd[group][item].bglight[1].hsv = Lighting.RgbToHsv(DebugMenu.dbd[group][item].bglight[1].color);
+					DebugMenu.dbd[group][item].bglight[2].hsv = Lighting.RgbToHsv(DebugMenu.dbd[group][item].bglight[2].color);
+					DebugMenu.dbd[group][item].chhemi_skycolor.hsv = Lighting.RgbToHsv(DebugMenu.dbd[group][item].chhemi_skycolor.color);
+					DebugMenu.dbd[group][item].chhemi_groundcolor.hsv = Lighting.RgbToHsv(DebugMenu.dbd[group][item].chhemi_groundcolor.color);
+					DebugMenu.dbd[group][item].bghemi_skycolor.hsv = Lighting.RgbToHsv(DebugMenu.dbd[group][item].bghemi_skycolor.color);
+					DebugMenu.dbd[group][item].bghemi_groundcolor.hsv = Lighting.RgbToHsv(DebugMenu.dbd[group][item].bghemi_groundcolor.color);
+					DebugMenu.dbd[group][item].dfoghsv = Lighting.RgbToHsv(DebugMenu.dbd[group][item].dfogcolor);
+					DebugMenu.dbd[group][item].hfoghsv = Lighting.RgbToHsv(DebugMenu.dbd[group][item].hfogcolor);
 				}
 			}
 			// The material grid resets separately from the presets. default(Color) in XNA is
@@ -260,12 +260,12 @@ namespace _3DSTG
 			// Only the key and fill light colours are rebuilt from HSV. Hemisphere colours and fog
 			// keep their stored .color, and the back light's colour is copied as stored. Running
 			// the hue wrap first means HsvToRgb only ever sees hues in [0, 1).
-			MainGame.DebugMenu.dbd[group][item].chlight[0].color = MainGame.Assets.HsvToRgb(MainGame.DebugMenu.dbd[group][item].chlight[0].hsv);
-			MainGame.DebugMenu.dbd[group][item].chlight[1].color = MainGame.Assets.HsvToRgb(MainGame.DebugMenu.dbd[group][item].chlight[1].hsv);
-			MainGame.DebugMenu.dbd[group][item].chlight[2].color = MainGame.Assets.HsvToRgb(MainGame.DebugMenu.dbd[group][item].chlight[2].hsv);
-			MainGame.DebugMenu.dbd[group][item].bglight[0].color = MainGame.Assets.HsvToRgb(MainGame.DebugMenu.dbd[group][item].bglight[0].hsv);
-			MainGame.DebugMenu.dbd[group][item].bglight[1].color = MainGame.Assets.HsvToRgb(MainGame.DebugMenu.dbd[group][item].bglight[1].hsv);
-			MainGame.DebugMenu.dbd[group][item].bglight[2].color = MainGame.Assets.HsvToRgb(MainGame.DebugMenu.dbd[group][item].bglight[2].hsv);
+			MainGame.DebugMenu.dbd[group][item].chlight[0].color = MainGame.Lighting.HsvToRgb(MainGame.DebugMenu.dbd[group][item].chlight[0].hsv);
+			MainGame.DebugMenu.dbd[group][item].chlight[1].color = MainGame.Lighting.HsvToRgb(MainGame.DebugMenu.dbd[group][item].chlight[1].hsv);
+			MainGame.DebugMenu.dbd[group][item].chlight[2].color = MainGame.Lighting.HsvToRgb(MainGame.DebugMenu.dbd[group][item].chlight[2].hsv);
+			MainGame.DebugMenu.dbd[group][item].bglight[0].color = MainGame.Lighting.HsvToRgb(MainGame.DebugMenu.dbd[group][item].bglight[0].hsv);
+			MainGame.DebugMenu.dbd[group][item].bglight[1].color = MainGame.Lighting.HsvToRgb(MainGame.DebugMenu.dbd[group][item].bglight[1].hsv);
+			MainGame.DebugMenu.dbd[group][item].bglight[2].color = MainGame.Lighting.HsvToRgb(MainGame.DebugMenu.dbd[group][item].bglight[2].hsv);
 			// Array.Copy writes into the existing Current* arrays instead of swapping references.
 			// Later edits to the preset therefore do not reach the live curve. Each destination
 			// must hold at least 5 entries, or Array.Copy throws.
@@ -286,26 +286,26 @@ namespace _3DSTG
 			// Lightdata is a struct, since default(Lightdata) has its fields set directly.
 			// Array.Copy therefore copies values, and the live lights are separate from the
 			// preset. KeyLights and FillLights need at least 3 slots.
-			System.Array.Copy(MainGame.DebugMenu.dbd[group][item].chlight, MainGame.Assets.KeyLights, 3);
-			System.Array.Copy(MainGame.DebugMenu.dbd[group][item].bglight, MainGame.Assets.FillLights, 3);
+			System.Array.Copy(MainGame.DebugMenu.dbd[group][item].chlight, MainGame.Lighting.KeyLights, 3);
+			System.Array.Copy(MainGame.DebugMenu.dbd[group][item].bglight, MainGame.Lighting.FillLights, 3);
 			// This is a struct assignment, so BackLight is a value copy of shlight.
-			MainGame.Assets.BackLight = MainGame.DebugMenu.dbd[group][item].shlight;
-			MainGame.Assets.LightRadius = MainGame.DebugMenu.dbd[group][item].lightDistance;
-			MainGame.Assets.ViewDistance = MainGame.DebugMenu.dbd[group][item].shadowMaxDepth;
-			MainGame.Assets.FieldOfView = MainGame.DebugMenu.dbd[group][item].shadowperspective;
+			MainGame.Lighting.BackLight = MainGame.DebugMenu.dbd[group][item].shlight;
+			MainGame.Lighting.LightRadius = MainGame.DebugMenu.dbd[group][item].lightDistance;
+			MainGame.Lighting.ViewDistance = MainGame.DebugMenu.dbd[group][item].shadowMaxDepth;
+			MainGame.Lighting.FieldOfView = MainGame.DebugMenu.dbd[group][item].shadowperspective;
 			// The whole Colordata is copied, both .color and .hsv. The .color here is whatever was
 			// last stored, because this method does not rebuild it from the wrapped hue.
-			MainGame.Assets.FogColor = MainGame.DebugMenu.dbd[group][item].chhemi_skycolor;
-			MainGame.Assets.ShadowColor = MainGame.DebugMenu.dbd[group][item].chhemi_groundcolor;
-			MainGame.Assets.GridColor = MainGame.DebugMenu.dbd[group][item].bghemi_skycolor;
-			MainGame.Assets.AxisColor = MainGame.DebugMenu.dbd[group][item].bghemi_groundcolor;
-			MainGame.Assets.ShadowNear = MainGame.DebugMenu.dbd[group][item].dfog_near;
-			MainGame.Assets.ShadowFar = MainGame.DebugMenu.dbd[group][item].dfog_far;
-			MainGame.Assets.Margin = MainGame.DebugMenu.dbd[group][item].hfog_near;
-			MainGame.Assets.Elevation = MainGame.DebugMenu.dbd[group][item].hfog_far;
+			MainGame.Lighting.FogColor = MainGame.DebugMenu.dbd[group][item].chhemi_skycolor;
+			MainGame.Lighting.ShadowColor = MainGame.DebugMenu.dbd[group][item].chhemi_groundcolor;
+			MainGame.Lighting.GridColor = MainGame.DebugMenu.dbd[group][item].bghemi_skycolor;
+			MainGame.Lighting.AxisColor = MainGame.DebugMenu.dbd[group][item].bghemi_groundcolor;
+			MainGame.Lighting.ShadowNear = MainGame.DebugMenu.dbd[group][item].dfog_near;
+			MainGame.Lighting.ShadowFar = MainGame.DebugMenu.dbd[group][item].dfog_far;
+			MainGame.Lighting.Margin = MainGame.DebugMenu.dbd[group][item].hfog_near;
+			MainGame.Lighting.Elevation = MainGame.DebugMenu.dbd[group][item].hfog_far;
 			// The fog colours go to ColorC and ColorD as HSV vectors, not RGB.
-			MainGame.Assets.ColorC = MainGame.DebugMenu.dbd[group][item].dfoghsv;
-			MainGame.Assets.ColorD = MainGame.DebugMenu.dbd[group][item].hfoghsv;
+			MainGame.Lighting.ColorC = MainGame.DebugMenu.dbd[group][item].dfoghsv;
+			MainGame.Lighting.ColorD = MainGame.DebugMenu.dbd[group][item].hfoghsv;
 		}
 		/// <summary>
 		/// BlendPresets cross-fades the live scene from one preset toward another. amount 0 gives
@@ -361,56 +361,56 @@ namespace _3DSTG
 				// negative.
 				MainGame.CurrentBloomIntensity = (1f - amount) * 0.2f + MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].gBloomIntensity, MainGame.DebugMenu.dbd[toGroup][toItem].gBloomIntensity, amount);
 			}
-			MainGame.Assets.KeyLights[0].pos = Vector3.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].chlight[0].pos, MainGame.DebugMenu.dbd[toGroup][toItem].chlight[0].pos, amount);
-			MainGame.Assets.KeyLights[1].pos = Vector3.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].chlight[1].pos, MainGame.DebugMenu.dbd[toGroup][toItem].chlight[1].pos, amount);
-			MainGame.Assets.KeyLights[2].pos = Vector3.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].chlight[2].pos, MainGame.DebugMenu.dbd[toGroup][toItem].chlight[2].pos, amount);
+			MainGame.Lighting.KeyLights[0].pos = Vector3.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].chlight[0].pos, MainGame.DebugMenu.dbd[toGroup][toItem].chlight[0].pos, amount);
+			MainGame.Lighting.KeyLights[1].pos = Vector3.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].chlight[1].pos, MainGame.DebugMenu.dbd[toGroup][toItem].chlight[1].pos, amount);
+			MainGame.Lighting.KeyLights[2].pos = Vector3.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].chlight[2].pos, MainGame.DebugMenu.dbd[toGroup][toItem].chlight[2].pos, amount);
 			// HSV is blended component by component, so hue moves along the plain line instead of
 			// wrapping the short way round the colour wheel. A hue of 0.9 blended with 0.1 passes
 			// through 0.5 at amount 0.5. Only .hsv is written here; the light's .color field keeps
 			// whatever it last held.
-			MainGame.Assets.KeyLights[0].hsv = Vector4.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].chlight[0].hsv, MainGame.DebugMenu.dbd[toGroup][toItem].chlight[0].hsv, amount);
-			MainGame.Assets.KeyLights[1].hsv = Vector4.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].chlight[1].hsv, MainGame.DebugMenu.dbd[toGroup][toItem].chlight[1].hsv, amount);
-			MainGame.Assets.KeyLights[2].hsv = Vector4.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].chlight[2].hsv, MainGame.DebugMenu.dbd[toGroup][toItem].chlight[2].hsv, amount);
-			MainGame.Assets.KeyLights[0].rot = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].chlight[0].rot, MainGame.DebugMenu.dbd[toGroup][toItem].chlight[0].rot, amount);
-			MainGame.Assets.KeyLights[1].rot = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].chlight[1].rot, MainGame.DebugMenu.dbd[toGroup][toItem].chlight[1].rot, amount);
-			MainGame.Assets.KeyLights[2].rot = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].chlight[2].rot, MainGame.DebugMenu.dbd[toGroup][toItem].chlight[2].rot, amount);
-			MainGame.Assets.KeyLights[0].arc = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].chlight[0].arc, MainGame.DebugMenu.dbd[toGroup][toItem].chlight[0].arc, amount);
-			MainGame.Assets.KeyLights[1].arc = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].chlight[1].arc, MainGame.DebugMenu.dbd[toGroup][toItem].chlight[1].arc, amount);
-			MainGame.Assets.KeyLights[2].arc = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].chlight[2].arc, MainGame.DebugMenu.dbd[toGroup][toItem].chlight[2].arc, amount);
-			MainGame.Assets.FillLights[0].pos = Vector3.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].bglight[0].pos, MainGame.DebugMenu.dbd[toGroup][toItem].bglight[0].pos, amount);
-			MainGame.Assets.FillLights[1].pos = Vector3.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].bglight[1].pos, MainGame.DebugMenu.dbd[toGroup][toItem].bglight[1].pos, amount);
-			MainGame.Assets.FillLights[2].pos = Vector3.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].bglight[2].pos, MainGame.DebugMenu.dbd[toGroup][toItem].bglight[2].pos, amount);
-			MainGame.Assets.FillLights[0].hsv = Vector4.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].bglight[0].hsv, MainGame.DebugMenu.dbd[toGroup][toItem].bglight[0].hsv, amount);
-			MainGame.Assets.FillLights[1].hsv = Vector4.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].bglight[1].hsv, MainGame.DebugMenu.dbd[toGroup][toItem].bglight[1].hsv, amount);
-			MainGame.Assets.FillLights[2].hsv = Vector4.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].bglight[2].hsv, MainGame.DebugMenu.dbd[toGroup][toItem].bglight[2].hsv, amount);
-			MainGame.Assets.FillLights[0].rot = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].bglight[0].rot, MainGame.DebugMenu.dbd[toGroup][toItem].bglight[0].rot, amount);
-			MainGame.Assets.FillLights[1].rot = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].bglight[1].rot, MainGame.DebugMenu.dbd[toGroup][toItem].bglight[1].rot, amount);
-			MainGame.Assets.FillLights[2].rot = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].bglight[2].rot, MainGame.DebugMenu.dbd[toGroup][toItem].bglight[2].rot, amount);
-			MainGame.Assets.FillLights[0].arc = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].bglight[0].arc, MainGame.DebugMenu.dbd[toGroup][toItem].bglight[0].arc, amount);
-			MainGame.Assets.FillLights[1].arc = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].bglight[1].arc, MainGame.DebugMenu.dbd[toGroup][toItem].bglight[1].arc, amount);
-			MainGame.Assets.FillLights[2].arc = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].bglight[2].arc, MainGame.DebugMenu.dbd[toGroup][toItem].bglight[2].arc, amount);
-			MainGame.Assets.BackLight.pos = Vector3.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].shlight.pos, MainGame.DebugMenu.dbd[toGroup][toItem].shlight.pos, amount);
-			MainGame.Assets.BackLight.hsv = Vector4.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].shlight.hsv, MainGame.DebugMenu.dbd[toGroup][toItem].shlight.hsv, amount);
-			MainGame.Assets.BackLight.rot = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].shlight.rot, MainGame.DebugMenu.dbd[toGroup][toItem].shlight.rot, amount);
-			MainGame.Assets.BackLight.arc = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].shlight.arc, MainGame.DebugMenu.dbd[toGroup][toItem].shlight.arc, amount);
-			MainGame.Assets.LightRadius = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].lightDistance, MainGame.DebugMenu.dbd[toGroup][toItem].lightDistance, amount);
-			MainGame.Assets.ViewDistance = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].shadowMaxDepth, MainGame.DebugMenu.dbd[toGroup][toItem].shadowMaxDepth, amount);
-			MainGame.Assets.FieldOfView = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].shadowperspective, MainGame.DebugMenu.dbd[toGroup][toItem].shadowperspective, amount);
+			MainGame.Lighting.KeyLights[0].hsv = Vector4.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].chlight[0].hsv, MainGame.DebugMenu.dbd[toGroup][toItem].chlight[0].hsv, amount);
+			MainGame.Lighting.KeyLights[1].hsv = Vector4.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].chlight[1].hsv, MainGame.DebugMenu.dbd[toGroup][toItem].chlight[1].hsv, amount);
+			MainGame.Lighting.KeyLights[2].hsv = Vector4.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].chlight[2].hsv, MainGame.DebugMenu.dbd[toGroup][toItem].chlight[2].hsv, amount);
+			MainGame.Lighting.KeyLights[0].rot = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].chlight[0].rot, MainGame.DebugMenu.dbd[toGroup][toItem].chlight[0].rot, amount);
+			MainGame.Lighting.KeyLights[1].rot = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].chlight[1].rot, MainGame.DebugMenu.dbd[toGroup][toItem].chlight[1].rot, amount);
+			MainGame.Lighting.KeyLights[2].rot = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].chlight[2].rot, MainGame.DebugMenu.dbd[toGroup][toItem].chlight[2].rot, amount);
+			MainGame.Lighting.KeyLights[0].arc = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].chlight[0].arc, MainGame.DebugMenu.dbd[toGroup][toItem].chlight[0].arc, amount);
+			MainGame.Lighting.KeyLights[1].arc = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].chlight[1].arc, MainGame.DebugMenu.dbd[toGroup][toItem].chlight[1].arc, amount);
+			MainGame.Lighting.KeyLights[2].arc = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].chlight[2].arc, MainGame.DebugMenu.dbd[toGroup][toItem].chlight[2].arc, amount);
+			MainGame.Lighting.FillLights[0].pos = Vector3.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].bglight[0].pos, MainGame.DebugMenu.dbd[toGroup][toItem].bglight[0].pos, amount);
+			MainGame.Lighting.FillLights[1].pos = Vector3.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].bglight[1].pos, MainGame.DebugMenu.dbd[toGroup][toItem].bglight[1].pos, amount);
+			MainGame.Lighting.FillLights[2].pos = Vector3.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].bglight[2].pos, MainGame.DebugMenu.dbd[toGroup][toItem].bglight[2].pos, amount);
+			MainGame.Lighting.FillLights[0].hsv = Vector4.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].bglight[0].hsv, MainGame.DebugMenu.dbd[toGroup][toItem].bglight[0].hsv, amount);
+			MainGame.Lighting.FillLights[1].hsv = Vector4.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].bglight[1].hsv, MainGame.DebugMenu.dbd[toGroup][toItem].bglight[1].hsv, amount);
+			MainGame.Lighting.FillLights[2].hsv = Vector4.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].bglight[2].hsv, MainGame.DebugMenu.dbd[toGroup][toItem].bglight[2].hsv, amount);
+			MainGame.Lighting.FillLights[0].rot = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].bglight[0].rot, MainGame.DebugMenu.dbd[toGroup][toItem].bglight[0].rot, amount);
+			MainGame.Lighting.FillLights[1].rot = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].bglight[1].rot, MainGame.DebugMenu.dbd[toGroup][toItem].bglight[1].rot, amount);
+			MainGame.Lighting.FillLights[2].rot = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].bglight[2].rot, MainGame.DebugMenu.dbd[toGroup][toItem].bglight[2].rot, amount);
+			MainGame.Lighting.FillLights[0].arc = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].bglight[0].arc, MainGame.DebugMenu.dbd[toGroup][toItem].bglight[0].arc, amount);
+			MainGame.Lighting.FillLights[1].arc = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].bglight[1].arc, MainGame.DebugMenu.dbd[toGroup][toItem].bglight[1].arc, amount);
+			MainGame.Lighting.FillLights[2].arc = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].bglight[2].arc, MainGame.DebugMenu.dbd[toGroup][toItem].bglight[2].arc, amount);
+			MainGame.Lighting.BackLight.pos = Vector3.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].shlight.pos, MainGame.DebugMenu.dbd[toGroup][toItem].shlight.pos, amount);
+			MainGame.Lighting.BackLight.hsv = Vector4.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].shlight.hsv, MainGame.DebugMenu.dbd[toGroup][toItem].shlight.hsv, amount);
+			MainGame.Lighting.BackLight.rot = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].shlight.rot, MainGame.DebugMenu.dbd[toGroup][toItem].shlight.rot, amount);
+			MainGame.Lighting.BackLight.arc = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].shlight.arc, MainGame.DebugMenu.dbd[toGroup][toItem].shlight.arc, amount);
+			MainGame.Lighting.LightRadius = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].lightDistance, MainGame.DebugMenu.dbd[toGroup][toItem].lightDistance, amount);
+			MainGame.Lighting.ViewDistance = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].shadowMaxDepth, MainGame.DebugMenu.dbd[toGroup][toItem].shadowMaxDepth, amount);
+			MainGame.Lighting.FieldOfView = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].shadowperspective, MainGame.DebugMenu.dbd[toGroup][toItem].shadowperspective, amount);
 			// Only the hsv part of the hemisphere colours is blended. The .color parts of
 			// FogColor, ShadowColor, GridColor and AxisColor are left as ApplyPreset or earlier
 			// code left them.
-			MainGame.Assets.FogColor.hsv = Vector4.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].chhemi_skycolor.hsv, MainGame.DebugMenu.dbd[toGroup][toItem].chhemi_skycolor.hsv, amount);
-			MainGame.Assets.ShadowColor.hsv = Vector4.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].chhemi_groundcolor.hsv, MainGame.DebugMenu.dbd[toGroup][toItem].chhemi_groundcolor.hsv, amount);
-			MainGame.Assets.GridColor.hsv = Vector4.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].bghemi_skycolor.hsv, MainGame.DebugMenu.dbd[toGroup][toItem].bghemi_skycolor.hsv, amount);
-			MainGame.Assets.AxisColor.hsv = Vector4.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].bghemi_groundcolor.hsv, MainGame.DebugMenu.dbd[toGroup][toItem].bghemi_groundcolor.hsv, amount);
-			MainGame.Assets.ShadowNear = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].dfog_near, MainGame.DebugMenu.dbd[toGroup][toItem].dfog_near, amount);
-			MainGame.Assets.ShadowFar = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].dfog_far, MainGame.DebugMenu.dbd[toGroup][toItem].dfog_far, amount);
-			MainGame.Assets.Margin = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].hfog_near, MainGame.DebugMenu.dbd[toGroup][toItem].hfog_near, amount);
-			MainGame.Assets.Elevation = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].hfog_far, MainGame.DebugMenu.dbd[toGroup][toItem].hfog_far, amount);
+			MainGame.Lighting.FogColor.hsv = Vector4.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].chhemi_skycolor.hsv, MainGame.DebugMenu.dbd[toGroup][toItem].chhemi_skycolor.hsv, amount);
+			MainGame.Lighting.ShadowColor.hsv = Vector4.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].chhemi_groundcolor.hsv, MainGame.DebugMenu.dbd[toGroup][toItem].chhemi_groundcolor.hsv, amount);
+			MainGame.Lighting.GridColor.hsv = Vector4.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].bghemi_skycolor.hsv, MainGame.DebugMenu.dbd[toGroup][toItem].bghemi_skycolor.hsv, amount);
+			MainGame.Lighting.AxisColor.hsv = Vector4.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].bghemi_groundcolor.hsv, MainGame.DebugMenu.dbd[toGroup][toItem].bghemi_groundcolor.hsv, amount);
+			MainGame.Lighting.ShadowNear = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].dfog_near, MainGame.DebugMenu.dbd[toGroup][toItem].dfog_near, amount);
+			MainGame.Lighting.ShadowFar = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].dfog_far, MainGame.DebugMenu.dbd[toGroup][toItem].dfog_far, amount);
+			MainGame.Lighting.Margin = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].hfog_near, MainGame.DebugMenu.dbd[toGroup][toItem].hfog_near, amount);
+			MainGame.Lighting.Elevation = MathHelper.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].hfog_far, MainGame.DebugMenu.dbd[toGroup][toItem].hfog_far, amount);
 			// The fog colours are blended and handed over as HSV vectors, not RGB, which is the
 			// same as what ApplyPreset passes.
-			MainGame.Assets.ColorC = Vector4.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].dfoghsv, MainGame.DebugMenu.dbd[toGroup][toItem].dfoghsv, amount);
-			MainGame.Assets.ColorD = Vector4.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].hfoghsv, MainGame.DebugMenu.dbd[toGroup][toItem].hfoghsv, amount);
+			MainGame.Lighting.ColorC = Vector4.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].dfoghsv, MainGame.DebugMenu.dbd[toGroup][toItem].dfoghsv, amount);
+			MainGame.Lighting.ColorD = Vector4.Lerp(MainGame.DebugMenu.dbd[fromGroup][fromItem].hfoghsv, MainGame.DebugMenu.dbd[toGroup][toItem].hfoghsv, amount);
 		}
 	}
 }

@@ -242,18 +242,18 @@ namespace _3DSTG
 
             // The HSV values have to be derived after every color is set, or they would describe
             // stale colors.
-            ActiveSettings.chlight[0].hsv = Assets.RgbToHsv(ActiveSettings.chlight[0].color);
-            ActiveSettings.chlight[1].hsv = Assets.RgbToHsv(ActiveSettings.chlight[1].color);
-            ActiveSettings.chlight[2].hsv = Assets.RgbToHsv(ActiveSettings.chlight[2].color);
-            ActiveSettings.bglight[0].hsv = Assets.RgbToHsv(ActiveSettings.bglight[0].color);
-            ActiveSettings.bglight[1].hsv = Assets.RgbToHsv(ActiveSettings.bglight[1].color);
-            ActiveSettings.bglight[2].hsv = Assets.RgbToHsv(ActiveSettings.bglight[2].color);
-            ActiveSettings.chhemi_skycolor.hsv = Assets.RgbToHsv(ActiveSettings.chhemi_skycolor.color);
-            ActiveSettings.chhemi_groundcolor.hsv = Assets.RgbToHsv(ActiveSettings.chhemi_groundcolor.color);
-            ActiveSettings.bghemi_skycolor.hsv = Assets.RgbToHsv(ActiveSettings.bghemi_skycolor.color);
-            ActiveSettings.bghemi_groundcolor.hsv = Assets.RgbToHsv(ActiveSettings.bghemi_groundcolor.color);
-            ActiveSettings.dfoghsv = Assets.RgbToHsv(ActiveSettings.dfogcolor);
-            ActiveSettings.hfoghsv = Assets.RgbToHsv(ActiveSettings.hfogcolor);
+            ActiveSettings.chlight[0].hsv = Lighting.RgbToHsv(ActiveSettings.chlight[0].color);
+            ActiveSettings.chlight[1].hsv = Lighting.RgbToHsv(ActiveSettings.chlight[1].color);
+            ActiveSettings.chlight[2].hsv = Lighting.RgbToHsv(ActiveSettings.chlight[2].color);
+            ActiveSettings.bglight[0].hsv = Lighting.RgbToHsv(ActiveSettings.bglight[0].color);
+            ActiveSettings.bglight[1].hsv = Lighting.RgbToHsv(ActiveSettings.bglight[1].color);
+            ActiveSettings.bglight[2].hsv = Lighting.RgbToHsv(ActiveSettings.bglight[2].color);
+            ActiveSettings.chhemi_skycolor.hsv = Lighting.RgbToHsv(ActiveSettings.chhemi_skycolor.color);
+            ActiveSettings.chhemi_groundcolor.hsv = Lighting.RgbToHsv(ActiveSettings.chhemi_groundcolor.color);
+            ActiveSettings.bghemi_skycolor.hsv = Lighting.RgbToHsv(ActiveSettings.bghemi_skycolor.color);
+            ActiveSettings.bghemi_groundcolor.hsv = Lighting.RgbToHsv(ActiveSettings.bghemi_groundcolor.color);
+            ActiveSettings.dfoghsv = Lighting.RgbToHsv(ActiveSettings.dfogcolor);
+            ActiveSettings.hfoghsv = Lighting.RgbToHsv(ActiveSettings.hfogcolor);
         }
         public static float NextFloat()
         {
@@ -282,7 +282,7 @@ namespace _3DSTG
         }
         private void UpdateMenu()
         {
-            Menu.SaveScreenshot();
+            SaveFiles.SaveScreenshot();
         }
         private void HandleActivated(object sender, EventArgs e)
         {
@@ -313,7 +313,7 @@ namespace _3DSTG
             // clockwise here; the default counter-clockwise mode is restored before the target is
             // released.
             base.GraphicsDevice.RenderState.CullMode = CullMode.CullClockwiseFace;
-            if (EffectPool.Health > 0)
+            if (Player.Health > 0)
             {
                 if (ActivePreset == MainGame.MenuKind.Stage3 || ActivePreset == MainGame.MenuKind.Stage10)
                 {
@@ -325,7 +325,7 @@ namespace _3DSTG
             if (CurrentMode == MainGame.GameMode.Playing) {
                 if (ActivePreset == MainGame.MenuKind.Stage3 || ActivePreset== MainGame.MenuKind.Stage10)
                 {
-                       EffectRenderer.DrawAnimatedMeshes(Level.HitSprite.Model, StringTable.GetString(-1576633786), ViewMatrix, LightViewMatrix, base.GraphicsDevice, StepTime);
+                       EffectRenderer.DrawAnimatedMeshes(Spawner.HitSprite.Model, StringTable.GetString(-1576633786), ViewMatrix, LightViewMatrix, base.GraphicsDevice, StepTime);
                     
                 }
             }
@@ -447,9 +447,9 @@ namespace _3DSTG
             EffectRenderer.SetReflected(false);
             // The effect pool draws only while playing, with health above zero and no finish delay
             // running.
-            if (CurrentMode == MainGame.GameMode.Playing && EffectPool.Health > 0 && Stage.FinishDelay == 0) { EffectPool.Draw(base.GraphicsDevice, elapsed); }
-            if (CurrentMode == MainGame.GameMode.Playing) { EffectRenderer.DrawAnimatedMeshes(Level.HitSprite.Model, StringTable.GetString(-1576634558), ViewMatrix, LightViewMatrix, base.GraphicsDevice, elapsed); }
-            if (CurrentMode == MainGame.GameMode.Playing) { Hud.DrawAll(elapsed, base.GraphicsDevice); }
+            if (CurrentMode == MainGame.GameMode.Playing && Player.Health > 0 && Stage.FinishDelay == 0) { Player.Draw(base.GraphicsDevice, elapsed); }
+            if (CurrentMode == MainGame.GameMode.Playing) { EffectRenderer.DrawAnimatedMeshes(Spawner.HitSprite.Model, StringTable.GetString(-1576634558), ViewMatrix, LightViewMatrix, base.GraphicsDevice, elapsed); }
+            if (CurrentMode == MainGame.GameMode.Playing) { Bosses.DrawAll(elapsed, base.GraphicsDevice); }
 
 
           

@@ -46,14 +46,14 @@ namespace _3DSTG
             ResetFrame = 0;
             StartFrame = 0;
             Score = 0;
-            Input.CurrentView = GameFlowComponent.MenuSlot.First;
-            EffectPool.Reset();
-            Scoring.ResetParticles();
-            Level.ResetAll();
-            Hud.ResetAll();
-            Enemies.Reset();
-            audioPlayer.Reset();
-            Levels.Reset();
+            GameFlow.CurrentView = GameFlowComponent.MenuSlot.First;
+            Player.Reset();
+            PlayerShots.ResetParticles();
+            Spawner.ResetAll();
+            Bosses.ResetAll();
+            EnemyBullets.Reset();
+            ParticleEffects.Reset();
+            GameEffects.Reset();
             // Marks every slot of both pools expired, including slots past the live counts. The
             // counts are then zeroed below, so the pools restart empty.
             ExpireObjects();
@@ -455,15 +455,15 @@ namespace _3DSTG
                                 // light's offset, then moved by the camera target. Matrix order is
                                 // scale, WorldMatrix, light offset, target, so the offset stays
                                 // relative to the target.
-                                world2 = Matrix.CreateScale(Assets.LightDistance / 30f) * WorldMatrix * Matrix.CreateTranslation(Assets.KeyLights[0].pos) * Matrix.CreateTranslation(Camera.CameraTarget);
+                                world2 = Matrix.CreateScale(Lighting.LightDistance / 30f) * WorldMatrix * Matrix.CreateTranslation(Lighting.KeyLights[0].pos) * Matrix.CreateTranslation(Camera.CameraTarget);
                             }
                             if (pair == 1)
                             {
-                                world2 = Matrix.CreateScale(Assets.LightDistance / 30f) * WorldMatrix * Matrix.CreateTranslation(Assets.KeyLights[1].pos) * Matrix.CreateTranslation(Camera.CameraTarget);
+                                world2 = Matrix.CreateScale(Lighting.LightDistance / 30f) * WorldMatrix * Matrix.CreateTranslation(Lighting.KeyLights[1].pos) * Matrix.CreateTranslation(Camera.CameraTarget);
                             }
                             if (pair == 2)
                             {
-                                world2 = Matrix.CreateScale(Assets.LightDistance / 30f) * WorldMatrix * Matrix.CreateTranslation(Assets.KeyLights[2].pos) * Matrix.CreateTranslation(Camera.CameraTarget);
+                                world2 = Matrix.CreateScale(Lighting.LightDistance / 30f) * WorldMatrix * Matrix.CreateTranslation(Lighting.KeyLights[2].pos) * Matrix.CreateTranslation(Camera.CameraTarget);
                             }
 
                             effect.Parameters[StringTable.GetString(-1576634528)].SetValue(world2);
@@ -474,27 +474,27 @@ namespace _3DSTG
                             {
                                 // Each of the three copies is tinted with its own light's colour,
                                 // as both diffuse and ambient.
-                                effect.DiffuseColor = new Vector3(Assets.KeyLights[0].color.X, Assets.KeyLights[0].color.Y, Assets.KeyLights[0].color.Z);
+                                effect.DiffuseColor = new Vector3(Lighting.KeyLights[0].color.X, Lighting.KeyLights[0].color.Y, Lighting.KeyLights[0].color.Z);
                             }
                             if (pair == 0)
                             {
-                                effect.AmbientLightColor = new Vector3(Assets.KeyLights[0].color.X, Assets.KeyLights[0].color.Y, Assets.KeyLights[0].color.Z);
+                                effect.AmbientLightColor = new Vector3(Lighting.KeyLights[0].color.X, Lighting.KeyLights[0].color.Y, Lighting.KeyLights[0].color.Z);
                             }
                             if (pair == 1)
                             {
-                                effect.DiffuseColor = new Vector3(Assets.KeyLights[1].color.X, Assets.KeyLights[1].color.Y, Assets.KeyLights[1].color.Z);
+                                effect.DiffuseColor = new Vector3(Lighting.KeyLights[1].color.X, Lighting.KeyLights[1].color.Y, Lighting.KeyLights[1].color.Z);
                             }
                             if (pair == 1)
                             {
-                                effect.AmbientLightColor = new Vector3(Assets.KeyLights[1].color.X, Assets.KeyLights[1].color.Y, Assets.KeyLights[1].color.Z);
+                                effect.AmbientLightColor = new Vector3(Lighting.KeyLights[1].color.X, Lighting.KeyLights[1].color.Y, Lighting.KeyLights[1].color.Z);
                             }
                             if (pair == 2)
                             {
-                                effect.DiffuseColor = new Vector3(Assets.KeyLights[2].color.X, Assets.KeyLights[2].color.Y, Assets.KeyLights[2].color.Z);
+                                effect.DiffuseColor = new Vector3(Lighting.KeyLights[2].color.X, Lighting.KeyLights[2].color.Y, Lighting.KeyLights[2].color.Z);
                             }
                             if (pair == 2)
                             {
-                                effect.AmbientLightColor = new Vector3(Assets.KeyLights[2].color.X, Assets.KeyLights[2].color.Y, Assets.KeyLights[2].color.Z);
+                                effect.AmbientLightColor = new Vector3(Lighting.KeyLights[2].color.X, Lighting.KeyLights[2].color.Y, Lighting.KeyLights[2].color.Z);
                             }
                         }
                         mesh.Draw();
@@ -513,42 +513,42 @@ namespace _3DSTG
                             Matrix world2 = WorldMatrix;
                             if (pair == 0)
                             {
-                                world2 = Matrix.CreateScale(Assets.LightDistance / 30f) * WorldMatrix * Matrix.CreateTranslation(Assets.FillLights[0].pos) * Matrix.CreateTranslation(Camera.CameraTarget);
+                                world2 = Matrix.CreateScale(Lighting.LightDistance / 30f) * WorldMatrix * Matrix.CreateTranslation(Lighting.FillLights[0].pos) * Matrix.CreateTranslation(Camera.CameraTarget);
                             }
                             if (pair == 1)
                             {
-                                world2 = Matrix.CreateScale(Assets.LightDistance / 30f) * WorldMatrix * Matrix.CreateTranslation(Assets.FillLights[1].pos) * Matrix.CreateTranslation(Camera.CameraTarget);
+                                world2 = Matrix.CreateScale(Lighting.LightDistance / 30f) * WorldMatrix * Matrix.CreateTranslation(Lighting.FillLights[1].pos) * Matrix.CreateTranslation(Camera.CameraTarget);
                             }
                             if (pair == 2)
                             {
-                                world2 = Matrix.CreateScale(Assets.LightDistance / 30f) * WorldMatrix * Matrix.CreateTranslation(Assets.FillLights[2].pos) * Matrix.CreateTranslation(Camera.CameraTarget);
+                                world2 = Matrix.CreateScale(Lighting.LightDistance / 30f) * WorldMatrix * Matrix.CreateTranslation(Lighting.FillLights[2].pos) * Matrix.CreateTranslation(Camera.CameraTarget);
                             }
                             effect.Parameters[StringTable.GetString(-1576634528)].SetValue(world2);
                             effect.Parameters[StringTable.GetString(-1576634516)].SetValue(ViewMatrix);
                             effect.Parameters[StringTable.GetString(-1576634501)].SetValue(LightViewMatrix);
                             if (pair == 0)
                             {
-                                effect.DiffuseColor = new Vector3(Assets.FillLights[0].color.X, Assets.FillLights[0].color.Y, Assets.FillLights[0].color.Z);
+                                effect.DiffuseColor = new Vector3(Lighting.FillLights[0].color.X, Lighting.FillLights[0].color.Y, Lighting.FillLights[0].color.Z);
                             }
                             if (pair == 0)
                             {
-                                effect.AmbientLightColor = new Vector3(Assets.FillLights[0].color.X, Assets.FillLights[0].color.Y, Assets.FillLights[0].color.Z);
+                                effect.AmbientLightColor = new Vector3(Lighting.FillLights[0].color.X, Lighting.FillLights[0].color.Y, Lighting.FillLights[0].color.Z);
                             }
                             if (pair == 1)
                             {
-                                effect.DiffuseColor = new Vector3(Assets.FillLights[1].color.X, Assets.FillLights[1].color.Y, Assets.FillLights[1].color.Z);
+                                effect.DiffuseColor = new Vector3(Lighting.FillLights[1].color.X, Lighting.FillLights[1].color.Y, Lighting.FillLights[1].color.Z);
                             }
                             if (pair == 1)
                             {
-                                effect.AmbientLightColor = new Vector3(Assets.FillLights[1].color.X, Assets.FillLights[1].color.Y, Assets.FillLights[1].color.Z);
+                                effect.AmbientLightColor = new Vector3(Lighting.FillLights[1].color.X, Lighting.FillLights[1].color.Y, Lighting.FillLights[1].color.Z);
                             }
                             if (pair == 2)
                             {
-                                effect.DiffuseColor = new Vector3(Assets.FillLights[2].color.X, Assets.FillLights[2].color.Y, Assets.FillLights[2].color.Z);
+                                effect.DiffuseColor = new Vector3(Lighting.FillLights[2].color.X, Lighting.FillLights[2].color.Y, Lighting.FillLights[2].color.Z);
                             }
                             if (pair == 2)
                             {
-                                effect.AmbientLightColor = new Vector3(Assets.FillLights[2].color.X, Assets.FillLights[2].color.Y, Assets.FillLights[2].color.Z);
+                                effect.AmbientLightColor = new Vector3(Lighting.FillLights[2].color.X, Lighting.FillLights[2].color.Y, Lighting.FillLights[2].color.Z);
                             }
                         }
                         mesh.Draw();
@@ -565,7 +565,7 @@ namespace _3DSTG
                         Matrix world2 = WorldMatrix;
                         // The back-light copy uses a larger scale, LightDistance / 10, and is
                         // drawn black.
-                        world2 = Matrix.CreateScale(Assets.LightDistance / 10f) * WorldMatrix * Matrix.CreateTranslation(Assets.BackLight.pos) * Matrix.CreateTranslation(Camera.CameraTarget);
+                        world2 = Matrix.CreateScale(Lighting.LightDistance / 10f) * WorldMatrix * Matrix.CreateTranslation(Lighting.BackLight.pos) * Matrix.CreateTranslation(Camera.CameraTarget);
                         effect.Parameters[StringTable.GetString(-1576634528)].SetValue(world2);
                         effect.Parameters[StringTable.GetString(-1576634516)].SetValue(ViewMatrix);
                         effect.Parameters[StringTable.GetString(-1576634501)].SetValue(LightViewMatrix);

@@ -22,7 +22,7 @@ namespace _3DSTG {
         [DllImport("user32.dll", CallingConvention=CallingConvention.StdCall)]
         private static extern IntPtr CallWindowProc(IntPtr lpPrevWndProc, IntPtr hWnd, uint Msg, IntPtr wParam, IntPtr lParam);
         /// <summary>
-        /// Sets every option to its default first, so that Menu.LoadConfig can overwrite only the
+        /// Sets every option to its default first, so that SaveFiles.LoadConfig can overwrite only the
         /// values that were saved and the rest keep these defaults.
         /// </summary>
         public MainGame() {
@@ -48,7 +48,7 @@ namespace _3DSTG {
             Config.vibration = 0.5f;
             // This must run after the defaults above and before anything below reads Config (the
             // auto-update check, FULLSCREEN and AA).
-            Menu.LoadConfig();
+            SaveFiles.LoadConfig();
             BuildSystemReport();
             // The update check runs only when it is enabled, and the version fetch and install
             // prompt only when the connection check leaves isOnline set.
@@ -115,23 +115,23 @@ namespace _3DSTG {
                         Components.Add(ParticleLayer);
                         Components.Add(ShieldLayer);
                     }
-                    Navigation = new SceneSelector(this);
+                    PostProcess = new SceneSelector(this);
                     scoreHud = new ScoreHud(this);
                     messageHud = new GameRenderer(this);
-                    Input = new GameFlowComponent(this);
-                    resultScreen = new DebugMenuOverlay(this);
+                    GameFlow = new GameFlowComponent(this);
+                    debugMenuOverlay = new DebugMenuOverlay(this);
                     // HUD and overlays use 800 to 1200, so they always draw above every scene
                     // layer (100 to 700).
                     messageHud.DrawOrder = 900;
                     scoreHud.DrawOrder = 800;
-                    Navigation.DrawOrder = 1000;
-                    Input.DrawOrder = 1100;
-                    resultScreen.DrawOrder = 1200;
+                    PostProcess.DrawOrder = 1000;
+                    GameFlow.DrawOrder = 1100;
+                    debugMenuOverlay.DrawOrder = 1200;
                     Components.Add(scoreHud);
-                    Components.Add(Navigation);
-                    Components.Add(resultScreen);
+                    Components.Add(PostProcess);
+                    Components.Add(debugMenuOverlay);
                     Components.Add(messageHud);
-                    Components.Add(Input);
+                    Components.Add(GameFlow);
                 }
             }
             catch {
@@ -159,9 +159,9 @@ namespace _3DSTG {
                     if (Bombs == 0) {
                         DrawPalette();
                     }
-                    // Input is updated inside the extra frames too, so its timers keep pace with
+                    // GameFlow is updated inside the extra frames too, so its timers keep pace with
                     // the frames that are skipped ahead.
-                    Input.Update(g);
+                    GameFlow.Update(g);
                 }
             }
             // The regular frame always runs, even when the catch-up loop did not.
@@ -243,11 +243,11 @@ namespace _3DSTG {
             if (inputDelay > 0) {
                 inputDelay--;
             }
-            if (Input.ComboCount > 0) {
-                Input.ComboCount--;
+            if (GameFlow.ComboCount > 0) {
+                GameFlow.ComboCount--;
             }
-            if (Input.SelectedIndex > 0) {
-                Input.SelectedIndex--;
+            if (GameFlow.SelectedIndex > 0) {
+                GameFlow.SelectedIndex--;
             }
             // Pad and keyboard are read once per frame and shared through static fields. Every
             // consumer below sees the same snapshot.
@@ -267,14 +267,14 @@ namespace _3DSTG {
             // request. Lives and Bombs go back to 0 because they are used below as frame counters
             // since the reset.
             if (!IsPaused && resetRequested) {
-                EffectPool.Reset();
-                Scoring.ResetParticles();
-                Level.ResetAll();
-                Level.LoadContent(Content);
-                Hud.ResetAll();
-                Hud.LoadModels(Content);
-                Enemies.Reset();
-                audioPlayer.Reset();
+                Player.Reset();
+                PlayerShots.ResetParticles();
+                Spawner.ResetAll();
+                Spawner.LoadContent(Content);
+                Bosses.ResetAll();
+                Bosses.LoadModels(Content);
+                EnemyBullets.Reset();
+                ParticleEffects.Reset();
                 LoadActivePreset();
                 resetRequested = false;
                 Lives = 0;
@@ -291,7 +291,7 @@ namespace _3DSTG {
             if (CurrentMode == GameMode.Menu || CurrentMode == GameMode.Title || CurrentMode == GameMode.Ranking) {
                 ApplyPreset(0, 0);
             }
-            Assets.UpdateScene();
+            Lighting.UpdateScene();
             if (IsDebugMenuOpen && IsPaused) {
                 BuildColorLookup();
             }
@@ -320,10 +320,10 @@ namespace _3DSTG {
                 }
                 // The combo drains one point per frame while the ship has health. In Endless past
                 // stage 100 it drains a second point, so it decays twice as fast.
-                if (Combo > 0 && EffectPool.Health > 0 && !isStepMode) {
+                if (Combo > 0 && Player.Health > 0 && !isStepMode) {
                     Combo--;
                 }
-                if (Combo > 0 && EffectPool.Health > 0 && ScoreDisplayMode == FillState.Endless && Stage.StageNumber > 100 && !isStepMode) {
+                if (Combo > 0 && Player.Health > 0 && ScoreDisplayMode == FillState.Endless && Stage.StageNumber > 100 && !isStepMode) {
                     Combo--;
                 }
                 // The camera is solved before the matrices are copied out of it.
@@ -340,7 +340,7 @@ namespace _3DSTG {
                 // planes are 0.1.
                 LightViewMatrix = Matrix.CreatePerspectiveFieldOfView(MathHelper.ToRadians(Camera.MinHeight), playAspect, 0.1f, 3000f);
                 ProjectionMatrix = Matrix.CreatePerspectiveFieldOfView(MathHelper.ToRadians(Camera.MaxHeight), playAspect, 0.1f, 22000f);
-                EffectPool.HandleMovement();
+                Player.HandleMovement();
                 soundManager.Update();
                 Camera.Update();
                 if (isStepMode) {
@@ -348,34 +348,34 @@ namespace _3DSTG {
                 }
                 // Recomputed every frame because the shadow and margin values may change as the
                 // scene updates.
-                Assets.Position2D = ComputePerspectiveRatio(Assets.ShadowNear, Assets.ShadowFar);
-                Assets.Scale2D = ComputePerspectiveRatio(Assets.Margin, Assets.Elevation);
+                Lighting.Position2D = ComputePerspectiveRatio(Lighting.ShadowNear, Lighting.ShadowFar);
+                Lighting.Scale2D = ComputePerspectiveRatio(Lighting.Margin, Lighting.Elevation);
                 // New spawns stop in step mode and while IsDebugMenuOpen is set, but objects that
                 // already exist keep moving below.
                 if (!IsDebugMenuOpen && !isStepMode) {
-                    Level.UpdateSpawning();
+                    Spawner.UpdateSpawning();
                 }
-                Hud.SpawnScheduled();
-                Level.MoveTargets();
-                Enemies.UpdateBullets();
+                Bosses.SpawnScheduled();
+                Spawner.MoveTargets();
+                EnemyBullets.UpdateBullets();
                 Scene.SpawnEnvironment();
-                Hud.UpdateAll();
+                Bosses.UpdateAll();
                 // Shots spawn only while ShakeTimer is running.
                 if (Stage.ShakeTimer > 0) {
-                    EffectPool.SpawnShots();
+                    Player.SpawnShots();
                 }
-                Scoring.ApplyCollisions();
-                Levels.UpdateProjectiles();
-                EffectPool.UpdateRespawnTimer();
-                if (EffectPool.Health > 0) {
-                    EffectPool.UpdateAim();
+                PlayerShots.ApplyCollisions();
+                GameEffects.UpdateProjectiles();
+                Player.UpdateRespawnTimer();
+                if (Player.Health > 0) {
+                    Player.UpdateAim();
                 }
                 // Rewinds the particle cursor to slot 0 once no particle is live, so the next
                 // spawn searches from the beginning.
-                if (audioPlayer.ActiveCount == 0) {
-                    audioPlayer.ParticleCount = 0;
+                if (ParticleEffects.ActiveCount == 0) {
+                    ParticleEffects.ParticleCount = 0;
                 }
-                audioPlayer.Update();
+                ParticleEffects.Update();
                 // In Arcade, 110 objects spawn every frame while a combo is running.
                 if (ScoreDisplayMode == FillState.Normal && Combo > 0) {
                     for (int n = 0; n < 110; n++) {
@@ -434,8 +434,8 @@ namespace _3DSTG {
                 if (isStepMode) {
                     HandleInput(g);
                 }
-                Assets.Position2D = ComputePerspectiveRatio(Assets.ShadowNear, Assets.ShadowFar);
-                Assets.Scale2D = ComputePerspectiveRatio(Assets.Margin, Assets.Elevation);
+                Lighting.Position2D = ComputePerspectiveRatio(Lighting.ShadowNear, Lighting.ShadowFar);
+                Lighting.Scale2D = ComputePerspectiveRatio(Lighting.Margin, Lighting.Elevation);
                 // The colour lookup is rebuilt every frame on menu screens.
                 BuildColorLookup();
                 elapsedSeconds = (float)g.ElapsedGameTime.TotalSeconds;
@@ -443,7 +443,7 @@ namespace _3DSTG {
             // The first frame with Escape (or debug mode) only arms exitRequested. The game exits
             // on a later frame when the condition holds again, so holding Escape quits on the next
             // frame. The flag is never cleared.
-            if (KeyboardInput.IsKeyDown(Keys.Escape) || Input.IsDebugMode) {
+            if (KeyboardInput.IsKeyDown(Keys.Escape) || GameFlow.IsDebugMode) {
                 if (exitRequested) {
                     Exit();
                 } else {
@@ -680,11 +680,11 @@ namespace _3DSTG {
         public static Texture2D whiteTexture;
         public static ModelRenderer EffectRenderer;
         private static TitleScreen titleScreen;
-        public static SceneSelector Navigation;
+        public static SceneSelector PostProcess;
         private ScoreHud scoreHud;
         private GameRenderer messageHud;
-        public static GameFlowComponent Input;
-        public static DebugMenuOverlay resultScreen;
+        public static GameFlowComponent GameFlow;
+        public static DebugMenuOverlay debugMenuOverlay;
         public static GamePadState GamePadInput;
         public static GamePadState previousGamePad;
         public static KeyboardState KeyboardInput;
@@ -788,25 +788,25 @@ namespace _3DSTG {
         public static int tempInt25 = 0;
         public static int tempInt26 = 0;
         public static int Score = 0;
-        public static EnemySpawner Level = new EnemySpawner();
-        public static EnemyManager Hud = new EnemyManager();
-        public static ParticleSystem Scoring = new ParticleSystem();
-        public static BulletPool Enemies = new BulletPool();
-        public static GameEffectsManager Levels = new GameEffectsManager();
-        public static ParticlePool audioPlayer = new ParticlePool();
+        public static EnemySpawner Spawner = new EnemySpawner();
+        public static EnemyManager Bosses = new EnemyManager();
+        public static ParticleSystem PlayerShots = new ParticleSystem();
+        public static BulletPool EnemyBullets = new BulletPool();
+        public static GameEffectsManager GameEffects = new GameEffectsManager();
+        public static ParticlePool ParticleEffects = new ParticlePool();
         public static InputController inputController = new InputController();
         public static SoundManager soundManager = new SoundManager();
         public static StageController Stage = new StageController();
         public static EmptyGame emptyGame = new EmptyGame();
-        public static SaveGame Menu = new SaveGame();
+        public static SaveGame SaveFiles = new SaveGame();
         public static AchievementTracker achievements = new AchievementTracker();
         public static CameraRig Camera = new CameraRig();
-        public static SceneLighting Assets = new SceneLighting();
+        public static SceneLighting Lighting = new SceneLighting();
         public static SceneRenderer Scene = new SceneRenderer();
         public static BannedWordList BannedWords = new BannedWordList();
         public static int StartFrame = 0;
         public static int ResetFrame = 0;
-        public static PlayerShip EffectPool;
+        public static PlayerShip Player;
         public static bool flag11 = false;
         public static Model ShipMesh;
         public static Model bossModel;

@@ -79,8 +79,8 @@ namespace _3DSTG
                 MainGame.SkyLayer.AddParticle(this.SpawnPosition, Vector3.Zero);
                 MainGame.SpawnCount++;
             }
-            MainGame.audioPlayer.SpawnExplosion(this.SpawnPosition, 250);
-            MainGame.audioPlayer.SpawnShockwave(this.SpawnPosition, 250);
+            MainGame.ParticleEffects.SpawnExplosion(this.SpawnPosition, 250);
+            MainGame.ParticleEffects.SpawnShockwave(this.SpawnPosition, 250);
 
             MainGame.soundManager.SoundBank.PlayCue("Death", MainGame.soundManager.Listener, MainGame.soundManager.Emitter);
             MainGame.soundManager.SoundBank.PlayCue("RHMBoom", MainGame.soundManager.Listener, MainGame.soundManager.Emitter);
@@ -173,7 +173,7 @@ namespace _3DSTG
         }
 
         /// <summary>
-        /// Moves MainGame.EffectPool.Position, not this ship's Position. Nothing moves while either
+        /// Moves MainGame.Player.Position, not this ship's Position. Nothing moves while either
         /// pause flag is set.
         /// </summary>
         public void HandleMovement()
@@ -201,13 +201,13 @@ namespace _3DSTG
                         MainGame.inputState.LeftStick.Y = MainGame.inputState.LeftStick.Y * 0.7065f;
                         // Each frame the ship moves stick × speed / 15. Full stick at speed 1.5
                         // gives 0.1 units per frame.
-                        MainGame.EffectPool.Position.X = MainGame.EffectPool.Position.X + (MainGame.inputState.LeftStick.X * speed / 15f);
-                        MainGame.EffectPool.Position.Y = MainGame.EffectPool.Position.Y + (MainGame.inputState.LeftStick.Y * speed / 15f);
+                        MainGame.Player.Position.X = MainGame.Player.Position.X + (MainGame.inputState.LeftStick.X * speed / 15f);
+                        MainGame.Player.Position.Y = MainGame.Player.Position.Y + (MainGame.inputState.LeftStick.Y * speed / 15f);
                     }
                     else
                     {
-                        MainGame.EffectPool.Position.X = MainGame.EffectPool.Position.X + (MainGame.inputState.LeftStick.X * speed / 15f);
-                        MainGame.EffectPool.Position.Y = MainGame.EffectPool.Position.Y + (MainGame.inputState.LeftStick.Y * speed / 15f);
+                        MainGame.Player.Position.X = MainGame.Player.Position.X + (MainGame.inputState.LeftStick.X * speed / 15f);
+                        MainGame.Player.Position.Y = MainGame.Player.Position.Y + (MainGame.inputState.LeftStick.Y * speed / 15f);
                     }                   
                 }
                 else
@@ -219,17 +219,17 @@ namespace _3DSTG
                     {
                         if (MainGame.inputState.RightFrames > 0)
                         {
-                            MainGame.EffectPool.Position.Y = MainGame.EffectPool.Position.Y + (0.0471f * speed);
-                            MainGame.EffectPool.Position.X = MainGame.EffectPool.Position.X + (0.0471f * speed);
+                            MainGame.Player.Position.Y = MainGame.Player.Position.Y + (0.0471f * speed);
+                            MainGame.Player.Position.X = MainGame.Player.Position.X + (0.0471f * speed);
                         }
                         else if (MainGame.inputState.LeftFrames > 0)
                         {
-                            MainGame.EffectPool.Position.Y = MainGame.EffectPool.Position.Y + (0.0471f * speed);
-                            MainGame.EffectPool.Position.X = MainGame.EffectPool.Position.X - (0.0471f * speed);
+                            MainGame.Player.Position.Y = MainGame.Player.Position.Y + (0.0471f * speed);
+                            MainGame.Player.Position.X = MainGame.Player.Position.X - (0.0471f * speed);
                         }
                         else
                         {
-                            MainGame.EffectPool.Position.Y = MainGame.EffectPool.Position.Y + (0.0666f * speed);
+                            MainGame.Player.Position.Y = MainGame.Player.Position.Y + (0.0666f * speed);
                         }
                     }
                     // This is a separate if, not an else, so holding Up and Down together applies
@@ -238,17 +238,17 @@ namespace _3DSTG
                     {
                         if (MainGame.inputState.RightFrames > 0)
                         {
-                            MainGame.EffectPool.Position.Y = MainGame.EffectPool.Position.Y - (0.0471f * speed);
-                            MainGame.EffectPool.Position.X = MainGame.EffectPool.Position.X + (0.0471f * speed);
+                            MainGame.Player.Position.Y = MainGame.Player.Position.Y - (0.0471f * speed);
+                            MainGame.Player.Position.X = MainGame.Player.Position.X + (0.0471f * speed);
                         }
                         else if (MainGame.inputState.LeftFrames > 0)
                         {
-                            MainGame.EffectPool.Position.Y = MainGame.EffectPool.Position.Y - (0.0471f * speed);
-                            MainGame.EffectPool.Position.X = MainGame.EffectPool.Position.X - (0.0471f * speed);
+                            MainGame.Player.Position.Y = MainGame.Player.Position.Y - (0.0471f * speed);
+                            MainGame.Player.Position.X = MainGame.Player.Position.X - (0.0471f * speed);
                         }
                         else
                         {
-                            MainGame.EffectPool.Position.Y = MainGame.EffectPool.Position.Y - (0.0666f * speed);
+                            MainGame.Player.Position.Y = MainGame.Player.Position.Y - (0.0666f * speed);
                         }
                     }
 
@@ -258,11 +258,11 @@ namespace _3DSTG
                     {
                         if (MainGame.inputState.RightFrames > 0)
                         {
-                            MainGame.EffectPool.Position.X = MainGame.EffectPool.Position.X + (0.0666f * speed);
+                            MainGame.Player.Position.X = MainGame.Player.Position.X + (0.0666f * speed);
                         }
                         else if (MainGame.inputState.LeftFrames > 0)
                         {
-                            MainGame.EffectPool.Position.X = MainGame.EffectPool.Position.X - (0.0666f * speed);
+                            MainGame.Player.Position.X = MainGame.Player.Position.X - (0.0666f * speed);
                         }
                     }
                 }
@@ -271,24 +271,24 @@ namespace _3DSTG
                 // A penalty of 10 gives -0.05 per frame, whatever the input.
                 if (MainGame.Stage.ShakeTimer > 0)
                 {
-                    MainGame.EffectPool.Position.X = MainGame.EffectPool.Position.X - (MainGame.Stage.ShakeTimer*0.005f);
+                    MainGame.Player.Position.X = MainGame.Player.Position.X - (MainGame.Stage.ShakeTimer*0.005f);
                 }
             }
             
         }
 
         /// <summary>
-        /// Fills free entries of the shared Scoring.Particles pool with this frame's shots. A free
+        /// Fills free entries of the shared PlayerShots.Particles pool with this frame's shots. A free
         /// entry is one with State 0, and taken entries are marked State 10. slot is never reset
         /// between groups, so each later shot takes the next free entry after the one before.
         /// </summary>
         public void SpawnBullets()
         {
-            // The fire sound plays only in the first two frames and only when Input.Mode is 0, so
+            // The fire sound plays only in the first two frames and only when GameFlow.Mode is 0, so
             // a held trigger does not restart the cue every frame.
             if (MainGame.ElapsedFrames < 2)
             {
-                if (MainGame.Input.Mode == 0)
+                if (MainGame.GameFlow.Mode == 0)
                 {
                     MainGame.soundManager.SoundBank.PlayCue("RHMShoot", MainGame.soundManager.Listener, MainGame.soundManager.Emitter);
                 }
@@ -301,49 +301,49 @@ namespace _3DSTG
             // pair.
             if ((MainGame.Stage.CooldownTimer <= 0) || (MainGame.ShotFrames > 45))
             {
-                while (MainGame.Scoring.Particles[slot].State != 0)
+                while (MainGame.PlayerShots.Particles[slot].State != 0)
                 {
                     slot = slot + 1;
                 }
-                MainGame.Scoring.Particles[slot].State = 10;
-                MainGame.Scoring.Particles[slot].Frame = 0;
-                MainGame.Scoring.Particles[slot].Kind = 0;
-                MainGame.Scoring.Particles[slot].VelocityX = 2f;
-                MainGame.Scoring.Particles[slot].VelocityY = 0f;
+                MainGame.PlayerShots.Particles[slot].State = 10;
+                MainGame.PlayerShots.Particles[slot].Frame = 0;
+                MainGame.PlayerShots.Particles[slot].Kind = 0;
+                MainGame.PlayerShots.Particles[slot].VelocityX = 2f;
+                MainGame.PlayerShots.Particles[slot].VelocityY = 0f;
                 // The spawn offset is an angle-driven offset from GetTiltedOffset, keyed on Lives.
                 // The second shot of each pair uses the angle minus 180 so the two start on
                 // opposite sides.
-                MainGame.Scoring.Particles[slot].Position = MainGame.GetTiltedOffset(MainGame.Lives * 12);
+                MainGame.PlayerShots.Particles[slot].Position = MainGame.GetTiltedOffset(MainGame.Lives * 12);
                 
                 if (MainGame.Stage.ComboTimer > 0)
                 {
                     // With a turret, the offset uses half the angle rate (Lives × 6) and is scaled
                     // by 3, which spreads the pair wider.
-                    MainGame.Scoring.Particles[slot].Position = MainGame.GetTiltedOffset(MainGame.Lives * 6) * 3f;
+                    MainGame.PlayerShots.Particles[slot].Position = MainGame.GetTiltedOffset(MainGame.Lives * 6) * 3f;
                 }
                 // Forward shots start one unit ahead of the spawn point.
-                MainGame.Scoring.Particles[slot].Position.X = MainGame.Scoring.Particles[slot].Position.X + MainGame.EffectPool.SpawnPosition.X + 1;
-                MainGame.Scoring.Particles[slot].Position.Y = MainGame.Scoring.Particles[slot].Position.Y + MainGame.EffectPool.SpawnPosition.Y;
-                MainGame.Scoring.Particles[slot].Position.Z = MainGame.Scoring.Particles[slot].Position.Z + MainGame.EffectPool.SpawnPosition.Z;
+                MainGame.PlayerShots.Particles[slot].Position.X = MainGame.PlayerShots.Particles[slot].Position.X + MainGame.Player.SpawnPosition.X + 1;
+                MainGame.PlayerShots.Particles[slot].Position.Y = MainGame.PlayerShots.Particles[slot].Position.Y + MainGame.Player.SpawnPosition.Y;
+                MainGame.PlayerShots.Particles[slot].Position.Z = MainGame.PlayerShots.Particles[slot].Position.Z + MainGame.Player.SpawnPosition.Z;
 
-                while (MainGame.Scoring.Particles[slot].State != 0)
+                while (MainGame.PlayerShots.Particles[slot].State != 0)
                 {
                     slot = slot + 1;
                 }
-                MainGame.Scoring.Particles[slot].State = 10;
-                MainGame.Scoring.Particles[slot].Frame = 0;
-                MainGame.Scoring.Particles[slot].Kind = 0;
-                MainGame.Scoring.Particles[slot].VelocityX = 2f;
-                MainGame.Scoring.Particles[slot].VelocityY = 0f;
-                MainGame.Scoring.Particles[slot].Position = MainGame.GetTiltedOffset((MainGame.Lives * 12) - 180);
+                MainGame.PlayerShots.Particles[slot].State = 10;
+                MainGame.PlayerShots.Particles[slot].Frame = 0;
+                MainGame.PlayerShots.Particles[slot].Kind = 0;
+                MainGame.PlayerShots.Particles[slot].VelocityX = 2f;
+                MainGame.PlayerShots.Particles[slot].VelocityY = 0f;
+                MainGame.PlayerShots.Particles[slot].Position = MainGame.GetTiltedOffset((MainGame.Lives * 12) - 180);
                
                 if (MainGame.Stage.ComboTimer > 0)
                 {
-                    MainGame.Scoring.Particles[slot].Position = MainGame.GetTiltedOffset((MainGame.Lives * 6) - 120) * 3f;
+                    MainGame.PlayerShots.Particles[slot].Position = MainGame.GetTiltedOffset((MainGame.Lives * 6) - 120) * 3f;
                 }
-                MainGame.Scoring.Particles[slot].Position.X = MainGame.Scoring.Particles[slot].Position.X + MainGame.EffectPool.SpawnPosition.X + 1;
-                MainGame.Scoring.Particles[slot].Position.Y = MainGame.Scoring.Particles[slot].Position.Y + MainGame.EffectPool.SpawnPosition.Y;
-                MainGame.Scoring.Particles[slot].Position.Z = MainGame.Scoring.Particles[slot].Position.Z + MainGame.EffectPool.SpawnPosition.Z;
+                MainGame.PlayerShots.Particles[slot].Position.X = MainGame.PlayerShots.Particles[slot].Position.X + MainGame.Player.SpawnPosition.X + 1;
+                MainGame.PlayerShots.Particles[slot].Position.Y = MainGame.PlayerShots.Particles[slot].Position.Y + MainGame.Player.SpawnPosition.Y;
+                MainGame.PlayerShots.Particles[slot].Position.Z = MainGame.PlayerShots.Particles[slot].Position.Z + MainGame.Player.SpawnPosition.Z;
 
             }
 
@@ -352,24 +352,24 @@ namespace _3DSTG
             // ship.
             if (MainGame.Stage.ComboTimer > 0)
             {
-                while (MainGame.Scoring.Particles[slot].State != 0)
+                while (MainGame.PlayerShots.Particles[slot].State != 0)
                 {
                     slot = slot + 1;
                 }
-                MainGame.Scoring.Particles[slot].State = 10;
-                MainGame.Scoring.Particles[slot].Frame = 0;
-                MainGame.Scoring.Particles[slot].Kind = 0;
-                MainGame.Scoring.Particles[slot].VelocityX = 2f;
-                MainGame.Scoring.Particles[slot].VelocityY = 0f;
-                MainGame.Scoring.Particles[slot].Position = MainGame.GetTiltedOffset((MainGame.Lives * 12) - 180);
+                MainGame.PlayerShots.Particles[slot].State = 10;
+                MainGame.PlayerShots.Particles[slot].Frame = 0;
+                MainGame.PlayerShots.Particles[slot].Kind = 0;
+                MainGame.PlayerShots.Particles[slot].VelocityX = 2f;
+                MainGame.PlayerShots.Particles[slot].VelocityY = 0f;
+                MainGame.PlayerShots.Particles[slot].Position = MainGame.GetTiltedOffset((MainGame.Lives * 12) - 180);
                 
                 if (MainGame.Stage.ComboTimer > 0)
                 {
-                    MainGame.Scoring.Particles[slot].Position = MainGame.GetTiltedOffset((MainGame.Lives * 6) - 240) * 3f;
+                    MainGame.PlayerShots.Particles[slot].Position = MainGame.GetTiltedOffset((MainGame.Lives * 6) - 240) * 3f;
                 }
-                MainGame.Scoring.Particles[slot].Position.X = MainGame.Scoring.Particles[slot].Position.X + MainGame.EffectPool.SpawnPosition.X + 1;
-                MainGame.Scoring.Particles[slot].Position.Y = MainGame.Scoring.Particles[slot].Position.Y + MainGame.EffectPool.SpawnPosition.Y;
-                MainGame.Scoring.Particles[slot].Position.Z = MainGame.Scoring.Particles[slot].Position.Z + MainGame.EffectPool.SpawnPosition.Z;
+                MainGame.PlayerShots.Particles[slot].Position.X = MainGame.PlayerShots.Particles[slot].Position.X + MainGame.Player.SpawnPosition.X + 1;
+                MainGame.PlayerShots.Particles[slot].Position.Y = MainGame.PlayerShots.Particles[slot].Position.Y + MainGame.Player.SpawnPosition.Y;
+                MainGame.PlayerShots.Particles[slot].Position.Z = MainGame.PlayerShots.Particles[slot].Position.Z + MainGame.Player.SpawnPosition.Z;
 
             }
 
@@ -379,44 +379,44 @@ namespace _3DSTG
             {
                 if (MainGame.ShotFrames > 45)
                 {
-                    while (MainGame.Scoring.Particles[slot].State != 0)
+                    while (MainGame.PlayerShots.Particles[slot].State != 0)
                     {
                         slot = slot + 1;
                     }
-                    MainGame.Scoring.Particles[slot].State = 10;
-                    MainGame.Scoring.Particles[slot].Frame = 0;
-                    MainGame.Scoring.Particles[slot].Kind = 0;
-                    MainGame.Scoring.Particles[slot].VelocityX = -2f;
-                    MainGame.Scoring.Particles[slot].VelocityY = 0f;
-                    MainGame.Scoring.Particles[slot].Position = MainGame.GetTiltedOffset(MainGame.Lives * 12);
+                    MainGame.PlayerShots.Particles[slot].State = 10;
+                    MainGame.PlayerShots.Particles[slot].Frame = 0;
+                    MainGame.PlayerShots.Particles[slot].Kind = 0;
+                    MainGame.PlayerShots.Particles[slot].VelocityX = -2f;
+                    MainGame.PlayerShots.Particles[slot].VelocityY = 0f;
+                    MainGame.PlayerShots.Particles[slot].Position = MainGame.GetTiltedOffset(MainGame.Lives * 12);
                     
                     if (MainGame.Stage.ComboTimer > 0)
                     {
-                        MainGame.Scoring.Particles[slot].Position = MainGame.GetTiltedOffset(MainGame.Lives * 18) * 2f;
+                        MainGame.PlayerShots.Particles[slot].Position = MainGame.GetTiltedOffset(MainGame.Lives * 18) * 2f;
                     }
-                    MainGame.Scoring.Particles[slot].Position.X = MainGame.Scoring.Particles[slot].Position.X + MainGame.EffectPool.SpawnPosition.X - 3;
-                    MainGame.Scoring.Particles[slot].Position.Y = MainGame.Scoring.Particles[slot].Position.Y + MainGame.EffectPool.SpawnPosition.Y;
-                    MainGame.Scoring.Particles[slot].Position.Z = MainGame.Scoring.Particles[slot].Position.Z + MainGame.EffectPool.SpawnPosition.Z;
+                    MainGame.PlayerShots.Particles[slot].Position.X = MainGame.PlayerShots.Particles[slot].Position.X + MainGame.Player.SpawnPosition.X - 3;
+                    MainGame.PlayerShots.Particles[slot].Position.Y = MainGame.PlayerShots.Particles[slot].Position.Y + MainGame.Player.SpawnPosition.Y;
+                    MainGame.PlayerShots.Particles[slot].Position.Z = MainGame.PlayerShots.Particles[slot].Position.Z + MainGame.Player.SpawnPosition.Z;
 
                     //2
-                    while (MainGame.Scoring.Particles[slot].State != 0)
+                    while (MainGame.PlayerShots.Particles[slot].State != 0)
                     {
                         slot = slot + 1;
                     }
-                    MainGame.Scoring.Particles[slot].State = 10;
-                    MainGame.Scoring.Particles[slot].Frame = 0;
-                    MainGame.Scoring.Particles[slot].Kind = 0;
-                    MainGame.Scoring.Particles[slot].VelocityX = -2f;
-                    MainGame.Scoring.Particles[slot].VelocityY = 0f;
-                    MainGame.Scoring.Particles[slot].Position = MainGame.GetTiltedOffset((MainGame.Lives * 12) - 180);
+                    MainGame.PlayerShots.Particles[slot].State = 10;
+                    MainGame.PlayerShots.Particles[slot].Frame = 0;
+                    MainGame.PlayerShots.Particles[slot].Kind = 0;
+                    MainGame.PlayerShots.Particles[slot].VelocityX = -2f;
+                    MainGame.PlayerShots.Particles[slot].VelocityY = 0f;
+                    MainGame.PlayerShots.Particles[slot].Position = MainGame.GetTiltedOffset((MainGame.Lives * 12) - 180);
                     
                     if (MainGame.Stage.ComboTimer > 0)
                     {
-                        MainGame.Scoring.Particles[slot].Position = MainGame.GetTiltedOffset((MainGame.Lives * 18) - 180) * 2f;
+                        MainGame.PlayerShots.Particles[slot].Position = MainGame.GetTiltedOffset((MainGame.Lives * 18) - 180) * 2f;
                     }
-                    MainGame.Scoring.Particles[slot].Position.X = MainGame.Scoring.Particles[slot].Position.X + MainGame.EffectPool.SpawnPosition.X - 3;
-                    MainGame.Scoring.Particles[slot].Position.Y = MainGame.Scoring.Particles[slot].Position.Y + MainGame.EffectPool.SpawnPosition.Y;
-                    MainGame.Scoring.Particles[slot].Position.Z = MainGame.Scoring.Particles[slot].Position.Z + MainGame.EffectPool.SpawnPosition.Z;
+                    MainGame.PlayerShots.Particles[slot].Position.X = MainGame.PlayerShots.Particles[slot].Position.X + MainGame.Player.SpawnPosition.X - 3;
+                    MainGame.PlayerShots.Particles[slot].Position.Y = MainGame.PlayerShots.Particles[slot].Position.Y + MainGame.Player.SpawnPosition.Y;
+                    MainGame.PlayerShots.Particles[slot].Position.Z = MainGame.PlayerShots.Particles[slot].Position.Z + MainGame.Player.SpawnPosition.Z;
 
                 }
                 else
@@ -426,87 +426,87 @@ namespace _3DSTG
                     // at -40°, giving velocity (0.766, -0.643). Each Position is overwritten with
                     // the spawn point after the turret branch, so the turret offset does not
                     // change where these start.
-                    while (MainGame.Scoring.Particles[slot].State != 0)
+                    while (MainGame.PlayerShots.Particles[slot].State != 0)
                     {
                         slot = slot + 1;
                     }
-                    MainGame.Scoring.Particles[slot].State = 10;
-                    MainGame.Scoring.Particles[slot].Frame = 0;
-                    MainGame.Scoring.Particles[slot].Kind = 2;
+                    MainGame.PlayerShots.Particles[slot].State = 10;
+                    MainGame.PlayerShots.Particles[slot].Frame = 0;
+                    MainGame.PlayerShots.Particles[slot].Kind = 2;
                     float dirX = new float();
                     float dirY = new float();
                     dirX = (float)Math.Cos(MathHelper.ToRadians(-MainGame.ShotFrames*4));
                     dirY = (float)Math.Sin(MathHelper.ToRadians(-MainGame.ShotFrames*4));
-                    MainGame.Scoring.Particles[slot].VelocityX = dirX * 1f;
-                    MainGame.Scoring.Particles[slot].VelocityY = dirY * 1f;
+                    MainGame.PlayerShots.Particles[slot].VelocityX = dirX * 1f;
+                    MainGame.PlayerShots.Particles[slot].VelocityY = dirY * 1f;
                     if (MainGame.Stage.ComboTimer > 0)
                     {
-                        MainGame.Scoring.Particles[slot].Position = MainGame.GetTiltedOffset(MainGame.Lives * 18) * 2f;
+                        MainGame.PlayerShots.Particles[slot].Position = MainGame.GetTiltedOffset(MainGame.Lives * 18) * 2f;
                     }
-                    MainGame.Scoring.Particles[slot].Position.X = MainGame.EffectPool.SpawnPosition.X;
-                    MainGame.Scoring.Particles[slot].Position.Y = MainGame.EffectPool.SpawnPosition.Y;
-                    MainGame.Scoring.Particles[slot].Position.Z = MainGame.EffectPool.SpawnPosition.Z;
+                    MainGame.PlayerShots.Particles[slot].Position.X = MainGame.Player.SpawnPosition.X;
+                    MainGame.PlayerShots.Particles[slot].Position.Y = MainGame.Player.SpawnPosition.Y;
+                    MainGame.PlayerShots.Particles[slot].Position.Z = MainGame.Player.SpawnPosition.Z;
 
                     //2
-                    while (MainGame.Scoring.Particles[slot].State != 0)
+                    while (MainGame.PlayerShots.Particles[slot].State != 0)
                     {
                         slot = slot + 1;
                     }
-                    MainGame.Scoring.Particles[slot].State = 10;
-                    MainGame.Scoring.Particles[slot].Frame = 0;
-                    MainGame.Scoring.Particles[slot].Kind = 2;
+                    MainGame.PlayerShots.Particles[slot].State = 10;
+                    MainGame.PlayerShots.Particles[slot].Frame = 0;
+                    MainGame.PlayerShots.Particles[slot].Kind = 2;
                     dirX = (float)Math.Cos(MathHelper.ToRadians((-MainGame.ShotFrames*4) - 90));
                     dirY = (float)Math.Sin(MathHelper.ToRadians((-MainGame.ShotFrames*4) - 90));
-                    MainGame.Scoring.Particles[slot].VelocityX = dirX * 1f;
-                    MainGame.Scoring.Particles[slot].VelocityY = dirY * 1f;
+                    MainGame.PlayerShots.Particles[slot].VelocityX = dirX * 1f;
+                    MainGame.PlayerShots.Particles[slot].VelocityY = dirY * 1f;
                     if (MainGame.Stage.ComboTimer > 0)
                     {
-                        MainGame.Scoring.Particles[slot].Position = MainGame.GetTiltedOffset((MainGame.Lives * 18) - 180) * 2f;
+                        MainGame.PlayerShots.Particles[slot].Position = MainGame.GetTiltedOffset((MainGame.Lives * 18) - 180) * 2f;
                     }
-                    MainGame.Scoring.Particles[slot].Position.X = MainGame.EffectPool.SpawnPosition.X;
-                    MainGame.Scoring.Particles[slot].Position.Y = MainGame.EffectPool.SpawnPosition.Y;
-                    MainGame.Scoring.Particles[slot].Position.Z = MainGame.EffectPool.SpawnPosition.Z;
+                    MainGame.PlayerShots.Particles[slot].Position.X = MainGame.Player.SpawnPosition.X;
+                    MainGame.PlayerShots.Particles[slot].Position.Y = MainGame.Player.SpawnPosition.Y;
+                    MainGame.PlayerShots.Particles[slot].Position.Z = MainGame.Player.SpawnPosition.Z;
 
                     //3
-                    while (MainGame.Scoring.Particles[slot].State != 0)
+                    while (MainGame.PlayerShots.Particles[slot].State != 0)
                     {
                         slot = slot + 1;
                     }
-                    MainGame.Scoring.Particles[slot].State = 10;
-                    MainGame.Scoring.Particles[slot].Frame = 0;
-                    MainGame.Scoring.Particles[slot].Kind = 2;
+                    MainGame.PlayerShots.Particles[slot].State = 10;
+                    MainGame.PlayerShots.Particles[slot].Frame = 0;
+                    MainGame.PlayerShots.Particles[slot].Kind = 2;
                     dirX = (float)Math.Cos(MathHelper.ToRadians((-MainGame.ShotFrames*4) - 180));
                     dirY = (float)Math.Sin(MathHelper.ToRadians((-MainGame.ShotFrames*4) - 180));
-                    MainGame.Scoring.Particles[slot].VelocityX = dirX * 1f;
-                    MainGame.Scoring.Particles[slot].VelocityY = dirY * 1f;
+                    MainGame.PlayerShots.Particles[slot].VelocityX = dirX * 1f;
+                    MainGame.PlayerShots.Particles[slot].VelocityY = dirY * 1f;
 
                     if (MainGame.Stage.ComboTimer > 0)
                     {
-                        MainGame.Scoring.Particles[slot].Position = MainGame.GetTiltedOffset(MainGame.Lives * 18) * 2f;
+                        MainGame.PlayerShots.Particles[slot].Position = MainGame.GetTiltedOffset(MainGame.Lives * 18) * 2f;
                     }
-                    MainGame.Scoring.Particles[slot].Position.X = MainGame.EffectPool.SpawnPosition.X;
-                    MainGame.Scoring.Particles[slot].Position.Y = MainGame.EffectPool.SpawnPosition.Y;
-                    MainGame.Scoring.Particles[slot].Position.Z = MainGame.EffectPool.SpawnPosition.Z;
+                    MainGame.PlayerShots.Particles[slot].Position.X = MainGame.Player.SpawnPosition.X;
+                    MainGame.PlayerShots.Particles[slot].Position.Y = MainGame.Player.SpawnPosition.Y;
+                    MainGame.PlayerShots.Particles[slot].Position.Z = MainGame.Player.SpawnPosition.Z;
 
                     //4
-                    while (MainGame.Scoring.Particles[slot].State != 0)
+                    while (MainGame.PlayerShots.Particles[slot].State != 0)
                     {
                         slot = slot + 1;
                     }
-                    MainGame.Scoring.Particles[slot].State = 10;
-                    MainGame.Scoring.Particles[slot].Frame = 0;
-                    MainGame.Scoring.Particles[slot].Kind = 2;
+                    MainGame.PlayerShots.Particles[slot].State = 10;
+                    MainGame.PlayerShots.Particles[slot].Frame = 0;
+                    MainGame.PlayerShots.Particles[slot].Kind = 2;
                     dirX = (float)Math.Cos(MathHelper.ToRadians((-MainGame.ShotFrames * 4) + 90));
                     dirY = (float)Math.Sin(MathHelper.ToRadians((-MainGame.ShotFrames * 4) + 90));
-                    MainGame.Scoring.Particles[slot].VelocityX = dirX * 1;
-                    MainGame.Scoring.Particles[slot].VelocityY = dirY * 1;
+                    MainGame.PlayerShots.Particles[slot].VelocityX = dirX * 1;
+                    MainGame.PlayerShots.Particles[slot].VelocityY = dirY * 1;
                     if (MainGame.Stage.ComboTimer > 0)
                     {
-                        MainGame.Scoring.Particles[slot].Position = MainGame.GetTiltedOffset((MainGame.Lives * 18) - 180) * 2f;
+                        MainGame.PlayerShots.Particles[slot].Position = MainGame.GetTiltedOffset((MainGame.Lives * 18) - 180) * 2f;
                     }
-                    MainGame.Scoring.Particles[slot].Position.X = MainGame.EffectPool.SpawnPosition.X;
-                    MainGame.Scoring.Particles[slot].Position.Y = MainGame.EffectPool.SpawnPosition.Y;
-                    MainGame.Scoring.Particles[slot].Position.Z = MainGame.EffectPool.SpawnPosition.Z;
+                    MainGame.PlayerShots.Particles[slot].Position.X = MainGame.Player.SpawnPosition.X;
+                    MainGame.PlayerShots.Particles[slot].Position.Y = MainGame.Player.SpawnPosition.Y;
+                    MainGame.PlayerShots.Particles[slot].Position.Z = MainGame.Player.SpawnPosition.Z;
                 }
 
             }
@@ -521,7 +521,7 @@ namespace _3DSTG
             // This cue is tied to a speed penalty of exactly 19, Mode 0 and the first two frames.
             if (MainGame.Stage.ShakeTimer == 19)
             {
-                if (MainGame.Input.Mode == 0)
+                if (MainGame.GameFlow.Mode == 0)
                 {
                     if (MainGame.ElapsedFrames < 2)
                     {
@@ -533,63 +533,63 @@ namespace _3DSTG
 
             int slot = 0;
 
-            while (MainGame.Scoring.Particles[slot].State != 0)
+            while (MainGame.PlayerShots.Particles[slot].State != 0)
             {
                 slot = slot + 1;
             }
-            MainGame.Scoring.Particles[slot].State = 10;
-            MainGame.Scoring.Particles[slot].Frame = 0;
-            MainGame.Scoring.Particles[slot].Kind = 1;
-            MainGame.Scoring.Particles[slot].VelocityX = 4f;
-            MainGame.Scoring.Particles[slot].VelocityY = 0f;
-            MainGame.Scoring.Particles[slot].Position.X = MainGame.EffectPool.SpawnPosition.X + 4;
-            MainGame.Scoring.Particles[slot].Position.Y = MainGame.EffectPool.SpawnPosition.Y;
-            MainGame.Scoring.Particles[slot].Position.Z = MainGame.EffectPool.SpawnPosition.Z;
+            MainGame.PlayerShots.Particles[slot].State = 10;
+            MainGame.PlayerShots.Particles[slot].Frame = 0;
+            MainGame.PlayerShots.Particles[slot].Kind = 1;
+            MainGame.PlayerShots.Particles[slot].VelocityX = 4f;
+            MainGame.PlayerShots.Particles[slot].VelocityY = 0f;
+            MainGame.PlayerShots.Particles[slot].Position.X = MainGame.Player.SpawnPosition.X + 4;
+            MainGame.PlayerShots.Particles[slot].Position.Y = MainGame.Player.SpawnPosition.Y;
+            MainGame.PlayerShots.Particles[slot].Position.Z = MainGame.Player.SpawnPosition.Z;
 
             // Wide shot splits into an upper and a lower shot with Y velocity +1 and -1. Each is
             // pushed one unit along the camera's rotated up or down axis, so the split lines up
             // with the current view.
             if (MainGame.Stage.BonusHold > 0)
             {
-                MainGame.Scoring.Particles[slot].VelocityY = 1f;
+                MainGame.PlayerShots.Particles[slot].VelocityY = 1f;
                 Vector3 up = new Vector3(0f, 1f, 0f);  // This will be our up vector     
                 up = Vector3.Transform(up, MainGame.Camera.YawPitchRotation);
-                MainGame.Scoring.Particles[slot].Position = MainGame.Scoring.Particles[slot].Position + up;
+                MainGame.PlayerShots.Particles[slot].Position = MainGame.PlayerShots.Particles[slot].Position + up;
 
 
-                while (MainGame.Scoring.Particles[slot].State != 0)
+                while (MainGame.PlayerShots.Particles[slot].State != 0)
                 {
                     slot = slot + 1;
                 }
-                MainGame.Scoring.Particles[slot].State = 10;
-                MainGame.Scoring.Particles[slot].Frame = 0;
-                MainGame.Scoring.Particles[slot].Kind = 1;
-                MainGame.Scoring.Particles[slot].VelocityX = 4f;
-                MainGame.Scoring.Particles[slot].VelocityY = -1f;
-                MainGame.Scoring.Particles[slot].Position.X = MainGame.EffectPool.SpawnPosition.X + 4;
-                MainGame.Scoring.Particles[slot].Position.Y = MainGame.EffectPool.SpawnPosition.Y;
-                MainGame.Scoring.Particles[slot].Position.Z = MainGame.EffectPool.SpawnPosition.Z;
+                MainGame.PlayerShots.Particles[slot].State = 10;
+                MainGame.PlayerShots.Particles[slot].Frame = 0;
+                MainGame.PlayerShots.Particles[slot].Kind = 1;
+                MainGame.PlayerShots.Particles[slot].VelocityX = 4f;
+                MainGame.PlayerShots.Particles[slot].VelocityY = -1f;
+                MainGame.PlayerShots.Particles[slot].Position.X = MainGame.Player.SpawnPosition.X + 4;
+                MainGame.PlayerShots.Particles[slot].Position.Y = MainGame.Player.SpawnPosition.Y;
+                MainGame.PlayerShots.Particles[slot].Position.Z = MainGame.Player.SpawnPosition.Z;
 
                 up = new Vector3(0f, -1f, 0f);
                 up = Vector3.Transform(up, MainGame.Camera.YawPitchRotation);
-                MainGame.Scoring.Particles[slot].Position = MainGame.Scoring.Particles[slot].Position + up;
+                MainGame.PlayerShots.Particles[slot].Position = MainGame.PlayerShots.Particles[slot].Position + up;
             }
 
             // With missiles, one more Kind 1 shot goes backward at -4 from four units behind.
             if (MainGame.Stage.CooldownTimer > 0)
             {
-                while (MainGame.Scoring.Particles[slot].State != 0)
+                while (MainGame.PlayerShots.Particles[slot].State != 0)
                 {
                     slot = slot + 1;
                 }
-                MainGame.Scoring.Particles[slot].State = 10;
-                MainGame.Scoring.Particles[slot].Frame = 0;
-                MainGame.Scoring.Particles[slot].Kind = 1;
-                MainGame.Scoring.Particles[slot].VelocityX = -4f;
-                MainGame.Scoring.Particles[slot].VelocityY = 0f;
-                MainGame.Scoring.Particles[slot].Position.X = MainGame.EffectPool.SpawnPosition.X - 4;
-                MainGame.Scoring.Particles[slot].Position.Y = MainGame.EffectPool.SpawnPosition.Y;
-                MainGame.Scoring.Particles[slot].Position.Z = MainGame.EffectPool.SpawnPosition.Z;
+                MainGame.PlayerShots.Particles[slot].State = 10;
+                MainGame.PlayerShots.Particles[slot].Frame = 0;
+                MainGame.PlayerShots.Particles[slot].Kind = 1;
+                MainGame.PlayerShots.Particles[slot].VelocityX = -4f;
+                MainGame.PlayerShots.Particles[slot].VelocityY = 0f;
+                MainGame.PlayerShots.Particles[slot].Position.X = MainGame.Player.SpawnPosition.X - 4;
+                MainGame.PlayerShots.Particles[slot].Position.Y = MainGame.Player.SpawnPosition.Y;
+                MainGame.PlayerShots.Particles[slot].Position.Z = MainGame.Player.SpawnPosition.Z;
             }
         }
 
