@@ -124,17 +124,17 @@ public sealed class DebugMenuOverlay : DrawableGameComponent
         // deflection it adds 2 per frame.
         MainGame.Camera.YawAngle += MainGame.GamePadInput.ThumbSticks.Right.X * 2;
         MainGame.Camera.CameraPitch += MainGame.GamePadInput.ThumbSticks.Right.Y * 2;
-        // Everything below, drawing and editing alike, happens only while this pause flag is set.
+        // Everything below, drawing and editing alike, happens only while this flag is set.
         if (MainGame.IsDebugMenuOpen)
         {
             if (noInput > 0)
                 noInput--;
 
-            // Layout origin (100,100) with 20 px rows. size2 counts rows as each page draws them.
+            // Layout origin (100,100) with 20 px rows. drawRow counts rows as each page draws them.
             int x = 100;
             int y = 100;
-            int size = 20;
-            int size2 = 0;
+            int rowHeight = 20;
+            int drawRow = 0;
             // Highest cursor row per page, indexed by selectshadowcolor. When items are added to a
             // page, its entry here must grow with it, or the new rows cannot be reached.
             int[] selectmaxs = { 13, 13, 8, 1, 7, 0, 4, 4, 4 };
@@ -149,12 +149,12 @@ public sealed class DebugMenuOverlay : DrawableGameComponent
 
 
             // Every page uses its header row plus one blank row, so item rows start at row 2. Row
-            // 1 on the cursor therefore maps to y+40, which is one row past selectmax*size, while
+            // 1 on the cursor therefore maps to y+40, which is one row past selectmax*rowHeight, while
             // row 0 sits on the header itself.
             if (selectmax != 0)
-                debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576641200), new Vector2(x - 20, y + (size * selectmax) + size), Color.White);
+                debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576641200), new Vector2(x - 20, y + (rowHeight * selectmax) + rowHeight), Color.White);
             else
-                debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576641200), new Vector2(x - 20, y + (size * selectmax)), Color.White);
+                debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576641200), new Vector2(x - 20, y + (rowHeight * selectmax)), Color.White);
 
             // Numeric readout of the selected colour. The rows that can show it must match the
             // rows that the stick and triggers edit as HSV on pages 0 and 1.
@@ -287,7 +287,7 @@ public sealed class DebugMenuOverlay : DrawableGameComponent
 
             // Scene and variant of the entry being edited are always shown in the top right,
             // whatever page is open.
-            debugmenusb.DrawString(MainGame.fontSmall, sceneIndex.ToString() + StringTable.GetString(-1576647895) + variantIndex.ToString(), new Vector2(x + 300, y + (size)), Color.White);
+            debugmenusb.DrawString(MainGame.fontSmall, sceneIndex.ToString() + StringTable.GetString(-1576647895) + variantIndex.ToString(), new Vector2(x + 300, y + (rowHeight)), Color.White);
 
             // Row order in each case must stay in step with the selectmax numbers used by the edit
             // blocks below. Inserting a row without renumbering those blocks makes input edit the
@@ -295,200 +295,200 @@ public sealed class DebugMenuOverlay : DrawableGameComponent
             switch (selectshadowcolor)
             {
                 case 0:
-                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647881), new Vector2(x, y + (size * size2)), Color.White); 
-                    size2++;
-                    size2++;
-                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647860), new Vector2(x, y + (size * size2)), Color.White);
-                    size2++;
-                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647841), new Vector2(x, y + (size * size2)), Color.White);
+                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647881), new Vector2(x, y + (rowHeight * drawRow)), Color.White); 
+                    drawRow++;
+                    drawRow++;
+                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647860), new Vector2(x, y + (rowHeight * drawRow)), Color.White);
+                    drawRow++;
+                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647841), new Vector2(x, y + (rowHeight * drawRow)), Color.White);
                     // The rotation/arc readout appears beside a light row only while that row is
                     // selected. Rows 2, 5 and 8 on pages 0 and 1 are the three lights.
                     if (selectmax == 2)
-                        debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647822) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[0].rot + StringTable.GetString(-1576647810) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[0].arc, new Vector2(x + 120, y + (size * size2)), Color.White);
-                    size2++;
-                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647799), new Vector2(x, y + (size * size2)), Color.White);
+                        debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647822) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[0].rot + StringTable.GetString(-1576647810) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[0].arc, new Vector2(x + 120, y + (rowHeight * drawRow)), Color.White);
+                    drawRow++;
+                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647799), new Vector2(x, y + (rowHeight * drawRow)), Color.White);
                     // 30x15 swatch filled with the HSV value converted to RGB. It appears on the
                     // same row as the HSV colour it belongs to.
-                    debugmenusb.Draw(MainGame.whiteTexture, new Rectangle(x + 80, y + (size * size2) + 5, 30, 15), new Color(MainGame.Lighting.HsvToRgb(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[0].hsv)));
-                    size2++;
-                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647783), new Vector2(x, y + (size * size2)), Color.White);
-                    size2++;
-                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647841), new Vector2(x, y + (size * size2)), Color.White);
+                    debugmenusb.Draw(MainGame.whiteTexture, new Rectangle(x + 80, y + (rowHeight * drawRow) + 5, 30, 15), new Color(MainGame.Lighting.HsvToRgb(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[0].hsv)));
+                    drawRow++;
+                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647783), new Vector2(x, y + (rowHeight * drawRow)), Color.White);
+                    drawRow++;
+                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647841), new Vector2(x, y + (rowHeight * drawRow)), Color.White);
                     
                     if (selectmax == 5)
-                        debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647822) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[1].rot + StringTable.GetString(-1576647810) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[1].arc, new Vector2(x + 120, y + (size * size2)), Color.White);
-                    size2++;
-                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647799), new Vector2(x, y + (size * size2)), Color.White);
-                    debugmenusb.Draw(MainGame.whiteTexture, new Rectangle(x + 80, y + (size * size2) + 5, 30, 15), new Color(MainGame.Lighting.HsvToRgb(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[1].hsv)));
-                    size2++;
-                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647768), new Vector2(x, y + (size * size2)), Color.White);
-                    size2++;
-                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647841), new Vector2(x, y + (size * size2)), Color.White);
+                        debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647822) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[1].rot + StringTable.GetString(-1576647810) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[1].arc, new Vector2(x + 120, y + (rowHeight * drawRow)), Color.White);
+                    drawRow++;
+                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647799), new Vector2(x, y + (rowHeight * drawRow)), Color.White);
+                    debugmenusb.Draw(MainGame.whiteTexture, new Rectangle(x + 80, y + (rowHeight * drawRow) + 5, 30, 15), new Color(MainGame.Lighting.HsvToRgb(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[1].hsv)));
+                    drawRow++;
+                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647768), new Vector2(x, y + (rowHeight * drawRow)), Color.White);
+                    drawRow++;
+                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647841), new Vector2(x, y + (rowHeight * drawRow)), Color.White);
 
                     if (selectmax == 8)
-                        debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647822) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[2].rot + StringTable.GetString(-1576647810) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[2].arc, new Vector2(x + 120, y + (size * size2)), Color.White);
-                    size2++;
-                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647799), new Vector2(x, y + (size * size2)), Color.White);
-                    debugmenusb.Draw(MainGame.whiteTexture, new Rectangle(x + 80, y + (size * size2) + 5, 30, 15), new Color(MainGame.Lighting.HsvToRgb(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[2].hsv)));
-                    size2++;
+                        debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647822) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[2].rot + StringTable.GetString(-1576647810) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[2].arc, new Vector2(x + 120, y + (rowHeight * drawRow)), Color.White);
+                    drawRow++;
+                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647799), new Vector2(x, y + (rowHeight * drawRow)), Color.White);
+                    debugmenusb.Draw(MainGame.whiteTexture, new Rectangle(x + 80, y + (rowHeight * drawRow) + 5, 30, 15), new Color(MainGame.Lighting.HsvToRgb(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chlight[2].hsv)));
+                    drawRow++;
 
-                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647749), new Vector2(x, y + (size * size2)), Color.White);
-                    size2++;
-                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647799), new Vector2(x, y + (size * size2)), Color.White);
-                    debugmenusb.Draw(MainGame.whiteTexture, new Rectangle(x + 80, y + (size * size2) + 5, 30, 15), new Color(MainGame.Lighting.HsvToRgb(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chhemi_skycolor.hsv)));
-                    size2++;
-                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647726), new Vector2(x, y + (size * size2)), Color.White);
-                    size2++;
-                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647799), new Vector2(x, y + (size * size2)), Color.White);
-                    debugmenusb.Draw(MainGame.whiteTexture, new Rectangle(x + 80, y + (size * size2) + 5, 30, 15), new Color(MainGame.Lighting.HsvToRgb(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chhemi_groundcolor.hsv)));
-                    size2++;
+                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647749), new Vector2(x, y + (rowHeight * drawRow)), Color.White);
+                    drawRow++;
+                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647799), new Vector2(x, y + (rowHeight * drawRow)), Color.White);
+                    debugmenusb.Draw(MainGame.whiteTexture, new Rectangle(x + 80, y + (rowHeight * drawRow) + 5, 30, 15), new Color(MainGame.Lighting.HsvToRgb(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chhemi_skycolor.hsv)));
+                    drawRow++;
+                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647726), new Vector2(x, y + (rowHeight * drawRow)), Color.White);
+                    drawRow++;
+                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647799), new Vector2(x, y + (rowHeight * drawRow)), Color.White);
+                    debugmenusb.Draw(MainGame.whiteTexture, new Rectangle(x + 80, y + (rowHeight * drawRow) + 5, 30, 15), new Color(MainGame.Lighting.HsvToRgb(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].chhemi_groundcolor.hsv)));
+                    drawRow++;
                     break;
                 case 1:
-                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647704), new Vector2(x, y + (size * size2)), Color.White);
-                    size2++;
-                    size2++;
-                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647860), new Vector2(x, y + (size * size2)), Color.White);
-                    size2++;
-                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647841), new Vector2(x, y + (size * size2)), Color.White); 
+                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647704), new Vector2(x, y + (rowHeight * drawRow)), Color.White);
+                    drawRow++;
+                    drawRow++;
+                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647860), new Vector2(x, y + (rowHeight * drawRow)), Color.White);
+                    drawRow++;
+                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647841), new Vector2(x, y + (rowHeight * drawRow)), Color.White); 
                     if (selectmax == 2)
-                        debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647822) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[0].rot + StringTable.GetString(-1576647810) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[0].arc, new Vector2(x + 120, y + (size * size2)), Color.White);
-                    size2++;
-                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647799), new Vector2(x, y + (size * size2)), Color.White);
-                    debugmenusb.Draw(MainGame.whiteTexture, new Rectangle(x + 80, y + (size * size2) + 5, 30, 15), new Color(MainGame.Lighting.HsvToRgb(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[0].hsv)));
-                    size2++;
-                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647783), new Vector2(x, y + (size * size2)), Color.White);
-                    size2++;
-                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647841), new Vector2(x, y + (size * size2)), Color.White);
+                        debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647822) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[0].rot + StringTable.GetString(-1576647810) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[0].arc, new Vector2(x + 120, y + (rowHeight * drawRow)), Color.White);
+                    drawRow++;
+                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647799), new Vector2(x, y + (rowHeight * drawRow)), Color.White);
+                    debugmenusb.Draw(MainGame.whiteTexture, new Rectangle(x + 80, y + (rowHeight * drawRow) + 5, 30, 15), new Color(MainGame.Lighting.HsvToRgb(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[0].hsv)));
+                    drawRow++;
+                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647783), new Vector2(x, y + (rowHeight * drawRow)), Color.White);
+                    drawRow++;
+                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647841), new Vector2(x, y + (rowHeight * drawRow)), Color.White);
 
                     if (selectmax == 5)
-                        debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647822) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[1].rot + StringTable.GetString(-1576647810) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[1].arc, new Vector2(x + 120, y + (size * size2)), Color.White);
-                    size2++;
-                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647799), new Vector2(x, y + (size * size2)), Color.White);
-                    debugmenusb.Draw(MainGame.whiteTexture, new Rectangle(x + 80, y + (size * size2) + 5, 30, 15), new Color(MainGame.Lighting.HsvToRgb(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[1].hsv)));
-                    size2++;
-                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647768), new Vector2(x, y + (size * size2)), Color.White);
-                    size2++;
-                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647841), new Vector2(x, y + (size * size2)), Color.White);
+                        debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647822) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[1].rot + StringTable.GetString(-1576647810) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[1].arc, new Vector2(x + 120, y + (rowHeight * drawRow)), Color.White);
+                    drawRow++;
+                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647799), new Vector2(x, y + (rowHeight * drawRow)), Color.White);
+                    debugmenusb.Draw(MainGame.whiteTexture, new Rectangle(x + 80, y + (rowHeight * drawRow) + 5, 30, 15), new Color(MainGame.Lighting.HsvToRgb(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[1].hsv)));
+                    drawRow++;
+                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647768), new Vector2(x, y + (rowHeight * drawRow)), Color.White);
+                    drawRow++;
+                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647841), new Vector2(x, y + (rowHeight * drawRow)), Color.White);
 
                     if (selectmax == 8)
-                        debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647822) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[2].rot + StringTable.GetString(-1576647810) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[2].arc, new Vector2(x + 120, y + (size * size2)), Color.White);
-                    size2++;
-                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647799), new Vector2(x, y + (size * size2)), Color.White);
-                    debugmenusb.Draw(MainGame.whiteTexture, new Rectangle(x + 80, y + (size * size2) + 5, 30, 15), new Color(MainGame.Lighting.HsvToRgb(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[2].hsv)));
-                    size2++;
+                        debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647822) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[2].rot + StringTable.GetString(-1576647810) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[2].arc, new Vector2(x + 120, y + (rowHeight * drawRow)), Color.White);
+                    drawRow++;
+                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647799), new Vector2(x, y + (rowHeight * drawRow)), Color.White);
+                    debugmenusb.Draw(MainGame.whiteTexture, new Rectangle(x + 80, y + (rowHeight * drawRow) + 5, 30, 15), new Color(MainGame.Lighting.HsvToRgb(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bglight[2].hsv)));
+                    drawRow++;
 
-                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647749), new Vector2(x, y + (size * size2)), Color.White);
-                    size2++;
-                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647799), new Vector2(x, y + (size * size2)), Color.White);
-                    debugmenusb.Draw(MainGame.whiteTexture, new Rectangle(x + 80, y + (size * size2) + 5, 30, 15), new Color(MainGame.Lighting.HsvToRgb(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bghemi_skycolor.hsv)));
-                    size2++;
-                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647726), new Vector2(x, y + (size * size2)), Color.White);
-                    size2++;
-                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647799), new Vector2(x, y + (size * size2)), Color.White);
-                    debugmenusb.Draw(MainGame.whiteTexture, new Rectangle(x + 80, y + (size * size2) + 5, 30, 15), new Color(MainGame.Lighting.HsvToRgb(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bghemi_groundcolor.hsv)));
-                    size2++;
+                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647749), new Vector2(x, y + (rowHeight * drawRow)), Color.White);
+                    drawRow++;
+                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647799), new Vector2(x, y + (rowHeight * drawRow)), Color.White);
+                    debugmenusb.Draw(MainGame.whiteTexture, new Rectangle(x + 80, y + (rowHeight * drawRow) + 5, 30, 15), new Color(MainGame.Lighting.HsvToRgb(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bghemi_skycolor.hsv)));
+                    drawRow++;
+                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647726), new Vector2(x, y + (rowHeight * drawRow)), Color.White);
+                    drawRow++;
+                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647799), new Vector2(x, y + (rowHeight * drawRow)), Color.White);
+                    debugmenusb.Draw(MainGame.whiteTexture, new Rectangle(x + 80, y + (rowHeight * drawRow) + 5, 30, 15), new Color(MainGame.Lighting.HsvToRgb(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].bghemi_groundcolor.hsv)));
+                    drawRow++;
                     break;
                 case 2:
                     // Fog page rows: 2 and 3 are dfog near/far, 4 is its colour, 6 and 7 are hfog
                     // near/far, and 8 is its colour.
-                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576645630), new Vector2(x, y + (size * size2)), Color.White);
-                    size2++;
-                    size2++;
-                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576645613), new Vector2(x, y + (size * size2)), Color.White);
-                    size2++;
-                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576645596) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].dfog_near, new Vector2(x, y + (size * size2)), Color.White);
-                    size2++;
-                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576645575) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].dfog_far, new Vector2(x, y + (size * size2)), Color.White);
-                    size2++;
-                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647799), new Vector2(x, y + (size * size2)), Color.White);
-                    debugmenusb.Draw(MainGame.whiteTexture, new Rectangle(x + 80, y + (size * size2) + 5, 30, 15), new Color(MainGame.Lighting.HsvToRgb(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].dfoghsv)));
-                    size2++;
-                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576645550), new Vector2(x, y + (size * size2)), Color.White);
-                    size2++;
-                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576645596) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].hfog_near, new Vector2(x, y + (size * size2)), Color.White);
-                    size2++;
-                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576645575) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].hfog_far, new Vector2(x, y + (size * size2)), Color.White);
-                    size2++;
-                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647799), new Vector2(x, y + (size * size2)), Color.White);
-                    debugmenusb.Draw(MainGame.whiteTexture, new Rectangle(x + 80, y + (size * size2) + 5, 30, 15), new Color(MainGame.Lighting.HsvToRgb(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].hfoghsv)));
-                    size2++;
+                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576645630), new Vector2(x, y + (rowHeight * drawRow)), Color.White);
+                    drawRow++;
+                    drawRow++;
+                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576645613), new Vector2(x, y + (rowHeight * drawRow)), Color.White);
+                    drawRow++;
+                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576645596) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].dfog_near, new Vector2(x, y + (rowHeight * drawRow)), Color.White);
+                    drawRow++;
+                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576645575) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].dfog_far, new Vector2(x, y + (rowHeight * drawRow)), Color.White);
+                    drawRow++;
+                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647799), new Vector2(x, y + (rowHeight * drawRow)), Color.White);
+                    debugmenusb.Draw(MainGame.whiteTexture, new Rectangle(x + 80, y + (rowHeight * drawRow) + 5, 30, 15), new Color(MainGame.Lighting.HsvToRgb(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].dfoghsv)));
+                    drawRow++;
+                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576645550), new Vector2(x, y + (rowHeight * drawRow)), Color.White);
+                    drawRow++;
+                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576645596) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].hfog_near, new Vector2(x, y + (rowHeight * drawRow)), Color.White);
+                    drawRow++;
+                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576645575) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].hfog_far, new Vector2(x, y + (rowHeight * drawRow)), Color.White);
+                    drawRow++;
+                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647799), new Vector2(x, y + (rowHeight * drawRow)), Color.White);
+                    debugmenusb.Draw(MainGame.whiteTexture, new Rectangle(x + 80, y + (rowHeight * drawRow) + 5, 30, 15), new Color(MainGame.Lighting.HsvToRgb(MainGame.DebugMenu.dbd[sceneIndex][variantIndex].hfoghsv)));
+                    drawRow++;
                     break;
                 case 3:
-                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576645535), new Vector2(x, y + (size * size2)), Color.White);
-                    size2++;
-                    size2++;
-                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576645511), new Vector2(x, y + (size * size2)), Color.White);
-                    size2++;
-                    size2++;
+                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576645535), new Vector2(x, y + (rowHeight * drawRow)), Color.White);
+                    drawRow++;
+                    drawRow++;
+                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576645511), new Vector2(x, y + (rowHeight * drawRow)), Color.White);
+                    drawRow++;
+                    drawRow++;
                     break;
                 case 4:
                     // Bloom page: row 1 shifts the scene, and rows 2..7 map in order to the six g*
                     // bloom values.
-                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576645494), new Vector2(x, y + (size * size2)), Color.White);
-                    size2++;
-                    size2++;
-                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576645479), new Vector2(x, y + (size * size2)), Color.White);
-                    size2++;
-                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576645451) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].gBloomThreshold, new Vector2(x, y + (size * size2)), Color.White);
-                    size2++;
-                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576645423) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].gBlurAmount, new Vector2(x, y + (size * size2)), Color.White);
-                    size2++;
-                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576645386) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].gBloomIntensity, new Vector2(x, y + (size * size2)), Color.White);
-                    size2++;
-                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576645354) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].gBaseIntensity, new Vector2(x, y + (size * size2)), Color.White);
-                    size2++;
-                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576645321) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].gBloomSaturation, new Vector2(x, y + (size * size2)), Color.White);
-                    size2++;
-                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576645290) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].gBaseSaturation, new Vector2(x, y + (size * size2)), Color.White);
-                    size2++;
+                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576645494), new Vector2(x, y + (rowHeight * drawRow)), Color.White);
+                    drawRow++;
+                    drawRow++;
+                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576645479), new Vector2(x, y + (rowHeight * drawRow)), Color.White);
+                    drawRow++;
+                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576645451) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].gBloomThreshold, new Vector2(x, y + (rowHeight * drawRow)), Color.White);
+                    drawRow++;
+                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576645423) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].gBlurAmount, new Vector2(x, y + (rowHeight * drawRow)), Color.White);
+                    drawRow++;
+                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576645386) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].gBloomIntensity, new Vector2(x, y + (rowHeight * drawRow)), Color.White);
+                    drawRow++;
+                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576645354) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].gBaseIntensity, new Vector2(x, y + (rowHeight * drawRow)), Color.White);
+                    drawRow++;
+                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576645321) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].gBloomSaturation, new Vector2(x, y + (rowHeight * drawRow)), Color.White);
+                    drawRow++;
+                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576645290) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].gBaseSaturation, new Vector2(x, y + (rowHeight * drawRow)), Color.White);
+                    drawRow++;
                     break;
                 case 5:
-                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576645263), new Vector2(x, y + (size * size2)), Color.White);
-                    size2++;
-                    size2++;
+                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576645263), new Vector2(x, y + (rowHeight * drawRow)), Color.White);
+                    drawRow++;
+                    drawRow++;
                     break;
                 // Shadow page: row 2 edits shlight rotation/arc and lightDistance, row 3 edits
                 // shadowMaxDepth, and row 4 edits shadowperspective.
                 case 6:
-                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576645237), new Vector2(x, y + (size * size2)), Color.White);
-                    size2++;
-                    size2++;
-                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576645216), new Vector2(x, y + (size * size2)), Color.White);
-                    size2++;
-                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647841), new Vector2(x, y + (size * size2)), Color.White);
-                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647822) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].shlight.rot + StringTable.GetString(-1576647810) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].shlight.arc + StringTable.GetString(-1576645196) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].lightDistance, new Vector2(x + 120, y + (size * size2)), Color.White);
-                    size2++;
-                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576645179) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].shadowMaxDepth.ToString(), new Vector2(x, y + (size * size2)), Color.White);
-                    size2++;
-                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576645151) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].shadowperspective.ToString(), new Vector2(x, y + (size * size2)), Color.White);
-                    size2++;
+                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576645237), new Vector2(x, y + (rowHeight * drawRow)), Color.White);
+                    drawRow++;
+                    drawRow++;
+                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576645216), new Vector2(x, y + (rowHeight * drawRow)), Color.White);
+                    drawRow++;
+                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647841), new Vector2(x, y + (rowHeight * drawRow)), Color.White);
+                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576647822) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].shlight.rot + StringTable.GetString(-1576647810) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].shlight.arc + StringTable.GetString(-1576645196) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].lightDistance, new Vector2(x + 120, y + (rowHeight * drawRow)), Color.White);
+                    drawRow++;
+                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576645179) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].shadowMaxDepth.ToString(), new Vector2(x, y + (rowHeight * drawRow)), Color.White);
+                    drawRow++;
+                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576645151) + MainGame.DebugMenu.dbd[sceneIndex][variantIndex].shadowperspective.ToString(), new Vector2(x, y + (rowHeight * drawRow)), Color.White);
+                    drawRow++;
                     break;
                 case 7:
                     // Rewritten every frame while this page is open, so EnemyBullets.ActiveScene always
                     // follows ModeNumber here.
                     MainGame.EnemyBullets.ActiveScene = (DisplayMode)MainGame.ModeNumber;
-                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576645120), new Vector2(x, y + (size * size2)), Color.White);
-                    size2++;
-                    size2++;
-                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576645097) + MainGame.StageNumber.ToString(), new Vector2(x, y + (size * size2)), Color.White);
-                    size2++;
-                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576645069) + MainGame.AreaNumber.ToString(), new Vector2(x, y + (size * size2)), Color.White);
-                    size2++;
-                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576645044) + MainGame.ModeNumber.ToString(), new Vector2(x, y + (size * size2)), Color.White);
-                    size2++;
-                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576645014) + MainGame.EnemyBullets.ActiveScene.ToString(), new Vector2(x, y + (size * size2)), Color.White);
-                    size2++;
+                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576645120), new Vector2(x, y + (rowHeight * drawRow)), Color.White);
+                    drawRow++;
+                    drawRow++;
+                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576645097) + MainGame.StageNumber.ToString(), new Vector2(x, y + (rowHeight * drawRow)), Color.White);
+                    drawRow++;
+                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576645069) + MainGame.AreaNumber.ToString(), new Vector2(x, y + (rowHeight * drawRow)), Color.White);
+                    drawRow++;
+                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576645044) + MainGame.ModeNumber.ToString(), new Vector2(x, y + (rowHeight * drawRow)), Color.White);
+                    drawRow++;
+                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576645014) + MainGame.EnemyBullets.ActiveScene.ToString(), new Vector2(x, y + (rowHeight * drawRow)), Color.White);
+                    drawRow++;
                     break;
                 case 8:
-                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576645005), new Vector2(x, y + (size * size2)), Color.White);
-                    size2++;
-                    size2++;
-                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576644970) + sceneIndex.ToString(), new Vector2(x, y + (size * size2)), Color.White);
-                    size2++;
-                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576644942) + variantIndex.ToString(), new Vector2(x, y + (size * size2)), Color.White);
-                    size2++;
-                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576644920), new Vector2(x, y + (size * size2)), Color.White);
-                    size2++;
+                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576645005), new Vector2(x, y + (rowHeight * drawRow)), Color.White);
+                    drawRow++;
+                    drawRow++;
+                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576644970) + sceneIndex.ToString(), new Vector2(x, y + (rowHeight * drawRow)), Color.White);
+                    drawRow++;
+                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576644942) + variantIndex.ToString(), new Vector2(x, y + (rowHeight * drawRow)), Color.White);
+                    drawRow++;
+                    debugmenusb.DrawString(MainGame.fontSmall, StringTable.GetString(-1576644920), new Vector2(x, y + (rowHeight * drawRow)), Color.White);
+                    drawRow++;
                     break;
             }
 

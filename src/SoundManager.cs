@@ -130,7 +130,7 @@ public sealed class SoundManager
     /// <summary>Stops the music and starts the menu music.</summary>
     public void PlayMenuMusic()
     {
-        this.stop();
+        this.StopMusic();
         this.MusicCue = this.SoundBank.GetCue("archivemode");
         this.MusicCue.Play();
     }
@@ -164,13 +164,13 @@ public sealed class SoundManager
     }
 
     /// <summary>Stops the music at once.</summary>
-    public void stop()
+    public void StopMusic()
     {
         this.MusicCue.Stop(AudioStopOptions.Immediate);
     }
 
     /// <summary>Stops at once every kept cue other than the music.</summary>
-    public void stop2()
+    public void StopEffects()
     {
         foreach (Cue cue in this.EffectCues())
         {

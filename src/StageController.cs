@@ -63,7 +63,7 @@ public sealed partial class GameFlowComponent : Microsoft.Xna.Framework.Drawable
                         MainGame.ApplyPreset(0, 0);
                         MainGame.BuildColorLookup();
 
-                        MainGame.soundManager.stop();
+                        MainGame.soundManager.StopMusic();
                         MainGame.soundManager.MusicCue = MainGame.soundManager.SoundBank.GetCue("archivemode");
                         MainGame.soundManager.MusicCue.Play();
 
@@ -306,7 +306,7 @@ public sealed class StageController
                 if (FinishDelay == 179 && MainGame.ScoreDisplayMode == MainGame.FillState.Endless)
                 {
                     MainGame.soundManager.MusicCue.Stop(AudioStopOptions.Immediate);
-                    MainGame.soundManager.stop2();
+                    MainGame.soundManager.StopEffects();
                     if (MainGame.soundManager.MusicCue.IsPlaying) { MainGame.soundManager.MusicCue.Pause(); }
                     MainGame.soundManager.MusicCue = MainGame.soundManager.SoundBank.GetCue("game_end");
                     MainGame.soundManager.MusicCue.Play();
@@ -766,8 +766,8 @@ public sealed class StageController
             {
                 if (StageNumber == 51 || StageNumber == 101)
                 {
-                    MainGame.soundManager.stop2();
-                    MainGame.soundManager.stop();
+                    MainGame.soundManager.StopEffects();
+                    MainGame.soundManager.StopMusic();
                 }
             }
         }
