@@ -263,7 +263,7 @@ public sealed class BulletPool
 				_3DSTG.MainGame.ParticleEffects.Particles[_3DSTG.MainGame.ParticleEffects.ParticleCount].Acceleration.X = 0.3f + _3DSTG.MainGame.NextSignedRandom() * 0.2f;
 				_3DSTG.MainGame.ParticleEffects.Particles[_3DSTG.MainGame.ParticleEffects.ParticleCount].Acceleration.Y = _3DSTG.MainGame.NextSignedRandom() * 0.2f;
 				_3DSTG.MainGame.ParticleEffects.Particles[_3DSTG.MainGame.ParticleEffects.ParticleCount].Acceleration.Z = _3DSTG.MainGame.NextSignedRandom() * 0.2f;
-				_3DSTG.MainGame.ParticleEffects.Particles[_3DSTG.MainGame.ParticleEffects.ParticleCount].Age = 1;
+				_3DSTG.MainGame.ParticleEffects.Particles[_3DSTG.MainGame.ParticleEffects.ParticleCount].Kind = 1;
 			}
 		}
 		// Reflected bullets test up to 200 enemies and 3 bosses. The Life <= 0 guard in each loop
@@ -308,7 +308,7 @@ public sealed class BulletPool
 						_3DSTG.MainGame.ParticleEffects.Particles[_3DSTG.MainGame.ParticleEffects.ParticleCount].Acceleration.X = -1f + _3DSTG.MainGame.NextSignedRandom() * 0.5f;
 						_3DSTG.MainGame.ParticleEffects.Particles[_3DSTG.MainGame.ParticleEffects.ParticleCount].Acceleration.Y = _3DSTG.MainGame.NextSignedRandom() * 0.5f;
 						_3DSTG.MainGame.ParticleEffects.Particles[_3DSTG.MainGame.ParticleEffects.ParticleCount].Acceleration.Z = _3DSTG.MainGame.NextSignedRandom() * 0.5f;
-						_3DSTG.MainGame.ParticleEffects.Particles[_3DSTG.MainGame.ParticleEffects.ParticleCount].Age = 0;
+						_3DSTG.MainGame.ParticleEffects.Particles[_3DSTG.MainGame.ParticleEffects.ParticleCount].Kind = 0;
 					}
 					_3DSTG.MainGame.Spawner.Targets[j].HitShake = 4;
 					_3DSTG.MainGame.Spawner.Targets[j].Position.X = _3DSTG.MainGame.Spawner.Targets[j].Position.X + 0.1f;
@@ -383,8 +383,8 @@ public sealed class BulletPool
 				{
 					continue;
 				}
-				Vector3 dt = _3DSTG.MainGame.Bosses.enemies[l].Velocity;
-				if (Vector3.Distance(_3DSTG.MainGame.Bosses.enemies[l].Velocity, bullet.ScreenPosition) < (float)_3DSTG.MainGame.BannedWords.WaveStats[_3DSTG.MainGame.Bosses.enemies[l].Coins, 2])
+				Vector3 dt = _3DSTG.MainGame.Bosses.enemies[l].ScreenPosition;
+				if (Vector3.Distance(_3DSTG.MainGame.Bosses.enemies[l].ScreenPosition, bullet.ScreenPosition) < (float)_3DSTG.MainGame.BannedWords.WaveStats[_3DSTG.MainGame.Bosses.enemies[l].Coins, 2])
 				{
 					_3DSTG.MainGame.Bosses.enemies[l].Ammo -= 5;
 					if (bullet.Kind == 10)
@@ -412,7 +412,7 @@ public sealed class BulletPool
 						_3DSTG.MainGame.ParticleEffects.Particles[_3DSTG.MainGame.ParticleEffects.ParticleCount].Acceleration.X = -1f + _3DSTG.MainGame.NextSignedRandom() * 0.5f;
 						_3DSTG.MainGame.ParticleEffects.Particles[_3DSTG.MainGame.ParticleEffects.ParticleCount].Acceleration.Y = _3DSTG.MainGame.NextSignedRandom() * 0.5f;
 						_3DSTG.MainGame.ParticleEffects.Particles[_3DSTG.MainGame.ParticleEffects.ParticleCount].Acceleration.Z = _3DSTG.MainGame.NextSignedRandom() * 0.5f;
-						_3DSTG.MainGame.ParticleEffects.Particles[_3DSTG.MainGame.ParticleEffects.ParticleCount].Age = 0;
+						_3DSTG.MainGame.ParticleEffects.Particles[_3DSTG.MainGame.ParticleEffects.ParticleCount].Kind = 0;
 					}
 					_3DSTG.MainGame.Bosses.enemies[l].Misses = 4;
 					if (_3DSTG.MainGame.Bosses.enemies[l].Ammo <= 0)
@@ -531,7 +531,7 @@ public sealed class BulletPool
 						_3DSTG.MainGame.ParticleEffects.Particles[_3DSTG.MainGame.ParticleEffects.ParticleCount].Acceleration.X = bullet.Velocity.X * 2f + _3DSTG.MainGame.NextSignedRandom() * 0.5f;
 						_3DSTG.MainGame.ParticleEffects.Particles[_3DSTG.MainGame.ParticleEffects.ParticleCount].Acceleration.Y = bullet.Velocity.Y * 2f + _3DSTG.MainGame.NextSignedRandom() * 0.5f;
 						_3DSTG.MainGame.ParticleEffects.Particles[_3DSTG.MainGame.ParticleEffects.ParticleCount].Acceleration.Z = bullet.Velocity.Z * 2f + _3DSTG.MainGame.NextSignedRandom() * 0.5f;
-						_3DSTG.MainGame.ParticleEffects.Particles[_3DSTG.MainGame.ParticleEffects.ParticleCount].Age = 1;
+						_3DSTG.MainGame.ParticleEffects.Particles[_3DSTG.MainGame.ParticleEffects.ParticleCount].Kind = 1;
 					}
 				}
 				_3DSTG.MainGame.ParticleEffects.SpawnHitBurst(_3DSTG.MainGame.Player.SpawnPosition, 50);
@@ -590,7 +590,7 @@ public sealed class BulletPool
 			{
 				// Clears a bullet of kind below 10 inside a box around Particles entries with Kind == 1.
 				// The box reaches 168 units left, 128 units right and 45 units up and down.
-				if (_3DSTG.MainGame.PlayerShots.Particles[num2].State <= 0 || bullet.Life <= 0 || _3DSTG.MainGame.PlayerShots.Particles[num2].Kind != 1 || bullet.Kind >= 10 || !((float)_3DSTG.MainGame.PlayerShots.Particles[num2].Velocity.X > bullet.ScreenPosition.X - 168f) || !((float)_3DSTG.MainGame.PlayerShots.Particles[num2].Velocity.X < bullet.ScreenPosition.X + 128f) || !((float)_3DSTG.MainGame.PlayerShots.Particles[num2].Velocity.Y > bullet.ScreenPosition.Y - 45f) || !((float)_3DSTG.MainGame.PlayerShots.Particles[num2].Velocity.Y < bullet.ScreenPosition.Y + 45f))
+				if (_3DSTG.MainGame.PlayerShots.Particles[num2].State <= 0 || bullet.Life <= 0 || _3DSTG.MainGame.PlayerShots.Particles[num2].Kind != 1 || bullet.Kind >= 10 || !((float)_3DSTG.MainGame.PlayerShots.Particles[num2].ScreenPosition.X > bullet.ScreenPosition.X - 168f) || !((float)_3DSTG.MainGame.PlayerShots.Particles[num2].ScreenPosition.X < bullet.ScreenPosition.X + 128f) || !((float)_3DSTG.MainGame.PlayerShots.Particles[num2].ScreenPosition.Y > bullet.ScreenPosition.Y - 45f) || !((float)_3DSTG.MainGame.PlayerShots.Particles[num2].ScreenPosition.Y < bullet.ScreenPosition.Y + 45f))
 				{
 					continue;
 				}

@@ -4,7 +4,7 @@ using Microsoft.Xna.Framework;
 public sealed class Enemy
 {
     public Vector3 Position;
-    public Vector3 Velocity;
+    public Vector3 ScreenPosition;
     public Vector2 Offset;
     public Vector3 Destination;
     public Vector3 Origin;
@@ -33,7 +33,7 @@ public sealed class Enemy
     public Enemy()
     {
         this.Position = Microsoft.Xna.Framework.Vector3.Zero;
-        this.Velocity = Microsoft.Xna.Framework.Vector3.Zero;
+        this.ScreenPosition = Microsoft.Xna.Framework.Vector3.Zero;
         this.Offset = Microsoft.Xna.Framework.Vector2.Zero;
         this.Destination = Microsoft.Xna.Framework.Vector3.Zero;
         this.Origin = Microsoft.Xna.Framework.Vector3.Zero;

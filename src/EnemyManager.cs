@@ -69,7 +69,7 @@ public sealed class EnemyManager
 
             enemies[i].Elapsed = TimeSpan.Parse(StringTable.GetString(-1576634946));
             enemies[i].Position = new Vector3(0f, 0f, 0f);
-            enemies[i].Velocity = new Vector3(0f, 0f, 0f);
+            enemies[i].ScreenPosition = new Vector3(0f, 0f, 0f);
             enemies[i].Offset = new Vector2(0f, 0f);
 
             enemies[i].Destination = new Vector3(0f, 0f, 0f);
@@ -286,7 +286,7 @@ public sealed class EnemyManager
 
                     // The screen position is computed now so the text entries below can be placed
                     // at the boss on its first frame.
-                    enemies[i].Velocity
+                    enemies[i].ScreenPosition
                         = _3DSTG.MainGame.Camera.ScreenViewport.Project(enemies[i].Position, _3DSTG.MainGame.LightViewMatrix, _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.Camera.BaseView);
 
                     // 撃破文字
@@ -297,7 +297,7 @@ public sealed class EnemyManager
                     {
                         k++;
                     }
-                    _3DSTG.MainGame.ParticleEffects.Markers[k].Center = enemies[i].Velocity;
+                    _3DSTG.MainGame.ParticleEffects.Markers[k].Center = enemies[i].ScreenPosition;
                     _3DSTG.MainGame.ParticleEffects.Markers[k].Scale = 0.0f;
                     _3DSTG.MainGame.ParticleEffects.Markers[k].Level = 85;
                     _3DSTG.MainGame.ParticleEffects.Markers[k].Score = 1;
@@ -308,7 +308,7 @@ public sealed class EnemyManager
                     {
                         k++;
                     }
-                    _3DSTG.MainGame.ParticleEffects.Markers[k].Center = enemies[i].Velocity;
+                    _3DSTG.MainGame.ParticleEffects.Markers[k].Center = enemies[i].ScreenPosition;
                     _3DSTG.MainGame.ParticleEffects.Markers[k].Scale = 0.0f;
                     // This entry uses Level 90 and Score 10, while the one above uses Level 85 and Score 1.
                     _3DSTG.MainGame.ParticleEffects.Markers[k].Level = 90;
@@ -469,7 +469,7 @@ public sealed class EnemyManager
             enemies[i].Inventory[j] = 100;
         }
 
-        enemies[i].Velocity
+        enemies[i].ScreenPosition
             = _3DSTG.MainGame.Camera.ScreenViewport.Project(enemies[i].Position, _3DSTG.MainGame.LightViewMatrix, _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.Camera.BaseView);
 
         // 撃破文字
@@ -478,7 +478,7 @@ public sealed class EnemyManager
         {
             k++;
         }
-        _3DSTG.MainGame.ParticleEffects.Markers[k].Center = enemies[i].Velocity;
+        _3DSTG.MainGame.ParticleEffects.Markers[k].Center = enemies[i].ScreenPosition;
         _3DSTG.MainGame.ParticleEffects.Markers[k].Scale = 0.0f;
         _3DSTG.MainGame.ParticleEffects.Markers[k].Level = 85;
         _3DSTG.MainGame.ParticleEffects.Markers[k].Score = 1;
@@ -489,7 +489,7 @@ public sealed class EnemyManager
         {
             k++;
         }
-        _3DSTG.MainGame.ParticleEffects.Markers[k].Center = enemies[i].Velocity;
+        _3DSTG.MainGame.ParticleEffects.Markers[k].Center = enemies[i].ScreenPosition;
         _3DSTG.MainGame.ParticleEffects.Markers[k].Scale = 0.0f;
         _3DSTG.MainGame.ParticleEffects.Markers[k].Level = 90;
         _3DSTG.MainGame.ParticleEffects.Markers[k].Score = 10;
@@ -556,7 +556,7 @@ public sealed class EnemyManager
         }
 
         // 敵の画面座標を計算
-        barrier.Velocity
+        barrier.ScreenPosition
             = _3DSTG.MainGame.Camera.ScreenViewport.Project(barrier.Position, _3DSTG.MainGame.LightViewMatrix, _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.Camera.BaseView);
 
 
@@ -565,7 +565,7 @@ public sealed class EnemyManager
         if (_3DSTG.MainGame.Player.RespawnTimer == 0)
         {
             // 敵と自機の当たり判定
-            if (Vector3.Distance(barrier.Velocity, _3DSTG.MainGame.Player.ScreenPoint) < _3DSTG.MainGame.BannedWords.WaveStats[barrier.Coins, 2] && barrier.Ammo > 0)
+            if (Vector3.Distance(barrier.ScreenPosition, _3DSTG.MainGame.Player.ScreenPoint) < _3DSTG.MainGame.BannedWords.WaveStats[barrier.Coins, 2] && barrier.Ammo > 0)
             {
                 // ソロモード時エネミゲージ減算処理
                 if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Endless)
@@ -1021,8 +1021,8 @@ public sealed class EnemyManager
             }
             // Dividing by 1280 and 720 gives the boss's screen position as a 0 to 1 fraction,
             // assuming a 1280x720 screen.
-            _3DSTG.MainGame.Camera.ZoomLevel = barrier.Velocity.X / 1280.0f;
-            _3DSTG.MainGame.Camera.FovBlend = barrier.Velocity.Y / 720.0f;
+            _3DSTG.MainGame.Camera.ZoomLevel = barrier.ScreenPosition.X / 1280.0f;
+            _3DSTG.MainGame.Camera.FovBlend = barrier.ScreenPosition.Y / 720.0f;
 
             if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal)
             {
@@ -1162,33 +1162,33 @@ public sealed class EnemyManager
                 // ソロモードなら、回収アイテム追加
                 if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Endless)
                 {
-                    _3DSTG.MainGame.GameEffects.FireProjectile(barrier.Velocity, 5);
+                    _3DSTG.MainGame.GameEffects.FireProjectile(barrier.ScreenPosition, 5);
 
                     // Extra drops depend on StageNumber. Values of 30, 40, 80, 90, 130 and 140 add one, 50
                     // adds two, and 100 adds five different kinds.
                     if (_3DSTG.MainGame.Stage.StageNumber % 50 == 30 && _3DSTG.MainGame.Stage.StageNumber < 150)
                     {
-                        _3DSTG.MainGame.GameEffects.FireProjectile(barrier.Velocity, 5);
+                        _3DSTG.MainGame.GameEffects.FireProjectile(barrier.ScreenPosition, 5);
                     }
 
                     if (_3DSTG.MainGame.Stage.StageNumber % 50 == 40 && _3DSTG.MainGame.Stage.StageNumber < 150)
                     {
-                        _3DSTG.MainGame.GameEffects.FireProjectile(barrier.Velocity, 5);
+                        _3DSTG.MainGame.GameEffects.FireProjectile(barrier.ScreenPosition, 5);
                     }
 
                     if (_3DSTG.MainGame.Stage.StageNumber == 50)
                     {
-                        _3DSTG.MainGame.GameEffects.FireProjectile(barrier.Velocity, 5);
-                        _3DSTG.MainGame.GameEffects.FireProjectile(barrier.Velocity, 5);
+                        _3DSTG.MainGame.GameEffects.FireProjectile(barrier.ScreenPosition, 5);
+                        _3DSTG.MainGame.GameEffects.FireProjectile(barrier.ScreenPosition, 5);
                     }
 
                     if (_3DSTG.MainGame.Stage.StageNumber == 100)
                     {
-                        _3DSTG.MainGame.GameEffects.FireProjectile(barrier.Velocity, 0);
-                        _3DSTG.MainGame.GameEffects.FireProjectile(barrier.Velocity, 1);
-                        _3DSTG.MainGame.GameEffects.FireProjectile(barrier.Velocity, 3);
-                        _3DSTG.MainGame.GameEffects.FireProjectile(barrier.Velocity, 4);
-                        _3DSTG.MainGame.GameEffects.FireProjectile(barrier.Velocity, 6);
+                        _3DSTG.MainGame.GameEffects.FireProjectile(barrier.ScreenPosition, 0);
+                        _3DSTG.MainGame.GameEffects.FireProjectile(barrier.ScreenPosition, 1);
+                        _3DSTG.MainGame.GameEffects.FireProjectile(barrier.ScreenPosition, 3);
+                        _3DSTG.MainGame.GameEffects.FireProjectile(barrier.ScreenPosition, 4);
+                        _3DSTG.MainGame.GameEffects.FireProjectile(barrier.ScreenPosition, 6);
                     }
                 }
             }

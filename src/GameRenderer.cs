@@ -176,7 +176,7 @@ public sealed class GameRenderer : DrawableGameComponent
 			{
 				if (MainGame.PlayerShots.Particles[l].Kind == 0)
 				{
-					this.spriteBatch.Draw(this.LaserTexture, new Vector2(MainGame.PlayerShots.Particles[l].Velocity.X - 32f, MainGame.PlayerShots.Particles[l].Velocity.Y - 8f), Color.White);
+					this.spriteBatch.Draw(this.LaserTexture, new Vector2(MainGame.PlayerShots.Particles[l].ScreenPosition.X - 32f, MainGame.PlayerShots.Particles[l].ScreenPosition.Y - 8f), Color.White);
 					if (MainGame.PlayerShots.Particles[l].Frame == 1)
 					{
 						int frame = 0;
@@ -186,7 +186,7 @@ public sealed class GameRenderer : DrawableGameComponent
 						{
 							frame = MainGame.RandomSource.Next(6);
 						}
-						this.spriteBatch.Draw(MainGame.bulletEffectTextures[frame], new Rectangle((int)MainGame.PlayerShots.Particles[l].Velocity.X - 60, (int)MainGame.PlayerShots.Particles[l].Velocity.Y - 64, 200, 128), new Rectangle?(new Rectangle(0, 0, 256, 128)), Color.White);
+						this.spriteBatch.Draw(MainGame.bulletEffectTextures[frame], new Rectangle((int)MainGame.PlayerShots.Particles[l].ScreenPosition.X - 60, (int)MainGame.PlayerShots.Particles[l].ScreenPosition.Y - 64, 200, 128), new Rectangle?(new Rectangle(0, 0, 256, 128)), Color.White);
 					}
 				}
 				if (MainGame.PlayerShots.Particles[l].Kind == 1)
@@ -194,13 +194,13 @@ public sealed class GameRenderer : DrawableGameComponent
 					// Beam height is 32 + (1 - cos(BombTimer*4.5°))*150, e.g. BombTimer 20 -> 182
 					// px and 40 -> 332 px. Half the height is subtracted from Y so the beam grows
 					// evenly about its centre.
-					this.spriteBatch.Draw(this.BeamTexture, new Rectangle((int)MainGame.PlayerShots.Particles[l].Velocity.X - 128, (int)MainGame.PlayerShots.Particles[l].Velocity.Y - (32 + (int)((1.0 - Math.Cos(MathHelper.ToRadians(MainGame.Stage.ShakeTimer * 4.5f))) * 150.0)) / 2, 256, 32 + (int)((1.0 - Math.Cos(MathHelper.ToRadians(MainGame.Stage.ShakeTimer * 4.5f))) * 150.0)), Color.White);
+					this.spriteBatch.Draw(this.BeamTexture, new Rectangle((int)MainGame.PlayerShots.Particles[l].ScreenPosition.X - 128, (int)MainGame.PlayerShots.Particles[l].ScreenPosition.Y - (32 + (int)((1.0 - Math.Cos(MathHelper.ToRadians(MainGame.Stage.ShakeTimer * 4.5f))) * 150.0)) / 2, 256, 32 + (int)((1.0 - Math.Cos(MathHelper.ToRadians(MainGame.Stage.ShakeTimer * 4.5f))) * 150.0)), Color.White);
 				}
 				if (MainGame.PlayerShots.Particles[l].Kind == 2)
 				{
 					// The Y direction is negated in Atan2 because screen Y grows downward, while
 					// VelocityY appears to be taken with Y growing upward.
-					this.spriteBatch.Draw(this.LaserTexture, new Rectangle((int)MainGame.PlayerShots.Particles[l].Velocity.X, (int)MainGame.PlayerShots.Particles[l].Velocity.Y, 200, 128), new Rectangle?(new Rectangle(0, 0, 256, 128)), Color.White, (float)Math.Atan2((-MainGame.PlayerShots.Particles[l].VelocityY), MainGame.PlayerShots.Particles[l].VelocityX), Vector2.Zero, SpriteEffects.None, 1f);
+					this.spriteBatch.Draw(this.LaserTexture, new Rectangle((int)MainGame.PlayerShots.Particles[l].ScreenPosition.X, (int)MainGame.PlayerShots.Particles[l].ScreenPosition.Y, 200, 128), new Rectangle?(new Rectangle(0, 0, 256, 128)), Color.White, (float)Math.Atan2((-MainGame.PlayerShots.Particles[l].VelocityY), MainGame.PlayerShots.Particles[l].VelocityX), Vector2.Zero, SpriteEffects.None, 1f);
 					if (MainGame.PlayerShots.Particles[l].Frame == 1)
 					{
 						int frame = 0;
@@ -208,7 +208,7 @@ public sealed class GameRenderer : DrawableGameComponent
 						{
 							frame = MainGame.RandomSource.Next(6);
 						}
-						this.spriteBatch.Draw(MainGame.bulletEffectTextures[frame], new Rectangle((int)MainGame.PlayerShots.Particles[l].Velocity.X, (int)MainGame.PlayerShots.Particles[l].Velocity.Y, 200, 128), new Rectangle?(new Rectangle(0, 0, 256, 128)), Color.White, (float)Math.Atan2((-MainGame.PlayerShots.Particles[l].VelocityY), MainGame.PlayerShots.Particles[l].VelocityX), new Vector2(128f, 64f), SpriteEffects.None, 1f);
+						this.spriteBatch.Draw(MainGame.bulletEffectTextures[frame], new Rectangle((int)MainGame.PlayerShots.Particles[l].ScreenPosition.X, (int)MainGame.PlayerShots.Particles[l].ScreenPosition.Y, 200, 128), new Rectangle?(new Rectangle(0, 0, 256, 128)), Color.White, (float)Math.Atan2((-MainGame.PlayerShots.Particles[l].VelocityY), MainGame.PlayerShots.Particles[l].VelocityX), new Vector2(128f, 64f), SpriteEffects.None, 1f);
 					}
 				}
 			}
@@ -237,16 +237,16 @@ public sealed class GameRenderer : DrawableGameComponent
 		// For example at Combo 80 the first ring is (91-80)*15 = 165 px.
 		if (MainGame.Bosses.enemies[0].Combo > 0 && MainGame.Bosses.enemies[0].Combo < 90)
 		{
-			this.spriteBatch.Draw(this.ShockwaveTexture, new Rectangle((int)MainGame.Bosses.enemies[0].Velocity.X, (int)MainGame.Bosses.enemies[0].Velocity.Y, (91 - MainGame.Bosses.enemies[0].Combo) * 15, (91 - MainGame.Bosses.enemies[0].Combo) * 15), new Rectangle?(new Rectangle(0, 0, 512, 512)), new Color(255f, 255f, 255f, (float)((byte)(MainGame.Bosses.enemies[0].Combo * 2) + 128)), 0f, new Vector2(256f, 256f), SpriteEffects.None, 0f);
-			this.spriteBatch.Draw(this.BlastTexture, new Rectangle((int)MainGame.Bosses.enemies[0].Velocity.X, (int)MainGame.Bosses.enemies[0].Velocity.Y, 720 - MainGame.Bosses.enemies[0].Combo * MainGame.Bosses.enemies[0].Combo / 5, 720 - MainGame.Bosses.enemies[0].Combo * MainGame.Bosses.enemies[0].Combo / 5), new Rectangle?(new Rectangle(0, 0, 256, 256)), new Color(255f, 255f, 255f, (float)((byte)(MainGame.Bosses.enemies[0].Combo * 2) + 128)), 0f, new Vector2(128f, 128f), SpriteEffects.None, 0f);
+			this.spriteBatch.Draw(this.ShockwaveTexture, new Rectangle((int)MainGame.Bosses.enemies[0].ScreenPosition.X, (int)MainGame.Bosses.enemies[0].ScreenPosition.Y, (91 - MainGame.Bosses.enemies[0].Combo) * 15, (91 - MainGame.Bosses.enemies[0].Combo) * 15), new Rectangle?(new Rectangle(0, 0, 512, 512)), new Color(255f, 255f, 255f, (float)((byte)(MainGame.Bosses.enemies[0].Combo * 2) + 128)), 0f, new Vector2(256f, 256f), SpriteEffects.None, 0f);
+			this.spriteBatch.Draw(this.BlastTexture, new Rectangle((int)MainGame.Bosses.enemies[0].ScreenPosition.X, (int)MainGame.Bosses.enemies[0].ScreenPosition.Y, 720 - MainGame.Bosses.enemies[0].Combo * MainGame.Bosses.enemies[0].Combo / 5, 720 - MainGame.Bosses.enemies[0].Combo * MainGame.Bosses.enemies[0].Combo / 5), new Rectangle?(new Rectangle(0, 0, 256, 256)), new Color(255f, 255f, 255f, (float)((byte)(MainGame.Bosses.enemies[0].Combo * 2) + 128)), 0f, new Vector2(128f, 128f), SpriteEffects.None, 0f);
 		}
 		if (MainGame.Bosses.enemies[0].Combo > 0 && MainGame.Bosses.enemies[0].Combo < 170)
 		{
-			this.spriteBatch.Draw(this.ShockwaveTexture, new Rectangle((int)MainGame.Bosses.enemies[0].Velocity.X, (int)MainGame.Bosses.enemies[0].Velocity.Y, (171 - MainGame.Bosses.enemies[0].Combo) * 30, (171 - MainGame.Bosses.enemies[0].Combo) * 30), new Rectangle?(new Rectangle(0, 0, 512, 512)), new Color(255f, 255f, 255f, (float)((byte)(MainGame.Bosses.enemies[0].Combo * 2) + 64)), 0f, new Vector2(256f, 256f), SpriteEffects.None, 0f);
+			this.spriteBatch.Draw(this.ShockwaveTexture, new Rectangle((int)MainGame.Bosses.enemies[0].ScreenPosition.X, (int)MainGame.Bosses.enemies[0].ScreenPosition.Y, (171 - MainGame.Bosses.enemies[0].Combo) * 30, (171 - MainGame.Bosses.enemies[0].Combo) * 30), new Rectangle?(new Rectangle(0, 0, 512, 512)), new Color(255f, 255f, 255f, (float)((byte)(MainGame.Bosses.enemies[0].Combo * 2) + 64)), 0f, new Vector2(256f, 256f), SpriteEffects.None, 0f);
 		}
 		if (MainGame.Bosses.enemies[0].Combo > 0 && MainGame.Bosses.enemies[0].Combo < 110)
 		{
-			this.spriteBatch.Draw(this.ShockwaveTexture, new Rectangle((int)MainGame.Bosses.enemies[0].Velocity.X, (int)MainGame.Bosses.enemies[0].Velocity.Y, (111 - MainGame.Bosses.enemies[0].Combo) * 50, (111 - MainGame.Bosses.enemies[0].Combo) * 50), new Rectangle?(new Rectangle(0, 0, 512, 512)), new Color(byte.MaxValue, byte.MaxValue, byte.MaxValue, (byte)(MainGame.Bosses.enemies[0].Combo * 2)), 0f, new Vector2(256f, 256f), SpriteEffects.None, 0f);
+			this.spriteBatch.Draw(this.ShockwaveTexture, new Rectangle((int)MainGame.Bosses.enemies[0].ScreenPosition.X, (int)MainGame.Bosses.enemies[0].ScreenPosition.Y, (111 - MainGame.Bosses.enemies[0].Combo) * 50, (111 - MainGame.Bosses.enemies[0].Combo) * 50), new Rectangle?(new Rectangle(0, 0, 512, 512)), new Color(byte.MaxValue, byte.MaxValue, byte.MaxValue, (byte)(MainGame.Bosses.enemies[0].Combo * 2)), 0f, new Vector2(256f, 256f), SpriteEffects.None, 0f);
 		}
 		if (MainGame.Stage.ShakeTimer > 0)
 		{
@@ -258,8 +258,8 @@ public sealed class GameRenderer : DrawableGameComponent
 		// Boss wave blast size is 900 - Kills²/9, e.g. Kills 0 -> 900 px and 60 -> 500 px.
 		if (MainGame.Bosses.enemies[0].Health > 0 && MainGame.Bosses.enemies[0].Kills < 90)
 		{
-			this.spriteBatch.Draw(this.ShockwaveTexture, new Rectangle((int)MainGame.Bosses.enemies[0].Velocity.X, (int)MainGame.Bosses.enemies[0].Velocity.Y, (91 - MainGame.Bosses.enemies[0].Kills) * 20, (91 - MainGame.Bosses.enemies[0].Kills) * 20), new Rectangle?(new Rectangle(0, 0, 512, 512)), new Color(byte.MaxValue, byte.MaxValue, byte.MaxValue, (byte)(MainGame.Bosses.enemies[0].Kills * 2)), 0f, new Vector2(256f, 256f), SpriteEffects.None, 0f);
-			this.spriteBatch.Draw(this.BlastTexture, new Rectangle((int)MainGame.Bosses.enemies[0].Velocity.X, (int)MainGame.Bosses.enemies[0].Velocity.Y, 900 - MainGame.Bosses.enemies[0].Kills * MainGame.Bosses.enemies[0].Kills / 9, 900 - MainGame.Bosses.enemies[0].Kills * MainGame.Bosses.enemies[0].Kills / 9), new Rectangle?(new Rectangle(0, 0, 256, 256)), new Color(255f, 255f, 255f, (float)((byte)(MainGame.Bosses.enemies[0].Kills * 2) + 128)), 0f, new Vector2(128f, 128f), SpriteEffects.None, 0f);
+			this.spriteBatch.Draw(this.ShockwaveTexture, new Rectangle((int)MainGame.Bosses.enemies[0].ScreenPosition.X, (int)MainGame.Bosses.enemies[0].ScreenPosition.Y, (91 - MainGame.Bosses.enemies[0].Kills) * 20, (91 - MainGame.Bosses.enemies[0].Kills) * 20), new Rectangle?(new Rectangle(0, 0, 512, 512)), new Color(byte.MaxValue, byte.MaxValue, byte.MaxValue, (byte)(MainGame.Bosses.enemies[0].Kills * 2)), 0f, new Vector2(256f, 256f), SpriteEffects.None, 0f);
+			this.spriteBatch.Draw(this.BlastTexture, new Rectangle((int)MainGame.Bosses.enemies[0].ScreenPosition.X, (int)MainGame.Bosses.enemies[0].ScreenPosition.Y, 900 - MainGame.Bosses.enemies[0].Kills * MainGame.Bosses.enemies[0].Kills / 9, 900 - MainGame.Bosses.enemies[0].Kills * MainGame.Bosses.enemies[0].Kills / 9), new Rectangle?(new Rectangle(0, 0, 256, 256)), new Color(255f, 255f, 255f, (float)((byte)(MainGame.Bosses.enemies[0].Kills * 2) + 128)), 0f, new Vector2(128f, 128f), SpriteEffects.None, 0f);
 		}
 		if (MainGame.CurrentMode == MainGame.GameMode.Playing)
 		{
@@ -535,13 +535,13 @@ public sealed class GameRenderer : DrawableGameComponent
 				// at 29), and scale is 1 - cos(Frame*3°), which shrinks toward 0 as Frame reaches 0.
 				if (MainGame.ParticleEffects.Particles[burst].Frame > 0 && MainGame.ParticleEffects.Particles[burst].Frame < 30)
 				{
-					if (MainGame.ParticleEffects.Particles[burst].Age == 0)
+					if (MainGame.ParticleEffects.Particles[burst].Kind == 0)
 					{
-						this.spriteBatch.Draw(this.SparkTexture, new Vector2(MainGame.ParticleEffects.Particles[burst].Velocity.X, MainGame.ParticleEffects.Particles[burst].Velocity.Y), new Rectangle?(new Rectangle(0, 0, 64, 64)), new Color(1f, 1f, 1f, (float)MainGame.ParticleEffects.Particles[burst].Frame * 0.033f), 0f, new Vector2(32f, 32f), 1f - (float)MainGame.CosDegreesInt(MainGame.ParticleEffects.Particles[burst].Frame * 3), SpriteEffects.None, 0f);
+						this.spriteBatch.Draw(this.SparkTexture, new Vector2(MainGame.ParticleEffects.Particles[burst].ScreenPosition.X, MainGame.ParticleEffects.Particles[burst].ScreenPosition.Y), new Rectangle?(new Rectangle(0, 0, 64, 64)), new Color(1f, 1f, 1f, (float)MainGame.ParticleEffects.Particles[burst].Frame * 0.033f), 0f, new Vector2(32f, 32f), 1f - (float)MainGame.CosDegreesInt(MainGame.ParticleEffects.Particles[burst].Frame * 3), SpriteEffects.None, 0f);
 					}
 					else
 					{
-						this.spriteBatch.Draw(this.LargeShotTexture, new Vector2(MainGame.ParticleEffects.Particles[burst].Velocity.X, MainGame.ParticleEffects.Particles[burst].Velocity.Y), new Rectangle?(new Rectangle(0, 0, 128, 128)), new Color(1f, 1f, 1f, (float)MainGame.ParticleEffects.Particles[burst].Frame * 0.033f), 0f, new Vector2(64f, 64f), 1f - (float)MainGame.CosDegreesInt(MainGame.ParticleEffects.Particles[burst].Frame * 3), SpriteEffects.None, 0f);
+						this.spriteBatch.Draw(this.LargeShotTexture, new Vector2(MainGame.ParticleEffects.Particles[burst].ScreenPosition.X, MainGame.ParticleEffects.Particles[burst].ScreenPosition.Y), new Rectangle?(new Rectangle(0, 0, 128, 128)), new Color(1f, 1f, 1f, (float)MainGame.ParticleEffects.Particles[burst].Frame * 0.033f), 0f, new Vector2(64f, 64f), 1f - (float)MainGame.CosDegreesInt(MainGame.ParticleEffects.Particles[burst].Frame * 3), SpriteEffects.None, 0f);
 					}
 				}
 			}

@@ -11,13 +11,13 @@ using Microsoft.Xna.Framework.Storage;
 public sealed class Particle
 {
     public Vector3 Position;
-    public Vector3 Velocity;
+    public Vector3 ScreenPosition;
     public Vector3 Acceleration;
     public int Frame;
-    public int Age;
+    public int Kind;
     public Particle()
     {
         this.Frame = 0;
-        this.Age = 0;
+        this.Kind = 0;
     }
 }

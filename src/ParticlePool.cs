@@ -85,7 +85,7 @@ public sealed class ParticlePool
 
     /// <summary>
     /// One frame: a live particle (Frame &gt; 0) moves by Acceleration, gets its screen position in
-    /// Velocity and counts Frame down. Segments (the laser labels) are moved and counted down by
+    /// ScreenPosition and counts Frame down. Segments (the laser labels) are moved and counted down by
     /// GameFlowComponent.Update, markers where they are drawn.
     /// </summary>
     public void Update()
@@ -97,7 +97,7 @@ public sealed class ParticlePool
             if (particle.Frame > 0)
             {
                 particle.Position += particle.Acceleration;
-                particle.Velocity = _3DSTG.MainGame.Camera.ScreenViewport.Project(particle.Position, _3DSTG.MainGame.LightViewMatrix, _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.Camera.BaseView);
+                particle.ScreenPosition = _3DSTG.MainGame.Camera.ScreenViewport.Project(particle.Position, _3DSTG.MainGame.LightViewMatrix, _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.Camera.BaseView);
                 particle.Frame--;
                 this.ActiveCount++;
             }
@@ -146,7 +146,7 @@ public sealed class ParticlePool
 
     /// <summary>
     /// Fills up to count free particles (Frame 0), searching the ring from ParticleCount, with a
-    /// 30-frame life at position, the given kind (Age) and a random velocity (Acceleration) of up
+    /// 30-frame life at position, the given kind (Kind) and a random velocity (Acceleration) of up
     /// to speed per axis, or of exactly speed in the X/Y plane for a ring. Stops when the ring is
     /// full.
     /// </summary>
@@ -171,7 +171,7 @@ public sealed class ParticlePool
             Particle particle = this.Particles[this.ParticleCount];
             particle.Position = position;
             particle.Frame = 30;
-            particle.Age = kind;
+            particle.Kind = kind;
             if (ring)
             {
                 float angle = (float)n / (float)count * 6.2831855f;

@@ -21,7 +21,7 @@ public sealed class ParticleSystem {
 			var particle = Particles[index];
 			particle.State = 0;
 			particle.Position = Vector3.Zero;
-			particle.Velocity = Vector3.Zero;
+			particle.ScreenPosition = Vector3.Zero;
 			particle.Acceleration = Vector3.Zero;
 			particle.Heading = Vector3.Zero;
 			particle.VelocityX = 0;
@@ -59,12 +59,11 @@ public sealed class ParticleSystem {
 				particle.Position.Z += step.Z;
 			}
 		}
-		// Velocity is reused here to hold the projected screen position, not a speed. The hit
-		// tests below read it as screen X/Y.
-		particle.Velocity = MainGame.Camera.ScreenViewport.Project(particle.Position, MainGame.LightViewMatrix, MainGame.ViewMatrix, MainGame.Camera.BaseView);
+		// The hit tests below read the projected screen position as screen X/Y.
+		particle.ScreenPosition = MainGame.Camera.ScreenViewport.Project(particle.Position, MainGame.LightViewMatrix, MainGame.ViewMatrix, MainGame.Camera.BaseView);
 		// A shot frees its slot once it is more than 200 pixels off the left or top, past 1490 in
 		// X or 900 in Y, or older than 60 frames.
-		if (particle.Velocity.X > 1490f || particle.Velocity.X < -200 || particle.Velocity.Y < -200 || particle.Velocity.Y > 900f || particle.Frame > 60) {
+		if (particle.ScreenPosition.X > 1490f || particle.ScreenPosition.X < -200 || particle.ScreenPosition.Y < -200 || particle.ScreenPosition.Y > 900f || particle.Frame > 60) {
 			particle.State = 0;
 		}
 	}
@@ -97,7 +96,7 @@ public sealed class ParticleSystem {
 						// The box is offset by 50 in X and by another 50 on the left edge. With a
 						// size of 20 and no margin it spans X from target.X-120 to target.X-30 and
 						// Y within 20 of target.Y.
-						if (target.X - 50 + MainGame.BannedWords.WaveCounts[MainGame.Spawner.Targets[e].Kind, 2] + margin > Particles[p].Velocity.X - margin && target.X - 50 - MainGame.BannedWords.WaveCounts[MainGame.Spawner.Targets[e].Kind, 2] - 50 + margin < Particles[p].Velocity.X + margin && target.Y + MainGame.BannedWords.WaveCounts[MainGame.Spawner.Targets[e].Kind, 2] > Particles[p].Velocity.Y - margin && target.Y - MainGame.BannedWords.WaveCounts[MainGame.Spawner.Targets[e].Kind, 2] < Particles[p].Velocity.Y + margin) {
+						if (target.X - 50 + MainGame.BannedWords.WaveCounts[MainGame.Spawner.Targets[e].Kind, 2] + margin > Particles[p].ScreenPosition.X - margin && target.X - 50 - MainGame.BannedWords.WaveCounts[MainGame.Spawner.Targets[e].Kind, 2] - 50 + margin < Particles[p].ScreenPosition.X + margin && target.Y + MainGame.BannedWords.WaveCounts[MainGame.Spawner.Targets[e].Kind, 2] > Particles[p].ScreenPosition.Y - margin && target.Y - MainGame.BannedWords.WaveCounts[MainGame.Spawner.Targets[e].Kind, 2] < Particles[p].ScreenPosition.Y + margin) {
 							// The base hit is 5 damage. Kind 1 does 10 in total, and other kinds
 							// do 12 while ComboTimer is above 0.
 							MainGame.Spawner.Targets[e].HitPoints -= 5;
@@ -120,7 +119,7 @@ public sealed class ParticleSystem {
 								MainGame.ParticleEffects.Particles[MainGame.ParticleEffects.ParticleCount].Acceleration.X = -1 + MainGame.NextSignedRandom() * 0.5f;
 								MainGame.ParticleEffects.Particles[MainGame.ParticleEffects.ParticleCount].Acceleration.Y = MainGame.NextSignedRandom() * 0.5f;
 								MainGame.ParticleEffects.Particles[MainGame.ParticleEffects.ParticleCount].Acceleration.Z = MainGame.NextSignedRandom() * 0.5f;
-								MainGame.ParticleEffects.Particles[MainGame.ParticleEffects.ParticleCount].Age = kind;
+								MainGame.ParticleEffects.Particles[MainGame.ParticleEffects.ParticleCount].Kind = kind;
 							}
 							MainGame.Spawner.Targets[e].HitShake = kind + 4;
 							MainGame.Spawner.Targets[e].Position.X += (kind + 3) * 0.03f;
@@ -216,10 +215,10 @@ public sealed class ParticleSystem {
 				for (var boss = 0; boss < 3; boss++) {
 					// Bosses only take hits while knockbackTimer is 0.
 					if (MainGame.Bosses.enemies[boss].Ammo > 0 && Particles[p].State > 0 && MainGame.Bosses.knockbackTimer == 0) {
-						var bossPosition = MainGame.Bosses.enemies[boss].Velocity;
+						var bossPosition = MainGame.Bosses.enemies[boss].ScreenPosition;
 						// The boss position is tested against the shot's projected screen
 						// position, using the radius from column 2 of WaveStats.
-						if (Vector3.Distance(MainGame.Bosses.enemies[boss].Velocity, Particles[p].Velocity) < MainGame.BannedWords.WaveStats[MainGame.Bosses.enemies[boss].Coins, 2]) {
+						if (Vector3.Distance(MainGame.Bosses.enemies[boss].ScreenPosition, Particles[p].ScreenPosition) < MainGame.BannedWords.WaveStats[MainGame.Bosses.enemies[boss].Coins, 2]) {
 							MainGame.Bosses.enemies[boss].Ammo -= 5;
 							if (MainGame.ScoreDisplayMode == MainGame.FillState.Endless) {
 								MainGame.Stage.Tempo += 0.005f;
@@ -244,7 +243,7 @@ public sealed class ParticleSystem {
 								MainGame.ParticleEffects.Particles[MainGame.ParticleEffects.ParticleCount].Acceleration.X = -1 + MainGame.NextSignedRandom() * 0.5f;
 								MainGame.ParticleEffects.Particles[MainGame.ParticleEffects.ParticleCount].Acceleration.Y = MainGame.NextSignedRandom() * 0.5f;
 								MainGame.ParticleEffects.Particles[MainGame.ParticleEffects.ParticleCount].Acceleration.Z = MainGame.NextSignedRandom() * 0.5f;
-								MainGame.ParticleEffects.Particles[MainGame.ParticleEffects.ParticleCount].Age = kind;
+								MainGame.ParticleEffects.Particles[MainGame.ParticleEffects.ParticleCount].Kind = kind;
 							}
 							MainGame.Bosses.enemies[boss].Misses = kind + 4;
 							if (MainGame.Bosses.enemies[boss].Ammo <= 0) {

@@ -14,7 +14,7 @@ public class ParticlePoolTests
             Particle p = pool.Particles[i];
             Assert.Equal(at, p.Position);
             Assert.Equal(30, p.Frame);
-            Assert.Equal(1, p.Age);
+            Assert.Equal(1, p.Kind);
             Assert.Equal(1f, Vector3.Distance(Vector3.Zero, p.Acceleration), 4);
             Assert.Equal(0f, p.Acceleration.Z);
         }

@@ -13,7 +13,7 @@ namespace _3DSTG
         public int Frame;
         public int Kind;
         public Vector3 Position;
-        public Vector3 Velocity;
+        public Vector3 ScreenPosition;
         public Vector3 Acceleration;
         public Vector3 Heading;
         public float VelocityX;
