@@ -350,45 +350,45 @@ namespace _3DSTG
         /// Gives a vertical offset for the player's first row in the chosen global list: 70 units
         /// per row, with row 13 at zero, so row 10 gives 210 and row 15 gives -140.
         /// </summary>
-        public static float GetRankOffset(int aa)
+        public static float GetRankOffset(int board)
         {
-            float aa_return = 0;
-            if (aa == 0)
+            float offset = 0;
+            if (board == 0)
             {
                 for (int temp_i = 0; temp_i < Save.scorelist_short_global.Count; temp_i++)
                 {
                     if (Save.scorelist_short_global[temp_i].ID == Save.ID)
                     {
-                        aa_return = (temp_i - 13) * -70;
+                        offset = (temp_i - 13) * -70;
                         break;
                     }
                 }
             }
-            if (aa == 1)
+            if (board == 1)
             {
                 for (int temp_i = 0; temp_i < Save.scorelist_infinite_global.Count; temp_i++)
                 {
                     if (Save.scorelist_infinite_global[temp_i].ID == Save.ID)
                     {
-                        aa_return = (temp_i - 13) * -70;
+                        offset = (temp_i - 13) * -70;
                         break;
                     }
                 }
             }
             // Zero stands for "not found", so row 13 also falls back to GameFlow.RightBound because
             // its real offset is zero.
-            if (aa_return == 0) aa_return = GameFlow.RightBound;
+            if (offset == 0) offset = GameFlow.RightBound;
 
-            return aa_return;
+            return offset;
         }
 
         /// <summary>
         /// True when the player's own global entry is higher than the top local score. Both lists
         /// must be non-empty once a matching global entry is found, or index 0 throws.
         /// </summary>
-        public static bool HasBeatenGlobalBest(int aa)
+        public static bool HasBeatenGlobalBest(int board)
         {
-            if (aa == 0)
+            if (board == 0)
             {
                 for (int temp_i = 0; temp_i < Save.scorelist_short_global.Count; temp_i++)
                 {
@@ -399,7 +399,7 @@ namespace _3DSTG
                     }
                 }
             }
-            if (aa == 1)
+            if (board == 1)
             {
                 for (int temp_i = 0; temp_i < Save.scorelist_infinite_global.Count; temp_i++)
                 {
@@ -417,9 +417,9 @@ namespace _3DSTG
         /// Takes the third and fourth space-separated words, so input with fewer than four words
         /// throws IndexOutOfRangeException; then strips the same characters as CleanTweetText.
         /// </summary>
-        public static string ExtractScoreText(string ds)
+        public static string ExtractScoreText(string text)
         {
-            string testing_tweet = ds;
+            string testing_tweet = text;
             char[] delimiterChar = { ' ' };
             string[] words = testing_tweet.Split(delimiterChar);
             string all = words[2] + words[3];
@@ -431,9 +431,9 @@ namespace _3DSTG
             return all;
         }
 
-        public static string CleanTweetText(string ds)
+        public static string CleanTweetText(string text)
         {
-            string all = ds;
+            string all = text;
 
             all = all.Replace(StringTable.GetString(-1576639450), string.Empty);
             all = all.Replace(StringTable.GetString(-1576639401), string.Empty);
@@ -703,41 +703,7 @@ namespace _3DSTG
             return new Vector3(x, y, z);
         }
 
-        public static Vector3 GetCircularPosition(int deg, int fff)
-        {
-            double radians = Microsoft.Xna.Framework.MathHelper.ToRadians(deg);
-
-            float sin = (float)Math.Cos(radians);
-            float cos = (float)Math.Sin(radians);
-
-            float x, y, z;
-
-            //no speed
-            x = 22;
-            y = (cos * fff);
-            z = (sin * fff);
-
-            return new Vector3(x, y, z);
-        }
-
-        public static Vector3 GetCircularPositionFar(int deg, int fff)
-        {
-            double radians = Microsoft.Xna.Framework.MathHelper.ToRadians(deg);
-
-            float sin = (float)Math.Cos(radians);
-            float cos = (float)Math.Sin(radians);
-
-            float x, y, z;
-
-            //no speed
-            x = 35;
-            y = (cos * fff);
-            z = (sin * fff);
-
-            return new Vector3(x, y, z);
-        }
-
-        public static Vector3 GetCirclePointXY(int deg, int fff)
+        public static Vector3 GetCircularPosition(int deg, int radius)
         {
             double radians = Microsoft.Xna.Framework.MathHelper.ToRadians(deg);
 
@@ -747,8 +713,42 @@ namespace _3DSTG
             float x, y, z;
 
             //no speed
-            x = (cos * fff);
-            y = (sin * fff);
+            x = 22;
+            y = (sin * radius);
+            z = (cos * radius);
+
+            return new Vector3(x, y, z);
+        }
+
+        public static Vector3 GetCircularPositionFar(int deg, int radius)
+        {
+            double radians = Microsoft.Xna.Framework.MathHelper.ToRadians(deg);
+
+            float cos = (float)Math.Cos(radians);
+            float sin = (float)Math.Sin(radians);
+
+            float x, y, z;
+
+            //no speed
+            x = 35;
+            y = (sin * radius);
+            z = (cos * radius);
+
+            return new Vector3(x, y, z);
+        }
+
+        public static Vector3 GetCirclePointXY(int deg, int radius)
+        {
+            double radians = Microsoft.Xna.Framework.MathHelper.ToRadians(deg);
+
+            float cos = (float)Math.Cos(radians);
+            float sin = (float)Math.Sin(radians);
+
+            float x, y, z;
+
+            //no speed
+            x = (cos * radius);
+            y = (sin * radius);
             z = 0;
 
             return new Vector3(x, y, z);
@@ -823,41 +823,41 @@ namespace _3DSTG
         }
 
         /// <summary>
-        /// Same rejection shuffle for any size; the sentinel ss + 1 lies outside 0..ss-1. Size 0
+        /// Same rejection shuffle for any size; the sentinel size + 1 lies outside 0..size-1. Size 0
         /// returns an empty array.
         /// </summary>
-        public static int[] CreateShuffledOrder(int ss)
+        public static int[] CreateShuffledOrder(int size)
         {
-            int[] aho_hako = new int[ss];
+            int[] aho_hako = new int[size];
             int temp_i = 0;
             int temp_ii = 0;
-            for (int i = 0; i < ss; i++)
+            for (int i = 0; i < size; i++)
             {
-                aho_hako[i] = ss + 1;
+                aho_hako[i] = size + 1;
             }
-            for (int kk = 0; kk < ss; kk++)
+            for (int kk = 0; kk < size; kk++)
             {
                 bool atesuto = true;
                 while (atesuto)
                 {
                     temp_ii = 0;
-                    temp_i = (int)(NextNoise() * ss);
-                    for (int i = 0; i < ss; i++)
+                    temp_i = (int)(NextNoise() * size);
+                    for (int i = 0; i < size; i++)
                     {
                         if (aho_hako[i] != temp_i)
                             temp_ii = temp_ii + 1;
                     }
-                    if (temp_ii >= ss) atesuto = false;
+                    if (temp_ii >= size) atesuto = false;
                 }
                 aho_hako[kk] = temp_i;
             }
             return aho_hako;
         }
 
-        public static void AdjustGameSpeed(int ay)
+        public static void AdjustGameSpeed(int amount)
         {
             // Each unit changes Tempo by 0.01, with no limit either way.
-            Stage.Tempo += ay * 0.01f;
+            Stage.Tempo += amount * 0.01f;
         }
 
         public static int PickRandomBucket()
@@ -882,9 +882,9 @@ namespace _3DSTG
         /// Maps a numeric locale id to the text stored in score records; unlisted ids get the
         /// default entry, and 3084 and 4105 share one entry.
         /// </summary>
-        public static string GetLocaleName(int hh)
+        public static string GetLocaleName(int localeId)
         {
-            switch (hh)
+            switch (localeId)
             {
                 case 1041:
                     return StringTable.GetString(-1576639313);
