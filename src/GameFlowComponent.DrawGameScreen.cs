@@ -40,21 +40,21 @@ public void DrawGameScreen()
 			// ScaleX.
 			DrawGlyphRun(0, menuTitle, new Microsoft.Xna.Framework.Vector2((float)listOriginX - 50f + ScaleX * 3f, (float)menuY), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
 			DrawGlyphRun(0, menuTitle, new Microsoft.Xna.Framework.Vector2((float)listOriginX - 40f + ScaleX * 3f, (float)menuY), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
-			DrawGlyphRun(0, listLine1, new Microsoft.Xna.Framework.Vector2((float)listOriginX, (float)(listHeight + row * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
+			DrawGlyphRun(0, menuItemNormal, new Microsoft.Xna.Framework.Vector2((float)listOriginX, (float)(listHeight + row * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
 			row++;
-			DrawGlyphRun(0, listLine2, new Microsoft.Xna.Framework.Vector2((float)listOriginX, (float)(listHeight + row * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
+			DrawGlyphRun(0, menuItemEndless, new Microsoft.Xna.Framework.Vector2((float)listOriginX, (float)(listHeight + row * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
 			row++;
-			DrawGlyphRun(0, listLine3, new Microsoft.Xna.Framework.Vector2((float)listOriginX, (float)(listHeight + row * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
+			DrawGlyphRun(0, menuItemRanking, new Microsoft.Xna.Framework.Vector2((float)listOriginX, (float)(listHeight + row * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
 			row++;
-			DrawGlyphRun(0, listLine4, new Microsoft.Xna.Framework.Vector2((float)listOriginX, (float)(listHeight + row * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
+			DrawGlyphRun(0, menuItemReplay, new Microsoft.Xna.Framework.Vector2((float)listOriginX, (float)(listHeight + row * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
 			row++;
-			DrawGlyphRun(0, listLine5, new Microsoft.Xna.Framework.Vector2((float)listOriginX, (float)(listHeight + row * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
+			DrawGlyphRun(0, menuItemTutorial, new Microsoft.Xna.Framework.Vector2((float)listOriginX, (float)(listHeight + row * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
 			row++;
-			DrawGlyphRun(0, listLine6, new Microsoft.Xna.Framework.Vector2((float)listOriginX, (float)(listHeight + row * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
+			DrawGlyphRun(0, menuItemCredits, new Microsoft.Xna.Framework.Vector2((float)listOriginX, (float)(listHeight + row * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
 			row++;
-			DrawGlyphRun(0, listLine7, new Microsoft.Xna.Framework.Vector2((float)listOriginX, (float)(listHeight + row * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
+			DrawGlyphRun(0, menuItemOption, new Microsoft.Xna.Framework.Vector2((float)listOriginX, (float)(listHeight + row * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
 			row++;
-			DrawGlyphRun(0, listLine8, new Microsoft.Xna.Framework.Vector2((float)listOriginX, (float)(listHeight + row * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
+			DrawGlyphRun(0, menuItemExit, new Microsoft.Xna.Framework.Vector2((float)listOriginX, (float)(listHeight + row * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
 			// The row is advanced twice here, leaving one empty row after the eighth line.
 			row++;  row++;
 			if (CurtainClosing)
@@ -87,7 +87,7 @@ public void DrawGameScreen()
 				// The list rows here use panelWidth as the base y. The scroll above uses the same
 				// base.
 				i = 0;
-				DrawGlyphRun(0, listLine7, new Microsoft.Xna.Framework.Vector2(500f, 120f), lineHeight + 8, new Microsoft.Xna.Framework.Vector2(1.5f, 1.8f), Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
+				DrawGlyphRun(0, menuItemOption, new Microsoft.Xna.Framework.Vector2(500f, 120f), lineHeight + 8, new Microsoft.Xna.Framework.Vector2(1.5f, 1.8f), Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
 				DrawGlyphRun(0, textBuffer98, new Microsoft.Xna.Framework.Vector2((float)listOriginX, (float)(panelWidth + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
 				i++;
 				DrawGlyphRun(0, textBuffer99, new Microsoft.Xna.Framework.Vector2((float)listOriginX, (float)(panelWidth + i * columnWidth)), lineHeight, textScale, Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
@@ -943,7 +943,7 @@ public void DrawGameScreen()
 		}
 		if ((int)_3DSTG.MainGame.CurrentMode == 12)
 		{
-			DrawGlyphRun(0, listLine6, new Microsoft.Xna.Framework.Vector2(500f, 120f), lineHeight + 8, new Microsoft.Xna.Framework.Vector2(1.5f, 1.8f), Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
+			DrawGlyphRun(0, menuItemCredits, new Microsoft.Xna.Framework.Vector2(500f, 120f), lineHeight + 8, new Microsoft.Xna.Framework.Vector2(1.5f, 1.8f), Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
 			creditRow = 0;
 			// Credit lines alternate 200 px left and right of listOriginX, shifted up 160 px. The
 			// extra increments leave empty rows between groups.
@@ -964,7 +964,7 @@ public void DrawGameScreen()
 		}
 		if ((int)_3DSTG.MainGame.CurrentMode == 11)
 		{
-			DrawGlyphRun(0, listLine5, new Microsoft.Xna.Framework.Vector2(500f, 120f), lineHeight + 8, new Microsoft.Xna.Framework.Vector2(1.5f, 1.8f), Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
+			DrawGlyphRun(0, menuItemTutorial, new Microsoft.Xna.Framework.Vector2(500f, 120f), lineHeight + 8, new Microsoft.Xna.Framework.Vector2(1.5f, 1.8f), Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
 			// endingIndex 0..5 picks the caption. Any other value draws none.
 			endingPage = endingIndex;
 			switch (endingPage)
@@ -1017,7 +1017,7 @@ public void DrawGameScreen()
 			// raised 50 px, and the scroll target uses the same 50 px offset.
 			if (!IsShowingHelp && !HasSlide && !IsLoaded)
 			{
-				DrawGlyphRun(0, listLine4, new Microsoft.Xna.Framework.Vector2(500f, 120f), lineHeight + 8, new Microsoft.Xna.Framework.Vector2(1.5f, 1.8f), Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
+				DrawGlyphRun(0, menuItemReplay, new Microsoft.Xna.Framework.Vector2(500f, 120f), lineHeight + 8, new Microsoft.Xna.Framework.Vector2(1.5f, 1.8f), Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
 				if (CursorPhase == 0)
 				{
 					BeginScroll(listHeight + (int)ActivePanel * columnWidth - 50);
@@ -1192,7 +1192,7 @@ public void DrawGameScreen()
 		{
 			if (BoardKind == 0)
 			{
-				DrawGlyphRun(0, listLine1, new Microsoft.Xna.Framework.Vector2(400f, 90f), lineHeight + 8, new Microsoft.Xna.Framework.Vector2(1.5f, 1.8f), Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
+				DrawGlyphRun(0, menuItemNormal, new Microsoft.Xna.Framework.Vector2(400f, 90f), lineHeight + 8, new Microsoft.Xna.Framework.Vector2(1.5f, 1.8f), Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
 				if (_3DSTG.MainGame.FrameCounter % 50 > 20)
 				{
 					DrawGlyphRun(2, textBuffer31, new Microsoft.Xna.Framework.Vector2(1150f, 460f), 20, new Microsoft.Xna.Framework.Vector2(3f, 3f), tealColor, 1, false);
@@ -1204,7 +1204,7 @@ public void DrawGameScreen()
 			}
 			else
 			{
-				DrawGlyphRun(0, listLine2, new Microsoft.Xna.Framework.Vector2(360f, 90f), lineHeight + 8, new Microsoft.Xna.Framework.Vector2(1.5f, 1.8f), Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
+				DrawGlyphRun(0, menuItemEndless, new Microsoft.Xna.Framework.Vector2(360f, 90f), lineHeight + 8, new Microsoft.Xna.Framework.Vector2(1.5f, 1.8f), Microsoft.Xna.Framework.Graphics.Color.White, 1, false);
 				if ((int)Offset == 0 && _3DSTG.MainGame.FrameCounter % 50 > 20)
 				{
 					DrawGlyphRun(2, textBuffer31, new Microsoft.Xna.Framework.Vector2(1150f, 460f), 20, new Microsoft.Xna.Framework.Vector2(3f, 3f), tealColor, 1, false);

@@ -351,7 +351,7 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
                     if (this.BonusPanel == BonusTracker.END)
                     {
                         MainGame.soundManager.PlayDecide();
-                        this.IsDebugMode = true;
+                        this.IsQuitRequested = true;
                     }
                 }
             }

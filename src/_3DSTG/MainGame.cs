@@ -440,10 +440,10 @@ namespace _3DSTG {
                 BuildColorLookup();
                 elapsedSeconds = (float)g.ElapsedGameTime.TotalSeconds;
             }
-            // The first frame with Escape (or debug mode) only arms exitRequested. The game exits
+            // The first frame with Escape (or a quit request) only arms exitRequested. The game exits
             // on a later frame when the condition holds again, so holding Escape quits on the next
             // frame. The flag is never cleared.
-            if (KeyboardInput.IsKeyDown(Keys.Escape) || GameFlow.IsDebugMode) {
+            if (KeyboardInput.IsKeyDown(Keys.Escape) || GameFlow.IsQuitRequested) {
                 if (exitRequested) {
                     Exit();
                 } else {
