@@ -377,19 +377,19 @@ public sealed class BulletPool
 			}
 			for (int l = 0; l < 3; l++)
 			{
-				// Bosses can only be hit while Bosses.knockbackTimer is 0. The test is a circle of radius WaveStats[Coins,
+				// Bosses can only be hit while Bosses.knockbackTimer is 0. The test is a circle of radius WaveStats[Kind,
 				// 2], unlike the square used for enemies.
-				if (_3DSTG.MainGame.Bosses.enemies[l].Ammo <= 0 || bullet.Life <= 0 || _3DSTG.MainGame.Bosses.knockbackTimer != 0)
+				if (_3DSTG.MainGame.Bosses.enemies[l].HitPoints <= 0 || bullet.Life <= 0 || _3DSTG.MainGame.Bosses.knockbackTimer != 0)
 				{
 					continue;
 				}
 				Vector3 dt = _3DSTG.MainGame.Bosses.enemies[l].ScreenPosition;
-				if (Vector3.Distance(_3DSTG.MainGame.Bosses.enemies[l].ScreenPosition, bullet.ScreenPosition) < (float)_3DSTG.MainGame.BannedWords.WaveStats[_3DSTG.MainGame.Bosses.enemies[l].Coins, 2])
+				if (Vector3.Distance(_3DSTG.MainGame.Bosses.enemies[l].ScreenPosition, bullet.ScreenPosition) < (float)_3DSTG.MainGame.BannedWords.WaveStats[_3DSTG.MainGame.Bosses.enemies[l].Kind, 2])
 				{
-					_3DSTG.MainGame.Bosses.enemies[l].Ammo -= 5;
+					_3DSTG.MainGame.Bosses.enemies[l].HitPoints -= 5;
 					if (bullet.Kind == 10)
 					{
-						_3DSTG.MainGame.Bosses.enemies[l].Ammo -= 5;
+						_3DSTG.MainGame.Bosses.enemies[l].HitPoints -= 5;
 					}
 					for (int m = 0; m < 1; m++)
 					{
@@ -414,8 +414,8 @@ public sealed class BulletPool
 						_3DSTG.MainGame.ParticleEffects.Particles[_3DSTG.MainGame.ParticleEffects.ParticleCount].Acceleration.Z = _3DSTG.MainGame.NextSignedRandom() * 0.5f;
 						_3DSTG.MainGame.ParticleEffects.Particles[_3DSTG.MainGame.ParticleEffects.ParticleCount].Kind = 0;
 					}
-					_3DSTG.MainGame.Bosses.enemies[l].Misses = 4;
-					if (_3DSTG.MainGame.Bosses.enemies[l].Ammo <= 0)
+					_3DSTG.MainGame.Bosses.enemies[l].HitShake = 4;
+					if (_3DSTG.MainGame.Bosses.enemies[l].HitPoints <= 0)
 					{
 						_3DSTG.MainGame.Camera.ShakeFrames = 10;
 						// Shake origin is the boss's screen position scaled to 0..1 over a 1280 x
@@ -424,14 +424,14 @@ public sealed class BulletPool
 						_3DSTG.MainGame.Camera.FovBlend = dt.Y / 720f;
 						if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal)
 						{
-							// Ammo is already 0 or below here, so the bonus is at least 4000 * MissCount.
-							// For example, Ammo = -5 gives (int)(20005 * 0.2) = 4001, times MissCount.
-							_3DSTG.MainGame.Stage.PeakChain += (int)((float)(20000 - _3DSTG.MainGame.Bosses.enemies[l].Ammo) * 0.2f) * _3DSTG.MainGame.Stage.MissCount;
+							// HitPoints is already 0 or below here, so the bonus is at least 4000 * MissCount.
+							// For example, HitPoints = -5 gives (int)(20005 * 0.2) = 4001, times MissCount.
+							_3DSTG.MainGame.Stage.PeakChain += (int)((float)(20000 - _3DSTG.MainGame.Bosses.enemies[l].HitPoints) * 0.2f) * _3DSTG.MainGame.Stage.MissCount;
 						}
 						else
 						{
-							// The score column for bosses is read from row Coins + 5 of WaveStats.
-							_3DSTG.MainGame.Stage.PeakChain += (int)((float)_3DSTG.MainGame.BannedWords.WaveStats[_3DSTG.MainGame.Bosses.enemies[l].Coins + 5, 1] * _3DSTG.MainGame.Stage.Tempo);
+							// The score column for bosses is read from row Kind + 5 of WaveStats.
+							_3DSTG.MainGame.Stage.PeakChain += (int)((float)_3DSTG.MainGame.BannedWords.WaveStats[_3DSTG.MainGame.Bosses.enemies[l].Kind + 5, 1] * _3DSTG.MainGame.Stage.Tempo);
 						}
 					}
 					bullet.Life = 0;
@@ -1221,15 +1221,15 @@ public sealed class BulletPool
 		}
 	}
 	/// <summary>
-	/// Per-type firing schedule for Enemies, keyed on Stage and timed on Moves. num comes from enemy.Coins
-	/// in Normal mode and from BlockIndex in Endless mode, capped at 10.
+	/// Per-type firing schedule for bosses, keyed on FirePattern and timed on PatternTimer. num
+	/// comes from enemy.Kind in Normal mode and from BlockIndex in Endless mode, capped at 10.
 	/// </summary>
 	public void SpawnEnemyPattern(Enemy enemy)
 	{
 		int num = 0;
 		if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal)
 		{
-			num = enemy.Coins;
+			num = enemy.Kind;
 		}
 		if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Endless)
 		{
@@ -1239,24 +1239,24 @@ public sealed class BulletPool
 		{
 			num = 10;
 		}
-		switch (enemy.Stage)
+		switch (enemy.FirePattern)
 		{
 		case 23:
 			// The period 60 - num * 2 stays at 40 or more, since num is at most 10.
-			if (enemy.Moves > 100 && enemy.Moves % (60 - num * 2) == 0)
+			if (enemy.PatternTimer > 100 && enemy.PatternTimer % (60 - num * 2) == 0)
 			{
 				for (int i = 0; i < num / 2 + 1; i++)
 				{
 					for (int j = 0; j < 10; j++)
 					{
 						Spawn(1, 220, 10, 1, enemy.Position);
-						Direction = enemy.Destination;
+						Direction = enemy.AimDirection;
 						ForwardAxis = Vector3.Transform(Vector3.UnitZ, _3DSTG.MainGame.Camera.YawPitchRotation);
 						Rotation = Quaternion.CreateFromAxisAngle(ForwardAxis, MathHelper.ToRadians(j * 5 - 25));
 						Direction = Vector3.Normalize(Vector3.Transform(Direction, Rotation));
 						if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal)
 						{
-							_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (4f - (float)enemy.Coins * 0.5f);
+							_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (4f - (float)enemy.Kind * 0.5f);
 						}
 						else
 						{
@@ -1268,7 +1268,7 @@ public sealed class BulletPool
 			break;
 		case 24:
 		{
-			if (!(enemy.Moves > 100 && enemy.Moves % (140 - num * 5) == 20))
+			if (!(enemy.PatternTimer > 100 && enemy.PatternTimer % (140 - num * 5) == 20))
 			{
 				break;
 			}
@@ -1286,7 +1286,7 @@ public sealed class BulletPool
 					float num10 = (float)Math.Cos(num9);
 					float num11 = (float)Math.Sin(num9);
 					_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Position = new Vector3(enemy.Position.X, num11 * 9f, num10 * 9f);
-					_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity.X = -0.13f - (float)enemy.Coins * 0.015f;
+					_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity.X = -0.13f - (float)enemy.Kind * 0.015f;
 					_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity.Y = 0f;
 					_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity.Z = 0f;
 				}
@@ -1294,7 +1294,7 @@ public sealed class BulletPool
 			break;
 		}
 		case 25:
-			if (enemy.Moves > 50 && enemy.Moves % (140 - num * 5) == 50)
+			if (enemy.PatternTimer > 50 && enemy.PatternTimer % (140 - num * 5) == 50)
 			{
 				for (int k = 0; k < 30; k++)
 				{
@@ -1308,7 +1308,7 @@ public sealed class BulletPool
 						float num13 = (float)Math.Cos(num12);
 						float num14 = (float)Math.Sin(num12);
 						_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Position = new Vector3(enemy.Position.X, num14 * 9f, num13 * 9f);
-						_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity.X = -0.11f - (float)enemy.Coins * 0.015f;
+						_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity.X = -0.11f - (float)enemy.Kind * 0.015f;
 						_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity.Y = 0f;
 						_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity.Z = 0f;
 					}
@@ -1317,8 +1317,8 @@ public sealed class BulletPool
 			break;
 		case 26:
 		{
-			// The period 180 - Coins * 10 must stay positive, so Coins must be below 18.
-			if (!(enemy.Moves > 100 && enemy.Moves % (180 - enemy.Coins * 10) == 50))
+			// The period 180 - Kind * 10 must stay positive, so Kind must be below 18.
+			if (!(enemy.PatternTimer > 100 && enemy.PatternTimer % (180 - enemy.Kind * 10) == 50))
 			{
 				break;
 			}
@@ -1333,7 +1333,7 @@ public sealed class BulletPool
 					float num4 = (float)Math.Cos(num3);
 					float num5 = (float)Math.Sin(num3);
 					_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Position = new Vector3(enemy.Position.X, num5 * 9f, num4 * 9f);
-					_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity.X = -0.13f - (float)enemy.Coins * 0.015f;
+					_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity.X = -0.13f - (float)enemy.Kind * 0.015f;
 					_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity.Y = 0f;
 					_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity.Z = 1f;
 					// Turns the velocity about X to follow the ring position, so each bullet
@@ -1346,7 +1346,7 @@ public sealed class BulletPool
 		}
 		case 27:
 		{
-			if (!(enemy.Moves > 100 && enemy.Moves % (140 - num * 5) == 20))
+			if (!(enemy.PatternTimer > 100 && enemy.PatternTimer % (140 - num * 5) == 20))
 			{
 				break;
 			}
@@ -1363,7 +1363,7 @@ public sealed class BulletPool
 						float num10 = (float)Math.Cos(num9);
 						float num11 = (float)Math.Sin(num9);
 						_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Position = new Vector3(enemy.Position.X, num11 * 9f, num10 * 9f);
-						_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity.X = -0.15f - (float)enemy.Coins * 0.015f - (float)i * 0.01f;
+						_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity.X = -0.15f - (float)enemy.Kind * 0.015f - (float)i * 0.01f;
 						_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity.Y = 0f;
 						_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity.Z = 0f;
 					}
@@ -1372,7 +1372,7 @@ public sealed class BulletPool
 			break;
 		}
 		case 28:
-			if (enemy.Moves > 100 && enemy.Moves % 3 == 0)
+			if (enemy.PatternTimer > 100 && enemy.PatternTimer % 3 == 0)
 			{
 				for (int num13 = 0; num13 < num / 2 + 1; num13++)
 				{
@@ -1380,24 +1380,24 @@ public sealed class BulletPool
 					{
 						if (num14 == 1)
 						{
-							if (enemy.Moves % 60 > 20)
+							if (enemy.PatternTimer % 60 > 20)
 							{
 								Spawn(1, 320, 13, 1, enemy.Position);
 								// Rotation = -1 or 1 picks the side for kind 13, and Spin = row * 3
 								// staggers each row's phase.
 								_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Rotation = -1f;
 								_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Spin = num13 * 3;
-								_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity.X = -0.24f - (float)enemy.Coins * 0.01f;
+								_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity.X = -0.24f - (float)enemy.Kind * 0.01f;
 								_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity.Y = 0f;
 								_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity.Z = 0f;
 							}
 						}
-						else if (enemy.Moves % 60 < 35)
+						else if (enemy.PatternTimer % 60 < 35)
 						{
 							Spawn(1, 320, 13, 1, enemy.Position);
 							_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Rotation = 1f;
 							_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Spin = num13 * 3;
-							_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity.X = -0.2f - (float)enemy.Coins * 0.01f;
+							_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity.X = -0.2f - (float)enemy.Kind * 0.01f;
 							_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity.Y = 0f;
 							_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity.Z = 0f;
 						}
@@ -1406,7 +1406,7 @@ public sealed class BulletPool
 			}
 			break;
 		case 29:
-			if (enemy.Moves > 100 && enemy.Moves % 2 == 0)
+			if (enemy.PatternTimer > 100 && enemy.PatternTimer % 2 == 0)
 			{
 				for (int num15 = 0; num15 < 2; num15++)
 				{
@@ -1437,10 +1437,10 @@ public sealed class BulletPool
 			break;
 		case 31:
 			// Fires every 8 - num / 2 frames, which is every 3 frames at num 10.
-			if (enemy.Moves > 100 && enemy.Moves % (8 - num / 2) == 0)
+			if (enemy.PatternTimer > 100 && enemy.PatternTimer % (8 - num / 2) == 0)
 			{
 				Spawn(1, 220, 10, 1, enemy.Position);
-				Direction = enemy.Destination;
+				Direction = enemy.AimDirection;
 				ForwardAxis = Vector3.Transform(Vector3.UnitZ, _3DSTG.MainGame.Camera.YawPitchRotation);
 				Direction = Vector3.Normalize(Direction);
 				_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (3.5f - (float)num * 0.1f);
@@ -1448,26 +1448,26 @@ public sealed class BulletPool
 			}
 			break;
 		case 32:
-			if (enemy.Moves > 100 && enemy.Moves % (8 - num / 2) == 0)
+			if (enemy.PatternTimer > 100 && enemy.PatternTimer % (8 - num / 2) == 0)
 			{
 				Spawn(1, 220, 10, 1, enemy.Position);
-				Direction = enemy.Destination;
+				Direction = enemy.AimDirection;
 				ForwardAxis = Vector3.Transform(Vector3.UnitZ, _3DSTG.MainGame.Camera.YawPitchRotation);
 				Direction = Vector3.Normalize(Direction);
 				_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (3.5f - (float)num * 0.1f);
 				_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = Vector3.Transform(_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity, Matrix.CreateFromYawPitchRoll(MathHelper.ToRadians(_3DSTG.MainGame.NextNoise() * 30f - 15f), 0f, MathHelper.ToRadians(_3DSTG.MainGame.NextNoise() * 30f - 15f)));
 				Spawn(1, 220, 0, 0, enemy.Position);
-				Direction = enemy.Destination;
+				Direction = enemy.AimDirection;
 				ForwardAxis = Vector3.Transform(Vector3.UnitZ, _3DSTG.MainGame.Camera.YawPitchRotation);
 				Direction = Vector3.Normalize(Direction);
-				_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (4.5f - (float)enemy.Coins * 0.1f);
+				_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (4.5f - (float)enemy.Kind * 0.1f);
 				_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = Vector3.Transform(_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity, Matrix.CreateFromYawPitchRoll(MathHelper.ToRadians(_3DSTG.MainGame.NextNoise() * 30f - 15f), 0f, MathHelper.ToRadians(_3DSTG.MainGame.NextNoise() * 30f - 15f)));
 			}
 			break;
 		case 30:
-			// Fires on the frames where Moves % 10 exceeds 6 - num / 2: 3 frames out of 10 at num 0,
+			// Fires on the frames where PatternTimer % 10 exceeds 6 - num / 2: 3 frames out of 10 at num 0,
 			// 8 out of 10 at num 10.
-			if (enemy.Moves > 100 && enemy.Moves % 10 > 6 - num / 2)
+			if (enemy.PatternTimer > 100 && enemy.PatternTimer % 10 > 6 - num / 2)
 			{
 				for (int num17 = 0; num17 < 3; num17++)
 				{
@@ -1480,14 +1480,14 @@ public sealed class BulletPool
 			}
 			break;
 		case 36:
-			if (enemy.Moves > 120)
+			if (enemy.PatternTimer > 120)
 			{
 				for (int num18 = 0; num18 < 2; num18++)
 				{
 					Spawn(1, 180, 10, 1, enemy.Position);
 					// Two streams 180 degrees apart, sweeping 5 degrees per frame with up to 30
 					// degrees of jitter.
-					_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = Vector3.Transform(new Vector3(-0.3f, 0f, 0f), Matrix.CreateFromYawPitchRoll(0f, 0f, MathHelper.ToRadians(_3DSTG.MainGame.NextNoise() * 30f + 15f - (float)(enemy.Moves * 5 - num18 * 180))));
+					_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = Vector3.Transform(new Vector3(-0.3f, 0f, 0f), Matrix.CreateFromYawPitchRoll(0f, 0f, MathHelper.ToRadians(_3DSTG.MainGame.NextNoise() * 30f + 15f - (float)(enemy.PatternTimer * 5 - num18 * 180))));
 					_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = Vector3.Transform(_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity, _3DSTG.MainGame.Camera.YawPitchRotation);
 					_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = Vector3.Normalize(_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity);
 					_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity /= 3.2f - (float)num * 0.1f;
@@ -1495,12 +1495,12 @@ public sealed class BulletPool
 			}
 			break;
 		case 37:
-			if (enemy.Moves > 120)
+			if (enemy.PatternTimer > 120)
 			{
 				for (int num20 = -1; num20 < 2; num20 += 2)
 				{
 					Spawn(1, 180, 10, 1, enemy.Position);
-					_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = Vector3.Transform(new Vector3(-0.3f, 0f, 0f), Matrix.CreateFromYawPitchRoll(0f, 0f, MathHelper.ToRadians(_3DSTG.MainGame.NextNoise() * 30f - 20f - (float)(enemy.Moves * 5 * num20))));
+					_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = Vector3.Transform(new Vector3(-0.3f, 0f, 0f), Matrix.CreateFromYawPitchRoll(0f, 0f, MathHelper.ToRadians(_3DSTG.MainGame.NextNoise() * 30f - 20f - (float)(enemy.PatternTimer * 5 * num20))));
 					_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = Vector3.Transform(_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity, _3DSTG.MainGame.Camera.YawPitchRotation);
 					_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = Vector3.Normalize(_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity);
 					_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity /= 3.2f - (float)num * 0.1f;
@@ -1508,40 +1508,40 @@ public sealed class BulletPool
 			}
 			break;
 		case 33:
-			// The period 100 - Coins * 5 must stay positive, so Coins must be below 20.
-			if (enemy.Moves > 100 && enemy.Moves % (100 - enemy.Coins * 5) == 0)
+			// The period 100 - Kind * 5 must stay positive, so Kind must be below 20.
+			if (enemy.PatternTimer > 100 && enemy.PatternTimer % (100 - enemy.Kind * 5) == 0)
 			{
 				for (int num21 = 0; num21 < 30; num21++)
 				{
 					Spawn(1, 120, 10, 1, enemy.Position);
-					Direction = enemy.Destination;
-					// Two 30-bullet rings tilted ±45 degrees about an axis that turns with Kills.
-					ForwardAxis = Vector3.Transform(Vector3.UnitZ, Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(enemy.Kills * 0.2f - 45f), 0f));
+					Direction = enemy.AimDirection;
+					// Two 30-bullet rings tilted ±45 degrees about an axis that turns with Age.
+					ForwardAxis = Vector3.Transform(Vector3.UnitZ, Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(enemy.Age * 0.2f - 45f), 0f));
 					Rotation = Quaternion.CreateFromAxisAngle(ForwardAxis, MathHelper.ToRadians((float)num21 * 12f - 180f));
 					Direction = Vector3.Transform(Vector3.UnitX, Rotation);
 					Direction = Vector3.Normalize(Direction);
-					_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (4f - (float)enemy.Coins * 0.35f);
+					_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (4f - (float)enemy.Kind * 0.35f);
 				}
 				for (int num22 = 0; num22 < 30; num22++)
 				{
 					Spawn(1, 120, 10, 1, enemy.Position);
-					Direction = enemy.Destination;
-					ForwardAxis = Vector3.Transform(Vector3.UnitZ, Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(enemy.Kills * 0.2f + 45f), 0f));
+					Direction = enemy.AimDirection;
+					ForwardAxis = Vector3.Transform(Vector3.UnitZ, Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(enemy.Age * 0.2f + 45f), 0f));
 					Rotation = Quaternion.CreateFromAxisAngle(ForwardAxis, MathHelper.ToRadians((float)num22 * 12f - 180f));
 					Direction = Vector3.Transform(Vector3.UnitX, Rotation);
 					Direction = Vector3.Normalize(Direction);
-					_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (4f - (float)enemy.Coins * 0.35f);
+					_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = Direction / (4f - (float)enemy.Kind * 0.35f);
 				}
 			}
 			break;
 		case 34:
 			// The period 5 - num / 3 stays at 2 or more, since num is at most 10.
-			if (enemy.Moves > 100 && enemy.Moves % (5 - num / 3) == 0)
+			if (enemy.PatternTimer > 100 && enemy.PatternTimer % (5 - num / 3) == 0)
 			{
 				Spawn(1, 220, 10, 1, enemy.Position);
-				// The spread swings up to ±45 degrees, following a sine of Moves.
-				float num16 = _3DSTG.MainGame.SinDegreesInt(enemy.Moves * (num / 2 + 3));
-				Direction = enemy.Destination;
+				// The spread swings up to ±45 degrees, following a sine of PatternTimer.
+				float num16 = _3DSTG.MainGame.SinDegreesInt(enemy.PatternTimer * (num / 2 + 3));
+				Direction = enemy.AimDirection;
 				ForwardAxis = Vector3.Transform(Vector3.UnitZ, _3DSTG.MainGame.Camera.YawPitchRotation);
 				Rotation = Quaternion.CreateFromAxisAngle(ForwardAxis, MathHelper.ToRadians(num16 * 45f));
 				Direction = Vector3.Normalize(Vector3.Transform(Direction, Rotation));
@@ -1549,11 +1549,11 @@ public sealed class BulletPool
 			}
 			break;
 		case 35:
-			if (enemy.Moves > 100 && enemy.Moves % (5 - num / 3) == 0)
+			if (enemy.PatternTimer > 100 && enemy.PatternTimer % (5 - num / 3) == 0)
 			{
 				Spawn(1, 220, 10, 1, enemy.Position);
-				// Direction comes from a tilted base vector pitched by Kills, not from enemy.Destination.
-				ForwardAxis = Vector3.Transform(new Vector3(-1f, 0.7f, 0f), Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(enemy.Kills * (num / 2 + 3)), 0f));
+				// Direction comes from a tilted base vector pitched by Age, not from enemy.AimDirection.
+				ForwardAxis = Vector3.Transform(new Vector3(-1f, 0.7f, 0f), Matrix.CreateFromYawPitchRoll(0f, MathHelper.ToRadians(enemy.Age * (num / 2 + 3)), 0f));
 				ForwardAxis = Vector3.Normalize(ForwardAxis);
 				_3DSTG.MainGame.EnemyBullets.Bullets[_3DSTG.MainGame.Score].Velocity = ForwardAxis / (4f - (float)num * 0.2f);
 			}

@@ -49,44 +49,44 @@ public sealed class EnemyManager
     /// </summary>
     public void ResetAll()
     {
-        // Health 0 marks a slot as free. The spawn functions pick the first slot whose Health is
+        // InUse 0 marks a slot as free. The spawn functions pick the first slot whose InUse is
         // 0.
         for (int i = 0; i < 3; i++)
         {
-            enemies[i].Health = 0;
-            enemies[i].Ammo = 0;
-            enemies[i].Kills = 0;
-            enemies[i].Combo = 0;
-            enemies[i].Coins = 0;
-            enemies[i].Checkpoint = 0;
+            enemies[i].InUse = 0;
+            enemies[i].HitPoints = 0;
+            enemies[i].Age = 0;
+            enemies[i].DeathTimer = 0;
+            enemies[i].Kind = 0;
+            enemies[i].ClipIndex = 0;
 
             // All 40 entries are cleared here. The spawn functions later fill the same 40 entries
             // with 100.
             for (int j = 0; j < 40; j++)
             {
-                enemies[i].Inventory[j] = 0;
+                enemies[i].PartHitPoints[j] = 0;
             }
 
-            enemies[i].Elapsed = TimeSpan.Parse(StringTable.GetString(-1576634946));
+            enemies[i].AnimationTime = TimeSpan.Parse(StringTable.GetString(-1576634946));
             enemies[i].Position = new Vector3(0f, 0f, 0f);
             enemies[i].ScreenPosition = new Vector3(0f, 0f, 0f);
-            enemies[i].Offset = new Vector2(0f, 0f);
+            enemies[i].Velocity = new Vector2(0f, 0f);
 
-            enemies[i].Destination = new Vector3(0f, 0f, 0f);
+            enemies[i].AimDirection = new Vector3(0f, 0f, 0f);
             enemies[i].Origin = new Vector3(0f, 0f, 0f);
 
             enemies[i].Level = 0;
 
-            enemies[i].Moves = 0;
+            enemies[i].PatternTimer = 0;
             enemies[i].Wave = 0;
-            enemies[i].Stage = 0;
-            enemies[i].Hits = 0;
+            enemies[i].FirePattern = 0;
+            enemies[i].PatternRow = 0;
             enemies[i].Timer = 0.0f;
 
-            enemies[i].Stage = 0;
-            enemies[i].Moves = 0;
-            enemies[i].Hits = 0;
-            enemies[i].Misses = 0;
+            enemies[i].FirePattern = 0;
+            enemies[i].PatternTimer = 0;
+            enemies[i].PatternRow = 0;
+            enemies[i].HitShake = 0;
 
             // The whole 10 by 10 pattern table is cleared. A spawn then overwrites only the rows
             // it uses and ends them with a row whose duration is 0.
@@ -94,7 +94,7 @@ public sealed class EnemyManager
             {
                 for (int k = 0; k < 10; k++)
                 {
-                    enemies[i].Board[j, k] = 0;
+                    enemies[i].PatternTable[j, k] = 0;
                 }
             }
         }
@@ -164,34 +164,34 @@ public sealed class EnemyManager
                             break;
                     }
                     int i = 0;
-                    // The first slot with Health 0 is taken. The loop has no upper limit, so at
+                    // The first slot with InUse 0 is taken. The loop has no upper limit, so at
                     // least one of the three slots must be free before calling this.
-                    while (enemies[i].Health != 0)
+                    while (enemies[i].InUse != 0)
                     {
                         i++;
                     }
-                    enemies[i].Health = 1;
-                    // Health is row Multiplier, column 0 of WaveStats. SpawnWave reads row palleteno + 5
+                    enemies[i].InUse = 1;
+                    // HitPoints is row Multiplier, column 0 of WaveStats. SpawnWave reads row palleteno + 5
                     // instead, so the two spawn paths use different rows of the same table.
-                    enemies[i].Ammo = _3DSTG.MainGame.BannedWords.WaveStats[_3DSTG.MainGame.Stage.Multiplier, 0];
+                    enemies[i].HitPoints = _3DSTG.MainGame.BannedWords.WaveStats[_3DSTG.MainGame.Stage.Multiplier, 0];
 
-                    enemies[i].Kills = 0;
-                    enemies[i].Combo = 0;
+                    enemies[i].Age = 0;
+                    enemies[i].DeathTimer = 0;
 
-                    // The boss starts at X 10. Its per-frame offset Offset is zeroed so
+                    // The boss starts at X 10. Its per-frame Velocity is zeroed so
                     // it stays in place until something else moves it.
                     enemies[i].Position.X = 10.0f;
                     enemies[i].Position.Y = 0.0f;
 
-                    enemies[i].Offset.Y = 0.0f;
-                    enemies[i].Offset.X = 0.0f;
+                    enemies[i].Velocity.Y = 0.0f;
+                    enemies[i].Velocity.X = 0.0f;
 
-                    enemies[i].Coins = _3DSTG.MainGame.Stage.Multiplier;
-                    // Clearing Moves and Hits makes the first UpdateEnemy
+                    enemies[i].Kind = _3DSTG.MainGame.Stage.Multiplier;
+                    // Clearing PatternTimer and PatternRow makes the first UpdateEnemy
                     // call load row 0 of the pattern table straight away.
-                    enemies[i].Moves = 0;
-                    enemies[i].Stage = 0;
-                    enemies[i].Hits = 0;
+                    enemies[i].PatternTimer = 0;
+                    enemies[i].FirePattern = 0;
+                    enemies[i].PatternRow = 0;
 
                     // ここから時間指定の行動パターン
 
@@ -201,87 +201,87 @@ public sealed class EnemyManager
                             // Each row holds a duration in frames in column 0 and a pattern number
                             // in column 1. A row with duration 0 ends the list. For example, case
                             // 1 runs 600, 300, 400, 800 and 800 frames, then wraps to row 0.
-                            enemies[i].Board[0, 0] = 600;
-                            enemies[i].Board[0, 1] = 31;
-                            enemies[i].Board[1, 0] = 300;
-                            enemies[i].Board[1, 1] = 23;
-                            enemies[i].Board[2, 0] = 400;
-                            enemies[i].Board[2, 1] = 27;
-                            enemies[i].Board[3, 0] = 800;
-                            enemies[i].Board[3, 1] = 28;
-                            enemies[i].Board[4, 0] = 800;
-                            enemies[i].Board[4, 1] = 32;
+                            enemies[i].PatternTable[0, 0] = 600;
+                            enemies[i].PatternTable[0, 1] = 31;
+                            enemies[i].PatternTable[1, 0] = 300;
+                            enemies[i].PatternTable[1, 1] = 23;
+                            enemies[i].PatternTable[2, 0] = 400;
+                            enemies[i].PatternTable[2, 1] = 27;
+                            enemies[i].PatternTable[3, 0] = 800;
+                            enemies[i].PatternTable[3, 1] = 28;
+                            enemies[i].PatternTable[4, 0] = 800;
+                            enemies[i].PatternTable[4, 1] = 32;
                             // This terminator row is what makes UpdateEnemy wrap back to row 0.
-                            enemies[i].Board[5, 0] = 0;
+                            enemies[i].PatternTable[5, 0] = 0;
                             break;
 
                         case 2:
-                            enemies[i].Board[0, 0] = 600;
-                            enemies[i].Board[0, 1] = 31;
-                            enemies[i].Board[1, 0] = 300;
-                            enemies[i].Board[1, 1] = 23;
-                            enemies[i].Board[2, 0] = 400;
-                            enemies[i].Board[2, 1] = 27;
-                            enemies[i].Board[3, 0] = 800;
-                            enemies[i].Board[3, 1] = 28;
-                            enemies[i].Board[4, 0] = 800;
-                            enemies[i].Board[4, 1] = 32;
-                            enemies[i].Board[5, 0] = 0;
+                            enemies[i].PatternTable[0, 0] = 600;
+                            enemies[i].PatternTable[0, 1] = 31;
+                            enemies[i].PatternTable[1, 0] = 300;
+                            enemies[i].PatternTable[1, 1] = 23;
+                            enemies[i].PatternTable[2, 0] = 400;
+                            enemies[i].PatternTable[2, 1] = 27;
+                            enemies[i].PatternTable[3, 0] = 800;
+                            enemies[i].PatternTable[3, 1] = 28;
+                            enemies[i].PatternTable[4, 0] = 800;
+                            enemies[i].PatternTable[4, 1] = 32;
+                            enemies[i].PatternTable[5, 0] = 0;
                             break;
 
                         case 3:
-                            enemies[i].Board[0, 0] = 400;
-                            enemies[i].Board[0, 1] = 31;
-                            enemies[i].Board[1, 0] = 250;
-                            enemies[i].Board[1, 1] = 23;
-                            enemies[i].Board[2, 0] = 500;
-                            enemies[i].Board[2, 1] = 24;
-                            enemies[i].Board[3, 0] = 500;
-                            enemies[i].Board[3, 1] = 28;
-                            enemies[i].Board[4, 0] = 500;
-                            enemies[i].Board[4, 1] = 29;
-                            enemies[i].Board[5, 0] = 800;
-                            enemies[i].Board[5, 1] = 33;
-                            enemies[i].Board[6, 0] = 0;
+                            enemies[i].PatternTable[0, 0] = 400;
+                            enemies[i].PatternTable[0, 1] = 31;
+                            enemies[i].PatternTable[1, 0] = 250;
+                            enemies[i].PatternTable[1, 1] = 23;
+                            enemies[i].PatternTable[2, 0] = 500;
+                            enemies[i].PatternTable[2, 1] = 24;
+                            enemies[i].PatternTable[3, 0] = 500;
+                            enemies[i].PatternTable[3, 1] = 28;
+                            enemies[i].PatternTable[4, 0] = 500;
+                            enemies[i].PatternTable[4, 1] = 29;
+                            enemies[i].PatternTable[5, 0] = 800;
+                            enemies[i].PatternTable[5, 1] = 33;
+                            enemies[i].PatternTable[6, 0] = 0;
                             break;
 
                         case 4:
-                            enemies[i].Board[0, 0] = 500;
-                            enemies[i].Board[0, 1] = 32;
-                            enemies[i].Board[1, 0] = 250;
-                            enemies[i].Board[1, 1] = 23;
-                            enemies[i].Board[2, 0] = 500;
-                            enemies[i].Board[2, 1] = 25;
-                            enemies[i].Board[3, 0] = 450;
-                            enemies[i].Board[3, 1] = 28;
-                            enemies[i].Board[4, 0] = 450;
-                            enemies[i].Board[4, 1] = 29;
-                            enemies[i].Board[5, 0] = 800;
-                            enemies[i].Board[5, 1] = 33;
-                            enemies[i].Board[6, 0] = 0;
+                            enemies[i].PatternTable[0, 0] = 500;
+                            enemies[i].PatternTable[0, 1] = 32;
+                            enemies[i].PatternTable[1, 0] = 250;
+                            enemies[i].PatternTable[1, 1] = 23;
+                            enemies[i].PatternTable[2, 0] = 500;
+                            enemies[i].PatternTable[2, 1] = 25;
+                            enemies[i].PatternTable[3, 0] = 450;
+                            enemies[i].PatternTable[3, 1] = 28;
+                            enemies[i].PatternTable[4, 0] = 450;
+                            enemies[i].PatternTable[4, 1] = 29;
+                            enemies[i].PatternTable[5, 0] = 800;
+                            enemies[i].PatternTable[5, 1] = 33;
+                            enemies[i].PatternTable[6, 0] = 0;
                             break;
 
                         case 5:
-                            enemies[i].Board[0, 0] = 500;
-                            enemies[i].Board[0, 1] = 32;
-                            enemies[i].Board[1, 0] = 250;
-                            enemies[i].Board[1, 1] = 23;
-                            enemies[i].Board[2, 0] = 500;
-                            enemies[i].Board[2, 1] = 25;
-                            enemies[i].Board[3, 0] = 450;
-                            enemies[i].Board[3, 1] = 28;
-                            enemies[i].Board[4, 0] = 450;
-                            enemies[i].Board[4, 1] = 29;
-                            enemies[i].Board[5, 0] = 800;
-                            enemies[i].Board[5, 1] = 33;
-                            enemies[i].Board[6, 0] = 0;
+                            enemies[i].PatternTable[0, 0] = 500;
+                            enemies[i].PatternTable[0, 1] = 32;
+                            enemies[i].PatternTable[1, 0] = 250;
+                            enemies[i].PatternTable[1, 1] = 23;
+                            enemies[i].PatternTable[2, 0] = 500;
+                            enemies[i].PatternTable[2, 1] = 25;
+                            enemies[i].PatternTable[3, 0] = 450;
+                            enemies[i].PatternTable[3, 1] = 28;
+                            enemies[i].PatternTable[4, 0] = 450;
+                            enemies[i].PatternTable[4, 1] = 29;
+                            enemies[i].PatternTable[5, 0] = 800;
+                            enemies[i].PatternTable[5, 1] = 33;
+                            enemies[i].PatternTable[6, 0] = 0;
                             break;
                     }
 
                     // All 40 entries are set to 100 when a boss spawns, in both spawn paths.
                     for (int j = 0; j < 40; j++)
                     {
-                        enemies[i].Inventory[j] = 100;
+                        enemies[i].PartHitPoints[j] = 100;
                     }
 
                     // The screen position is computed now so the text entries below can be placed
@@ -343,27 +343,27 @@ public sealed class EnemyManager
         }
 
         int i = 0;
-        while (enemies[i].Health != 0)
+        while (enemies[i].InUse != 0)
         {
             i++;
         }
-        enemies[i].Health = 1;
-        // Health comes from row palleteno + 5 of WaveStats, whereas SpawnScheduled uses row Multiplier.
-        enemies[i].Ammo = _3DSTG.MainGame.BannedWords.WaveStats[palleteno + 5, 0];
+        enemies[i].InUse = 1;
+        // HitPoints comes from row palleteno + 5 of WaveStats, whereas SpawnScheduled uses row Multiplier.
+        enemies[i].HitPoints = _3DSTG.MainGame.BannedWords.WaveStats[palleteno + 5, 0];
 
-        enemies[i].Kills = 0;
-        enemies[i].Combo = 0;
+        enemies[i].Age = 0;
+        enemies[i].DeathTimer = 0;
 
         enemies[i].Position.X = 10.0f;
         enemies[i].Position.Y = 0.0f;
 
-        enemies[i].Offset.Y = 0.0f;
-        enemies[i].Offset.X = 0.0f;
+        enemies[i].Velocity.Y = 0.0f;
+        enemies[i].Velocity.X = 0.0f;
 
-        enemies[i].Coins = palleteno;
-        enemies[i].Moves = 0;
-        enemies[i].Stage = 0;
-        enemies[i].Hits = 0;
+        enemies[i].Kind = palleteno;
+        enemies[i].PatternTimer = 0;
+        enemies[i].FirePattern = 0;
+        enemies[i].PatternRow = 0;
 
         // ここから時間指定の行動パターン
 
@@ -375,17 +375,17 @@ public sealed class EnemyManager
                     // The shuffled order assigns each fixed attack to a random row among 0 to 3.
                     // The terminator always sits at row 4, right after the shuffled rows.
                     tempcount = _3DSTG.MainGame.CreateShuffledOrder(4);
-                    enemies[i].Board[tempcount[0], 0] = 300;
-                    enemies[i].Board[tempcount[0], 1] = 31;
-                    enemies[i].Board[tempcount[1], 0] = 300;
-                    enemies[i].Board[tempcount[1], 1] = 23;
-                    enemies[i].Board[tempcount[2], 0] = 300;
-                    enemies[i].Board[tempcount[2], 1] = 27;
-                    enemies[i].Board[tempcount[3], 0] = 300;
-                    enemies[i].Board[tempcount[3], 1] = 32;
+                    enemies[i].PatternTable[tempcount[0], 0] = 300;
+                    enemies[i].PatternTable[tempcount[0], 1] = 31;
+                    enemies[i].PatternTable[tempcount[1], 0] = 300;
+                    enemies[i].PatternTable[tempcount[1], 1] = 23;
+                    enemies[i].PatternTable[tempcount[2], 0] = 300;
+                    enemies[i].PatternTable[tempcount[2], 1] = 27;
+                    enemies[i].PatternTable[tempcount[3], 0] = 300;
+                    enemies[i].PatternTable[tempcount[3], 1] = 32;
                     // Row 4 has duration 0 and ends the list. Four shuffled rows are followed by
                     // this terminator.
-                    enemies[i].Board[4, 0] = 0;
+                    enemies[i].PatternTable[4, 0] = 0;
                 }
                 break;
 
@@ -393,15 +393,15 @@ public sealed class EnemyManager
                 {
                     int[] tempcount = new int[4];
                     tempcount = _3DSTG.MainGame.CreateShuffledOrder(4);
-                    enemies[i].Board[tempcount[0], 0] = 300;
-                    enemies[i].Board[tempcount[0], 1] = 34;
-                    enemies[i].Board[tempcount[1], 0] = 300;
-                    enemies[i].Board[tempcount[1], 1] = 23;
-                    enemies[i].Board[tempcount[2], 0] = 300;
-                    enemies[i].Board[tempcount[2], 1] = 36;
-                    enemies[i].Board[tempcount[3], 0] = 300;
-                    enemies[i].Board[tempcount[3], 1] = 32;
-                    enemies[i].Board[4, 0] = 0;
+                    enemies[i].PatternTable[tempcount[0], 0] = 300;
+                    enemies[i].PatternTable[tempcount[0], 1] = 34;
+                    enemies[i].PatternTable[tempcount[1], 0] = 300;
+                    enemies[i].PatternTable[tempcount[1], 1] = 23;
+                    enemies[i].PatternTable[tempcount[2], 0] = 300;
+                    enemies[i].PatternTable[tempcount[2], 1] = 36;
+                    enemies[i].PatternTable[tempcount[3], 0] = 300;
+                    enemies[i].PatternTable[tempcount[3], 1] = 32;
+                    enemies[i].PatternTable[4, 0] = 0;
                 }
                 break;
 
@@ -410,17 +410,17 @@ public sealed class EnemyManager
                     int[] tempcount = new int[5];
                     // This case has five shuffled rows (0 to 4), so the terminator moves to row 5.
                     tempcount = _3DSTG.MainGame.CreateShuffledOrder(5);
-                    enemies[i].Board[tempcount[0], 0] = 300;
-                    enemies[i].Board[tempcount[0], 1] = 31;
-                    enemies[i].Board[tempcount[1], 0] = 300;
-                    enemies[i].Board[tempcount[1], 1] = 34;
-                    enemies[i].Board[tempcount[2], 0] = 300;
-                    enemies[i].Board[tempcount[2], 1] = 24;
-                    enemies[i].Board[tempcount[3], 0] = 300;
-                    enemies[i].Board[tempcount[3], 1] = 28;
-                    enemies[i].Board[tempcount[4], 0] = 200;
-                    enemies[i].Board[tempcount[4], 1] = 30;
-                    enemies[i].Board[5, 0] = 0;
+                    enemies[i].PatternTable[tempcount[0], 0] = 300;
+                    enemies[i].PatternTable[tempcount[0], 1] = 31;
+                    enemies[i].PatternTable[tempcount[1], 0] = 300;
+                    enemies[i].PatternTable[tempcount[1], 1] = 34;
+                    enemies[i].PatternTable[tempcount[2], 0] = 300;
+                    enemies[i].PatternTable[tempcount[2], 1] = 24;
+                    enemies[i].PatternTable[tempcount[3], 0] = 300;
+                    enemies[i].PatternTable[tempcount[3], 1] = 28;
+                    enemies[i].PatternTable[tempcount[4], 0] = 200;
+                    enemies[i].PatternTable[tempcount[4], 1] = 30;
+                    enemies[i].PatternTable[5, 0] = 0;
                 }
                 break;
 
@@ -428,17 +428,17 @@ public sealed class EnemyManager
                 {
                     int[] tempcount = new int[5];
                     tempcount = _3DSTG.MainGame.CreateShuffledOrder(5);
-                    enemies[i].Board[tempcount[0], 0] = 300;
-                    enemies[i].Board[tempcount[0], 1] = 36;
-                    enemies[i].Board[tempcount[1], 0] = 300;
-                    enemies[i].Board[tempcount[1], 1] = 23;
-                    enemies[i].Board[tempcount[2], 0] = 300;
-                    enemies[i].Board[tempcount[2], 1] = 25;
-                    enemies[i].Board[tempcount[3], 0] = 300;
-                    enemies[i].Board[tempcount[3], 1] = 35;
-                    enemies[i].Board[tempcount[4], 0] = 400;
-                    enemies[i].Board[tempcount[4], 1] = 30;
-                    enemies[i].Board[5, 0] = 0;
+                    enemies[i].PatternTable[tempcount[0], 0] = 300;
+                    enemies[i].PatternTable[tempcount[0], 1] = 36;
+                    enemies[i].PatternTable[tempcount[1], 0] = 300;
+                    enemies[i].PatternTable[tempcount[1], 1] = 23;
+                    enemies[i].PatternTable[tempcount[2], 0] = 300;
+                    enemies[i].PatternTable[tempcount[2], 1] = 25;
+                    enemies[i].PatternTable[tempcount[3], 0] = 300;
+                    enemies[i].PatternTable[tempcount[3], 1] = 35;
+                    enemies[i].PatternTable[tempcount[4], 0] = 400;
+                    enemies[i].PatternTable[tempcount[4], 1] = 30;
+                    enemies[i].PatternTable[5, 0] = 0;
                 }
                 break;
 
@@ -447,26 +447,26 @@ public sealed class EnemyManager
                     int[] tempcount = new int[6];
                     // This case has six shuffled rows (0 to 5), so the terminator is at row 6.
                     tempcount = _3DSTG.MainGame.CreateShuffledOrder(6);
-                    enemies[i].Board[tempcount[0], 0] = 300;
-                    enemies[i].Board[tempcount[0], 1] = 30;
-                    enemies[i].Board[tempcount[1], 0] = 300;
-                    enemies[i].Board[tempcount[1], 1] = 37;
-                    enemies[i].Board[tempcount[2], 0] = 300;
-                    enemies[i].Board[tempcount[2], 1] = 25;
-                    enemies[i].Board[tempcount[3], 0] = 300;
-                    enemies[i].Board[tempcount[3], 1] = 28;
-                    enemies[i].Board[tempcount[4], 0] = 300;
-                    enemies[i].Board[tempcount[4], 1] = 35;
-                    enemies[i].Board[tempcount[5], 0] = 300;
-                    enemies[i].Board[tempcount[5], 1] = 33;
-                    enemies[i].Board[6, 0] = 0;
+                    enemies[i].PatternTable[tempcount[0], 0] = 300;
+                    enemies[i].PatternTable[tempcount[0], 1] = 30;
+                    enemies[i].PatternTable[tempcount[1], 0] = 300;
+                    enemies[i].PatternTable[tempcount[1], 1] = 37;
+                    enemies[i].PatternTable[tempcount[2], 0] = 300;
+                    enemies[i].PatternTable[tempcount[2], 1] = 25;
+                    enemies[i].PatternTable[tempcount[3], 0] = 300;
+                    enemies[i].PatternTable[tempcount[3], 1] = 28;
+                    enemies[i].PatternTable[tempcount[4], 0] = 300;
+                    enemies[i].PatternTable[tempcount[4], 1] = 35;
+                    enemies[i].PatternTable[tempcount[5], 0] = 300;
+                    enemies[i].PatternTable[tempcount[5], 1] = 33;
+                    enemies[i].PatternTable[6, 0] = 0;
                 }
                 break;
         }
 
         for (int j = 0; j < 40; j++)
         {
-            enemies[i].Inventory[j] = 100;
+            enemies[i].PartHitPoints[j] = 100;
         }
 
         enemies[i].ScreenPosition
@@ -500,11 +500,11 @@ public sealed class EnemyManager
     /// </summary>
     public void UpdateAll()
     {
-        // Only slots with Health above 0 are updated. A boss whose death sequence finishes sets
-        // Health to 0 and drops out here.
+        // Only slots with InUse above 0 are updated. A boss whose death sequence finishes sets
+        // InUse to 0 and drops out here.
         for (int i = 0; i < 3; i++)
         {
-            if (enemies[i].Health > 0)
+            if (enemies[i].InUse > 0)
             {
                 UpdateEnemy(enemies[i]);
             }
@@ -520,7 +520,7 @@ public sealed class EnemyManager
     {
         for (int i = 0; i < 3; i++)
         {
-            if (enemies[i].Health > 0)
+            if (enemies[i].InUse > 0)
             {
                 DrawEnemy(enemies[i], time, graphicsDevice);
             }
@@ -530,34 +530,34 @@ public sealed class EnemyManager
     /// <summary>
     /// 敵1体分の演算関数
     /// </summary>
-    /// <param name="barrier"></param>
-    public void UpdateEnemy(Enemy barrier)
+    /// <param name="boss"></param>
+    public void UpdateEnemy(Enemy boss)
     {
         // 追加エフェクト用カウント
         if (_3DSTG.MainGame.IsDebugMenuOpen == false)
         {
-            // Kills stops advancing while IsDebugMenuOpen is set. It drives the fade-in in DrawEnemy.
-            barrier.Kills++;
+            // Age stops advancing while IsDebugMenuOpen is set. It drives the fade-in in DrawEnemy.
+            boss.Age++;
         }
 
-        // Offset is added to the position every frame as a velocity, and it is not
+        // Velocity is added to the position every frame, and it is not
         // scaled by elapsed time.
-        barrier.Position.X += barrier.Offset.X;
-        barrier.Position.Y += barrier.Offset.Y;
+        boss.Position.X += boss.Velocity.X;
+        boss.Position.Y += boss.Velocity.Y;
 
-        // Misses runs down only while IsPaused is false, which is a different flag from the
-        // one gating Kills.
-        if (barrier.Misses > 0)
+        // HitShake runs down only while IsPaused is false, which is a different flag from the
+        // one gating Age.
+        if (boss.HitShake > 0)
         {
             if (_3DSTG.MainGame.IsPaused == false)
             {
-                barrier.Misses--;
+                boss.HitShake--;
             }
         }
 
         // 敵の画面座標を計算
-        barrier.ScreenPosition
-            = _3DSTG.MainGame.Camera.ScreenViewport.Project(barrier.Position, _3DSTG.MainGame.LightViewMatrix, _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.Camera.BaseView);
+        boss.ScreenPosition
+            = _3DSTG.MainGame.Camera.ScreenViewport.Project(boss.Position, _3DSTG.MainGame.LightViewMatrix, _3DSTG.MainGame.ViewMatrix, _3DSTG.MainGame.Camera.BaseView);
 
 
         // Contact is checked only while Player.RespawnTimer is 0. A hit sets RespawnTimer to 5, which blocks
@@ -565,7 +565,7 @@ public sealed class EnemyManager
         if (_3DSTG.MainGame.Player.RespawnTimer == 0)
         {
             // 敵と自機の当たり判定
-            if (Vector3.Distance(barrier.ScreenPosition, _3DSTG.MainGame.Player.ScreenPoint) < _3DSTG.MainGame.BannedWords.WaveStats[barrier.Coins, 2] && barrier.Ammo > 0)
+            if (Vector3.Distance(boss.ScreenPosition, _3DSTG.MainGame.Player.ScreenPoint) < _3DSTG.MainGame.BannedWords.WaveStats[boss.Kind, 2] && boss.HitPoints > 0)
             {
                 // ソロモード時エネミゲージ減算処理
                 if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Endless)
@@ -625,16 +625,16 @@ public sealed class EnemyManager
             }
         }
 
-        // Destination is placed 10 units along -X from Player.SpawnPosition.
-        barrier.Destination = _3DSTG.MainGame.Player.SpawnPosition - new Vector3(10f, 0f, 0f);
+        // AimDirection is placed 10 units along -X from Player.SpawnPosition.
+        boss.AimDirection = _3DSTG.MainGame.Player.SpawnPosition - new Vector3(10f, 0f, 0f);
 
-        if (barrier.Moves > 0)
+        if (boss.PatternTimer > 0)
         {
-            // Moves counts down only while IsDebugMenuOpen is false, so the open debug menu freezes
+            // PatternTimer counts down only while IsDebugMenuOpen is false, so the open debug menu freezes
             // the attack schedule.
             if (_3DSTG.MainGame.IsDebugMenuOpen == false)
             {
-                barrier.Moves--;
+                boss.PatternTimer--;
             }
         }
 
@@ -643,25 +643,25 @@ public sealed class EnemyManager
         {
             // In solo mode, a countdown that reaches 60 is cut to 0, so each row ends 60 frames
             // early and the next row loads in the same frame.
-            if (barrier.Moves == 60)
+            if (boss.PatternTimer == 60)
             {
-                barrier.Moves = 0;
+                boss.PatternTimer = 0;
             }
         }
 
-        if (barrier.Moves == 0)
+        if (boss.PatternTimer == 0)
         {
             // The next row is loaded before the index is advanced. Because of this,
-            // Hits == N in the checks below means row N-1 is running.
-            barrier.Moves = barrier.Board[barrier.Hits, 0];
-            barrier.Stage = barrier.Board[barrier.Hits, 1];
+            // PatternRow == N in the checks below means row N-1 is running.
+            boss.PatternTimer = boss.PatternTable[boss.PatternRow, 0];
+            boss.FirePattern = boss.PatternTable[boss.PatternRow, 1];
 
-            barrier.Hits++;
+            boss.PatternRow++;
 
             // 終端まで行ったら初期化
-            if (barrier.Moves == 0)
+            if (boss.PatternTimer == 0)
             {
-                barrier.Hits = 0;
+                boss.PatternRow = 0;
             }
         }
 
@@ -672,112 +672,112 @@ public sealed class EnemyManager
             // (Stage.CueDelay is 0).
             if (_3DSTG.MainGame.Stage.CueDelay == 0)
             {
-                if (barrier.Coins == 1)
+                if (boss.Kind == 1)
                 {
-                    if (barrier.Hits == 4)
+                    if (boss.PatternRow == 4)
                     {
-                        // This checks Moves as it counts down. For example, a 300-frame row
+                        // This checks PatternTimer as it counts down. For example, a 300-frame row
                         // with % 50 fires at 300, 250, 200 and so on down to 50, and at 0 during
                         // the frame it ends.
-                        if (barrier.Moves % 50 == 0)
+                        if (boss.PatternTimer % 50 == 0)
                         {
                             _3DSTG.MainGame.Spawner.ScheduleSpawn(1, 10, _3DSTG.MainGame.Spawner.RandomSmallType(), 5, 0);
                             _3DSTG.MainGame.Spawner.ScheduleSpawn(1, 10, _3DSTG.MainGame.Spawner.RandomSmallType(), 7, 0);
                         }
                     }
                 }
-                else if (barrier.Coins == 2)
+                else if (boss.Kind == 2)
                 {
-                    if (barrier.Hits == 4)
+                    if (boss.PatternRow == 4)
                     {
-                        if (barrier.Moves % 50 == 0)
+                        if (boss.PatternTimer % 50 == 0)
                         {
                             _3DSTG.MainGame.Spawner.ScheduleSpawn(2, 10, _3DSTG.MainGame.Spawner.RandomSmallType(), 5, 0);
                             _3DSTG.MainGame.Spawner.ScheduleSpawn(2, 10, _3DSTG.MainGame.Spawner.RandomSmallType(), 7, 0);
                         }
                     }
-                    if (barrier.Hits == 3)
+                    if (boss.PatternRow == 3)
                     {
-                        if (barrier.Moves % 100 == 0)
+                        if (boss.PatternTimer % 100 == 0)
                         {
                             _3DSTG.MainGame.Spawner.ScheduleSpawnWithIndex(2, 0, _3DSTG.MainGame.Spawner.RandomSmallType(), 34, 0, 9);
                         }
                     }
                 }
-                else if (barrier.Coins == 3)
+                else if (boss.Kind == 3)
                 {
-                    if (barrier.Hits == 4)
+                    if (boss.PatternRow == 4)
                     {
-                        if (barrier.Moves % 50 == 0)
+                        if (boss.PatternTimer % 50 == 0)
                         {
                             _3DSTG.MainGame.Spawner.ScheduleSpawn(2, 10, _3DSTG.MainGame.Spawner.RandomSmallType(), 5, 0);
                             _3DSTG.MainGame.Spawner.ScheduleSpawn(2, 10, _3DSTG.MainGame.Spawner.RandomSmallType(), 7, 0);
                         }
                     }
-                    if (barrier.Hits == 5)
+                    if (boss.PatternRow == 5)
                     {
                         // The two % 260 checks alternate two volley pairs, 130 frames apart,
                         // during row 4.
-                        if (barrier.Moves % 260 == 0)
+                        if (boss.PatternTimer % 260 == 0)
                         {
                             _3DSTG.MainGame.Spawner.ScheduleSpawnWithIndex(7, 0, _3DSTG.MainGame.Spawner.RandomSmallType(), 35, 0, 6);
                             _3DSTG.MainGame.Spawner.ScheduleSpawnWithIndex(7, 0, _3DSTG.MainGame.Spawner.RandomSmallType(), 34, 0, 9);
                         }
                     }
-                    if (barrier.Hits == 5)
+                    if (boss.PatternRow == 5)
                     {
-                        if (barrier.Moves % 260 == 130)
+                        if (boss.PatternTimer % 260 == 130)
                         {
                             _3DSTG.MainGame.Spawner.ScheduleSpawnWithIndex(11, 0, _3DSTG.MainGame.Spawner.RandomSmallType(), 36, 0, 7);
                             _3DSTG.MainGame.Spawner.ScheduleSpawnWithIndex(11, 0, _3DSTG.MainGame.Spawner.RandomSmallType(), 37, 0, 8);
                         }
                     }
-                    if (barrier.Hits == 2)
+                    if (boss.PatternRow == 2)
                     {
-                        if (barrier.Moves % 80 == 10)
+                        if (boss.PatternTimer % 80 == 10)
                         {
                             _3DSTG.MainGame.Spawner.ScheduleSpawnWithIndex(1, 0, _3DSTG.MainGame.Spawner.RandomSmallType(), 36, 0, 20);
                             _3DSTG.MainGame.Spawner.ScheduleSpawnWithIndex(1, 0, _3DSTG.MainGame.Spawner.RandomSmallType(), 37, 0, 21);
                         }
                     }
                 }
-                else if (barrier.Coins == 4)
+                else if (boss.Kind == 4)
                 {
-                    if (barrier.Hits == 4)
+                    if (boss.PatternRow == 4)
                     {
-                        if (barrier.Moves % 50 == 0)
+                        if (boss.PatternTimer % 50 == 0)
                         {
                             _3DSTG.MainGame.Spawner.ScheduleSpawn(3, 10, _3DSTG.MainGame.Spawner.RandomSmallType(), 5, 0);
                             _3DSTG.MainGame.Spawner.ScheduleSpawn(3, 10, _3DSTG.MainGame.Spawner.RandomSmallType(), 7, 0);
                         }
                     }
-                    if (barrier.Hits == 5)
+                    if (boss.PatternRow == 5)
                     {
-                        if (barrier.Moves % 200 == 0)
+                        if (boss.PatternTimer % 200 == 0)
                         {
                             _3DSTG.MainGame.Spawner.ScheduleSpawnWithIndex(7, 0, _3DSTG.MainGame.Spawner.RandomSmallType(), 35, 0, 6);
                             _3DSTG.MainGame.Spawner.ScheduleSpawnWithIndex(7, 0, _3DSTG.MainGame.Spawner.RandomSmallType(), 34, 0, 9);
                         }
                     }
-                    if (barrier.Hits == 5)
+                    if (boss.PatternRow == 5)
                     {
-                        if (barrier.Moves % 200 == 100)
+                        if (boss.PatternTimer % 200 == 100)
                         {
                             _3DSTG.MainGame.Spawner.ScheduleSpawnWithIndex(11, 0, _3DSTG.MainGame.Spawner.RandomSmallType(), 36, 0, 7);
                             _3DSTG.MainGame.Spawner.ScheduleSpawnWithIndex(11, 0, _3DSTG.MainGame.Spawner.RandomSmallType(), 37, 0, 8);
                         }
                     }
-                    if (barrier.Hits == 2)
+                    if (boss.PatternRow == 2)
                     {
-                        if (barrier.Moves % 80 == 10)
+                        if (boss.PatternTimer % 80 == 10)
                         {
                             _3DSTG.MainGame.Spawner.ScheduleSpawnWithIndex(2, 0, _3DSTG.MainGame.Spawner.RandomSmallType(), 36, 0, 20);
                             _3DSTG.MainGame.Spawner.ScheduleSpawnWithIndex(2, 0, _3DSTG.MainGame.Spawner.RandomSmallType(), 37, 0, 21);
                         }
                     }
-                    if (barrier.Hits == 6)
+                    if (boss.PatternRow == 6)
                     {
-                        if (barrier.Moves % 10 == 0)
+                        if (boss.PatternTimer % 10 == 0)
                         {
                             // This volley fires only while Lives is below 11070.
                             if (_3DSTG.MainGame.Lives < 11070)
@@ -787,45 +787,45 @@ public sealed class EnemyManager
                         }
                     }
                 }
-                else if (barrier.Coins == 5)
+                else if (boss.Kind == 5)
                 {
-                    if (barrier.Hits == 4)
+                    if (boss.PatternRow == 4)
                     {
-                        if (barrier.Moves % 50 == 0)
+                        if (boss.PatternTimer % 50 == 0)
                         {
                             _3DSTG.MainGame.Spawner.ScheduleSpawn(4, 10, _3DSTG.MainGame.Spawner.RandomSmallType(), 5, 0);
                             _3DSTG.MainGame.Spawner.ScheduleSpawn(4, 10, _3DSTG.MainGame.Spawner.RandomSmallType(), 7, 0);
                         }
                     }
-                    if (barrier.Hits == 5)
+                    if (boss.PatternRow == 5)
                     {
-                        if (barrier.Moves % 180 == 0)
+                        if (boss.PatternTimer % 180 == 0)
                         {
                             _3DSTG.MainGame.Spawner.ScheduleSpawnWithIndex(7, 5, _3DSTG.MainGame.Spawner.RandomSmallType(), 35, 0, 6);
                             _3DSTG.MainGame.Spawner.ScheduleSpawnWithIndex(7, 5, _3DSTG.MainGame.Spawner.RandomSmallType(), 34, 0, 22);
                         }
                     }
-                    if (barrier.Hits == 5)
+                    if (boss.PatternRow == 5)
                     {
-                        if (barrier.Moves % 180 == 90)
+                        if (boss.PatternTimer % 180 == 90)
                         {
                             _3DSTG.MainGame.Spawner.ScheduleSpawnWithIndex(11, 5, _3DSTG.MainGame.Spawner.RandomSmallType(), 36, 0, 20);
                             _3DSTG.MainGame.Spawner.ScheduleSpawnWithIndex(11, 5, _3DSTG.MainGame.Spawner.RandomSmallType(), 37, 0, 8);
                         }
                     }
-                    if (barrier.Hits == 2)
+                    if (boss.PatternRow == 2)
                     {
-                        if (barrier.Moves % 80 == 10)
+                        if (boss.PatternTimer % 80 == 10)
                         {
                             _3DSTG.MainGame.Spawner.ScheduleSpawnWithIndex(3, 0, _3DSTG.MainGame.Spawner.RandomSmallType(), 36, 0, 20);
                             _3DSTG.MainGame.Spawner.ScheduleSpawnWithIndex(3, 0, _3DSTG.MainGame.Spawner.RandomSmallType(), 37, 0, 21);
                         }
                     }
-                    if (barrier.Hits == 6)
+                    if (boss.PatternRow == 6)
                     {
                         // Palette 5 fires every 6 frames here, compared with every 10 for palette
                         // 4.
-                        if (barrier.Moves % 6 == 0)
+                        if (boss.PatternTimer % 6 == 0)
                         {
                             if (_3DSTG.MainGame.Lives < 11070)
                             {
@@ -838,19 +838,19 @@ public sealed class EnemyManager
         }
 
         // 体力がある時は、攻撃
-        if (barrier.Ammo > 0)
+        if (boss.HitPoints > 0)
         {
             // The attack runs only while the boss has health and no death sequence is active.
-            if (barrier.Combo == 0)
+            if (boss.DeathTimer == 0)
             {
                 if (_3DSTG.MainGame.IsDebugMenuOpen == false)
                 {
-                    _3DSTG.MainGame.EnemyBullets.SpawnEnemyPattern(barrier);
+                    _3DSTG.MainGame.EnemyBullets.SpawnEnemyPattern(boss);
                 }
             }
         }
 
-        if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal && barrier.Combo == 0)
+        if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal && boss.DeathTimer == 0)
         {
             // In standard mode, a Lives value from 12820 to 12919 starts the 290-frame death
             // sequence even if the boss still has health.
@@ -858,7 +858,7 @@ public sealed class EnemyManager
             {
                 if (_3DSTG.MainGame.Lives < 12920)
                 {
-                    barrier.Combo = 290;
+                    boss.DeathTimer = 290;
                     _3DSTG.MainGame.Stage.CueDelay = 290;
                 }
             }
@@ -867,20 +867,20 @@ public sealed class EnemyManager
         // 体力が0になったら
         if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal)
         {
-            if (barrier.Ammo <= 0)
+            if (boss.HitPoints <= 0)
             {
-                if (barrier.Combo == 0)
+                if (boss.DeathTimer == 0)
                 {
                     // The standard-mode death sequence lasts 290 frames. Stage.CueDelay is set to
                     // match, and that stops the scripted volleys above.
-                    barrier.Combo = 290;
+                    boss.DeathTimer = 290;
                     _3DSTG.MainGame.Stage.CueDelay = 290;
                     if (_3DSTG.MainGame.UseSavedSeed == false)
                     {
                         // 撃破フラグをtrueへ変更
-                        if (_3DSTG.MainGame.Save.bossbeatflagshort[barrier.Coins - 1] == false)
+                        if (_3DSTG.MainGame.Save.bossbeatflagshort[boss.Kind - 1] == false)
                         {
-                            _3DSTG.MainGame.Save.bossbeatflagshort[barrier.Coins - 1] = true;
+                            _3DSTG.MainGame.Save.bossbeatflagshort[boss.Kind - 1] = true;
                         }
 
                         // セーブデータの撃破数更新
@@ -913,13 +913,13 @@ public sealed class EnemyManager
         }
         else if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Endless)
         {
-            if (barrier.Ammo <= 0)
+            if (boss.HitPoints <= 0)
             {
-                if (barrier.Combo == 0)
+                if (boss.DeathTimer == 0)
                 {
                     // The solo-mode death sequence is shorter, at 190 frames, and the camera and
                     // light formulas below use 200 as their base.
-                    barrier.Combo = 190;
+                    boss.DeathTimer = 190;
                     _3DSTG.MainGame.Stage.CueDelay = 190;
 
                     if (_3DSTG.MainGame.UseSavedSeed == false)
@@ -931,7 +931,7 @@ public sealed class EnemyManager
                             if (_3DSTG.MainGame.Bombs < 500 + _3DSTG.MainGame.Stage.LevelInBlock * 100)
                             {
                                 // trueへ時間内に変更
-                                _3DSTG.MainGame.Save.bossbeatflaginfinite[barrier.Coins - 1] = true;
+                                _3DSTG.MainGame.Save.bossbeatflaginfinite[boss.Kind - 1] = true;
 
                                 // セーブデータの撃破数更新
                                 int tempkillcount = 0;
@@ -971,11 +971,11 @@ public sealed class EnemyManager
             // alive, not already dying, and no exit is running.
             if (_3DSTG.MainGame.Bombs >= 1000 + _3DSTG.MainGame.Stage.LevelInBlock * 200)
             {
-                if (barrier.Combo == 0)
+                if (boss.DeathTimer == 0)
                 {
                     if (knockbackTimer == 0)
                     {
-                        if (barrier.Ammo > 0)
+                        if (boss.HitPoints > 0)
                         {
                             knockbackTimer = 200;
                         }
@@ -990,18 +990,18 @@ public sealed class EnemyManager
         if (knockbackTimer > 0)
         {
             knockbackTimer--;
-            barrier.Position.X += 0.1f;
+            boss.Position.X += 0.1f;
 
             if (knockbackTimer <= 0)
             {
-                barrier.Ammo = 0;
-                barrier.Health = 0;
+                boss.HitPoints = 0;
+                boss.InUse = 0;
             }
         }
 
-        if (barrier.Combo > 0)
+        if (boss.DeathTimer > 0)
         {
-            barrier.Combo--;
+            boss.DeathTimer--;
 
             // シーンによって、減速処理を変える
             if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal)
@@ -1009,20 +1009,20 @@ public sealed class EnemyManager
                 // These values rise as the sequence runs. In standard mode, ShakeFrames goes from (int)(10
                 // * 0.02) = 0 at 290 to 6 at 0. Because of the int cast, the value steps instead
                 // of changing smoothly.
-                _3DSTG.MainGame.Camera.ShakeFrames = (int)((300 - barrier.Combo) * 0.02f);
-                _3DSTG.MainGame.Camera.CameraScale = (int)((300 - barrier.Combo) * 0.02f);
-                _3DSTG.MainGame.Camera.SmoothFactor = (int)((300 - barrier.Combo) * 0.03f);
+                _3DSTG.MainGame.Camera.ShakeFrames = (int)((300 - boss.DeathTimer) * 0.02f);
+                _3DSTG.MainGame.Camera.CameraScale = (int)((300 - boss.DeathTimer) * 0.02f);
+                _3DSTG.MainGame.Camera.SmoothFactor = (int)((300 - boss.DeathTimer) * 0.03f);
             }
             else
             {
-                _3DSTG.MainGame.Camera.ShakeFrames = (int)((200 - barrier.Combo) * 0.025f);
-                _3DSTG.MainGame.Camera.CameraScale = (int)((200 - barrier.Combo) * 0.025f);
-                _3DSTG.MainGame.Camera.SmoothFactor = (int)((200 - barrier.Combo) * 0.035f);
+                _3DSTG.MainGame.Camera.ShakeFrames = (int)((200 - boss.DeathTimer) * 0.025f);
+                _3DSTG.MainGame.Camera.CameraScale = (int)((200 - boss.DeathTimer) * 0.025f);
+                _3DSTG.MainGame.Camera.SmoothFactor = (int)((200 - boss.DeathTimer) * 0.035f);
             }
             // Dividing by 1280 and 720 gives the boss's screen position as a 0 to 1 fraction,
             // assuming a 1280x720 screen.
-            _3DSTG.MainGame.Camera.ZoomLevel = barrier.ScreenPosition.X / 1280.0f;
-            _3DSTG.MainGame.Camera.FovBlend = barrier.ScreenPosition.Y / 720.0f;
+            _3DSTG.MainGame.Camera.ZoomLevel = boss.ScreenPosition.X / 1280.0f;
+            _3DSTG.MainGame.Camera.FovBlend = boss.ScreenPosition.Y / 720.0f;
 
             if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal)
             {
@@ -1036,54 +1036,54 @@ public sealed class EnemyManager
                 _3DSTG.MainGame.CurrentBloomSaturation += 0.002f;
             }
 
-            // vibrationLeft is set differently at Combo % 20 == 0 and at % 20 == 10, giving it a 0.2
+            // vibrationLeft is set differently at DeathTimer % 20 == 0 and at % 20 == 10, giving it a 0.2
             // step that flips every 10 frames.
-            if (barrier.Combo % 20 == 0)
+            if (boss.DeathTimer % 20 == 0)
             {
 
                 if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal)
                 {
-                    _3DSTG.MainGame.vibrationRight = 0.4f + ((300 - barrier.Combo) * 0.002f);
-                    _3DSTG.MainGame.vibrationLeft = 0.4f + ((300 - barrier.Combo) * 0.002f);
+                    _3DSTG.MainGame.vibrationRight = 0.4f + ((300 - boss.DeathTimer) * 0.002f);
+                    _3DSTG.MainGame.vibrationLeft = 0.4f + ((300 - boss.DeathTimer) * 0.002f);
                 }
                 else
                 {
-                    _3DSTG.MainGame.vibrationRight = 0.4f + ((200 - barrier.Combo) * 0.002f);
-                    _3DSTG.MainGame.vibrationLeft = 0.4f + ((200 - barrier.Combo) * 0.002f);
+                    _3DSTG.MainGame.vibrationRight = 0.4f + ((200 - boss.DeathTimer) * 0.002f);
+                    _3DSTG.MainGame.vibrationLeft = 0.4f + ((200 - boss.DeathTimer) * 0.002f);
                 }
             }
 
-            if (barrier.Combo % 20 == 10)
+            if (boss.DeathTimer % 20 == 10)
             {
 
                 if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Normal)
                 {
-                    _3DSTG.MainGame.vibrationRight = 0.4f + ((300 - barrier.Combo) * 0.002f);
-                    _3DSTG.MainGame.vibrationLeft = 0.6f + ((300 - barrier.Combo) * 0.002f);
+                    _3DSTG.MainGame.vibrationRight = 0.4f + ((300 - boss.DeathTimer) * 0.002f);
+                    _3DSTG.MainGame.vibrationLeft = 0.6f + ((300 - boss.DeathTimer) * 0.002f);
                 }
                 else
                 {
-                    _3DSTG.MainGame.vibrationRight = 0.4f + ((200 - barrier.Combo) * 0.002f);
-                    _3DSTG.MainGame.vibrationLeft = 0.6f + ((200 - barrier.Combo) * 0.002f);
+                    _3DSTG.MainGame.vibrationRight = 0.4f + ((200 - boss.DeathTimer) * 0.002f);
+                    _3DSTG.MainGame.vibrationLeft = 0.6f + ((200 - boss.DeathTimer) * 0.002f);
                 }
             }
 
             // 爆発エフェクト
-            if (_3DSTG.MainGame.Lives % ((int)(barrier.Combo * 0.1f) + 5) == 0)
+            if (_3DSTG.MainGame.Lives % ((int)(boss.DeathTimer * 0.1f) + 5) == 0)
             {
-                _3DSTG.MainGame.ParticleEffects.SpawnExplosion(barrier.Position, 100);
+                _3DSTG.MainGame.ParticleEffects.SpawnExplosion(boss.Position, 100);
             }
 
-            if (_3DSTG.MainGame.Lives % ((int)(barrier.Combo * 0.1f) + 5) == 3)
+            if (_3DSTG.MainGame.Lives % ((int)(boss.DeathTimer * 0.1f) + 5) == 3)
             {
-                _3DSTG.MainGame.ParticleEffects.SpawnShockwave(barrier.Position, 100);
+                _3DSTG.MainGame.ParticleEffects.SpawnShockwave(boss.Position, 100);
             }
 
             // This is called every frame of the death sequence with the boss's world position.
-            _3DSTG.MainGame.soundManager.SetEmitterPosition(barrier.Position);
+            _3DSTG.MainGame.soundManager.SetEmitterPosition(boss.Position);
 
             // 断末魔ですー
-            if (barrier.Combo < 200 && barrier.Combo > 30 && barrier.Combo % (barrier.Combo / 20 + 3) == 0)
+            if (boss.DeathTimer < 200 && boss.DeathTimer > 30 && boss.DeathTimer % (boss.DeathTimer / 20 + 3) == 0)
             {
                 // NextFloat times 10.99, truncated, gives 0 to 10 if NextFloat is below 1. Cases 7
                 // to 9 repeat earlier cues, which makes those cues more likely.
@@ -1139,14 +1139,14 @@ public sealed class EnemyManager
             {
                 // This cue plays 20 frames into the sequence in both modes: 290 - 270 in standard
                 // and 190 - 170 in solo.
-                if (barrier.Combo == 270)
+                if (boss.DeathTimer == 270)
                 {
                     _3DSTG.MainGame.soundManager.SoundBank.PlayCue(StringTable.GetString(-1576634622), _3DSTG.MainGame.soundManager.Listener, _3DSTG.MainGame.soundManager.Emitter);
                 }
             }
             else
             {
-                if (barrier.Combo == 170)
+                if (boss.DeathTimer == 170)
                 {
                     _3DSTG.MainGame.soundManager.SoundBank.PlayCue(StringTable.GetString(-1576634622), _3DSTG.MainGame.soundManager.Listener, _3DSTG.MainGame.soundManager.Emitter);
                 }
@@ -1154,7 +1154,7 @@ public sealed class EnemyManager
 
             // At 20 frames before the end, two cues play, and solo mode drops items at the boss's
             // screen position.
-            if (barrier.Combo == 20)
+            if (boss.DeathTimer == 20)
             {
                 _3DSTG.MainGame.soundManager.SoundBank.PlayCue(StringTable.GetString(-1576634598), _3DSTG.MainGame.soundManager.Listener, _3DSTG.MainGame.soundManager.Emitter);
                 _3DSTG.MainGame.soundManager.SoundBank.PlayCue(StringTable.GetString(-1576634584), _3DSTG.MainGame.soundManager.Listener, _3DSTG.MainGame.soundManager.Emitter);
@@ -1162,58 +1162,58 @@ public sealed class EnemyManager
                 // ソロモードなら、回収アイテム追加
                 if (_3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Endless)
                 {
-                    _3DSTG.MainGame.GameEffects.FireProjectile(barrier.ScreenPosition, 5);
+                    _3DSTG.MainGame.GameEffects.FireProjectile(boss.ScreenPosition, 5);
 
                     // Extra drops depend on StageNumber. Values of 30, 40, 80, 90, 130 and 140 add one, 50
                     // adds two, and 100 adds five different kinds.
                     if (_3DSTG.MainGame.Stage.StageNumber % 50 == 30 && _3DSTG.MainGame.Stage.StageNumber < 150)
                     {
-                        _3DSTG.MainGame.GameEffects.FireProjectile(barrier.ScreenPosition, 5);
+                        _3DSTG.MainGame.GameEffects.FireProjectile(boss.ScreenPosition, 5);
                     }
 
                     if (_3DSTG.MainGame.Stage.StageNumber % 50 == 40 && _3DSTG.MainGame.Stage.StageNumber < 150)
                     {
-                        _3DSTG.MainGame.GameEffects.FireProjectile(barrier.ScreenPosition, 5);
+                        _3DSTG.MainGame.GameEffects.FireProjectile(boss.ScreenPosition, 5);
                     }
 
                     if (_3DSTG.MainGame.Stage.StageNumber == 50)
                     {
-                        _3DSTG.MainGame.GameEffects.FireProjectile(barrier.ScreenPosition, 5);
-                        _3DSTG.MainGame.GameEffects.FireProjectile(barrier.ScreenPosition, 5);
+                        _3DSTG.MainGame.GameEffects.FireProjectile(boss.ScreenPosition, 5);
+                        _3DSTG.MainGame.GameEffects.FireProjectile(boss.ScreenPosition, 5);
                     }
 
                     if (_3DSTG.MainGame.Stage.StageNumber == 100)
                     {
-                        _3DSTG.MainGame.GameEffects.FireProjectile(barrier.ScreenPosition, 0);
-                        _3DSTG.MainGame.GameEffects.FireProjectile(barrier.ScreenPosition, 1);
-                        _3DSTG.MainGame.GameEffects.FireProjectile(barrier.ScreenPosition, 3);
-                        _3DSTG.MainGame.GameEffects.FireProjectile(barrier.ScreenPosition, 4);
-                        _3DSTG.MainGame.GameEffects.FireProjectile(barrier.ScreenPosition, 6);
+                        _3DSTG.MainGame.GameEffects.FireProjectile(boss.ScreenPosition, 0);
+                        _3DSTG.MainGame.GameEffects.FireProjectile(boss.ScreenPosition, 1);
+                        _3DSTG.MainGame.GameEffects.FireProjectile(boss.ScreenPosition, 3);
+                        _3DSTG.MainGame.GameEffects.FireProjectile(boss.ScreenPosition, 4);
+                        _3DSTG.MainGame.GameEffects.FireProjectile(boss.ScreenPosition, 6);
                     }
                 }
             }
 
-            if (barrier.Combo < 250)
+            if (boss.DeathTimer < 250)
             {
-                // Debris starts once Combo is below 250. The gap shrinks from (int)(249 *
+                // Debris starts once DeathTimer is below 250. The gap shrinks from (int)(249 *
                 // 0.02) + 2 = 6 down to 2.
-                if (_3DSTG.MainGame.Lives % ((int)(barrier.Combo * 0.02f) + 2) == 0)
+                if (_3DSTG.MainGame.Lives % ((int)(boss.DeathTimer * 0.02f) + 2) == 0)
                 {
                     for (int i = 0; i < 3; i++)
                     {
-                        _3DSTG.MainGame.CloudLayer.AddParticle(barrier.Position, new Vector3(0f, 0f, 0f));
-                        _3DSTG.MainGame.MountainLayer.AddParticle(barrier.Position, new Vector3(0f, 0f, 0f));
+                        _3DSTG.MainGame.CloudLayer.AddParticle(boss.Position, new Vector3(0f, 0f, 0f));
+                        _3DSTG.MainGame.MountainLayer.AddParticle(boss.Position, new Vector3(0f, 0f, 0f));
                         // SpawnCount is raised by 2 for each pair of layer spawns and by 1 for
                         // each sky spawn, so it tracks everything added here.
                         _3DSTG.MainGame.SpawnCount += 2;
                     }
 
                     _3DSTG.MainGame.Scripts.Add(
-                        new ParticleBurst2(_3DSTG.MainGame.CloudLayer, _3DSTG.MainGame.MountainLayer, _3DSTG.MainGame.HillLayer, barrier.Position, 1));
+                        new ParticleBurst2(_3DSTG.MainGame.CloudLayer, _3DSTG.MainGame.MountainLayer, _3DSTG.MainGame.HillLayer, boss.Position, 1));
 
                     for (int j = 0; j < 18; j++)
                     {
-                        _3DSTG.MainGame.SkyLayer.AddParticle(barrier.Position, new Vector3(0f, 0f, 0f));
+                        _3DSTG.MainGame.SkyLayer.AddParticle(boss.Position, new Vector3(0f, 0f, 0f));
                         _3DSTG.MainGame.SpawnCount++;
                     }
                 }
@@ -1221,7 +1221,7 @@ public sealed class EnemyManager
 
             // On the last frame of the sequence, the multiplier text is shown and the slot is
             // freed.
-            if (barrier.Combo == 0)
+            if (boss.DeathTimer == 0)
             {
                 // 倍率テキスト表示
                 if (_3DSTG.MainGame.Save.showlasermultiplier && _3DSTG.MainGame.ScoreDisplayMode == _3DSTG.MainGame.FillState.Endless)
@@ -1236,12 +1236,12 @@ public sealed class EnemyManager
                     _3DSTG.MainGame.ParticleEffects.Segments[i].Count = (int)_3DSTG.MainGame.Stage.Tempo;
                     // The text is scattered around the boss by noise scaled by Tempo, so a larger
                     // multiplier spreads wider. X is also shifted by -2.
-                    _3DSTG.MainGame.ParticleEffects.Segments[i].Start.X = -2.0f + barrier.Position.X + (_3DSTG.MainGame.NextNoise() - 0.5f) * (int)_3DSTG.MainGame.Stage.Tempo * 0.3f;
-                    _3DSTG.MainGame.ParticleEffects.Segments[i].Start.Y = barrier.Position.Y + (_3DSTG.MainGame.NextNoise() - 0.5f) * (int)_3DSTG.MainGame.Stage.Tempo * 0.7f;
-                    _3DSTG.MainGame.ParticleEffects.Segments[i].Start.Z = barrier.Position.Z + (_3DSTG.MainGame.NextNoise() - 0.5f) * (int)_3DSTG.MainGame.Stage.Tempo * 0.7f;
+                    _3DSTG.MainGame.ParticleEffects.Segments[i].Start.X = -2.0f + boss.Position.X + (_3DSTG.MainGame.NextNoise() - 0.5f) * (int)_3DSTG.MainGame.Stage.Tempo * 0.3f;
+                    _3DSTG.MainGame.ParticleEffects.Segments[i].Start.Y = boss.Position.Y + (_3DSTG.MainGame.NextNoise() - 0.5f) * (int)_3DSTG.MainGame.Stage.Tempo * 0.7f;
+                    _3DSTG.MainGame.ParticleEffects.Segments[i].Start.Z = boss.Position.Z + (_3DSTG.MainGame.NextNoise() - 0.5f) * (int)_3DSTG.MainGame.Stage.Tempo * 0.7f;
                 }
 
-                barrier.Health = 0;
+                boss.InUse = 0;
             }
         }
     }
@@ -1249,16 +1249,16 @@ public sealed class EnemyManager
     /// <summary>
     /// 敵1体分の描画関数
     /// </summary>
-    /// <param name="barrier"></param>
+    /// <param name="boss"></param>
     /// <param name="time"></param>
     /// <param name="graphicsDevice"></param>
-    public void DrawEnemy(Enemy barrier, TimeSpan time, GraphicsDevice graphicsDevice)
+    public void DrawEnemy(Enemy boss, TimeSpan time, GraphicsDevice graphicsDevice)
     {
-        if (barrier.Health > 0)
+        if (boss.InUse > 0)
         {
-            // For the first 90 frames after spawning, the blend factor follows sin(Kills >> 1) in
+            // For the first 90 frames after spawning, the blend factor follows sin(Age >> 1) in
             // degrees, which covers 0 to 44 degrees as the boss fades in.
-            if (barrier.Kills < 90)
+            if (boss.Age < 90)
             {
                 // αブレンドを有効に
                 graphicsDevice.RenderState.AlphaBlendEnable = true;
@@ -1270,19 +1270,19 @@ public sealed class EnemyManager
 
                 // Palettes 4 and 5 use the inverse blend factor, so their fade runs the other way
                 // from the other palettes.
-                if (barrier.Coins == 4)
+                if (boss.Kind == 4)
                 {
                     graphicsDevice.RenderState.SourceBlend = Blend.InverseBlendFactor;
                     graphicsDevice.RenderState.DestinationBlend = Blend.SourceColor;
                 }
 
-                if (barrier.Coins == 5)
+                if (boss.Kind == 5)
                 {
                     graphicsDevice.RenderState.SourceBlend = Blend.InverseBlendFactor;
                     graphicsDevice.RenderState.DestinationBlend = Blend.SourceAlpha;
                 }
 
-                graphicsDevice.RenderState.BlendFactor = new Color((float)_3DSTG.MainGame.SinDegreesInt(barrier.Kills >> 1), (float)_3DSTG.MainGame.SinDegreesInt(barrier.Kills >> 1), (float)_3DSTG.MainGame.SinDegreesInt(barrier.Kills >> 1), (float)_3DSTG.MainGame.SinDegreesInt(barrier.Kills >> 1));
+                graphicsDevice.RenderState.BlendFactor = new Color((float)_3DSTG.MainGame.SinDegreesInt(boss.Age >> 1), (float)_3DSTG.MainGame.SinDegreesInt(boss.Age >> 1), (float)_3DSTG.MainGame.SinDegreesInt(boss.Age >> 1), (float)_3DSTG.MainGame.SinDegreesInt(boss.Age >> 1));
             }
 
             // The blend state is set to One/Zero before the model is drawn.

@@ -234,19 +234,19 @@ public sealed class GameRenderer : DrawableGameComponent
 		}
 		// The boss burst stacks three shockwaves with different windows (<90, <170, <110) and
 		// growth rates (15, 30, 50 px per frame). Each starts at its own time and they overlap.
-		// For example at Combo 80 the first ring is (91-80)*15 = 165 px.
-		if (MainGame.Bosses.enemies[0].Combo > 0 && MainGame.Bosses.enemies[0].Combo < 90)
+		// For example at DeathTimer 80 the first ring is (91-80)*15 = 165 px.
+		if (MainGame.Bosses.enemies[0].DeathTimer > 0 && MainGame.Bosses.enemies[0].DeathTimer < 90)
 		{
-			this.spriteBatch.Draw(this.ShockwaveTexture, new Rectangle((int)MainGame.Bosses.enemies[0].ScreenPosition.X, (int)MainGame.Bosses.enemies[0].ScreenPosition.Y, (91 - MainGame.Bosses.enemies[0].Combo) * 15, (91 - MainGame.Bosses.enemies[0].Combo) * 15), new Rectangle?(new Rectangle(0, 0, 512, 512)), new Color(255f, 255f, 255f, (float)((byte)(MainGame.Bosses.enemies[0].Combo * 2) + 128)), 0f, new Vector2(256f, 256f), SpriteEffects.None, 0f);
-			this.spriteBatch.Draw(this.BlastTexture, new Rectangle((int)MainGame.Bosses.enemies[0].ScreenPosition.X, (int)MainGame.Bosses.enemies[0].ScreenPosition.Y, 720 - MainGame.Bosses.enemies[0].Combo * MainGame.Bosses.enemies[0].Combo / 5, 720 - MainGame.Bosses.enemies[0].Combo * MainGame.Bosses.enemies[0].Combo / 5), new Rectangle?(new Rectangle(0, 0, 256, 256)), new Color(255f, 255f, 255f, (float)((byte)(MainGame.Bosses.enemies[0].Combo * 2) + 128)), 0f, new Vector2(128f, 128f), SpriteEffects.None, 0f);
+			this.spriteBatch.Draw(this.ShockwaveTexture, new Rectangle((int)MainGame.Bosses.enemies[0].ScreenPosition.X, (int)MainGame.Bosses.enemies[0].ScreenPosition.Y, (91 - MainGame.Bosses.enemies[0].DeathTimer) * 15, (91 - MainGame.Bosses.enemies[0].DeathTimer) * 15), new Rectangle?(new Rectangle(0, 0, 512, 512)), new Color(255f, 255f, 255f, (float)((byte)(MainGame.Bosses.enemies[0].DeathTimer * 2) + 128)), 0f, new Vector2(256f, 256f), SpriteEffects.None, 0f);
+			this.spriteBatch.Draw(this.BlastTexture, new Rectangle((int)MainGame.Bosses.enemies[0].ScreenPosition.X, (int)MainGame.Bosses.enemies[0].ScreenPosition.Y, 720 - MainGame.Bosses.enemies[0].DeathTimer * MainGame.Bosses.enemies[0].DeathTimer / 5, 720 - MainGame.Bosses.enemies[0].DeathTimer * MainGame.Bosses.enemies[0].DeathTimer / 5), new Rectangle?(new Rectangle(0, 0, 256, 256)), new Color(255f, 255f, 255f, (float)((byte)(MainGame.Bosses.enemies[0].DeathTimer * 2) + 128)), 0f, new Vector2(128f, 128f), SpriteEffects.None, 0f);
 		}
-		if (MainGame.Bosses.enemies[0].Combo > 0 && MainGame.Bosses.enemies[0].Combo < 170)
+		if (MainGame.Bosses.enemies[0].DeathTimer > 0 && MainGame.Bosses.enemies[0].DeathTimer < 170)
 		{
-			this.spriteBatch.Draw(this.ShockwaveTexture, new Rectangle((int)MainGame.Bosses.enemies[0].ScreenPosition.X, (int)MainGame.Bosses.enemies[0].ScreenPosition.Y, (171 - MainGame.Bosses.enemies[0].Combo) * 30, (171 - MainGame.Bosses.enemies[0].Combo) * 30), new Rectangle?(new Rectangle(0, 0, 512, 512)), new Color(255f, 255f, 255f, (float)((byte)(MainGame.Bosses.enemies[0].Combo * 2) + 64)), 0f, new Vector2(256f, 256f), SpriteEffects.None, 0f);
+			this.spriteBatch.Draw(this.ShockwaveTexture, new Rectangle((int)MainGame.Bosses.enemies[0].ScreenPosition.X, (int)MainGame.Bosses.enemies[0].ScreenPosition.Y, (171 - MainGame.Bosses.enemies[0].DeathTimer) * 30, (171 - MainGame.Bosses.enemies[0].DeathTimer) * 30), new Rectangle?(new Rectangle(0, 0, 512, 512)), new Color(255f, 255f, 255f, (float)((byte)(MainGame.Bosses.enemies[0].DeathTimer * 2) + 64)), 0f, new Vector2(256f, 256f), SpriteEffects.None, 0f);
 		}
-		if (MainGame.Bosses.enemies[0].Combo > 0 && MainGame.Bosses.enemies[0].Combo < 110)
+		if (MainGame.Bosses.enemies[0].DeathTimer > 0 && MainGame.Bosses.enemies[0].DeathTimer < 110)
 		{
-			this.spriteBatch.Draw(this.ShockwaveTexture, new Rectangle((int)MainGame.Bosses.enemies[0].ScreenPosition.X, (int)MainGame.Bosses.enemies[0].ScreenPosition.Y, (111 - MainGame.Bosses.enemies[0].Combo) * 50, (111 - MainGame.Bosses.enemies[0].Combo) * 50), new Rectangle?(new Rectangle(0, 0, 512, 512)), new Color(byte.MaxValue, byte.MaxValue, byte.MaxValue, (byte)(MainGame.Bosses.enemies[0].Combo * 2)), 0f, new Vector2(256f, 256f), SpriteEffects.None, 0f);
+			this.spriteBatch.Draw(this.ShockwaveTexture, new Rectangle((int)MainGame.Bosses.enemies[0].ScreenPosition.X, (int)MainGame.Bosses.enemies[0].ScreenPosition.Y, (111 - MainGame.Bosses.enemies[0].DeathTimer) * 50, (111 - MainGame.Bosses.enemies[0].DeathTimer) * 50), new Rectangle?(new Rectangle(0, 0, 512, 512)), new Color(byte.MaxValue, byte.MaxValue, byte.MaxValue, (byte)(MainGame.Bosses.enemies[0].DeathTimer * 2)), 0f, new Vector2(256f, 256f), SpriteEffects.None, 0f);
 		}
 		if (MainGame.Stage.ShakeTimer > 0)
 		{
@@ -255,11 +255,11 @@ public sealed class GameRenderer : DrawableGameComponent
 			this.spriteBatch.Draw(this.RingTexture, new Rectangle((int)MainGame.Player.ScreenPoint.X, (int)MainGame.Player.ScreenPoint.Y, (int)(Math.Cos(MathHelper.ToRadians(MainGame.Stage.ShakeTimer * 3)) * 360.0), (int)(Math.Cos(MathHelper.ToRadians(MainGame.Stage.ShakeTimer * 3)) * 360.0)), new Rectangle?(new Rectangle(0, 0, 128, 128)), new Color(85, 145, byte.MaxValue, (byte)(MainGame.Stage.ShakeTimer * 4)), 0f, new Vector2(64f, 64f), SpriteEffects.None, 0f);
 			this.spriteBatch.Draw(this.BlastTexture, new Rectangle((int)MainGame.Player.ScreenPoint.X, (int)MainGame.Player.ScreenPoint.Y, (260 - MainGame.Stage.ShakeTimer * MainGame.Stage.ShakeTimer / 5) * 2, (260 - MainGame.Stage.ShakeTimer * MainGame.Stage.ShakeTimer / 5) * 2), new Rectangle?(new Rectangle(0, 0, 256, 256)), new Color(85, 145, byte.MaxValue, (byte)(MainGame.Stage.ShakeTimer * 2)), 0f, new Vector2(128f, 128f), SpriteEffects.None, 0f);
 		}
-		// Boss wave blast size is 900 - Kills²/9, e.g. Kills 0 -> 900 px and 60 -> 500 px.
-		if (MainGame.Bosses.enemies[0].Health > 0 && MainGame.Bosses.enemies[0].Kills < 90)
+		// Boss wave blast size is 900 - Age²/9, e.g. Age 0 -> 900 px and 60 -> 500 px.
+		if (MainGame.Bosses.enemies[0].InUse > 0 && MainGame.Bosses.enemies[0].Age < 90)
 		{
-			this.spriteBatch.Draw(this.ShockwaveTexture, new Rectangle((int)MainGame.Bosses.enemies[0].ScreenPosition.X, (int)MainGame.Bosses.enemies[0].ScreenPosition.Y, (91 - MainGame.Bosses.enemies[0].Kills) * 20, (91 - MainGame.Bosses.enemies[0].Kills) * 20), new Rectangle?(new Rectangle(0, 0, 512, 512)), new Color(byte.MaxValue, byte.MaxValue, byte.MaxValue, (byte)(MainGame.Bosses.enemies[0].Kills * 2)), 0f, new Vector2(256f, 256f), SpriteEffects.None, 0f);
-			this.spriteBatch.Draw(this.BlastTexture, new Rectangle((int)MainGame.Bosses.enemies[0].ScreenPosition.X, (int)MainGame.Bosses.enemies[0].ScreenPosition.Y, 900 - MainGame.Bosses.enemies[0].Kills * MainGame.Bosses.enemies[0].Kills / 9, 900 - MainGame.Bosses.enemies[0].Kills * MainGame.Bosses.enemies[0].Kills / 9), new Rectangle?(new Rectangle(0, 0, 256, 256)), new Color(255f, 255f, 255f, (float)((byte)(MainGame.Bosses.enemies[0].Kills * 2) + 128)), 0f, new Vector2(128f, 128f), SpriteEffects.None, 0f);
+			this.spriteBatch.Draw(this.ShockwaveTexture, new Rectangle((int)MainGame.Bosses.enemies[0].ScreenPosition.X, (int)MainGame.Bosses.enemies[0].ScreenPosition.Y, (91 - MainGame.Bosses.enemies[0].Age) * 20, (91 - MainGame.Bosses.enemies[0].Age) * 20), new Rectangle?(new Rectangle(0, 0, 512, 512)), new Color(byte.MaxValue, byte.MaxValue, byte.MaxValue, (byte)(MainGame.Bosses.enemies[0].Age * 2)), 0f, new Vector2(256f, 256f), SpriteEffects.None, 0f);
+			this.spriteBatch.Draw(this.BlastTexture, new Rectangle((int)MainGame.Bosses.enemies[0].ScreenPosition.X, (int)MainGame.Bosses.enemies[0].ScreenPosition.Y, 900 - MainGame.Bosses.enemies[0].Age * MainGame.Bosses.enemies[0].Age / 9, 900 - MainGame.Bosses.enemies[0].Age * MainGame.Bosses.enemies[0].Age / 9), new Rectangle?(new Rectangle(0, 0, 256, 256)), new Color(255f, 255f, 255f, (float)((byte)(MainGame.Bosses.enemies[0].Age * 2) + 128)), 0f, new Vector2(128f, 128f), SpriteEffects.None, 0f);
 		}
 		if (MainGame.CurrentMode == MainGame.GameMode.Playing)
 		{

@@ -1093,13 +1093,13 @@ public sealed class ModelRenderer
         // The clip index and time live in enemies[0]. They are restored, advanced, reset to clip 0 past
         // the end, and saved, as in the per-instance loop above.
         AnimatedModel animatedModel = MainGame.Bosses.currentModel;
-        animatedModel.AnimationContents[MainGame.Bosses.enemies[0].Checkpoint].CurrentTime = MainGame.Bosses.enemies[0].Elapsed;
-        animatedModel.AnimationContents[MainGame.Bosses.enemies[0].Checkpoint].PlayBack(elapsed, 1f);
-        if (animatedModel.AnimationContents[MainGame.Bosses.enemies[0].Checkpoint].CurrentTime > animatedModel.AnimationContents[MainGame.Bosses.enemies[0].Checkpoint].Duration)
+        animatedModel.AnimationContents[MainGame.Bosses.enemies[0].ClipIndex].CurrentTime = MainGame.Bosses.enemies[0].AnimationTime;
+        animatedModel.AnimationContents[MainGame.Bosses.enemies[0].ClipIndex].PlayBack(elapsed, 1f);
+        if (animatedModel.AnimationContents[MainGame.Bosses.enemies[0].ClipIndex].CurrentTime > animatedModel.AnimationContents[MainGame.Bosses.enemies[0].ClipIndex].Duration)
         {
-            MainGame.Bosses.enemies[0].Checkpoint = 0;
+            MainGame.Bosses.enemies[0].ClipIndex = 0;
         }
-        MainGame.Bosses.enemies[0].Elapsed = animatedModel.AnimationContents[MainGame.Bosses.enemies[0].Checkpoint].CurrentTime;
+        MainGame.Bosses.enemies[0].AnimationTime = animatedModel.AnimationContents[MainGame.Bosses.enemies[0].ClipIndex].CurrentTime;
         model.CopyAbsoluteBoneTransformsTo(absoluteBoneTransforms);
         var animationData = model.Tag as XSIAnimationData;
         bool hasBones = false;
@@ -1121,7 +1121,7 @@ public sealed class ModelRenderer
             foreach (ModelMeshPart part in mesh.MeshParts)
             {
                 // partCount is 1-based and runs across all meshes. It selects the first part for
-                // shared setup and indexes Inventory below.
+                // shared setup and indexes PartHitPoints below.
                 partCount++;
                 Effect effect = part.Effect;
                 if (partCount == 1)
@@ -1191,15 +1191,15 @@ public sealed class ModelRenderer
                 // Runs for index 0 only. The body also reads enemies[0] directly.
                 for (int index = 0; index <= 0; index++)
                 {
-                    if (MainGame.Bosses.enemies[index].Health > 0)
+                    if (MainGame.Bosses.enemies[index].InUse > 0)
                     {
                         // The shake is skipped while paused, so a paused hit model holds still at
                         // Stage1.
-                        if (MainGame.Bosses.enemies[0].Misses > 0 && !MainGame.IsPaused)
+                        if (MainGame.Bosses.enemies[0].HitShake > 0 && !MainGame.IsPaused)
                         {
-                            // Random offset of Misses*(r-0.5)*0.05 per axis, half the spread used for
+                            // Random offset of HitShake*(r-0.5)*0.05 per axis, half the spread used for
                             // level models.
-                            instanceTransform = Matrix.CreateRotationY(MathHelper.ToRadians(180f)) * Matrix.CreateTranslation(MainGame.Bosses.enemies[index].Position) * Matrix.CreateTranslation(new Vector3(MainGame.Bosses.enemies[0].Misses * (float)(MainGame.NextFloat() - 0.5) * 0.05f, MainGame.Bosses.enemies[0].Misses * (float)(MainGame.NextFloat() - 0.5) * 0.05f, MainGame.Bosses.enemies[0].Misses * (float)(MainGame.NextFloat() - 0.5) * 0.05f)) * MainGame.Camera.BaseView;
+                            instanceTransform = Matrix.CreateRotationY(MathHelper.ToRadians(180f)) * Matrix.CreateTranslation(MainGame.Bosses.enemies[index].Position) * Matrix.CreateTranslation(new Vector3(MainGame.Bosses.enemies[0].HitShake * (float)(MainGame.NextFloat() - 0.5) * 0.05f, MainGame.Bosses.enemies[0].HitShake * (float)(MainGame.NextFloat() - 0.5) * 0.05f, MainGame.Bosses.enemies[0].HitShake * (float)(MainGame.NextFloat() - 0.5) * 0.05f)) * MainGame.Camera.BaseView;
                         }
                         else
                         {
@@ -1226,7 +1226,7 @@ public sealed class ModelRenderer
 
                         effect.CommitChanges();
                         // 指定したVertexBufferを使ってプリミティブを描画する
-                        if (MainGame.Bosses.enemies[index].Inventory[partCount - 1] > 0)
+                        if (MainGame.Bosses.enemies[index].PartHitPoints[partCount - 1] > 0)
                         {
                             device.DrawIndexedPrimitives(PrimitiveType.TriangleList, part.BaseVertex, part.BaseVertex, part.NumVertices, part.StartIndex, part.PrimitiveCount);
                         }

@@ -214,12 +214,12 @@ public sealed class ParticleSystem {
 				}
 				for (var boss = 0; boss < 3; boss++) {
 					// Bosses only take hits while knockbackTimer is 0.
-					if (MainGame.Bosses.enemies[boss].Ammo > 0 && Particles[p].State > 0 && MainGame.Bosses.knockbackTimer == 0) {
+					if (MainGame.Bosses.enemies[boss].HitPoints > 0 && Particles[p].State > 0 && MainGame.Bosses.knockbackTimer == 0) {
 						var bossPosition = MainGame.Bosses.enemies[boss].ScreenPosition;
 						// The boss position is tested against the shot's projected screen
 						// position, using the radius from column 2 of WaveStats.
-						if (Vector3.Distance(MainGame.Bosses.enemies[boss].ScreenPosition, Particles[p].ScreenPosition) < MainGame.BannedWords.WaveStats[MainGame.Bosses.enemies[boss].Coins, 2]) {
-							MainGame.Bosses.enemies[boss].Ammo -= 5;
+						if (Vector3.Distance(MainGame.Bosses.enemies[boss].ScreenPosition, Particles[p].ScreenPosition) < MainGame.BannedWords.WaveStats[MainGame.Bosses.enemies[boss].Kind, 2]) {
+							MainGame.Bosses.enemies[boss].HitPoints -= 5;
 							if (MainGame.ScoreDisplayMode == MainGame.FillState.Endless) {
 								MainGame.Stage.Tempo += 0.005f;
 								if (Particles[p].Kind == 1) {
@@ -227,9 +227,9 @@ public sealed class ParticleSystem {
 								}
 							}
 							if (Particles[p].Kind == 1) {
-								MainGame.Bosses.enemies[boss].Ammo -= 5;
+								MainGame.Bosses.enemies[boss].HitPoints -= 5;
 							}else if (MainGame.Stage.ComboTimer > 0) {
-								MainGame.Bosses.enemies[boss].Ammo -= 7;
+								MainGame.Bosses.enemies[boss].HitPoints -= 7;
 							}
 							for (var spark = 0; spark < 2; spark++) {
 								while (MainGame.ParticleEffects.Particles[MainGame.ParticleEffects.ParticleCount].Frame != 0) {
@@ -245,19 +245,19 @@ public sealed class ParticleSystem {
 								MainGame.ParticleEffects.Particles[MainGame.ParticleEffects.ParticleCount].Acceleration.Z = MainGame.NextSignedRandom() * 0.5f;
 								MainGame.ParticleEffects.Particles[MainGame.ParticleEffects.ParticleCount].Kind = kind;
 							}
-							MainGame.Bosses.enemies[boss].Misses = kind + 4;
-							if (MainGame.Bosses.enemies[boss].Ammo <= 0) {
+							MainGame.Bosses.enemies[boss].HitShake = kind + 4;
+							if (MainGame.Bosses.enemies[boss].HitPoints <= 0) {
 								MainGame.Camera.ShakeFrames = 10;
 								// The kill point is scaled to a 0–1 screen fraction against 1280
 								// by 720.
 								MainGame.Camera.ZoomLevel = bossPosition.X / 1280f;
 								MainGame.Camera.FovBlend = bossPosition.Y / 720f;
 								if (MainGame.ScoreDisplayMode == MainGame.FillState.Normal) {
-									MainGame.Stage.PeakChain += MainGame.BannedWords.WaveStats[MainGame.Bosses.enemies[boss].Coins, 1] * MainGame.Stage.MissCount;
+									MainGame.Stage.PeakChain += MainGame.BannedWords.WaveStats[MainGame.Bosses.enemies[boss].Kind, 1] * MainGame.Stage.MissCount;
 								}else {
-									// In this mode the boss reward is read from row Coins+5, so WaveStats
-									// needs at least five rows beyond any boss Coins used.
-									MainGame.Stage.PeakChain += (int)(MainGame.BannedWords.WaveStats[MainGame.Bosses.enemies[boss].Coins + 5, 1] * MainGame.Stage.Tempo);
+									// In this mode the boss reward is read from row Kind+5, so WaveStats
+									// needs at least five rows beyond any boss Kind used.
+									MainGame.Stage.PeakChain += (int)(MainGame.BannedWords.WaveStats[MainGame.Bosses.enemies[boss].Kind + 5, 1] * MainGame.Stage.Tempo);
 								}
 							}
 							Particles[p].State = 0;
