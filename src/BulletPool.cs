@@ -123,9 +123,10 @@ public sealed class BulletPool
 				bullet.Position.Z = bullet.Position.Z + bullet.Velocity.Z;
 			}
 		}
-		// Kind 1 rebuilds its Y/Z position every frame on a circle of radius 1, pitched by Age * 15
-		// degrees. For example, Age = 6 gives 90 degrees. Only X carries over between frames.
-		if (bullet.Kind == 1)
+		// Kinds 1 and 2 rebuild their Y/Z position every frame on a circle of radius 1, kind 2 on the
+		// opposite side, pitched by Age * 15 degrees. For example, Age = 6 gives 90 degrees. Only X
+		// carries over between frames.
+		if (bullet.Kind == 1 || bullet.Kind == 2)
 		{
 			if (_3DSTG.MainGame.Stage.SlowTimer > 0 && !bullet.IsAlive)
 			{
