@@ -1256,6 +1256,11 @@ public sealed class EnemyManager
     {
         if (boss.InUse > 0)
         {
+            // The blend state is opaque One/Zero unless the fade-in below replaces it.
+            graphicsDevice.RenderState.AlphaBlendOperation = BlendFunction.Add;
+            graphicsDevice.RenderState.SourceBlend = Blend.One;
+            graphicsDevice.RenderState.DestinationBlend = Blend.Zero;
+
             // For the first 90 frames after spawning, the blend factor follows sin(Age >> 1) in
             // degrees, which covers 0 to 44 degrees as the boss fades in.
             if (boss.Age < 90)
@@ -1284,11 +1289,6 @@ public sealed class EnemyManager
 
                 graphicsDevice.RenderState.BlendFactor = new Color((float)_3DSTG.MainGame.SinDegreesInt(boss.Age >> 1), (float)_3DSTG.MainGame.SinDegreesInt(boss.Age >> 1), (float)_3DSTG.MainGame.SinDegreesInt(boss.Age >> 1), (float)_3DSTG.MainGame.SinDegreesInt(boss.Age >> 1));
             }
-
-            // The blend state is set to One/Zero before the model is drawn.
-            graphicsDevice.RenderState.AlphaBlendOperation = BlendFunction.Add;
-            graphicsDevice.RenderState.SourceBlend = Blend.One;
-            graphicsDevice.RenderState.DestinationBlend = Blend.Zero;
 
             _3DSTG.MainGame.EffectRenderer.SetWorld(Microsoft.Xna.Framework.Matrix.Identity);
             _3DSTG.MainGame.EffectRenderer.SetReflected(false);
