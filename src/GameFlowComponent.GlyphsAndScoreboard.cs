@@ -295,13 +295,14 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
                     // the first filtered frame shows only the background.
                     if (!this.HasFilterCache)
                     {
-                        for (int entry = 0; entry < 1000; entry++)
+                        for (int entry = 0; entry < MainGame.Save.scorelist_short_global.Count; entry++)
                         {
                             // Every entry is compared against each current player's name. An entry
-                            // whose gamertag equals two players' names is added twice.
+                            // whose gamertag equals two players' names is added twice. Matches past
+                            // FilteredIndices' 101 slots are dropped.
                             for (int player = 0; player < MainGame.CommandLineCount; player++)
                             {
-                                if (MainGame.Save.scorelist_short_global[entry].gamertag == MainGame.commandLineArgs[player])
+                                if (count < this.FilteredIndices.Length && MainGame.Save.scorelist_short_global[entry].gamertag == MainGame.commandLineArgs[player])
                                 {
                                     this.FilteredIndices[count] = entry;
                                     count++;
@@ -386,11 +387,11 @@ public sealed partial class GameFlowComponent : DrawableGameComponent
                     }
                     if (!this.HasFilterCache)
                     {
-                        for (int entry = 0; entry < 1000; entry++)
+                        for (int entry = 0; entry < MainGame.Save.scorelist_infinite_global.Count; entry++)
                         {
                             for (int player = 0; player < MainGame.CommandLineCount; player++)
                             {
-                                if (MainGame.Save.scorelist_infinite_global[entry].gamertag == MainGame.commandLineArgs[player])
+                                if (count < this.FilteredIndices.Length && MainGame.Save.scorelist_infinite_global[entry].gamertag == MainGame.commandLineArgs[player])
                                 {
                                     this.FilteredIndices[count] = entry;
                                     count++;
