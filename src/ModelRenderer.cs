@@ -481,13 +481,14 @@ public sealed class ModelRenderer
                 }
                 effect.Parameters[StringTable.GetString(-1576634516)].SetValue(view);
                 effect.Parameters[StringTable.GetString(-1576634501)].SetValue(projection);
-                // The value sent here depends on Bombs and may be overwritten just below.
-                if (MainGame.ActivePreset != MainGame.MenuKind.Stage6 || MainGame.ActivePreset != MainGame.MenuKind.Stage1 || MainGame.ActivePreset != MainGame.MenuKind.Stage5)
+                // The value sent here depends on Bombs and may be overwritten just below. Presets Stage6,
+                // Stage1 and Stage5 are skipped and keep the value last set.
+                if (MainGame.ActivePreset != MainGame.MenuKind.Stage6 && MainGame.ActivePreset != MainGame.MenuKind.Stage1 && MainGame.ActivePreset != MainGame.MenuKind.Stage5)
                 {
                     effect.Parameters[StringTable.GetString(-1576634150)].SetValue(MainGame.Bombs * 0.0005f);
                 }
-                // Set after the Bombs value, so in state Normal with presets Stage7, Stage5 or Stage6 this 0
-                // replaces it.
+                // Set after the Bombs value, so in state Normal this 0 replaces it for preset Stage7 and is
+                // sent for Stage5 and Stage6.
                 if (MainGame.ScoreDisplayMode == MainGame.FillState.Normal)
                 {
                     if (MainGame.ActivePreset == MainGame.MenuKind.Stage7 || MainGame.ActivePreset == MainGame.MenuKind.Stage5 || MainGame.ActivePreset == MainGame.MenuKind.Stage6)
