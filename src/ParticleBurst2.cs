@@ -23,8 +23,8 @@ public sealed class ParticleBurst2
         bullet_models = my;
         bullet_models_sete = se;
         position = new Vector3(0, 0, 0);
-        // No kakusan is set here, so it stays 0 and the first update zeroes the speed; after that
-        // only the gravity terms move the particle.
+        // kakusan 1 keeps the random scatter speed below as it is; gravity then bends it.
+        kakusan = 1f;
         jikan = 1;
         speed.X = (_3DSTG.MainGame.NextFloat() - 0.5f) * 80;
         speed.Y = (_3DSTG.MainGame.NextFloat() + 0.5f) * 40;
